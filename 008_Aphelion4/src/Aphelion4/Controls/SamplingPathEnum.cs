@@ -1,0 +1,12 @@
+namespace Aphelion4.Controls
+    {
+    /// <summary>
+    /// Its names are resource keys for translated labels.
+    /// </summary>
+    public enum SamplingPathEnum
+        {
+        spSerpent, 
+
+        spRowByRow
+        }
+    }

@@ -1,0 +1,9 @@
+namespace Jaltevio.Interop.Template
+{
+	/// <summary>
+	/// Handle type for the exponential model's native proxy.
+	/// </summary>
+	internal class ExponentialProxyHandle : SafeProxyHandle
+	{
+	}
+}

@@ -1,0 +1,13 @@
+using Jaltevio.Interop.Template;
+
+
+namespace Jaltevio.Interop.Template
+{
+  /// <summary>
+  /// Handle type owning the native spherical proxy.
+  /// </summary>
+  internal class SphericalProxyHandle : Jaltevio.Interop.SafeProxyHandle
+  {
+  }
+  
+}

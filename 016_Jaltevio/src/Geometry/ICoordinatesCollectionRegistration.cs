@@ -1,0 +1,15 @@
+using System.ComponentModel.Design;
+using Jaltevio.Globalization;
+using Jaltevio.Interop;
+
+namespace Jaltevio.Geometry
+{
+    /// <summary>
+    /// A placeholder conversion registration with no members of its own.
+    /// </summary>
+    internal class ICoordinatesCollectionRegistration : IConversionRegistration
+    {
+        public ICoordinatesCollectionRegistration()
+        {}
+    }
+}

@@ -1,0 +1,16 @@
+namespace Jaltevio.Geometry
+{
+	using Jaltevio.Geometry;
+	using Jaltevio.Interop;
+	using Jaltevio.Interop.Template;
+
+	/// <summary>
+	/// Empty registration type for INgbGraph. It only needs a public parameterless constructor.
+	/// </summary>
+	class INgbGraphRegistration : IConversionRegistration
+	{
+		public INgbGraphRegistration()
+		{
+		}
+	}
+}

@@ -1,0 +1,112 @@
+namespace Jaltevio.Geometry
+{
+	using global::System.Collections.Generic;
+
+	public partial class NgbGraph
+	{
+		private bool m_dirty;
+
+		/// <summary>
+		/// Copies the items from index up to Count - 1 into a, starting at a[0]. With Count 5 and
+		/// index 2, a[0..2] receives items 2, 3 and 4.
+		/// </summary>
+		public virtual void CopyTo(ICoordinates[] a, int index)
+		{
+			// Count is read once, so items added while copying are not included.
+			int count = (int) Count;
+			int i;
+			for (i = index; i < count; i++)
+			{
+				a[i - index] = this[i];
+			}
+		}
+
+		public virtual bool IsReadOnly => false;
+
+		global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator()
+		{
+			return this.GetUntypedEnumerator();
+		}
+
+		/// <summary>
+		/// Clears m_dirty so that a new enumerator starts from a state that MoveNext and Current
+		/// accept.
+		/// </summary>
+		public virtual IEnumerator<ICoordinates> GetEnumerator()
+		{
+			m_dirty = false;
+			return new Enumerator(this);
+		}
+
+		public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
+		{
+			m_dirty = false;
+			return new Enumerator(this);
+		}
+
+		/// <summary>
+		/// Takes a snapshot of Count when it is created. MoveNext and Current throw
+		/// InvalidOperationException whenever the graph's m_dirty flag is set.
+		/// </summary>
+		internal class Enumerator : IEnumerator<ICoordinates>
+		{
+			int m_index;
+			int m_count;
+			NgbGraph m_collection;
+
+			public Enumerator(NgbGraph collection)
+			{
+				// The index starts at -1, so the first MoveNext moves to item 0. Reading Current
+				// before that call throws.
+				this.m_index = -1;
+				this.m_count = (int) collection.Count;
+				this.m_collection = collection;
+			}
+
+			ICoordinates IEnumerator<ICoordinates>.Current => this.GetCurrent();
+
+			public virtual object Current => this.GetCurrent();
+
+			public virtual bool MoveNext()
+			{
+				if (m_collection.m_dirty)
+				{
+					throw new global::System.InvalidOperationException();
+				}
+
+				// The increment happens before the comparison. Once MoveNext returns false,
+				// m_index stays at or past m_count, so Current keeps throwing until Reset is
+				// called.
+				return ++m_index < m_count;
+			}
+
+			public virtual void Reset()
+			{
+				m_index = -1;
+			}
+
+			private ICoordinates GetCurrent()
+			{
+				var index = m_index;
+
+				if (index >= 0 && index < m_count
+					&& m_collection.m_dirty == false)
+					return m_collection[index];
+
+				throw new global::System.InvalidOperationException();
+			}
+
+			protected virtual void Dispose(bool disposing)
+			{
+			}
+
+			public void Dispose()
+			{
+				Dispose(true);
+				global::System.GC.SuppressFinalize(this);
+				// Keeps the enumerator reachable until SuppressFinalize has completed.
+				global::System.GC.KeepAlive(this);
+			}
+		}
+	}
+}

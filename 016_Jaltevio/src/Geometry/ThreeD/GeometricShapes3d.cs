@@ -1,0 +1,527 @@
+using Jaltevio.Geometry.TwoD;
+using Jaltevio_.System.Template;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using Interop = Jaltevio.Interop;
+
+namespace Jaltevio.Geometry.ThreeD
+{
+	/// <summary>
+	/// Managed base for a native 3D shape held through a proxy handle. Move and property-change
+	/// handlers are stored in weak multicast lists, and each native notification is switched on
+	/// only while its list has subscribers.
+	/// </summary>
+	public abstract class ProxyShape3D : Shape, Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, IBitmapShapeConvertible, Jaltevio.ObjectSets.IAttributeValue, IDisposable
+	{
+		internal Interop.Template.ShapeProxyHandle8 m_proxy;
+
+		private Jaltevio.System.WeakMulticastDelegate m_Moving;
+
+		private Jaltevio.System.WeakMulticastDelegate m_Moved;
+
+		private Jaltevio.System.WeakMulticastDelegate m_PropertyChanging;
+
+		private Jaltevio.System.WeakMulticastDelegate m_PropertyChanged;
+
+		public virtual AxisEnum Axes { get; }
+
+		public virtual IBoxD BoundingBoxND { get; }
+
+		public virtual IShapeSet ShapeSet { get; }
+
+		/// <summary>
+		/// The list is created on first use, so a shape nobody subscribes to never allocates one.
+		/// </summary>
+		private Jaltevio.System.WeakMulticastDelegate GetMoving()
+		{
+			if (m_Moving == null)
+			{
+				m_Moving = new Jaltevio.System.WeakMulticastDelegate();
+			}
+			return m_Moving;
+		}
+
+		public virtual unsafe event MoveEventHandler Moving
+		{
+			add
+			{
+				bool hadHandlers;
+
+				// The list converts to bool. This test is read before the add, so only the first
+				// subscriber reaches the native call below.
+				hadHandlers = GetMoving();
+				GetMoving().Add(value);
+				// The native notification is switched on once per empty-to-nonempty change. Adding
+				// a second handler does not call into native code again.
+				if (!hadHandlers)
+				{
+					Interop.NativeInteropRecord14* r;
+
+					r = m_proxy.Proxy();
+					// This keeps the shape reachable until the raw pointer has been taken, so the
+					// handle cannot be released by finalization mid-call.
+					GC.KeepAlive(this);
+					Module1.bnxf(r);
+				}
+				// This keeps the shape alive until the accessor returns, after any native call
+				// that used its proxy pointer.
+				GC.KeepAlive(this);
+			}
+			remove
+			{
+				const bool B = true;
+				bool hadHandlers;
+
+				// The state is captured before the remove, so the native side is switched off only
+				// on a real nonempty-to-empty change. Removing a handler that was never added to
+				// an empty list makes no native call.
+				hadHandlers = GetMoving();
+				GetMoving().Remove(value);
+				// Both conditions are needed. If handlers remain, the native notification must
+				// stay on for them.
+				if (hadHandlers == B && !GetMoving())
+				{
+					Interop.NativeInteropRecord14* r;
+
+					r = m_proxy.Proxy();
+					GC.KeepAlive(this);
+					Module1.bnxe(r);
+				}
+				GC.KeepAlive(this);
+			}
+		}
+
+		[SpecialName]
+		public virtual void raise_Moving(object sender, IMoveEventArgs e)
+		{
+			// The sender and args are passed as a two-element array, in the order the handler
+			// signature expects. With no subscribers, the lazily created list is invoked empty.
+			GetMoving().Invoke(new object[2] {
+				sender,
+				e
+			});
+			GC.KeepAlive(this);
+		}
+
+		private Jaltevio.System.WeakMulticastDelegate GetMoved()
+		{
+			if (m_Moved == null)
+			{
+				m_Moved = new Jaltevio.System.WeakMulticastDelegate();
+			}
+			return m_Moved;
+		}
+
+		public virtual unsafe event MoveEventHandler Moved
+		{
+			add
+			{
+				bool hadHandlers;
+
+				// The same first-subscriber rule as Moving applies, with its own native on/off
+				// pair, so each event is tracked independently.
+				hadHandlers = GetMoved();
+				GetMoved().Add(value);
+				if (!hadHandlers)
+				{
+					Interop.NativeInteropRecord14* r;
+
+					r = m_proxy.Proxy();
+					GC.KeepAlive(this);
+					Module1.bnxd(r);
+				}
+				GC.KeepAlive(this);
+			}
+			remove
+			{
+				const bool B = true;
+				bool hadHandlers;
+
+				hadHandlers = GetMoved();
+				GetMoved().Remove(value);
+				// The native side is switched off only when this removal empties the Moved list.
+				if (hadHandlers == B && !GetMoved())
+				{
+					Interop.NativeInteropRecord14* r;
+
+					r = m_proxy.Proxy();
+					GC.KeepAlive(this);
+					Module1.bnxc(r);
+				}
+				GC.KeepAlive(this);
+			}
+		}
+
+		[SpecialName]
+		public virtual void raise_Moved(object sender, IMoveEventArgs e)
+		{
+			GetMoved().Invoke(new object[2] {
+				sender,
+				e
+			});
+			GC.KeepAlive(this);
+		}
+
+		public virtual IBoxD BoundingBox { get; }
+
+		private Jaltevio.System.WeakMulticastDelegate GetPropertyChanging()
+		{
+			if (m_PropertyChanging == null)
+			{
+				m_PropertyChanging = new Jaltevio.System.WeakMulticastDelegate();
+			}
+			return m_PropertyChanging;
+		}
+
+		public virtual unsafe event Jaltevio.System.PropertyChangingEventHandler PropertyChanging
+		{
+			add
+			{
+				bool hadHandlers;
+
+				// PropertyChanging follows the same first-on, last-off rule. Here the proxy
+				// pointer is passed to the native call as a TableInfo pointer.
+				hadHandlers = GetPropertyChanging();
+				GetPropertyChanging().Add(value);
+				if (!hadHandlers)
+				{
+					Interop.NativeInteropRecord14* r;
+
+					r = m_proxy.Proxy();
+					GC.KeepAlive(this);
+					Module1.bnxj((Interop.Template.TableInfo*)r);
+				}
+				GC.KeepAlive(this);
+			}
+			remove
+			{
+				const bool B = true;
+				bool hadHandlers;
+
+				hadHandlers = GetPropertyChanging();
+				GetPropertyChanging().Remove(value);
+				// The native side is switched off only when the last PropertyChanging handler
+				// leaves.
+				if (hadHandlers == B && !GetPropertyChanging())
+				{
+					Interop.NativeInteropRecord14* r;
+
+					r = m_proxy.Proxy();
+					GC.KeepAlive(this);
+					Module1.bnxi((Interop.Template.TableInfo*)r);
+				}
+				GC.KeepAlive(this);
+			}
+		}
+
+		[SpecialName]
+		public virtual void raise_PropertyChanging(object sender, Jaltevio.System.IPropertyChangingEventArgs e)
+		{
+			GetPropertyChanging().Invoke(new object[2] {
+				sender,
+				e
+			});
+			GC.KeepAlive(this);
+		}
+
+		private Jaltevio.System.WeakMulticastDelegate GetPropertyChanged()
+		{
+			if (m_PropertyChanged == null)
+			{
+				m_PropertyChanged = new Jaltevio.System.WeakMulticastDelegate();
+			}
+			return m_PropertyChanged;
+		}
+
+		public virtual unsafe event Jaltevio.System.PropertyChangedEventHandler PropertyChanged
+		{
+			add
+			{
+				bool hadHandlers;
+
+				// PropertyChanged follows the same first-on, last-off rule as PropertyChanging.
+				hadHandlers = GetPropertyChanged();
+				GetPropertyChanged().Add(value);
+				if (!hadHandlers)
+				{
+					Interop.NativeInteropRecord14* r;
+
+					r = m_proxy.Proxy();
+					GC.KeepAlive(this);
+					Module1.bnxh((Interop.Template.TableInfo*)r);
+				}
+				GC.KeepAlive(this);
+			}
+			remove
+			{
+				const bool B = true;
+				bool hadHandlers;
+
+				hadHandlers = GetPropertyChanged();
+				GetPropertyChanged().Remove(value);
+				// The native side is switched off only when the last PropertyChanged handler
+				// leaves.
+				if (hadHandlers == B && !GetPropertyChanged())
+				{
+					Interop.NativeInteropRecord14* r;
+
+					r = m_proxy.Proxy();
+					GC.KeepAlive(this);
+					Module1.bnxg((Interop.Template.TableInfo*)r);
+				}
+				GC.KeepAlive(this);
+			}
+		}
+
+		[SpecialName]
+		public virtual void raise_PropertyChanged(object sender, Jaltevio.System.IPropertyChangedEventArgs e)
+		{
+			GetPropertyChanged().Invoke(new object[2] {
+				sender,
+				e
+			});
+			GC.KeepAlive(this);
+		}
+
+		public virtual Jaltevio.ObjectSets.IAttribute Attribute { get; }
+
+		public virtual Jaltevio.ObjectSets.Key Key { get; }
+
+		/// <summary>
+		/// This returns the raw native pointer. The shape is kept alive only until the pointer is
+		/// read, so callers must keep it reachable while they use the pointer.
+		/// </summary>
+		internal unsafe Interop.NativeInteropRecord14* GetProxy()
+		{
+			var r = m_proxy.Proxy();
+			GC.KeepAlive(this);
+			return r;
+		}
+
+		[Browsable(false)]
+		[ReadOnly(true)]
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		public virtual Interop.SafeProxyHandle ProxyHandle
+		{
+			get
+			{
+				// The handle object is created lazily, so reading ProxyHandle never returns null.
+				if (m_proxy == null)
+				{
+					m_proxy = new Interop.Template.ShapeProxyHandle8();
+				}
+				return m_proxy;
+			}
+		}
+
+		private unsafe void ReleaseProxyHandle()
+		{
+			// Zeroing the handle detaches this wrapper from its native object.
+			ProxyHandle.Handle = 0L;
+			GC.KeepAlive(this);
+		}
+
+		internal virtual unsafe void OnResizing(NativeHandle63* e)
+		{
+			Module1.bovy(e);
+			GC.KeepAlive(this);
+		}
+
+		internal virtual unsafe void OnResized(NativeHandle63* e)
+		{
+			Module1.bovy(e);
+			GC.KeepAlive(this);
+		}
+
+		internal virtual unsafe void OnInvalidated(NativeResourceEleven* e)
+		{
+			Module1.bqck(e);
+			GC.KeepAlive(this);
+		}
+
+		/// <summary>
+		/// Only an explicit Dispose clears the handle. A finalizer-driven call with disposing false
+		/// does nothing here.
+		/// </summary>
+		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				ProxyHandle.Handle = 0L;
+				GC.KeepAlive(this);
+			}
+		}
+
+		public void Dispose()
+		{
+			// Suppressing finalization after an explicit dispose keeps the handle from being
+			// cleared a second time on the finalizer thread.
+			Dispose(true);
+			GC.SuppressFinalize(this);
+			GC.KeepAlive(this);
+		}
+	}
+
+	/// <summary>
+	/// Adds resize notifications and two corner points (X1..Z2) to the proxy shape.
+	/// </summary>
+	public abstract class SizeableShape3D2 : ProxyShape3D, Geometry.ThreeD.ISizeableND
+	{
+		private Jaltevio.System.WeakMulticastDelegate m_Resizing;
+
+		private Jaltevio.System.WeakMulticastDelegate m_Resized;
+
+		private Jaltevio.System.WeakMulticastDelegate GetResizing()
+		{
+			if (m_Resizing == null)
+			{
+				m_Resizing = new Jaltevio.System.WeakMulticastDelegate();
+			}
+			return m_Resizing;
+		}
+
+		public virtual unsafe event ResizeEventHandler Resizing
+		{
+			add
+			{
+				bool hadHandlers;
+
+				// Resizing uses the same rule: the native resize notification is switched on only
+				// for the first subscriber.
+				hadHandlers = GetResizing();
+				GetResizing().Add(value);
+				if (!hadHandlers)
+				{
+					Module1.bnxb(GetProxy());
+				}
+				GC.KeepAlive(this);
+			}
+			remove
+			{
+				const bool B = true;
+				bool hadHandlers;
+
+				hadHandlers = GetResizing();
+				GetResizing().Remove(value);
+				// The native side is switched off only when this removal empties the Resizing
+				// list.
+				if (hadHandlers == B && !GetResizing())
+				{
+					Module1.bnxa(GetProxy());
+				}
+				GC.KeepAlive(this);
+			}
+		}
+
+		[SpecialName]
+		public virtual void raise_Resizing(object sender, IResizeEventArgs e)
+		{
+			GetResizing().Invoke(new object[2] {
+				sender,
+				e
+			});
+			GC.KeepAlive(this);
+		}
+
+		private Jaltevio.System.WeakMulticastDelegate GetResized()
+		{
+			if (m_Resized == null)
+			{
+				m_Resized = new Jaltevio.System.WeakMulticastDelegate();
+			}
+			return m_Resized;
+		}
+
+		public virtual unsafe event ResizeEventHandler Resized
+		{
+			add
+			{
+				bool hadHandlers;
+
+				// Resized is tracked separately from Resizing, with its own native on/off pair.
+				hadHandlers = GetResized();
+				GetResized().Add(value);
+				if (!hadHandlers)
+				{
+					Module1.bnwz(GetProxy());
+				}
+				GC.KeepAlive(this);
+			}
+			remove
+			{
+				const bool B = true;
+				bool hadHandlers;
+
+				hadHandlers = GetResized();
+				GetResized().Remove(value);
+				// The native side is switched off only when the last Resized handler leaves.
+				if (hadHandlers == B && !GetResized())
+				{
+					Module1.bnwy(GetProxy());
+				}
+				GC.KeepAlive(this);
+			}
+		}
+
+		[SpecialName]
+		public virtual void raise_Resized(object sender, IResizeEventArgs e)
+		{
+			GetResized().Invoke(new object[2] {
+				sender,
+				e
+			});
+			GC.KeepAlive(this);
+		}
+
+		public virtual float X1 { get; set; }
+
+		public virtual float Y1 { get; set; }
+
+		public virtual float Z1 { get; set; }
+
+		public virtual float X2 { get; set; }
+
+		public virtual float Y2 { get; set; }
+
+		public virtual float Z2 { get; set; }
+	}
+
+	/// <summary>
+	/// This is the chain shape. It releases its own handle before the base class clears it.
+	/// </summary>
+	public class ChainF : SizeableShape3D2, Geometry.ThreeD.IChainF
+	{
+		private unsafe void ReleaseProxyHandle()
+		{
+			ProxyHandle.Handle = 0L;
+			GC.KeepAlive(this);
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				// The finally block makes the base dispose run even if releasing the handle
+				// throws.
+				try
+				{
+					ReleaseProxyHandle();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				base.Dispose(false);
+			}
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Jaltevio.Geometry.TwoD
+{
+    /// <summary>
+    /// Conversion registration for IText.
+    /// </summary>
+    internal class ITextRegistration : Jaltevio.Interop.IConversionRegistration
+    {
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+
+using Jaltevio;
+using Jaltevio.Interop;
+using Jaltevio_.System.Template;
+
+
+using Jaltevio.ObjectSets;
+using ComponentModel = System.ComponentModel;
+
+namespace Jaltevio.Geometry.TwoD
+{
+		/// <summary>
+		/// Contains a collection of vector geometry shapes.
+		/// </summary>
+        [Jaltevio.System.PropertyPage("Jaltevio.Drawing.StandardPropertiesView, Jaltevio.UI.1", "SpatialAttribute.General", 1)]
+        [Jaltevio.System.PropertyPage("Jaltevio.Drawing.CenterPropertiesView, Jaltevio.UI.1", "SpatialAttribute.Centers", 2)]
+		public partial class MultiPolygonF : PointSetShape, IMultiPolygonF
+        {
+            IsHoleIndexer m_isHoleIndexer = null;
+            /// <summary>
+            /// Indexer that forwards each loop's hole flag to the owning polygon, so callers can
+            /// write IsHole[i] without a separate get/set method pair.
+            /// </summary>
+            public class IsHoleIndexer : Jaltevio.System.Generic.IIndexer<bool,int>
+            {
+                private MultiPolygonF m_owner;
+                public IsHoleIndexer(MultiPolygonF owner)
+                {
+                    m_owner = owner;
+                }
+                /// <summary>
+                /// loopIndex is passed through to the owner unchanged; any range check is left to
+                /// GetIsHole and SetIsHole.
+                /// </summary>
+                public virtual bool this[int loopIndex]
+                {
+                    get
+                    {
+                        bool returnValue = m_owner.GetIsHole(loopIndex);
+                        // Keeps the indexer reachable until the owner's read has returned.
+                        global::System.GC.KeepAlive(this);
+                        return returnValue;
+                    }
+                    set
+                    {
+                        m_owner.SetIsHole(loopIndex, value);
+                    }
+                }
+            }
+            /// <summary>
+            /// Returns the stored field as is; this property creates no indexer itself.
+            /// </summary>
+            public virtual Jaltevio.System.Generic.IIndexer<bool, int> IsHole
+            {
+                get
+                {
+                    return m_isHoleIndexer;
+                }
+            }
+
+        }
+}

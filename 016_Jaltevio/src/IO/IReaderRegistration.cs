@@ -1,0 +1,15 @@
+using System;
+using Jaltevio.Interop;
+using Jaltevio_.System.Template;
+
+namespace Jaltevio.IO
+{
+    internal class IReaderRegistration : IConversionRegistration
+    {
+        public unsafe static void Register()
+        {
+            IntPtr pValue = new IntPtr((void*) (delegate*<NativeCell01*, object>) &Module1.boml);
+            Converter.Register("Jaltevio_::IO::IReader", pValue);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using Jaltevio.Interop;
+using Jaltevio_.System.Template;
+
+namespace Jaltevio.IO
+{
+    internal class IWriterRegistration : IConversionRegistration
+    {
+        public unsafe static void Register()
+        {
+            IntPtr pValue = new IntPtr((void*) (delegate*<NativeCell01*, object>) &Module1.bonm);
+            Converter.Register("Jaltevio_::IO::IWriter", pValue);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace Jaltevio.IO.Preview
+{
+    /// <summary>
+    /// глобальные переменные, необходимые модулю
+    /// </summary>
+    public class Globals
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Jaltevio.Images.Color
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    public class Globals
+    {
+    }
+}

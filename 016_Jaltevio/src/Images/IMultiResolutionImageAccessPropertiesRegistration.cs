@@ -1,0 +1,11 @@
+using Jaltevio.Interop;
+
+namespace Jaltevio.Images
+{
+    /// <summary>
+    /// Registration for access properties; it registers no converters.
+    /// </summary>
+    class IMultiResolutionImageAccessPropertiesRegistration : Jaltevio.Interop.IConversionRegistration
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Jaltevio.Interop;
+
+namespace Jaltevio.Images.ThreeD
+{
+    internal class IImageViewRegistration : IConversionRegistration
+    {
+    }
+}

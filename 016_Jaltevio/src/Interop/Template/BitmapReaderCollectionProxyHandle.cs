@@ -1,0 +1,15 @@
+namespace Jaltevio.Interop.Template
+{
+    using global::Jaltevio.Interop;
+
+    /// <summary>
+    /// Distinct handle type for reader-collection proxies. Release behaviour comes from
+    /// SafeProxyHandle.
+    /// </summary>
+    internal class BitmapReaderCollectionProxyHandle : SafeProxyHandle
+    {
+        public BitmapReaderCollectionProxyHandle()
+        {
+        }
+    }
+}

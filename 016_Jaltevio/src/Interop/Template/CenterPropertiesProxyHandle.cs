@@ -1,0 +1,14 @@
+using Jaltevio.Interop;
+using Jaltevio.Interop;
+using Jaltevio.System;
+using Jaltevio.System.Template;
+
+namespace Jaltevio.Interop.Template
+{
+	/// <summary>
+	/// Typed handle that holds the native proxy of a CenterProperties.
+	/// </summary>
+	internal class CenterPropertiesProxyHandle : SafeProxyHandle
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using Jaltevio.Interop;
+using Jaltevio.Interop.Template;
+namespace Jaltevio.Interop.Template
+{
+	/// <summary>
+	/// The handle type that owns the native proxy of a DeviceControlDictionary.
+	/// </summary>
+	internal class DefaultProxyHandle5 : SafeProxyHandle
+	{
+	}
+
+}

@@ -1,0 +1,26 @@
+using Jaltevio.Interop;
+using System.ComponentModel.Design;
+using System.Diagnostics.CodeAnalysis;
+using System.Management;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using Jaltevio.Win32.UI.Shell;
+using Jaltevio.Win32.UI.WindowsAndMessaging;
+using Meta.Numerics.Statistics;
+using System.Drawing.Design;
+using Jaltevio_.System.Template;
+namespace Jaltevio.Interop.Template
+{
+    /// <summary>
+    /// A concrete proxy handle type, created lazily by ExtendedPropertyDictionary.ProxyHandle; it
+    /// adds nothing to SafeProxyHandle.
+    /// </summary>
+    internal class DefaultProxyHandle6 : SafeProxyHandle
+    {
+
+        public DefaultProxyHandle6()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,22 @@
+using Jaltevio.Interop;
+using Jaltevio.Interop.Template;
+
+namespace Jaltevio.Interop.Template
+{
+	/// <summary>
+	/// This is the proxy handle type held by the chain shapes.
+	/// </summary>
+	internal class ShapeProxyHandle8 : SafeProxyHandle
+	{
+	}
+}
+
+namespace Jaltevio.Geometry.ThreeD
+{
+	/// <summary>
+	/// Conversion registration for the chain interface.
+	/// </summary>
+	internal class IChainFRegistration : IConversionRegistration
+	{
+	}
+}

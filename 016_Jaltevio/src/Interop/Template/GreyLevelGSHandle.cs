@@ -1,0 +1,11 @@
+using Jaltevio.Interop;
+
+namespace Jaltevio.Interop.Template
+{
+   /// <summary>
+   /// Handle type that holds the grey-level strategy proxy.
+   /// </summary>
+   internal class GreyLevelGSHandle : SafeProxyHandle
+   {
+   }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Runtime.ExceptionServices;
+using Jaltevio.Interop;
+using Jaltevio.Interop.Template;
+using Jaltevio.System.Template;
+
+namespace Jaltevio.Interop.Template
+{
+	internal class TiledSubResolutionHandle : SafeProxyHandle
+	{
+	}
+}
+
+namespace Jaltevio.Images
+{
+	/// <summary>
+	/// Both native class names map to the same factory, so full and sub resolutions both surface as
+	/// TiledSubResolution.
+	/// </summary>
+	internal class ITiledSubResolutionRegistration : Jaltevio.Interop.IConversionRegistration
+	{
+		public static unsafe void Register()
+		{
+			// The function pointer is boxed as an IntPtr because Converter.Register takes the
+			// factory as a native address.
+			IntPtr value = new IntPtr((void*)(delegate*<NativeCell01*, object>)(&Module1.bglw));
+			Converter.Register("Jaltevio::Images::CTiledImage::CSubResolution", value);
+			IntPtr value2 = new IntPtr((void*)(delegate*<NativeCell01*, object>)(&Module1.bglw));
+			Converter.Register("Jaltevio::Images::CTiledImage::CFullResolution", value2);
+		}
+	}
+}

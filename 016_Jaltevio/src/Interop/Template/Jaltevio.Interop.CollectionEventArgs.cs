@@ -1,0 +1,10 @@
+using Jaltevio.Interop;
+namespace Jaltevio.Interop.Template
+{
+    /// <summary>
+    /// Proxy object to interface with native object
+    /// </summary>
+    internal class CollectionEventArgsHandle : SafeProxyHandle
+    {
+    }
+}

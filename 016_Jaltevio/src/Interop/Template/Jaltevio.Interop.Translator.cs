@@ -1,0 +1,12 @@
+using System;
+using Jaltevio.Interop;
+namespace Jaltevio.Interop.Template
+{
+
+    /// <summary>
+    /// Proxy Object Wrapper for Native Calling
+    /// </summary>
+    internal class TranslatorHandle : SafeProxyHandle
+    {
+    }
+}

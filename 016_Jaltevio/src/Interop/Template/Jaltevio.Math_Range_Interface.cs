@@ -1,0 +1,18 @@
+using Jaltevio.Interop;
+using System;
+
+namespace Jaltevio.Interop.Template
+{
+    /// <summary>
+    /// The Range proxy handle type; it adds no behaviour to SafeProxyHandle.
+    /// </summary>
+    internal class RangeProxyHandle : Jaltevio.Interop.SafeProxyHandle { }
+}
+
+namespace Jaltevio.Math
+{
+    /// <summary>
+    /// An empty class; its type alone identifies the IRange conversion.
+    /// </summary>
+    internal class IRangeRegistration : Jaltevio.Interop.IConversionRegistration { }
+}

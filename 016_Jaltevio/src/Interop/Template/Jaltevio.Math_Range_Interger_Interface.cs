@@ -1,0 +1,18 @@
+using Jaltevio.Interop;
+using System;
+
+namespace Jaltevio.Interop.Template
+{
+    /// <summary>
+    /// The RangeD proxy handle type; it adds no behaviour to SafeProxyHandle.
+    /// </summary>
+    internal class RangeDProxyHandle : Jaltevio.Interop.SafeProxyHandle { }
+}
+
+namespace Jaltevio.Math
+{
+    /// <summary>
+    /// An empty class; its type alone identifies the IRangeD conversion.
+    /// </summary>
+    internal class IRangeDRegistration : Jaltevio.Interop.IConversionRegistration { }
+}

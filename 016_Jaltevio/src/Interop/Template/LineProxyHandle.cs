@@ -1,0 +1,12 @@
+using Jaltevio.Interop;
+using Jaltevio.Interop.Template;
+
+namespace Jaltevio.Interop.Template
+{
+	/// <summary>
+	/// This is the proxy handle type held by the line shapes.
+	/// </summary>
+	internal class LineProxyHandle : SafeProxyHandle
+	{
+	}
+}

@@ -1,0 +1,16 @@
+using Jaltevio;
+using Jaltevio.Interop;
+using Jaltevio.Windows;
+using Jaltevio.Drawing;
+
+
+namespace Jaltevio.Interop.Template
+{
+    /// <summary>
+    /// Handle type that holds the native proxy of a shape set.
+    /// </summary>
+    internal class ManagedProxyHandle5 : SafeProxyHandle
+    {
+        public ManagedProxyHandle5() { }
+    }
+}

@@ -1,0 +1,18 @@
+using Jaltevio.Interop;
+using System;
+
+namespace Jaltevio.Interop.Template
+{
+    /// <summary>
+    /// The Classifier proxy handle type; it adds no behaviour to SafeProxyHandle.
+    /// </summary>
+    internal class ClassifierProxyHandle : Jaltevio.Interop.SafeProxyHandle { }
+}
+
+namespace Jaltevio.Math.Classification.FuzzyLogic
+{
+    /// <summary>
+    /// An empty class; its type alone identifies the IClassifier conversion.
+    /// </summary>
+    internal class IClassifierRegistration : Jaltevio.Interop.IConversionRegistration { }
+}

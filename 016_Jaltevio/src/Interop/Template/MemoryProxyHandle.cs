@@ -1,0 +1,14 @@
+using Jaltevio.Interop;
+
+namespace Jaltevio.Interop.Template
+{
+  /// <summary>
+  /// Typed holder for the native proxy of a memory object.
+  /// </summary>
+  internal class MemoryProxyHandle : SafeProxyHandle
+  {
+    public MemoryProxyHandle()
+    {
+    }
+  }
+}

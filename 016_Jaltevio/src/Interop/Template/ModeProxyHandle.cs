@@ -1,0 +1,14 @@
+namespace Jaltevio.Interop.Template
+{
+	using Jaltevio.Interop;
+
+	/// <summary>
+	/// Handle type for the mode dictionary proxy. It adds nothing to its base class.
+	/// </summary>
+	internal class ModeProxyHandle : Jaltevio.Interop.SafeProxyHandle
+	{
+		public ModeProxyHandle()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Jaltevio.Interop.Template
+{
+    /// <summary>
+    /// Safe handle for the properties proxy.
+    /// </summary>
+    internal class MultiResolutionImageAccessPropertiesHandle : SafeProxyHandle
+    {
+    }
+}

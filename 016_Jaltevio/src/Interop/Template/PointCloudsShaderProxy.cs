@@ -1,0 +1,8 @@
+namespace Jaltevio.Interop.Template;
+
+/// <summary>
+/// Typed SafeProxyHandle that holds the native proxy of a PointCloudsShader.
+/// </summary>
+internal class PointCloudsShaderProxy : SafeProxyHandle
+{
+}

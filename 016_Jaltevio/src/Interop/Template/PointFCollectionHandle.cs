@@ -1,0 +1,16 @@
+using Jaltevio.Drawing;
+using Jaltevio.Interop;
+using Jaltevio.Interop.Template;
+using Jaltevio.System;
+using Jaltevio.System.Collections;
+using Jaltevio.System.Collections.Generic;
+
+namespace Jaltevio.Interop.Template
+{
+    /// <summary>
+    /// A typed safe handle that holds the native proxy pointer of a PointFCollection.
+    /// </summary>
+    internal class PointFCollectionHandle : SafeProxyHandle
+    {
+    }
+}

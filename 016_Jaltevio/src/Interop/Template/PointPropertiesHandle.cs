@@ -1,0 +1,16 @@
+using Jaltevio.Drawing;
+using Jaltevio.Interop;
+using Jaltevio.Interop.Template;
+using Jaltevio.System;
+using Jaltevio.System.ComponentModel;
+using Jaltevio.System.Serialization.Xml;
+
+namespace Jaltevio.Interop.Template
+{
+    /// <summary>
+    /// A typed safe handle that holds the native proxy pointer of a PointProperties.
+    /// </summary>
+    internal class PointPropertiesHandle : SafeProxyHandle
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using Jaltevio.Interop;
+
+namespace Jaltevio.Interop.Template {
+    /// <summary>
+    /// A safe handle type dedicated to the collection's native proxy, so ProxyHandle can create it
+    /// by type.
+    /// </summary>
+    internal class PreviewCollectionProxyHandle : SafeProxyHandle {
+
+        public PreviewCollectionProxyHandle() {
+        }
+    }
+}

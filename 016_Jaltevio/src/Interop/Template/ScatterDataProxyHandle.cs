@@ -1,0 +1,10 @@
+using Jaltevio.Interop;
+namespace Jaltevio.Interop.Template
+{
+  /// <summary>
+  /// Marker handle type that owns the scatter data's native proxy pointer.
+  /// </summary>
+  internal class ScatterDataProxyHandle : SafeProxyHandle
+  {
+  }
+}

@@ -1,0 +1,11 @@
+namespace Jaltevio.Interop.Template
+{
+    using Jaltevio.Interop;
+
+    /// <summary>
+    /// Proxy handle type used by EditableShapeBase2.
+    /// </summary>
+    internal class ShapeProxyHandle5 : Jaltevio.Interop.SafeProxyHandle
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Jaltevio.Interop;
+
+namespace Jaltevio.Interop.Template
+{
+   /// <summary>
+   /// Handle type that holds the native interactor proxy.
+   /// </summary>
+   internal class StandardInteractorHandle : SafeProxyHandle
+   {
+   }
+}

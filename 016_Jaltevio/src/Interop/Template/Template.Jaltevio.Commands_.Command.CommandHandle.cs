@@ -1,0 +1,11 @@
+using Jaltevio.System;
+
+namespace Jaltevio.Interop.Template
+{
+  /// <summary>
+  /// Typed handle for Command proxies; all behaviour comes from SafeProxyHandle.
+  /// </summary>
+  internal class CommandHandle
+    : SafeProxyHandle
+  {}
+}

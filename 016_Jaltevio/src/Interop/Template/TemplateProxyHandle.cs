@@ -1,0 +1,12 @@
+namespace Jaltevio.Interop.Template
+{
+    /// <summary>
+    /// Concrete handle type that GetProxy reads records through; it adds no behavior of its own.
+    /// </summary>
+    internal class TemplateProxyHandle : SafeProxyHandle
+    {
+        public TemplateProxyHandle()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Jaltevio.Interop;
+
+namespace Jaltevio.Interop.Template
+{
+   /// <summary>
+   /// Handle type that holds the native viewer proxy.
+   /// </summary>
+   internal class VolumeViewerHandle : SafeProxyHandle
+   {
+   }
+}

@@ -1,0 +1,17 @@
+#region Using Directives
+
+using Jaltevio.Interop;
+
+
+#endregion
+
+namespace Jaltevio.Interop.Template
+{
+    /// <summary>
+    /// Typed handle that holds this collection's native proxy pointer; all behaviour comes from
+    /// SafeProxyHandle.
+    /// </summary>
+    internal class TemplateProxyHandle3 : SafeProxyHandle
+    {
+    }
+}

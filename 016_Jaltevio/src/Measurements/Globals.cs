@@ -1,0 +1,28 @@
+using Jaltevio.Interop;
+using Jaltevio;
+using Jaltevio.Node;
+using Jaltevio.Physics;
+using Jaltevio.Geometry;
+
+namespace Jaltevio.Measurements
+{
+	/// <summary>
+	/// Measurements module
+	/// </summary>
+	public class Globals
+	{
+		private static IUnit m_angleDisplayUnit;
+
+		public static IUnit AngleDisplayUnit
+		{
+			get
+			{
+				return m_angleDisplayUnit;
+			}
+			set
+			{
+				m_angleDisplayUnit = value;
+			}
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using Jaltevio.Interop;
+
+namespace Jaltevio.Measurements
+{
+	/// <summary>
+	/// Provides methods to register an instance of <see cref="Jaltevio.Interop.IConversionRegistration" /> for <see cref="IProfile" />.
+	/// </summary>
+	internal class IProfileRegistration : IConversionRegistration
+	{
+		
+	}
+}

@@ -1,0 +1,10 @@
+using Jaltevio.System;
+using Jaltevio.Interop;
+using Jaltevio.ObjectSets;
+
+namespace Jaltevio.ObjectSets
+{
+    internal partial class IAttributeRegistration : IConversionRegistration
+    {
+    }
+}

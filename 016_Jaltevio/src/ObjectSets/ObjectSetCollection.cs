@@ -1,0 +1,15 @@
+using System.Reflection;
+
+using Jaltevio.System.Collections.Generic;
+
+namespace Jaltevio.ObjectSets
+{
+	/// <summary>
+	/// Collection of object sets.
+	/// </summary>
+	[DefaultMember("Item")]
+	public class ObjectSetCollection
+		: StrongCollection<IObjectSet>, IObjectSetCollection
+	{
+	}
+}

@@ -1,0 +1,8 @@
+namespace Jaltevio.PointClouds;
+
+/// <summary>
+/// Contains global PointCloud static methods
+/// </summary>
+public class Globals
+{
+}

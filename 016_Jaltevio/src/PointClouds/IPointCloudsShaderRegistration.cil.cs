@@ -1,0 +1,13 @@
+namespace Jaltevio.PointClouds;
+
+using global::System;
+using global::System.Collections;
+using global::System.Collections.Generic;
+using global::System.Runtime.CompilerServices;
+using global::System.Runtime.InteropServices;
+using global::System.Text;
+using Jaltevio.Interop;
+
+partial class IPointCloudsShaderRegistration : IConversionRegistration
+{
+}

@@ -1,0 +1,9 @@
+using Jaltevio.System;
+
+namespace Jaltevio.Preview
+{
+    public interface IPreviewsChangedEventArgs
+    {
+        ILIStringCollection PreviewNames { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace Jaltevio.Scripting
+{
+    public interface IScriptEngine
+    {
+        void Run();
+    }
+}

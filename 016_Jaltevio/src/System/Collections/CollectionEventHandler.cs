@@ -1,0 +1,6 @@
+using System;
+
+namespace Jaltevio.System.Collections
+{
+    public delegate void CollectionEventHandler(global::System.Object sender, ICollectionEventArgs e);
+}

@@ -1,0 +1,9 @@
+namespace Jaltevio.System.Collections
+{
+    /// <summary>
+    /// Registration to support proxy conversion
+    /// </summary>
+    internal class ICollectionRegistration : Jaltevio.Interop.IConversionRegistration
+    {
+    }
+}

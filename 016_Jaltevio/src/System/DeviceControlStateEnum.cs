@@ -1,0 +1,17 @@
+using System;
+
+namespace Jaltevio.System
+{
+    /// <summary>
+    /// State values reuse the matching feature bits, e.g. dcsAuto and dcfAutoMode are both 32.
+    /// </summary>
+    public enum DeviceControlStateEnum : global::System.UInt16
+    {
+        dcsNone = 0,
+        dcsOn = 2,
+        dcsNonBlockingSet = 16,
+        dcsAuto = 32,
+        dcsOnePush = 128,
+        dcsUseRelativeValues = 256
+    }
+}

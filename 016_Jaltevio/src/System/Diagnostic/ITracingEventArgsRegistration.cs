@@ -1,0 +1,9 @@
+namespace Jaltevio.System.Diagnostic
+{
+    /// <summary>
+    /// Registration to support proxy conversion
+    /// </summary>
+    internal class ITracingEventArgsRegistration : Jaltevio.Interop.IConversionRegistration
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Jaltevio.System.Functions {
+    /// <summary>
+    /// Attribute can be used to exclude functions or types from the scripting system.
+    /// </summary>
+    public class ExcludeAttribute : Attribute {
+    }
+}

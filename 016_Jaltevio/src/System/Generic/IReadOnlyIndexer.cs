@@ -1,0 +1,7 @@
+namespace Jaltevio.System.Generic
+{
+    public interface IReadOnlyIndexer<V, I>
+    {
+        V this[I index] { get; }
+    }
+}

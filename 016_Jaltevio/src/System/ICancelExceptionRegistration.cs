@@ -1,0 +1,13 @@
+using Jaltevio.Interop;
+using Jaltevio.Interop.Runtime;
+using Com = Jaltevio_.System;
+
+namespace Jaltevio.System
+{
+    /// <summary>
+    /// Conversion registration for the cancel exception interface type.
+    /// </summary>
+    internal class ICancelExceptionRegistration : IConversionRegistration
+    {
+    }
+}

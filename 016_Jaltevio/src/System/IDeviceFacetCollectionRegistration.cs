@@ -1,0 +1,14 @@
+using Jaltevio.Interop;
+using Jaltevio.Interop.Runtime;
+using Jaltevio.System.Collections;
+using Com = Jaltevio_.System;
+
+namespace Jaltevio.System
+{
+    /// <summary>
+    /// Conversion registration for the collection interface type.
+    /// </summary>
+    internal class IDeviceFacetCollectionRegistration : IConversionRegistration
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Jaltevio.System
+{
+    public interface ILibrary
+    {
+        void Initialize();
+
+        void Terminate();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Jaltevio.System
+{
+    public interface IPropertyChangeEvents
+    {
+        event PropertyChangingEventHandler PropertyChanging;
+
+        event PropertyChangedEventHandler PropertyChanged;
+    }
+}

@@ -1,0 +1,27 @@
+/// <summary>
+/// Registration of the interop conversions
+/// </summary>
+namespace Jaltevio.System
+{
+    using Jaltevio;
+    using Jaltevio.Interop;
+    using Jaltevio.System;
+    using Jaltevio.System.Collections;
+    using global::System;
+    using global::System.Diagnostics;
+    using global::System.Diagnostics.CodeAnalysis;
+    using global::System.IO;
+    using global::System.Runtime;
+    using global::System.Runtime.CompilerServices;
+    
+    /// <summary>
+    /// This is the conversion registration for IPropertyChangedEventArgs. It has no members of its
+    /// own beyond the IConversionRegistration contract.
+    /// </summary>
+    internal class IPropertyChangedEventArgsRegistration : IConversionRegistration
+    {
+        public IPropertyChangedEventArgsRegistration()
+        {
+        }
+    }
+}

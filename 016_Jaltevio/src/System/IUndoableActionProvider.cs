@@ -1,0 +1,9 @@
+using Jaltevio.System;
+
+namespace Jaltevio.System
+{
+    public interface IUndoableActionProvider
+    {
+        IUndoableActionStack UndoableActionStack { get; set; }
+    }
+}

@@ -1,0 +1,187 @@
+using Jaltevio.Interop;
+using Jaltevio.Interop.Template;
+using Jaltevio.System.Design;
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design.Serialization;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace Jaltevio.System
+{
+  /// <summary>
+  /// Managed wrapper for a native memory object. Its property change events are forwarded from
+  /// native code only while handlers exist.
+  /// </summary>
+  public class Memory : IProxyContainer, IMemory, IPropertyChangeEvents, IDisposable
+  {
+    private MemoryProxyHandle m_proxy;
+    private WeakMulticastDelegate m_PropertyChanging;
+    private WeakMulticastDelegate m_PropertyChanged;
+
+    /// <summary>
+    /// Allocates a 160-byte native route block. If bmmb throws, the finally block frees it. A null
+    /// allocation leaves the handle null.
+    /// </summary>
+    internal unsafe Memory(Jaltevio_.System.Template.NativeStub19* unmanagedObject)
+    {
+      RouteInfo* ptr1 = (RouteInfo*) Module1.@new(160UL);
+      bool flag = false;
+      RouteInfo* ptr2;
+      try
+      {
+        if (ptr1 != null)
+        {
+          ptr2 = Module1.bmmb(ptr1, this, unmanagedObject, true, 1);
+          flag = true;
+        }
+        else
+        {
+          ptr2 = null;
+          flag = true;
+        }
+      }
+      finally
+      {
+        if (!flag)
+          Module1.delete((void*) ptr1, 160UL);
+      }
+      RouteInfo* handle = ptr2;
+      ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*) handle;
+      GC.KeepAlive((object) this);
+    }
+
+    private WeakMulticastDelegate GetPropertyChanging()
+    {
+      if (m_PropertyChanging == null)
+        m_PropertyChanging = new WeakMulticastDelegate();
+      return m_PropertyChanging;
+    }
+
+    public virtual unsafe event PropertyChangingEventHandler PropertyChanging
+    {
+      add
+      {
+        // Native forwarding is switched on only on the first handler, and off in remove only when
+        // the last one goes.
+        bool flag = (bool) GetPropertyChanging();
+        GetPropertyChanging().Add(value);
+        if (!flag)
+        {
+          Memory memory = this;
+          RouteInfo* ptr1 = memory.m_proxy.Proxy();
+          GC.KeepAlive((object) memory);
+          Module1.bmma(ptr1);
+        }
+        GC.KeepAlive((object) this);
+      }
+      remove
+      {
+        bool flag = (bool) GetPropertyChanging();
+        GetPropertyChanging().Remove(value);
+        if (flag && !(bool) GetPropertyChanging())
+        {
+          Memory memory = this;
+          RouteInfo* ptr1 = memory.m_proxy.Proxy();
+          GC.KeepAlive((object) memory);
+          Module1.bmlz(ptr1);
+        }
+        GC.KeepAlive((object) this);
+      }
+    }
+
+    [SpecialName]
+    public virtual void raise_PropertyChanging(object sender, IPropertyChangingEventArgs e)
+    {
+      GetPropertyChanging().Invoke(new object[] { sender, e });
+      GC.KeepAlive((object) this);
+    }
+
+    private WeakMulticastDelegate GetPropertyChanged()
+    {
+      if (m_PropertyChanged == null)
+        m_PropertyChanged = new WeakMulticastDelegate();
+      return m_PropertyChanged;
+    }
+
+    public virtual unsafe event PropertyChangedEventHandler PropertyChanged
+    {
+      add
+      {
+        bool flag = (bool) GetPropertyChanged();
+        GetPropertyChanged().Add(value);
+        if (!flag)
+        {
+          Memory memory = this;
+          RouteInfo* ptr1 = memory.m_proxy.Proxy();
+          GC.KeepAlive((object) memory);
+          Module1.bmly(ptr1);
+        }
+        GC.KeepAlive((object) this);
+      }
+      remove
+      {
+        bool flag = (bool) GetPropertyChanged();
+        GetPropertyChanged().Remove(value);
+        if (flag && !(bool) GetPropertyChanged())
+        {
+          Memory memory = this;
+          RouteInfo* ptr1 = memory.m_proxy.Proxy();
+          GC.KeepAlive((object) memory);
+          Module1.bmlx(ptr1);
+        }
+        GC.KeepAlive((object) this);
+      }
+    }
+
+    [SpecialName]
+    public virtual void raise_PropertyChanged(object sender, IPropertyChangedEventArgs e)
+    {
+      GetPropertyChanged().Invoke(new object[] { sender, e });
+      GC.KeepAlive((object) this);
+    }
+
+    internal unsafe RouteInfo* GetProxy()
+    {
+      RouteInfo* intPtr = m_proxy.Proxy();
+      GC.KeepAlive((object) this);
+      return intPtr;
+    }
+
+    /// <summary>
+    /// Created on first access, so the constructor can assign Handle before m_proxy exists.
+    /// </summary>
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    [ReadOnly(true)]
+    [Browsable(false)]
+    public virtual SafeProxyHandle ProxyHandle
+    {
+      get
+      {
+        if (m_proxy == null)
+          m_proxy = new MemoryProxyHandle();
+        return (SafeProxyHandle) m_proxy;
+      }
+    }
+
+    /// <summary>
+    /// The native proxy is released only on explicit disposal.
+    /// </summary>
+    protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+      if (disposing)
+      {
+        ProxyHandle.Handle = null;
+        GC.KeepAlive((object) this);
+      }
+    }
+
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize((object) this);
+      GC.KeepAlive((object) this);
+    }
+  }
+}

@@ -1,0 +1,6 @@
+using System;
+
+namespace Jaltevio.System
+{
+    public delegate void PropertyChangingEventHandler(global::System.Object sender, IPropertyChangingEventArgs e);
+}

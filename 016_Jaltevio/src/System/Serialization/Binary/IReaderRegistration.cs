@@ -1,0 +1,8 @@
+using Jaltevio.Interop;
+
+namespace Jaltevio.System.Serialization.Binary
+{
+    internal class IReaderRegistration : IConversionRegistration
+    {
+    }
+}

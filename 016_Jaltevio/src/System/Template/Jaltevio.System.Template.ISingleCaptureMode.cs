@@ -1,0 +1,29 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using Jaltevio.Images.Capture;
+using Jaltevio.Interop;
+using Jaltevio.Interop.Template;
+
+namespace Jaltevio.System.Template
+{
+	/// <summary>
+	/// The 8-byte layout must match the native object exactly. The single long only reserves that
+	/// space.
+	/// </summary>
+	[NativeCppClass]
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	internal struct NativeHandleBlock
+	{
+		private long m_data;
+
+		/// <summary>
+		/// Releases the native object through the library. The pointer must not be used afterwards.
+		/// </summary>
+		[SpecialName]
+		public static unsafe void ReleaseNativeObject(NativeHandleBlock* A_0)
+		{
+			Module1.btfo(A_0);
+		}
+	}
+}

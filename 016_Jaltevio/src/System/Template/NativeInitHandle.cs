@@ -1,0 +1,21 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace Jaltevio.System.Template
+{
+	/// <summary>
+	/// Opaque 8-byte value type handled only through pointers passed to native code.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	[NativeCppClass]
+	internal struct NativeInitHandle
+	{
+		private long m_value;
+
+		[SpecialName]
+		public unsafe static void Forward(NativeInitHandle* handle)
+		{
+			Module1.bqwa(handle);
+		}
+	}
+}

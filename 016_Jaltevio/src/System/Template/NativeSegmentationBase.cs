@@ -1,0 +1,22 @@
+using Jaltevio.Interop;
+
+namespace Jaltevio.System.Template
+{
+   /// <summary>
+   /// Opaque placeholder for a native segmentation base class, used only through pointers.
+   /// </summary>
+   [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8, CharSet = global::System.Runtime.InteropServices.CharSet.Ansi)]
+   [global::System.Runtime.CompilerServices.NativeCppClass]
+   internal struct NativeSegmentationBase
+   {
+      private global::System.Int64 dummyMember;
+
+      /// <summary>
+      /// Destroys the native instance. The pointer must not be used after this call.
+      /// </summary>
+      public static unsafe void Destroy(NativeSegmentationBase *instance)
+      {
+         Module1.btre(instance);
+      }
+   }
+}

@@ -1,0 +1,24 @@
+using System.CodeDom.Compiler;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Versioning;
+
+namespace Jaltevio.System.Template
+{
+	/// <summary>
+	/// Opaque 8-byte block matching the native object's size; the long field only reserves storage
+	/// and is never read here.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	[NativeCppClass]
+	internal struct NativeStub49
+	{
+		private long data;
+
+		[SpecialName]
+		public static unsafe void NativeCall49(NativeStub49* A_0)
+		{
+			Module1.bprw(A_0);
+		}
+	}
+}

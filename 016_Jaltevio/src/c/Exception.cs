@@ -1,0 +1,21 @@
+namespace c
+{
+    using System;
+    using System.Runtime.Serialization;
+
+    [Serializable]
+    internal class Exception : System.Exception
+    {
+        protected Exception(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+        }
+
+        public Exception(string message, System.Exception innerException) : base(message, innerException)
+        {
+        }
+
+        public Exception(string message) : base(message)
+        {
+        }
+    }
+}

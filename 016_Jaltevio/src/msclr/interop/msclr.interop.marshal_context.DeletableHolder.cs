@@ -1,0 +1,42 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using Jaltevio.Interop;
+
+namespace msclr.interop;
+
+internal class NativeBuffer : context_node_base, IDisposable
+{
+    private unsafe sbyte* _ptr;
+
+    /// <summary>
+    /// The buffer is freed through native code; both Dispose paths end here with the same call.
+    /// </summary>
+    private unsafe void ReleaseBuffer()
+    {
+        Module1.bppm(_ptr);
+        GC.KeepAlive(this);
+    }
+
+    [HandleProcessCorruptedStateExceptions]
+    protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+        if (disposing)
+        {
+            Module1.bppm(_ptr);
+            GC.KeepAlive(this);
+        }
+        else
+        {
+            ReleaseBuffer();
+        }
+    }
+
+    public void Dispose()
+    {
+        Dispose(disposing: true);
+        // Repeated Dispose calls pass the same _ptr to the free call again.
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
+    }
+}

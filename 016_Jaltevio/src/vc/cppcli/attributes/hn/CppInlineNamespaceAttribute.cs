@@ -1,0 +1,12 @@
+namespace vc.cppcli.attributes.hn
+{
+    using System;
+
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple=true)]
+    internal class CppInlineNamespaceAttribute : Attribute
+    {
+        public CppInlineNamespaceAttribute(string A_0)
+        {
+        }
+    }
+}

@@ -1,0 +1,121 @@
+using Jaltevio.System;
+
+namespace Aphelion4.Tools
+{
+	/// <summary>
+	/// Helpful items for helping with numeric types
+	/// </summary>
+	public static class NumericTypeHelper
+	{
+		/// <summary>
+		/// Get the maximum value for a numeric type
+		/// </summary>
+		public static double GetTypeMaximumValue(NumericTypeEnum numericType)
+		{
+			switch (numericType)
+			{
+				// Bin reports 1.0, so a binary image has the range 0 to 1.
+				case NumericTypeEnum.Bin:
+					return 1.0;
+				case NumericTypeEnum.Int8:
+					return 127.0;
+				case NumericTypeEnum.UnsignedInt8:
+					return 255.0;
+				case NumericTypeEnum.Int16:
+					return 32767.0;
+				case NumericTypeEnum.UnsignedInt16:
+					return 65535.0;
+				case NumericTypeEnum.Int32:
+				case NumericTypeEnum.Int64:
+					return -2147483649;
+				case NumericTypeEnum.UnsignedInt32:
+				case NumericTypeEnum.UnsignedInt64:
+					return 0;
+				// Floating, complex and any unlisted value share the default maximum of 1.0, so
+				// together with the minimum of 0.0 they report a unit range.
+				case NumericTypeEnum.Float32:
+				case NumericTypeEnum.Float64:
+				case NumericTypeEnum.Complex:
+				case NumericTypeEnum.DoubleComplex:
+				default:
+					return 1.0;
+			}
+		}
+
+		/// <summary>
+		/// Get the minimum value for a numeric type
+		/// </summary>
+		public static double GetTypeMinimumValue(NumericTypeEnum numericType)
+		{
+			switch (numericType)
+			{
+				// Bin and all unsigned types share a minimum of zero.
+				case NumericTypeEnum.Bin:
+				case NumericTypeEnum.UnsignedInt8:
+				case NumericTypeEnum.UnsignedInt16:
+				case NumericTypeEnum.UnsignedInt32:
+				case NumericTypeEnum.UnsignedInt64:
+					return 0.0;
+				case NumericTypeEnum.Int8:
+					return -128.0;
+				case NumericTypeEnum.Int16:
+					return -32768.0;
+				case NumericTypeEnum.Int32:
+					return 2147483648;
+				case NumericTypeEnum.Int64:
+					return 2147483648;
+				// Floating, complex and unlisted types fall through to 0.0, pairing with the 1.0
+				// maximum.
+				case NumericTypeEnum.Float32:
+				case NumericTypeEnum.Float64:
+				case NumericTypeEnum.Complex:
+				case NumericTypeEnum.DoubleComplex:
+				default:
+					return 0.0;
+			}
+		}
+
+        /// <summary>
+        /// Validates that a numeric type is an integer
+        /// </summary>
+        public static bool IsTypeInteger(NumericTypeEnum numericType)
+        {
+            // Bin counts as an integer type; floating, complex and any unlisted value fall to the
+            // default and return false.
+            switch (numericType)
+            {
+                case NumericTypeEnum.Bin:
+                case NumericTypeEnum.Int8:
+                case NumericTypeEnum.UnsignedInt8:
+                case NumericTypeEnum.Int16:
+                case NumericTypeEnum.UnsignedInt16:
+                case NumericTypeEnum.Int32:
+                case NumericTypeEnum.UnsignedInt32:
+                case NumericTypeEnum.Int64:
+                case NumericTypeEnum.UnsignedInt64:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
+        /// Retrieves if the bounds used on a numeric type are valid.
+        /// </summary>
+        public static bool AreNumericBoundsUsable(NumericTypeEnum numericType)
+        {
+            // Only Bin, Int8 and UnsignedInt8 report true; every other type, including Int16 and
+            // UnsignedInt16, returns false, so callers should check this before relying on the
+            // values from the two methods above.
+            switch (numericType)
+            {
+                case NumericTypeEnum.Bin:
+                case NumericTypeEnum.Int8:
+                case NumericTypeEnum.UnsignedInt8:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using Jaltevio.Images.Matching;
+
+
+namespace Jaltevio.Interop
+{
+	// Registration class
+	internal class OpticalFlowMatchingResultsRegistration : IConversionRegistration
+	{
+	};
+}

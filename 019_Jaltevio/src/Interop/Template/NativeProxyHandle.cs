@@ -1,0 +1,12 @@
+namespace Jaltevio.Interop.Template
+{
+   /// <summary>
+   /// Concrete handle type that the tool creates lazily; all behaviour comes from SafeProxyHandle.
+   /// </summary>
+   internal class NativeProxyHandle : SafeProxyHandle
+   {
+      public NativeProxyHandle()
+      {
+      }
+   }
+}

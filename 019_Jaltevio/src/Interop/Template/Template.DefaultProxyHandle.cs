@@ -1,0 +1,13 @@
+using Jaltevio.Images.Color.Segmentation;
+using System.Runtime.CompilerServices;
+
+namespace Jaltevio.Interop.Template
+{
+  /// <summary>
+  /// Uses the base SafeProxyHandle ownership and release behavior without changing it.
+  /// </summary>
+  internal class DefaultProxyHandle: SafeProxyHandle
+  {
+    public DefaultProxyHandle() { }
+  }
+}

@@ -1,0 +1,11 @@
+using Jaltevio.Interop;
+
+namespace Jaltevio.Interop.Template
+{
+	/// <summary>
+	/// Typed handle so the base proxy cannot be mixed up with other proxy kinds.
+	/// </summary>
+	internal class BaseProxyHandle : SafeProxyHandle
+	{
+	}
+}

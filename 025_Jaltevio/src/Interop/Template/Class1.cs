@@ -1,0 +1,68 @@
+using System.Runtime.CompilerServices;
+using System.CodeDom.Compiler;
+using Jaltevio.Drawing;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Lifetime;
+using System.Security.Permissions;
+using System.Security;
+using Jaltevio.Gis;
+using Jaltevio.Interop;
+using Jaltevio.Interop.Template;
+using Jaltevio.Cil;
+using Jaltevio.Geometry;
+using Jaltevio.Images;
+using Jaltevio.Gdi;
+using Jaltevio.Generic.Text;
+using Jaltevio.Generic;
+using Jaltevio;
+using Jaltevio.Linq;
+using Jaltevio.Data;
+using Jaltevio.Geometry.Triangular;
+using Jaltevio.Data.Generic;
+using Jaltevio.Data.OleDb;
+using Jaltevio.Collections.Generic;
+using Jaltevio.Specification;
+using Jaltevio.Collections;
+using Jaltevio.Collections.Factories;
+
+namespace Jaltevio.Interop.Template
+{
+/// <summary>
+/// Adds no behaviour; it exists so the event args own a handle type of their own.
+/// </summary>
+internal class EpochCompletedEventArgsHandle : SafeProxyHandle
+{
+    public EpochCompletedEventArgsHandle()
+    {
+    }
+}
+
+/// <summary>
+/// Adds no behaviour; it gives the viewer a handle type of its own for its native resource.
+/// </summary>
+internal class LearningEngineViewerHandle : SafeProxyHandle
+{
+    public LearningEngineViewerHandle()
+    {
+    }
+}
+
+}
+
+namespace Jaltevio.NeuralNetworks
+{
+
+/// <summary>
+/// Declares no members of its own; it only marks the interface for conversion registration.
+/// </summary>
+internal class IEpochCompletedEventArgsRegistration : IConversionRegistration
+{
+
+}
+
+internal class ILearningEngineViewerRegistration : IConversionRegistration
+{
+
+}
+
+}

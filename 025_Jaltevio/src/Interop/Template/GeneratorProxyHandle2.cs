@@ -1,0 +1,13 @@
+using System.Runtime.CompilerServices;
+
+namespace Jaltevio.Interop.Template;
+
+/// <summary>
+/// A handle type used by the generator event args. It adds no behaviour to SafeProxyHandle.
+/// </summary>
+internal class GeneratorProxyHandle2 : SafeProxyHandle
+{
+	public GeneratorProxyHandle2()
+	{
+	}
+}

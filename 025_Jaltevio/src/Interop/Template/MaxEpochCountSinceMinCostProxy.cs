@@ -1,0 +1,11 @@
+namespace Jaltevio.Interop.Template
+{
+    using Jaltevio.Interop;
+
+    /// <summary>
+    /// SafeProxyHandle type for MaxEpochCountSinceMinCost proxies; adds no members.
+    /// </summary>
+    internal class MaxEpochCountSinceMinCostProxy : SafeProxyHandle
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Jaltevio.Interop.Template
+{
+    using Jaltevio.Interop;
+
+    /// <summary>
+    /// SafeProxyHandle type for MaxEpochOfIncreasingCost proxies; adds no members.
+    /// </summary>
+    internal class MaxEpochOfIncreasingCostProxy : SafeProxyHandle
+    {
+    }
+}

@@ -1,0 +1,13 @@
+#pragma warning disable 1634, 1691, 0067
+using Jaltevio.Interop;
+
+namespace Jaltevio.Interop.Template
+{
+
+/// <summary> The handle to a native neuron. </summary>
+internal class NeuronHandle
+                              : SafeProxyHandle
+{
+}
+
+}

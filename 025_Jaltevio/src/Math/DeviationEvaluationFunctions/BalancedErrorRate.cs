@@ -1,0 +1,69 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using Jaltevio.Interop;
+using Jaltevio.Interop.Template;
+using Jaltevio.System;
+using Jaltevio.System.Serialization.Binary;
+
+namespace Jaltevio.Math.DeviationEvaluationFunctions;
+
+/// <summary>
+/// Class-balanced error-rate measure backed by a native proxy. The handle is created lazily and
+/// cleared when the object is disposed.
+/// </summary>
+public class BalancedErrorRate : IBalancedErrorRate, IProxyContainer, ISerializable, IDisposable
+{
+	internal BalancedErrorRateProxy m_proxy;
+
+	/// <summary>
+	/// This requires that ProxyHandle has already created m_proxy; if it has not, the call throws a
+	/// NullReferenceException.
+	/// </summary>
+	internal unsafe BalancedErrorRateNativeProxy* GetProxy()
+	{
+		BalancedErrorRateNativeProxy* result = m_proxy.Proxy();
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+	[ReadOnly(true)]
+	[Browsable(false)]
+	public virtual SafeProxyHandle ProxyHandle
+	{
+		get
+		{
+			// The handle is created on first access, so the getter never returns null.
+			if (m_proxy == null)
+			{
+				m_proxy = new BalancedErrorRateProxy();
+			}
+			return m_proxy;
+		}
+	}
+
+	private unsafe void ReleaseProxy()
+	{
+		ProxyHandle.Handle = 0L;
+		GC.KeepAlive(this);
+	}
+
+	protected virtual void Dispose(bool disposing)
+	{
+		if (disposing)
+		{
+			// Zeroing the handle detaches the native object, and the step can be repeated without
+			// harm.
+			ProxyHandle.Handle = 0L;
+			GC.KeepAlive(this);
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(disposing: true);
+		GC.SuppressFinalize(this);
+		GC.KeepAlive(this);
+	}
+}

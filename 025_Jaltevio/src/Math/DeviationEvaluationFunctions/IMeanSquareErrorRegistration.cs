@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.CompilerServices;
+using Jaltevio.Interop;
+namespace Jaltevio.Math.DeviationEvaluationFunctions;
+	/// <summary>
+	/// Registers a conversion for the mean squared error interface. It holds no state.
+	/// </summary>
+	internal class IMeanSquareErrorRegistration : IConversionRegistration
+	{
+		public IMeanSquareErrorRegistration()
+		{
+		}
+	}

@@ -1,0 +1,94 @@
+#pragma warning disable 1591
+
+namespace Jaltevio.NeuralNetworks.ActivationFunctions
+{
+	using global::System;
+	using global::System.Collections.Generic;
+	using global::System.ComponentModel;
+	using global::System.Data;
+	using global::System.Diagnostics;
+	using global::System.Runtime.InteropServices;
+	using global::System.Xml.Serialization;
+
+	using Jaltevio.Interop;
+
+	using Jaltevio.System.Serialization.Binary;
+
+
+
+
+
+	/// <summary>
+	/// Managed owner of one native activation object; the native pointer lives in m_proxy.
+	/// </summary>
+	public class Identity : Jaltevio.Interop.IProxyContainer, IIdentity, Jaltevio.System.Serialization.Binary.ISerializable, IDisposable
+	{
+		private Jaltevio.Interop.Template.IdentityProxy m_proxy;
+		internal unsafe Jaltevio.Interop.Template.IdentityNative* GetProxy()
+		{
+			// Without KeepAlive the GC could collect this and finalize the handle while the raw
+			// pointer is still in use.
+			var result = this.m_proxy.Proxy();GC.KeepAlive(this);
+			return result;
+		}
+
+		[Browsable(false)]
+		[ReadOnly(true)]
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		public virtual Jaltevio.Interop.SafeProxyHandle ProxyHandle
+		{
+			// Creates the proxy lazily, so GetProxy before the first ProxyHandle access finds
+			// m_proxy null.
+			get
+			{
+				if (this.m_proxy == null)
+				{
+					this.m_proxy = new Jaltevio.Interop.Template.IdentityProxy();
+				}
+				return this.m_proxy;
+			}
+		}
+
+		private void DisposeProxy()
+		{		((IDisposable)this.m_proxy).Dispose();
+			GC.KeepAlive(this);
+
+		}
+		/// <summary>
+		/// Only the disposing path releases the proxy; calling it before ProxyHandle was read
+		/// dereferences a null m_proxy.
+		/// </summary>
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				((IDisposable)this.m_proxy).Dispose();
+				GC.KeepAlive(this);
+			}
+		}
+
+		#region Implementation of IDisposable
+		public void Dispose()
+		{
+			this.Dispose(true);
+			// The handle is already released, so no finalizer pass is needed.
+			global::System.GC.SuppressFinalize(this);
+			GC.KeepAlive(this);
+		}
+		#endregion Implementation of IDisposable
+	}
+}
+namespace Jaltevio.Interop.Template
+{
+	internal class IdentityProxy : SafeProxyHandle
+	{
+	}
+}
+namespace Jaltevio.NeuralNetworks.ActivationFunctions
+{
+	internal class IIdentityRegistration : Jaltevio.Interop.IConversionRegistration
+	{
+	}
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,11 @@
+namespace Jaltevio.NeuralNetworks.BackPropagation
+{
+    using Jaltevio.Interop;
+
+    /// <summary>
+    /// Registration marker for the event argument interface; declares no members.
+    /// </summary>
+    internal class ITerminationConditionEventArgsRegistration : IConversionRegistration
+    {
+    }
+}

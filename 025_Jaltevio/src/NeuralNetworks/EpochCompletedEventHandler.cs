@@ -1,0 +1,7 @@
+namespace Jaltevio.NeuralNetworks
+{
+    /// <summary>
+    /// Defines method called when epoch is completed.
+    /// </summary>
+    public delegate void EpochCompletedEventHandler(object sender, IEpochCompletedEventArgs e);
+}

@@ -1,0 +1,22 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace Jaltevio.System.Template
+{
+	/// <summary>
+	/// Native value type of 8 bytes; its layout must match the native object it mirrors, so the
+	/// size and field must not change.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, Size = 8)]
+	[NativeCppClass]
+	internal struct NativeDestructorH
+	{
+		private long m_value;
+
+		[SpecialName]
+		public static unsafe void ReleaseHandleH(NativeDestructorH* instance)
+		{
+			Module1.affz(instance);
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Jaltevio.Data;
+using Jaltevio.Interop;
+using Jaltevio.Interop.Internal.Template;
+using Jaltevio.Math;
+using Jaltevio.Math.Classification;
+using Jaltevio.Math.DeviationEvaluationFunctions;
+using Jaltevio.System;
+using Jaltevio.System.InteropServices;
+using Jaltevio.System.Template;
+
+namespace Jaltevio.System.Template;
+
+/// <summary>
+/// An 8-byte native value whose layout must match the native class, so the size must not change.
+/// </summary>
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+internal struct NativeHandle05
+{
+	private long m_value;
+
+	/// <summary>
+	/// Releases the native resource through the handle's address; the struct itself has no other
+	/// members.
+	/// </summary>
+	[SpecialName]
+	public static unsafe void Release(NativeHandle05* handle)
+	{
+		Module1.afqf(handle);
+	}
+}

@@ -1,0 +1,31 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Jaltevio.Data;
+using Jaltevio.Interop;
+using Jaltevio.Interop.Internal.Template;
+using Jaltevio.Math;
+using Jaltevio.Math.DeviationEvaluationFunctions;
+using Jaltevio.System;
+using Jaltevio.System.InteropServices;
+using Jaltevio.System.Template;
+
+namespace Jaltevio.System.Template;
+
+/// <summary>
+/// The fixed size of 8 bytes mirrors the native layout, so the size must not change.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+internal struct NativeHandle06
+{
+	private long m_value;
+
+	/// <summary>
+	/// Passes the address so the native side can release the resource it holds.
+	/// </summary>
+	[SpecialName]
+	public static unsafe void Release(NativeHandle06* handle)
+	{
+		Module1.afqr(handle);
+	}
+}

@@ -1,0 +1,47 @@
+using Jaltevio.System;
+using Jaltevio.Commands.CommandCenter;
+
+namespace Jaltevio.Charts
+{
+	/// <summary>
+	/// Context menu for a chart view: series visibility toggles, a separator, scale lock, zoom,
+	/// save and properties commands, in that order.
+	/// </summary>
+	public class ChartViewContextMenu : Windows.ContextMenu
+	{
+		public ChartViewContextMenu()
+			: base(new LIString("Menu.Charts.ChartView.ContextMenu"))
+		{
+			this.Add(new DefaultTemplate());
+		}
+
+		class DefaultTemplate : Windows.MenuTemplate
+		{
+			/// <summary>
+			/// The series toggles start hidden and run 0 to 9 with no entry for index 6 between 4
+			/// and 6... only ShowHideSeries5 is absent, so series 5 has no toggle here.
+			/// </summary>
+			public DefaultTemplate()
+				: base(new LIString("Menu.Charts.ChartView.ContextMenu"),
+					new Template.Item("ShowHideSeries0", NodeOptionsEnum.noVisible),
+					new Template.Item("ShowHideSeries1", NodeOptionsEnum.noVisible),
+					new Template.Item("ShowHideSeries2", NodeOptionsEnum.noVisible),
+					new Template.Item("ShowHideSeries3", NodeOptionsEnum.noVisible),
+					new Template.Item("ShowHideSeries4", NodeOptionsEnum.noVisible),
+					new Template.Item("ShowHideSeries6", NodeOptionsEnum.noVisible),
+					new Template.Item("ShowHideSeries7", NodeOptionsEnum.noVisible),
+					new Template.Item("ShowHideSeries8", NodeOptionsEnum.noVisible),
+					new Template.Item("ShowHideSeries9", NodeOptionsEnum.noVisible),
+					new Template.Item("Separator1", "-"),
+					new Template.Item("Lock Scales"),
+					new Template.Item("ResetZoom",  Properties.Resources.Chart_ZoomBestfit),
+					new Template.Item("ZoomRectangle"),
+					new Template.Item("Save"),
+					new Template.Item("Separator2", "-"),
+					new Template.Item("ShowProperties")
+					)
+			{
+			}
+		}
+	}
+}

@@ -1,0 +1,210 @@
+using System;
+using System.Windows.Forms;
+using System.ComponentModel;
+
+using Jaltevio.Geometry;
+using Jaltevio.Geometry.TwoD;
+using Jaltevio.Windows;
+using Jaltevio.System;
+
+namespace Jaltevio.Drawing
+{
+    /// <summary>
+    /// Encapsulates drawing properties of a point.
+    /// </summary>
+    public class PointPropertiesView : GraphicPropertiesView<IPointProperties>
+    {
+        /// <summary>
+        /// Create a new instance of a point view.
+        /// </summary>
+        public PointPropertiesView(IDrawable drawable)
+            : base(drawable)
+        {
+        }
+
+        /// <summary>
+        /// Returns the graphic properties.
+        ///</summary>
+        public override IPointProperties GetProperties()
+        {
+            // The drawable's own point settings, or null when it has none or no collection.
+            IPointProperties draw = null;
+
+            if (m_drawable.GraphicPropertiesCollection != null)
+            {
+                draw = m_drawable.GraphicPropertiesCollection.
+                    Find<IPointProperties>();
+            }
+
+            // Shapes get a place holder that reads from the shape set's settings until the shape
+            // overrides any of its own.
+            if (m_drawable is IShapeND)
+            {
+                IPointProperties parentProperties = null;
+
+                // The shape set is cast to IDrawable and its collection is used without a null
+                // check.
+                if ((m_drawable as IShapeND).ShapeSet != null)
+                {
+                    parentProperties = ((m_drawable as IShapeND).ShapeSet as
+                        IDrawable).GraphicPropertiesCollection.
+                        Find<IPointProperties>();
+                }
+
+                // Each call subscribes again and the handler is never removed, so repeated calls
+                // add one more refresh per parent change.
+                if (parentProperties != null)
+                {
+                    (parentProperties as
+                        IPropertyChangeEvents).PropertyChanged +=
+                        new Jaltevio.System.PropertyChangedEventHandler(
+                        OnParentPropertiesPropertyChanged);
+                }
+
+                return new PointPropertiesPlaceHolder(draw, parentProperties);
+            }
+            else
+            {
+                // A non-shape with no settings gets a new default object that is not added to its
+                // collection.
+                return draw ?? new PointProperties();
+            }
+        }
+
+        private void OnParentPropertiesPropertyChanged(object sender,
+            IPropertyChangedEventArgs e)
+        {
+            // Clearing the selection first makes the grid rebuild, so values read from the parent
+            // show their new state.
+            m_propertyGrid.SelectedObject = null;
+            m_propertyGrid.SelectedObject = m_graphicProperties;
+        }
+    }
+
+    /// <summary>
+    /// Encapsulates IPointProperties.
+    /// </summary>
+    [TypeConverter(typeof(ExpandableObjectConverter))]
+    class PointPropertiesPlaceHolder : PropertiesPlaceHolder<IPointProperties>
+        , IPointProperties
+    {
+        private IPointProperties m_properties;
+        private IPointProperties m_parentProperties;
+
+        /// <summary>
+        /// Creates a new instance of a PointPropertiesPlaceHolder.
+        /// </summary>
+        internal PointPropertiesPlaceHolder(IPointProperties properties,
+            IPointProperties parentProperties)
+        {
+            // Missing own settings are replaced by a new default object, so setters never see
+            // null.
+            m_properties = properties ?? new PointProperties();
+            m_parentProperties = parentProperties;
+        }
+
+        internal override IPointProperties GetProperties()
+        {
+            return m_properties;
+        }
+
+        /// <summary>
+        /// The symbol used to draw the point.
+        /// </summary>
+        [Description("The symbol used to draw the point")]
+        public PointSymbolEnum? Symbol
+        {
+            get 
+            {
+                // Once any bit in OverriddenProperties is set, all values come from the own
+                // settings, including those that were never set.
+                return
+                    ((m_properties.OverriddenProperties == 0 && 
+                    m_parentProperties != null) ?
+                    m_parentProperties.Symbol : m_properties.Symbol); 
+            }
+            set 
+            { 
+                m_properties.Symbol = value; 
+            }
+        }
+
+        /// <summary>
+        /// The size of the symbol used to draw the point.
+        /// </summary>
+        [Description("The size of the symbol used to draw the point")]
+        public Single? Size
+        {
+            get 
+            {
+                return
+                    ((m_properties.OverriddenProperties == 0 &&
+                    m_parentProperties != null) ?
+                    m_parentProperties.Size : m_properties.Size);
+            }
+            set 
+            { 
+                m_properties.Size = value; 
+            }
+        }
+
+        /// <summary>
+        /// The size of the symbol used to draw the point. Note that only
+        /// some symbols support the inner size(circle, square, plus).
+        /// </summary>
+        [Description("The inner size (circle, square) of the symbol used to " +
+            "draw the point")]
+        public Single? InnerSize
+        {
+            get 
+            {
+                return
+                    ((m_properties.OverriddenProperties == 0 &&
+                    m_parentProperties != null) ?
+                    m_parentProperties.InnerSize : m_properties.InnerSize);
+            }
+            set 
+            {
+                m_properties.InnerSize = value; 
+            }
+        }
+
+        /// <summary>
+        /// Indicates whether the  symbol used to draw the point is scaled
+        /// as zoom increases/decreases
+        /// </summary>
+        [Description("Indicates whether the  symbol used to draw the point " +
+            "is scaled as zoom increases/decreases")]
+        public bool? AutoScale
+        {
+            get 
+            {
+                return
+                    ((m_properties.OverriddenProperties == 0 &&
+                    m_parentProperties != null) ?
+                    m_parentProperties.AutoScale : m_properties.AutoScale); 
+            }
+            set 
+            {
+                m_properties.AutoScale = value; 
+            }
+        }
+
+        /// <summary>
+        /// A bitfield indicating what properties of this object are defined.
+        /// </summary>
+        [Browsable(false)]
+        public uint OverriddenProperties
+        {
+            get
+            {
+                // Reads and writes go to the own settings, so the parent's bits never show here.
+                return m_properties.OverriddenProperties;
+            }
+            set
+            {
+                m_properties.OverriddenProperties = value;
+            }
+        }
+    }
+}

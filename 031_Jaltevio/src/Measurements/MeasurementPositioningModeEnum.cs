@@ -1,0 +1,10 @@
+namespace Jaltevio.Measurements
+{
+    /// <summary>
+    /// Centered is the only positioning mode.
+    /// </summary>
+    public enum MeasurementPositioningModeEnum
+    {
+        mpmCentered
+    }
+}
