@@ -140,7 +140,7 @@ internal partial class Module1
 	/// <summary>
 	/// Teardown always; 48 bytes are freed only when flags bit 0 is set.
 	/// </summary>
-	internal unsafe static void* ScalarDeletingDestructor(global::Jaltevio_.System.Template.RouteHeader* block, uint flags)
+	internal unsafe static void* ScalarDeletingDestructor(global::Jaltevio.Interop.Template.RouteHeader* block, uint flags)
 	{
 		bsyw(block);
 		if ((flags & 1U) != 0)
@@ -286,7 +286,7 @@ internal partial class Module1
 		return adpj;
 	}
 	
-	internal unsafe static global::Jaltevio.System.Collections.Generic.Pair<object, global::Jaltevio.System.LIString>[] ToManagedPairArray(global::NativeLayouts.NativeBlock48* unmanagedArray)
+	internal unsafe static global::Jaltevio.System.Collections.Generic.Pair<object, global::Jaltevio.System.LIString>[] ToManagedPairArray(global::Jaltevio.Interop.Template.NativeBlock48* unmanagedArray)
 	{
 		// The native count becomes the array length; a count of zero gives an empty array and the
 		// loop below never runs.
@@ -539,7 +539,7 @@ internal partial class Module1
 	/// <summary>
 	/// Also an 8-byte block: teardown always, free only when flags bit 0 is set.
 	/// </summary>
-	internal unsafe static void* ScalarDeletingDestructor(global::Jaltevio_.System.Template.wo* block, uint flags)
+	internal unsafe static void* ScalarDeletingDestructor(global::NativeLayouts.wo* block, uint flags)
 	{
 		bpdw(block);
 		if ((flags & 1U) != 0)
@@ -762,7 +762,7 @@ internal partial class Module1
 		return afhm;
 	}
 
-	internal unsafe static global::Jaltevio.System.LIString[] ToManagedStringArray(global::NativeLayouts.NativeBlock02* unmanagedArray)
+	internal unsafe static global::Jaltevio.System.LIString[] ToManagedStringArray(global::Jaltevio.Interop.Template.NativeBlock02* unmanagedArray)
 	{
 		// The native count sets the length; an empty native array yields an empty managed array.
 		var managedArray = new global::Jaltevio.System.LIString[(int)btgv(unmanagedArray)];

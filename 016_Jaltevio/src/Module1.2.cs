@@ -54,7 +54,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe byte[] ReadByteArray(NativeLayouts.NativeBlock65* unmanagedArray)
+    internal static unsafe byte[] ReadByteArray(Jaltevio.Interop.Template.NativeBlock65* unmanagedArray)
     {
         // An empty native block gives an empty array. The loop fills the array from the last index
         // down to zero.

@@ -211,12 +211,12 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool TryCastInterface(NativeBlock14* a, Jaltevio_.System.Type* type, Jaltevio_.System.Interface** result, bool* fastCast)
+	internal unsafe static bool TryCastInterface(Jaltevio_.System.Template.NativeBlock14* a, Jaltevio_.System.Type* type, Jaltevio_.System.Interface** result, bool* fastCast)
 	{
 		return false;
 	}
 
-	internal unsafe static void* GetTypeId(NativeBlock14* a)
+	internal unsafe static void* GetTypeId(Jaltevio_.System.Template.NativeBlock14* a)
 	{
 		return qut;
 	}
@@ -241,12 +241,12 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool TryCastInterface(NativeBlock15* a, Jaltevio_.System.Type* type, Jaltevio_.System.Interface** result, bool* fastCast)
+	internal unsafe static bool TryCastInterface(Jaltevio_.System.Template.NativeBlock15* a, Jaltevio_.System.Type* type, Jaltevio_.System.Interface** result, bool* fastCast)
 	{
 		return false;
 	}
 
-	internal unsafe static void* GetTypeId(NativeBlock15* a)
+	internal unsafe static void* GetTypeId(Jaltevio_.System.Template.NativeBlock15* a)
 	{
 		return rbk;
 	}

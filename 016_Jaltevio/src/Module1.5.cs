@@ -102,10 +102,10 @@ internal partial class Module1 {
 		return TypeIdNativeBlock55;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool TryCastInterface(Jaltevio.Interop.Template.NativeBlock58* a, Jaltevio_.System.Type* type, Jaltevio_.System.Interface** result, bool* fastCast) {
+	internal static unsafe bool TryCastInterface(NativeLayouts.NativeBlock58* a, Jaltevio_.System.Type* type, Jaltevio_.System.Interface** result, bool* fastCast) {
 		return false;
 	}
-	internal static unsafe void* GetTypeId(Jaltevio.Interop.Template.NativeBlock58* a) {
+	internal static unsafe void* GetTypeId(NativeLayouts.NativeBlock58* a) {
 		return TypeIdNativeBlock58;
 	}
 	/// <summary>

@@ -425,11 +425,11 @@ internal unsafe partial class Module1
     /// Both overloads release through the common Any layout. The object's storage must begin with
     /// that layout.
     /// </summary>
-    internal static unsafe void ReleaseNativeObject(Jaltevio_.System.Template.NativeBlock67* native) {
+    internal static unsafe void ReleaseNativeObject(Jaltevio.Interop.Template.NativeBlock67* native) {
         bpuo((Jaltevio_.System.Any*)native);
     }
 
-    internal static unsafe void ReleaseNativeObject(Jaltevio_.System.Template.NativeBlock68* native) {
+    internal static unsafe void ReleaseNativeObject(Jaltevio.Interop.Template.NativeBlock68* native) {
         bpuo((Jaltevio_.System.Any*)native);
     }
 
@@ -461,7 +461,7 @@ internal unsafe partial class Module1
         bikm((NativeLayouts.foq*)native);
     }
 
-    internal static unsafe Jaltevio.System.Collections.Generic.Pair<Jaltevio.System.Collections.Generic.Pair<double[], double[][]>, int>[] PairNestedDoubleFromNative(NativeLayouts.NativeBlock55* value) {
+    internal static unsafe Jaltevio.System.Collections.Generic.Pair<Jaltevio.System.Collections.Generic.Pair<double[], double[][]>, int>[] PairNestedDoubleFromNative(Jaltevio.Interop.Template.NativeBlock55* value) {
         return bilp(value);
     }
 
@@ -481,7 +481,7 @@ internal unsafe partial class Module1
         return bbmh(vector);
     }
 
-    internal static unsafe float[][] FloatJaggedFromNative(NativeLayouts.NativeBlock61* vector) {
+    internal static unsafe float[][] FloatJaggedFromNative(Jaltevio.Interop.Template.NativeBlock61* vector) {
         return FloatJaggedFromNativeArray(vector);
     }
 
@@ -571,7 +571,7 @@ internal unsafe partial class Module1
     /// Converts a native vector of float vectors into a jagged array. Each inner vector is copied
     /// into its own new array. A size of 0 gives an empty outer array and the loop does not run.
     /// </summary>
-    internal static unsafe float[][] FloatJaggedFromNativeArray(NativeLayouts.NativeBlock61* unmanagedArray) {
+    internal static unsafe float[][] FloatJaggedFromNativeArray(Jaltevio.Interop.Template.NativeBlock61* unmanagedArray) {
         long size = (long)btyw(unmanagedArray);
         // size is narrowed from 64 bits with an unchecked cast. A count above int.MaxValue wraps,
         // and a negative result makes the array allocation throw OverflowException.
@@ -589,7 +589,7 @@ internal unsafe partial class Module1
     /// Each element goes through ToBoolValue rather than a raw read, so the native element format
     /// does not have to match managed bool.
     /// </summary>
-    internal static unsafe bool[] BoolArrayFromNative(NativeLayouts.NativeBlock28* unmanagedArray) {
+    internal static unsafe bool[] BoolArrayFromNative(Jaltevio.Interop.Template.NativeBlock28* unmanagedArray) {
         long size = (long)bufh(unmanagedArray);
         bool[] result = new bool[(int)size];
         for (long index = size - 1L; index >= 0L; index--)
@@ -604,7 +604,7 @@ internal unsafe partial class Module1
     /// each element by dereferencing the native slot pointer. An empty native array yields an empty
     /// managed array.
     /// </summary>
-    internal static unsafe sbyte[] SByteArrayFromNative(NativeLayouts.NativeBlock36* unmanagedArray) {
+    internal static unsafe sbyte[] SByteArrayFromNative(Jaltevio.Interop.Template.NativeBlock36* unmanagedArray) {
         long size = (long)budf(unmanagedArray);
         sbyte[] result = new sbyte[(int)size];
         for (long index = size - 1L; index >= 0L; index--)
@@ -614,7 +614,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe short[] ShortArrayFromNative(NativeLayouts.NativeBlock43* unmanagedArray) {
+    internal static unsafe short[] ShortArrayFromNative(Jaltevio.Interop.Template.NativeBlock43* unmanagedArray) {
         long size = (long)budb(unmanagedArray);
         short[] result = new short[(int)size];
         for (long index = size - 1L; index >= 0L; index--)
@@ -624,7 +624,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe ushort[] UShortArrayFromNative(NativeLayouts.NativeBlock67* unmanagedArray) {
+    internal static unsafe ushort[] UShortArrayFromNative(Jaltevio.Interop.Template.NativeBlock67* unmanagedArray) {
         long size = (long)bucx(unmanagedArray);
         ushort[] result = new ushort[(int)size];
         for (long index = size - 1L; index >= 0L; index--)
@@ -644,7 +644,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe uint[] UIntArrayFromNative(NativeLayouts.NativeBlock66* unmanagedArray) {
+    internal static unsafe uint[] UIntArrayFromNative(Jaltevio.Interop.Template.NativeBlock66* unmanagedArray) {
         long size = (long)bueb(unmanagedArray);
         uint[] result = new uint[(int)size];
         for (long index = size - 1L; index >= 0L; index--)
@@ -654,7 +654,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe ulong[] ULongArrayFromNative(NativeLayouts.NativeBlock64* unmanagedArray) {
+    internal static unsafe ulong[] ULongArrayFromNative(Jaltevio.Interop.Template.NativeBlock64* unmanagedArray) {
         long size = (long)bucp(unmanagedArray);
         ulong[] result = new ulong[(int)size];
         for (long index = size - 1L; index >= 0L; index--)
@@ -668,7 +668,7 @@ internal unsafe partial class Module1
     /// Each element pointer is reinterpreted to the layout that ComplexFromNative reads real and
     /// imaginary parts from.
     /// </summary>
-    internal static unsafe Jaltevio.Math.ComplexF[] ComplexFArrayFromNative(NativeLayouts.NativeBlock46* unmanagedArray) {
+    internal static unsafe Jaltevio.Math.ComplexF[] ComplexFArrayFromNative(Jaltevio.Interop.Template.NativeBlock46* unmanagedArray) {
         long size = (long)bucl(unmanagedArray);
         Jaltevio.Math.ComplexF[] result = new Jaltevio.Math.ComplexF[(int)size];
         for (long index = size - 1L; index >= 0L; index--)
@@ -678,7 +678,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe Jaltevio.Math.ComplexD[] ComplexDArrayFromNative(NativeLayouts.NativeBlock45* unmanagedArray) {
+    internal static unsafe Jaltevio.Math.ComplexD[] ComplexDArrayFromNative(Jaltevio.Interop.Template.NativeBlock45* unmanagedArray) {
         long size = (long)buch(unmanagedArray);
         Jaltevio.Math.ComplexD[] result = new Jaltevio.Math.ComplexD[(int)size];
         for (long index = size - 1L; index >= 0L; index--)
@@ -701,7 +701,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe Jaltevio.System.Rational[] RationalArrayFromNative(NativeLayouts.NativeBlock32* unmanagedArray) {
+    internal static unsafe Jaltevio.System.Rational[] RationalArrayFromNative(Jaltevio.Interop.Template.NativeBlock32* unmanagedArray) {
         long size = (long)bubv(unmanagedArray);
         Jaltevio.System.Rational[] result = new Jaltevio.System.Rational[(int)size];
         for (long index = size - 1L; index >= 0L; index--)

@@ -18,7 +18,7 @@ internal partial class Module1
 	/// Wraps the native error manager pointer; the wrapper is created on each call, so two calls
 	/// give two distinct managed objects over the same native object.
 	/// </summary>
-	internal unsafe static IErrorManager CreateErrorManager(NativeStub26* unmanagedObject)
+	internal unsafe static IErrorManager CreateErrorManager(Jaltevio.System.Template.NativeStub26* unmanagedObject)
 	{
 		return new ErrorManager(unmanagedObject);
 	}

@@ -130,7 +130,7 @@ internal partial class Module1
         return (void*)target;
     }
 
-    internal static unsafe void* DestroyTemplateAga(Jaltevio_.System.Template.NativeStub12* target, uint flags) {
+    internal static unsafe void* DestroyTemplateAga(Jaltevio.System.Template.NativeStub12* target, uint flags) {
         bpov(target);
         if ((flags & 0x1u) != (uint)(false ? 1 : 0))
         {
@@ -302,7 +302,7 @@ internal partial class Module1
     /// loop is skipped and an empty array is returned. The count is narrowed to int for the array
     /// size, so a count above int.MaxValue cannot be represented.
     /// </summary>
-    internal static unsafe Tuple<System.Drawing.RectangleF, int, double>[] ToRectangleFTupleArray(NativeLayouts.NativeBlock34* unmanagedArray) {
+    internal static unsafe Tuple<System.Drawing.RectangleF, int, double>[] ToRectangleFTupleArray(Jaltevio.Interop.Template.NativeBlock34* unmanagedArray) {
         // The element count is read once, before the array is allocated. Elements are then fetched
         // by index, so the native container must not change during the copy.
         var unmanagedArray_ = bpuk(unmanagedArray);
@@ -325,7 +325,7 @@ internal partial class Module1
     /// Same reverse fill as the rectangle tuple array. For example, a count of 3 fetches indices 2,
     /// 1 and 0, and 0 gives an empty array.
     /// </summary>
-    internal static unsafe Tuple<System.Drawing.RectangleF, string, double>[] ToRectangleFStringTupleArray(NativeLayouts.NativeBlock35* unmanagedArray) {
+    internal static unsafe Tuple<System.Drawing.RectangleF, string, double>[] ToRectangleFStringTupleArray(Jaltevio.Interop.Template.NativeBlock35* unmanagedArray) {
         var unmanagedArray_ = bpui(unmanagedArray);
         var rectangleFTextAngle_ = new Tuple<System.Drawing.RectangleF, string, double>[(int)unmanagedArray_];
         var i_ = (long)unmanagedArray_-1;
@@ -422,7 +422,7 @@ internal partial class Module1
     /// <summary>
     /// This block is 144 bytes, freed after teardown only when bit 0 is set.
     /// </summary>
-    internal static unsafe void* DestroyIoDetailBed(boost.io.detail.bed* target, uint flags) {
+    internal static unsafe void* DestroyIoDetailBed(NativeLayouts.bed* target, uint flags) {
         ayee(target);
         if ((flags & 0x1u) != (uint)(false ? 1 : 0))
         {
@@ -440,11 +440,11 @@ internal partial class Module1
     }
 
     [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool CanCastBpg(Jaltevio.Interop.Template.NativeBlock05* instance, Jaltevio_.System.Type* type, Jaltevio_.System.Interface** result, bool* fastCast) {
+    internal static unsafe bool CanCastBpg(Jaltevio.System.Template.NativeBlock05* instance, Jaltevio_.System.Type* type, Jaltevio_.System.Interface** result, bool* fastCast) {
         return false;
     }
 
-    internal static unsafe void* GetBpgCastTarget(Jaltevio.Interop.Template.NativeBlock05* instance) {
+    internal static unsafe void* GetBpgCastTarget(Jaltevio.System.Template.NativeBlock05* instance) {
         return jbb;
     }
 
@@ -452,7 +452,7 @@ internal partial class Module1
     /// Same reverse, index-based fill as the other converters, with each native pair converted
     /// before it is stored. A count of 0 yields an empty array.
     /// </summary>
-    internal static unsafe Jaltevio.System.Collections.Generic.Pair<string, double>[] ToStringDoublePairArray(NativeLayouts.NativeBlock53* unmanagedArray) {
+    internal static unsafe Jaltevio.System.Collections.Generic.Pair<string, double>[] ToStringDoublePairArray(Jaltevio.Interop.Template.NativeBlock53* unmanagedArray) {
         var unmanagedArray_ = bpvo(unmanagedArray);
         var ds_ = new Jaltevio.System.Collections.Generic.Pair<string, double>[(int)unmanagedArray_];
         var i_ = (long)unmanagedArray_-1;
@@ -504,7 +504,7 @@ internal partial class Module1
         return target;
     }
 
-    internal static unsafe void* DestroyTemplateBrb(Jaltevio_.System.Template.NativeHandleReleaser13* target, uint flags) {
+    internal static unsafe void* DestroyTemplateBrb(Jaltevio.System.Template.NativeHandleReleaser13* target, uint flags) {
         bpxa(target);
         if ((flags & 0x1u) != (uint)(false ? 1 : 0))
         {
@@ -558,7 +558,7 @@ internal partial class Module1
     /// Each element is copied into a new managed string, so the native array can be released once
     /// this method returns. A count of 0 gives an empty array.
     /// </summary>
-    internal static unsafe string[] ToStringArray(NativeLayouts.NativeBlock44* unmanagedArray) {
+    internal static unsafe string[] ToStringArray(Jaltevio.Interop.Template.NativeBlock44* unmanagedArray) {
         var unmanagedArray_ = bpzt(unmanagedArray);
         var ds_ = new string[(int)unmanagedArray_];
         var i_ = (long)unmanagedArray_-1;
@@ -631,7 +631,7 @@ internal partial class Module1
     /// Each element is read as a 4-byte int and cast across the two enumerations by value. For
     /// example, a native 2 becomes the managed member whose value is 2.
     /// </summary>
-    internal static unsafe Jaltevio.DeepLearning.OutputLayerCategoryEnum[] ToOutputLayerCategoryArray(NativeLayouts.NativeBlock38* unmanagedArray) {
+    internal static unsafe Jaltevio.DeepLearning.OutputLayerCategoryEnum[] ToOutputLayerCategoryArray(Jaltevio.Interop.Template.NativeBlock38* unmanagedArray) {
         var unmanagedArray_ = bpyo(unmanagedArray);
         var ds_ = new Jaltevio.DeepLearning.OutputLayerCategoryEnum[(int)unmanagedArray_];
         var i_ = (long)unmanagedArray_-1;
@@ -685,7 +685,7 @@ internal partial class Module1
         return (void*)target;
     }
 
-    internal static unsafe void* DestroyTemplateBkk(Jaltevio_.System.Template.NativeStub34* target, uint flags) {
+    internal static unsafe void* DestroyTemplateBkk(Jaltevio.System.Template.NativeStub34* target, uint flags) {
         bpsw(target);
         if ((flags & 0x1u) != (uint)(false ? 1 : 0))
         {
@@ -695,7 +695,7 @@ internal partial class Module1
         return (void*)target;
     }
 
-    internal static unsafe void* DestroyTemplateBki(Jaltevio_.System.Template.NativeStub32* target, uint flags) {
+    internal static unsafe void* DestroyTemplateBki(Jaltevio.System.Template.NativeStub32* target, uint flags) {
         bpta(target);
         if ((flags & 0x1u) != (uint)(false ? 1 : 0))
         {
@@ -843,7 +843,7 @@ internal partial class Module1
         return value;
     }
 
-    internal static unsafe void ReleaseAnyHolder(Jaltevio_.System.Detail.bgb* target) {
+    internal static unsafe void ReleaseAnyHolder(Jaltevio.Interop.Template.bgb* target) {
         bpun((Jaltevio_.System.Detail.AnyHolderBase*)target);
     }
 
@@ -870,7 +870,7 @@ internal partial class Module1
     /// <summary>
     /// Double elements are copied unchanged in reverse order. A count of 0 gives an empty array.
     /// </summary>
-    internal static unsafe double[] ToDoubleArray2(NativeLayouts.NativeBlock37* unmanagedArray) {
+    internal static unsafe double[] ToDoubleArray2(Jaltevio.Interop.Template.NativeBlock37* unmanagedArray) {
         var unmanagedArray_ = bqay(unmanagedArray);
         var doubles_ = new double[(int)unmanagedArray_];
         var i_ = (long)unmanagedArray_-1;

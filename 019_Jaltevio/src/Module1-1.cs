@@ -490,7 +490,7 @@ partial class Module1
 		return e;
 	}
 	[SpecialName]
-	internal static unsafe NativeLayouts.bef* AssignBefHandle(NativeLayouts.bef* e, NativeLayouts.bef* _Right)
+	internal static unsafe boost.bef* AssignBefHandle(boost.bef* e, boost.bef* _Right)
 	{
 		return e;
 	}

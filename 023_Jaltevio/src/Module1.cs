@@ -42,7 +42,7 @@ internal partial class Module1 {
     return s;
   }
   internal static unsafe void DestroyWh(NativeLayouts.wh* s) {
-    rgq((NativeLayouts.ve*)s);
+    rgq((boost.ve*)s);
   }
   /// <summary>
   /// Placement form: it allocates nothing and returns _Where unchanged. The caller owns that

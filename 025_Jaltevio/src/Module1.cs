@@ -153,7 +153,7 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal static unsafe void* DeleteLocale(std.locale* a, uint _unnamed02)
+	internal static unsafe void* DeleteLocale(NativeLayouts.locale* a, uint _unnamed02)
 	{
 		aeyo(a);
 		if ((_unnamed02 & 1) != 0)
@@ -171,7 +171,7 @@ internal partial class Module1
 	/// <summary>
 	/// Passes the iterator's storage to aeyp as the related type, and returns a.
 	/// </summary>
-	internal static unsafe std.yx* AssignContainer(std.yx* a, uint* _unnamed02, std._Container_base0* _unnamed03)
+	internal static unsafe std.yx* AssignContainer(std.yx* a, uint* _unnamed02, NativeLayouts._Container_base0* _unnamed03)
 	{
 		aeyp((std.yw*)a, _unnamed02, _unnamed03);
 		return a;
@@ -619,7 +619,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe std.yz* AssignContainerAlt(std.yz* a, uint* _unnamed02, std._Container_base0* _unnamed03)
+	internal static unsafe std.yz* AssignContainerAlt(std.yz* a, uint* _unnamed02, NativeLayouts._Container_base0* _unnamed03)
 	{
 		afep((std.za*)a, _unnamed02, _unnamed03);
 		return a;
@@ -715,7 +715,7 @@ internal partial class Module1
 		afer((Jaltevio_.System.Detail.AnyHolderBase*)a);
 	}
 
-	internal static unsafe void ReleaseAnyHolderZt(Jaltevio_.System.Detail.zt* a)
+	internal static unsafe void ReleaseAnyHolderZt(Jaltevio_.System.Template.zt* a)
 	{
 		afer((Jaltevio_.System.Detail.AnyHolderBase*)a);
 	}
@@ -749,17 +749,17 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool CastTo(Jaltevio.Interop.Template.bee* a, Jaltevio_.System.Type* _unnamed00, Jaltevio_.System.Interface** _unnamed01, bool* fastCast)
+	internal static unsafe bool CastTo(boost.optional_detail.bee* a, Jaltevio_.System.Type* _unnamed00, Jaltevio_.System.Interface** _unnamed01, bool* fastCast)
 	{
 		return false;
 	}
 
-	internal static unsafe void* GetInterfaceTable(Jaltevio.Interop.Template.bee* a)
+	internal static unsafe void* GetInterfaceTable(boost.optional_detail.bee* a)
 	{
 		return gjs;
 	}
 
-	internal static unsafe double[][][] ToJaggedDoubleArray3(std.BufferDescriptor* unmanagedArray)
+	internal static unsafe double[][][] ToJaggedDoubleArray3(Jaltevio.Interop.Template.BufferDescriptor* unmanagedArray)
 	{
 		uint num = (uint)afhb(unmanagedArray);
 		double[][][] array = new double[num][][];
@@ -1051,7 +1051,7 @@ internal partial class Module1
 		return a;
 	}
 
-	internal static unsafe void* DeleteTemplateBct(Jaltevio_.System.Template.NativeDestructorAC* a, uint _unnamed02)
+	internal static unsafe void* DeleteTemplateBct(Jaltevio.System.Template.NativeDestructorAC* a, uint _unnamed02)
 	{
 		afcp(a);
 		if ((_unnamed02 & 1) != 0)

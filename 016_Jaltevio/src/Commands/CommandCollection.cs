@@ -40,7 +40,7 @@ namespace Jaltevio.Commands
         /// Wraps an existing native object in a new native proxy that points back to this managed
         /// instance.
         /// </summary>
-        internal unsafe CommandCollection(Jaltevio_.System.Template.NativeSlotD* unmanagedObject)
+        internal unsafe CommandCollection(Jaltevio.System.Template.NativeSlotD* unmanagedObject)
         {
             // A fresh collection starts clean, so an enumerator created at once can move without
             // throwing.

@@ -67,7 +67,7 @@ namespace Jaltevio.Commands
             GC.KeepAlive(this);
         }
 
-        internal unsafe ExecutionEventArgs(Jaltevio_.System.Template.NativeStub11* unmanagedObject)
+        internal unsafe ExecutionEventArgs(Jaltevio.System.Template.NativeStub11* unmanagedObject)
         {
             // Allocate, then build in place; the finally block frees the allocation only when New
             // throws.

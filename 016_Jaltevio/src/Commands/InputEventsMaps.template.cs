@@ -51,7 +51,7 @@ namespace Jaltevio.Commands
         /// Same order as the other wrappers: allocate, build in place, free only if building
         /// throws, then pass the proxy to the handle.
         /// </summary>
-        internal unsafe InputEventsMap(Jaltevio_.System.Template.NativeSlotF* unmanagedObject)
+        internal unsafe InputEventsMap(Jaltevio.System.Template.NativeSlotF* unmanagedObject)
         {
             Jaltevio.Interop.Template.NativeBlock03* temp = (Jaltevio.Interop.Template.NativeBlock03*)NativeBlock03.Alloc();
             Jaltevio.Interop.Template.NativeBlock03* proxy;

@@ -24,9 +24,9 @@ namespace Jaltevio.DeepLearning
 			}
 		}
 		
-		internal unsafe global::Jaltevio.Interop.Template.NativeBlock05* GetProxy()
+		internal unsafe global::Jaltevio.System.Template.NativeBlock05* GetProxy()
 		{
-			global::Jaltevio.Interop.Template.NativeBlock05* proxy = this.m_proxy.Proxy();
+			global::Jaltevio.System.Template.NativeBlock05* proxy = this.m_proxy.Proxy();
 			// Keeps this wrapper alive until the native pointer has been read, so a finalizer
 			// cannot run part-way through the call.
 			global::System.GC.KeepAlive(this);
@@ -52,15 +52,15 @@ namespace Jaltevio.DeepLearning
 		{
 			// Allocates a 96-byte native block; the same size must be passed to delete on the
 			// failure path.
-			global::Jaltevio.Interop.Template.NativeBlock05* block = (global::Jaltevio.Interop.Template.NativeBlock05*)Module1.@new(96ul);
+			global::Jaltevio.System.Template.NativeBlock05* block = (global::Jaltevio.System.Template.NativeBlock05*)Module1.@new(96ul);
 			bool constructed = false;
-			global::Jaltevio.Interop.Template.NativeBlock05* proxy;
+			global::Jaltevio.System.Template.NativeBlock05* proxy;
 			try
 			{
 				if (block == null)
 				{
 					// A failed allocation gives a null proxy rather than an exception.
-					proxy = (global::Jaltevio.Interop.Template.NativeBlock05*)0L;
+					proxy = (global::Jaltevio.System.Template.NativeBlock05*)0L;
 					constructed = true;
 				}
 				else

@@ -362,7 +362,7 @@ namespace Jaltevio.Drawing
     // handed to native code together with this instance, so the native object can route its events
     // back here. If anything throws before the end, the base component is disposed so a half-built
     // instance is not left registered.
-    internal unsafe DrawingTool(Jaltevio_.System.Template.NativeHandleReleaser03* unmanagedObject)
+    internal unsafe DrawingTool(Jaltevio.System.Template.NativeHandleReleaser03* unmanagedObject)
     {
       bool dispose = false;
       try

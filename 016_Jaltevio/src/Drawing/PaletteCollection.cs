@@ -31,7 +31,7 @@ namespace Jaltevio.Drawing
         /// Wraps an existing native object in a new native record of 160 bytes that points back at
         /// this instance.
         /// </summary>
-        internal unsafe PaletteCollection(Jaltevio_.System.Template.NativeStub65* unmanagedObject)
+        internal unsafe PaletteCollection(Jaltevio.System.Template.NativeStub65* unmanagedObject)
         {
             m_dirty = false;
             // The size passed here must match the size passed to delete below, or the free will

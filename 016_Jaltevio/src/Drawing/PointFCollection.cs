@@ -41,7 +41,7 @@ namespace Jaltevio.Drawing
         /// finally block frees that block so it does not leak; once binding succeeds the handle
         /// owns it.
         /// </summary>
-        internal unsafe PointFCollection(Jaltevio_.System.Template.NativeStub08* unmanagedObject)
+        internal unsafe PointFCollection(Jaltevio.System.Template.NativeStub08* unmanagedObject)
         {
             m_dirty = false;
             NativeTemplateRecord11* p = (NativeTemplateRecord11*)Module1.@new(160uL);

@@ -238,7 +238,7 @@ namespace Jaltevio.Drawing
         /// Same allocate, bind and free-on-failure pattern as PointFCollection, with an extra true
         /// flag passed to the native binder.
         /// </summary>
-        internal unsafe PointProperties(Jaltevio_.System.Template.NativeStub49* unmanagedObject)
+        internal unsafe PointProperties(Jaltevio.System.Template.NativeStub49* unmanagedObject)
         {
             BufferState* p = (BufferState*)Module1.@new(160uL);
             bool constructed = false;

@@ -14,7 +14,7 @@ namespace Jaltevio.Images
 		private Jaltevio.System.WeakMulticastDelegate m_PropertyChanged;
 
 		// Constructors:
-		internal unsafe Bitmap(Jaltevio_.System.Template.NativeStub13* unmanagedObject)
+		internal unsafe Bitmap(Jaltevio.System.Template.NativeStub13* unmanagedObject)
 		{
 			// Raw 160-byte block that the native constructor builds the proxy in; it must be freed
 			// with the same size if construction fails.

@@ -254,7 +254,7 @@ namespace Jaltevio.Math
 
 
         // internal instantiator
-        internal MatrixD(Jaltevio_.System.Template.NativeHandle22* unmanagedObject) {
+        internal MatrixD(Jaltevio.System.Template.NativeHandle22* unmanagedObject) {
             // The 160 bytes reserved here must match the size given to delete in the finally
             // block.
             Jaltevio.Interop.Template.StreamEntry* memory = (Jaltevio.Interop.Template.StreamEntry*)Module1.@new(160ul);

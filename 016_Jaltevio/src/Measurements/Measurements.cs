@@ -872,7 +872,7 @@ namespace Jaltevio.Measurements
 		}
 
 		
-		internal unsafe MeasurementsDictionary( Jaltevio_.System.Template.NativeRefreshHandle* unmanagedObject)
+		internal unsafe MeasurementsDictionary( Jaltevio.System.Template.NativeRefreshHandle* unmanagedObject)
 		{
 			// Raw native storage of 160 bytes for the proxy object. It is released below only if
 			// construction throws. Once constructed, the handle owns it.

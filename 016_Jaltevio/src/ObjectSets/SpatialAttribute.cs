@@ -492,7 +492,7 @@ namespace Jaltevio.ObjectSets
 		/// <summary>
 		/// Internal so that only the native conversion path can wrap an existing native object.
 		/// </summary>
-		internal unsafe DrawableSpatialAttribute(NativeBlock28* unmanagedObject)
+		internal unsafe DrawableSpatialAttribute(Jaltevio.Interop.Template.NativeBlock28* unmanagedObject)
 			: base(unmanagedObject) { }
 	}
 

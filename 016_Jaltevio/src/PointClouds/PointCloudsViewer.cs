@@ -71,7 +71,7 @@ namespace Jaltevio.PointClouds
 		#endregion
 		#endregion
 
-		internal unsafe PointCloudsViewer(global::Jaltevio.System.Template.NativeBlock32* unmanagedObject) {
+		internal unsafe PointCloudsViewer(global::Jaltevio.Interop.Template.NativeBlock32* unmanagedObject) {
 			// 160-byte native proxy block; the delete call in the catch block must use the same
 			// size.
 			var lmemory = (Interop.Template.LayerChunk*) Module1.@new(160ul);

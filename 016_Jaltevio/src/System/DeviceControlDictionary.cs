@@ -638,7 +638,7 @@ namespace Jaltevio.System
 		/// Allocates 160 bytes of native memory for the proxy. If native construction throws, the
 		/// memory is freed in the finally block. After success, the proxy handle owns it.
 		/// </summary>
-		internal unsafe DeviceControlDictionary(NativeStub17* unmanagedObject)
+		internal unsafe DeviceControlDictionary(Jaltevio.System.Template.NativeStub17* unmanagedObject)
 		{
 			PageDescriptor* memory = (PageDescriptor*)Module1.@new(160ul);
 			PageDescriptor* proxy;

@@ -49,7 +49,7 @@ namespace Jaltevio.System
         /// Wraps an existing native object in a 160-byte native proxy that points back to this
         /// instance.
         /// </summary>
-        internal unsafe DeviceFacetCollection(Com.Template.NativeStub18* unmanagedObject)
+        internal unsafe DeviceFacetCollection(Jaltevio.System.Template.NativeStub18* unmanagedObject)
         {
             m_dirty = false;
             // If the allocator returns null, proxy stays null and the handle below is set to null

@@ -24,7 +24,7 @@ namespace Jaltevio.System
     /// Allocates a 160-byte native route block. If bmmb throws, the finally block frees it. A null
     /// allocation leaves the handle null.
     /// </summary>
-    internal unsafe Memory(Jaltevio_.System.Template.NativeStub19* unmanagedObject)
+    internal unsafe Memory(Jaltevio.System.Template.NativeStub19* unmanagedObject)
     {
       RouteInfo* ptr1 = (RouteInfo*) Module1.@new(160UL);
       bool flag = false;

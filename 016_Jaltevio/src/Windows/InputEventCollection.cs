@@ -316,7 +316,7 @@ namespace Jaltevio.Windows
         /// Wraps an existing native object. It allocates a 160-byte native record that links this
         /// managed instance to unmanagedObject, then stores that record in the proxy handle.
         /// </summary>
-        internal unsafe InputEventCollection(Jaltevio_.System.Template.NativeResourceNine* unmanagedObject)
+        internal unsafe InputEventCollection(Jaltevio.System.Template.NativeResourceNine* unmanagedObject)
         {
             m_dirty = false;
             Jaltevio.Interop.Template.NativeTemplateRecord46* ptr = (Jaltevio.Interop.Template.NativeTemplateRecord46*)Module1.@new(160ul);

@@ -47,7 +47,7 @@ namespace Jaltevio.Windows
             Library.Initialize();
         }
 
-        internal unsafe InvalidateEventArgs(Jaltevio_.System.Template.NativeResourceEleven* unmanagedObject)
+        internal unsafe InvalidateEventArgs(Jaltevio.System.Template.NativeResourceEleven* unmanagedObject)
         {
             // If the native constructor throws, the finally block frees these 96 bytes. A failed
             // allocation leaves a null handle.

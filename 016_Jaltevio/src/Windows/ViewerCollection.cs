@@ -27,7 +27,7 @@ namespace Jaltevio.Windows
         /// Wraps an existing native object. The native proxy is created with a back-reference to
         /// this managed instance, and its handle is stored in ProxyHandle.
         /// </summary>
-        internal unsafe ViewerCollection(NativeResourceSeven* unmanagedObject)
+        internal unsafe ViewerCollection(Jaltevio.System.Template.NativeResourceSeven* unmanagedObject)
         {
             m_dirty = false;
             // The memory comes from Module1's allocator and is sized for the proxy object, so it

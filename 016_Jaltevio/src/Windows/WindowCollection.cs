@@ -356,7 +356,7 @@ namespace Jaltevio.Windows
 		{
 			Library.Initialize();
 		}
-		internal unsafe WindowCollection(global::Jaltevio_.System.Template.NativeBlock64* unmanagedObject)
+		internal unsafe WindowCollection(global::Jaltevio.Interop.Template.NativeBlock64* unmanagedObject)
 		{
 			m_dirty = false;
 			// Allocates 160 bytes for the native proxy state; the same size must be passed to

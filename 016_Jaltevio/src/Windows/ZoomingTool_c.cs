@@ -151,7 +151,7 @@ namespace Jaltevio.Windows
 			Library.Initialize();
 		}
 
-		internal unsafe ZoomingTool(Jaltevio.System.Template.NativeBlock65 * unmanagedObject)
+		internal unsafe ZoomingTool(Jaltevio.Interop.Template.NativeBlock65 * unmanagedObject)
 		{
 			Boolean success = false;
 			try
@@ -763,7 +763,7 @@ namespace Jaltevio.Windows
 				}
 			}
 
-			internal unsafe CommandCollection(Jaltevio.System.Template.NativeBlock66 * unmanagedObject)
+			internal unsafe CommandCollection(Jaltevio.Interop.Template.NativeBlock66 * unmanagedObject)
 			{
 				m_dirty = false;
 				PageInfo* proxy = (PageInfo *) Module1.@new(160);

@@ -175,7 +175,7 @@ namespace Jaltevio.Drawing.ThreeD
 		/// Allocates 160 bytes of native memory for the proxy, then builds the proxy in place
 		/// around the given unmanaged object.
 		/// </summary>
-		internal unsafe Axis(NativeBlockTwo* unmanagedObject)
+		internal unsafe Axis(Jaltevio.System.Template.NativeBlockTwo* unmanagedObject)
 		{
 			BufferEntry* TEMP0 = (BufferEntry*)Module1.@new(160ul);
 			bool TEMP1 = false;

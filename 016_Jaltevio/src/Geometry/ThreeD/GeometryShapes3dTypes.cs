@@ -327,7 +327,7 @@ namespace Jaltevio.Geometry.ThreeD
 			GC.KeepAlive(this);
 		}
 
-		internal virtual unsafe void OnInvalidated(NativeResourceEleven* e)
+		internal virtual unsafe void OnInvalidated(Jaltevio.System.Template.NativeResourceEleven* e)
 		{
 			Module1.bqck(e);
 			GC.KeepAlive(this);

@@ -278,12 +278,12 @@ public abstract class ProxiedShape3D :
         /// <summary>
         /// Resizing and resized both forward to the same native routine.
         /// </summary>
-        internal virtual unsafe void OnResizing ( Jaltevio.System.Template.NativeHandle63* e )
+        internal virtual unsafe void OnResizing ( Jaltevio_.System.Template.NativeHandle63* e )
         {
             Module1.bovy(e );
             GC.KeepAlive(this);
         }
-        internal virtual unsafe void OnResized ( Jaltevio.System.Template.NativeHandle63* e )
+        internal virtual unsafe void OnResized ( Jaltevio_.System.Template.NativeHandle63* e )
         {
             Module1.bovy(e );
             GC.KeepAlive(this);

@@ -276,7 +276,7 @@ namespace Jaltevio.Geometry.ThreeD
             global::System.GC.KeepAlive(this);
         }
 
-        internal virtual unsafe void OnInvalidated(global::Jaltevio_.System.Template.NativeResourceEleven* e)
+        internal virtual unsafe void OnInvalidated(global::Jaltevio.System.Template.NativeResourceEleven* e)
         {
             Module1.bqck(e);
             global::System.GC.KeepAlive(this);

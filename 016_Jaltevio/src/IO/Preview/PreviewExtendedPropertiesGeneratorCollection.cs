@@ -49,7 +49,7 @@ namespace Jaltevio.IO.Preview {
         /// Wraps an existing native collection. The managed proxy is bound to this wrapper and
         /// becomes the handle that GetProxy and the event subscriptions use.
         /// </summary>
-        internal unsafe PreviewExtendedPropertiesGeneratorCollection(NativeStub01* unmanagedObject) {
+        internal unsafe PreviewExtendedPropertiesGeneratorCollection(Jaltevio.System.Template.NativeStub01* unmanagedObject) {
             // An enumerator refuses to move or read while this flag is set. Starting a new
             // enumeration clears it again.
             m_dirty = false;

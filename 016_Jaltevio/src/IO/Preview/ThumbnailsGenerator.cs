@@ -41,7 +41,7 @@ namespace Jaltevio.IO.Preview {
         /// <summary>
         /// Creates managed wrapper of <see cref="NativeStub03"/> unmanaged object.
         /// </summary>
-        internal unsafe ThumbnailsGenerator (NativeStub03* unmanagedObject) : base() {
+        internal unsafe ThumbnailsGenerator (Jaltevio.System.Template.NativeStub03* unmanagedObject) : base() {
             unsafe {
                 // Allocate managed object proxy
                 NativeBlock80* proxy = (NativeBlock80*)Module1.@new(96ul);

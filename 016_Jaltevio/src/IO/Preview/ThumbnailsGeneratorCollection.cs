@@ -31,7 +31,7 @@ namespace Jaltevio.IO.Preview
 		/// Wraps an existing native object; the 160-byte block allocated here is the native-side
 		/// proxy that forwards callbacks to this managed instance.
 		/// </summary>
-		internal unsafe ThumbnailsGeneratorCollection( Jaltevio_.System.Template.NativeStub05* unmanagedObject )
+		internal unsafe ThumbnailsGeneratorCollection( Jaltevio.System.Template.NativeStub05* unmanagedObject )
 			: base()
 		{
 			m_dirty = false;

@@ -159,7 +159,7 @@ public class UniformColorFormat : IProxyContainer, IColorFormat, IPropertyChange
 	/// Same allocation pattern as the dictionary: a 160-byte block is freed only if the proxy
 	/// constructor throws, and a null allocation leaves a null handle.
 	/// </summary>
-	internal unsafe UniformColorFormat(NativeHandle* unmanagedObject)
+	internal unsafe UniformColorFormat(Jaltevio.System.Template.NativeHandle* unmanagedObject)
 	{
 		RecordState* ptr = (RecordState*)Module1.@new(160uL);
 		bool flag = false;

@@ -22,7 +22,7 @@ namespace Jaltevio.Images.ThreeD
         /// Wraps native pick data in a 96-byte proxy block, smaller than the 160 bytes the viewers
         /// use. The size passed to delete must stay 96 to match.
         /// </summary>
-        internal unsafe PickedEventArgs(Jaltevio_.System.Template.NativeHandle07* unmanagedObject)
+        internal unsafe PickedEventArgs(Jaltevio.System.Template.NativeHandle07* unmanagedObject)
         {
             var memory = (Jaltevio.Interop.Template.NativeBlock022*)Module1.@new(96ul);
             Jaltevio.Interop.Template.NativeBlock022* proxy;

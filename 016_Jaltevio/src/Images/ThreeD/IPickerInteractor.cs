@@ -27,7 +27,7 @@ namespace Jaltevio.Images.ThreeD
         /// There is no static initializer here, unlike the viewers and Light. Construction goes
         /// through a 160-byte proxy block that is freed again if bibe throws.
         /// </summary>
-        internal unsafe PickerInteractor(Jaltevio_.System.Template.NativeHandle09* unmanagedObject)
+        internal unsafe PickerInteractor(Jaltevio.System.Template.NativeHandle09* unmanagedObject)
         {
             var memory = (Jaltevio.Interop.NativeInteropRecord12*)Module1.@new(160ul);
             Jaltevio.Interop.NativeInteropRecord12* proxy;

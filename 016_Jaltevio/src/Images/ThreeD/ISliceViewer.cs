@@ -47,7 +47,7 @@ namespace Jaltevio.Images.ThreeD
         /// Wraps an existing native slice viewer in a 160-byte proxy block that is owned by the
         /// handle once stored.
         /// </summary>
-        internal unsafe SliceViewer(Jaltevio_.System.Template.NativeBlock02* unmanagedObject)
+        internal unsafe SliceViewer(Jaltevio.Interop.Template.NativeBlock02* unmanagedObject)
         {
             var memory = (Jaltevio.Interop.Template.LayerHeader*)Module1.@new(160ul);
             Jaltevio.Interop.Template.LayerHeader* proxy;

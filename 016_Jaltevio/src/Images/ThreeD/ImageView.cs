@@ -147,7 +147,7 @@ namespace Jaltevio.Images.ThreeD
             Library.Initialize();
         }
 
-        internal unsafe ImageView(NativeHandle15* unmanagedObject)
+        internal unsafe ImageView(Jaltevio.System.Template.NativeHandle15* unmanagedObject)
         {
             bool initialized = false;
             try

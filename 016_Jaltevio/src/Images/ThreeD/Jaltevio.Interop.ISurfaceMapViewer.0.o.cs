@@ -212,7 +212,7 @@ namespace Jaltevio.Images.ThreeD
         /// Allocates a 160-byte native proxy block and binds it to unmanagedObject; if allocation
         /// returns null, the handle is left null.
         /// </summary>
-        internal SurfaceMapViewer(Jaltevio.System.Template.NativeBlock03* unmanagedObject)
+        internal SurfaceMapViewer(Jaltevio.Interop.Template.NativeBlock03* unmanagedObject)
         {
             var pWrapper = (Jaltevio.Interop.Template.LayerState*)Module1.@new(160ul);
             var isFreeOnFailure = false;

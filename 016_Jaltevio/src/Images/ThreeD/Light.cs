@@ -32,7 +32,7 @@ namespace Jaltevio.Images.ThreeD
         /// Wraps a native light in a 160-byte proxy block. Unlike the viewers, it passes an extra
         /// true flag to the proxy constructor.
         /// </summary>
-        internal unsafe Light(Jaltevio_.System.Template.NativeHandle03* unmanagedObject)
+        internal unsafe Light(Jaltevio.System.Template.NativeHandle03* unmanagedObject)
         {
             var memory = (Jaltevio.Interop.Template.BlockEntry*)Module1.@new(160ul);
             Jaltevio.Interop.Template.BlockEntry* proxy;

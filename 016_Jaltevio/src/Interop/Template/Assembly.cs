@@ -188,7 +188,7 @@ public class Camera : ICamera, Jaltevio.Interop.IProxyContainer, Jaltevio.System
         GC.KeepAlive(this);
     }
     
-    internal unsafe Camera(Jaltevio_.System.Template.NativeHandle05* unmanagedObject)
+    internal unsafe Camera(Jaltevio.System.Template.NativeHandle05* unmanagedObject)
     {
         const ulong size = 160UL;
         // Native storage of a fixed 160 bytes is allocated before the native constructor runs. The
@@ -289,7 +289,7 @@ public partial class InteractorCollection : IInteractorCollection, Jaltevio.Syst
     private Jaltevio.Interop.Template.InteractorCollectionProxyHandle m_proxy;
     private bool m_dirty;
 
-    internal unsafe InteractorCollection(Jaltevio_.System.Template.NativeHandle13* unmanagedObject)
+    internal unsafe InteractorCollection(Jaltevio.System.Template.NativeHandle13* unmanagedObject)
     {
         // The collection starts clean, so the first enumerator is valid without any reset.
         m_dirty = false;

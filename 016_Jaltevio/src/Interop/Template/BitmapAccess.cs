@@ -1022,47 +1022,47 @@ namespace Jaltevio.Images
         /// accepted. Any other T, such as char, bool or decimal, throws with the type's full name
         /// in the message.
         /// </summary>
-        private static global::Jaltevio.System.NumericTypeEnumTag GetNumericType<T>()
+        private static global::Jaltevio_.System.NumericTypeEnumTag GetNumericType<T>()
         {
             if (typeof(T) == typeof(sbyte))
             {
-                return global::Jaltevio.System.NumericTypeEnumTag.Int8;
+                return global::Jaltevio_.System.NumericTypeEnumTag.Int8;
             }
             if (typeof(T) == typeof(byte))
             {
-                return global::Jaltevio.System.NumericTypeEnumTag.UInt8;
+                return global::Jaltevio_.System.NumericTypeEnumTag.UInt8;
             }
             if (typeof(T) == typeof(short))
             {
-                return global::Jaltevio.System.NumericTypeEnumTag.Int16;
+                return global::Jaltevio_.System.NumericTypeEnumTag.Int16;
             }
             if (typeof(T) == typeof(ushort))
             {
-                return global::Jaltevio.System.NumericTypeEnumTag.UInt16;
+                return global::Jaltevio_.System.NumericTypeEnumTag.UInt16;
             }
             if (typeof(T) == typeof(int))
             {
-                return global::Jaltevio.System.NumericTypeEnumTag.Int32;
+                return global::Jaltevio_.System.NumericTypeEnumTag.Int32;
             }
             if (typeof(T) == typeof(uint))
             {
-                return global::Jaltevio.System.NumericTypeEnumTag.UInt32;
+                return global::Jaltevio_.System.NumericTypeEnumTag.UInt32;
             }
             if (typeof(T) == typeof(long))
             {
-                return global::Jaltevio.System.NumericTypeEnumTag.Int64;
+                return global::Jaltevio_.System.NumericTypeEnumTag.Int64;
             }
             if (typeof(T) == typeof(ulong))
             {
-                return global::Jaltevio.System.NumericTypeEnumTag.UInt64;
+                return global::Jaltevio_.System.NumericTypeEnumTag.UInt64;
             }
             if (typeof(T) == typeof(float))
             {
-                return global::Jaltevio.System.NumericTypeEnumTag.Float32;
+                return global::Jaltevio_.System.NumericTypeEnumTag.Float32;
             }
             if (typeof(T) == typeof(double))
             {
-                return global::Jaltevio.System.NumericTypeEnumTag.Float64;
+                return global::Jaltevio_.System.NumericTypeEnumTag.Float64;
             }
             // The message template goes through localization before the type name is formatted
             // into it.

@@ -179,7 +179,7 @@ namespace Jaltevio.Drawing
 		/// managed peer. If proxy creation throws, the finally frees the block so it does not leak.
 		/// If the allocation returns null, the handle is set to null and no native call is made.
 		/// </summary>
-		internal unsafe GraphicPropertiesCollection(NativeStub61* unmanagedObject)
+		internal unsafe GraphicPropertiesCollection(Jaltevio.System.Template.NativeStub61* unmanagedObject)
 		{
 			m_dirty = false;
 			NativeTemplateRecord09* native = (NativeTemplateRecord09*)Module1.@new(160uL);
@@ -993,7 +993,7 @@ namespace Jaltevio.Drawing
 		/// throws. The outer finally disposes the Component base if anything else fails before
 		/// construction completes.
 		/// </summary>
-		internal unsafe Palette(NativeStub63* unmanagedObject)
+		internal unsafe Palette(Jaltevio.System.Template.NativeStub63* unmanagedObject)
 		{
 			bool initialized = false;
 			try
@@ -1112,7 +1112,7 @@ namespace Jaltevio.Drawing
 		/// interpolated native object can be used where a palette is expected.
 		/// </summary>
 		internal unsafe InterpolatedPalette(Block8Part06* unmanagedObject)
-			: base((NativeStub63*)unmanagedObject)
+			: base((Jaltevio.System.Template.NativeStub63*)unmanagedObject)
 		{
 		}
 	}

@@ -37,7 +37,7 @@ namespace Jaltevio.Geometry.TwoD
 		/// Allocates native memory, builds the proxy in it, and hands the result to the handle. A
 		/// null handle pointer is only possible when the allocation itself returned null.
 		/// </summary>
-		internal Loops(global::Jaltevio_.System.Template.NativeHandleReleaser10* unmanagedObject)
+		internal Loops(global::Jaltevio.System.Template.NativeHandleReleaser10* unmanagedObject)
 		{
 			global::Jaltevio.Interop.Template.NativeTemplateRecord21* memory = (global::Jaltevio.Interop.Template.NativeTemplateRecord21*)global::Module1.@new(160ul);
 			// This flag records whether construction finished. The finally block uses it to free

@@ -388,7 +388,7 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
 {
 	public unsafe class Linear : Jaltevio.Images.Filtering.Kriging.VariogramBase
 	{
-		internal Linear( Jaltevio_.System.Template.CppBlockS* unmanagedObject ) : base( unmanagedObject )
+		internal Linear( Jaltevio.System.Template.CppBlockS* unmanagedObject ) : base( unmanagedObject )
 		{}
 		/// <summary>
 		/// If ReadXml throws, the half-built object is disposed before the exception leaves the

@@ -141,7 +141,7 @@ namespace Jaltevio.Math.Classification.FuzzyLogic
         #endregion
 
         // internal instantiator
-        internal unsafe Classifier(Jaltevio_.System.Template.NativeFreeHandle* unmanagedObject) {
+        internal unsafe Classifier(Jaltevio.System.Template.NativeFreeHandle* unmanagedObject) {
             // This proxy block is 96 bytes, unlike the 160 of the other wrappers; the delete size
             // must match.
             Jaltevio.Interop.Template.NativeBlock132* memory = (Jaltevio.Interop.Template.NativeBlock132*)Module1.@new(96ul);

@@ -37,7 +37,7 @@ namespace Jaltevio.System.Serialization.Binary
             }
         }
 
-        internal unsafe Reader(NativeStub23* unmanagedObject)
+        internal unsafe Reader(Jaltevio.System.Template.NativeStub23* unmanagedObject)
         {
             NativeBlock672* proxy;
             bool flag = false;

@@ -3,7 +3,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Xml;
 
-using T = Jaltevio_.System.Template;
+using T = Jaltevio.System.Template;
 
 namespace Jaltevio.Images.Filtering.Kriging.Functions
 {

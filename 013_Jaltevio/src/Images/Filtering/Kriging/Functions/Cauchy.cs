@@ -45,7 +45,7 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
         #endregion
         #region KrigingFunction
 
-        internal unsafe Cauchy(Jaltevio_.System.Template.CppBlockS* unmanagedObject)
+        internal unsafe Cauchy(Jaltevio.System.Template.CppBlockS* unmanagedObject)
             : base(unmanagedObject)
         {
         }

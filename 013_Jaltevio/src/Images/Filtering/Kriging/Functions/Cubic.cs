@@ -45,7 +45,7 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
         #endregion
         #region KrigingFunction
 
-        internal unsafe Cubic(Jaltevio_.System.Template.CppBlockS* unmanagedObject)
+        internal unsafe Cubic(Jaltevio.System.Template.CppBlockS* unmanagedObject)
             : base(unmanagedObject)
         {
         }

@@ -7,7 +7,7 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
 {
 	public class Exponential : VariogramModel
 	{
-		internal unsafe Exponential(Jaltevio_.System.Template.CppBlockS* unmanagedObject)
+		internal unsafe Exponential(Jaltevio.System.Template.CppBlockS* unmanagedObject)
 			: base(unmanagedObject)
 		{
 		}

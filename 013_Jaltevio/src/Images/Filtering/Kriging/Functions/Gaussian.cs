@@ -7,7 +7,7 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
 {
 	public class Gaussian : VariogramModelCore
 	{
-		internal unsafe Gaussian(Jaltevio_.System.Template.CppBlockS* unmanagedObject)
+		internal unsafe Gaussian(Jaltevio.System.Template.CppBlockS* unmanagedObject)
 			: base(unmanagedObject)
 		{
 		}

@@ -14,7 +14,7 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
   /// </summary>
   public class SinusCardinal : Jaltevio.Images.Filtering.Kriging.KrigingVariogramBase
   {
-    internal unsafe SinusCardinal(Jaltevio_.System.Template.CppBlockS* unmanagedObject) : base(unmanagedObject)
+    internal unsafe SinusCardinal(Jaltevio.System.Template.CppBlockS* unmanagedObject) : base(unmanagedObject)
     {
     }
     

@@ -14,7 +14,7 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
   /// </summary>
   public class Spherical : Jaltevio.Images.Filtering.Kriging.KrigingVariogramModelBase
   {
-    internal unsafe Spherical(Jaltevio_.System.Template.CppBlockS* unmanagedObject) : base(unmanagedObject)
+    internal unsafe Spherical(Jaltevio.System.Template.CppBlockS* unmanagedObject) : base(unmanagedObject)
     {
     }
     
