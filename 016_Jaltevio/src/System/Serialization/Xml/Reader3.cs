@@ -47,7 +47,7 @@ namespace Jaltevio.System.Serialization.Xml
 
         private void Read(string fileName, ref object target, [MarshalAs(UnmanagedType.U1)] bool internalCall)
         {
-            Jaltevio.IO.ConversionOptionsEnum conversionOptions = Jaltevio.IO.ConversionOptionsEnum.coNoConversion;
+            Jaltevio.IO.ConversionOptionsEnum conversionOptions = Jaltevio.IO.ConversionOptionsEnum.NoConversion;
             IException exception = null;
             if (!this.CanRead(fileName, ref conversionOptions, ref exception, true))
             {
@@ -115,7 +115,7 @@ namespace Jaltevio.System.Serialization.Xml
             this.Read(fileName, conversionOptions, null);
 
         public virtual object Read(string fileName) => 
-            this.Read(fileName, Jaltevio.IO.ConversionOptionsEnum.coRead, null);
+            this.Read(fileName, Jaltevio.IO.ConversionOptionsEnum.Read, null);
 
         public virtual Jaltevio.IO.IWriter Writer
         {
