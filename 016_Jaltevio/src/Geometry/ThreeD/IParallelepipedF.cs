@@ -18,17 +18,17 @@ namespace Jaltevio.Geometry.ThreeD
 		private Jaltevio.System.WeakMulticastDelegate m_PropertyChanged;
 
 		// Methods:
-		public virtual Jaltevio.Geometry.ThreeD.AxisEnum Axes
+		public virtual Jaltevio.Geometry.AxisEnum Axes
 		{
 			get;
 		}
 
-		public virtual Jaltevio.Geometry.ThreeD.IBoxD BoundingBoxND
+		public virtual Jaltevio.Geometry.IBoxD BoundingBoxND
 		{
 			get;
 		}
 
-		public virtual Jaltevio.Geometry.ThreeD.IShapeSet ShapeSet
+		public virtual Jaltevio.Geometry.IShapeSet ShapeSet
 		{
 			get;
 		}
@@ -44,7 +44,7 @@ namespace Jaltevio.Geometry.ThreeD
 		}
 
 		/// <summary>Occurs when the shape is being moved.</summary>
-		public virtual unsafe event Jaltevio.Geometry.ThreeD.MoveEventHandler Moving
+		public virtual unsafe event Jaltevio.Geometry.MoveEventHandler Moving
 		{
 			add
 			{
@@ -84,7 +84,7 @@ namespace Jaltevio.Geometry.ThreeD
 
 		/// <summary>Provides the implementation for event raising.</summary>
 		[SpecialName]
-		public virtual void raise_Moving(object sender, Jaltevio.Geometry.ThreeD.IMoveEventArgs e)
+		public virtual void raise_Moving(object sender, Jaltevio.Geometry.IMoveEventArgs e)
 		{
 			// Sender and arguments go in one object array because the weak list invokes handlers
 			// dynamically.
@@ -100,7 +100,7 @@ namespace Jaltevio.Geometry.ThreeD
 		}
 
 		/// <summary>Occurs when the shape has been moved.</summary>
-		public virtual unsafe event Jaltevio.Geometry.ThreeD.MoveEventHandler Moved
+		public virtual unsafe event Jaltevio.Geometry.MoveEventHandler Moved
 		{
 			add
 			{
@@ -133,14 +133,14 @@ namespace Jaltevio.Geometry.ThreeD
 
 		/// <summary>Provides the implementation for event raising.</summary>
 		[SpecialName]
-		public virtual void raise_Moved(object sender, Jaltevio.Geometry.ThreeD.IMoveEventArgs e)
+		public virtual void raise_Moved(object sender, Jaltevio.Geometry.IMoveEventArgs e)
 		{
 			GetMoved().Invoke(new object[] { sender, e });
 			GC.KeepAlive(this);
 		}
 
-		/// <summary>Returns <see cref="Jaltevio.Geometry.ThreeD.IBoxD"/> box in parent coordinates bounding the shape.</summary>
-		public virtual Jaltevio.Geometry.ThreeD.IBoxD BoundingBox
+		/// <summary>Returns <see cref="Jaltevio.Geometry.IBoxD"/> box in parent coordinates bounding the shape.</summary>
+		public virtual Jaltevio.Geometry.IBoxD BoundingBox
 		{
 			get;
 		}
@@ -334,7 +334,7 @@ namespace Jaltevio.Geometry.ThreeD
 		}
 
 		/// <summary>Occurs when the shape is resizing.</summary>
-		public virtual unsafe event Jaltevio.Geometry.ThreeD.ResizeEventHandler Resizing
+		public virtual unsafe event Jaltevio.Geometry.ResizeEventHandler Resizing
 		{
 			add
 			{
@@ -361,7 +361,7 @@ namespace Jaltevio.Geometry.ThreeD
 
 		/// <summary>Provides the implementation for event raising.</summary>
 		[SpecialName]
-		public virtual void raise_Resizing(object sender, Jaltevio.Geometry.ThreeD.IResizeEventArgs e)
+		public virtual void raise_Resizing(object sender, Jaltevio.Geometry.IResizeEventArgs e)
 		{
 			GetResizing().Invoke(new object[] { sender, e });
 			GC.KeepAlive(this);
@@ -375,7 +375,7 @@ namespace Jaltevio.Geometry.ThreeD
 		}
 
 		/// <summary>Occurs when the shape has been resized.</summary>
-		public virtual unsafe event Jaltevio.Geometry.ThreeD.ResizeEventHandler Resized
+		public virtual unsafe event Jaltevio.Geometry.ResizeEventHandler Resized
 		{
 			add
 			{
@@ -401,7 +401,7 @@ namespace Jaltevio.Geometry.ThreeD
 
 		/// <summary>Provides the implementation for event raising.</summary>
 		[SpecialName]
-		public virtual void raise_Resized(object sender, Jaltevio.Geometry.ThreeD.IResizeEventArgs e)
+		public virtual void raise_Resized(object sender, Jaltevio.Geometry.IResizeEventArgs e)
 		{
 			GetResized().Invoke(new object[] { sender, e });
 			GC.KeepAlive(this);

@@ -18,17 +18,17 @@ namespace Jaltevio.Geometry.ThreeD
 		private Jaltevio.System.WeakMulticastDelegate m_PropertyChanged;
 
 		// Methods:
-		public virtual Jaltevio.Geometry.ThreeD.AxisEnum Axes
+		public virtual Jaltevio.Geometry.AxisEnum Axes
 		{
 			get;
 		}
 
-		public virtual Jaltevio.Geometry.ThreeD.IBoxD BoundingBoxND
+		public virtual Jaltevio.Geometry.IBoxD BoundingBoxND
 		{
 			get;
 		}
 
-		public virtual Jaltevio.Geometry.ThreeD.IShapeSet ShapeSet
+		public virtual Jaltevio.Geometry.IShapeSet ShapeSet
 		{
 			get;
 		}
@@ -44,7 +44,7 @@ namespace Jaltevio.Geometry.ThreeD
 		}
 
 		/// <summary>Occurs when the shape is being moved.</summary>
-		public virtual unsafe event Jaltevio.Geometry.ThreeD.MoveEventHandler Moving
+		public virtual unsafe event Jaltevio.Geometry.MoveEventHandler Moving
 		{
 			add
 			{
@@ -81,7 +81,7 @@ namespace Jaltevio.Geometry.ThreeD
 
 		/// <summary>Provides the implementation for event raising.</summary>
 		[SpecialName]
-		public virtual void raise_Moving(object sender, Jaltevio.Geometry.ThreeD.IMoveEventArgs e)
+		public virtual void raise_Moving(object sender, Jaltevio.Geometry.IMoveEventArgs e)
 		{
 			// Arguments are packed into an object array for the weak list's dynamic invoke.
 			GetMoving().Invoke(new object[] { sender, e });
@@ -96,7 +96,7 @@ namespace Jaltevio.Geometry.ThreeD
 		}
 
 		/// <summary>Occurs when the shape has been moved.</summary>
-		public virtual unsafe event Jaltevio.Geometry.ThreeD.MoveEventHandler Moved
+		public virtual unsafe event Jaltevio.Geometry.MoveEventHandler Moved
 		{
 			add
 			{
@@ -128,14 +128,14 @@ namespace Jaltevio.Geometry.ThreeD
 
 		/// <summary>Provides the implementation for event raising.</summary>
 		[SpecialName]
-		public virtual void raise_Moved(object sender, Jaltevio.Geometry.ThreeD.IMoveEventArgs e)
+		public virtual void raise_Moved(object sender, Jaltevio.Geometry.IMoveEventArgs e)
 		{
 			GetMoved().Invoke(new object[] { sender, e });
 			GC.KeepAlive(this);
 		}
 
-		/// <summary>Returns <see cref="Jaltevio.Geometry.ThreeD.IBoxD"/> box in parent coordinates bounding the shape.</summary>
-		public virtual Jaltevio.Geometry.ThreeD.IBoxD BoundingBox
+		/// <summary>Returns <see cref="Jaltevio.Geometry.IBoxD"/> box in parent coordinates bounding the shape.</summary>
+		public virtual Jaltevio.Geometry.IBoxD BoundingBox
 		{
 			get;
 		}
@@ -326,7 +326,7 @@ namespace Jaltevio.Geometry.ThreeD
 		}
 
 		/// <summary>Occurs when the shape is resizing.</summary>
-		public virtual unsafe event Jaltevio.Geometry.ThreeD.ResizeEventHandler Resizing
+		public virtual unsafe event Jaltevio.Geometry.ResizeEventHandler Resizing
 		{
 			add
 			{
@@ -352,7 +352,7 @@ namespace Jaltevio.Geometry.ThreeD
 
 		/// <summary>Provides the implementation for event raising.</summary>
 		[SpecialName]
-		public virtual void raise_Resizing(object sender, Jaltevio.Geometry.ThreeD.IResizeEventArgs e)
+		public virtual void raise_Resizing(object sender, Jaltevio.Geometry.IResizeEventArgs e)
 		{
 			GetResizing().Invoke(new object[] { sender, e });
 			GC.KeepAlive(this);
@@ -366,7 +366,7 @@ namespace Jaltevio.Geometry.ThreeD
 		}
 
 		/// <summary>Occurs when the shape has been resized.</summary>
-		public virtual unsafe event Jaltevio.Geometry.ThreeD.ResizeEventHandler Resized
+		public virtual unsafe event Jaltevio.Geometry.ResizeEventHandler Resized
 		{
 			add
 			{
@@ -392,7 +392,7 @@ namespace Jaltevio.Geometry.ThreeD
 
 		/// <summary>Provides the implementation for event raising.</summary>
 		[SpecialName]
-		public virtual void raise_Resized(object sender, Jaltevio.Geometry.ThreeD.IResizeEventArgs e)
+		public virtual void raise_Resized(object sender, Jaltevio.Geometry.IResizeEventArgs e)
 		{
 			GetResized().Invoke(new object[] { sender, e });
 			GC.KeepAlive(this);

@@ -76,7 +76,7 @@ namespace Jaltevio.Geometry.ThreeD
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
-        public virtual void raise_Moving(object sender, global::Jaltevio.Geometry.ThreeD.IMoveEventArgs e)
+        public virtual void raise_Moving(object sender, global::Jaltevio.Geometry.IMoveEventArgs e)
         {
             var args = new object[2];
             args[0] = sender;
@@ -120,7 +120,7 @@ namespace Jaltevio.Geometry.ThreeD
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
-        public virtual void raise_Moved(object sender, global::Jaltevio.Geometry.ThreeD.IMoveEventArgs e)
+        public virtual void raise_Moved(object sender, global::Jaltevio.Geometry.IMoveEventArgs e)
         {
             var args = new object[2];
             args[0] = sender;

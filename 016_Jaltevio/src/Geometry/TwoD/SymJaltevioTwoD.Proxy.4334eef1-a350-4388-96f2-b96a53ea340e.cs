@@ -10,7 +10,7 @@ namespace Jaltevio.Geometry.TwoD
 {
 	public abstract class ResizableShape
 		:Jaltevio.Geometry.TwoD.ShapeBase
-		,Jaltevio.Windows.ISizeable
+		,Jaltevio.Geometry.ISizeable
 	{
 		private Jaltevio.System.WeakMulticastDelegate m_Resizing;
 		private Jaltevio.System.WeakMulticastDelegate GetResizing()
@@ -26,7 +26,7 @@ namespace Jaltevio.Geometry.TwoD
 		/// last one turns it off. The flag is read before Add, so a second subscriber does not
 		/// subscribe the native side again.
 		/// </summary>
-		public virtual unsafe event Jaltevio.Windows.ResizeEventHandler Resizing
+		public virtual unsafe event Jaltevio.Geometry.ResizeEventHandler Resizing
 		{
 			add
 			{
@@ -59,7 +59,7 @@ namespace Jaltevio.Geometry.TwoD
         /// with an object array.
         /// </summary>
         [SpecialName]
-        public virtual unsafe void raise_Resizing(object sender, Jaltevio.Windows.IResizeEventArgs e)
+        public virtual unsafe void raise_Resizing(object sender, Jaltevio.Geometry.IResizeEventArgs e)
         {
             object[] args = new object[] { sender, e };
             GetResizing().Invoke(args);
@@ -78,7 +78,7 @@ namespace Jaltevio.Geometry.TwoD
 		/// Same first-add and last-remove pattern as Resizing, but it drives the native resize-end
 		/// notification.
 		/// </summary>
-		public virtual unsafe event Jaltevio.Windows.ResizeEventHandler Resized
+		public virtual unsafe event Jaltevio.Geometry.ResizeEventHandler Resized
 		{
 			add
 			{
@@ -101,7 +101,7 @@ namespace Jaltevio.Geometry.TwoD
 			}
 		}
         [SpecialName]
-        public virtual unsafe void raise_Resized(object sender, Jaltevio.Windows.IResizeEventArgs e)
+        public virtual unsafe void raise_Resized(object sender, Jaltevio.Geometry.IResizeEventArgs e)
         {
             object[] args = new object[] { sender, e };
             GetResized().Invoke(args);
@@ -184,7 +184,7 @@ namespace Jaltevio.Geometry.TwoD
 	}
 	public abstract partial class ShapeBase2
 		:Jaltevio.Geometry.TwoD.IBitmapShapeConvertible
-		,Jaltevio.Geometry.IEditableShape
+		,Jaltevio.Geometry.TwoD.IEditableShape
 		,IRunsProvider
 		,Jaltevio.Interop.IProxyContainer
 		,Jaltevio.ObjectSets.IAttributeValue
@@ -385,7 +385,7 @@ namespace Jaltevio.Geometry.TwoD
         }
 		public virtual Jaltevio.Drawing.IGraphicPropertiesCollection GraphicPropertiesCollection { get; set; }
 		public virtual Jaltevio.Drawing.IStandardProperties StandardProperties { get; }
-		public virtual Jaltevio.Geometry.EditingModeEnum EditingMode { get; set; }
+		public virtual Jaltevio.Geometry.TwoD.EditingModeEnum EditingMode { get; set; }
 		public virtual byte[] Runs { get; }
   		private Jaltevio.System.WeakMulticastDelegate GetPropertyChanging()
   		{
@@ -572,7 +572,7 @@ namespace Jaltevio.Geometry.TwoD
 	/// </summary>
 	public abstract class SizedShape
 		:Jaltevio.Geometry.TwoD.ShapeBase2
-		,Jaltevio.Windows.ISizeable
+		,Jaltevio.Geometry.ISizeable
 	{
 		private Jaltevio.System.WeakMulticastDelegate m_Resizing;
 		private Jaltevio.System.WeakMulticastDelegate GetResizing()
@@ -587,7 +587,7 @@ namespace Jaltevio.Geometry.TwoD
 		/// The first handler subscribes the native side and the last removal unsubscribes it. The
 		/// flag is read before Add or Remove.
 		/// </summary>
-		public virtual unsafe event Jaltevio.Windows.ResizeEventHandler Resizing
+		public virtual unsafe event Jaltevio.Geometry.ResizeEventHandler Resizing
 		{
 			add
 			{
@@ -610,7 +610,7 @@ namespace Jaltevio.Geometry.TwoD
 			}
 		}
         [SpecialName]
-        public virtual unsafe void raise_Resizing(object sender, Jaltevio.Windows.IResizeEventArgs e)
+        public virtual unsafe void raise_Resizing(object sender, Jaltevio.Geometry.IResizeEventArgs e)
         {
             object[] args = new object[] { sender, e };
             GetResizing().Invoke(args);
@@ -628,7 +628,7 @@ namespace Jaltevio.Geometry.TwoD
 		/// <summary>
 		/// Same pattern as Resizing, for the resize-end notification.
 		/// </summary>
-		public virtual unsafe event Jaltevio.Windows.ResizeEventHandler Resized
+		public virtual unsafe event Jaltevio.Geometry.ResizeEventHandler Resized
 		{
 			add
 			{
@@ -651,7 +651,7 @@ namespace Jaltevio.Geometry.TwoD
 			}
 		}
         [SpecialName]
-        public virtual unsafe void raise_Resized(object sender, Jaltevio.Windows.IResizeEventArgs e)
+        public virtual unsafe void raise_Resized(object sender, Jaltevio.Geometry.IResizeEventArgs e)
         {
             object[] args = new object[] { sender, e };
             GetResized().Invoke(args);
@@ -692,7 +692,7 @@ namespace Jaltevio.Geometry.TwoD
 	}
 	public abstract partial class ChainShapeBase
 		:Jaltevio.Geometry.TwoD.IBitmapShapeConvertible
-		,Jaltevio.Geometry.IEditableShape
+		,Jaltevio.Geometry.TwoD.IEditableShape
 		,IRunsProvider
 		,Jaltevio.Interop.IProxyContainer
 		,Jaltevio.ObjectSets.IAttributeValue
@@ -878,7 +878,7 @@ namespace Jaltevio.Geometry.TwoD
         }
 		public virtual Jaltevio.Drawing.IGraphicPropertiesCollection GraphicPropertiesCollection { get; set; }
 		public virtual Jaltevio.Drawing.IStandardProperties StandardProperties { get; }
-		public virtual Jaltevio.Geometry.EditingModeEnum EditingMode { get; set; }
+		public virtual Jaltevio.Geometry.TwoD.EditingModeEnum EditingMode { get; set; }
 		public virtual byte[] Runs { get; }
   		private Jaltevio.System.WeakMulticastDelegate GetPropertyChanging()
   		{

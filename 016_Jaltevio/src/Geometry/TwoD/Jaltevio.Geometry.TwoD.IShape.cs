@@ -1,0 +1,58 @@
+namespace Jaltevio.Geometry.TwoD
+{
+	using Jaltevio.Drawing;
+
+	/// <summary>
+	/// A 2D shape: its bounds in the plane and the graphic properties it is drawn with.
+	/// </summary>
+	public interface IShape : IShapeND, IDrawable
+	{
+		RectangleD BoundingBox { get; }
+	}
+
+	/// <summary>
+	/// A 2D shape the user edits on screen, in the ways its EditingMode allows.
+	/// </summary>
+	public interface IEditableShape : IShape
+	{
+		EditingModeEnum EditingMode { get; set; }
+	}
+
+	/// <summary>
+	/// The edits allowed on a shape, as flags.
+	/// </summary>
+	[global::System.Flags]
+	public enum EditingModeEnum
+	{
+		emNone = 0,
+		emMove = 1 << 0,
+		emResize = 1 << 1,
+	}
+
+	/// <summary>
+	/// A single point in the plane.
+	/// </summary>
+	public interface IPointF : IEditableShape
+	{
+		float X { get; set; }
+		float Y { get; set; }
+	}
+
+	/// <summary>
+	/// An axis-aligned rectangle given by two opposite corners.
+	/// </summary>
+	public interface IRectangleF : IEditableShape, ISizeable
+	{
+		float X1 { get; set; }
+		float Y1 { get; set; }
+		float X2 { get; set; }
+		float Y2 { get; set; }
+	}
+
+	/// <summary>
+	/// A text drawn at a place in the plane.
+	/// </summary>
+	public interface IText : IEditableShape
+	{
+	}
+}
