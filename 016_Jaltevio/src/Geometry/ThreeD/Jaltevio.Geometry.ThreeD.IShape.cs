@@ -14,3 +14,45 @@ namespace Jaltevio.Geometry.ThreeD
 	{
 	}
 }
+
+namespace Jaltevio.Geometry.ThreeD
+{
+	/// <summary>
+	/// A 3D shape whose size can be changed.
+	/// </summary>
+	public interface ISizeableND : IShape, ISizeable
+	{
+	}
+
+	public interface ILineF : IShape
+	{
+	}
+
+	public interface IChainF : IShape
+	{
+	}
+
+	public interface IParallelepipedF : ISizeableND
+	{
+	}
+
+	public interface IPolyhedronF : ISizeableND
+	{
+	}
+
+	public interface ICylinderF : ISizeableND
+	{
+	}
+
+	public interface IEllipsoidF : ISizeableND
+	{
+	}
+
+	public interface IPointFSet : IShape
+	{
+	}
+
+	public interface IBitmapShape : IShape
+	{
+	}
+}

@@ -56,3 +56,52 @@ namespace Jaltevio.Geometry.TwoD
 	{
 	}
 }
+
+namespace Jaltevio.Geometry.TwoD
+{
+	public interface IEllipseF : IEditableShape, ISizeable
+	{
+	}
+
+	public interface IRotatedEllipseF : IEditableShape, ISizeable
+	{
+	}
+
+	public interface IRotatedRectangleF : IEditableShape, ISizeable
+	{
+	}
+
+	public interface ILineF : IEditableShape
+	{
+	}
+
+	public interface IChainF : IEditableShape
+	{
+	}
+
+	public interface IPolygonF : IEditableShape
+	{
+	}
+
+	public interface IMultiPolygonF : IEditableShape
+	{
+	}
+
+	public interface IPointFSet : IEditableShape
+	{
+	}
+
+	public interface IBitmapShape : IShape
+	{
+	}
+
+	public interface IOtsuContourFinder
+	{
+	}
+
+	public enum ConnectivityEnum
+	{
+		cnFourAdjacency,
+		cnEightAdjacency,
+	}
+}

@@ -1,0 +1,82 @@
+namespace Jaltevio.Geometry
+{
+	using global::System.Collections.Generic;
+
+	public interface ICoordinatesCollection : IList<ICoordinates>
+	{
+	}
+
+	public interface ICoordinatesDCollection : IList<ICoordinatesD>
+	{
+	}
+
+	public interface ICoordinatesFCollection : IList<ICoordinatesF>
+	{
+	}
+
+	/// <summary>
+	/// Coordinates carrying a weight.
+	/// </summary>
+	public interface IWeightedCoordinates
+	{
+	}
+
+	public interface IWeightedCoordinatesCollection : IList<IWeightedCoordinates>
+	{
+	}
+
+	public interface IBox
+	{
+	}
+
+	public interface IBoxF
+	{
+	}
+
+	public interface IBoxDCollection : IList<IBoxD>
+	{
+	}
+
+	public interface IShapeCollection : IList<IShapeND>
+	{
+	}
+
+	public interface IShapeSetCollection : IList<IShapeSet>
+	{
+	}
+
+	/// <summary>
+	/// A structuring element of a morphological operation: the offsets of its points.
+	/// </summary>
+	public interface IStructuringElement : IEnumerable<ICoordinates>
+	{
+	}
+
+	public interface INgbGraph
+	{
+	}
+
+	public interface INgbLUT
+	{
+	}
+
+	public interface IRotation
+	{
+	}
+
+	public interface IChainSimplifier
+	{
+	}
+
+	public interface IHighGradientChainInterpolator
+	{
+	}
+
+	public enum PredefinedStructuringElementEnum
+	{
+	}
+
+	public enum PredefinedNgbLUTEnum
+	{
+	}
+}
