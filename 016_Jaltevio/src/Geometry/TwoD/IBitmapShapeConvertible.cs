@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+
+namespace Jaltevio.Geometry.TwoD
+{
+    /// <summary>
+    /// A shape that can be converted to a bitmap shape.
+    /// </summary>
+    public interface IBitmapShapeConvertible
+    {
+        IBitmapShapeND BitmapShape([MarshalAs(UnmanagedType.U1)] bool fill);
+    }
+}
