@@ -19,5 +19,39 @@ namespace Jaltevio.Images.IO
                 Module1.bply(value);
             }
         }
+
+        private static global::Jaltevio.System.IStringCollection m_imageFolders;
+
+        /// <summary>
+        /// Folders that Image.Read looks in, in order, for a file name not found as given.
+        /// </summary>
+        public static global::Jaltevio.System.IStringCollection ImageFolders
+        {
+            get
+            {
+                if (m_imageFolders == null)
+                {
+                    m_imageFolders = Module1.CreateStringCollection();
+                }
+                return m_imageFolders;
+            }
+        }
+
+        private static global::Jaltevio.Images.IO.BitmapReaderCollection m_bitmapReaders;
+
+        /// <summary>
+        /// The bitmap readers, in order of preference.
+        /// </summary>
+        public static global::Jaltevio.Images.IO.IBitmapReaderCollection BitmapReaders
+        {
+            get
+            {
+                if (m_bitmapReaders == null)
+                {
+                    m_bitmapReaders = new global::Jaltevio.Images.IO.BitmapReaderCollection();
+                }
+                return m_bitmapReaders;
+            }
+        }
     }
 }
