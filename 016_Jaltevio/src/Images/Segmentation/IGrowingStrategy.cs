@@ -1,0 +1,9 @@
+namespace Jaltevio.Images.Segmentation
+{
+    /// <summary>
+    /// How a region grows: which neighbors join it.
+    /// </summary>
+    public interface IGrowingStrategy
+    {
+    }
+}

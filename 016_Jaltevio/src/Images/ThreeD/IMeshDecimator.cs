@@ -1,0 +1,9 @@
+namespace Jaltevio.Images.ThreeD
+{
+    /// <summary>
+    /// Reduces the triangles of an iso-surface mesh.
+    /// </summary>
+    public interface IMeshDecimator
+    {
+    }
+}
