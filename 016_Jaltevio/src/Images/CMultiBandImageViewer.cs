@@ -9,7 +9,6 @@ using System.Drawing.Design;
 using Jaltevio.System;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
-using Jaltevio.Pimpl;
 using Jaltevio.Windows;
 using Jaltevio.System.Generic;
 using Jaltevio_.System.Template;

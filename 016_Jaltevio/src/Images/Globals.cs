@@ -1,4 +1,3 @@
-using grid.tomo;
 
 namespace Jaltevio.Images
 {

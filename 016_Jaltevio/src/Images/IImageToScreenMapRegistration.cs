@@ -2,7 +2,6 @@ using System;
 
 using Jaltevio.Windows;
 using Jaltevio.Interop;
-using Jaltevio.Pimpl;
 using Jaltevio_.System.Template;
 
 namespace Jaltevio.Images {

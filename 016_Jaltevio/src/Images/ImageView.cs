@@ -13,7 +13,7 @@ namespace Jaltevio.Images
 	/// <summary>
 	///  A user control for two-dimensional image rendering and viewing. 
 	/// </summary>
-	[Jaltevio.System.PropertyPage("Jaltevio.Windows.ViewersView, Jaltevio.UI.1", "ImageView.Content", Weight.Content)]
+	[Jaltevio.System.PropertyPage("Jaltevio.Windows.ViewersView, Jaltevio.UI.1", "ImageView.Content", 1)]
 	[Description("2D Image Display Control")]
 	public partial class ImageView
 		: ScrollableControl, IImageView, Jaltevio.System.ISuspendUpdate, IProxyContainer,

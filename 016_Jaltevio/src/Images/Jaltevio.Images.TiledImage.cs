@@ -10,7 +10,6 @@ using System.Security;
 using System.Windows.Forms;
 using Jaltevio;
 using Jaltevio.Images.Capture;
-using Jaltevio.Images.Drawing;
 using Jaltevio.Images.IO;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Internal;

@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Security;
 using Jaltevio.Images.Capture;
-using Jaltevio.Images.Drawing;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Internal;
 using Jaltevio.Interop.Template;

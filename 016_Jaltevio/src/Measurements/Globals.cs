@@ -1,7 +1,5 @@
 using Jaltevio.Interop;
 using Jaltevio;
-using Jaltevio.Node;
-using Jaltevio.Physics;
 using Jaltevio.Geometry;
 
 namespace Jaltevio.Measurements

@@ -10,7 +10,6 @@ using System.Reflection;
 
 using Jaltevio;
 using Jaltevio.Interop;
-using Jaltevio.PointTypes;
 using Jaltevio_.System;
 using Jaltevio_.System.Collections;
 using System.Security.Permissions;

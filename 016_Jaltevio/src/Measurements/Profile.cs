@@ -1,8 +1,6 @@
 using System;
 using Jaltevio.Interop;
 using Jaltevio;
-using Jaltevio.Node;
-using Jaltevio.Physics;
 using Jaltevio.Geometry;
 using Jaltevio.Math;
 using Jaltevio.System.Collections;

@@ -1,7 +1,6 @@
 using Jaltevio.Geometry;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
-using Jaltevio.Mathematics;
 using Jaltevio.System;
 using Jaltevio.System.Generic;
 using Jaltevio.System.Serialization.Xml;

@@ -7,7 +7,7 @@ namespace Jaltevio.ObjectSets
     /// method carry several, one per argument index.
     /// </summary>
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-    public class AttributeAttribute : Attribute
+    public class AttributeAttribute : global::System.Attribute
     {
         #region Fields
 

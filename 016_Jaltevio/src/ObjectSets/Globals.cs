@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using grid.tomo;
 
 namespace Jaltevio.ObjectSets
 {

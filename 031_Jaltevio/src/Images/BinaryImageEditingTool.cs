@@ -535,9 +535,9 @@ namespace Jaltevio.Images
     /// <summary>
     /// Gets or Sets the color of the Mask.
     /// </summary>
-    public Color Color
+    public global::System.Drawing.Color Color
     {
-      get { return Color.FromArgb(255, m_palette[1]); }
+      get { return global::System.Drawing.Color.FromArgb(255, m_palette[1]); }
       set 
       {
         Jaltevio.System.PropertyChangeEventsHelper.Assign<Color>(this, "Color",
@@ -558,7 +558,7 @@ namespace Jaltevio.Images
       }
     }
 
-    private Color m_reverseColor;
+    private global::System.Drawing.Color m_reverseColor;
     private IPalette m_savedPalette;
     private ObjectSet m_backgroundOS;
     private DrawEraseAction m_ongoingDrawEraseAction;
@@ -573,9 +573,9 @@ namespace Jaltevio.Images
 
     public BinaryImageEditingTool()
     {
-      m_palette[0] = Color.FromArgb(0, 0, 0, 0);
+      m_palette[0] = global::System.Drawing.Color.FromArgb(0, 0, 0, 0);
       // The initial alpha comes from the default opacity: 0.4 * 255 = 102.
-      m_palette[1] = Color.FromArgb((int)(m_opacity * 255), 192, 255, 0);
+      m_palette[1] = global::System.Drawing.Color.FromArgb((int)(m_opacity * 255), 192, 255, 0);
       m_reverseColor = ReverseColor(m_palette[1]);
 
       m_shapeSet.StandardProperties.LineStyle = LineStyleEnum.lsNull;
@@ -1223,15 +1223,15 @@ namespace Jaltevio.Images
       // Opacity is clamped to [0, 1] and then scaled to alpha. For example, 0.4 gives (int)(0.4 *
       // 255) = 102.
       m_opacity = global::System.Math.Max(0.0, global::System.Math.Min(1.0, value));
-      m_palette[1] = Color.FromArgb((int)(m_opacity * 255), m_palette[1].R, m_palette[1].G, m_palette[1].B);
+      m_palette[1] = global::System.Drawing.Color.FromArgb((int)(m_opacity * 255), m_palette[1].R, m_palette[1].G, m_palette[1].B);
       m_reverseColor = ReverseColor(m_palette[1]);
       m_bitmapShapeSet.StandardProperties.FillColor = m_palette[1];
     }
 
-    private void SetColor(Color value)
+    private void SetColor(global::System.Drawing.Color value)
     {
       // The chosen colour's own alpha is discarded, and the tool's opacity sets the alpha instead.
-      m_palette[1] = Color.FromArgb((int)(m_opacity * 255), value);
+      m_palette[1] = global::System.Drawing.Color.FromArgb((int)(m_opacity * 255), value);
       m_reverseColor = ReverseColor(m_palette[1]);
       m_bitmapShapeSet.StandardProperties.FillColor = m_palette[1];
     }
@@ -1736,7 +1736,7 @@ namespace Jaltevio.Images
     /// </summary>
     /// <param name="color">The color to be reversed.</param>
     /// <returns>The reversed version of argument as ABGR color.</returns>
-    private Color ReverseColor(Color color)
+    private global::System.Drawing.Color ReverseColor(global::System.Drawing.Color color)
     {
       // Picks the channels with the largest and smallest value: m is the largest, n the smallest
       // and gap their difference. For (200, 50, 100), m = 0 (R), n = 1 (G) and gap = 150. For a
@@ -1779,7 +1779,7 @@ namespace Jaltevio.Images
       reverseColor[i] = (int)(reverseColor[m] + projection * (c[m] - c[i]));
       // The byte casts keep only the low 8 bits. With the formulas above the results stay in
       // 0..255 for ordinary input.
-      return Color.FromArgb(color.A, (byte)reverseColor[0], (byte)reverseColor[1], (byte)reverseColor[2]);
+      return global::System.Drawing.Color.FromArgb(color.A, (byte)reverseColor[0], (byte)reverseColor[1], (byte)reverseColor[2]);
     }
 
     /// <summary>

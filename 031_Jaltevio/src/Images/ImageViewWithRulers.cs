@@ -6,6 +6,7 @@ using Jaltevio.Geometry;
 using Jaltevio.Measurements;
 using Jaltevio.Windows;
 using Jaltevio.System;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 
 namespace Jaltevio.Images
 {
@@ -26,7 +27,7 @@ namespace Jaltevio.Images
 		private int					m_vRulerWidth		= 35;
 	
 		private bool				m_trackLineEnabled	= true;
-		private Color				m_trackLineColor	= Color.Red;
+		private global::System.Drawing.Color				m_trackLineColor	= global::System.Drawing.Color.Red;
 		private bool				m_fullTrackLine		= true;
 		private bool				m_synchronizeOrigin	= true;
 		private bool				m_scaleToResolution	= false;
@@ -90,7 +91,7 @@ namespace Jaltevio.Images
 			get { return m_trackLineEnabled; }
 			set { m_trackLineEnabled = m_hRuler.TrackLineEnabled = m_vRuler.TrackLineEnabled = value; }
 		}
-		public Color TrackLineColor
+		public global::System.Drawing.Color TrackLineColor
 		{
 			get { return m_trackLineColor; }
 			set { m_trackLineColor = m_hRuler.TrackLineColor = m_vRuler.TrackLineColor = value; }

@@ -12,6 +12,7 @@ using Jaltevio.Windows;
 using Jaltevio.Images.ThreeD;
 using PropertyChangingEventHandler = Jaltevio.System.PropertyChangingEventHandler;
 using PropertyChangedEventHandler = Jaltevio.System.PropertyChangedEventHandler;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 
 namespace Jaltevio.Images
 {

@@ -40,7 +40,7 @@ namespace Jaltevio.Images
             public static string TitleSeparator { get { return m_titleSeparator; } set { m_titleSeparator = value; } }
             public static bool TitleBarsVisible { get { return m_titleBarsVisible; } set { m_titleBarsVisible = value; } }
             public static int SplitterWidth { get { return m_splitterWidth; } set { m_splitterWidth = value; } }
-            public static Color SelectionBackColor { get { return m_selectionBackColor; } set { m_selectionBackColor = value; } }
+            public static global::System.Drawing.Color SelectionBackColor { get { return m_selectionBackColor; } set { m_selectionBackColor = value; } }
             public static bool MultipleSelectionEnabled { get { return m_multipleSelectionEnabled; } set { m_multipleSelectionEnabled = value; } }
             public static int CustomColumnCount { get { return m_customColumnCount; } set { m_customColumnCount = value; } }
             public static int CustomRowCount { get { return m_customRowCount; } set { m_customRowCount = value; } }
@@ -65,7 +65,7 @@ namespace Jaltevio.Images
             private static bool m_autoSelect = true;
             private static bool m_titleBarsVisible = true;
             private static int m_splitterWidth = 1;
-            private static Color m_selectionBackColor = Color.White;
+            private static global::System.Drawing.Color m_selectionBackColor = global::System.Drawing.Color.White;
             private static bool m_multipleSelectionEnabled = false;
             private static int m_customColumnCount = 3;
             private static int m_customRowCount = 3;
@@ -406,7 +406,7 @@ namespace Jaltevio.Images
         /// <summary>
         /// The selection back color.
         /// </summary>
-        public Color SelectionBackColor
+        public global::System.Drawing.Color SelectionBackColor
         {
             get { return m_selectionBackColor; }
             set { PropertyChangeEventsHelper.Assign (this, "SelectionBackColor", "m_selectionBackColor", value, m_propertyChanging, m_propertyChanged); }
@@ -480,7 +480,7 @@ namespace Jaltevio.Images
         /// <summary>
         /// Accessor for the back color for items.
         /// </summary>
-        public Color ItemBackColor
+        public global::System.Drawing.Color ItemBackColor
         {
             get { return m_itemBackColor; }
             set { PropertyChangeEventsHelper.Assign (this, "ItemBackColor", "SetItemBackColor", value, m_propertyChanging, m_propertyChanged); }
@@ -771,7 +771,7 @@ namespace Jaltevio.Images
         /// <summary>
         /// Selection background color.
         /// </summary>
-        private Color m_selectionBackColor = DefaultValues.SelectionBackColor;
+        private global::System.Drawing.Color m_selectionBackColor = DefaultValues.SelectionBackColor;
 
         /// <summary>
         /// The multiple selection flag.
@@ -811,7 +811,7 @@ namespace Jaltevio.Images
         /// <summary>
         /// Image view back color.
         /// </summary>
-        private Color m_itemBackColor;
+        private global::System.Drawing.Color m_itemBackColor;
 
         /// <summary>
         /// Collection of selected MultiImageView.Items.
@@ -1290,7 +1290,7 @@ namespace Jaltevio.Images
         /// Accessor for item BackColor
         /// </summary>
         /// <param name="value">The back color.</param>
-        private void SetItemBackColor (Color value)
+        private void SetItemBackColor (global::System.Drawing.Color value)
         {
             // Throws while suspended, because this setter applies its change to every page
             // straight away.

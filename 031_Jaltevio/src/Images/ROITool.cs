@@ -5,7 +5,6 @@ using System.Drawing.Design;
 using Jaltevio.System.Collections;
 using Jaltevio.Drawing;
 using Jaltevio.System;
-using Jaltevio.Graphics;
 using Jaltevio.Geometry;
 using Jaltevio.System.Drawing;
 

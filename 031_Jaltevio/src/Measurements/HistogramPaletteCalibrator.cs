@@ -1,7 +1,6 @@
 using System;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using Jaltevio.Images.Bitmaps;
 using Jaltevio.System;
 
 namespace Jaltevio.Measurements

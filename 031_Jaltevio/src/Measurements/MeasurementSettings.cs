@@ -16,7 +16,7 @@ namespace Jaltevio.Measurements
 	/// <summary>
 	/// Define as configurações de exibição associadas a uma medição
 	/// </summary>
-	public class MeasurementSettings : IPropertyChangeEvents, ISerializable, ICloneable
+	public class MeasurementSettings : IPropertyChangeEvents, ISerializable, global::System.ICloneable
 	{
 		internal object				m_measurementName;
 		private bool				m_selected = true;

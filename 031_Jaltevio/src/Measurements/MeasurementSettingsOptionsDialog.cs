@@ -4,7 +4,6 @@ using Jaltevio.System;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Jaltevio.WindowsControls;
 using Jaltevio.Windows;
 
 namespace Jaltevio.Measurements

@@ -9,19 +9,16 @@ using Jaltevio.Geometry;
 using Jaltevio.Geometry.TwoD;
 using Jaltevio.Drawing;
 using Jaltevio.Images;
-using Jaltevio.ImportExport;
-using Jaltevio.Images.Acquisition;
 using Jaltevio.Measurements;
 using Jaltevio.Images.Capture;
 using Jaltevio.Images.ThreeD;
 using Jaltevio.System.Collections;
 using Jaltevio.System;
-using Jaltevio.Images.Tools;
 using Jaltevio.Windows;
-using Jaltevio.Setup;
 using Jaltevio.System.Serialization.Xml;
 using System.Xml;
 using System.IO;
+using IImageView = Jaltevio.Images.IImageView;
 
 namespace Jaltevio.Measurements
 {

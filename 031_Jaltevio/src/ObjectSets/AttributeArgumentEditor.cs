@@ -12,6 +12,7 @@ using Jaltevio.System;
 using Jaltevio.System.Collections;
 using Jaltevio.System.Functions;
 using Jaltevio.Windows;
+using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
 
 namespace Jaltevio.ObjectSets
 {

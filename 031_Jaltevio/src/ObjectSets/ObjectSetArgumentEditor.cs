@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Jaltevio.Commands;
 using Jaltevio.Drawing;
 using Jaltevio.Windows;
+using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
 
 namespace Jaltevio.ObjectSets {
   /// <summary>

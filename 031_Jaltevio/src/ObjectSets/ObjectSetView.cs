@@ -25,6 +25,8 @@ namespace Jaltevio.ObjectSets
     using Excel;
     using PropertyChangedEventHandler = Jaltevio.System.PropertyChangedEventHandler;
     using PropertyChangingEventHandler = Jaltevio.System.PropertyChangingEventHandler;
+    using KeyEventArgs = global::System.Windows.Forms.KeyEventArgs;
+    using MouseEventArgs = global::System.Windows.Forms.MouseEventArgs;
 
     /// <summary>
     /// Represents a control that represents a <see cref="Jaltevio.ObjectSets.IObjectSet"/> in a C1FlexGrid.

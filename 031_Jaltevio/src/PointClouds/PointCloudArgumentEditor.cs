@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using Jaltevio.Imaging;
 using Jaltevio.Windows;
+using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
 
 namespace Jaltevio.PointClouds
 {

@@ -18,7 +18,7 @@ namespace Jaltevio.Images.Capture
 
 		private global::Jaltevio.System.WeakMulticastDelegate m_ImagesAvailable = default;
 
-		public virtual event global::Jaltevio.Images.Capture.ImagesAvailableEventHandler ImagesAvailable
+		public virtual event global::Jaltevio.Images.ImagesAvailableEventHandler ImagesAvailable
 		{
 			add
 			{
@@ -56,7 +56,7 @@ namespace Jaltevio.Images.Capture
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
-		public virtual void raise_ImagesAvailable(global::System.Object sender, global::Jaltevio.Images.Capture.IImagesAvailableEventArgs e)
+		public virtual void raise_ImagesAvailable(global::System.Object sender, global::Jaltevio.Images.IImagesAvailableEventArgs e)
 		{
 			// Packs sender and args into the object array that the weak list uses for invocation.
 			global::System.Object[] args = new global::System.Object[] { sender, e };

@@ -26,7 +26,7 @@ namespace Jaltevio.Images.Capture
 
 		private global::Jaltevio.System.WeakMulticastDelegate m_ImageAvailable = default;
 
-		public virtual event global::Jaltevio.Images.Capture.ImageAvailableEventHandler ImageAvailable
+		public virtual event global::Jaltevio.Images.ImageAvailableEventHandler ImageAvailable
 		{
 			add
 			{
@@ -69,7 +69,7 @@ namespace Jaltevio.Images.Capture
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
-		public virtual void raise_ImageAvailable(global::System.Object sender, global::Jaltevio.Images.Capture.IImageAvailableEventArgs e)
+		public virtual void raise_ImageAvailable(global::System.Object sender, global::Jaltevio.Images.IImageAvailableEventArgs e)
 		{
 			// The sender and the arguments are boxed into one array because the weak list invokes
 			// each target with an object array.
@@ -89,7 +89,7 @@ namespace Jaltevio.Images.Capture
 
 		private global::Jaltevio.System.WeakMulticastDelegate m_BeforeImageAvailable = default;
 
-		public virtual event global::Jaltevio.Images.Capture.ImageAvailableEventHandler BeforeImageAvailable
+		public virtual event global::Jaltevio.Images.ImageAvailableEventHandler BeforeImageAvailable
 		{
 			add
 			{
@@ -122,7 +122,7 @@ namespace Jaltevio.Images.Capture
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
-		public virtual void raise_BeforeImageAvailable(global::System.Object sender, global::Jaltevio.Images.Capture.IImageAvailableEventArgs e)
+		public virtual void raise_BeforeImageAvailable(global::System.Object sender, global::Jaltevio.Images.IImageAvailableEventArgs e)
 		{
 			global::System.Object[] args = new global::System.Object[] { sender, e };
 			GetBeforeImageAvailable().Invoke(args);

@@ -18,7 +18,7 @@ namespace Jaltevio.Images.Capture
 
 		private global::Jaltevio.System.WeakMulticastDelegate m_ImageAvailable = default;
 
-		public virtual event global::Jaltevio.Images.Capture.ImageAvailableEventHandler ImageAvailable
+		public virtual event global::Jaltevio.Images.ImageAvailableEventHandler ImageAvailable
 		{
 			add
 			{
@@ -56,7 +56,7 @@ namespace Jaltevio.Images.Capture
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
-		public virtual void raise_ImageAvailable(global::System.Object sender, global::Jaltevio.Images.Capture.IImageAvailableEventArgs e)
+		public virtual void raise_ImageAvailable(global::System.Object sender, global::Jaltevio.Images.IImageAvailableEventArgs e)
 		{
 			// The weak handler list invokes each target with an object array, so sender and args
 			// are packed here.
@@ -76,7 +76,7 @@ namespace Jaltevio.Images.Capture
 
 		private global::Jaltevio.System.WeakMulticastDelegate m_BeforeImageAvailable = default;
 
-		public virtual event global::Jaltevio.Images.Capture.ImageAvailableEventHandler BeforeImageAvailable
+		public virtual event global::Jaltevio.Images.ImageAvailableEventHandler BeforeImageAvailable
 		{
 			add
 			{
@@ -108,7 +108,7 @@ namespace Jaltevio.Images.Capture
 		}
 
 		[global::System.Runtime.CompilerServices.SpecialName]
-		public virtual void raise_BeforeImageAvailable(global::System.Object sender, global::Jaltevio.Images.Capture.IImageAvailableEventArgs e)
+		public virtual void raise_BeforeImageAvailable(global::System.Object sender, global::Jaltevio.Images.IImageAvailableEventArgs e)
 		{
 			global::System.Object[] args = new global::System.Object[] { sender, e };
 			GetBeforeImageAvailable().Invoke(args);

@@ -10,7 +10,6 @@ using global::System.ComponentModel;
 using global::System.Diagnostics;
 using global::System.Runtime.CompilerServices;
 using global::System.Runtime.InteropServices;
-using Jaltevio.Images.Color.My;
 
 namespace Jaltevio.Images.Color;
 

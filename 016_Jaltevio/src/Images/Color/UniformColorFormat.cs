@@ -1,4 +1,3 @@
-using global::Jaltevio.Images.Color.My;
 using global::Jaltevio.Interop;
 using global::Jaltevio.Interop.Template;
 using global::Jaltevio.System;

@@ -2,7 +2,6 @@ using System.Runtime.CompilerServices;
 using Jaltevio.Images;
 using Jaltevio.Images.Segmentation;
 using Jaltevio.Images.ThreeD;
-using Jaltevio.Images.Viewer;
 using Jaltevio.Interop;
 using Jaltevio.System;
 

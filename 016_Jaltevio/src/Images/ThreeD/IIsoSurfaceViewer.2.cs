@@ -2,6 +2,7 @@ using Jaltevio.Geometry.ThreeD;
 using System.Drawing;
 
 namespace Jaltevio.Images.ThreeD {
+  using Color = global::System.Drawing.Color;
   /// <summary>
   /// Polyhedron is get-only: the surface it holds comes from the viewer, not from callers.
   /// </summary>

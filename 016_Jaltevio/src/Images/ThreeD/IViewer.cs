@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 
 namespace Jaltevio.Images.ThreeD {
+  using Color = global::System.Drawing.Color;
   /// <summary>
   /// Extends the windowing IViewer; the name is qualified because both interfaces are named
   /// IViewer.

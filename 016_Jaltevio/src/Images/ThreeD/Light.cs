@@ -1,6 +1,5 @@
 using Jaltevio.System;
 using Jaltevio.Interop;
-using Jaltevio.Markup;
 using Jaltevio.Drawing;
 using Meta.Numerics.Matrices;
 

@@ -11,6 +11,7 @@ using Jaltevio.Geometry;
 
 namespace Jaltevio.Images.Capture
 {
+    using Color = global::System.Drawing.Color;
     /// <summary>
     /// <para>
     /// Capture Tool.

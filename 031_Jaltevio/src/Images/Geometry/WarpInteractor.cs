@@ -16,6 +16,7 @@ using PointF = Jaltevio.Geometry.TwoD.PointF;
 
 namespace Jaltevio.Images.Geometry
 {
+	using Color = global::System.Drawing.Color;
 	/// <summary>
 	/// Interactor for a Warp Image method, used ot work with the input and reference image view.
 	/// </summary>

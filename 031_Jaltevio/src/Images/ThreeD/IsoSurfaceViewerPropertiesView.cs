@@ -1,7 +1,6 @@
 using Jaltevio.Images;
 using Jaltevio.System;
 using Jaltevio.Windows;
-using Jaltevio.OP;
 using System;
 using System.Windows.Forms;
 

@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 using Jaltevio.Interop;
-using Jaltevio.ObjectSets.Image;
 
 namespace Jaltevio.ObjectSets.Classification.ImageSignature
 {

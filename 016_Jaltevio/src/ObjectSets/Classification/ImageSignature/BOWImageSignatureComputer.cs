@@ -9,12 +9,6 @@ using Jaltevio.Interop.Template;
 using Jaltevio.ObjectSets; 
 using Jaltevio.ObjectSets.Classification; 
 using Jaltevio.ObjectSets.Classification.ImageSignature; 
-using Jaltevio.ObjectSets.Image; 
-using Jaltevio.ObjectSets.Images; 
-using Jaltevio.ObjectSets.Feature; 
-using Jaltevio.ObjectSets.Features; 
-using Jaltevio.ObjectSets.Features.Classification; 
-using Jaltevio.Utilities; 
 using Jaltevio.System.Serialization.Xml; 
 using Jaltevio.System.Template;
 

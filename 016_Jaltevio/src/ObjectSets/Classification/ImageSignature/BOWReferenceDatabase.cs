@@ -8,14 +8,6 @@ using Jaltevio.Interop.Template;
 using Jaltevio.ObjectSets;
 using Jaltevio.ObjectSets.Classification;
 using Jaltevio.ObjectSets.Classification.ImageSignature;
-using Jaltevio.ObjectSets.Image;
-using Jaltevio.ObjectSets.Image.Annotations;
-using Jaltevio.ObjectSets.Images;
-using Jaltevio.ObjectSets.Text;
-using Jaltevio.ObjectSets.Text.Annotations;
-using Jaltevio.ObjectSets.Feature;
-using Jaltevio.ObjectSets.Features;
-using Jaltevio.Utilities;
 using Jaltevio.System.Serialization.Xml;
 using Jaltevio.System.Template;
 
