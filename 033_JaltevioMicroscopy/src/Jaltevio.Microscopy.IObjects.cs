@@ -172,7 +172,7 @@ namespace Jaltevio.Microscopy
         void WriteSpectrum(String fileName);
         bool AnalyzeSpectrum(String analyzeMethod);
         String QuantifySpectrum(int buffer, String methodName, String parameters);
-        IDictionary<String, IElementResult> AnalyzisResults { get; }
+        global::System.Collections.Generic.IDictionary<String, IElementResult> AnalyzisResults { get; }
     }
 
     public interface IElementResult

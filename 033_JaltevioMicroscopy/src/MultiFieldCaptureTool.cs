@@ -370,7 +370,7 @@ namespace Jaltevio.Microscopy
             for(int i = (int)AxisEnum.aZ; i <= (int)AxisEnum.aM; i *= 2)
             {
               var axis = (AxisEnum)i;
-              if((origin.Axes & axis) != AxisEnum.aNone) origin[axis] = stage.Position[axis];
+              if((origin.Axes & axis) != 0) origin[axis] = stage.Position[axis];
             }
             var task = new FieldCaptureTask(this, field, stage, camera);
             task.TimeoutDelay = m_timeoutDelay;

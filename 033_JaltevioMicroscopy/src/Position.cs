@@ -70,7 +70,7 @@ namespace Jaltevio.Microscopy
       for(i = (int)AxisEnum.aX; i <= (int)AxisEnum.aM; i *= 2)
       {
         var axis = (AxisEnum)i;
-        s = string.Format("{0}{1}, ", s, ((m_axes & axis) == AxisEnum.aNone) ? "null" : ((double)this[axis]).ToString(format, formatProvider));
+        s = string.Format("{0}{1}, ", s, ((m_axes & axis) == 0) ? "null" : ((double)this[axis]).ToString(format, formatProvider));
       }
       // Trims the trailing ", " left by the last iteration.
       return s.Substring(0, s.Length - 2);
@@ -206,7 +206,7 @@ namespace Jaltevio.Microscopy
         var axis = (AxisEnum)i;
         // Values are written through the indexer, so property-changing events fire; no one can be
         // subscribed yet, since this is the constructor.
-        if((m_axes & axis) != AxisEnum.aNone) this[axis] = 0;
+        if((m_axes & axis) != 0) this[axis] = 0;
       }
     }
 
