@@ -130,6 +130,10 @@ namespace Aphelion4 {
 
 				m_startupForm.Status = string.Format(LocalizedString("Initializing: {0}"), "Jaltevio");
 
+				// Set before library initialization and loading, because the handlers below report
+				// failures through it.
+				Library.ExceptionHandler = new ExceptionHandler();
+
 				var errors = new List<Exception>();
 
 				// InitializeEx is non-public and reached through reflection. Its errors are
