@@ -15,6 +15,12 @@ internal struct NativeInteropRecord06
 {
     private long m_value;
 }
+[StructLayout(LayoutKind.Sequential, Size = 64)]
+[NativeCppClass]
+internal struct PropertyChangedEventTarget
+{
+    private long m_value;
+}
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
 internal struct ReservedCookie
@@ -382,6 +388,12 @@ namespace Jaltevio.Interop.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
+    internal struct BlockChunk
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
     internal struct BlockDescriptor
     {
         private byte m_value;
@@ -446,6 +458,12 @@ namespace Jaltevio.Interop.Template
     {
         private long m_value;
     }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct BufferHeader
+    {
+        private byte m_value;
+    }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
     internal struct BufferInfo
@@ -479,6 +497,18 @@ namespace Jaltevio.Interop.Template
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
     internal struct CacheHeader
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct CacheInfo
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct CacheLayout
     {
         private byte m_value;
     }
@@ -530,6 +560,12 @@ namespace Jaltevio.Interop.Template
     {
         private byte m_value;
     }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct FrameEntry
+    {
+        private byte m_value;
+    }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
     internal struct FrameHeader
@@ -539,6 +575,18 @@ namespace Jaltevio.Interop.Template
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
     internal struct FrameInfo
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct FrameLayout
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct FrameMap
     {
         private byte m_value;
     }
@@ -628,7 +676,19 @@ namespace Jaltevio.Interop.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
+    internal struct IndexDescriptor
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
     internal struct IndexEntry
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct IndexHeader
     {
         private byte m_value;
     }
@@ -647,6 +707,12 @@ namespace Jaltevio.Interop.Template
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
     internal struct IndexMap
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct IndexState
     {
         private byte m_value;
     }
@@ -1936,6 +2002,12 @@ namespace Jaltevio.Interop.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
+    internal struct NativeTemplateRecord04
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
     internal struct NativeTemplateRecord05
     {
         private byte m_value;
@@ -2120,6 +2192,12 @@ namespace Jaltevio.Interop.Template
     {
         private long m_value;
     }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct NativeTemplateRecord37
+    {
+        private byte m_value;
+    }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
     internal struct NativeTemplateRecord38
@@ -2203,6 +2281,12 @@ namespace Jaltevio.Interop.Template
     internal struct PageInfo
     {
         private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct PageLayout
+    {
+        private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
@@ -2308,6 +2392,18 @@ namespace Jaltevio.Interop.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
+    internal struct RecordChunk
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct RecordDescriptor
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
     internal struct RecordEntry
     {
         private byte m_value;
@@ -2317,6 +2413,12 @@ namespace Jaltevio.Interop.Template
     internal struct RecordHeader
     {
         private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct RecordInfo
+    {
+        private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
@@ -2426,11 +2528,53 @@ namespace Jaltevio.Interop.Template
     {
         private byte m_value;
     }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct SlotChunk
+    {
+        private byte m_value;
+    }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
     internal struct SlotDescriptor
     {
         private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct SlotEntry
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct SlotHeader
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct SlotInfo
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct SlotLayout
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct SlotMap
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct SlotState
+    {
+        private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
@@ -2494,6 +2638,12 @@ namespace Jaltevio.Interop.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
+    internal struct StreamHeader
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
     internal struct StreamInfo
     {
         private byte m_value;
@@ -2516,11 +2666,47 @@ namespace Jaltevio.Interop.Template
     {
         private byte m_value;
     }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct TableChunk
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct TableDescriptor
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct TableEntry
+    {
+        private byte m_value;
+    }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
     internal struct TableHeader
     {
         private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct TableInfo
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct TableLayout
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct TableMap
+    {
+        private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
@@ -2590,6 +2776,12 @@ namespace Jaltevio.Interop.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
+    internal struct TokenChunk
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
     internal struct TokenDescriptor
     {
         private byte m_value;
@@ -2605,6 +2797,24 @@ namespace Jaltevio.Interop.Template
     internal struct TokenHeader
     {
         private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct TokenInfo
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct TokenLayout
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    internal struct TokenMap
+    {
+        private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
@@ -2692,6 +2902,9 @@ namespace Jaltevio.Math.Classification
 
 namespace Jaltevio.NeuralNetworks
 {
+    internal enum BalanceLearnSamplesModeEnumTag
+    {
+    }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
     internal struct NeuralBufferD

@@ -284,7 +284,7 @@ namespace Jaltevio.Charts
       };
       // The handle is stored only after the try/finally completes, so a failed bind never leaves a
       // half-built pointer in the handle.
-      ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+      ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 
       // The indexers are created last, after the handle exists, because they call back into this
       // instance.

@@ -400,7 +400,7 @@ namespace Jaltevio.Commands
       };
       // The handle is stored only after the try/finally, so a failed bind never reaches the
       // handle.
-      ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+      ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 
       global::System.GC.KeepAlive(this);
     }

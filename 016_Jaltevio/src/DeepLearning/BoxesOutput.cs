@@ -95,7 +95,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(c_wrapper, 96ul);
 				}
 			}
-			this.ProxyHandle.Handle = &*((Jaltevio.Interop.IProxy*)(managedObject));
+			this.ProxyHandle.Handle = &*((Jaltevio_.Interop.IProxy*)(managedObject));
 			GC.KeepAlive(this);
 		}
 

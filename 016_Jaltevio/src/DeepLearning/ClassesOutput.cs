@@ -78,7 +78,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(block, 96ul);
 				}
 			}
-			this.ProxyHandle.Handle = (global::Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)proxy;
 			global::System.GC.KeepAlive(this);
 		}
 		

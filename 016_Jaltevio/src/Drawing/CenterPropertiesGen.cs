@@ -359,7 +359,7 @@ namespace Jaltevio.Drawing
 				}
 			}
 			// Hands ownership of the proxy to the handle; a null proxy leaves the handle empty.
-			ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			global::System.GC.KeepAlive(this);
 		}
 

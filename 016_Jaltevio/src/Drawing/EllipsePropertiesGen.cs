@@ -215,7 +215,7 @@ namespace Jaltevio.Drawing
 				}
 			}
 			// The handle takes ownership of the proxy, which may be null.
-			ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			global::System.GC.KeepAlive(this);
 		}
 

@@ -345,7 +345,7 @@ namespace Jaltevio.Drawing
             }
             // The handle takes over the proxy. Reading ProxyHandle creates the handle object first
             // if it does not exist yet.
-            ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
             global::System.GC.KeepAlive(this);
         }
         /// <summary>
@@ -570,7 +570,7 @@ namespace Jaltevio.Drawing
                 Module1.delete((void*)memory, 160UL);
                 throw;
             }
-            ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
             global::System.GC.KeepAlive(this);
         }
         protected virtual unsafe void Dispose(bool disposing)
@@ -749,7 +749,7 @@ namespace Jaltevio.Drawing.ThreeD
                 Module1.delete((void*)memory, 160UL);
                 throw;
             }
-            ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
             global::System.GC.KeepAlive(this);
         }
         protected virtual unsafe void Dispose(bool disposing)

@@ -59,7 +59,7 @@ namespace Jaltevio.IO
                     // From here the block is owned by the proxy and the handle, so the finally
                     // clause must not free it.
                     isFreeOnFailure = true;
-                    ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)wrapper;
+                    ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)wrapper;
                     GC.KeepAlive((object)this);
                     return;
                 }

@@ -67,7 +67,7 @@ namespace Jaltevio.Images
 						Module1.delete(memory, 160ul);
 				}
 
-				ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+				ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 
 				Initialize();
 				succeeded = true;

@@ -67,7 +67,7 @@ namespace Jaltevio.Images
 					Module1.delete((void*)obj, 96ul);
 				}
 			}
-			ProxyHandle.Handle = (global::Jaltevio.Interop.IProxy*)ptr;
+			ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)ptr;
 			GC.KeepAlive(this);
 		}
 

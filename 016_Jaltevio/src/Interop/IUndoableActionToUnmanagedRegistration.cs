@@ -13,7 +13,7 @@ namespace Jaltevio.Interop
         /// </summary>
         static unsafe public void Register()
         {
-            delegate*<object, Jaltevio.Interop.IProxy*> converter = &Module1.bmua;
+            delegate*<object, Jaltevio_.Interop.IProxy*> converter = &Module1.bmua;
             // The converter table stores the function pointer as an IntPtr.
             IntPtr fp = new IntPtr((void*)converter);
             Jaltevio.Interop.Converter.Register(typeof(Jaltevio.System.IUndoableAction), fp);

@@ -87,7 +87,7 @@ namespace Jaltevio.Measurements
 			}
 			// The handle is stored only after construction succeeds, so a half-built proxy is
 			// never published.
-			ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)handle;
+			ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)handle;
 			GC.KeepAlive(this);
 		}
 

@@ -76,7 +76,7 @@ namespace Jaltevio.Measurements
 					Module1.delete(memory, 160uL);
 				}
 			}
-			ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)handle;
+			ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)handle;
 			GC.KeepAlive(this);
 		}
 

@@ -173,7 +173,7 @@ namespace Jaltevio.ObjectSets
                 Module1.delete(memory, 168ul);
                 throw;
             }
-            ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 
             // Registration in the owner dictionary needs the proxy already set, because Parent,
             // ObjectSet and Name are read through it.

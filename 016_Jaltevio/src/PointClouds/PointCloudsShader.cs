@@ -52,7 +52,7 @@ public partial class PointCloudsShader : IPointCloudsShader, ICloneable, IDispos
             }
         }
         // Going through ProxyHandle creates m_proxy before the pointer is stored in it.
-        ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+        ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
         GC.KeepAlive(this);
     }
 

@@ -493,7 +493,7 @@ namespace Jaltevio.PointClouds
 			}
 			// From this point the safe handle owns the proxy and releases it when the handle is
 			// cleared or released.
-			ProxyHandle.Handle = (global::Jaltevio.Interop.IProxy*) lproxy;
+			ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*) lproxy;
 			GC.KeepAlive(this);
 		}
 		/// <summary>Releases the resources used by <see cref="PointCloudsShaderCollection"/>.</summary>

@@ -87,7 +87,7 @@ namespace Jaltevio.PointClouds
 				throw;
 			}
 			// Ownership of the proxy moves to the safe handle here.
-			ProxyHandle.Handle = (global::Jaltevio.Interop.IProxy*) lproxy;
+			ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*) lproxy;
 			GC.KeepAlive(this);
 		}
 		/// <summary>Releases the resources used by <see cref="PointCloudsViewer"/>.</summary>

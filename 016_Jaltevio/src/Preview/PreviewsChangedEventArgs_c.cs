@@ -61,7 +61,7 @@ namespace Jaltevio.Preview
 					Module1.delete(proxy, 96);
 				}
 			}
-			ProxyHandle.Handle = (Jaltevio.Interop.IProxy*) handle;
+			ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*) handle;
 			GC.KeepAlive(this);
 		}
 

@@ -179,7 +179,7 @@ namespace Jaltevio.Windows
 						Module1.delete(proxy, 160);
 					}
 				}
-				ProxyHandle.Handle = (Jaltevio.Interop.IProxy*) handle;
+				ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*) handle;
 				GC.KeepAlive(this);
 				success = true;
 			}
@@ -789,7 +789,7 @@ namespace Jaltevio.Windows
 						Module1.delete(proxy, 160);
 					}
 				}
-				ProxyHandle.Handle = (Jaltevio.Interop.IProxy*) handle;
+				ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*) handle;
 				m_zoomingModeIndexer = new ZoomingTool.CommandCollection.ZoomingModeIndexer(this);
 				ZoomingMode[ZoomingModeEnum.zmNone].Description = new LIString("Disable Rectangle and Pan modes");
 				ZoomingMode[ZoomingModeEnum.zmRectangle].Description = new LIString("Rectangle mode");

@@ -17,8 +17,8 @@ namespace Jaltevio.Interop
 				Converter.Register (
 					"Jaltevio::Images::Reconstruction::MultiFocusFromResiduesOptions",
 					"Jaltevio.Images.Reconstruction.MultiFocusFromResiduesOptions",
-					new IntPtr ((void*)(delegate*<Jaltevio.System.Any*, object>)&NativeMethods.MultiFocusFromResiduesOptionsToManaged),
-					new IntPtr ((void*)(delegate*<Jaltevio.System.Any*, object, Jaltevio.System.Any*>)&NativeMethods.MultiFocusFromResiduesOptionsToNative));
+					new IntPtr ((void*)(delegate*<Jaltevio_.System.Any*, object>)&NativeMethods.MultiFocusFromResiduesOptionsToManaged),
+					new IntPtr ((void*)(delegate*<Jaltevio_.System.Any*, object, Jaltevio_.System.Any*>)&NativeMethods.MultiFocusFromResiduesOptionsToNative));
 			}
 		}
 	};

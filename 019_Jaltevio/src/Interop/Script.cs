@@ -20,9 +20,9 @@ namespace Jaltevio.Interop
             nint ToAny;
             // Function pointers to the native factory routines are handed to the converter so
             // values can cross between the native type name and the managed type name given below.
-            nint FromAny = (nint)(delegate*<Jaltevio.System.Any*, object, Jaltevio.System.Any*>)&global::Module1.MultiFocusFromSharpnessOptionsFactory;
+            nint FromAny = (nint)(delegate*<Jaltevio_.System.Any*, object, Jaltevio_.System.Any*>)&global::Module1.MultiFocusFromSharpnessOptionsFactory;
 
-            ToAny = (nint)(delegate*<Jaltevio.System.Any*, object>)&global::Module1.MultiFocusFromSharpnessOptionsFactoryAny;
+            ToAny = (nint)(delegate*<Jaltevio_.System.Any*, object>)&global::Module1.MultiFocusFromSharpnessOptionsFactoryAny;
             // The native name and the managed name must match the registered types exactly,
             // because the converter pairs them by these strings.
             Converter.Register("Jaltevio::Images::Reconstruction::MultiFocusFromSharpnessOptions", "Jaltevio.Images.Reconstruction.MultiFocusFromSharpnessOptions", ToAny, FromAny);

@@ -73,7 +73,7 @@ namespace Jaltevio.Geometry.TwoD
 				}
 			}
 			// The handle takes ownership of the proxy, which may be null.
-			ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			global::System.GC.KeepAlive(this);
 		}
 

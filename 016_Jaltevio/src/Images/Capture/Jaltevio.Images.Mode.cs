@@ -204,7 +204,7 @@ namespace Jaltevio.Images.Capture
 					Module1.delete((void*)obj, 160ul);
 				}
 			}
-			ProxyHandle.Handle = (global::Jaltevio.Interop.IProxy*)ptr;
+			ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)ptr;
 			GC.KeepAlive(this);
 		}
 

@@ -70,7 +70,7 @@ namespace Jaltevio.Images.Segmentation
             if (!constructed)
                Module1.delete((void *) memory, 96);
          }
-         ProxyHandle.Handle = (Jaltevio.Interop.IProxy *) handle;
+         ProxyHandle.Handle = (Jaltevio_.Interop.IProxy *) handle;
          GC.KeepAlive(this);
       }
 

@@ -81,7 +81,7 @@ namespace Jaltevio.Images.ThreeD
             if (!constructed)
                Module1.delete((void *) memory, 96);
          }
-         ProxyHandle.Handle = (Jaltevio.Interop.IProxy *) handle;
+         ProxyHandle.Handle = (Jaltevio_.Interop.IProxy *) handle;
          GC.KeepAlive(this);
       }
 

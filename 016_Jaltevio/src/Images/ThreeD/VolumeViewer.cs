@@ -256,7 +256,7 @@ namespace Jaltevio.Images.ThreeD
             if (!constructed)
                Module1.delete((void *) memory, 160);
          }
-         ProxyHandle.Handle = (Jaltevio.Interop.IProxy *) handle;
+         ProxyHandle.Handle = (Jaltevio_.Interop.IProxy *) handle;
          GC.KeepAlive(this);
       }
 

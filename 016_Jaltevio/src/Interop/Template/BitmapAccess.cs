@@ -110,7 +110,7 @@ namespace Jaltevio.Images
             }
             // The handle is assigned only after the try block succeeds. A failed construction
             // therefore never leaves a half-built proxy in the handle.
-            this.ProxyHandle.Handle = (global::Jaltevio.Interop.IProxy*)handle;
+            this.ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)handle;
             global::System.GC.KeepAlive(this);
         }
 
@@ -343,7 +343,7 @@ namespace Jaltevio.Images
                     Module1.delete((void*)ptr, 160uL);
                 }
             }
-            this.ProxyHandle.Handle = (global::Jaltevio.Interop.IProxy*)handle;
+            this.ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)handle;
             global::System.GC.KeepAlive(this);
         }
 
@@ -655,7 +655,7 @@ namespace Jaltevio.Images
             }
             // The handle is assigned before the indexer is built, so the indexer never sees an
             // owner without a proxy.
-            this.ProxyHandle.Handle = (global::Jaltevio.Interop.IProxy*)handle;
+            this.ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)handle;
             // No GC.KeepAlive follows here. The indexer holds a strong reference to this viewer.
             this.m_imageToScreenMapIndexer = new global::Jaltevio.Images.ComplexImageViewer.ImageToScreenMapIndexer(this);
         }

@@ -23,9 +23,9 @@ namespace Jaltevio.Images
 		{
 			// The function pointer is boxed as an IntPtr because Converter.Register takes the
 			// factory as a native address.
-			IntPtr value = new IntPtr((void*)(delegate*<NativeCell01*, object>)(&Module1.bglw));
+			IntPtr value = new IntPtr((void*)(delegate*<Jaltevio_.System.Template.NativeCell01*, object>)(&Module1.bglw));
 			Converter.Register("Jaltevio::Images::CTiledImage::CSubResolution", value);
-			IntPtr value2 = new IntPtr((void*)(delegate*<NativeCell01*, object>)(&Module1.bglw));
+			IntPtr value2 = new IntPtr((void*)(delegate*<Jaltevio_.System.Template.NativeCell01*, object>)(&Module1.bglw));
 			Converter.Register("Jaltevio::Images::CTiledImage::CFullResolution", value2);
 		}
 	}

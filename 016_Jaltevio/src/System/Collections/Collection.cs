@@ -62,7 +62,7 @@ namespace Jaltevio.System.Collections
                     Module1.delete( proxy, 160);
             }
             // Cache proxy object
-            this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy * )proxy;
+            this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy * )proxy;
             // Keep proxy alive
             GC.KeepAlive(this); 
         }

@@ -48,7 +48,7 @@ namespace Jaltevio.System.Collections
                     Module1.delete( proxy, 96);
             }
             // Cache proxy object
-            this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy * )proxy;
+            this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy * )proxy;
             // Keep proxy alive
             GC.KeepAlive(this); 
         }

@@ -75,7 +75,7 @@ namespace Jaltevio.System.Localization
                     Module1.delete( proxy, 96);
             }
             // Cache proxy object
-            this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy * )proxy;
+            this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy * )proxy;
             // Keep proxy alive
             GC.KeepAlive(this); 
         }

@@ -99,7 +99,7 @@ namespace Jaltevio.Images.Capture
 			}
 			// The proxy must be attached before the values view is created, because that view
 			// reads through this object.
-			ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)_created;
+			ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)_created;
 			m_values = new ValuesCollection(this);
 		}
 		/// <summary>

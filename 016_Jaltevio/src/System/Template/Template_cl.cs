@@ -175,7 +175,7 @@ namespace Jaltevio.DeepLearning
 			}
 			// The handle is assigned only after construction succeeds, so a failed constructor
 			// never publishes a half-built proxy.
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			// Keeps this wrapper reachable until the handle holds the proxy, since the native side
 			// was given a reference to it.
 			GC.KeepAlive(this);
@@ -368,7 +368,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 
@@ -524,7 +524,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 		
@@ -615,7 +615,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 		
@@ -716,7 +716,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 		
@@ -807,7 +807,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 		

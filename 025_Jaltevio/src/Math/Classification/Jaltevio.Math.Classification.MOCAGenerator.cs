@@ -21,7 +21,7 @@ namespace Jaltevio.Math.Classification
 				{
 					// The native tag is cast directly to the public enum, so both enums must keep
 					// the same underlying values.
-					Jaltevio.Math.Classification.BinaryClassifierCombinationMethodEnumTag tag = global::Module1.afio();
+					Jaltevio_.Math.Classification.BinaryClassifierCombinationMethodEnumTag tag = global::Module1.afio();
 					GC.KeepAlive(this);
 
 					return (BinaryClassifierCombinationMethodEnum)tag;
@@ -29,7 +29,7 @@ namespace Jaltevio.Math.Classification
 				set
 				{
 					// Values outside the defined enum members are cast and passed unchecked.
-					Jaltevio.Math.Classification.BinaryClassifierCombinationMethodEnumTag tagVal = (Jaltevio.Math.Classification.BinaryClassifierCombinationMethodEnumTag)value;
+					Jaltevio_.Math.Classification.BinaryClassifierCombinationMethodEnumTag tagVal = (Jaltevio_.Math.Classification.BinaryClassifierCombinationMethodEnumTag)value;
 
 					global::Module1.afin(tagVal);
 				}

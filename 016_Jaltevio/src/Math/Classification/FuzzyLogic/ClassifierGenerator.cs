@@ -53,7 +53,7 @@ namespace Jaltevio.Math.Classification.FuzzyLogic
                 throw;
             }
             // A null proxy, from a failed allocation, is stored as is.
-            ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
         }
 
         /// <summary>

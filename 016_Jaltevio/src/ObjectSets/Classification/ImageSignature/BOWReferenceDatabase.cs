@@ -73,7 +73,7 @@ namespace Jaltevio.ObjectSets.Classification.ImageSignature
                 if (!constructed)
                     Module1.delete((void*)memory, 96ul);
             }
-            ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
         }
 
         #endregion

@@ -52,7 +52,7 @@ namespace Jaltevio.System.Functions.Rules
             }
             // Runs only when binding succeeded; if the allocation returned null, the handle is set
             // to null.
-            ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
         }
 
         #endregion

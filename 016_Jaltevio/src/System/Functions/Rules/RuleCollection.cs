@@ -57,7 +57,7 @@ namespace Jaltevio.System.Functions.Rules
                 if (!constructed)
                     Module1.delete((void*)memory, 160ul);
             }
-            ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
         }
 
         #endregion

@@ -127,8 +127,8 @@ namespace Jaltevio.Interop
 	{
 		public static unsafe void Register()
 		{
-			IntPtr fromIOS = new IntPtr((void*)(delegate*<Jaltevio.System.Any*, object, Jaltevio.System.Any*>)(&global::Module1.rvk));
-			IntPtr toIOS = new IntPtr((void*)(delegate*<Jaltevio.System.Any*, object>)(&global::Module1.rvj));
+			IntPtr fromIOS = new IntPtr((void*)(delegate*<Jaltevio_.System.Any*, object, Jaltevio_.System.Any*>)(&global::Module1.rvk));
+			IntPtr toIOS = new IntPtr((void*)(delegate*<Jaltevio_.System.Any*, object>)(&global::Module1.rvj));
 			// Maps the native type name to the managed one. toIOS and fromIOS are the two
 			// conversion entry points, passed in that order.
 			Converter.Register("Jaltevio::ObjectSets::Skeletons::TreeSkeletonOptions", "Jaltevio.ObjectSets.Skeletons.TreeSkeletonOptions", toIOS, fromIOS);
