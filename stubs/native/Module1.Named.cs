@@ -65,19 +65,19 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void AttachCleared(void* a0)
-    {
-    }
-
     internal static void AttachCleared(object a0)
     {
     }
 
-    internal static void AttachClearing(void* a0)
+    internal static void AttachCleared(void* a0)
     {
     }
 
     internal static void AttachClearing(object a0)
+    {
+    }
+
+    internal static void AttachClearing(void* a0)
     {
     }
 
@@ -129,15 +129,11 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void AttachItemAdded(void* a0)
-    {
-    }
-
     internal static void AttachItemAdded(object a0)
     {
     }
 
-    internal static void AttachItemAdding(void* a0)
+    internal static void AttachItemAdded(void* a0)
     {
     }
 
@@ -145,7 +141,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void AttachItemChanged(void* a0)
+    internal static void AttachItemAdding(void* a0)
     {
     }
 
@@ -153,7 +149,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void AttachItemChanging(void* a0)
+    internal static void AttachItemChanged(void* a0)
     {
     }
 
@@ -161,7 +157,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void AttachItemRemoved(void* a0)
+    internal static void AttachItemChanging(void* a0)
     {
     }
 
@@ -169,11 +165,15 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void AttachItemRemoving(void* a0)
+    internal static void AttachItemRemoved(void* a0)
     {
     }
 
     internal static void AttachItemRemoving(object a0)
+    {
+    }
+
+    internal static void AttachItemRemoving(void* a0)
     {
     }
 
@@ -817,19 +817,19 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DetachCleared(void* a0)
-    {
-    }
-
     internal static void DetachCleared(object a0)
     {
     }
 
-    internal static void DetachClearing(void* a0)
+    internal static void DetachCleared(void* a0)
     {
     }
 
     internal static void DetachClearing(object a0)
+    {
+    }
+
+    internal static void DetachClearing(void* a0)
     {
     }
 
@@ -881,15 +881,11 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DetachItemAdded(void* a0)
-    {
-    }
-
     internal static void DetachItemAdded(object a0)
     {
     }
 
-    internal static void DetachItemAdding(void* a0)
+    internal static void DetachItemAdded(void* a0)
     {
     }
 
@@ -897,7 +893,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DetachItemChanged(void* a0)
+    internal static void DetachItemAdding(void* a0)
     {
     }
 
@@ -905,7 +901,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DetachItemChanging(void* a0)
+    internal static void DetachItemChanged(void* a0)
     {
     }
 
@@ -913,7 +909,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DetachItemRemoved(void* a0)
+    internal static void DetachItemChanging(void* a0)
     {
     }
 
@@ -921,11 +917,15 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DetachItemRemoving(void* a0)
+    internal static void DetachItemRemoved(void* a0)
     {
     }
 
     internal static void DetachItemRemoving(object a0)
+    {
+    }
+
+    internal static void DetachItemRemoving(void* a0)
     {
     }
 

@@ -5,85 +5,85 @@ using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-internal struct Handle
+public struct Handle
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 160)]
 [NativeCppClass]
-internal struct NativeInteropRecord06
+public struct NativeInteropRecord06
 {
     private long m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 64)]
 [NativeCppClass]
-internal struct PropertyChangedEventTarget
+public struct PropertyChangedEventTarget
 {
     private long m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-internal struct ReservedCookie
+public struct ReservedCookie
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-internal struct ReservedFlags
+public struct ReservedFlags
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-internal struct ReservedMarker
+public struct ReservedMarker
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-internal struct ReservedOffset
+public struct ReservedOffset
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-internal struct ReservedPointer
+public struct ReservedPointer
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-internal struct ReservedSeal
+public struct ReservedSeal
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-internal struct ReservedStamp
+public struct ReservedStamp
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-internal struct ReservedToken
+public struct ReservedToken
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-internal struct Token
+public struct Token
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-internal struct bda
+public struct bda
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-internal struct bdb
+public struct bdb
 {
     private byte m_value;
 }
@@ -92,7 +92,7 @@ namespace Jaltevio.Images
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock160
+    public struct NativeBlock160
     {
         private byte m_value;
     }
@@ -102,163 +102,163 @@ namespace Jaltevio.Interop
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord01
+    public struct NativeInteropRecord01
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord02
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    internal struct NativeInteropRecord03
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeInteropRecord04
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeInteropRecord05
+    public struct NativeInteropRecord02
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeInteropRecord07
+    public struct NativeInteropRecord03
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeInteropRecord04
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeInteropRecord05
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public struct NativeInteropRecord07
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeInteropRecord08
+    public struct NativeInteropRecord08
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeInteropRecord12
+    public struct NativeInteropRecord12
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord13
+    public struct NativeInteropRecord13
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord14
+    public struct NativeInteropRecord14
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord15
+    public struct NativeInteropRecord15
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord16
+    public struct NativeInteropRecord16
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord17
+    public struct NativeInteropRecord17
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord18
+    public struct NativeInteropRecord18
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord21
+    public struct NativeInteropRecord21
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord23
+    public struct NativeInteropRecord23
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord24
+    public struct NativeInteropRecord24
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord25
+    public struct NativeInteropRecord25
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord26
+    public struct NativeInteropRecord26
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord27
+    public struct NativeInteropRecord27
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord28
+    public struct NativeInteropRecord28
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord29
+    public struct NativeInteropRecord29
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord30
+    public struct NativeInteropRecord30
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord32
+    public struct NativeInteropRecord32
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord35
+    public struct NativeInteropRecord35
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord36
+    public struct NativeInteropRecord36
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ObjectWrapper
+    public struct ObjectWrapper
     {
         private byte m_value;
     }
@@ -268,2617 +268,2611 @@ namespace Jaltevio.Interop.Template
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct BalancedErrorRateNativeProxy
+    public struct BalancedErrorRateNativeProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct BalancedMeanSquareErrorNativeProxy
+    public struct BalancedMeanSquareErrorNativeProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct BesselJProxy
+    public struct BesselJProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct BesselKProxy
+    public struct BesselKProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct BestDatasNativeProxy
+    public struct BestDatasNativeProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block40A01
+    public struct Block40A01
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48A06
+    public struct Block48A06
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48Part11
+    public struct Block48Part11
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48Part12
+    public struct Block48Part12
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48Part13
+    public struct Block48Part13
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48Part14
+    public struct Block48Part14
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48Part30
+    public struct Block48Part30
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48Part31
+    public struct Block48Part31
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48Part34
+    public struct Block48Part34
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48Part35
+    public struct Block48Part35
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block8Part06
+    public struct Block8Part06
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block8Part34
+    public struct Block8Part34
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block8Part50
+    public struct Block8Part50
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block8Part56
+    public struct Block8Part56
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block8Part67
+    public struct Block8Part67
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct BlockChunk
+    public struct BlockChunk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct BlockDescriptor
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    internal struct BlockEntry
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct BlockHeader
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct BlockInfo
+    public struct BlockDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct BlockLayout
+    public struct BlockEntry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct BlockMap
+    public struct BlockHeader
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct BlockInfo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct BlockState
+    public struct BlockLayout
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Bucket
+    public struct BlockMap
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct BufferChunk
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    internal struct BufferDescriptor
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    internal struct BufferEntry
+    public struct BlockState
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct BufferHeader
+    public struct Bucket
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct BufferInfo
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct BufferLayout
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    internal struct BufferMap
+    public struct BufferChunk
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct BufferState
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct CacheDescriptor
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct CacheHeader
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct CacheInfo
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct CacheLayout
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct CacheMap
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct CollectionNativeProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct CubicProxyStruct
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct ErrorRateNativeProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct EventArgsNativeProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct ExponentialProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    internal struct FrameChunk
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct FrameDescriptor
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct FrameEntry
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    internal struct FrameHeader
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct FrameInfo
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct FrameLayout
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct FrameMap
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    internal struct FrameState
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct GaussianProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct GeneratorNativeProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct HandleChunk
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct HandleDescriptor
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    internal struct HandleEntry
+    public struct BufferDescriptor
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct HandleHeader
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    internal struct HandleInfo
+    public struct BufferEntry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct HandleLayout
+    public struct BufferHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct HandleMap
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    internal struct HandleState
+    public struct BufferInfo
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct HyperbolicTangentNative
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct IdentityNative
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct IndexChunk
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct IndexDescriptor
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct IndexEntry
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct IndexHeader
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct IndexInfo
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct IndexLayout
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct IndexMap
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct IndexState
+    public struct BufferLayout
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct LayerChunk
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct LayerDescriptor
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct LayerEntry
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    internal struct LayerHeader
+    public struct BufferMap
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct LayerInfo
+    public struct BufferState
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct LayerLayout
+    public struct CacheDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct LayerMap
+    public struct CacheHeader
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct CacheInfo
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct CacheLayout
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct CacheMap
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct CollectionNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct CubicProxyStruct
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct ErrorRateNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct EventArgsNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct ExponentialProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct LayerState
+    public struct FrameChunk
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct LinearNative
+    public struct FrameDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct MaxEpochCountNativeProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct MaxEpochCountSinceMinCostNativeProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct MaxEpochOfIncreasingCostNativeProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct MeanSquareErrorNativeProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct MinAverageBlockDescentNativeProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct MirrorCursor
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct MirrorDescriptor
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct MirrorKernel
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct ModelNativeProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBaseProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock02
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock022
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock03
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock032
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock04
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock042
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock052
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock06
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock07
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock072
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock08
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock082
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock09
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock092
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock10
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock100
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock101
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock102
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock1022
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock103
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock104
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock105
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock106
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock107
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock108
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock109
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock11
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock110
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock112
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock113
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock114
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock115
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock116
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock117
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock1172
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock118
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock119
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock120
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock121
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock122
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock123
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock124
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock125
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock13
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock132
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock142
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock17
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock20
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock23
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock25
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock28
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock282
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock292
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock302
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock31
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock32
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock33
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock332
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock34
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock342
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock35
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock36
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock37
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock38
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock382
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock392
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock402
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock412
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock422
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock43
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock432
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock44
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock442
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock45
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock452
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock46
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock462
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock47
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock472
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock48
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock482
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock49
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock492
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock50
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock51
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock52
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock522
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock53
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock532
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock542
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock55
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock552
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock582
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock59
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock592
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock60
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock602
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock61
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock612
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock62
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock622
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock63
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock632
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock64
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock642
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock65
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock652
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock66
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock662
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock67
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock672
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock68
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock682
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock69
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock692
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock70
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock702
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock71
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock712
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock722
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock732
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock74
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock742
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock75
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock752
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock76
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock762
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock772
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock782
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock79
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock792
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock80
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock81
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock82
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    internal struct NativeBlock83
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock832
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock84
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock85
+    public struct FrameEntry
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeBlock852
+    public struct FrameHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock87
+    public struct FrameInfo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock872
+    public struct FrameLayout
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct FrameMap
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public struct FrameState
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct GaussianProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct GeneratorNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct HandleChunk
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct HandleDescriptor
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public struct HandleEntry
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public struct HandleHeader
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public struct HandleInfo
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct HandleLayout
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public struct HandleMap
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public struct HandleState
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct HyperbolicTangentNative
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct IdentityNative
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct IndexChunk
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct IndexDescriptor
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct IndexEntry
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct IndexHeader
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct IndexInfo
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct IndexLayout
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct IndexMap
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct IndexState
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public struct LayerChunk
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct LayerDescriptor
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct LayerEntry
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public struct LayerHeader
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public struct LayerInfo
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct LayerLayout
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct LayerMap
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public struct LayerState
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct LinearNative
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct MaxEpochCountNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct MaxEpochCountSinceMinCostNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct MaxEpochOfIncreasingCostNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct MeanSquareErrorNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct MinAverageBlockDescentNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct MirrorCursor
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct MirrorDescriptor
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct MirrorKernel
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct ModelNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBaseProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock02
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    internal struct NativeBlock88
+    public struct NativeBlock022
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock882
+    public struct NativeBlock03
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock89
+    public struct NativeBlock032
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock90
+    public struct NativeBlock04
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock902
+    public struct NativeBlock042
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock91
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock92
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock93
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock94
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock95
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeBlock96
+    public struct NativeBlock052
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    internal struct NativeBlock97
+    public struct NativeBlock06
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock07
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock98
+    public struct NativeBlock072
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock08
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock082
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock09
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock092
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock10
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock100
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock99
+    public struct NativeBlock101
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBufferD
+    public struct NativeBlock102
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBufferF
+    public struct NativeBlock1022
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBufferG
+    public struct NativeBlock103
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBufferH
+    public struct NativeBlock104
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBufferJ
+    public struct NativeBlock105
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBufferK
+    public struct NativeBlock106
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBufferL
+    public struct NativeBlock107
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCell09
+    public struct NativeBlock108
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCell22
+    public struct NativeBlock109
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock11
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock110
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCell24
+    public struct NativeBlock112
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCell26
+    public struct NativeBlock113
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCell28
+    public struct NativeBlock114
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock115
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock116
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock117
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock1172
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCell34
+    public struct NativeBlock118
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeDictionary
+    public struct NativeBlock119
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeFeatureSelectorProxy
+    public struct NativeBlock120
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle192
+    public struct NativeBlock121
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle212
+    public struct NativeBlock122
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle38
+    public struct NativeBlock123
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle45
+    public struct NativeBlock124
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle51
+    public struct NativeBlock125
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle54
+    public struct NativeBlock13
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock132
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock142
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock17
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock20
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock23
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock25
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock28
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle57
+    public struct NativeBlock282
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle58
+    public struct NativeBlock292
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock302
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock31
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock32
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock33
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock332
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock34
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock342
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock35
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock36
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock37
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock38
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock382
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock392
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock402
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock412
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock422
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock43
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock432
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock44
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock442
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock45
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock452
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock46
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock462
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock47
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock472
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock48
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock482
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock49
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock492
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock50
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock51
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock52
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock522
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock53
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock532
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock542
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock55
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock552
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock582
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock59
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock592
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock60
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock602
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock61
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock612
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock62
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock622
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock63
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock632
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock64
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock642
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock65
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock652
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock66
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock662
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock67
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock672
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock68
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock682
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock69
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock692
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock70
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock702
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock71
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock712
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock722
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock732
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock74
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock742
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock75
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock752
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock76
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock762
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock772
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock782
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock79
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock792
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock80
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock81
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock82
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock83
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock832
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock84
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock85
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeInteropRecord09
+    public struct NativeBlock852
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock87
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock872
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock88
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock882
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock89
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock90
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock902
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock91
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock92
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock93
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock94
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock95
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock96
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public struct NativeBlock97
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock98
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock99
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBufferD
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBufferF
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBufferG
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBufferH
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBufferJ
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBufferK
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBufferL
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeCell09
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeCell22
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeCell24
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeCell26
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeCell28
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeCell34
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeDictionary
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeFeatureSelectorProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle192
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle212
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle38
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle45
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle51
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle54
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle57
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle58
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public struct NativeInteropRecord09
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeInteropRecord10
+    public struct NativeInteropRecord10
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeInteropRecord11
+    public struct NativeInteropRecord11
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord19
+    public struct NativeInteropRecord19
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord20
+    public struct NativeInteropRecord20
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord33
+    public struct NativeInteropRecord33
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeObject3
+    public struct NativeObject3
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeObject5
+    public struct NativeObject5
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeProxy
+    public struct NativeProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeProxyPointer
+    public struct NativeProxyPointer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeProxyState
+    public struct NativeProxyState
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeReferenceDatabaseObject
+    public struct NativeReferenceDatabaseObject
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeRuleCollectionObject
+    public struct NativeRuleCollectionObject
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeRuleObject
+    public struct NativeRuleObject
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 168)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord01
+    public struct NativeTemplateRecord01
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord02
+    public struct NativeTemplateRecord02
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord03
+    public struct NativeTemplateRecord03
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord04
+    public struct NativeTemplateRecord04
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord05
+    public struct NativeTemplateRecord05
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord06
+    public struct NativeTemplateRecord06
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord07
+    public struct NativeTemplateRecord07
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord08
+    public struct NativeTemplateRecord08
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord09
+    public struct NativeTemplateRecord09
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord10
+    public struct NativeTemplateRecord10
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord11
+    public struct NativeTemplateRecord11
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord13
+    public struct NativeTemplateRecord13
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord14
+    public struct NativeTemplateRecord14
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord15
+    public struct NativeTemplateRecord15
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord16
+    public struct NativeTemplateRecord16
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord17
+    public struct NativeTemplateRecord17
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord18
+    public struct NativeTemplateRecord18
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord19
+    public struct NativeTemplateRecord19
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord20
+    public struct NativeTemplateRecord20
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord21
+    public struct NativeTemplateRecord21
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord22
+    public struct NativeTemplateRecord22
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord23
+    public struct NativeTemplateRecord23
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord24
+    public struct NativeTemplateRecord24
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord25
+    public struct NativeTemplateRecord25
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord26
+    public struct NativeTemplateRecord26
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord27
+    public struct NativeTemplateRecord27
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord28
+    public struct NativeTemplateRecord28
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord29
+    public struct NativeTemplateRecord29
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord30
+    public struct NativeTemplateRecord30
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord31
+    public struct NativeTemplateRecord31
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord32
+    public struct NativeTemplateRecord32
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord33
+    public struct NativeTemplateRecord33
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord34
+    public struct NativeTemplateRecord34
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord35
+    public struct NativeTemplateRecord35
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord36
+    public struct NativeTemplateRecord36
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord37
+    public struct NativeTemplateRecord37
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord38
+    public struct NativeTemplateRecord38
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord39
+    public struct NativeTemplateRecord39
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord40
+    public struct NativeTemplateRecord40
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord41
+    public struct NativeTemplateRecord41
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord42
+    public struct NativeTemplateRecord42
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord43
+    public struct NativeTemplateRecord43
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord44
+    public struct NativeTemplateRecord44
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord45
+    public struct NativeTemplateRecord45
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord46
+    public struct NativeTemplateRecord46
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct PageChunk
+    public struct PageChunk
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct PageDescriptor
+    public struct PageDescriptor
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct PageEntry
+    public struct PageEntry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct PageHeader
+    public struct PageHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct PageInfo
+    public struct PageInfo
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct PageLayout
+    public struct PageLayout
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct PageMap
+    public struct PageMap
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct PageState
+    public struct PageState
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct PrimaryRegistry
+    public struct PrimaryRegistry
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct PrimaryRelay
+    public struct PrimaryRelay
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct PrimarySegment
+    public struct PrimarySegment
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct PrimarySession
+    public struct PrimarySession
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct PrimarySignal
+    public struct PrimarySignal
     {
         private byte m_value;
     }
-    [StructLayout(LayoutKind.Sequential, Size = 64)]
-    [NativeCppClass]
-    internal struct PropertyChangedEventTarget
-    {
-        private long m_value;
-    }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ProxyStruct
+    public struct ProxyStruct
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct QueueChunk
+    public struct QueueChunk
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct QueueDescriptor
+    public struct QueueDescriptor
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct QueueEntry
+    public struct QueueEntry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct QueueHeader
+    public struct QueueHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct QueueInfo
+    public struct QueueInfo
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct QueueLayout
+    public struct QueueLayout
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct QueueMap
+    public struct QueueMap
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct QueueState
+    public struct QueueState
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct RecordChunk
+    public struct RecordChunk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct RecordDescriptor
+    public struct RecordDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct RecordEntry
+    public struct RecordEntry
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct RecordHeader
+    public struct RecordHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct RecordInfo
+    public struct RecordInfo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct RecordLayout
+    public struct RecordLayout
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct RecordMap
+    public struct RecordMap
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct RecordState
+    public struct RecordState
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct RouteChunk
+    public struct RouteChunk
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct RouteDescriptor
+    public struct RouteDescriptor
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct RouteEntry
+    public struct RouteEntry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct RouteHeader
+    public struct RouteHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct RouteInfo
+    public struct RouteInfo
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct RouteLayout
+    public struct RouteLayout
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct RouteMap
+    public struct RouteMap
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct RouteState
+    public struct RouteState
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondaryLedger
+    public struct SecondaryLedger
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondaryManifest
+    public struct SecondaryManifest
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondaryMarker
+    public struct SecondaryMarker
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowKernel
+    public struct ShadowKernel
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowLedger
+    public struct ShadowLedger
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SigmoidNative
+    public struct SigmoidNative
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SinusCardinalProxy
+    public struct SinusCardinalProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SlotChunk
+    public struct SlotChunk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct SlotDescriptor
+    public struct SlotDescriptor
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SlotEntry
+    public struct SlotEntry
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SlotHeader
+    public struct SlotHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SlotInfo
+    public struct SlotInfo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SlotLayout
+    public struct SlotLayout
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SlotMap
+    public struct SlotMap
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SlotState
+    public struct SlotState
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SphericalProxy
+    public struct SphericalProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StagingIndex
+    public struct StagingIndex
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StagingLedger
+    public struct StagingLedger
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StagingManifest
+    public struct StagingManifest
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StagingMarker
+    public struct StagingMarker
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StagingNode
+    public struct StagingNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StorerNativeProxy
+    public struct StorerNativeProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct StreamChunk
+    public struct StreamChunk
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct StreamDescriptor
+    public struct StreamDescriptor
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct StreamEntry
+    public struct StreamEntry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StreamHeader
+    public struct StreamHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StreamInfo
+    public struct StreamInfo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct StreamLayout
+    public struct StreamLayout
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct StreamMap
+    public struct StreamMap
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StreamState
+    public struct StreamState
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TableChunk
+    public struct TableChunk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TableDescriptor
+    public struct TableDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TableEntry
+    public struct TableEntry
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct TableHeader
+    public struct TableHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TableInfo
+    public struct TableInfo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TableLayout
+    public struct TableLayout
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TableMap
+    public struct TableMap
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TableState
+    public struct TableState
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TemplateBlockA
+    public struct TemplateBlockA
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TemplateBlockB
+    public struct TemplateBlockB
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TemplateBlockC
+    public struct TemplateBlockC
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TemplateBlockD
+    public struct TemplateBlockD
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TemplateSmallBlockA
+    public struct TemplateSmallBlockA
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TemplateSmallBlockB
+    public struct TemplateSmallBlockB
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TemplateSmallBlockC
+    public struct TemplateSmallBlockC
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TemplateSmallBlockD
+    public struct TemplateSmallBlockD
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ThresholdNative
+    public struct ThresholdNative
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    internal struct Ticket
+    public struct Ticket
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TokenChunk
+    public struct TokenChunk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TokenDescriptor
+    public struct TokenDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct TokenEntry
+    public struct TokenEntry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct TokenHeader
+    public struct TokenHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TokenInfo
+    public struct TokenInfo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TokenLayout
+    public struct TokenLayout
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TokenMap
+    public struct TokenMap
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    internal struct TokenState
+    public struct TokenState
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct UndoableActionWrapper
+    public struct UndoableActionWrapper
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct VariogramNativeProxy
+    public struct VariogramNativeProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bey
+    public struct bey
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bgb
+    public struct bgb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct coc
+    public struct coc
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct gua
+    public struct gua
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct gud
+    public struct gud
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct gue
+    public struct gue
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct wq
+    public struct wq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct yb
+    public struct yb
     {
         private byte m_value;
     }
@@ -2888,13 +2882,13 @@ namespace Jaltevio.Math.Classification
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ClassificationBufferA
+    public struct ClassificationBufferA
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ClassificationBufferE
+    public struct ClassificationBufferE
     {
         private byte m_value;
     }
@@ -2902,12 +2896,12 @@ namespace Jaltevio.Math.Classification
 
 namespace Jaltevio.NeuralNetworks
 {
-    internal enum BalanceLearnSamplesModeEnumTag
+    public enum BalanceLearnSamplesModeEnumTag
     {
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NeuralBufferD
+    public struct NeuralBufferD
     {
         private byte m_value;
     }
@@ -2917,65 +2911,49 @@ namespace Jaltevio.System.Template
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block8Part04
+    public struct Block8Part04
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block8Part44
+    public struct Block8Part44
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeAttributeDescriptor
+    public struct NativeAttributeDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCell03
+    public struct NativeCell03
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCell12
+    public struct NativeCell12
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCell14
+    public struct NativeCell14
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeReaderSource
+    public struct NativeReaderSource
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTracingEventArgs
-    {
-        private byte m_value;
-    }
-}
-
-namespace Jaltevio.Windows
-{
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct IKeyEvents
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct IMouseEvents
+    public struct NativeTracingEventArgs
     {
         private byte m_value;
     }
@@ -2983,281 +2961,263 @@ namespace Jaltevio.Windows
 
 namespace Jaltevio_.DeepLearning
 {
-    internal enum OutputLayerCategoryEnumTag
+    public enum OutputLayerCategoryEnumTag
     {
     }
 }
 
 namespace Jaltevio_.Drawing
 {
-    internal enum AlignmentEnumTag
+    public enum AlignmentEnumTag
     {
     }
-    internal enum ArcDrawingStyleEnumTag
+    public enum ArcDrawingStyleEnumTag
     {
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Color
+    public struct Color
     {
         private byte m_value;
     }
-    internal enum PointSymbolEnumTag
+    public enum PointSymbolEnumTag
     {
     }
 }
 
 namespace Jaltevio_.Drawing.Template
 {
-    internal enum ArrowStyleEnumTag
+    public enum ArrowStyleEnumTag
     {
     }
-    internal enum BackModeEnumTag
+    public enum BackModeEnumTag
     {
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct BufferHeader
+    public struct CacheChunk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct CacheChunk
+    public struct CacheEntry
+    {
+        private byte m_value;
+    }
+    public enum ChartTypeEnumTag
+    {
+    }
+    public enum ColorBandEnumTag
+    {
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct DoubleRecord16
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct CacheEntry
+    public struct DoubleRecord32
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct CacheInfo
+    public struct DoubleRecordPair16
+    {
+        private byte m_value;
+    }
+    public enum FillStyleEnumTag
+    {
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct FloatRecord16
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct CacheLayout
-    {
-        private byte m_value;
-    }
-    internal enum ChartTypeEnumTag
-    {
-    }
-    internal enum ColorBandEnumTag
-    {
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct DoubleRecord16
+    public struct FloatRecord8
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DoubleRecord32
+    public struct FloatRecordPair8
+    {
+        private byte m_value;
+    }
+    public enum FlyModeEnumTag
+    {
+    }
+    public enum HatchStyleEnumTag
+    {
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct IntBlock8
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DoubleRecordPair16
-    {
-        private byte m_value;
-    }
-    internal enum FillStyleEnumTag
-    {
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct FloatRecord16
+    public struct IntRecord16
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct FloatRecord8
+    public struct IntRecord8
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct FloatRecordPair8
+    public struct IntRecordPair8
     {
         private byte m_value;
     }
-    internal enum FlyModeEnumTag
-    {
-    }
-    internal enum HatchStyleEnumTag
+    public enum LineStyleEnumTag
     {
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct IntBlock8
+    public struct Marker
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct IntRecord16
+    public struct NativeBlock012
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct IntRecord8
+    public struct NativeBlock12
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct IntRecordPair8
-    {
-        private byte m_value;
-    }
-    internal enum LineStyleEnumTag
-    {
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Marker
+    public struct NativeBlock16
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock012
+    public struct NativeBlock18
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock12
+    public struct NativeBlock192
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock16
+    public struct NativeBlock202
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock18
+    public struct NativeBlock212
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock192
+    public struct NativeBlock222
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock202
+    public struct NativeBlock232
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock212
+    public struct NativeBlock242
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock222
+    public struct NativeBlock252
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock232
+    public struct NativeBlock262
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock242
+    public struct NativeBlock27
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock252
+    public struct NativeBlock272
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock262
+    public struct NativeBlock29
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock27
+    public struct NativeBlock30
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock272
+    public struct NativeTemplateRecord12
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock29
+    public struct NativeWord
+    {
+        private byte m_value;
+    }
+    public enum RasterOpEnumTag
+    {
+    }
+    public enum TickLocationEnumTag
+    {
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct bpa
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock30
+    public struct cob
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord12
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct NativeWord
-    {
-        private byte m_value;
-    }
-    internal enum RasterOpEnumTag
-    {
-    }
-    internal enum TickLocationEnumTag
-    {
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct bpa
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct cob
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct dob
+    public struct dob
     {
         private byte m_value;
     }
@@ -3267,54 +3227,54 @@ namespace Jaltevio_.Geometry
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Axes
+    public struct Axes
     {
         private byte m_value;
     }
-    internal enum PredefinedKernelEnumTag
+    public enum PredefinedKernelEnumTag
     {
     }
-    internal enum PredefinedNgbGraphEnumTag
+    public enum PredefinedNgbGraphEnumTag
     {
     }
-    internal enum PredefinedNgbLUTEnumTag
+    public enum PredefinedNgbLUTEnumTag
     {
     }
-    internal enum PredefinedStructuringElementEnumTag
+    public enum PredefinedStructuringElementEnumTag
     {
     }
 }
 
 namespace Jaltevio_.Geometry.TwoD
 {
-    internal enum ConnectivityEnumTag
+    public enum ConnectivityEnumTag
     {
     }
 }
 
 namespace Jaltevio_.Images
 {
-    internal enum ImageViewerInterpolationTypeEnumTag
+    public enum ImageViewerInterpolationTypeEnumTag
     {
     }
-    internal enum PaddingTypeEnumTag
+    public enum PaddingTypeEnumTag
     {
     }
 }
 
 namespace Jaltevio_.Images.EdgeDetection
 {
-    internal enum EdgeTypeEnumTag
+    public enum EdgeTypeEnumTag
     {
     }
-    internal enum MorphoGradientTypeEnumTag
+    public enum MorphoGradientTypeEnumTag
     {
     }
 }
 
 namespace Jaltevio_.Images.Geometry
 {
-    internal enum InterpolationTypeEnumTag
+    public enum InterpolationTypeEnumTag
     {
     }
 }
@@ -3323,25 +3283,25 @@ namespace Jaltevio_.Images.Matching
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct BBFAffineMatchingOptions
+    public struct BBFAffineMatchingOptions
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DAMatchingOptions
+    public struct DAMatchingOptions
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DAMatchingResults
+    public struct DAMatchingResults
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct OpticalFlowMatchingOptions
+    public struct OpticalFlowMatchingOptions
     {
         private byte m_value;
     }
@@ -3351,13 +3311,13 @@ namespace Jaltevio_.Images.Reconstruction
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct MultiFocusFromResiduesOptions
+    public struct MultiFocusFromResiduesOptions
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct MultiFocusFromSharpnessOptions
+    public struct MultiFocusFromSharpnessOptions
     {
         private byte m_value;
     }
@@ -3365,10 +3325,10 @@ namespace Jaltevio_.Images.Reconstruction
 
 namespace Jaltevio_.Images.ThreeD
 {
-    internal enum PredefinedViewEnumTag
+    public enum PredefinedViewEnumTag
     {
     }
-    internal enum ProjectionTypeEnumTag
+    public enum ProjectionTypeEnumTag
     {
     }
 }
@@ -3377,37 +3337,37 @@ namespace Jaltevio_.Interop
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DeviceFacetWrapper
+    public struct DeviceFacetWrapper
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct IProxy
+    public struct IProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ImageSourceEventProxy
+    public struct ImageSourceEventProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ImageSourceWrapper
+    public struct ImageSourceWrapper
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct VideoCameraWrapper
+    public struct VideoCameraWrapper
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct VideoPlayerWrapper
+    public struct VideoPlayerWrapper
     {
         private byte m_value;
     }
@@ -3417,13 +3377,13 @@ namespace Jaltevio_.Interop.IO.Preview
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct PreviewExtendedPropertiesGeneratorWrapper
+    public struct PreviewExtendedPropertiesGeneratorWrapper
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ThumbnailsGeneratorWrapper
+    public struct ThumbnailsGeneratorWrapper
     {
         private byte m_value;
     }
@@ -3433,7 +3393,7 @@ namespace Jaltevio_.Math
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Moments
+    public struct Moments
     {
         private byte m_value;
     }
@@ -3441,18 +3401,18 @@ namespace Jaltevio_.Math
 
 namespace Jaltevio_.Math.Classification
 {
-    internal enum BinaryClassifierCombinationMethodEnumTag
+    public enum BinaryClassifierCombinationMethodEnumTag
     {
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct FeatureSelectorEventTypeEnum
+    public struct FeatureSelectorEventTypeEnum
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct MOCAGeneratorEventTypeEnum
+    public struct MOCAGeneratorEventTypeEnum
     {
         private byte m_value;
     }
@@ -3462,340 +3422,310 @@ namespace Jaltevio_.Math.Classification.FuzzyLogic
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block40Part01
+    public struct Block40Part01
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct CacheState
+    public struct CacheState
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct FrameEntry
+    public struct MirrorHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct FrameLayout
+    public struct MirrorIndex
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct MirrorHeader
+    public struct NativeBlock152
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct MirrorIndex
+    public struct NativeBlock162
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock152
+    public struct NativeBlock172
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock162
+    public struct NativeBlock182
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock172
+    public struct NativeBlock24
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock182
+    public struct NativeBlock312
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock24
+    public struct NativeBlock322
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock312
+    public struct NativeBlock352
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock322
+    public struct NativeBlock362
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock352
+    public struct NativeBlock372
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock362
+    public struct NativeBlock39
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock372
+    public struct NativeBlock77
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock39
+    public struct NativeBlock78
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock77
+    public struct NativeBlock812
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock78
+    public struct NativeBlock822
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock812
+    public struct NativeBlock842
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock822
+    public struct NativeBlock86
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock842
+    public struct NativeCopyBlock1
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock86
+    public struct NativeCopyBlock2
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCopyBlock1
+    public struct NativeCopyBlock3
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCopyBlock2
+    public struct NativeCopyBlock4
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCopyBlock3
+    public struct NativeCopyBlock5
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCopyBlock4
+    public struct NativeCopyBlock6
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCopyBlock5
+    public struct NativeObjectVector
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCopyBlock6
+    public struct PrimaryVector
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeObjectVector
+    public struct ReservedCounter
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeTemplateRecord37
+    public struct ReservedHandle
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct PrimaryVector
+    public struct SecondaryBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ReservedCounter
+    public struct SecondaryRegistry
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ReservedHandle
+    public struct SecondaryRelay
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondaryBuffer
+    public struct SecondarySegment
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondaryRegistry
+    public struct SecondarySession
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondaryRelay
+    public struct SecondarySignal
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondarySegment
+    public struct SecondarySpool
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondarySession
+    public struct StagingHandle
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondarySignal
+    public struct StagingToken
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondarySpool
+    public struct StagingVector
+    {
+        private byte m_value;
+    }
+    public enum VariableTypeEnumTag
+    {
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct WindowSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StagingHandle
+    public struct XmlBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StagingToken
+    public struct XmlHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StagingVector
+    public struct XmlNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TokenChunk
+    public struct XmlRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TokenInfo
-    {
-        private byte m_value;
-    }
-    internal enum VariableTypeEnumTag
-    {
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct WindowSlot
+    public struct XmlSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct XmlBuffer
+    public struct YieldHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct XmlHeader
+    public struct YieldRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct XmlNode
+    public struct ZoneBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct XmlRecord
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct XmlSlot
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct YieldHeader
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct YieldRecord
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct ZoneBuffer
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct ZoneRecord
+    public struct ZoneRecord
     {
         private byte m_value;
     }
@@ -3803,7 +3733,7 @@ namespace Jaltevio_.Math.Classification.FuzzyLogic
 
 namespace Jaltevio_.NeuralNetworks.BackPropagation
 {
-    internal enum LearningModeEnumTag
+    public enum LearningModeEnumTag
     {
     }
 }
@@ -3812,7 +3742,7 @@ namespace Jaltevio_.ObjectSets
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Key
+    public struct Key
     {
         private byte m_value;
     }
@@ -3822,13 +3752,13 @@ namespace Jaltevio_.ObjectSets.Matching
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DescriptorMatchingOptions
+    public struct DescriptorMatchingOptions
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DescriptorMatchingResults
+    public struct DescriptorMatchingResults
     {
         private byte m_value;
     }
@@ -3836,54 +3766,54 @@ namespace Jaltevio_.ObjectSets.Matching
 
 namespace Jaltevio_.ObjectSets.Measurements
 {
-    internal enum ChainMeasurementEnumTag
+    public enum ChainMeasurementEnumTag
     {
     }
-    internal enum DescriptorExtractorEnumTag
+    public enum DescriptorExtractorEnumTag
     {
     }
-    internal enum FeretShapeMeasurementEnumTag
+    public enum FeretShapeMeasurementEnumTag
     {
     }
-    internal enum LineMeasurementEnumTag
+    public enum LineMeasurementEnumTag
     {
     }
-    internal enum ProjectionShapeMeasurementEnumTag
+    public enum ProjectionShapeMeasurementEnumTag
     {
     }
-    internal enum StandardShapeMeasurementEnumTag
+    public enum StandardShapeMeasurementEnumTag
     {
     }
-    internal enum StatisticsEnumTag
+    public enum StatisticsEnumTag
     {
     }
-    internal enum TextureMeasurementEnumTag
+    public enum TextureMeasurementEnumTag
     {
     }
 }
 
 namespace Jaltevio_.ObjectSets.Points.Generation
 {
-    internal enum KeyPointDetectorEnumTag
+    public enum KeyPointDetectorEnumTag
     {
     }
 }
 
 namespace Jaltevio_.ObjectSets.Rectangles.Generation
 {
-    internal enum SelectiveSearchStrategyEnumTag
+    public enum SelectiveSearchStrategyEnumTag
     {
     }
 }
 
 namespace Jaltevio_.ObjectSets.Skeletons
 {
-    internal enum TipAspectEnumTag
+    public enum TipAspectEnumTag
     {
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TreeSkeletonOptions
+    public struct TreeSkeletonOptions
     {
         private byte m_value;
     }
@@ -3893,41 +3823,41 @@ namespace Jaltevio_.System
 {
     [StructLayout(LayoutKind.Sequential, Size = 16)]
     [NativeCppClass]
-    internal struct Any
+    public struct Any
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DateTime
+    public struct DateTime
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct EventTarget
+    public struct EventTarget
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Interface
+    public struct Interface
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 40)]
     [NativeCppClass]
-    internal struct LIString
+    public struct LIString
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeKey
+    public struct NativeKey
     {
         private byte m_value;
     }
-    internal enum NumericTypeEnumTag
+    public enum NumericTypeEnumTag
     {
         UInt1 = 1,
         Int8 = 7,
@@ -3945,7 +3875,7 @@ namespace Jaltevio_.System
     }
     [StructLayout(LayoutKind.Sequential, Size = 16)]
     [NativeCppClass]
-    internal struct Type
+    public struct Type
     {
         private long m_value;
     }
@@ -3955,7 +3885,7 @@ namespace Jaltevio_.System.Collections
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeObject
+    public struct NativeObject
     {
         private byte m_value;
     }
@@ -3965,7 +3895,7 @@ namespace Jaltevio_.System.Collections.Template
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord22
+    public struct NativeInteropRecord22
     {
         private byte m_value;
     }
@@ -3975,223 +3905,223 @@ namespace Jaltevio_.System.Detail
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct AnyHolderBase
+    public struct AnyHolderBase
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DetailBucket
+    public struct DetailBucket
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DetailBuffer
+    public struct DetailBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DetailContext
+    public struct DetailContext
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DetailCounter
+    public struct DetailCounter
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DetailFrame
+    public struct DetailFrame
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DetailGroup
+    public struct DetailGroup
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DetailHandle
+    public struct DetailHandle
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DetailLength
+    public struct DetailLength
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DetailLink
+    public struct DetailLink
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DetailOffset
+    public struct DetailOffset
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DetailScope
+    public struct DetailScope
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DetailState
+    public struct DetailState
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct DetailToken
+    public struct DetailToken
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aab
+    public struct aab
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aba
+    public struct aba
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ald
+    public struct ald
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ale
+    public struct ale
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct alf
+    public struct alf
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct all
+    public struct all
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct arn
+    public struct arn
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct arp
+    public struct arp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct arq
+    public struct arq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bso
+    public struct bso
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bsp
+    public struct bsp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bug
+    public struct bug
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct caa
+    public struct caa
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cej
+    public struct cej
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cep
+    public struct cep
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cih
+    public struct cih
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct far
+    public struct far
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct gfz
+    public struct gfz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ggw
+    public struct ggw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ggx
+    public struct ggx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct iy
+    public struct iy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct iz
+    public struct iz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ja
+    public struct ja
     {
         private byte m_value;
     }
@@ -4201,7 +4131,7 @@ namespace Jaltevio_.System.Functions.Detail
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Implementation
+    public struct Implementation
     {
         private byte m_value;
     }
@@ -4211,7 +4141,7 @@ namespace Jaltevio_.System.Functions.Template.aai
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Implementation
+    public struct Implementation
     {
         private byte m_value;
     }
@@ -4221,7 +4151,7 @@ namespace Jaltevio_.System.Functions.Template.agr
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Implementation
+    public struct Implementation
     {
         private byte m_value;
     }
@@ -4231,7 +4161,7 @@ namespace Jaltevio_.System.Functions.Template.zo
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Implementation
+    public struct Implementation
     {
         private byte m_value;
     }
@@ -4241,1381 +4171,1381 @@ namespace Jaltevio_.System.Template
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct AudioBuffer
+    public struct AudioBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct AudioHeader
+    public struct AudioHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct AudioNode
+    public struct AudioNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct AudioRecord
+    public struct AudioRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct AudioSlot
+    public struct AudioSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48A01
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    internal struct Block48A02
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    internal struct Block48A04
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A07
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A08
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A13
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A30
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A31
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A32
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A33
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A34
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A35
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A36
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A37
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A38
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A39
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A40
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block48A41
+    public struct Block48A01
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct Block48Part07
+    public struct Block48A02
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct Block48Part08
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    internal struct Block48Part09
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    internal struct Block48Part10
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    internal struct Block48Part15
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    internal struct Block48Part16
+    public struct Block48A04
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48Part18
+    public struct Block48A07
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48Part19
+    public struct Block48A08
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48Part20
+    public struct Block48A13
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48Part21
+    public struct Block48A30
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block48Part23
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    internal struct Block48Part26
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    internal struct Block48Part32
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    internal struct Block48Part33
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    internal struct Block48Part36
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    internal struct Block48Part37
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Block72A04
+    public struct Block48A31
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block72A24
+    public struct Block48A32
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block8Part05
+    public struct Block48A33
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block8Part09
+    public struct Block48A34
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block8Part31
+    public struct Block48A35
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block8Part33
+    public struct Block48A36
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block8Part37
+    public struct Block48A37
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block8Part39
+    public struct Block48A38
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Block8Part48
+    public struct Block48A39
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ColorHeader
+    public struct Block48A40
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ColorRecord
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct GlyphBuffer
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct GlyphHeader
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct GlyphNode
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct GlyphRecord
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct GlyphSlot
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct HeapBuffer
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct HeapHeader
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct HeapRecord
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct Ledger
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct LedgerBuffer
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct LedgerRecord
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct MeshBuffer
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct MeshNode
+    public struct Block48A41
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct MeshSlot
+    public struct Block48Part07
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct MirrorBuffer
+    public struct Block48Part08
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct MirrorCache
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct MirrorEnvelope
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    internal struct MirrorFrame
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    internal struct MirrorJournal
+    public struct Block48Part09
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct MirrorPacket
+    public struct Block48Part10
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct MirrorQueue
+    public struct Block48Part15
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct MirrorSignal
+    public struct Block48Part16
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct Block48Part18
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct Block48Part19
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct Block48Part20
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct Block48Part21
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct Block48Part23
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public struct Block48Part26
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct MirrorSpool
+    public struct Block48Part32
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public struct Block48Part33
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public struct Block48Part36
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public struct Block48Part37
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBitmapReaderCollection
+    public struct Block72A04
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock01
+    public struct Block72A24
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock14
+    public struct Block8Part05
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock15
+    public struct Block8Part09
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCell01
+    public struct Block8Part31
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCell05
+    public struct Block8Part33
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCell18
+    public struct Block8Part37
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCell20
+    public struct Block8Part39
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCell36
+    public struct Block8Part48
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCollection
+    public struct ColorHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeCollection2
+    public struct ColorRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeColorDistance
+    public struct GlyphBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeColorSpace
+    public struct GlyphHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle023
+    public struct GlyphNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle043
+    public struct GlyphRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle063
+    public struct GlyphSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle132
+    public struct HeapBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle172
+    public struct HeapHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle202
+    public struct HeapRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle27
+    public struct Ledger
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle29
+    public struct LedgerBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle31
+    public struct LedgerRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle33
+    public struct MeshBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle36
+    public struct MeshNode
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public struct MeshSlot
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public struct MirrorBuffer
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public struct MirrorCache
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct MirrorEnvelope
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct MirrorFrame
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public struct MirrorJournal
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public struct MirrorPacket
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public struct MirrorQueue
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public struct MirrorSignal
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public struct MirrorSpool
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBitmapReaderCollection
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock01
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock14
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeBlock15
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeCell01
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeCell05
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeCell18
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeCell20
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeCell36
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeCollection
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeCollection2
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeColorDistance
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeColorSpace
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle023
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle043
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle063
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle132
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle172
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle202
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle27
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle29
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle31
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle33
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct NativeHandle36
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     [NativeCppClass]
-    internal struct NativeHandle39
+    public struct NativeHandle39
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     [NativeCppClass]
-    internal struct NativeHandle40
+    public struct NativeHandle40
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     [NativeCppClass]
-    internal struct NativeHandle42
+    public struct NativeHandle42
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     [NativeCppClass]
-    internal struct NativeHandle43
+    public struct NativeHandle43
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle47
+    public struct NativeHandle47
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle50
+    public struct NativeHandle50
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle61
+    public struct NativeHandle61
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle63
+    public struct NativeHandle63
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle65
+    public struct NativeHandle65
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle69
+    public struct NativeHandle69
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle71
+    public struct NativeHandle71
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle72
+    public struct NativeHandle72
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle74
+    public struct NativeHandle74
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeHandle77
+    public struct NativeHandle77
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord31
+    public struct NativeInteropRecord31
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeInteropRecord34
+    public struct NativeInteropRecord34
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeMultiResolutionObject
+    public struct NativeMultiResolutionObject
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeObject2
+    public struct NativeObject2
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeObject4
+    public struct NativeObject4
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativePropertyChangedArgs
+    public struct NativePropertyChangedArgs
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativePropertyChangingArgs
+    public struct NativePropertyChangingArgs
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeUnit
+    public struct NativeUnit
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeUnitCollection
+    public struct NativeUnitCollection
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeWriterCollection
+    public struct NativeWriterCollection
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NetworkBuffer
+    public struct NetworkBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct NetworkHeader
+    public struct NetworkHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NetworkNode
+    public struct NetworkNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NetworkRecord
+    public struct NetworkRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NetworkSlot
+    public struct NetworkSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct OffsetBuffer
+    public struct OffsetBuffer
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct OffsetHeader
+    public struct OffsetHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct OffsetNode
+    public struct OffsetNode
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct OffsetRecord
+    public struct OffsetRecord
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct OffsetSlot
+    public struct OffsetSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct PacketBuffer
+    public struct PacketBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct PacketHeader
+    public struct PacketHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct PacketRecord
+    public struct PacketRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct PrimarySpool
+    public struct PrimarySpool
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct PrimaryToken
+    public struct PrimaryToken
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct QueueBuffer
+    public struct QueueBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct QueueNode
+    public struct QueueNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct QueueSlot
+    public struct QueueSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct RouteBuffer
+    public struct RouteBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct RouteRecord
+    public struct RouteRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondaryHeader
+    public struct SecondaryHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondaryIndex
+    public struct SecondaryIndex
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondaryJournal
+    public struct SecondaryJournal
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondaryKernel
+    public struct SecondaryKernel
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondaryNode
+    public struct SecondaryNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondaryQueue
+    public struct SecondaryQueue
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondaryToken
+    public struct SecondaryToken
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SecondaryVector
+    public struct SecondaryVector
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SensorBuffer
+    public struct SensorBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SensorHeader
+    public struct SensorHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SensorNode
+    public struct SensorNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SensorRecord
+    public struct SensorRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SensorSlot
+    public struct SensorSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowManifest
+    public struct ShadowManifest
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowMarker
+    public struct ShadowMarker
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowNode
+    public struct ShadowNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowPacket
+    public struct ShadowPacket
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowQueue
+    public struct ShadowQueue
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowRegistry
+    public struct ShadowRegistry
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowRelay
+    public struct ShadowRelay
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowSegment
+    public struct ShadowSegment
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowSession
+    public struct ShadowSession
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowSignal
+    public struct ShadowSignal
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowSpool
+    public struct ShadowSpool
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowToken
+    public struct ShadowToken
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ShadowVector
+    public struct ShadowVector
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StagingBuffer
+    public struct StagingBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StagingCache
+    public struct StagingCache
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct StagingJournal
+    public struct StagingJournal
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct StagingKernel
+    public struct StagingKernel
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct StagingPacket
+    public struct StagingPacket
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct StagingQueue
+    public struct StagingQueue
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct StagingRegistry
+    public struct StagingRegistry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct StagingRelay
+    public struct StagingRelay
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StagingSegment
+    public struct StagingSegment
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct StagingSession
+    public struct StagingSession
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TimerHeader
+    public struct TimerHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TimerNode
+    public struct TimerNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TimerSlot
+    public struct TimerSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct UnmanagedCollection
+    public struct UnmanagedCollection
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct UnmanagedMeasurer
+    public struct UnmanagedMeasurer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct UnmanagedMeasurerSource
+    public struct UnmanagedMeasurerSource
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct UnmanagedObject
+    public struct UnmanagedObject
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct UnmanagedProfile
+    public struct UnmanagedProfile
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct UnmanagedStringCollection
+    public struct UnmanagedStringCollection
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct UploadHeader
+    public struct UploadHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct UploadRecord
+    public struct UploadRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct UploadSlot
+    public struct UploadSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct VectorHeader
+    public struct VectorHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct VectorNode
+    public struct VectorNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct VectorSlot
+    public struct VectorSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct WindowBuffer
+    public struct WindowBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct WindowHeader
+    public struct WindowHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct WindowNode
+    public struct WindowNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct WindowRecord
+    public struct WindowRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct ZoneNode
+    public struct ZoneNode
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    internal struct ZoneSlot
+    public struct ZoneSlot
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aah
+    public struct aah
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aan
+    public struct aan
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aao
+    public struct aao
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aap
+    public struct aap
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct abb
+    public struct abb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct abm
+    public struct abm
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct abz
+    public struct abz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct agw
+    public struct agw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct agx
+    public struct agx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct agy
+    public struct agy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct beo
+    public struct beo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bfd
+    public struct bfd
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bgh
+    public struct bgh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct blm
+    public struct blm
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct blt
+    public struct blt
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct btm
+    public struct btm
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct btn
+    public struct btn
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bwk
+    public struct bwk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bwl
+    public struct bwl
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct byi
+    public struct byi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct byj
+    public struct byj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bze
+    public struct bze
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bzf
+    public struct bzf
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cao
+    public struct cao
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cpy
+    public struct cpy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct kd
+    public struct kd
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct xl
+    public struct xl
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct yj
+    public struct yj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct yv
+    public struct yv
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct zt
+    public struct zt
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct zu
+    public struct zu
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct zv
+    public struct zv
     {
         private byte m_value;
     }
@@ -5625,29 +5555,29 @@ namespace Jaltevio_.Windows
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct IKeyEvents
+    public struct IKeyEvents
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct IMouseEvents
+    public struct IMouseEvents
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 152)]
     [NativeCppClass]
-    internal struct InputEvent
+    public struct InputEvent
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 40)]
     [NativeCppClass]
-    internal struct InputState
+    public struct InputState
     {
         private long m_value;
     }
-    internal enum MouseButtonEnumTag
+    public enum MouseButtonEnumTag
     {
         NoButton = 0,
         LeftButton = 1,
@@ -5667,443 +5597,443 @@ namespace NativeLayouts
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Blob16Slot91
+    public struct Blob16Slot91
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Blob16Slot93
+    public struct Blob16Slot93
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Blob8Slot100
+    public struct Blob8Slot100
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Blob8Slot105
+    public struct Blob8Slot105
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct FixedBlock119
+    public struct FixedBlock119
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock130
+    public struct NativeBlock130
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock26
+    public struct NativeBlock26
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock41
+    public struct NativeBlock41
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock42
+    public struct NativeBlock42
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock54
+    public struct NativeBlock54
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock56
+    public struct NativeBlock56
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock57
+    public struct NativeBlock57
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativeBlock58
+    public struct NativeBlock58
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct NativePointArray
+    public struct NativePointArray
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Opaque24Block47
+    public struct Opaque24Block47
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Opaque32Block43
+    public struct Opaque32Block43
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct Opaque32Block44
+    public struct Opaque32Block44
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 64)]
     [NativeCppClass]
-    internal struct UnmanagedTypeTable
+    public struct UnmanagedTypeTable
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct _Container_base0
+    public struct _Container_base0
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct _Container_base12
+    public struct _Container_base12
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct _Iterator_base12
+    public struct _Iterator_base12
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct abh
+    public struct abh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct afg
+    public struct afg
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct agd
+    public struct agd
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct agu
+    public struct agu
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aio
+    public struct aio
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aix
+    public struct aix
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aiy
+    public struct aiy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aiz
+    public struct aiz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aja
+    public struct aja
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ajb
+    public struct ajb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ajm
+    public struct ajm
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ajn
+    public struct ajn
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ajr
+    public struct ajr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ajs
+    public struct ajs
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ajt
+    public struct ajt
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aju
+    public struct aju
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ajv
+    public struct ajv
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct alq
+    public struct alq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct amk
+    public struct amk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct amp
+    public struct amp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ank
+    public struct ank
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct anl
+    public struct anl
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct anm
+    public struct anm
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ann
+    public struct ann
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ano
+    public struct ano
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aoc
+    public struct aoc
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aoe
+    public struct aoe
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aof
+    public struct aof
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aog
+    public struct aog
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aoh
+    public struct aoh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aoi
+    public struct aoi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aok
+    public struct aok
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aom
+    public struct aom
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aoo
+    public struct aoo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aoq
+    public struct aoq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct atu
+    public struct atu
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct atw
+    public struct atw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aum
+    public struct aum
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct auo
+    public struct auo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aup
+    public struct aup
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct auq
+    public struct auq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct avi
+    public struct avi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct azn
+    public struct azn
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct azu
+    public struct azu
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bco
+    public struct bco
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bdg
+    public struct bdg
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bdz
+    public struct bdz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct beb
+    public struct beb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 144)]
     [NativeCppClass]
-    internal struct bed
+    public struct bed
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct beh
+    public struct beh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bej
+    public struct bej
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bgr
+    public struct bgr
     {
         [StructLayout(LayoutKind.Sequential, Size = 1)]
         [NativeCppClass]
-        internal struct _Bxty
+        public struct _Bxty
         {
             private byte m_value;
         }
@@ -6111,41 +6041,41 @@ namespace NativeLayouts
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bgz
+    public struct bgz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bha
+    public struct bha
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bhb
+    public struct bhb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bhc
+    public struct bhc
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bhi
+    public struct bhi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bio
+    public struct bio
     {
         [StructLayout(LayoutKind.Sequential, Size = 1)]
         [NativeCppClass]
-        internal struct _Bxty
+        public struct _Bxty
         {
             private byte m_value;
         }
@@ -6153,499 +6083,499 @@ namespace NativeLayouts
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bis
+    public struct bis
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bkr
+    public struct bkr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bkt
+    public struct bkt
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bkv
+    public struct bkv
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bkx
+    public struct bkx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bkz
+    public struct bkz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bom
+    public struct bom
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 40)]
     [NativeCppClass]
-    internal struct bpi
+    public struct bpi
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bqr
+    public struct bqr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bsa
+    public struct bsa
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bto
+    public struct bto
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct btq
+    public struct btq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bts
+    public struct bts
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bum
+    public struct bum
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct buo
+    public struct buo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bvj
+    public struct bvj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bvk
+    public struct bvk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bvl
+    public struct bvl
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bvx
+    public struct bvx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bwz
+    public struct bwz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct byk
+    public struct byk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cgd
+    public struct cgd
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cge
+    public struct cge
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cgf
+    public struct cgf
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cgg
+    public struct cgg
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cgh
+    public struct cgh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cgi
+    public struct cgi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cgj
+    public struct cgj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ckp
+    public struct ckp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cly
+    public struct cly
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct diy
+    public struct diy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct dja
+    public struct dja
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fam
+    public struct fam
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fgm
+    public struct fgm
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fik
+    public struct fik
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fom
+    public struct fom
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct foo
+    public struct foo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct foq
+    public struct foq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fos
+    public struct fos
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fou
+    public struct fou
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fov
+    public struct fov
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fpc
+    public struct fpc
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fpe
+    public struct fpe
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fpi
+    public struct fpi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fpo
+    public struct fpo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fpp
+    public struct fpp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fpq
+    public struct fpq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fpr
+    public struct fpr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fpt
+    public struct fpt
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fpu
+    public struct fpu
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fpv
+    public struct fpv
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fpw
+    public struct fpw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fpx
+    public struct fpx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct frh
+    public struct frh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fsw
+    public struct fsw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fsx
+    public struct fsx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fsy
+    public struct fsy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fsz
+    public struct fsz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct fta
+    public struct fta
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ftb
+    public struct ftb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ftc
+    public struct ftc
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 16)]
     [NativeCppClass]
-    internal struct locale
+    public struct locale
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct su
+    public struct su
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct tp
+    public struct tp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct vj
+    public struct vj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct vk
+    public struct vk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct vl
+    public struct vl
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct vn
+    public struct vn
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct vo
+    public struct vo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct vr
+    public struct vr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct vy
+    public struct vy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct we
+    public struct we
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct wf
+    public struct wf
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct wg
+    public struct wg
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct wh
+    public struct wh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct wi
+    public struct wi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct wl
+    public struct wl
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct wn
+    public struct wn
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct wo
+    public struct wo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct xa
+    public struct xa
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 24)]
     [NativeCppClass]
-    internal struct xb
+    public struct xb
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct xi
+    public struct xi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 32)]
     [NativeCppClass]
-    internal struct yn
+    public struct yn
     {
         private long m_value;
     }
@@ -6655,7 +6585,7 @@ namespace aa
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6665,7 +6595,7 @@ namespace ab
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6675,7 +6605,7 @@ namespace ac
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6685,7 +6615,7 @@ namespace ae
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6695,7 +6625,7 @@ namespace af
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6705,7 +6635,7 @@ namespace ag
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6715,7 +6645,7 @@ namespace ah
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6725,7 +6655,7 @@ namespace ai
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6735,7 +6665,7 @@ namespace aj
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6745,7 +6675,7 @@ namespace ak
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6755,7 +6685,7 @@ namespace al
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6765,7 +6695,7 @@ namespace an
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6775,7 +6705,7 @@ namespace ap
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6785,7 +6715,7 @@ namespace ar
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6795,7 +6725,7 @@ namespace au
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6805,7 +6735,7 @@ namespace aw
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6815,7 +6745,7 @@ namespace ay
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6825,7 +6755,7 @@ namespace bb
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6835,7 +6765,7 @@ namespace bc
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6845,7 +6775,7 @@ namespace bd
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6855,7 +6785,7 @@ namespace bf
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6865,7 +6795,7 @@ namespace bg
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6875,49 +6805,49 @@ namespace boost
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bef
+    public struct bef
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct tw
+    public struct tw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct tx
+    public struct tx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct uj
+    public struct uj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct uq
+    public struct uq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ur
+    public struct ur
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ve
+    public struct ve
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct yu
+    public struct yu
     {
         private byte m_value;
     }
@@ -6927,31 +6857,31 @@ namespace boost.detail
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ack
+    public struct ack
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bhp
+    public struct bhp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct sp_counted_base
+    public struct sp_counted_base
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct tr
+    public struct tr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ul
+    public struct ul
     {
         private byte m_value;
     }
@@ -6961,7 +6891,7 @@ namespace boost.filesystem
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct directory_iterator
+    public struct directory_iterator
     {
         private byte m_value;
     }
@@ -6971,13 +6901,13 @@ namespace boost.filesystem.detail
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct dir_itr_imp
+    public struct dir_itr_imp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct recur_dir_itr_imp
+    public struct recur_dir_itr_imp
     {
         private byte m_value;
     }
@@ -6987,19 +6917,19 @@ namespace boost.io.detail
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct vh
+    public struct vh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct wb
+    public struct wb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct yr
+    public struct yr
     {
         private byte m_value;
     }
@@ -7009,25 +6939,25 @@ namespace boost.optional_detail
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bee
+    public struct bee
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct uk
+    public struct uk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct vf
+    public struct vf
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct yt
+    public struct yt
     {
         private byte m_value;
     }
@@ -7037,31 +6967,31 @@ namespace boost.tuples
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bma
+    public struct bma
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bmb
+    public struct bmb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bnv
+    public struct bnv
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bnw
+    public struct bnw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct boc
+    public struct boc
     {
         private byte m_value;
     }
@@ -7071,7 +7001,7 @@ namespace bp
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7081,7 +7011,7 @@ namespace bs
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7091,7 +7021,7 @@ namespace bu
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7101,7 +7031,7 @@ namespace bv
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7111,7 +7041,7 @@ namespace bw
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7121,7 +7051,7 @@ namespace bz
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7131,7 +7061,7 @@ namespace c
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7141,7 +7071,7 @@ namespace ca
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7151,7 +7081,7 @@ namespace cn
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7161,7 +7091,7 @@ namespace cq
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7171,7 +7101,7 @@ namespace cr
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7181,7 +7111,7 @@ namespace ct
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7191,7 +7121,7 @@ namespace cw
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7201,7 +7131,7 @@ namespace d
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7211,7 +7141,7 @@ namespace db
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7221,7 +7151,7 @@ namespace dc
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7231,7 +7161,7 @@ namespace dd
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7241,7 +7171,7 @@ namespace dg
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7251,7 +7181,7 @@ namespace dm
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7261,7 +7191,7 @@ namespace dr
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7271,7 +7201,7 @@ namespace ds
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7281,7 +7211,7 @@ namespace dt
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7291,7 +7221,7 @@ namespace dv
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7301,7 +7231,7 @@ namespace dw
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7311,7 +7241,7 @@ namespace dz
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7321,7 +7251,7 @@ namespace e
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7331,7 +7261,7 @@ namespace ef
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7341,7 +7271,7 @@ namespace eg
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7351,7 +7281,7 @@ namespace ei
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7361,7 +7291,7 @@ namespace em
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7371,7 +7301,7 @@ namespace eo
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7381,7 +7311,7 @@ namespace ey
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7391,7 +7321,7 @@ namespace ez
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7401,7 +7331,7 @@ namespace f
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7411,7 +7341,7 @@ namespace fb
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7421,7 +7351,7 @@ namespace fd
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7431,7 +7361,7 @@ namespace fh
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7441,7 +7371,7 @@ namespace fi
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7451,7 +7381,7 @@ namespace fn
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7461,7 +7391,7 @@ namespace fq
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7471,7 +7401,7 @@ namespace fr
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7481,7 +7411,7 @@ namespace fs
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7491,7 +7421,7 @@ namespace g
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7501,7 +7431,7 @@ namespace gc
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7511,7 +7441,7 @@ namespace gd
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7521,7 +7451,7 @@ namespace gl
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7531,7 +7461,7 @@ namespace gp
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7541,7 +7471,7 @@ namespace gr
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7551,7 +7481,7 @@ namespace gw
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7561,7 +7491,7 @@ namespace gy
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7571,7 +7501,7 @@ namespace gz
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7581,7 +7511,7 @@ namespace h
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7591,7 +7521,7 @@ namespace ha
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7601,7 +7531,7 @@ namespace he
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7611,7 +7541,7 @@ namespace hf
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7621,7 +7551,7 @@ namespace hk
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7631,7 +7561,7 @@ namespace hl
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7641,7 +7571,7 @@ namespace hs
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7651,7 +7581,7 @@ namespace ht
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7661,7 +7591,7 @@ namespace hu
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7671,7 +7601,7 @@ namespace hy
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7681,7 +7611,7 @@ namespace hz
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7691,7 +7621,7 @@ namespace i
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7701,7 +7631,7 @@ namespace ij
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7711,7 +7641,7 @@ namespace im
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7721,7 +7651,7 @@ namespace iw
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7731,7 +7661,7 @@ namespace iy
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7741,7 +7671,7 @@ namespace iz
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7751,7 +7681,7 @@ namespace j
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7761,7 +7691,7 @@ namespace l
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7771,7 +7701,7 @@ namespace m
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7781,7 +7711,7 @@ namespace n
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7791,7 +7721,7 @@ namespace o
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7801,7 +7731,7 @@ namespace p
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7811,7 +7741,7 @@ namespace q
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7821,77 +7751,77 @@ namespace std
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct HandleWrapper
+    public struct HandleWrapper
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SizedRecord120
+    public struct SizedRecord120
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SizedRecord121
+    public struct SizedRecord121
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SizedRecord126
+    public struct SizedRecord126
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SizedRecord127
+    public struct SizedRecord127
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SizedRecord131
+    public struct SizedRecord131
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct SizedRecord133
+    public struct SizedRecord133
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct TimingRecord
+    public struct TimingRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aaj
+    public struct aaj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aas
+    public struct aas
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aay
+    public struct aay
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct abk
+    public struct abk
     {
         [StructLayout(LayoutKind.Sequential, Size = 1)]
         [NativeCppClass]
-        internal struct _Bxty
+        public struct _Bxty
         {
             private byte m_value;
         }
@@ -7899,11 +7829,11 @@ namespace std
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct adn
+    public struct adn
     {
         [StructLayout(LayoutKind.Sequential, Size = 1)]
         [NativeCppClass]
-        internal struct _Bxty
+        public struct _Bxty
         {
             private byte m_value;
         }
@@ -7911,181 +7841,181 @@ namespace std
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct adq
+    public struct adq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct adr
+    public struct adr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aeb
+    public struct aeb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct aeg
+    public struct aeg
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct apw
+    public struct apw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ask
+    public struct ask
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct atj
+    public struct atj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct azb
+    public struct azb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct bns
+    public struct bns
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cbb
+    public struct cbb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cbd
+    public struct cbd
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cbf
+    public struct cbf
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cbh
+    public struct cbh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cbj
+    public struct cbj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cbl
+    public struct cbl
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct cbn
+    public struct cbn
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct gj
+    public struct gj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct hr
+    public struct hr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ij
+    public struct ij
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ik
+    public struct ik
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct il
+    public struct il
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct im
+    public struct im
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct jy
+    public struct jy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct kg
+    public struct kg
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct xu
+    public struct xu
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct ys
+    public struct ys
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct yw
+    public struct yw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct yx
+    public struct yx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct yz
+    public struct yz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct za
+    public struct za
     {
         private byte m_value;
     }
@@ -8095,7 +8025,7 @@ namespace u
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -8105,7 +8035,7 @@ namespace w
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -8115,7 +8045,7 @@ namespace x
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -8125,7 +8055,7 @@ namespace y
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -8135,7 +8065,7 @@ namespace z
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    internal struct __clr_placement_new_t
+    public struct __clr_placement_new_t
     {
         private byte m_value;
     }
