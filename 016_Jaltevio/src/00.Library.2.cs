@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
-using Jaltevio.Scripting;
 using Jaltevio.System;
 using Jaltevio.System.Diagnostic;
 using Jaltevio.System.Localization;
+using Exception = System.Exception;
 
 namespace Jaltevio
 {

@@ -11,6 +11,7 @@ using Jaltevio.System;
 using Jaltevio.System.Diagnostic;
 using Jaltevio.System.Licensing;
 using Jaltevio.System.Localization;
+using Exception = System.Exception;
 
 namespace Jaltevio
 {
@@ -164,7 +165,7 @@ namespace Jaltevio
 		/// of the string could be found, the original text is returned.</returns>
 		public static string LocalizedString(string text)
 		{
-			return Library.LocalizedString(text, TranslationOptionsEnum.NotRawTranslation);
+			return Library.LocalizedString(text, TranslationOptionsEnum.None);
 		}
 
 		/// <summary>

@@ -3,17 +3,18 @@ using System;
 using Jaltevio.Interop;
 using Jaltevio.System; // LIString
 using Jaltevio.System.Collections;
-using Drawing = System.Drawing;
 
 using Proxy_ = Jaltevio.Interop.NativeInteropRecord02;
 
 namespace Jaltevio.Commands
 {
+  using Drawing = global::System.Drawing;
+
   /// <summary>
   /// Managed command wrapper. Events are kept as WeakMulticastDelegate lists, and the native side
   /// is subscribed only while at least one listener exists.
   /// </summary>
-  public class Command
+  public partial class Command
     : ICommand, ICollectionItem, Jaltevio.System.IPropertyChangeEvents, IProxyContainer, global::System.IDisposable
   {
     #region Management

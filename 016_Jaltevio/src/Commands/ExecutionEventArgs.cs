@@ -21,7 +21,7 @@ namespace Jaltevio.Commands
     /// <seealso cref="EventArgs" />
     /// <seealso cref="IProxyContainer" />
     /// <seealso cref="IDisposable" />
-    public class ExecutionEventArgs
+    public partial class ExecutionEventArgs
         : EventArgs
         , IExecutionEventArgs
     {

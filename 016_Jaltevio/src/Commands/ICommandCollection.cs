@@ -2,6 +2,7 @@ using Jaltevio.Commands;
 using Jaltevio;
 using Jaltevio.System;
 using Jaltevio.Interop;
+using Jaltevio.System.Collections;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;

@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Concurrent;
 using Jaltevio.Images;
-using MN = Meta.Numerics;
 
 namespace Jaltevio.Interop
 {

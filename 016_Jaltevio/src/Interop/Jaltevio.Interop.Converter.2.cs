@@ -3,8 +3,48 @@ using System.Reflection;
 
 namespace Jaltevio.Interop;
 
+/// <summary>
+/// A native function converting a native value (Any) to a managed object, kept by the
+/// converter under the unmanaged type name.
+/// </summary>
+internal class AnyToObjectConversionFunction
+{
+    internal IntPtr m_function;
+
+    public AnyToObjectConversionFunction(IntPtr function)
+    {
+        m_function = function;
+    }
+}
+
+/// <summary>
+/// A native function converting a managed object to a native value (Any), kept by the converter
+/// under the managed type name.
+/// </summary>
+internal class ObjectToAnyConversionFunction
+{
+    internal IntPtr m_function;
+
+    public ObjectToAnyConversionFunction(IntPtr function)
+    {
+        m_function = function;
+    }
+}
+
 public partial class Converter
 {
+    /// <summary>
+    /// Registers the conversions of a value type between its native and managed names; a later
+    /// registration of a name replaces the earlier one.
+    /// </summary>
+    public static void Register(string unmanagedTypeName, string managedTypeName, IntPtr toManagedFunction, IntPtr toUnmanagedFunction)
+    {
+        unmanagedTypeName = unmanagedTypeName.Replace("class ", "");
+        m_toObjectConversionDictionary[unmanagedTypeName] = new AnyToObjectConversionFunction(toManagedFunction);
+        m_toAnyConversionDictionary[managedTypeName] = new ObjectToAnyConversionFunction(toUnmanagedFunction);
+        m_managedTypes[unmanagedTypeName] = managedTypeName;
+    }
+
     /// <summary>
     /// Scans the assemblies already loaded; those loaded later are scanned through OnAssemblyLoad.
     /// </summary>

@@ -1,4 +1,3 @@
-using Jaltevio.Interop.Hosting;
 using System;
 using System.Runtime.InteropServices;
 
@@ -61,6 +60,15 @@ namespace Jaltevio.Interop
         GC.KeepAlive((object) this);
         return a0;
       }
+    }
+
+    /// <summary>
+    /// Frees the 64-byte event target the constructor allocated.
+    /// </summary>
+    protected override unsafe bool ReleaseHandle()
+    {
+      Module1.delete((void*) handle, 64UL);
+      return true;
     }
   }
 }

@@ -1,6 +1,4 @@
 using Jaltevio.Interop.Template;
-using Jaltevio.Interop.Native_;
-using Jaltevio.Skymix;
 using Jaltevio.System.Collections;
 using Jaltevio_.System.Template;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Jaltevio.Interop;
-using Jaltevio.Interop.Runtime;
 using Jaltevio.Interop.Template;
 using Jaltevio.System.Collections;
 using System;

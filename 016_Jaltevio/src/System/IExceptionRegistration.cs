@@ -1,5 +1,4 @@
 using Jaltevio.Interop;
-using Jaltevio.Interop.Runtime;
 using Com = Jaltevio_.System;
 
 namespace Jaltevio.System

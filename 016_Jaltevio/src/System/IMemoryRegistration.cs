@@ -1,5 +1,4 @@
 using Jaltevio.Interop;
-using Jaltevio.System.Design;
 using System.ComponentModel.Design.Serialization;
 
 namespace Jaltevio.System

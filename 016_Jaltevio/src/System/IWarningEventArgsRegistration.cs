@@ -1,5 +1,4 @@
 using Jaltevio.Interop;
-using Jaltevio.Interop.Runtime;
 using Jaltevio.System.Collections;
 using Com = Jaltevio_.System;
 

@@ -1,6 +1,5 @@
 using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
-using Jaltevio.System.Design;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;

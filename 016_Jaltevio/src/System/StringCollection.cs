@@ -5,7 +5,6 @@ namespace Jaltevio.System
     using Jaltevio.Interop;
     using Jaltevio.System;
     using Jaltevio.System.Collections;
-    using Jaltevio.System.Data;
     using Jaltevio.System.Serialization.Xml;
     using global::System;
     using global::System.Collections;

@@ -1,6 +1,6 @@
 namespace Jaltevio.Scripting
 {
-    using Jaltevio.Commands.CommandCenter;
+    using static Jaltevio.Commands.CommandCenter;
     using Jaltevio.System;
     using Jaltevio.Windows;
 

@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 
 using Jaltevio.Windows;
-using Jaltevio.Windows.Micro;
 using Jaltevio.System.Functions;
 using Jaltevio.System.Collections;
-using Jaltevio.System.Functions.UI;
 
 namespace Jaltevio.System
 {

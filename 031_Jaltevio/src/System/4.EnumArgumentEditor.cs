@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using Jaltevio.System.Functions;
 using Jaltevio.System.Collections;
-using Jaltevio.System.Functions.UI;
 using Jaltevio.Windows;
 
 namespace Jaltevio.System

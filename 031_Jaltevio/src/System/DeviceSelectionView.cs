@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Jaltevio.Library;
+using static Jaltevio.Library;
 using Jaltevio.System.Collections;
 using System.ComponentModel;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Jaltevio.Library;
+using static Jaltevio.Library;
 
 namespace Jaltevio.System
 {

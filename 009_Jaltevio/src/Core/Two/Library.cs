@@ -113,7 +113,7 @@ namespace Jaltevio.Core.Two
         public static string LocalizedString(string text)
         {
             const System.Localization.TranslationOptionsEnum options =
-                System.Localization.TranslationOptionsEnum.Force;
+                System.Localization.TranslationOptionsEnum.toForceEnglishTranslation;
             return LocalizedString(text, options);
         }
 
@@ -126,7 +126,7 @@ namespace Jaltevio.Core.Two
         public static string LocalizedString(string text, System.Localization.TranslationOptionsEnum options)
         {
             // check if translation is needed
-            if (Jaltevio.Library.Translator.IsTranslationNeeded(text, options) == System.Localization.TranslationLocationEnum.None)
+            if (Jaltevio.Library.Translator.IsTranslationNeeded(text, options) == 0)
             {
                 return text; // original text
             }
@@ -134,9 +134,9 @@ namespace Jaltevio.Core.Two
             // When IgnoreOriginalString is set, an untranslated string returns null instead of the
             // input text.
             bool ignore_original =
-                (options & System.Localization.TranslationOptionsEnum.IgnoreOriginalString)
+                (options & System.Localization.TranslationOptionsEnum.toNoDefault)
                 != System.Localization.TranslationOptionsEnum.None;
-            bool force = (options & System.Localization.TranslationOptionsEnum.Force)
+            bool force = (options & System.Localization.TranslationOptionsEnum.toForceEnglishTranslation)
                           != System.Localization.TranslationOptionsEnum.None;
 
             // try local translation elements

@@ -9,7 +9,7 @@ namespace Jaltevio.System.Diagnostic
     /// <summary>
     /// Data structure for tracing event
     /// </summary>
-    public class TracingEventArgs : EventArgs, ITracingEventArgs, IProxyContainer, IDisposable
+    public partial class TracingEventArgs : EventArgs, ITracingEventArgs, IProxyContainer, IDisposable
     {
         Jaltevio.Interop.Template.TracingEventArgsHandle m_proxy;
 

@@ -9,7 +9,7 @@ using Jaltevio_.System;
 
 namespace Jaltevio.System.Localization;
 
-public class Translator : ITranslator, IProxyContainer, IDisposable
+public partial class Translator : ITranslator, IProxyContainer, IDisposable
 {
     private SafeProxyHandle m_proxy;
 

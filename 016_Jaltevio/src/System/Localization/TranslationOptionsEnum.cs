@@ -8,6 +8,7 @@ namespace Jaltevio.System.Localization
     [Flags()]
     public enum TranslationOptionsEnum : ushort
     {
+        None = 0x0,
         toNoDefault = 0x1,
         toSearchAll = 0x2,
         toForceEnglishTranslation = 0x4,

@@ -9,7 +9,7 @@ namespace Jaltevio.System.Localization
     /// <summary>
     /// Data structure for translation requested event
     /// </summary>
-    public class TranslationRequestedEventArgs : EventArgs, ITranslationRequestedEventArgs, IProxyContainer, IDisposable
+    public partial class TranslationRequestedEventArgs : EventArgs, ITranslationRequestedEventArgs, IProxyContainer, IDisposable
     {
         Jaltevio.Interop.Template.TranslationRequestedEventArgsHandle m_proxy;
 

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Jaltevio.Library;
+using static Jaltevio.Library;
 using Jaltevio.IO;
 using Jaltevio.System;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 using Jaltevio.System;
-using Jaltevio.System.Data;
 using Jaltevio.System.Serialization.Xml;
 using Jaltevio.System.Collections;
 

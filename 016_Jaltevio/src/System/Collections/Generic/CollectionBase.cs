@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-using Jaltevio.System.DataManagement;
 using Jaltevio.System.Serialization.Xml;
 namespace Jaltevio.System.Collections.Generic
 {

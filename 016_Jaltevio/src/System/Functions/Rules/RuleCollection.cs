@@ -5,18 +5,14 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
-using Meta.Numerics.Statistics.Distributions;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
 using Jaltevio.ObjectSets;
 using Jaltevio.ObjectSets.Classification;
-using Jaltevio.ObjectSets.Features;
 using Jaltevio.System;
 using Jaltevio.System.Collections;
 using Jaltevio.System.Collections.Generic;
-using Jaltevio.System.MathExtensions;
 using Jaltevio.System.Functions.Rules;
-using Jaltevio.Utilities;
 using Jaltevio.System.Template;
 
 

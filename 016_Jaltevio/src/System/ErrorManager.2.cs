@@ -1,0 +1,29 @@
+namespace Jaltevio.System
+{
+    /// <summary>
+    /// Warnings of exceptions already of the library's kind, and the last exception recorded.
+    /// </summary>
+    public partial class ErrorManager
+    {
+        private IException m_lastException;
+
+        public virtual void Warn(IException exception, WarningLevelEnum level, string category)
+        {
+            raise_Warning(this, new WarningEventArgs(exception, level, category));
+        }
+
+        public virtual void Warn(IException exception, WarningLevelEnum level)
+        {
+            raise_Warning(this, new WarningEventArgs(exception, level));
+        }
+
+        /// <summary>
+        /// The last error the engine recorded; null when there is none.
+        /// </summary>
+        public virtual IException LastException
+        {
+            get { return m_lastException; }
+            set { m_lastException = value; }
+        }
+    }
+}
