@@ -10,7 +10,6 @@ using System.Reflection;
 
 using Jaltevio;
 using Jaltevio.Interop;
-using Jaltevio.PointTypes;
 using Jaltevio_.System;
 using Jaltevio_.System.Collections;
 using System.Security.Permissions;
@@ -872,7 +871,7 @@ namespace Jaltevio.Measurements
 		}
 
 		
-		internal unsafe MeasurementsDictionary( Jaltevio_.System.Template.NativeRefreshHandle* unmanagedObject)
+		internal unsafe MeasurementsDictionary( Jaltevio.System.Template.NativeRefreshHandle* unmanagedObject)
 		{
 			// Raw native storage of 160 bytes for the proxy object. It is released below only if
 			// construction throws. Once constructed, the handle owns it.
