@@ -578,6 +578,7 @@ namespace Jaltevio.Interop.Template
 {
     internal partial class CommandCollectionHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord07* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord07*)Handle; }
         public CommandCollectionHandle() { }
     }
 }

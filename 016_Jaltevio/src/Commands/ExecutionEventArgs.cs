@@ -118,6 +118,7 @@ namespace Jaltevio.Interop.Template
 {
     internal partial class ExecutionEventArgsHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock02* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock02*)Handle; }
         public ExecutionEventArgsHandle() { }
     }
 }

@@ -101,6 +101,7 @@ namespace Jaltevio.Interop.Template
 {
     internal partial class InputEventsMapHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock03* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock03*)Handle; }
         public InputEventsMapHandle() { }
     }
 }

@@ -113,6 +113,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class DefaultProxyHandle : global::Jaltevio.Interop.SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.TemplateBlockB* Proxy() { return (global::Jaltevio.Interop.Template.TemplateBlockB*)Handle; }
 		public DefaultProxyHandle()
 		{
 		}

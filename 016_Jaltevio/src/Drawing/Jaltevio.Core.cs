@@ -376,6 +376,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class StandardPropertiesHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.BufferInfo* Proxy() { return (global::Jaltevio.Interop.Template.BufferInfo*)Handle; }
         public StandardPropertiesHandle()
         {
         }

@@ -226,6 +226,7 @@ namespace Jaltevio.Interop.Template
 	internal class BoxProxyHandle
 		: SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.BufferDescriptor* Proxy() { return (global::Jaltevio.Interop.Template.BufferDescriptor*)Handle; }
 		public BoxProxyHandle()
 		{
 		}

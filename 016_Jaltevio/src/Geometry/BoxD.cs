@@ -232,6 +232,7 @@ namespace Jaltevio.Interop.Template
 	internal class BoxDProxyHandle
 		: SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.QueueHeader* Proxy() { return (global::Jaltevio.Interop.Template.QueueHeader*)Handle; }
 		public BoxDProxyHandle()
 		{
 		}

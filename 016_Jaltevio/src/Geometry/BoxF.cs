@@ -229,6 +229,7 @@ namespace Jaltevio.Interop.Template
 	internal class BoxFProxyHandle
 		: SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.QueueState* Proxy() { return (global::Jaltevio.Interop.Template.QueueState*)Handle; }
 		public BoxFProxyHandle()
 		{
 		}

@@ -159,6 +159,7 @@ namespace Jaltevio.Interop.Template {
 
         internal class CoordinatesProxyHandle : SafeProxyHandle
         {
+            internal unsafe global::Jaltevio.Interop.Template.QueueInfo* Proxy() { return (global::Jaltevio.Interop.Template.QueueInfo*)Handle; }
             public CoordinatesProxyHandle() : base() {}
         }
     

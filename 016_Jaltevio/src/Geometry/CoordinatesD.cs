@@ -243,6 +243,7 @@ namespace Jaltevio.Interop.Template
 	internal class CoordinatesDProxyHandle
 		: SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.QueueChunk* Proxy() { return (global::Jaltevio.Interop.Template.QueueChunk*)Handle; }
 		public CoordinatesDProxyHandle()
 		{
 		}

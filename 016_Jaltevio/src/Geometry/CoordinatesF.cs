@@ -178,6 +178,7 @@ namespace Jaltevio.Interop.Template {
 
         internal class FloatCoordinatesProxyHandle : SafeProxyHandle
         {
+            internal unsafe global::Jaltevio.Interop.Template.QueueMap* Proxy() { return (global::Jaltevio.Interop.Template.QueueMap*)Handle; }
             public FloatCoordinatesProxyHandle() : base() {}
         }
     

@@ -221,6 +221,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class CollectionProxyHandle3 : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord14* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord14*)Handle; }
     }
 }
 
@@ -228,5 +229,6 @@ namespace Jaltevio.Interop.Template
 {
     internal class SimplifierProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.QueueEntry* Proxy() { return (global::Jaltevio.Interop.Template.QueueEntry*)Handle; }
     }
 }

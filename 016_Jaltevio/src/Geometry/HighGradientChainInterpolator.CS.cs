@@ -318,6 +318,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class HighGradientChainProxyHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.NativeInteropRecord07* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord07*)Handle; }
 
     }
 }

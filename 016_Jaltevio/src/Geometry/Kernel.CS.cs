@@ -268,6 +268,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class KernelProxyHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.QueueDescriptor* Proxy() { return (global::Jaltevio.Interop.Template.QueueDescriptor*)Handle; }
 
     }
 }

@@ -103,6 +103,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class MoveEventArgsProxyHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock412* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock412*)Handle; }
 
     }
 }

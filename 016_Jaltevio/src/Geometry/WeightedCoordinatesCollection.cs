@@ -657,6 +657,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class DefaultProxyHandle2 : Jaltevio.Interop.SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord22* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord22*)Handle; }
 		public DefaultProxyHandle2()
 		{
 		}

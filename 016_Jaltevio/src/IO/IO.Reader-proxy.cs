@@ -97,6 +97,7 @@ namespace Jaltevio.Interop.Template
 {
     unsafe class ReaderHandle: SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock83* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock83*)Handle; }
         public ReaderHandle()
         {
         }

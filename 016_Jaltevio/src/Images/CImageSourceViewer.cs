@@ -245,6 +245,7 @@ namespace Jaltevio.Images {
 
 namespace Jaltevio.Interop.Template {
   internal class ImageSourceViewerHandle : SafeProxyHandle {
+      internal unsafe global::Jaltevio.Interop.Template.RouteEntry* Proxy() { return (global::Jaltevio.Interop.Template.RouteEntry*)Handle; }
   }
 }
 

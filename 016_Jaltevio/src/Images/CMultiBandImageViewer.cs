@@ -221,5 +221,6 @@ namespace Jaltevio.Images {
 
 namespace Jaltevio.Interop.Template {
   internal class MultiBandImageViewerHandle : SafeProxyHandle {
+      internal unsafe global::Jaltevio.Interop.Template.RouteLayout* Proxy() { return (global::Jaltevio.Interop.Template.RouteLayout*)Handle; }
   }
 }

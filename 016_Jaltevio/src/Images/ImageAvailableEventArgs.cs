@@ -102,6 +102,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class ImageAvailableArgsProxyHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock105* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock105*)Handle; }
         public ImageAvailableArgsProxyHandle()
         {
         }

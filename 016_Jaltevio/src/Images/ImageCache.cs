@@ -91,6 +91,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class ImageCacheProxyHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock106* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock106*)Handle; }
         public ImageCacheProxyHandle()
         {
         }

@@ -651,6 +651,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class ImageCollectionProxyHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord31* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord31*)Handle; }
         public ImageCollectionProxyHandle()
         {
         }

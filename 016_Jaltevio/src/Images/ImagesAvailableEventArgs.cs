@@ -98,6 +98,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class ImagesAvailableArgsProxyHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock112* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock112*)Handle; }
         public ImagesAvailableArgsProxyHandle()
         {
         }

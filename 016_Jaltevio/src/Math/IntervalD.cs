@@ -301,6 +301,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class IntervalProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.StreamMap* Proxy() { return (global::Jaltevio.Interop.Template.StreamMap*)Handle; }
 		public IntervalProxyHandle()
 		{
 		}

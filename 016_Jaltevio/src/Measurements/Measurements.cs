@@ -952,6 +952,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class MeasurementsDictionaryHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.PageEntry* Proxy() { return (global::Jaltevio.Interop.Template.PageEntry*)Handle; }
 		public MeasurementsDictionaryHandle()
 			: base()
 		{

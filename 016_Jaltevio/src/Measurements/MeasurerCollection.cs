@@ -700,6 +700,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class MeasurerProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord34* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord34*)Handle; }
 		public MeasurerProxyHandle()
 		{
 		}

@@ -276,6 +276,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class ProfileProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock25* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock25*)Handle; }
 		public ProfileProxyHandle()
 		{
 		}

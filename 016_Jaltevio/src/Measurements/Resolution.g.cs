@@ -441,6 +441,7 @@ namespace Jaltevio.Interop.Template
 {
 	unsafe internal class ManagedProxyHandle : Jaltevio.Interop.SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.TokenHeader* Proxy() { return (global::Jaltevio.Interop.Template.TokenHeader*)Handle; }
 		unsafe public ManagedProxyHandle() {}
 	}
 } // Jaltevio.Interop.Template

@@ -1171,6 +1171,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class KeyCollectionHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord06* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord06*)Handle; }
     }
 } /* Jaltevio.Interop.Template */
 

@@ -129,6 +129,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class ObjectHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.LayerEntry* Proxy() { return (global::Jaltevio.Interop.Template.LayerEntry*)Handle; }
     }
 } /* Jaltevio.Interop.Template */
 

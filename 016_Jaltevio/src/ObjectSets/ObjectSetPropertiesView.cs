@@ -231,5 +231,6 @@ namespace Jaltevio.ObjectSets
 {
 	internal class ObjectSetHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.LayerLayout* Proxy() { return (global::Jaltevio.Interop.Template.LayerLayout*)Handle; }
 	}
 }

@@ -648,6 +648,7 @@ namespace Jaltevio.Interop.Template
   /// </summary>
   internal class ManagedProxyHandle4 : SafeProxyHandle
   {
+      internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord42* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord42*)Handle; }
     public ManagedProxyHandle4()
     {
     }

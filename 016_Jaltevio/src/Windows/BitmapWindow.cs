@@ -90,5 +90,6 @@ namespace Jaltevio.Windows
 {
 	internal class BitmapWindowHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock722* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock722*)Handle; }
 	}
 }

@@ -584,5 +584,6 @@ namespace Jaltevio.Interop.Template
 {
 	internal class ManagedProxyHandle3 : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.PageState* Proxy() { return (global::Jaltevio.Interop.Template.PageState*)Handle; }
 	}
 }

@@ -725,6 +725,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class NeuronLayerProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeProxyState* Proxy() { return (global::Jaltevio.Interop.Template.NativeProxyState*)Handle; }
 		public NeuronLayerProxyHandle()
 		{
 		}

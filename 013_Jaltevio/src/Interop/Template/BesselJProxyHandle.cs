@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
   /// </summary>
   internal class BesselJProxyHandle : SafeProxyHandle
   {
+      internal unsafe global::Jaltevio.Interop.Template.BesselJProxy* Proxy() { return (global::Jaltevio.Interop.Template.BesselJProxy*)Handle; }
     public BesselJProxyHandle() { }
   }
 }

@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
   /// </summary>
   internal class BesselKProxyHandle : SafeProxyHandle
   {
+      internal unsafe global::Jaltevio.Interop.Template.BesselKProxy* Proxy() { return (global::Jaltevio.Interop.Template.BesselKProxy*)Handle; }
     public BesselKProxyHandle() { }
   }
 }

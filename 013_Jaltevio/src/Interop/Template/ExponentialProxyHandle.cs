@@ -5,5 +5,6 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class ExponentialProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.ExponentialProxy* Proxy() { return (global::Jaltevio.Interop.Template.ExponentialProxy*)Handle; }
 	}
 }

@@ -5,5 +5,6 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class GaussianProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.GaussianProxy* Proxy() { return (global::Jaltevio.Interop.Template.GaussianProxy*)Handle; }
 	}
 }

@@ -8,6 +8,7 @@ namespace Jaltevio.Interop.Template
   /// </summary>
   internal class SinusCardinalProxyHandle : Jaltevio.Interop.SafeProxyHandle
   {
+      internal unsafe global::Jaltevio.Interop.Template.SinusCardinalProxy* Proxy() { return (global::Jaltevio.Interop.Template.SinusCardinalProxy*)Handle; }
   }
   
 }

@@ -8,6 +8,7 @@ namespace Jaltevio.Interop.Template
   /// </summary>
   internal class SphericalProxyHandle : Jaltevio.Interop.SafeProxyHandle
   {
+      internal unsafe global::Jaltevio.Interop.Template.SphericalProxy* Proxy() { return (global::Jaltevio.Interop.Template.SphericalProxy*)Handle; }
   }
   
 }

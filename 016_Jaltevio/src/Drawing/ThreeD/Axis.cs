@@ -242,6 +242,7 @@ namespace Jaltevio.Interop.Template
 	internal class AxisProxyHandle
 		: SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.BufferEntry* Proxy() { return (global::Jaltevio.Interop.Template.BufferEntry*)Handle; }
 		public AxisProxyHandle()
 		{
 		}

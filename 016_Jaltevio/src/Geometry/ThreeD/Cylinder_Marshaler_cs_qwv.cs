@@ -32,6 +32,7 @@ namespace Jaltevio.Interop.Template
     internal class ShapeProxyHandle6 :
         SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.NativeInteropRecord15* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord15*)Handle; }
         public ShapeProxyHandle6()
         {
         }

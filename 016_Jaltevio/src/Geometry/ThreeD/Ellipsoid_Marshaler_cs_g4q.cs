@@ -32,6 +32,7 @@ namespace Jaltevio.Interop.Template
     internal class SolidShapeProxyHandle :
         SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.NativeInteropRecord16* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord16*)Handle; }
         public SolidShapeProxyHandle()
         {
         }

@@ -406,6 +406,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class ShapeProxyHandle9 : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeInteropRecord19* Proxy() { return (global::Jaltevio.Interop.Template.NativeInteropRecord19*)Handle; }
         public ShapeProxyHandle9()
         {
         }

@@ -384,6 +384,7 @@ namespace Jaltevio.Interop.Template
 	internal class PointFSetProxyHandle2
 		: SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeInteropRecord20* Proxy() { return (global::Jaltevio.Interop.Template.NativeInteropRecord20*)Handle; }
 		public PointFSetProxyHandle2()
 		{
 		}
@@ -392,6 +393,7 @@ namespace Jaltevio.Interop.Template
 	internal class ImageViewProxyHandle
 		: SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeInteropRecord09* Proxy() { return (global::Jaltevio.Interop.Template.NativeInteropRecord09*)Handle; }
 		public ImageViewProxyHandle()
 		{
 		}

@@ -1152,12 +1152,14 @@ namespace Jaltevio.Interop.Template
 {
     internal class MultiPolygonFProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.NativeInteropRecord27* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord27*)Handle; }
         public MultiPolygonFProxyHandle()
         {
         }
     }
     internal class PointFProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.NativeInteropRecord28* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord28*)Handle; }
         public PointFProxyHandle()
         {
         }

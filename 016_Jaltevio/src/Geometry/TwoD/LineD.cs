@@ -631,6 +631,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class EditableShapeProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.NativeInteropRecord25* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord25*)Handle; }
 		public EditableShapeProxyHandle()
 		{
 		}

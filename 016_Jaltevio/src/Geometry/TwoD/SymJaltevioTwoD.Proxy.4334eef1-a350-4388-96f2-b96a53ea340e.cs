@@ -168,6 +168,7 @@ namespace Jaltevio.Interop.Template
 	internal partial class ResizableShapeProxyHandle
 		:Jaltevio.Interop.SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio_.System.Collections.Template.NativeInteropRecord22* Proxy() { return (global::Jaltevio_.System.Collections.Template.NativeInteropRecord22*)Handle; }
 		public ResizableShapeProxyHandle()
 		{
 		}
@@ -676,6 +677,7 @@ namespace Jaltevio.Interop.Template
 	internal partial class ShapeProxyHandle
 		:Jaltevio.Interop.SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.NativeInteropRecord23* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord23*)Handle; }
 		public ShapeProxyHandle()
 		{
 		}

@@ -609,6 +609,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class CollectionProxyHandle4 : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord26* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord26*)Handle; }
 		public CollectionProxyHandle4()
 		{
 		}

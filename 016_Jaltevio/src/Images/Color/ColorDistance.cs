@@ -48,5 +48,6 @@ namespace Jaltevio.Interop.Template
 {
     internal class ColorDistanceHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock97* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock97*)Handle; }
     }
 }

@@ -138,5 +138,6 @@ namespace Jaltevio.Interop.Template
 {
     internal class ColorSpaceHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.RecordHeader* Proxy() { return (global::Jaltevio.Interop.Template.RecordHeader*)Handle; }
     }
 }

@@ -480,6 +480,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class BitmapWriterCollectionHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord30* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord30*)Handle; }
     }
 }
 

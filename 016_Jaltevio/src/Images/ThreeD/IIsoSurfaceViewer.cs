@@ -298,5 +298,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class IsoSurfaceViewerHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.RouteDescriptor* Proxy() { return (global::Jaltevio.Interop.Template.RouteDescriptor*)Handle; }
     }
 }

@@ -99,5 +99,6 @@ namespace Jaltevio.Interop.Template
 {
     internal class PickedEventArgsHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock022* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock022*)Handle; }
     }
 }

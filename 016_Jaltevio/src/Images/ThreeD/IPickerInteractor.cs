@@ -148,5 +148,6 @@ namespace Jaltevio.Interop.Template
 {
     internal class PickerInteractorHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.NativeInteropRecord12* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord12*)Handle; }
     }
 }

@@ -276,5 +276,6 @@ namespace Jaltevio.Interop.Template
 {
     internal class SliceViewerHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.LayerHeader* Proxy() { return (global::Jaltevio.Interop.Template.LayerHeader*)Handle; }
     }
 }

@@ -195,6 +195,7 @@ namespace Jaltevio.Interop.Template
 {
     unsafe class MeshDecimatorProHandle: SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.BlockLayout* Proxy() { return (global::Jaltevio.Interop.Template.BlockLayout*)Handle; }
         public MeshDecimatorProHandle()
         {
         }

@@ -260,6 +260,7 @@ namespace Jaltevio.Interop.Template
 {
     unsafe class SurfaceMapViewerHandle: SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.LayerState* Proxy() { return (global::Jaltevio.Interop.Template.LayerState*)Handle; }
         public SurfaceMapViewerHandle()
         {
         }

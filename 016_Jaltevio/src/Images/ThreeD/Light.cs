@@ -204,5 +204,6 @@ namespace Jaltevio.Interop.Template
 {
     internal class LightHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.BlockEntry* Proxy() { return (global::Jaltevio.Interop.Template.BlockEntry*)Handle; }
     }
 }

@@ -14,6 +14,7 @@ namespace Jaltevio.Interop.Template
 {
 internal class CameraProxyHandle : Jaltevio.Interop.SafeProxyHandle
 {
+    internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord32* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord32*)Handle; }
     public CameraProxyHandle() : base()
     {
     }

@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class AttributeSafeHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord01* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord01*)Handle; }
         public AttributeSafeHandle()
         {
         }

@@ -2,6 +2,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class BitmapProxyHandle : global::Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.HandleHeader* Proxy() { return (global::Jaltevio.Interop.Template.HandleHeader*)Handle; }
     }
 }
 
@@ -152,6 +153,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class BitmapAccessProxyHandle : global::Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock88* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock88*)Handle; }
     }
 }
 

@@ -8,6 +8,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class BitmapReaderCollectionProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord29* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord29*)Handle; }
         public BitmapReaderCollectionProxyHandle()
         {
         }

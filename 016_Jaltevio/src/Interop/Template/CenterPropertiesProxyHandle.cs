@@ -10,5 +10,6 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class CenterPropertiesProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.CacheMap* Proxy() { return (global::Jaltevio.Interop.Template.CacheMap*)Handle; }
 	}
 }

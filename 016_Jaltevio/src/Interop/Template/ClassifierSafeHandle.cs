@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class ClassifierSafeHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock142* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock142*)Handle; }
         public ClassifierSafeHandle()
         {
         }

@@ -6,6 +6,7 @@ namespace Jaltevio.Interop.Template
 	// Jaltevio.Interop.Template.CollectionHandle
 	internal partial class CollectionHandle : global::Jaltevio.Interop.SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.TokenDescriptor* Proxy() { return (global::Jaltevio.Interop.Template.TokenDescriptor*)Handle; }
 	}
 }
 

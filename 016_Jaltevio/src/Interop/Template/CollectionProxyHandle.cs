@@ -6,5 +6,6 @@ namespace Jaltevio.Interop.Template
   /// </summary>
   internal class CollectionProxyHandle : SafeProxyHandle
   {
+      internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord35* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord35*)Handle; }
   }
 }

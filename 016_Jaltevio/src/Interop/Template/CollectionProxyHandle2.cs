@@ -6,6 +6,7 @@ namespace Jaltevio.Interop.Template
 
     internal class CollectionProxyHandle2 : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord36* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord36*)Handle; }
         /// <summary>
         /// The proxy handle is tagged with the native type name of the collection.
         /// </summary>

@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
   /// </summary>
   internal class CollectionProxyHandle5 : SafeProxyHandle
   {
+      internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord44* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord44*)Handle; }
     public CollectionProxyHandle5()
     {
     }

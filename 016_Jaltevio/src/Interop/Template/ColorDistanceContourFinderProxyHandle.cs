@@ -10,5 +10,6 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class ColorDistanceContourFinderProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock59* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock59*)Handle; }
 	}
 }

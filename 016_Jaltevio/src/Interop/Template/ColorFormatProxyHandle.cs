@@ -8,6 +8,7 @@ namespace Jaltevio.Interop.Template;
 /// </summary>
 internal class ColorFormatProxyHandle : SafeProxyHandle
 {
+    internal unsafe global::Jaltevio.Interop.Template.RecordState* Proxy() { return (global::Jaltevio.Interop.Template.RecordState*)Handle; }
 	public ColorFormatProxyHandle()
 	{
 	}

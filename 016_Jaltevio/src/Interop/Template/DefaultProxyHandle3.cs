@@ -6,6 +6,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class DefaultProxyHandle3 : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord23* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord23*)Handle; }
         public DefaultProxyHandle3()
         {
         }

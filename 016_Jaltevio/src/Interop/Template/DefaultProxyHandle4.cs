@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
   internal class DefaultProxyHandle4
 	: SafeProxyHandle
 	{
+      internal unsafe global::Jaltevio.Interop.Template.FrameState* Proxy() { return (global::Jaltevio.Interop.Template.FrameState*)Handle; }
     public DefaultProxyHandle4()
     {
     }

@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class DefaultProxyHandle5 : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.PageDescriptor* Proxy() { return (global::Jaltevio.Interop.Template.PageDescriptor*)Handle; }
 	}
 
 }

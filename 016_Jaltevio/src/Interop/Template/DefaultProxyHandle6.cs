@@ -17,6 +17,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class DefaultProxyHandle6 : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.FrameHeader* Proxy() { return (global::Jaltevio.Interop.Template.FrameHeader*)Handle; }
 
         public DefaultProxyHandle6()
         {

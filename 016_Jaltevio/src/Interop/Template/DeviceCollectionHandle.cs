@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class DeviceCollectionHandle : global::Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord40* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord40*)Handle; }
     }
 }

@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class DeviceControlHandle : global::Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.NativeInteropRecord03* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord03*)Handle; }
     }
 }

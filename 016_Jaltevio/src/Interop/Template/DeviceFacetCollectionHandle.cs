@@ -5,5 +5,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class DeviceFacetCollectionHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord41* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord41*)Handle; }
     }
 }

@@ -8,6 +8,7 @@ namespace Jaltevio.Interop.Template;
 /// </summary>
 internal class DictionaryProxyHandle : SafeProxyHandle
 {
+    internal unsafe global::Jaltevio.Interop.Template.FrameChunk* Proxy() { return (global::Jaltevio.Interop.Template.FrameChunk*)Handle; }
 	public DictionaryProxyHandle()
 	{
 	}

@@ -5,6 +5,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class DrawingToolProxyHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.NativeInteropRecord05* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord05*)Handle; }
         public DrawingToolProxyHandle()
         {
         }

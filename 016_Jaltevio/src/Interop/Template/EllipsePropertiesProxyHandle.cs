@@ -10,5 +10,6 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class EllipsePropertiesProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.CacheDescriptor* Proxy() { return (global::Jaltevio.Interop.Template.CacheDescriptor*)Handle; }
 	}
 }

@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template {
 	/// Gives the collection its own concrete safe-handle type for the native proxy.
 	/// </summary>
 	internal class ManagedProxyHandle2 : Jaltevio.Interop.SafeProxyHandle {
+	    internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord24* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord24*)Handle; }
 		public ManagedProxyHandle2() {
 		}
 	}

@@ -8,6 +8,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class ShapeProxyHandle8 : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.NativeInteropRecord14* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord14*)Handle; }
 	}
 }
 

@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
    /// </summary>
    internal class GreyLevelGSHandle : SafeProxyHandle
    {
+       internal unsafe global::Jaltevio.Interop.Template.NativeBlock1172* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock1172*)Handle; }
    }
 }

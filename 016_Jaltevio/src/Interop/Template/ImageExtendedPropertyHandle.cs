@@ -5,5 +5,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class ImageExtendedPropertyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.NativeInteropRecord08* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord08*)Handle; }
     }
 }

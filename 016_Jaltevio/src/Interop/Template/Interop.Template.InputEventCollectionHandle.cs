@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class InputEventCollectionHandle: SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord46* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord46*)Handle; }
       public InputEventCollectionHandle()
       {
       }

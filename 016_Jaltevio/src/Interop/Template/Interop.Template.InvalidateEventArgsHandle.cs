@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class InvalidateEventArgsHandle: SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock742* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock742*)Handle; }
       public InvalidateEventArgsHandle()
       {
       }

@@ -22,6 +22,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class DrawingToolHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.NativeInteropRecord04* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord04*)Handle; }
 		public DrawingToolHandle()
 		{
 		}
@@ -685,6 +686,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class GraphicPropertiesHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord09* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord09*)Handle; }
 		public GraphicPropertiesHandle()
 		{
 		}

@@ -9,6 +9,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class CustomModeHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.HandleMap* Proxy() { return (global::Jaltevio.Interop.Template.HandleMap*)Handle; }
 	}
 }
 

@@ -9,6 +9,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class ModeHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.HandleEntry* Proxy() { return (global::Jaltevio.Interop.Template.HandleEntry*)Handle; }
 	}
 }
 

@@ -9,6 +9,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class TileUpdaterHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock092* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock092*)Handle; }
 	}
 }
 

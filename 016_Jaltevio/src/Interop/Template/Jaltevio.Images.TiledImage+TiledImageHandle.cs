@@ -9,6 +9,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class TiledImageHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.StreamInfo* Proxy() { return (global::Jaltevio.Interop.Template.StreamInfo*)Handle; }
 	}
 }
 

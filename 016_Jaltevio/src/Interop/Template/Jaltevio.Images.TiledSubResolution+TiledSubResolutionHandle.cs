@@ -8,6 +8,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class TiledSubResolutionHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock117* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock117*)Handle; }
 	}
 }
 

@@ -9,6 +9,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class UniformFormatHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.StreamChunk* Proxy() { return (global::Jaltevio.Interop.Template.StreamChunk*)Handle; }
 	}
 }
 

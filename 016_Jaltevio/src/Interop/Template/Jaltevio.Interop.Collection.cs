@@ -8,5 +8,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class CollectionHandle2 : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord39* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord39*)Handle; }
     }
 }

@@ -6,5 +6,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class CollectionEventArgsHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock452* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock452*)Handle; }
     }
 }

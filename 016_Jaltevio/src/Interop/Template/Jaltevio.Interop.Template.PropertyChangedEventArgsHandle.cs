@@ -5,6 +5,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class PropertyChangedEventArgsHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock652* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock652*)Handle; }
         public PropertyChangedEventArgsHandle()
         {
         }

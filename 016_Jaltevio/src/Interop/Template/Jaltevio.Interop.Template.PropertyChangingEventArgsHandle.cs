@@ -6,6 +6,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class PropertyChangingEventArgsHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock662* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock662*)Handle; }
         public PropertyChangingEventArgsHandle()
         {
         }

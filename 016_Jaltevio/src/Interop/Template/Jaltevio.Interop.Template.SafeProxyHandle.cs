@@ -5,6 +5,7 @@ namespace Jaltevio.Interop.Template;
 /// </summary>
 internal class ExceptionProxyHandle : SafeProxyHandle
 {
+    internal unsafe global::Jaltevio.Interop.Template.NativeBlock542* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock542*)Handle; }
     public ExceptionProxyHandle()
     {
     }

@@ -5,6 +5,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class StringCollectionHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord45* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord45*)Handle; }
         public StringCollectionHandle()
         {
         }

@@ -6,5 +6,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class TracingEventArgsHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock522* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock522*)Handle; }
     }
 }

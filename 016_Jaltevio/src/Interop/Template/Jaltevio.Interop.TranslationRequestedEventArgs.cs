@@ -6,5 +6,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class TranslationRequestedEventArgsHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock612* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock612*)Handle; }
     }
 }

@@ -6,5 +6,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class UndoableActionStackHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock702* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock702*)Handle; }
     }
 }

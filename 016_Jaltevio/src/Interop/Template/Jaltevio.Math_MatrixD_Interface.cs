@@ -6,7 +6,8 @@ namespace Jaltevio.Interop.Template
     /// <summary>
     /// A separate handle type for each wrapper keeps the proxy pointer types apart.
     /// </summary>
-    internal class MatrixProxyHandle : Jaltevio.Interop.SafeProxyHandle { }
+    internal class MatrixProxyHandle : Jaltevio.Interop.SafeProxyHandle {
+        internal unsafe global::Jaltevio.Interop.Template.StreamEntry* Proxy() { return (global::Jaltevio.Interop.Template.StreamEntry*)Handle; } }
 }
 
 namespace Jaltevio.Math

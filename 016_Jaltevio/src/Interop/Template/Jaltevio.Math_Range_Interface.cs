@@ -6,7 +6,8 @@ namespace Jaltevio.Interop.Template
     /// <summary>
     /// The Range proxy handle type; it adds no behaviour to SafeProxyHandle.
     /// </summary>
-    internal class RangeProxyHandle : Jaltevio.Interop.SafeProxyHandle { }
+    internal class RangeProxyHandle : Jaltevio.Interop.SafeProxyHandle {
+        internal unsafe global::Jaltevio.Interop.Template.StreamLayout* Proxy() { return (global::Jaltevio.Interop.Template.StreamLayout*)Handle; } }
 }
 
 namespace Jaltevio.Math

@@ -6,7 +6,8 @@ namespace Jaltevio.Interop.Template
     /// <summary>
     /// The RangeD proxy handle type; it adds no behaviour to SafeProxyHandle.
     /// </summary>
-    internal class RangeDProxyHandle : Jaltevio.Interop.SafeProxyHandle { }
+    internal class RangeDProxyHandle : Jaltevio.Interop.SafeProxyHandle {
+        internal unsafe global::Jaltevio.Interop.Template.StreamDescriptor* Proxy() { return (global::Jaltevio.Interop.Template.StreamDescriptor*)Handle; } }
 }
 
 namespace Jaltevio.Math

@@ -8,5 +8,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class TraceManagerHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock872* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock872*)Handle; }
     }
 }

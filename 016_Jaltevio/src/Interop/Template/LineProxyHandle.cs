@@ -8,5 +8,6 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class LineProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.NativeInteropRecord17* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord17*)Handle; }
 	}
 }

@@ -11,6 +11,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class ManagedProxyHandle5 : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock852* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock852*)Handle; }
         public ManagedProxyHandle5() { }
     }
 }

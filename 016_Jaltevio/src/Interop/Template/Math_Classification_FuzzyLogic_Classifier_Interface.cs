@@ -6,7 +6,8 @@ namespace Jaltevio.Interop.Template
     /// <summary>
     /// The Classifier proxy handle type; it adds no behaviour to SafeProxyHandle.
     /// </summary>
-    internal class ClassifierProxyHandle : Jaltevio.Interop.SafeProxyHandle { }
+    internal class ClassifierProxyHandle : Jaltevio.Interop.SafeProxyHandle {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock132* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock132*)Handle; } }
 }
 
 namespace Jaltevio.Math.Classification.FuzzyLogic

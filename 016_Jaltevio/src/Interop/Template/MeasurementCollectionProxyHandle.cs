@@ -5,6 +5,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class MeasurementCollectionProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord33* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord33*)Handle; }
 		public MeasurementCollectionProxyHandle()
 		{
 		}

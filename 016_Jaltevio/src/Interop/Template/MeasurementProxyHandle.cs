@@ -5,6 +5,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class MeasurementProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock20* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock20*)Handle; }
 		public MeasurementProxyHandle()
 		{
 		}

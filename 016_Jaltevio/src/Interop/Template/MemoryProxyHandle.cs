@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
   /// </summary>
   internal class MemoryProxyHandle : SafeProxyHandle
   {
+      internal unsafe global::Jaltevio.Interop.Template.RouteInfo* Proxy() { return (global::Jaltevio.Interop.Template.RouteInfo*)Handle; }
     public MemoryProxyHandle()
     {
     }

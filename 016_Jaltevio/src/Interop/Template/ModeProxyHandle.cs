@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class ModeProxyHandle : Jaltevio.Interop.SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.PageMap* Proxy() { return (global::Jaltevio.Interop.Template.PageMap*)Handle; }
 		public ModeProxyHandle()
 		{
 		}

@@ -5,5 +5,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class MultiResolutionImageAccessHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Images.NativeBlock160* Proxy() { return (global::Jaltevio.Images.NativeBlock160*)Handle; }
     }
 }

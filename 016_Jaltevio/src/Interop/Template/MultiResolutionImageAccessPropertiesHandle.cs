@@ -5,5 +5,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class MultiResolutionImageAccessPropertiesHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock115* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock115*)Handle; }
     }
 }

@@ -8,6 +8,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class NativeProxyHandle3 : SafeProxyHandle
     {
+        internal unsafe global::NativeInteropRecord06* Proxy() { return (global::NativeInteropRecord06*)Handle; }
         public NativeProxyHandle3()
         {
         }

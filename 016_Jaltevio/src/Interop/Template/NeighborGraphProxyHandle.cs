@@ -6,6 +6,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class NeighborGraphProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord16* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord16*)Handle; }
 		public NeighborGraphProxyHandle()
 		{
 		}

@@ -6,6 +6,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class NeighborLutProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.TableHeader* Proxy() { return (global::Jaltevio.Interop.Template.TableHeader*)Handle; }
 		public NeighborLutProxyHandle()
 		{
 		}

@@ -9,6 +9,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class LoopsProxyHandle : global::Jaltevio.Interop.SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord21* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord21*)Handle; }
 		public LoopsProxyHandle()
 			: base(629, false)
 		{

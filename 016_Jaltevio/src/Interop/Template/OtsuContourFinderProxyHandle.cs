@@ -10,5 +10,6 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class OtsuContourFinderProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock60* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock60*)Handle; }
 	}
 }

@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
    /// </summary>
    internal class PartitionsHierarchyHandle : SafeProxyHandle
    {
+       internal unsafe global::Jaltevio.Interop.Template.NativeBlock118* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock118*)Handle; }
    }
 }

@@ -12,5 +12,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class PointFCollectionHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord11* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord11*)Handle; }
     }
 }

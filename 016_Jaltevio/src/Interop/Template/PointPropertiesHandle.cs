@@ -12,5 +12,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class PointPropertiesHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.BufferState* Proxy() { return (global::Jaltevio.Interop.Template.BufferState*)Handle; }
     }
 }

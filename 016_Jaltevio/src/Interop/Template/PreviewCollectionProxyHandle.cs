@@ -6,6 +6,7 @@ namespace Jaltevio.Interop.Template {
     /// by type.
     /// </summary>
     internal class PreviewCollectionProxyHandle : SafeProxyHandle {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord25* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord25*)Handle; }
 
         public PreviewCollectionProxyHandle() {
         }

@@ -6,5 +6,6 @@ namespace Jaltevio.Interop.Template
 {
 	internal class PreviewsChangedEventArgsProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock432* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock432*)Handle; }
 	}
 }

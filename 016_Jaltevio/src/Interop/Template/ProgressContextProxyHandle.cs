@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
   /// </summary>
   internal class ProgressContextProxyHandle : SafeProxyHandle
   {
+      internal unsafe global::Jaltevio.Interop.Template.Bucket* Proxy() { return (global::Jaltevio.Interop.Template.Bucket*)Handle; }
     public ProgressContextProxyHandle()
     {
     }

@@ -6,6 +6,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class ProxyHandleStore : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.PageHeader* Proxy() { return (global::Jaltevio.Interop.Template.PageHeader*)Handle; }
         public ProxyHandleStore()
         {
         }

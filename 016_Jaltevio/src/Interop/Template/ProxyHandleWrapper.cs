@@ -17,6 +17,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class ProxyHandleWrapper : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord13* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord13*)Handle; }
         public ProxyHandleWrapper()
         : base()
         {}

@@ -5,5 +5,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class RangeEstimatorHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock116* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock116*)Handle; }
     }
 }

@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class RecorderProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.HandleInfo* Proxy() { return (global::Jaltevio.Interop.Template.HandleInfo*)Handle; }
         public RecorderProxyHandle()
         {
         }

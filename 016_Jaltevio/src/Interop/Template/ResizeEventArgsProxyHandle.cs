@@ -6,6 +6,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class ResizeEventArgsProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock44* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock44*)Handle; }
 		public ResizeEventArgsProxyHandle()
 		{
 		}

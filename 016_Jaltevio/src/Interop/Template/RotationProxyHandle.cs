@@ -5,6 +5,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class RotationProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock45* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock45*)Handle; }
 		public RotationProxyHandle()
 		{
 		}

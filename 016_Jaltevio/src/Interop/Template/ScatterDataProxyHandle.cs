@@ -6,5 +6,6 @@ namespace Jaltevio.Interop.Template
   /// </summary>
   internal class ScatterDataProxyHandle : SafeProxyHandle
   {
+      internal unsafe global::Jaltevio.Interop.Template.NativeBlock28* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock28*)Handle; }
   }
 }

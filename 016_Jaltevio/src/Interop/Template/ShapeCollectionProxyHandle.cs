@@ -5,6 +5,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class ShapeCollectionProxyHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord03* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord03*)Handle; }
         public ShapeCollectionProxyHandle()
         {
         }

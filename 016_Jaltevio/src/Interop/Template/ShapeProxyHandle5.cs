@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class ShapeProxyHandle5 : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio_.System.Template.NativeInteropRecord31* Proxy() { return (global::Jaltevio_.System.Template.NativeInteropRecord31*)Handle; }
     }
 }

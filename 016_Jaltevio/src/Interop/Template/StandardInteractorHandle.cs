@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
    /// </summary>
    internal class StandardInteractorHandle : SafeProxyHandle
    {
+       internal unsafe global::Jaltevio.Interop.Template.NativeBlock052* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock052*)Handle; }
    }
 }

@@ -5,5 +5,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class StorageOrderHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.BlockState* Proxy() { return (global::Jaltevio.Interop.Template.BlockState*)Handle; }
     }
 }

@@ -6,5 +6,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class StructuringElementHandle : Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord05* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord05*)Handle; }
     }
 }

@@ -5,6 +5,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class WarningEventArgsHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock712* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock712*)Handle; }
     }
 
     /// <summary>
@@ -12,5 +13,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class ErrorManagerHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord02* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord02*)Handle; }
     }
 }

@@ -7,5 +7,7 @@ namespace Jaltevio.Interop.Template
   /// </summary>
   internal class ChartStyleHandle
     : SafeProxyHandle
-  {}
+  {
+      internal unsafe global::Jaltevio.Interop.Template.Ticket* Proxy() { return (global::Jaltevio.Interop.Template.Ticket*)Handle; }
+  }
 }

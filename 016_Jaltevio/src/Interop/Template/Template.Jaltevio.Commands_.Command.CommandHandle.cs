@@ -7,5 +7,7 @@ namespace Jaltevio.Interop.Template
   /// </summary>
   internal class CommandHandle
     : SafeProxyHandle
-  {}
+  {
+      internal unsafe global::Jaltevio.Interop.NativeInteropRecord02* Proxy() { return (global::Jaltevio.Interop.NativeInteropRecord02*)Handle; }
+  }
 }

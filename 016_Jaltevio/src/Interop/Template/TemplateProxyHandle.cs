@@ -5,6 +5,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class TemplateProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord10* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord10*)Handle; }
         public TemplateProxyHandle()
         {
         }

@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
   /// </summary>
   internal class TemplateProxyHandle2 : SafeProxyHandle
   {
+      internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord15* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord15*)Handle; }
     public TemplateProxyHandle2()
     {
     }

@@ -8,6 +8,7 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class TemplateProxyHandle4 : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.PageChunk* Proxy() { return (global::Jaltevio.Interop.Template.PageChunk*)Handle; }
 		public TemplateProxyHandle4()
 		{
 		}

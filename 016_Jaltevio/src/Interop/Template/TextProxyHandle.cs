@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class TextProxyHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio_.System.Template.NativeInteropRecord34* Proxy() { return (global::Jaltevio_.System.Template.NativeInteropRecord34*)Handle; }
     }
 }

@@ -5,5 +5,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class TileHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock082* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock082*)Handle; }
     }
 }

@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class UnitProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.TokenState* Proxy() { return (global::Jaltevio.Interop.Template.TokenState*)Handle; }
         public UnitProxyHandle()
         {
         }

@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
    /// </summary>
    internal class VolumeMSHandle : SafeProxyHandle
    {
+       internal unsafe global::Jaltevio.Interop.Template.NativeBlock119* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock119*)Handle; }
    }
 }

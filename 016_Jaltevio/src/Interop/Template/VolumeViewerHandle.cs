@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
    /// </summary>
    internal class VolumeViewerHandle : SafeProxyHandle
    {
+       internal unsafe global::Jaltevio.Interop.Template.LayerInfo* Proxy() { return (global::Jaltevio.Interop.Template.LayerInfo*)Handle; }
    }
 }

@@ -6,5 +6,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class WeightedCoordinatesHandle : Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.SlotDescriptor* Proxy() { return (global::Jaltevio.Interop.Template.SlotDescriptor*)Handle; }
     }
 }

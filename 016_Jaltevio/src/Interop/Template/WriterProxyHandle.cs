@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class WriterProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock85* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock85*)Handle; }
         public WriterProxyHandle()
         {
         }

@@ -13,5 +13,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class TemplateProxyHandle3 : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord27* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord27*)Handle; }
     }
 }

@@ -248,6 +248,7 @@ namespace Jaltevio.Interop.Template
 {
 	unsafe class ImageOutputProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock06* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock06*)Handle; }
 		public ImageOutputProxyHandle()
 			: base()
 		{

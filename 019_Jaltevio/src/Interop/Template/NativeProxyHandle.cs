@@ -5,6 +5,7 @@ namespace Jaltevio.Interop.Template
    /// </summary>
    internal class NativeProxyHandle : SafeProxyHandle
    {
+       internal unsafe global::Jaltevio.Interop.Template.TemplateBlockA* Proxy() { return (global::Jaltevio.Interop.Template.TemplateBlockA*)Handle; }
       public NativeProxyHandle()
       {
       }

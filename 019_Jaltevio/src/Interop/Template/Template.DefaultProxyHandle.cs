@@ -8,6 +8,7 @@ namespace Jaltevio.Interop.Template
   /// </summary>
   internal class DefaultProxyHandle: SafeProxyHandle
   {
+      internal unsafe global::Jaltevio.Interop.Template.TemplateBlockB* Proxy() { return (global::Jaltevio.Interop.Template.TemplateBlockB*)Handle; }
     public DefaultProxyHandle() { }
   }
 }

@@ -232,6 +232,7 @@ namespace Jaltevio.Interop.Template
 {
     class NetworkClassifierProxyHandle : global::Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBufferD* Proxy() { return (global::Jaltevio.Interop.Template.NativeBufferD*)Handle; }
     }
 }
 namespace Jaltevio.NeuralNetworks.Classification

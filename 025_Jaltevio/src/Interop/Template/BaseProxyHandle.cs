@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class BaseProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBaseProxy* Proxy() { return (global::Jaltevio.Interop.Template.NativeBaseProxy*)Handle; }
 	}
 }

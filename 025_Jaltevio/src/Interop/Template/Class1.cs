@@ -32,6 +32,7 @@ namespace Jaltevio.Interop.Template
 /// </summary>
 internal class EpochCompletedEventArgsHandle : SafeProxyHandle
 {
+    internal unsafe global::Jaltevio.Interop.Template.NativeBufferH* Proxy() { return (global::Jaltevio.Interop.Template.NativeBufferH*)Handle; }
     public EpochCompletedEventArgsHandle()
     {
     }

@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class ClassifierProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock132* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock132*)Handle; }
 	}
 }

@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
 	/// </summary>
 	internal class FeatureSelectorProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeFeatureSelectorProxy* Proxy() { return (global::Jaltevio.Interop.Template.NativeFeatureSelectorProxy*)Handle; }
 	}
 }

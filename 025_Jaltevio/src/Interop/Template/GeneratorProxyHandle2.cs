@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template;
 /// </summary>
 internal class GeneratorProxyHandle2 : SafeProxyHandle
 {
+    internal unsafe global::Jaltevio.Interop.Template.GeneratorNativeProxy* Proxy() { return (global::Jaltevio.Interop.Template.GeneratorNativeProxy*)Handle; }
 	public GeneratorProxyHandle2()
 	{
 	}

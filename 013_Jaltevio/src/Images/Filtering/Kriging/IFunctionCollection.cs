@@ -764,6 +764,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class DefaultProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.TemplateBlockB* Proxy() { return (global::Jaltevio.Interop.Template.TemplateBlockB*)Handle; }
         public DefaultProxyHandle()
         { }
     }

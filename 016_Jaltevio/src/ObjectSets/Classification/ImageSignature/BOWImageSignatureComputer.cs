@@ -122,6 +122,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class SignatureComputerProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock332* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock332*)Handle; }
         public SignatureComputerProxyHandle ()
         {
         }

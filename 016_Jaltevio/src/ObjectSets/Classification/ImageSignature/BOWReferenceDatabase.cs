@@ -119,6 +119,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class ReferenceDatabaseProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock342* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock342*)Handle; }
         public ReferenceDatabaseProxyHandle ()
         {
         }

@@ -127,6 +127,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class RuleProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock582* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock582*)Handle; }
         public RuleProxyHandle ()
         {
         }

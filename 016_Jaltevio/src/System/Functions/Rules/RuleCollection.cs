@@ -738,6 +738,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class RuleCollectionProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord43* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord43*)Handle; }
         public RuleCollectionProxyHandle ()
         {
         }
