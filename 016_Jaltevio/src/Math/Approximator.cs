@@ -26,6 +26,7 @@ namespace Jaltevio.Math
 		public virtual System.Double Epsilon
 		{
 			get { return m_epsilon; }
+			set { m_epsilon = value; }
 		}
 		#endregion
 		#region IRelation Members
@@ -240,6 +241,20 @@ namespace Jaltevio.Math
 			// from that constructor.
 			m_defaultApproximator = new Approximator(true);
 		}
+		/// <summary>
+		/// Takes the default instance's tolerance.
+		/// </summary>
+		public Approximator()
+			: this(DefaultEpsilon)
+		{
+		}
+		private Approximator(System.Boolean isDefault)
+			: base()
+		{
+			m_epsilon = DefaultEpsilon;
+			m_isDefault = isDefault;
+		}
+		private const System.Double DefaultEpsilon = 1e-6;
 		public Approximator(System.Double epsilon)
 			: base()
 		{

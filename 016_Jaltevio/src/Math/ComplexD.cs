@@ -60,7 +60,7 @@ namespace Jaltevio.Math
 
         public override bool Equals(object o2)
         {
-            return CompareTo(o2);
+            return o2 is ComplexD && this == (ComplexD)o2;
         }
 
         public override int GetHashCode()

@@ -61,7 +61,7 @@ namespace Jaltevio.Math
 
         public override bool Equals(object o2)
         {
-            return CompareTo(o2);
+            return o2 is ComplexF && this == (ComplexF)o2;
         }
 
         public override int GetHashCode()

@@ -1,0 +1,153 @@
+namespace Jaltevio.Geometry
+{
+	using global::System;
+	using global::System.Globalization;
+	using Jaltevio.System;
+
+	/// <summary>
+	/// The values of the coordinates: one an axis, held only for the axes in Axes.
+	/// </summary>
+	public partial class Coordinates
+	{
+		private AxisEnum m_axes;
+		private int m_x;
+		private int m_y;
+		private int m_z;
+		private int m_t;
+		private int m_b;
+
+		public Coordinates(AxisEnum axes)
+		{
+			m_axes = axes;
+		}
+
+		public Coordinates(int x, int y)
+			: this(x, y, AxisEnum.XY)
+		{
+		}
+
+		public Coordinates(int x, int y, AxisEnum axes)
+		{
+			m_x = x;
+			m_y = y;
+			m_axes = axes;
+		}
+
+		public Coordinates(int x, int y, int z)
+			: this(x, y, z, AxisEnum.XYZ)
+		{
+		}
+
+		public Coordinates(int x, int y, int z, AxisEnum axes)
+		{
+			m_x = x;
+			m_y = y;
+			m_z = z;
+			m_axes = axes;
+		}
+
+		/// <summary>
+		/// Copies the axes and values of another coordinates object.
+		/// </summary>
+		public Coordinates(ICoordinates coordinates)
+		{
+			m_axes = coordinates.Axes;
+			m_x = coordinates.X.GetValueOrDefault();
+			m_y = coordinates.Y.GetValueOrDefault();
+			m_z = coordinates.Z.GetValueOrDefault();
+			m_t = coordinates.T.GetValueOrDefault();
+			m_b = coordinates.B.GetValueOrDefault();
+		}
+
+		public virtual AxisEnum Axes
+		{
+			get { return m_axes; }
+			set { m_axes = value; }
+		}
+
+		public virtual int AxisCount
+		{
+			get { return CoordinatesD.CountAxes(m_axes); }
+		}
+
+		public virtual int? X
+		{
+			get { return Get(AxisEnum.X, m_x); }
+			set { m_x = Set(AxisEnum.X, value, m_x); }
+		}
+
+		public virtual int? Y
+		{
+			get { return Get(AxisEnum.Y, m_y); }
+			set { m_y = Set(AxisEnum.Y, value, m_y); }
+		}
+
+		public virtual int? Z
+		{
+			get { return Get(AxisEnum.Z, m_z); }
+			set { m_z = Set(AxisEnum.Z, value, m_z); }
+		}
+
+		public virtual int? T
+		{
+			get { return Get(AxisEnum.T, m_t); }
+			set { m_t = Set(AxisEnum.T, value, m_t); }
+		}
+
+		public virtual int? B
+		{
+			get { return Get(AxisEnum.B, m_b); }
+			set { m_b = Set(AxisEnum.B, value, m_b); }
+		}
+
+		private int? Get(AxisEnum axis, int value)
+		{
+			return (m_axes & axis) != 0 ? value : (int?)null;
+		}
+
+		/// <summary>
+		/// A value adds its axis to Axes; null removes the axis.
+		/// </summary>
+		private int Set(AxisEnum axis, int? value, int current)
+		{
+			if (!value.HasValue)
+			{
+				m_axes &= ~axis;
+				return current;
+			}
+			m_axes |= axis;
+			return value.Value;
+		}
+
+		
+
+		public virtual object Clone()
+		{
+			return new Coordinates(this);
+		}
+
+		public static ICoordinatesD ToCoordinatesD(ICoordinates c)
+		{
+			CoordinatesD result = new CoordinatesD(c.Axes);
+			if (c.X.HasValue) result.X = c.X.Value;
+			if (c.Y.HasValue) result.Y = c.Y.Value;
+			if (c.Z.HasValue) result.Z = c.Z.Value;
+			if (c.T.HasValue) result.T = c.T.Value;
+			if (c.B.HasValue) result.B = c.B.Value;
+			return result;
+		}
+
+		public static ICoordinates Add(ICoordinates c1, ICoordinates c2)
+		{
+			return CoordinatesD.ToCoordinates(CoordinatesD.Add(ToCoordinatesD(c1), ToCoordinatesD(c2)));
+		}
+
+		/// <summary>
+		/// Scales each value and rounds it to the nearest integer.
+		/// </summary>
+		public static ICoordinates Multiply(ICoordinates c, double factor)
+		{
+			return CoordinatesD.ToCoordinates(CoordinatesD.Multiply(ToCoordinatesD(c), factor));
+		}
+	}
+}
