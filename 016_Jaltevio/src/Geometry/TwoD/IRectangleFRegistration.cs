@@ -1,6 +1,5 @@
 namespace Jaltevio.Geometry.TwoD
 {
-    using Jaltevio.Numerics;
 
     /// <summary>
     /// Conversion registration for IRectangleF.

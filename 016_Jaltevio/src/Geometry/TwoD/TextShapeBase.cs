@@ -1,12 +1,9 @@
 namespace Jaltevio.Geometry.TwoD
 {
     using Jaltevio.Geometry;
-    using Jaltevio.Diagnostics;
     using Jaltevio.Drawing;
     using Jaltevio.Interop;
     using Jaltevio.ObjectSets;
-    using Jaltevio.Numerics;
-    using Jaltevio.Numerics.LinearAlgebra;
     using Jaltevio.System;
     using Jaltevio.Windows;
     using Jaltevio_.System.Template;

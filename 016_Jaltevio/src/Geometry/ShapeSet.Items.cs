@@ -1,0 +1,154 @@
+namespace Jaltevio.Geometry
+{
+	using global::System;
+	using global::System.Collections.Generic;
+	using Jaltevio.Drawing;
+	using Jaltevio.System.Collections;
+
+	/// <summary>
+	/// The shapes of the set, its resolution and its graphic properties. Every change marks the set
+	/// dirty, so open enumerators fail on their next move, and is told through the collection
+	/// events unless DisableEvents is set.
+	/// </summary>
+	public partial class ShapeSet
+	{
+		private readonly List<IShapeND> m_items = new List<IShapeND>();
+		private ICoordinatesD m_resolution;
+		private IGraphicPropertiesCollection m_graphicPropertiesCollection;
+		private IStandardProperties m_standardProperties;
+		private bool m_disableEvents;
+
+		public ShapeSet()
+		{
+		}
+
+		public ShapeSet(IShapeND shape)
+		{
+			m_items.Add(shape);
+		}
+
+		public virtual int Count
+		{
+			get { return m_items.Count; }
+		}
+
+		public virtual IShapeND this[int index]
+		{
+			get { return m_items[index]; }
+			set
+			{
+				IShapeND previous = m_items[index];
+				Raise(CollectionEventTypeEnum.cetItemChanging, index, value, previous);
+				m_items[index] = value;
+				m_dirty = true;
+				Raise(CollectionEventTypeEnum.cetItemChanged, index, value, previous);
+			}
+		}
+
+		public virtual void Add(IShapeND item)
+		{
+			Insert(m_items.Count, item);
+		}
+
+		public virtual void Insert(int index, IShapeND item)
+		{
+			Raise(CollectionEventTypeEnum.cetItemAdding, index, item, null);
+			m_items.Insert(index, item);
+			m_dirty = true;
+			Raise(CollectionEventTypeEnum.cetItemAdded, index, item, null);
+		}
+
+		public virtual bool Remove(IShapeND item)
+		{
+			int index = m_items.IndexOf(item);
+			if (index < 0)
+				return false;
+			RemoveAt(index);
+			return true;
+		}
+
+		public virtual void RemoveAt(int index)
+		{
+			IShapeND item = m_items[index];
+			Raise(CollectionEventTypeEnum.cetItemRemoving, index, item, null);
+			m_items.RemoveAt(index);
+			m_dirty = true;
+			Raise(CollectionEventTypeEnum.cetItemRemoved, index, item, null);
+		}
+
+		public virtual int IndexOf(IShapeND item)
+		{
+			return m_items.IndexOf(item);
+		}
+
+		public virtual bool Contains(IShapeND item)
+		{
+			return m_items.Contains(item);
+		}
+
+		public virtual void Clear()
+		{
+			Raise(CollectionEventTypeEnum.cetClearing, -1, null, null);
+			m_items.Clear();
+			m_dirty = true;
+			Raise(CollectionEventTypeEnum.cetCleared, -1, null, null);
+		}
+
+		private void Raise(CollectionEventTypeEnum eventType, long index, object item, object previousItem)
+		{
+			if (m_disableEvents)
+				return;
+			CollectionEventArgs e = new CollectionEventArgs(eventType, index, item, previousItem);
+			switch (eventType)
+			{
+				case CollectionEventTypeEnum.cetItemAdding: raise_ItemAdding(this, e); break;
+				case CollectionEventTypeEnum.cetItemAdded: raise_ItemAdded(this, e); break;
+				case CollectionEventTypeEnum.cetItemChanging: raise_ItemChanging(this, e); break;
+				case CollectionEventTypeEnum.cetItemChanged: raise_ItemChanged(this, e); break;
+				case CollectionEventTypeEnum.cetItemRemoving: raise_ItemRemoving(this, e); break;
+				case CollectionEventTypeEnum.cetItemRemoved: raise_ItemRemoved(this, e); break;
+				case CollectionEventTypeEnum.cetClearing: raise_Clearing(this, e); break;
+				case CollectionEventTypeEnum.cetCleared: raise_Cleared(this, e); break;
+			}
+		}
+
+		public virtual bool DisableEvents
+		{
+			get { return m_disableEvents; }
+			set { m_disableEvents = value; }
+		}
+
+		/// <summary>
+		/// The size of a pixel along each axis, in the units the shapes are given in.
+		/// </summary>
+		public virtual ICoordinatesD Resolution
+		{
+			get { return m_resolution; }
+			set { m_resolution = value; }
+		}
+
+		public virtual IGraphicPropertiesCollection GraphicPropertiesCollection
+		{
+			get { return m_graphicPropertiesCollection; }
+			set { m_graphicPropertiesCollection = value; }
+		}
+
+		public virtual IStandardProperties StandardProperties
+		{
+			get { return m_standardProperties; }
+		}
+
+		/// <summary>
+		/// A new set holding the same shapes, resolution and properties.
+		/// </summary>
+		public virtual object Clone()
+		{
+			ShapeSet clone = new ShapeSet();
+			clone.m_items.AddRange(m_items);
+			clone.m_resolution = m_resolution;
+			clone.m_graphicPropertiesCollection = m_graphicPropertiesCollection;
+			clone.m_standardProperties = m_standardProperties;
+			return clone;
+		}
+	}
+}
