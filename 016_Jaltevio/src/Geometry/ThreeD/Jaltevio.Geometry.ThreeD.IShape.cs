@@ -52,7 +52,7 @@ namespace Jaltevio.Geometry.ThreeD
 	{
 	}
 
-	public interface IBitmapShape : IShape
+	public interface IBitmapShape : IShape, IBitmapShapeND
 	{
 	}
 }

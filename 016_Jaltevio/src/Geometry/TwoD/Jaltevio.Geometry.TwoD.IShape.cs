@@ -91,7 +91,7 @@ namespace Jaltevio.Geometry.TwoD
 	{
 	}
 
-	public interface IBitmapShape : IShape
+	public interface IBitmapShape : IShape, IBitmapShapeND
 	{
 	}
 
