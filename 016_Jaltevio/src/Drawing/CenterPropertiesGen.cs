@@ -6,8 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Jaltevio;
 using Jaltevio.Interop;
-using Jaltevio.Interop.System;
-using Jaltevio.System.Drawing;
 using Jaltevio.System.Template;
 
 namespace Jaltevio.Drawing

@@ -1,5 +1,4 @@
 using Jaltevio.Interop;
-using Jaltevio.System.Drawing;
 using Jaltevio.System.Template;
 
 namespace Jaltevio.Drawing

@@ -1,7 +1,6 @@
 using Jaltevio.Drawing;
 using Jaltevio.Interop;
 using Jaltevio.System;
-using Jaltevio.System.ComponentModel;
 using Jaltevio.System.Serialization.Xml;
 
 namespace Jaltevio.Drawing

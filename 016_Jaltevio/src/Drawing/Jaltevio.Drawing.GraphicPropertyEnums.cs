@@ -81,7 +81,7 @@ namespace Jaltevio.Drawing
 		aCenterY = 1 << 5,
 	}
 
-	public interface IPaletteCollection
+	public interface IPaletteCollection : global::System.Collections.Generic.IList<IPalette>
 	{
 	}
 

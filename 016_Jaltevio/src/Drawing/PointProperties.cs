@@ -10,7 +10,6 @@ using System.Xml;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
 using Jaltevio.System;
-using Jaltevio.System.ComponentModel;
 using Jaltevio.System.Serialization.Xml;
 
 namespace Jaltevio.Drawing

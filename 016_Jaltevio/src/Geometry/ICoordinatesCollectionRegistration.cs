@@ -1,5 +1,4 @@
 using System.ComponentModel.Design;
-using Jaltevio.Globalization;
 using Jaltevio.Interop;
 
 namespace Jaltevio.Geometry

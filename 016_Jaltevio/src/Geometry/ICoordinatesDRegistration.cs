@@ -2,8 +2,6 @@ using Jaltevio;
 using Jaltevio.Interop;
 using Jaltevio.System;
 using Jaltevio.System.Serialization.Xml;
-using Jaltevio.System.Diagnostics;
-using Jaltevio.System.Reflection;
 using Jaltevio_.System;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing.Design;

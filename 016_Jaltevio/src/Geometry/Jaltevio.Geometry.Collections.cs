@@ -52,7 +52,7 @@ namespace Jaltevio.Geometry
 	{
 	}
 
-	public interface INgbGraph
+	public interface INgbGraph : IList<ICoordinates>
 	{
 	}
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 
 using Jaltevio.Drawing;
 using Jaltevio.System;
-using Jaltevio.System.Interop;
 using Jaltevio.Images;
 using Jaltevio.Geometry;
 

@@ -1,4 +1,3 @@
-using Jaltevio.HistoryHelpers;
 
 using Jaltevio.Drawing;
 using Jaltevio.Geometry;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using Jaltevio.System;
-using Jaltevio.System.Interop;
 
 namespace Jaltevio.Drawing
 {

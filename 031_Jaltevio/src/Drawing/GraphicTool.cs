@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
 
-using Jaltevio.HistoryHelpers;
 
 using Jaltevio.Images;
 
@@ -14,7 +13,6 @@ using Jaltevio.Drawing;
 
 using Jaltevio.System;
 using Jaltevio.System.Collections;
-using Jaltevio.System.Interop;
 
 using Jaltevio.Geometry;
 

@@ -48,7 +48,7 @@ namespace Jaltevio.Geometry.ThreeD
 	{
 	}
 
-	public interface IPointFSet : IShape
+	public interface IPointFSet : IShape, global::System.Collections.Generic.IList<IPointF>
 	{
 	}
 

@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using Jaltevio;
-using Jaltevio.ComponentModel;
 using Jaltevio.Drawing;
 using Jaltevio.Geometry;
 using Jaltevio.Geometry.ThreeD;

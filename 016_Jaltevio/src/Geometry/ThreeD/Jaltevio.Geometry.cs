@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Jaltevio;
-using Jaltevio.ComponentModel;
 using Jaltevio.Drawing;
 using Jaltevio.Geometry;
 using Jaltevio.Geometry.ThreeD;

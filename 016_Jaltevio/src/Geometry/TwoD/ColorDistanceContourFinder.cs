@@ -5,9 +5,7 @@ using System.Runtime.InteropServices;
 using Jaltevio;
 using Jaltevio.Drawing;
 using Jaltevio.Interop;
-using Jaltevio.Interop.System;
 using Jaltevio.System;
-using Jaltevio.System.Drawing;
 using Jaltevio.System.Template;
 
 namespace Jaltevio.Geometry.TwoD

@@ -1,6 +1,5 @@
 using Jaltevio.Drawing;
 using Jaltevio.Interop;
-using Jaltevio.System.Drawing;
 using Jaltevio.System.Template;
 
 namespace Jaltevio.Geometry.TwoD

@@ -87,7 +87,7 @@ namespace Jaltevio.Geometry.TwoD
 	{
 	}
 
-	public interface IPointFSet : IEditableShape
+	public interface IPointFSet : IEditableShape, global::System.Collections.Generic.IList<IPointF>
 	{
 	}
 

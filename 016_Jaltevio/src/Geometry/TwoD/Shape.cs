@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using Jaltevio;
 using Jaltevio.Interop;
 using Jaltevio.System;
-using Jaltevio.System.Drawing;
 using Jaltevio.Drawing;
 using Jaltevio.Geometry;
 using Jaltevio.Geometry.TwoD;
