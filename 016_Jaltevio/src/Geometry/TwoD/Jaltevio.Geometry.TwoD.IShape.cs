@@ -87,11 +87,11 @@ namespace Jaltevio.Geometry.TwoD
 	{
 	}
 
-	public interface IPointFSet : IEditableShape
+	public interface IPointFSet : IEditableShape, global::System.Collections.Generic.IList<IPointF>
 	{
 	}
 
-	public interface IBitmapShape : IShape
+	public interface IBitmapShape : IShape, IBitmapShapeND
 	{
 	}
 
