@@ -38,7 +38,7 @@ namespace Jaltevio.Images.ThreeD
     /// The viewer is held only through a weak reference, so this panel does not keep it alive;
     /// Viewer returns null once it has been collected.
     /// </summary>
-    public ThresholdView(Jaltevio.Images.IViewer viewer) : this()
+    public ThresholdView(Jaltevio.Images.ThreeD.IViewer viewer) : this()
     {
       if (viewer != null)
       {
@@ -191,11 +191,11 @@ namespace Jaltevio.Images.ThreeD
       }
     }
 
-    private Jaltevio.Images.IViewer Viewer
+    private Jaltevio.Images.ThreeD.IViewer Viewer
     {
       get
       {
-        return m_viewer.Target as Jaltevio.Images.IViewer;
+        return m_viewer.Target as Jaltevio.Images.ThreeD.IViewer;
       }
     }
 
