@@ -83,5 +83,22 @@ namespace Jaltevio.Images
                 Module1.bpmq((Jaltevio_.Images.ImageViewerInterpolationTypeEnumTag)value);
             }
         }
+
+        private static ImageCache m_imageCache;
+
+        /// <summary>
+        /// The cache of the images read, shared by the program.
+        /// </summary>
+        public static IImageCache ImageCache
+        {
+            get
+            {
+                if (m_imageCache == null)
+                {
+                    m_imageCache = new ImageCache();
+                }
+                return m_imageCache;
+            }
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace Jaltevio.Images
     /// <summary>
     /// Managed wrapper over a native image cache. It owns a proxy through ImageCacheProxyHandle.
     /// </summary>
-    public unsafe class ImageCache : Jaltevio.Interop.IProxyContainer, IImageCache, global::System.IDisposable
+    public unsafe partial class ImageCache : Jaltevio.Interop.IProxyContainer, IImageCache, global::System.IDisposable
     {
         private ImageCacheProxyHandle m_proxy;
 

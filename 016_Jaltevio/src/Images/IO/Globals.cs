@@ -52,5 +52,22 @@ namespace Jaltevio.Images.IO
                 return m_bitmapReaders;
             }
         }
+
+        private static global::Jaltevio.Images.IO.BitmapWriterCollection m_bitmapWriters;
+
+        /// <summary>
+        /// The bitmap writers, in order of preference.
+        /// </summary>
+        public static global::Jaltevio.Images.IO.IBitmapWriterCollection BitmapWriters
+        {
+            get
+            {
+                if (m_bitmapWriters == null)
+                {
+                    m_bitmapWriters = new global::Jaltevio.Images.IO.BitmapWriterCollection();
+                }
+                return m_bitmapWriters;
+            }
+        }
     }
 }

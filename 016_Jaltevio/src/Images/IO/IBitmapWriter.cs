@@ -1,9 +1,11 @@
+using Jaltevio.IO;
+
 namespace Jaltevio.Images.IO
 {
     /// <summary>
-    /// Image writer interface: saves an image to a file of the formats it knows.
+    /// Image writer interface: a writer of images to the files of the extensions it lists.
     /// </summary>
-    public interface IBitmapWriter
+    public interface IBitmapWriter : IWriter
     {
     }
 }

@@ -1,0 +1,379 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Jaltevio.Drawing;
+using Jaltevio.Geometry;
+using Jaltevio.IO;
+using Jaltevio.Images.IO;
+using Jaltevio.Measurements;
+using Jaltevio.System;
+
+namespace Jaltevio.Images
+{
+    /// <summary>
+    /// The members of Image that the engine's side of the class held: its size, format,
+    /// resolution, bitmap, palette, values and properties are held here, and Read finds its file.
+    /// </summary>
+    public partial class Image
+    {
+        private static LIString m_namePropertyName = new LIString("Property.Object.Name");
+
+        private ICoordinates m_size;
+        private IFormat m_format;
+        private IResolution m_resolution;
+        private IBitmap m_bitmap;
+        private IPalette m_palette;
+        private IExtendedPropertyDictionary m_extendedProperties;
+        private Dictionary<string, object> m_values = new Dictionary<string, object>();
+        private bool m_disableEvents;
+        private string m_fileName;
+        private string m_suggestedFileName;
+        private bool m_saved;
+        private bool m_mustBeSaved;
+
+        public Image()
+        {
+            // The handle is made now, so the events reach the engine through an empty proxy.
+            global::Jaltevio.Interop.SafeProxyHandle handle = this.ProxyHandle;
+            global::System.GC.KeepAlive(this);
+        }
+
+        public virtual ICoordinates Size
+        {
+            get
+            {
+                return m_bitmap != null ? m_bitmap.Size : m_size;
+            }
+            set
+            {
+                Resize(value, ReformatOptionsEnum.roClearContent, null);
+            }
+        }
+
+        public virtual IFormat Format
+        {
+            get
+            {
+                return m_format;
+            }
+        }
+
+        public virtual IResolution Resolution
+        {
+            get
+            {
+                return m_resolution;
+            }
+            set
+            {
+                m_resolution = value;
+            }
+        }
+
+        public virtual IPalette Palette
+        {
+            get
+            {
+                return m_palette;
+            }
+            set
+            {
+                m_palette = value;
+            }
+        }
+
+        public virtual LIString Name
+        {
+            get
+            {
+                return ExtendedPropertyExists(m_namePropertyName) ? ExtendedProperties[m_namePropertyName].Value as LIString : null;
+            }
+        }
+
+        /// <summary>
+        /// The value set at location, or null where none was set.
+        /// </summary>
+        public virtual object this[ICoordinates location]
+        {
+            get
+            {
+                object value;
+                return m_values.TryGetValue(location.ToString(), out value) ? value : null;
+            }
+            set
+            {
+                m_values[location.ToString()] = value;
+            }
+        }
+
+        public virtual void SetBitmap(IBitmap data, DataOptionsEnum dataOptions)
+        {
+            m_bitmap = data;
+            m_values.Clear();
+        }
+
+        public virtual void SetBitmap(IBitmap data)
+        {
+            SetBitmap(data, DataOptionsEnum.ReadWrite);
+        }
+
+        /// <summary>
+        /// Gives the image the size; only roClearContent and roNone leave it with no values.
+        /// </summary>
+        public virtual void Resize(ICoordinates size, ReformatOptionsEnum reformatOptions, Padding padding)
+        {
+            Reformat(m_format, size, reformatOptions, padding);
+        }
+
+        public virtual void Reformat(IFormat format, ICoordinates size, ReformatOptionsEnum reformatOptions, Padding padding)
+        {
+            m_format = format;
+            m_size = size;
+            m_bitmap = null;
+            if (reformatOptions == ReformatOptionsEnum.roNone || reformatOptions == ReformatOptionsEnum.roClearContent)
+            {
+                m_values.Clear();
+            }
+        }
+
+        public virtual void Reformat(IFormat format, ReformatOptionsEnum reformatOptions)
+        {
+            Reformat(format, this.Size, reformatOptions, null);
+        }
+
+        public virtual IBitmapAccess BitmapAccess(IBitmapAccessProperties properties)
+        {
+            return new ImageBitmapAccess(m_bitmap);
+        }
+
+        /// <summary>
+        /// Loads the image from the file. A name that is not found as given, and is not rooted, is
+        /// looked for in each of Jaltevio.Images.IO.Globals.ImageFolders in their order; the first
+        /// folder holding it wins. Without a dataReader the registered bitmap readers read it.
+        /// </summary>
+        public virtual void Read(string fileName, ConversionOptionsEnum conversionOptions, IBitmapReader dataReader, IExtendedPropertiesReaderCollection extendedPropertiesReaders)
+        {
+            string path = FindFile(fileName);
+            if (dataReader != null)
+            {
+                dataReader.Read(path, this, null, conversionOptions, this.ExtendedProperties);
+            }
+            else
+            {
+                global::Jaltevio.Images.IO.Globals.BitmapReaders.Read(path, this, conversionOptions, this.ExtendedProperties);
+            }
+            m_fileName = path;
+            m_saved = true;
+            global::System.GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// The path Read takes fileName from: fileName itself when it exists or is rooted, else the
+        /// first image folder that holds it. A bare name found nowhere throws FileNotFoundException.
+        /// </summary>
+        internal static string FindFile(string fileName)
+        {
+            if (File.Exists(fileName) || Path.IsPathRooted(fileName))
+            {
+                return fileName;
+            }
+            foreach (string folder in global::Jaltevio.Images.IO.Globals.ImageFolders)
+            {
+                string path = Path.Combine(folder, fileName);
+                if (File.Exists(path))
+                {
+                    return path;
+                }
+            }
+            throw new FileNotFoundException(string.Format(Library.LocalizedString("File not found: {0}"), fileName), fileName);
+        }
+
+        /// <summary>
+        /// Saves the image with dataWriter, or with the first registered writer of the file's
+        /// extension.
+        /// </summary>
+        public virtual void Write(string fileName, ConversionOptionsEnum conversionOptions, IBitmapWriter dataWriter, IExtendedPropertiesWriterCollection extendedPropertiesWriters)
+        {
+            if (dataWriter != null)
+            {
+                dataWriter.Write(fileName, this, conversionOptions);
+            }
+            else
+            {
+                global::Jaltevio.Images.IO.Globals.BitmapWriters.Write(fileName, this, conversionOptions);
+            }
+            m_fileName = fileName;
+            m_saved = true;
+            global::System.GC.KeepAlive(this);
+        }
+
+        public virtual IExtendedPropertyDictionary ExtendedProperties
+        {
+            get
+            {
+                if (m_extendedProperties == null)
+                {
+                    m_extendedProperties = new ExtendedPropertyDictionary();
+                }
+                return m_extendedProperties;
+            }
+        }
+
+        public virtual bool ExtendedPropertyExists(LIString name)
+        {
+            return m_extendedProperties != null && m_extendedProperties.ContainsKey(name);
+        }
+
+        public virtual ILIStringCollection ThumbnailNames
+        {
+            get
+            {
+                return Module1.CreateLIStringCollection();
+            }
+        }
+
+        public virtual IImageCollection Thumbnails(ILIStringCollection previewNames, ISizeCollection sizes)
+        {
+            IImageCollection thumbnails = Module1.CreateImageCollection();
+            thumbnails.Add(this);
+            return thumbnails;
+        }
+
+        public virtual ILIStringCollection PreviewExtendedPropertyNames
+        {
+            get
+            {
+                return Module1.CreateLIStringCollection();
+            }
+        }
+
+        /// <summary>
+        /// The image's own extended properties among those named.
+        /// </summary>
+        public virtual IExtendedPropertyDictionary PreviewExtendedProperties(ILIStringCollection propertyNames)
+        {
+            IExtendedPropertyDictionary properties = new ExtendedPropertyDictionary();
+            foreach (LIString name in propertyNames)
+            {
+                if (ExtendedPropertyExists(name))
+                {
+                    properties.Add(name, ExtendedProperties[name]);
+                }
+            }
+            return properties;
+        }
+
+        public virtual string FileName
+        {
+            get
+            {
+                return m_fileName;
+            }
+            set
+            {
+                m_fileName = value;
+            }
+        }
+
+        public virtual string SuggestedFileName
+        {
+            get
+            {
+                return m_suggestedFileName;
+            }
+            set
+            {
+                m_suggestedFileName = value;
+            }
+        }
+
+        public virtual bool Saved
+        {
+            get
+            {
+                return m_saved;
+            }
+            set
+            {
+                m_saved = value;
+            }
+        }
+
+        public virtual bool MustBeSaved
+        {
+            get
+            {
+                return m_mustBeSaved;
+            }
+            set
+            {
+                m_mustBeSaved = value;
+            }
+        }
+
+        /// <summary>
+        /// Writes the image to its file name; false when it has none.
+        /// </summary>
+        public virtual bool Save()
+        {
+            if (string.IsNullOrEmpty(m_fileName))
+            {
+                return false;
+            }
+            Write(m_fileName);
+            return true;
+        }
+
+        public virtual bool DisableEvents
+        {
+            get
+            {
+                return m_disableEvents;
+            }
+            set
+            {
+                m_disableEvents = value;
+            }
+        }
+
+        /// <summary>
+        /// A new image of the same size, format, resolution, palette, bitmap and values.
+        /// </summary>
+        public virtual object Clone()
+        {
+            Image clone = new Image();
+            clone.m_size = m_size;
+            clone.m_format = m_format;
+            clone.m_resolution = m_resolution;
+            clone.m_bitmap = m_bitmap;
+            clone.m_palette = m_palette;
+            clone.m_values = new Dictionary<string, object>(m_values);
+            return clone;
+        }
+
+        /// <summary>
+        /// Access to an image's bitmap; ending it changes nothing.
+        /// </summary>
+        private class ImageBitmapAccess : IBitmapAccess
+        {
+            private IBitmap m_bitmap;
+
+            public ImageBitmapAccess(IBitmap bitmap)
+            {
+                m_bitmap = bitmap;
+            }
+
+            public IBitmap Bitmap
+            {
+                get
+                {
+                    return m_bitmap;
+                }
+            }
+
+            public void Dispose()
+            {
+            }
+        }
+    }
+}
