@@ -76,7 +76,7 @@ namespace Jaltevio.Geometry.ThreeD
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
-        public virtual void raise_Moving(object sender, global::Jaltevio.Geometry.ThreeD.IMoveEventArgs e)
+        public virtual void raise_Moving(object sender, global::Jaltevio.Geometry.IMoveEventArgs e)
         {
             var args = new object[2];
             args[0] = sender;
@@ -120,7 +120,7 @@ namespace Jaltevio.Geometry.ThreeD
             }
         }
         [global::System.Runtime.CompilerServices.SpecialName]
-        public virtual void raise_Moved(object sender, global::Jaltevio.Geometry.ThreeD.IMoveEventArgs e)
+        public virtual void raise_Moved(object sender, global::Jaltevio.Geometry.IMoveEventArgs e)
         {
             var args = new object[2];
             args[0] = sender;
@@ -276,7 +276,7 @@ namespace Jaltevio.Geometry.ThreeD
             global::System.GC.KeepAlive(this);
         }
 
-        internal virtual unsafe void OnInvalidated(global::Jaltevio_.System.Template.NativeResourceEleven* e)
+        internal virtual unsafe void OnInvalidated(global::Jaltevio.System.Template.NativeResourceEleven* e)
         {
             Module1.bqck(e);
             global::System.GC.KeepAlive(this);

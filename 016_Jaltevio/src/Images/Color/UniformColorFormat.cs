@@ -1,4 +1,3 @@
-using global::Jaltevio.Images.Color.My;
 using global::Jaltevio.Interop;
 using global::Jaltevio.Interop.Template;
 using global::Jaltevio.System;
@@ -159,7 +158,7 @@ public class UniformColorFormat : IProxyContainer, IColorFormat, IPropertyChange
 	/// Same allocation pattern as the dictionary: a 160-byte block is freed only if the proxy
 	/// constructor throws, and a null allocation leaves a null handle.
 	/// </summary>
-	internal unsafe UniformColorFormat(NativeHandle* unmanagedObject)
+	internal unsafe UniformColorFormat(Jaltevio.System.Template.NativeHandle* unmanagedObject)
 	{
 		RecordState* ptr = (RecordState*)Module1.@new(160uL);
 		bool flag = false;
