@@ -1,4 +1,5 @@
 namespace Jaltevio.Properties {
+    using System = global::System;
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -4143,6 +4144,36 @@ namespace Jaltevio.Properties {
             get {
                 object obj = ResourceManager.GetObject("ZoomSync", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static global::System.Drawing.Bitmap Folder_Parent_Thumbnail_Default {
+            get {
+                object obj = ResourceManager.GetObject("Folder_Parent_Thumbnail_Default", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static global::System.Drawing.Bitmap Folder_Thumbnail_Default {
+            get {
+                object obj = ResourceManager.GetObject("Folder_Thumbnail_Default", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static global::System.Drawing.Bitmap Images_Thumbnail_Default {
+            get {
+                object obj = ResourceManager.GetObject("Images_Thumbnail_Default", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
     }
