@@ -8,8 +8,6 @@ using Jaltevio.IO;
 using Jaltevio.Math;
 using Jaltevio.Core;
 using Jaltevio.System;
-using Jaltevio.System.IO;
-using Jaltevio.OP.MOD;
 using Jaltevio.Drawing;
 using Jaltevio.Windows;
 using Jaltevio.ObjectSets;

@@ -5,12 +5,9 @@ using Jaltevio.System;
 using Jaltevio.System.Collections;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.Windows;
-using Jaltevio.UI.Services;
 using Jaltevio.ObjectSets;
-using Jaltevio.ObjectSets.Generic;
 using Jaltevio.Images;
 using Jaltevio.IO;
-using Jaltevio.UI.Services;
 using Jaltevio.UI;
 
 namespace Jaltevio.IO

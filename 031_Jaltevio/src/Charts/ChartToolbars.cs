@@ -1,6 +1,5 @@
 using Jaltevio.System;
-using Jaltevio.Events.EventCenter;
-using Jaltevio.Commands.CommandCenter;
+using static Jaltevio.Commands.CommandCenter;
 using Jaltevio.Windows;
 
 namespace Jaltevio.Charts

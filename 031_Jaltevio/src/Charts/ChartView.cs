@@ -9,6 +9,8 @@ using Jaltevio.Windows;
 using Jaltevio.Math;
 using System.Drawing.Imaging;
 using Jaltevio.Charts.Interactor;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
+using Clipboard = System.Windows.Forms.Clipboard;
 
 namespace Jaltevio.Charts
 {

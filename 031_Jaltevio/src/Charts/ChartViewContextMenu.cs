@@ -1,5 +1,5 @@
 using Jaltevio.System;
-using Jaltevio.Commands.CommandCenter;
+using static Jaltevio.Commands.CommandCenter;
 
 namespace Jaltevio.Charts
 {

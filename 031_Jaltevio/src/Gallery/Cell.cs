@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Jaltevio.Events;
 using Jaltevio.Preview;
 using Jaltevio.Images;
 using Jaltevio.Drawing;
 using Jaltevio.Properties;
 using Jaltevio.Windows;
 using Jaltevio.PointClouds;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
+using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
 
 namespace Jaltevio.Gallery
 {

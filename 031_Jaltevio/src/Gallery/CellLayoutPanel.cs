@@ -1,4 +1,3 @@
-using Jaltevio.Events;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -8,6 +7,7 @@ using Jaltevio.System.Collections;
 
 namespace Jaltevio.Gallery
 {
+    using Math = global::System.Math;
 //////////////////////////////////////////////////////////////////////////
 // A panel class that adds the functionality to create cell with the GalleryView 
 // cell provider.

@@ -2,14 +2,11 @@ using System.Collections.Generic;
 using System.IO;
 using Jaltevio.IO.Preview;
 using Jaltevio.System;
-using Jaltevio.Xml.Serialization;
 using Jaltevio.Images;
 using Jaltevio.Drawing;
 using Jaltevio.Preview;
-using Jaltevio.Fields;
 using Jaltevio.Geometry;
-using Jaltevio.ADSI;
-using Jaltevio.Trial;
+using Globals = Jaltevio.IO.Preview.Globals;
 
 namespace Jaltevio.Gallery
 {

@@ -6,6 +6,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
+using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
 
 namespace Jaltevio.Gallery
 {

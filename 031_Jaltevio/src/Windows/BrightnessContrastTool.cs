@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Jaltevio.Images;
 using Jaltevio.Commands;
-using Jaltevio.Commands.CommandCenter;
+using static Jaltevio.Commands.CommandCenter;
 using Jaltevio.System.Collections;
 using Jaltevio.System;
 using Jaltevio.Math;

@@ -1,11 +1,9 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Jaltevio.Commands;
-using Jaltevio.Messaging;
 using Jaltevio.System;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.System.Serialization.Xml;
-using Jaltevio.System.UserCollections.Generic;
 
 namespace Jaltevio.Windows
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms.VisualStyles;
 
 namespace Jaltevio.Windows
 {
+    using Math = global::System.Math;
 	/// <summary>
 	/// Public class describes custom track bar.
 	/// </summary>

@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using Jaltevio.System;
 using Jaltevio.System.Collections;
 using System.Windows.Forms;
-using Jaltevio.Serialization;
 
 namespace Jaltevio.Windows
 {

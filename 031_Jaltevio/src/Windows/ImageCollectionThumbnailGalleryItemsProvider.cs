@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using Jaltevio.Images;
 using Jaltevio.System;
-using ThumbnailGalleryView;
 
 namespace Jaltevio.Windows
 {

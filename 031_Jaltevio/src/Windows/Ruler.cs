@@ -7,6 +7,7 @@ using Color = System.Drawing.Color;
 
 namespace Jaltevio.Windows
 {
+    using Math = global::System.Math;
     /// <summary>
     /// A ruler control which can be horizontal or vertical.
     /// </summary>

@@ -15,6 +15,7 @@ using Timer = System.Windows.Forms.Timer;
 
 namespace Jaltevio.Windows
 {
+    using Math = global::System.Math;
     /// <summary>
     /// View showing a grid of items with a scrollbar
     /// </summary>

@@ -1,5 +1,5 @@
-using Jaltevio.Commands.CommandCenter.Template;
-using Jaltevio.Commands.CommandCenter.Template.Item;
+using static Jaltevio.Commands.CommandCenter.Template;
+using static Jaltevio.Commands.CommandCenter.Template.Item;
 using Jaltevio.System;
 using Jaltevio.Properties;
 

@@ -10,6 +10,7 @@ using Jaltevio.Interop;
 
 namespace Jaltevio.IO.Preview
 {
+	using Math = global::System.Math;
 	/// <summary>
 	/// Supplies one built-in picture per folder or file, scaled down to fit the requested size.
 	/// </summary>

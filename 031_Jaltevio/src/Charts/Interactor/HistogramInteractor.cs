@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using C1.Win.C1Chart;
 using Jaltevio.Windows;
 using Jaltevio.Math;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 
 namespace Jaltevio.Charts.Interactor
 {

@@ -10,6 +10,7 @@ using Jaltevio.Charts;
 
 namespace Jaltevio.Charts.Interactor
 {
+    using Math = global::System.Math;
     /// <summary>
     /// Handles a scatter chart's mouse input. The user drags out rectangular regions in the plot
     /// area, then moves or resizes them by an edge, a corner or the middle. Each region is a BoxD

@@ -1,9 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Jaltevio.Customization;
-using Jaltevio.Examinant;
-using Jaltevio.IntelligentArchive.Scans;
 using Jaltevio.System;
 
 namespace Jaltevio.Windows.BackgroundTask

@@ -1,0 +1,12 @@
+using Jaltevio.System.Collections;
+using Jaltevio.System.Collections.Generic;
+
+namespace Jaltevio.IO
+{
+    /// <summary>
+    /// Represents a collection of folders, raising the collection events on each change.
+    /// </summary>
+    public interface IFolderCollection : ICollection<Folder>, ICollectionEvents
+    {
+    }
+}

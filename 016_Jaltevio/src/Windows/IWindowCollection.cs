@@ -1,0 +1,12 @@
+using Jaltevio.System.Collections.Generic;
+using Jaltevio.System.Collections;
+
+namespace Jaltevio.Windows
+{
+    /// <summary>
+    /// Represents a collection of windows, raising the collection events on each change.
+    /// </summary>
+    public interface IWindowCollection : ICollection<IWindow>, ICollectionEvents
+    {
+    }
+}
