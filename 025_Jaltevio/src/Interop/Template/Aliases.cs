@@ -498,13 +498,13 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
             /// Cast between the public enum and the native tag enum. The two must keep identical
             /// underlying numeric values, or modes will be mapped to the wrong member.
             /// </summary>
-            public global::Jaltevio.NeuralNetworks.BackPropagation.BalanceLearnSamplesModeEnum @BalanceLearnSamplesMode
+            public global::Jaltevio.NeuralNetworks.BalanceLearnSamplesModeEnum @BalanceLearnSamplesMode
             {
                 get
                 {
                     global::Jaltevio.NeuralNetworks.BalanceLearnSamplesModeEnumTag mode = global::Module1.agnf();
                     GC.KeepAlive(this);
-                    return (global::Jaltevio.NeuralNetworks.BackPropagation.BalanceLearnSamplesModeEnum)mode;
+                    return (global::Jaltevio.NeuralNetworks.BalanceLearnSamplesModeEnum)mode;
                 }
                 set
                 {

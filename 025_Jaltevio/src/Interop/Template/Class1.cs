@@ -5,25 +5,11 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Lifetime;
 using System.Security.Permissions;
 using System.Security;
-using Jaltevio.Gis;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
-using Jaltevio.Cil;
 using Jaltevio.Geometry;
 using Jaltevio.Images;
-using Jaltevio.Gdi;
-using Jaltevio.Generic.Text;
-using Jaltevio.Generic;
 using Jaltevio;
-using Jaltevio.Linq;
-using Jaltevio.Data;
-using Jaltevio.Geometry.Triangular;
-using Jaltevio.Data.Generic;
-using Jaltevio.Data.OleDb;
-using Jaltevio.Collections.Generic;
-using Jaltevio.Specification;
-using Jaltevio.Collections;
-using Jaltevio.Collections.Factories;
 
 namespace Jaltevio.Interop.Template
 {

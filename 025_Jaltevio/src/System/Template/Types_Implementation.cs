@@ -257,7 +257,7 @@ namespace Jaltevio.Math.Classification
         public virtual global::Jaltevio.Math.Classification.IClassifierGenerator @InnerClassifierGenerator { get; set; }
         public virtual global::Jaltevio.Math.IDeviationEvaluationFunction @DeviationEvaluationFunction { get; set; }
         public virtual global::Jaltevio.Math.IDeviationEvaluationFunction @InnerDeviationEvaluationFunction { get; set; }
-        public virtual global::Jaltevio.NeuralNetworks.Classification.BinaryClassifierCombinationMethodEnum @BinaryClassifierCombinationMethod { get; set; }
+        public virtual global::Jaltevio.Math.Classification.BinaryClassifierCombinationMethodEnum @BinaryClassifierCombinationMethod { get; set; }
         public virtual bool @ReuseClassifierGeneratorClassifier { [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] get; [param: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] set; }
         /// <summary>
         /// Always passes this generator as sender, whatever object triggered the notification.

@@ -5,9 +5,7 @@ using Jaltevio.Images;
 using Jaltevio.System;
 using Jaltevio.System.Generic;
 using Jaltevio.Commands;
-using Jaltevio.Plugins;
 using Jaltevio.Interop;
-using Jaltevio.ComponentModel;
 using System.Security.Permissions;
 
 namespace Jaltevio.Images.Color.Segmentation

@@ -1,10 +1,8 @@
 using Jaltevio.Images;
 using Jaltevio.System.Generic;
 using Jaltevio.Commands;
-using Jaltevio.Plugins;
 using Jaltevio.System;
 using Jaltevio.Interop;
-using Jaltevio.ComponentModel;
 using System.Security.Permissions;
 
 namespace Jaltevio.Images.Color.Segmentation
