@@ -1,6 +1,6 @@
 namespace Jaltevio.NeuralNetworks
 {
-    using System;
+    using global::System;
 
     using Jaltevio.Math;
 

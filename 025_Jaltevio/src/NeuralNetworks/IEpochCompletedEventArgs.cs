@@ -1,6 +1,6 @@
 namespace Jaltevio.NeuralNetworks
 {
-    using System.Runtime.InteropServices;
+    using global::System.Runtime.InteropServices;
 
     using Jaltevio.Math;
     using Jaltevio.NeuralNetworks.BackPropagation;

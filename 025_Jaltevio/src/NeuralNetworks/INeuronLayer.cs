@@ -1,7 +1,7 @@
 namespace Jaltevio.NeuralNetworks
 {
-    using System.Collections.Generic;
-    using System.Reflection;
+    using global::System.Collections.Generic;
+    using global::System.Reflection;
 
     /// <summary>
     /// Defines neural network layer.

@@ -1,7 +1,7 @@
 namespace Jaltevio.NeuralNetworks
 {
-    using System;
-    using System.Runtime.InteropServices;
+    using global::System;
+    using global::System.Runtime.InteropServices;
 
     /// <summary>
     /// Single layer neural network optimizer.

@@ -16,18 +16,10 @@ using Jaltevio.Cil;
 using Jaltevio.Geometry;
 using Jaltevio.Images;
 using Jaltevio.Gdi;
-using Jaltevio.Generic.Text;
-using Jaltevio.Generic;
 using Jaltevio;
 using Jaltevio.Linq;
-using Jaltevio.Data;
 using Jaltevio.Geometry.Triangular;
-using Jaltevio.Data.Generic;
-using Jaltevio.Data.OleDb;
-using Jaltevio.Collections.Generic;
 using Jaltevio.Specification;
-using Jaltevio.Collections;
-using Jaltevio.Collections.Factories;
 
 namespace Jaltevio.NeuralNetworks
 {

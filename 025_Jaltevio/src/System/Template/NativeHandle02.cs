@@ -1,13 +1,10 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Jaltevio.Data;
 using Jaltevio.Interop;
-using Jaltevio.Interop.Internal.Template;
 using Jaltevio.Math;
 using Jaltevio.Math.Classification;
 using Jaltevio.Math.DeviationEvaluationFunctions;
 using Jaltevio.System;
-using Jaltevio.System.InteropServices;
 using Jaltevio.System.Template;
 
 namespace Jaltevio.System.Template;

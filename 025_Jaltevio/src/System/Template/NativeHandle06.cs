@@ -1,12 +1,9 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Jaltevio.Data;
 using Jaltevio.Interop;
-using Jaltevio.Interop.Internal.Template;
 using Jaltevio.Math;
 using Jaltevio.Math.DeviationEvaluationFunctions;
 using Jaltevio.System;
-using Jaltevio.System.InteropServices;
 using Jaltevio.System.Template;
 
 namespace Jaltevio.System.Template;

@@ -1,8 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Jaltevio.Data;
 using Jaltevio.Interop;
-using Jaltevio.Interop.Internal.Template;
 using Jaltevio.Math.Classification;
 using Jaltevio.Math.DeviationEvaluationFunctions;
 using Jaltevio.System;

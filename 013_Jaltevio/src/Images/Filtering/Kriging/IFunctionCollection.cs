@@ -10,7 +10,6 @@ using Jaltevio.System;
 using Jaltevio.System.Collections;
 using Jaltevio.System.Serialization.Xml;
 using Jaltevio.System.Collections.Generic;
-using Jaltevio.System.Globalization;
 using Jaltevio.Interop;
 
 namespace Jaltevio.Images.Filtering.Kriging
