@@ -61,6 +61,17 @@ public class BalancedMeanSquareError : IBalancedMeanSquareError, IProxyContainer
 		}
 	}
 
+
+	/// <summary>
+	/// The measure has no parameters, so nothing is read or written.
+	/// </summary>
+	public virtual void Read(IReader reader)
+	{
+	}
+
+	public virtual void Write(IWriter writer)
+	{
+	}
 	public void Dispose()
 	{
 		Dispose(disposing: true);

@@ -67,6 +67,17 @@ namespace Jaltevio.NeuralNetworks.CompositionFunctions
 			}
 		}
 
+
+		/// <summary>
+		/// The function has no parameters, so nothing is read or written.
+		/// </summary>
+		public virtual void Read(IReader reader)
+		{
+		}
+
+		public virtual void Write(IWriter writer)
+		{
+		}
 		#region Implementation of IDisposable
 		public void Dispose()
 		{
