@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Jaltevio.Measurements;
 using Jaltevio.Images;
 using Jaltevio.Images.IO;
-using Jaltevio.Library;
+using static Jaltevio.Library;
 
 namespace Pads
 {

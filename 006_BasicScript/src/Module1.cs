@@ -2,7 +2,7 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
-using Jaltevio.Library;
+using static Jaltevio.Library;
 using Jaltevio.Scripting.BasicScript;
 using CLROBJECT = System.Object;
 using String = System.String;

@@ -1,5 +1,5 @@
 using Jaltevio;
-using Jaltevio.Library;
+using static Jaltevio.Library;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

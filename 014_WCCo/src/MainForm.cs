@@ -17,7 +17,7 @@ using Jaltevio.ObjectSets;
 using Jaltevio.ObjectSets.Bitmaps.Generation;
 using Jaltevio.Drawing;
 using Jaltevio.Math;
-using Jaltevio.Library;
+using static Jaltevio.Library;
 
 namespace WCCo
 {

@@ -7,7 +7,7 @@ namespace DeepLearning
     using Jaltevio.Images;
     using Jaltevio.Images.Geometry;
     using Jaltevio.Images.Utility;
-    using Jaltevio.Library;
+    using static Jaltevio.Library;
     using Jaltevio.System;
     using Jaltevio.System.Collections.Generic;
     using Jaltevio.Windows;

@@ -253,7 +253,7 @@ namespace Jaltevio.HelpUtilities.Invokers
 											// Adds the count of "{" and subtracts the count of "}"
 											// on the line.
 											nBrakets += ll.Length - ll.Replace("{", "").Length - (ll.Length - ll.Replace("}", "").Length);
-											ll = ll.Substring(Math.Min(outED, ll.Length), ll.Length - Math.Min(outED, ll.Length)); //Remember tab space - lines in delegates do not have outed tab
+											ll = ll.Substring(global::System.Math.Min(outED, ll.Length), ll.Length - global::System.Math.Min(outED, ll.Length)); //Remember tab space - lines in delegates do not have outed tab
 											ff.Add(ll);
 											loc++;
 										}

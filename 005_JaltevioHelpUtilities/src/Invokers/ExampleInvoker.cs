@@ -73,14 +73,14 @@ namespace Jaltevio.HelpUtilities.Invokers
 			{
 				// Matches a class node two letters, "Jaltevio" and a namespace deep but not under
 				// a Functions namespace; such a node yields one whole class instead of recursing.
-				if (System.Text.RegularExpressions.Regex.IsMatch(tn.Name, @"[a-zA-Z]{2}\.Jaltevio\.[a-zA-Z]*\.") && !System.Text.RegularExpressions.Regex.IsMatch(tn.Name, @"[a-zA-Z]{2}\.Jaltevio\.[a-zA-Z\.]*\.Functions."))//Represents FastRecipe (TreeNodeVertical)
+				if (global::System.Text.RegularExpressions.Regex.IsMatch(tn.Name, @"[a-zA-Z]{2}\.Jaltevio\.[a-zA-Z]*\.") && !global::System.Text.RegularExpressions.Regex.IsMatch(tn.Name, @"[a-zA-Z]{2}\.Jaltevio\.[a-zA-Z\.]*\.Functions."))//Represents FastRecipe (TreeNodeVertical)
 				{
 					String resultRecipeFunctionClass = tn.Name;
 					resultRecipeFunctionClass = resultRecipeFunctionClass.Substring(resultRecipeFunctionClass.IndexOf(".") + 1);
 					resultRecipeFunctionClass = resultRecipeFunctionClass.Replace("Jaltevio", "Examples");
 					Invoke(resultRecipeFunctionClass, "", "");
 				}
-				else if (System.Text.RegularExpressions.Regex.IsMatch(tn.Name, @"[a-zA-Z]{2}\.Jaltevio\.[a-zA-Z\.]*\.Functions."))//Printing Parent node
+				else if (global::System.Text.RegularExpressions.Regex.IsMatch(tn.Name, @"[a-zA-Z]{2}\.Jaltevio\.[a-zA-Z\.]*\.Functions."))//Printing Parent node
 				{
 					foreach (TreeNode node in tn.Nodes)
 					{

@@ -3,7 +3,7 @@ using System;
 using System.Windows.Forms;
 using System.Reflection;
 
-using Library = Jaltevio.System.Library;
+using Library = Jaltevio.Library;
 
 namespace Jaltevio.HelpUtilities.Invokers
 {

@@ -15,7 +15,7 @@ using Jaltevio.Interop;
 using Jaltevio.Math;
 using Jaltevio.Geometry;
 using Jaltevio.Geometry.TwoD;
-using Jaltevio.Library;
+using static Jaltevio.Library;
 using Jaltevio.IO.Xml;
 using Jaltevio.ObjectSets;
 using Jaltevio.ObjectSets.Utility;
