@@ -5,6 +5,20 @@ using System;
 
 internal static unsafe partial class Module1
 {
+    internal static global::Jaltevio.System.Collections.Generic.Pair<int[], int>[] acil(void* a0)
+    {
+        return null;
+    }
+
+    internal static global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.System.Collections.Generic.Pair<double[], int[]>, int>[] acin(void* a0)
+    {
+        return null;
+    }
+
+    internal static void acqv(void* a0)
+    {
+    }
+
     internal static void adjz(void* a0)
     {
     }
@@ -69,6 +83,46 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void adrb(void* a0)
+    {
+    }
+
+    internal static void adrl(void* a0)
+    {
+    }
+
+    internal static void adro(void* a0)
+    {
+    }
+
+    internal static void adse(void* a0, void* a1)
+    {
+    }
+
+    internal static void adsh(void* a0, void* a1)
+    {
+    }
+
+    internal static void adub(void* a0)
+    {
+    }
+
+    internal static void advc(void* a0, void* a1, void* a2)
+    {
+    }
+
+    internal static void advd(void* a0, void* a1)
+    {
+    }
+
+    internal static void advf(void* a0, void* a1)
+    {
+    }
+
+    internal static void advf(void* a0, void* a1, void* a2)
+    {
+    }
+
     internal static void adxl(void* a0)
     {
     }
@@ -85,11 +139,147 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void aeba(void* a0)
+    {
+    }
+
+    internal static void aebd(void* a0)
+    {
+    }
+
+    internal static void aehx(void* a0, int a1, double a2, double a3, int a4)
+    {
+    }
+
+    internal static void aevr(void* a0)
+    {
+    }
+
+    internal static void* aexs(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "aexs", 8);
+    }
+
+    internal static int aext(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static void aexx(void* a0)
+    {
+    }
+
+    internal static void aeya(void* a0, void* a1)
+    {
+    }
+
+    internal static void aeyk(void* a0)
+    {
+    }
+
+    internal static void aeyo(void* a0)
+    {
+    }
+
+    internal static void aeyp(void* a0, void* a1, void* a2)
+    {
+    }
+
+    internal static void aeyq(void* a0)
+    {
+    }
+
+    internal static void aeyr(void* a0)
+    {
+    }
+
+    internal static void aeys(void* a0)
+    {
+    }
+
+    internal static void aeyy(void* a0)
+    {
+    }
+
+    internal static void aezc(void* a0)
+    {
+    }
+
+    internal static int aezd(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static void aezp(void* a0)
+    {
+    }
+
+    internal static void afae(void* a0)
+    {
+    }
+
     internal static void afaf(void* a0)
     {
     }
 
     internal static void afaj(void* a0)
+    {
+    }
+
+    internal static void afax(void* a0)
+    {
+    }
+
+    internal static void afay(void* a0)
+    {
+    }
+
+    internal static void afaz(void* a0)
+    {
+    }
+
+    internal static void afbb(void* a0)
+    {
+    }
+
+    internal static void afbc(void* a0)
+    {
+    }
+
+    internal static void afbe(void* a0)
+    {
+    }
+
+    internal static void afbp(void* a0)
+    {
+    }
+
+    internal static void afbq(void* a0)
+    {
+    }
+
+    internal static void afbr(void* a0)
+    {
+    }
+
+    internal static void afbv(void* a0)
+    {
+    }
+
+    internal static void afbx(void* a0)
+    {
+    }
+
+    internal static long afby(ulong a0)
+    {
+        return default(long);
+    }
+
+    internal static void afbz(void* a0)
+    {
+    }
+
+    internal static void afca(void* a0)
     {
     }
 
@@ -125,6 +315,10 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void afcu(void* a0)
+    {
+    }
+
     internal static void afcv(void* a0)
     {
     }
@@ -157,13 +351,107 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void afdm(void* a0)
+    {
+    }
+
     internal static void afdn(void* a0)
     {
     }
 
-    internal static void affh(double a0)
+    internal static void afdo(void* a0)
     {
-        NativeStandIn.Write(null, "affi", a0);
+    }
+
+    internal static void afdq(void* a0)
+    {
+    }
+
+    internal static global::std.SizedRecord120* afdy(void* a0, ulong a1)
+    {
+        return (global::std.SizedRecord120*)NativeStandIn.Part(a0, "afdy", (ulong)sizeof(global::std.SizedRecord120));
+    }
+
+    internal static int afdz(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static dynamic afeb(void* a0, ulong a1)
+    {
+        return null;
+    }
+
+    internal static void afee(void* a0)
+    {
+    }
+
+    internal static bool afef(void* a0, ulong a1)
+    {
+        return default(bool);
+    }
+
+    internal static void afem(void* a0)
+    {
+    }
+
+    internal static void afeo(void* a0, void* a1)
+    {
+    }
+
+    internal static void afep(void* a0, void* a1, void* a2)
+    {
+    }
+
+    internal static int afeq(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static void afer(void* a0)
+    {
+    }
+
+    internal static void afer(void* a0, void* a1)
+    {
+    }
+
+    internal static void* afes(ulong a0)
+    {
+        return (void*)NativeStandIn.Allocate(8);
+    }
+
+    internal static void afet(void* a0)
+    {
+    }
+
+    internal static void afeu(void* a0)
+    {
+    }
+
+    internal static dynamic afff(object a0)
+    {
+        return NativeStandIn.HandBack<object>(a0);
+    }
+
+    internal static dynamic afff(void* a0)
+    {
+        return null;
+    }
+
+    internal static bool affg(void* a0)
+    {
+        return default(bool);
+    }
+
+    internal static bool affh(void* a0)
+    {
+        return default(bool);
+    }
+
+    internal static bool affh(double a0)
+    {
+        return default(bool);
     }
 
     internal static double affi()
@@ -171,9 +459,19 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<double>(null, "affi");
     }
 
-    internal static void affj(bool a0)
+    internal static double affi(void* a0)
     {
-        NativeStandIn.Write(null, "affk", a0);
+        return NativeStandIn.Read<double>(a0, "affi");
+    }
+
+    internal static bool affj(void* a0)
+    {
+        return default(bool);
+    }
+
+    internal static bool affj(bool a0)
+    {
+        return default(bool);
     }
 
     internal static bool affk()
@@ -181,9 +479,19 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<bool>(null, "affk");
     }
 
-    internal static void affl(bool a0)
+    internal static double affk(void* a0)
     {
-        NativeStandIn.Write(null, "affm", a0);
+        return NativeStandIn.Read<double>(a0, "affk");
+    }
+
+    internal static bool affl(void* a0)
+    {
+        return default(bool);
+    }
+
+    internal static bool affl(bool a0)
+    {
+        return default(bool);
     }
 
     internal static bool affm()
@@ -201,7 +509,21 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<bool>(null, "affo");
     }
 
+    internal static dynamic affq(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic affr(void* a0)
+    {
+        return null;
+    }
+
     internal static void affs(void* a0)
+    {
+    }
+
+    internal static void affs(void* a0, int a1, int a2)
     {
     }
 
@@ -214,6 +536,53 @@ internal static unsafe partial class Module1
     }
 
     internal static void affz(void* a0)
+    {
+    }
+
+    internal static int afgb(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static global::std.HandleWrapper* afha(void* a0, uint a1)
+    {
+        return (global::std.HandleWrapper*)NativeStandIn.Part(a0, "afha", (ulong)sizeof(global::std.HandleWrapper));
+    }
+
+    internal static uint afhb(void* a0)
+    {
+        return default(uint);
+    }
+
+    internal static void afhi(void* a0)
+    {
+    }
+
+    internal static int afhj(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static dynamic afhk(void* a0, ulong a1)
+    {
+        return null;
+    }
+
+    internal static void afib(void* a0)
+    {
+    }
+
+    internal static global::Jaltevio_.Drawing.Template.IntBlock8* afid(void* a0, ulong a1)
+    {
+        return (global::Jaltevio_.Drawing.Template.IntBlock8*)NativeStandIn.Part(a0, "afid", (ulong)sizeof(global::Jaltevio_.Drawing.Template.IntBlock8));
+    }
+
+    internal static ulong afie(void* a0)
+    {
+        return default(ulong);
+    }
+
+    internal static void afih(void* a0)
     {
     }
 
@@ -234,6 +603,10 @@ internal static unsafe partial class Module1
     internal static global::Jaltevio_.Math.Classification.BinaryClassifierCombinationMethodEnumTag afio()
     {
         return default(global::Jaltevio_.Math.Classification.BinaryClassifierCombinationMethodEnumTag);
+    }
+
+    internal static void afjd(void* a0)
+    {
     }
 
     internal static void afjf(bool a0)
@@ -284,6 +657,10 @@ internal static unsafe partial class Module1
     internal static bool afjq()
     {
         return NativeStandIn.Read<bool>(null, "afjq");
+    }
+
+    internal static void afoj(void* a0)
+    {
     }
 
     internal static void afok(void* a0)
@@ -339,6 +716,10 @@ internal static unsafe partial class Module1
     }
 
     internal static void afps(void* a0)
+    {
+    }
+
+    internal static void afpv(void* a0)
     {
     }
 
@@ -506,6 +887,73 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void afvv(void* a0)
+    {
+    }
+
+    internal static void afvw(void* a0)
+    {
+    }
+
+    internal static void afvx(void* a0)
+    {
+    }
+
+    internal static void afwe(void* a0)
+    {
+    }
+
+    internal static void afwl(void* a0, void* a1)
+    {
+    }
+
+    internal static void afwn(void* a0)
+    {
+    }
+
+    internal static void afwp(void* a0)
+    {
+    }
+
+    internal static dynamic afwz(void* a0)
+    {
+        return null;
+    }
+
+    internal static ulong afxa(void* a0)
+    {
+        return default(ulong);
+    }
+
+    internal static double* afxb(void* a0, ulong a1)
+    {
+        return (double*)NativeStandIn.Part(a0, "afxb", (ulong)sizeof(double));
+    }
+
+    internal static void afxx(void* a0)
+    {
+    }
+
+    internal static void afzk(void* a0)
+    {
+    }
+
+    internal static void afzl(void* a0)
+    {
+    }
+
+    internal static void afzq(void* a0)
+    {
+    }
+
+    internal static void agax(void* a0)
+    {
+    }
+
+    internal static void agay(void* a0)
+    {
+    }
+
     internal static void agbk(void* a0)
     {
     }
@@ -518,12 +966,53 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void agbq(void* a0)
+    {
+    }
+
     internal static void agbr(void* a0)
+    {
+    }
+
+    internal static void agbt(void* a0, uint a1)
     {
     }
 
     internal static void agbv(void* a0)
     {
+    }
+
+    internal static void agck(void* a0)
+    {
+    }
+
+    internal static void agcl(void* a0)
+    {
+    }
+
+    internal static bool agcx(void* a0)
+    {
+        return default(bool);
+    }
+
+    internal static double agcy(void* a0)
+    {
+        return default(double);
+    }
+
+    internal static double agcz(void* a0)
+    {
+        return default(double);
+    }
+
+    internal static int agda(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static int agdb(void* a0)
+    {
+        return default(int);
     }
 
     internal static void agdd(double a0)
@@ -556,16 +1045,49 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<int>(null, "agdi");
     }
 
-    internal static void agdv(void* a0)
+    internal static double agdi(void* a0)
     {
+        return NativeStandIn.Read<double>(a0, "agdi");
     }
 
-    internal static void agdx(void* a0)
+    internal static int agdj(void* a0)
     {
+        return default(int);
     }
 
-    internal static void agdz(void* a0)
+    internal static bool agdv(void* a0)
     {
+        return default(bool);
+    }
+
+    internal static bool agdw(void* a0)
+    {
+        return default(bool);
+    }
+
+    internal static bool agdx(void* a0)
+    {
+        return default(bool);
+    }
+
+    internal static double agdy(void* a0)
+    {
+        return default(double);
+    }
+
+    internal static double agdz(void* a0)
+    {
+        return default(double);
+    }
+
+    internal static bool agea(void* a0)
+    {
+        return default(bool);
+    }
+
+    internal static bool ageb(void* a0)
+    {
+        return default(bool);
     }
 
     internal static void agew(void* a0)
@@ -678,9 +1200,43 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<bool>(null, "agnp");
     }
 
+    internal static void algh(void* a0, void* a1)
+    {
+    }
+
+    internal static void* algk(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "algk", 8);
+    }
+
+    internal static void ands(void* a0, void* a1)
+    {
+    }
+
+    internal static void andx(void* a0, void* a1)
+    {
+    }
+
+    internal static void andy(void* a0, void* a1)
+    {
+    }
+
+    internal static void anei(void* a0, void* a1)
+    {
+    }
+
+    internal static global::System.Drawing.PointF axwv(object a0)
+    {
+        return default(global::System.Drawing.PointF);
+    }
+
     internal static global::Jaltevio.Interop.Template.NativeBlock04* aycs(void* a0, object a1, void* a2, bool a3, int a4)
     {
         return (global::Jaltevio.Interop.Template.NativeBlock04*)a0;
+    }
+
+    internal static void ayee(void* a0)
+    {
     }
 
     internal static global::Jaltevio.System.Template.NativeBlock05* ayer(void* a0, object a1, void* a2, bool a3, int a4)
@@ -786,27 +1342,27 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void aywa(object a0)
+    internal static void aywa(global::SafeProxyPointer a0)
     {
     }
 
-    internal static void aywb(object a0)
+    internal static void aywb(global::SafeProxyPointer a0)
     {
     }
 
-    internal static void aywc(object a0)
+    internal static void aywc(global::SafeProxyPointer a0)
     {
     }
 
-    internal static void aywd(object a0)
+    internal static void aywd(global::SafeProxyPointer a0)
     {
     }
 
-    internal static void aywe(object a0)
+    internal static void aywe(global::SafeProxyPointer a0)
     {
     }
 
-    internal static void aywf(object a0)
+    internal static void aywf(global::SafeProxyPointer a0)
     {
     }
 
@@ -842,27 +1398,27 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void ayzy(object a0)
+    internal static void ayzy(global::SafeProxyPointer a0)
     {
     }
 
-    internal static void ayzz(object a0)
+    internal static void ayzz(global::SafeProxyPointer a0)
     {
     }
 
-    internal static void azaa(object a0)
+    internal static void azaa(global::SafeProxyPointer a0)
     {
     }
 
-    internal static void azab(object a0)
+    internal static void azab(global::SafeProxyPointer a0)
     {
     }
 
-    internal static void azac(object a0)
+    internal static void azac(global::SafeProxyPointer a0)
     {
     }
 
-    internal static void azad(object a0)
+    internal static void azad(global::SafeProxyPointer a0)
     {
     }
 

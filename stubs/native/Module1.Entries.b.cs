@@ -100,67 +100,67 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.TokenHeader*)a0;
     }
 
-    internal static void baix(object a0)
+    internal static void baix(void* a0)
     {
     }
 
-    internal static void baiy(object a0)
+    internal static void baiy(void* a0)
     {
     }
 
-    internal static void baiz(object a0)
+    internal static void baiz(void* a0)
     {
     }
 
-    internal static void baja(object a0)
+    internal static void baja(void* a0)
     {
     }
 
-    internal static void bajb(object a0)
+    internal static void bajb(void* a0)
     {
     }
 
-    internal static void bajc(object a0)
+    internal static void bajc(void* a0)
     {
     }
 
-    internal static void bajd(object a0)
+    internal static void bajd(void* a0)
     {
     }
 
-    internal static void baje(object a0)
+    internal static void baje(void* a0)
     {
     }
 
-    internal static void bajf(object a0)
+    internal static void bajf(void* a0)
     {
     }
 
-    internal static void bajg(object a0)
+    internal static void bajg(void* a0)
     {
     }
 
-    internal static void bajh(object a0)
+    internal static void bajh(void* a0)
     {
     }
 
-    internal static void baji(object a0)
+    internal static void baji(void* a0)
     {
     }
 
-    internal static void bajj(object a0)
+    internal static void bajj(void* a0)
     {
     }
 
-    internal static void bajk(object a0)
+    internal static void bajk(void* a0)
     {
     }
 
-    internal static void bajl(object a0)
+    internal static void bajl(void* a0)
     {
     }
 
-    internal static void bajm(object a0)
+    internal static void bajm(void* a0)
     {
     }
 
@@ -174,19 +174,19 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.Ticket*)a0;
     }
 
-    internal static void bart(object a0)
+    internal static void bart(void* a0)
     {
     }
 
-    internal static void baru(object a0)
+    internal static void baru(void* a0)
     {
     }
 
-    internal static void barv(object a0)
+    internal static void barv(void* a0)
     {
     }
 
-    internal static void barw(object a0)
+    internal static void barw(void* a0)
     {
     }
 
@@ -209,6 +209,16 @@ internal static unsafe partial class Module1
 
     internal static void bash(void* a0)
     {
+    }
+
+    internal static int[] bbmh(global::NativeLayouts.xb* a0)
+    {
+        return null;
+    }
+
+    internal static int[][] bbmh(global::NativeLayouts.NativeBlock58* a0)
+    {
+        return null;
     }
 
     internal static void bbps(void* a0)
@@ -1501,67 +1511,67 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.HandleEntry*)a0;
     }
 
-    internal static void bhif(object a0)
+    internal static void bhif(void* a0)
     {
     }
 
-    internal static void bhig(object a0)
+    internal static void bhig(void* a0)
     {
     }
 
-    internal static void bhih(object a0)
+    internal static void bhih(void* a0)
     {
     }
 
-    internal static void bhii(object a0)
+    internal static void bhii(void* a0)
     {
     }
 
-    internal static void bhij(object a0)
+    internal static void bhij(void* a0)
     {
     }
 
-    internal static void bhik(object a0)
+    internal static void bhik(void* a0)
     {
     }
 
-    internal static void bhil(object a0)
+    internal static void bhil(void* a0)
     {
     }
 
-    internal static void bhim(object a0)
+    internal static void bhim(void* a0)
     {
     }
 
-    internal static void bhin(object a0)
+    internal static void bhin(void* a0)
     {
     }
 
-    internal static void bhio(object a0)
+    internal static void bhio(void* a0)
     {
     }
 
-    internal static void bhip(object a0)
+    internal static void bhip(void* a0)
     {
     }
 
-    internal static void bhiq(object a0)
+    internal static void bhiq(void* a0)
     {
     }
 
-    internal static void bhir(object a0)
+    internal static void bhir(void* a0)
     {
     }
 
-    internal static void bhis(object a0)
+    internal static void bhis(void* a0)
     {
     }
 
-    internal static void bhit(object a0)
+    internal static void bhit(void* a0)
     {
     }
 
-    internal static void bhiu(object a0)
+    internal static void bhiu(void* a0)
     {
     }
 
@@ -1575,19 +1585,19 @@ internal static unsafe partial class Module1
         return (void*)a0;
     }
 
-    internal static void bhlt(object a0)
+    internal static void bhlt(void* a0)
     {
     }
 
-    internal static void bhlu(object a0)
+    internal static void bhlu(void* a0)
     {
     }
 
-    internal static void bhlv(object a0)
+    internal static void bhlv(void* a0)
     {
     }
 
-    internal static void bhlw(object a0)
+    internal static void bhlw(void* a0)
     {
     }
 
@@ -1878,11 +1888,11 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.NativeBlock052*)a0;
     }
 
-    internal static void bifl(object a0)
+    internal static void bifl(void* a0)
     {
     }
 
-    internal static void bifm(object a0)
+    internal static void bifm(void* a0)
     {
     }
 
@@ -1920,6 +1930,38 @@ internal static unsafe partial class Module1
     internal static global::Jaltevio.Interop.Template.NativeBlock118* bijn(void* a0, object a1, void* a2, bool a3, int a4)
     {
         return (global::Jaltevio.Interop.Template.NativeBlock118*)a0;
+    }
+
+    internal static void bikk(void* a0)
+    {
+    }
+
+    internal static void bikm(void* a0)
+    {
+    }
+
+    internal static void bikq(void* a0)
+    {
+    }
+
+    internal static global::Jaltevio.System.Collections.Generic.Pair<int[], int>[] bilm(void* a0)
+    {
+        return null;
+    }
+
+    internal static global::Jaltevio.System.Collections.Generic.Pair<double[][], double[]>[] bilo(void* a0)
+    {
+        return null;
+    }
+
+    internal static global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.System.Collections.Generic.Pair<double[], double[][]>, int>[] bilp(void* a0)
+    {
+        return null;
+    }
+
+    internal static global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.System.Collections.Generic.Pair<double[], int[]>, int>[] bilq(void* a0)
+    {
+        return null;
     }
 
     internal static void bisi(void* a0)
@@ -1991,19 +2033,19 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.NativeTemplateRecord23*)a0;
     }
 
-    internal static void bjmj(object a0)
+    internal static void bjmj(void* a0)
     {
     }
 
-    internal static void bjmk(object a0)
+    internal static void bjmk(void* a0)
     {
     }
 
-    internal static void bjml(object a0)
+    internal static void bjml(void* a0)
     {
     }
 
-    internal static void bjmm(object a0)
+    internal static void bjmm(void* a0)
     {
     }
 
@@ -2012,19 +2054,19 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.StreamEntry*)a0;
     }
 
-    internal static void bjoc(object a0)
+    internal static void bjoc(void* a0)
     {
     }
 
-    internal static void bjod(object a0)
+    internal static void bjod(void* a0)
     {
     }
 
-    internal static void bjoe(object a0)
+    internal static void bjoe(void* a0)
     {
     }
 
-    internal static void bjof(object a0)
+    internal static void bjof(void* a0)
     {
     }
 
@@ -2033,19 +2075,19 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.StreamDescriptor*)a0;
     }
 
-    internal static void bjox(object a0)
+    internal static void bjox(void* a0)
     {
     }
 
-    internal static void bjoy(object a0)
+    internal static void bjoy(void* a0)
     {
     }
 
-    internal static void bjoz(object a0)
+    internal static void bjoz(void* a0)
     {
     }
 
-    internal static void bjpa(object a0)
+    internal static void bjpa(void* a0)
     {
     }
 
@@ -2661,67 +2703,67 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.NativeBlock582*)a0;
     }
 
-    internal static void bnel(object a0)
+    internal static void bnel(void* a0)
     {
     }
 
-    internal static void bnem(object a0)
+    internal static void bnem(void* a0)
     {
     }
 
-    internal static void bnen(object a0)
+    internal static void bnen(void* a0)
     {
     }
 
-    internal static void bneo(object a0)
+    internal static void bneo(void* a0)
     {
     }
 
-    internal static void bnep(object a0)
+    internal static void bnep(void* a0)
     {
     }
 
-    internal static void bneq(object a0)
+    internal static void bneq(void* a0)
     {
     }
 
-    internal static void bner(object a0)
+    internal static void bner(void* a0)
     {
     }
 
-    internal static void bnes(object a0)
+    internal static void bnes(void* a0)
     {
     }
 
-    internal static void bnet(object a0)
+    internal static void bnet(void* a0)
     {
     }
 
-    internal static void bneu(object a0)
+    internal static void bneu(void* a0)
     {
     }
 
-    internal static void bnev(object a0)
+    internal static void bnev(void* a0)
     {
     }
 
-    internal static void bnew(object a0)
+    internal static void bnew(void* a0)
     {
     }
 
-    internal static void bnex(object a0)
+    internal static void bnex(void* a0)
     {
     }
 
-    internal static void bney(object a0)
+    internal static void bney(void* a0)
     {
     }
 
-    internal static void bnez(object a0)
+    internal static void bnez(void* a0)
     {
     }
 
-    internal static void bnfa(object a0)
+    internal static void bnfa(void* a0)
     {
     }
 
@@ -2846,67 +2888,67 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void bnrg(object a0)
+    internal static void bnrg(void* a0)
     {
     }
 
-    internal static void bnrh(object a0)
+    internal static void bnrh(void* a0)
     {
     }
 
-    internal static void bnri(object a0)
+    internal static void bnri(void* a0)
     {
     }
 
-    internal static void bnrj(object a0)
+    internal static void bnrj(void* a0)
     {
     }
 
-    internal static void bnrk(object a0)
+    internal static void bnrk(void* a0)
     {
     }
 
-    internal static void bnrl(object a0)
+    internal static void bnrl(void* a0)
     {
     }
 
-    internal static void bnrm(object a0)
+    internal static void bnrm(void* a0)
     {
     }
 
-    internal static void bnrn(object a0)
+    internal static void bnrn(void* a0)
     {
     }
 
-    internal static void bnro(object a0)
+    internal static void bnro(void* a0)
     {
     }
 
-    internal static void bnrp(object a0)
+    internal static void bnrp(void* a0)
     {
     }
 
-    internal static void bnrq(object a0)
+    internal static void bnrq(void* a0)
     {
     }
 
-    internal static void bnrr(object a0)
+    internal static void bnrr(void* a0)
     {
     }
 
-    internal static void bnrs(object a0)
+    internal static void bnrs(void* a0)
     {
     }
 
-    internal static void bnrt(object a0)
+    internal static void bnrt(void* a0)
     {
     }
 
-    internal static void bnru(object a0)
+    internal static void bnru(void* a0)
     {
     }
 
-    internal static void bnrv(object a0)
+    internal static void bnrv(void* a0)
     {
     }
 
@@ -2931,19 +2973,19 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void bnuq(object a0)
+    internal static void bnuq(void* a0)
     {
     }
 
-    internal static void bnur(object a0)
+    internal static void bnur(void* a0)
     {
     }
 
-    internal static void bnus(object a0)
+    internal static void bnus(void* a0)
     {
     }
 
-    internal static void bnut(object a0)
+    internal static void bnut(void* a0)
     {
     }
 
@@ -3149,6 +3191,19 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.NativeBlock672*)a0;
     }
 
+    internal static dynamic boty()
+    {
+        return null;
+    }
+
+    internal static void boui(void* a0)
+    {
+    }
+
+    internal static void boul(void* a0)
+    {
+    }
+
     internal static void boum(void* a0)
     {
     }
@@ -3173,7 +3228,39 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void boww(void* a0)
+    {
+    }
+
+    internal static void boyc(void* a0)
+    {
+    }
+
+    internal static void bpco(void* a0)
+    {
+    }
+
+    internal static void bpcy(void* a0)
+    {
+    }
+
+    internal static void bpdw(void* a0)
+    {
+    }
+
+    internal static void bpeo(void* a0)
+    {
+    }
+
+    internal static void bphe(void* a0)
+    {
+    }
+
     internal static void bpky(void* a0)
+    {
+    }
+
+    internal static void bpla(void* a0, void* a1)
     {
     }
 
@@ -3321,11 +3408,41 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<bool>(null, "bpnc");
     }
 
+    internal static void bpnv(void* a0)
+    {
+    }
+
+    internal static void bpnz(void* a0)
+    {
+    }
+
+    internal static void* bpot(void* a0)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpot", 8);
+    }
+
+    internal static void* bpot(object a0)
+    {
+        return (void*)NativeStandIn.Allocate(8);
+    }
+
     internal static void bpov(void* a0)
     {
     }
 
+    internal static void bppe(void* a0)
+    {
+    }
+
+    internal static void bppi(void* a0, void* a1, void* a2)
+    {
+    }
+
     internal static void bppj(void* a0, void* a1)
+    {
+    }
+
+    internal static void bppk(void* a0)
     {
     }
 
@@ -3334,6 +3451,26 @@ internal static unsafe partial class Module1
     }
 
     internal static void bppm(void* a0)
+    {
+    }
+
+    internal static void bppp(void* a0)
+    {
+    }
+
+    internal static void bppr(void* a0)
+    {
+    }
+
+    internal static void bpps(void* a0)
+    {
+    }
+
+    internal static void bppt(void* a0)
+    {
+    }
+
+    internal static void bppz(void* a0, int a1, int a2)
     {
     }
 
@@ -3513,6 +3650,30 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static dynamic bptl(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic bptm(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic bptn(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic bpto(void* a0)
+    {
+        return null;
+    }
+
+    internal static void bptq(void* a0, float a1, float a2)
+    {
+    }
+
     internal static void bptr(void* a0)
     {
     }
@@ -3525,12 +3686,84 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static global::Jaltevio_.Drawing.Template.FloatRecord16* bpua(void* a0)
+    {
+        return (global::Jaltevio_.Drawing.Template.FloatRecord16*)NativeStandIn.Part(a0, "bpua", (ulong)sizeof(global::Jaltevio_.Drawing.Template.FloatRecord16));
+    }
+
+    internal static void* bpub(void* a0)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpub", 8);
+    }
+
+    internal static void* bpuc(void* a0)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpuc", 8);
+    }
+
+    internal static global::Jaltevio_.Drawing.Template.FloatRecord16* bpud(void* a0)
+    {
+        return (global::Jaltevio_.Drawing.Template.FloatRecord16*)NativeStandIn.Part(a0, "bpud", (ulong)sizeof(global::Jaltevio_.Drawing.Template.FloatRecord16));
+    }
+
+    internal static dynamic bpue(void* a0)
+    {
+        return null;
+    }
+
+    internal static void* bpuf(void* a0)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpuf", 8);
+    }
+
+    internal static global::boost.tuples.bmb* bpuh(void* a0, ulong a1)
+    {
+        return (global::boost.tuples.bmb*)NativeStandIn.Part(a0, "bpuh", (ulong)sizeof(global::boost.tuples.bmb));
+    }
+
+    internal static void* bpui(void* a0)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpui", 8);
+    }
+
+    internal static global::boost.tuples.bma* bpuj(void* a0, ulong a1)
+    {
+        return (global::boost.tuples.bma*)NativeStandIn.Part(a0, "bpuj", (ulong)sizeof(global::boost.tuples.bma));
+    }
+
+    internal static void* bpuk(void* a0)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpuk", 8);
+    }
+
+    internal static void bpul(void* a0, void* a1)
+    {
+    }
+
+    internal static void bpum(void* a0, void* a1, void* a2)
+    {
+    }
+
     internal static void bpun(void* a0)
+    {
+    }
+
+    internal static void bpuo(void* a0)
     {
     }
 
     internal static void bpve(void* a0)
     {
+    }
+
+    internal static void* bpvn(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpvn", 8);
+    }
+
+    internal static void* bpvo(void* a0)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpvo", 8);
     }
 
     internal static void bpvs(void* a0)
@@ -3641,6 +3874,100 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void* bpyn(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpyn", 8);
+    }
+
+    internal static void* bpyo(void* a0)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpyo", 8);
+    }
+
+    internal static void* bpyq(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpyq", 8);
+    }
+
+    internal static void* bpyr(void* a0)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpyr", 8);
+    }
+
+    internal static void* bpzb(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpzb", 8);
+    }
+
+    internal static void* bpze(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpze", 8);
+    }
+
+    internal static void* bpzf(void* a0)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpzf", 8);
+    }
+
+    internal static void* bpzn(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpzn", 8);
+    }
+
+    internal static int bpzo(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static void* bpzt(void* a0)
+    {
+        return (void*)NativeStandIn.Part(a0, "bpzt", 8);
+    }
+
+    internal static void bpzz(void* a0)
+    {
+    }
+
+    internal static void bqal(void* a0)
+    {
+    }
+
+    internal static void* bqao(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "bqao", 8);
+    }
+
+    internal static void* bqap(void* a0)
+    {
+        return (void*)NativeStandIn.Part(a0, "bqap", 8);
+    }
+
+    internal static void* bqay(void* a0)
+    {
+        return (void*)NativeStandIn.Part(a0, "bqay", 8);
+    }
+
+    internal static void* bqaz(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "bqaz", 8);
+    }
+
+    internal static void bqbn(void* a0)
+    {
+    }
+
+    internal static void bqbo(void* a0)
+    {
+    }
+
+    internal static void bqce(void* a0)
+    {
+    }
+
+    internal static void bqcf(void* a0)
+    {
+    }
+
     internal static void bqci(void* a0)
     {
     }
@@ -3726,6 +4053,10 @@ internal static unsafe partial class Module1
     }
 
     internal static void bqns(void* a0)
+    {
+    }
+
+    internal static void bqpj(void* a0, ushort a1, byte a2, byte a3, byte a4, byte a5, byte a6, ushort a7)
     {
     }
 
@@ -3823,6 +4154,16 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<bool>(null, "brbz");
     }
 
+    internal static int breh(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static bool brei(void* a0)
+    {
+        return default(bool);
+    }
+
     internal static void breo(void* a0)
     {
     }
@@ -3855,6 +4196,44 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static dynamic brmd(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic brme(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic brnd(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic brne(void* a0)
+    {
+        return null;
+    }
+
+    internal static void brnf(void* a0, int a1, int a2)
+    {
+    }
+
+    internal static dynamic brnp(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic brnq(void* a0)
+    {
+        return null;
+    }
+
+    internal static void brnr(void* a0, float a1, float a2)
+    {
+    }
+
     internal static void broj(void* a0)
     {
     }
@@ -3879,7 +4258,171 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void brqx(void* a0)
+    {
+    }
+
+    internal static void brqy(void* a0)
+    {
+    }
+
+    internal static void brqz(void* a0)
+    {
+    }
+
+    internal static void brra(void* a0)
+    {
+    }
+
+    internal static void brrb(void* a0)
+    {
+    }
+
+    internal static void brrc(void* a0)
+    {
+    }
+
+    internal static void brsp(void* a0)
+    {
+    }
+
+    internal static void brsq(void* a0)
+    {
+    }
+
+    internal static void brsr(void* a0)
+    {
+    }
+
+    internal static void brss(void* a0)
+    {
+    }
+
+    internal static void brst(void* a0)
+    {
+    }
+
+    internal static void brsu(void* a0)
+    {
+    }
+
+    internal static void brva(void* a0)
+    {
+    }
+
+    internal static void brvb(void* a0)
+    {
+    }
+
+    internal static void brvc(void* a0)
+    {
+    }
+
+    internal static void brvm(void* a0)
+    {
+    }
+
+    internal static void brvn(void* a0)
+    {
+    }
+
+    internal static void brvv(void* a0)
+    {
+    }
+
+    internal static void brvw(void* a0)
+    {
+    }
+
+    internal static void brvx(void* a0)
+    {
+    }
+
+    internal static void brwk(void* a0)
+    {
+    }
+
+    internal static void brwl(void* a0)
+    {
+    }
+
+    internal static void brww(void* a0)
+    {
+    }
+
+    internal static void brxl(void* a0)
+    {
+    }
+
+    internal static void brxm(void* a0)
+    {
+    }
+
+    internal static void bryo(void* a0)
+    {
+    }
+
+    internal static void bryp(void* a0)
+    {
+    }
+
+    internal static void bryq(void* a0)
+    {
+    }
+
+    internal static void brze(void* a0)
+    {
+    }
+
+    internal static void brzf(void* a0)
+    {
+    }
+
+    internal static void brzo(void* a0)
+    {
+    }
+
+    internal static dynamic brzs(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic brzt(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic brzu(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic brzv(void* a0)
+    {
+        return null;
+    }
+
     internal static void brzw(void* a0)
+    {
+    }
+
+    internal static void bsbh(void* a0)
+    {
+    }
+
+    internal static void bsbi(void* a0)
+    {
+    }
+
+    internal static void bsbj(void* a0)
+    {
+    }
+
+    internal static void bsbn(void* a0)
+    {
+    }
+
+    internal static void bsbo(void* a0)
     {
     }
 
@@ -3887,11 +4430,71 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void bsct(void* a0)
+    {
+    }
+
+    internal static void bscu(void* a0)
+    {
+    }
+
+    internal static void bscv(void* a0)
+    {
+    }
+
+    internal static void bscw(void* a0)
+    {
+    }
+
+    internal static void bscx(void* a0)
+    {
+    }
+
     internal static void bscz(void* a0)
     {
     }
 
+    internal static void bsdx(void* a0)
+    {
+    }
+
+    internal static void bsdy(void* a0)
+    {
+    }
+
+    internal static void bsdz(void* a0)
+    {
+    }
+
+    internal static void bsea(void* a0)
+    {
+    }
+
+    internal static void bseb(void* a0)
+    {
+    }
+
     internal static void bsed(void* a0)
+    {
+    }
+
+    internal static void bsfb(void* a0)
+    {
+    }
+
+    internal static void bsfc(void* a0)
+    {
+    }
+
+    internal static void bsfd(void* a0)
+    {
+    }
+
+    internal static void bsfe(void* a0)
+    {
+    }
+
+    internal static void bsff(void* a0)
     {
     }
 
@@ -3953,11 +4556,231 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void bsye(void* a0)
+    {
+    }
+
+    internal static void bsyu(void* a0)
+    {
+    }
+
+    internal static void bsyv(void* a0)
+    {
+    }
+
+    internal static void bsyw(void* a0)
+    {
+    }
+
+    internal static void bszx(void* a0)
+    {
+    }
+
+    internal static void bszy(void* a0)
+    {
+    }
+
+    internal static void btak(void* a0)
+    {
+    }
+
+    internal static void btal(void* a0)
+    {
+    }
+
+    internal static void btam(void* a0)
+    {
+    }
+
+    internal static dynamic btba(void* a0, ulong a1)
+    {
+        return null;
+    }
+
+    internal static int btbb(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static void btbe(void* a0)
+    {
+    }
+
+    internal static void btbf(void* a0)
+    {
+    }
+
+    internal static void btbg(void* a0)
+    {
+    }
+
+    internal static void btbm(void* a0)
+    {
+    }
+
+    internal static void btcn(void* a0)
+    {
+    }
+
+    internal static void btco(void* a0)
+    {
+    }
+
+    internal static void bted(void* a0)
+    {
+    }
+
+    internal static void btee(void* a0)
+    {
+    }
+
+    internal static bool btei(void* a0, ulong a1)
+    {
+        return default(bool);
+    }
+
+    internal static void btfc(void* a0)
+    {
+    }
+
+    internal static void btfd(void* a0)
+    {
+    }
+
     internal static void btfm(void* a0)
     {
     }
 
     internal static void btfo(void* a0)
+    {
+    }
+
+    internal static void btgg(void* a0)
+    {
+    }
+
+    internal static void btgh(void* a0)
+    {
+    }
+
+    internal static void btgi(void* a0)
+    {
+    }
+
+    internal static void btgj(void* a0)
+    {
+    }
+
+    internal static int btgv(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static void btgy(void* a0)
+    {
+    }
+
+    internal static void btha(void* a0)
+    {
+    }
+
+    internal static void bthb(void* a0)
+    {
+    }
+
+    internal static void bthn(void* a0)
+    {
+    }
+
+    internal static void btho(void* a0)
+    {
+    }
+
+    internal static void btjt(void* a0)
+    {
+    }
+
+    internal static void btle(void* a0)
+    {
+    }
+
+    internal static void btmf(void* a0)
+    {
+    }
+
+    internal static void btmg(void* a0)
+    {
+    }
+
+    internal static void btmo(void* a0)
+    {
+    }
+
+    internal static void btmy(void* a0)
+    {
+    }
+
+    internal static void btmz(void* a0)
+    {
+    }
+
+    internal static void btnf(void* a0)
+    {
+    }
+
+    internal static void btng(void* a0)
+    {
+    }
+
+    internal static void btnp(void* a0)
+    {
+    }
+
+    internal static void btom(void* a0)
+    {
+    }
+
+    internal static void bton(void* a0)
+    {
+    }
+
+    internal static void btoo(void* a0)
+    {
+    }
+
+    internal static void btoy(void* a0)
+    {
+    }
+
+    internal static void btoz(void* a0)
+    {
+    }
+
+    internal static void btpq(void* a0)
+    {
+    }
+
+    internal static void btqc(void* a0)
+    {
+    }
+
+    internal static void btqd(void* a0)
+    {
+    }
+
+    internal static void btqe(void* a0)
+    {
+    }
+
+    internal static void btqr(void* a0)
+    {
+    }
+
+    internal static void btqs(void* a0)
+    {
+    }
+
+    internal static void btqt(void* a0)
     {
     }
 
@@ -3988,6 +4811,199 @@ internal static unsafe partial class Module1
     internal static global::NativeLayouts.UnmanagedTypeTable* btrw(void* a0)
     {
         return (global::NativeLayouts.UnmanagedTypeTable*)a0;
+    }
+
+    internal static dynamic btsn(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic btso(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic btsp(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic btsq(void* a0)
+    {
+        return null;
+    }
+
+    internal static void btsu(void* a0, void* a1, void* a2)
+    {
+    }
+
+    internal static global::NativeLayouts.NativeBlock41* btyv(void* a0, ulong a1)
+    {
+        return (global::NativeLayouts.NativeBlock41*)NativeStandIn.Part(a0, "btyv", (ulong)sizeof(global::NativeLayouts.NativeBlock41));
+    }
+
+    internal static long btyw(void* a0)
+    {
+        return default(long);
+    }
+
+    internal static global::Jaltevio_.Drawing.Template.DoubleRecord16* bubo(void* a0, ulong a1)
+    {
+        return (global::Jaltevio_.Drawing.Template.DoubleRecord16*)NativeStandIn.Part(a0, "bubo", (ulong)sizeof(global::Jaltevio_.Drawing.Template.DoubleRecord16));
+    }
+
+    internal static long bubp(void* a0)
+    {
+        return default(long);
+    }
+
+    internal static dynamic bubs(void* a0, ulong a1)
+    {
+        return null;
+    }
+
+    internal static long bubt(void* a0)
+    {
+        return default(long);
+    }
+
+    internal static void* bubu(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "bubu", 8);
+    }
+
+    internal static long bubv(void* a0)
+    {
+        return default(long);
+    }
+
+    internal static void* bucc(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "bucc", 8);
+    }
+
+    internal static long bucd(void* a0)
+    {
+        return default(long);
+    }
+
+    internal static global::NativeLayouts.bgz* bucg(void* a0, ulong a1)
+    {
+        return (global::NativeLayouts.bgz*)NativeStandIn.Part(a0, "bucg", (ulong)sizeof(global::NativeLayouts.bgz));
+    }
+
+    internal static long buch(void* a0)
+    {
+        return default(long);
+    }
+
+    internal static global::NativeLayouts.bhb* buck(void* a0, ulong a1)
+    {
+        return (global::NativeLayouts.bhb*)NativeStandIn.Part(a0, "buck", (ulong)sizeof(global::NativeLayouts.bhb));
+    }
+
+    internal static long bucl(void* a0)
+    {
+        return default(long);
+    }
+
+    internal static void* buco(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "buco", 8);
+    }
+
+    internal static long bucp(void* a0)
+    {
+        return default(long);
+    }
+
+    internal static void* bucs(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "bucs", 8);
+    }
+
+    internal static long buct(void* a0)
+    {
+        return default(long);
+    }
+
+    internal static void* bucw(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "bucw", 8);
+    }
+
+    internal static long bucx(void* a0)
+    {
+        return default(long);
+    }
+
+    internal static void* buda(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "buda", 8);
+    }
+
+    internal static long budb(void* a0)
+    {
+        return default(long);
+    }
+
+    internal static void* bude(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "bude", 8);
+    }
+
+    internal static long budf(void* a0)
+    {
+        return default(long);
+    }
+
+    internal static global::Jaltevio_.Drawing.Template.IntRecord8* budi(void* a0, ulong a1)
+    {
+        return (global::Jaltevio_.Drawing.Template.IntRecord8*)NativeStandIn.Part(a0, "budi", (ulong)sizeof(global::Jaltevio_.Drawing.Template.IntRecord8));
+    }
+
+    internal static long budj(void* a0)
+    {
+        return default(long);
+    }
+
+    internal static void* budn(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "budn", 8);
+    }
+
+    internal static long bueb(void* a0)
+    {
+        return default(long);
+    }
+
+    internal static void bufa(void* a0, long a1)
+    {
+    }
+
+    internal static dynamic bufc(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic bufd(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic buff(void* a0)
+    {
+        return null;
+    }
+
+    internal static dynamic bufg(void* a0)
+    {
+        return null;
+    }
+
+    internal static long bufh(void* a0)
+    {
+        return default(long);
     }
 
     internal static void buqh(void* a0)

@@ -65,15 +65,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void AttachCleared(object a0)
-    {
-    }
-
     internal static void AttachCleared(void* a0)
-    {
-    }
-
-    internal static void AttachClearing(object a0)
     {
     }
 
@@ -129,15 +121,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void AttachItemAdded(object a0)
-    {
-    }
-
     internal static void AttachItemAdded(void* a0)
-    {
-    }
-
-    internal static void AttachItemAdding(object a0)
     {
     }
 
@@ -145,15 +129,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void AttachItemChanged(object a0)
-    {
-    }
-
     internal static void AttachItemChanged(void* a0)
-    {
-    }
-
-    internal static void AttachItemChanging(object a0)
     {
     }
 
@@ -161,15 +137,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void AttachItemRemoved(object a0)
-    {
-    }
-
     internal static void AttachItemRemoved(void* a0)
-    {
-    }
-
-    internal static void AttachItemRemoving(object a0)
     {
     }
 
@@ -225,15 +193,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void ConnectCleared(object a0)
-    {
-    }
-
     internal static void ConnectClearing(void* a0)
-    {
-    }
-
-    internal static void ConnectClearing(object a0)
     {
     }
 
@@ -245,15 +205,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void ConnectItemAdded(object a0)
-    {
-    }
-
     internal static void ConnectItemAdding(void* a0)
-    {
-    }
-
-    internal static void ConnectItemAdding(object a0)
     {
     }
 
@@ -261,15 +213,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void ConnectItemChanged(object a0)
-    {
-    }
-
     internal static void ConnectItemChanging(void* a0)
-    {
-    }
-
-    internal static void ConnectItemChanging(object a0)
     {
     }
 
@@ -277,15 +221,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void ConnectItemRemoved(object a0)
-    {
-    }
-
     internal static void ConnectItemRemoving(void* a0)
-    {
-    }
-
-    internal static void ConnectItemRemoving(object a0)
     {
     }
 
@@ -353,7 +289,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void ConnectWarning(object a0)
+    internal static void ConnectWarning(void* a0)
     {
     }
 
@@ -665,7 +601,27 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.PageHeader*)a0;
     }
 
+    internal static void DestroyBlock39(void* a0)
+    {
+    }
+
+    internal static void DestroyBlock40(void* a0)
+    {
+    }
+
     internal static void DestroyBufferHandle(void* a0)
+    {
+    }
+
+    internal static void DestroyCell(void* a0)
+    {
+    }
+
+    internal static void DestroyDoubleJagged(void* a0)
+    {
+    }
+
+    internal static void DestroyDoubleVector(void* a0)
     {
     }
 
@@ -681,7 +637,19 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void DestroyMirrorHeader(void* a0)
+    {
+    }
+
+    internal static void DestroyMirrorIndex(void* a0)
+    {
+    }
+
     internal static void DestroyMouseArgs(void* a0)
+    {
+    }
+
+    internal static void DestroyNativeBuffer(void* a0)
     {
     }
 
@@ -801,11 +769,219 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void DestroyPrimaryVector(void* a0)
+    {
+    }
+
+    internal static void DestroyRegistry(void* a0)
+    {
+    }
+
+    internal static void DestroyRelay(void* a0)
+    {
+    }
+
+    internal static void DestroySecondaryBuffer(void* a0)
+    {
+    }
+
+    internal static void DestroySegment(void* a0)
+    {
+    }
+
+    internal static void DestroySession(void* a0)
+    {
+    }
+
+    internal static void DestroySignal(void* a0)
+    {
+    }
+
+    internal static void DestroySpool(void* a0)
+    {
+    }
+
+    internal static void DestroyStagingHandle(void* a0)
+    {
+    }
+
+    internal static void DestroyStagingToken(void* a0)
+    {
+    }
+
+    internal static void DestroyStagingVector(void* a0)
+    {
+    }
+
     internal static void DestroyStateHandle(void* a0)
     {
     }
 
     internal static void DestroySurfaceHandle(void* a0)
+    {
+    }
+
+    internal static void DestroyWindowSlot(void* a0)
+    {
+    }
+
+    internal static void DestroyXmlBuffer(void* a0)
+    {
+    }
+
+    internal static void DestroyXmlHeader(void* a0)
+    {
+    }
+
+    internal static void DestroyXmlNode(void* a0)
+    {
+    }
+
+    internal static void DestroyXmlRecord(void* a0)
+    {
+    }
+
+    internal static void DestroyXmlSlot(void* a0)
+    {
+    }
+
+    internal static void DestroyYieldHeader(void* a0)
+    {
+    }
+
+    internal static void DestroyYieldRecord(void* a0)
+    {
+    }
+
+    internal static void DestroyZoneBuffer(void* a0)
+    {
+    }
+
+    internal static void DestroyZoneRecord(void* a0)
+    {
+    }
+
+    internal static void DestructAnyHolderBase(void* a0)
+    {
+    }
+
+    internal static void DestructBlock40A01(void* a0)
+    {
+    }
+
+    internal static void DestructBlock48A06(void* a0)
+    {
+    }
+
+    internal static void DestructBlock48Part11(void* a0)
+    {
+    }
+
+    internal static void DestructBlock48Part12(void* a0)
+    {
+    }
+
+    internal static void DestructBlock48Part13(void* a0)
+    {
+    }
+
+    internal static void DestructBlock48Part14(void* a0)
+    {
+    }
+
+    internal static void DestructBlock48Part30(void* a0)
+    {
+    }
+
+    internal static void DestructBlock48Part31(void* a0)
+    {
+    }
+
+    internal static void DestructBlock48Part34(void* a0)
+    {
+    }
+
+    internal static void DestructBlock48Part35(void* a0)
+    {
+    }
+
+    internal static void DestructEventTarget(void* a0)
+    {
+    }
+
+    internal static void DestructMirrorCursor(void* a0)
+    {
+    }
+
+    internal static void DestructMirrorDescriptor(void* a0)
+    {
+    }
+
+    internal static void DestructMirrorKernel(void* a0)
+    {
+    }
+
+    internal static void DestructPointerHolder(void* a0)
+    {
+    }
+
+    internal static void DestructPrimaryRegistry(void* a0)
+    {
+    }
+
+    internal static void DestructPrimaryRelay(void* a0)
+    {
+    }
+
+    internal static void DestructPrimarySegment(void* a0)
+    {
+    }
+
+    internal static void DestructPrimarySession(void* a0)
+    {
+    }
+
+    internal static void DestructPrimarySignal(void* a0)
+    {
+    }
+
+    internal static void DestructSecondaryLedger(void* a0)
+    {
+    }
+
+    internal static void DestructSecondaryManifest(void* a0)
+    {
+    }
+
+    internal static void DestructSecondaryMarker(void* a0)
+    {
+    }
+
+    internal static void DestructShadowKernel(void* a0)
+    {
+    }
+
+    internal static void DestructShadowLedger(void* a0)
+    {
+    }
+
+    internal static void DestructStagingIndex(void* a0)
+    {
+    }
+
+    internal static void DestructStagingLedger(void* a0)
+    {
+    }
+
+    internal static void DestructStagingManifest(void* a0)
+    {
+    }
+
+    internal static void DestructStagingMarker(void* a0)
+    {
+    }
+
+    internal static void DestructStagingNode(void* a0)
     {
     }
 
@@ -817,15 +993,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DetachCleared(object a0)
-    {
-    }
-
     internal static void DetachCleared(void* a0)
-    {
-    }
-
-    internal static void DetachClearing(object a0)
     {
     }
 
@@ -881,15 +1049,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DetachItemAdded(object a0)
-    {
-    }
-
     internal static void DetachItemAdded(void* a0)
-    {
-    }
-
-    internal static void DetachItemAdding(object a0)
     {
     }
 
@@ -897,15 +1057,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DetachItemChanged(object a0)
-    {
-    }
-
     internal static void DetachItemChanged(void* a0)
-    {
-    }
-
-    internal static void DetachItemChanging(object a0)
     {
     }
 
@@ -913,15 +1065,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DetachItemRemoved(object a0)
-    {
-    }
-
     internal static void DetachItemRemoved(void* a0)
-    {
-    }
-
-    internal static void DetachItemRemoving(object a0)
     {
     }
 
@@ -949,35 +1093,35 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DisableClearedEvent(object a0)
+    internal static void DisableClearedEvent(void* a0)
     {
     }
 
-    internal static void DisableClearingEvent(object a0)
+    internal static void DisableClearingEvent(void* a0)
     {
     }
 
-    internal static void DisableItemAddedEvent(object a0)
+    internal static void DisableItemAddedEvent(void* a0)
     {
     }
 
-    internal static void DisableItemAddingEvent(object a0)
+    internal static void DisableItemAddingEvent(void* a0)
     {
     }
 
-    internal static void DisableItemChangedEvent(object a0)
+    internal static void DisableItemChangedEvent(void* a0)
     {
     }
 
-    internal static void DisableItemChangingEvent(object a0)
+    internal static void DisableItemChangingEvent(void* a0)
     {
     }
 
-    internal static void DisableItemRemovedEvent(object a0)
+    internal static void DisableItemRemovedEvent(void* a0)
     {
     }
 
-    internal static void DisableItemRemovingEvent(object a0)
+    internal static void DisableItemRemovingEvent(void* a0)
     {
     }
 
@@ -985,15 +1129,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DisconnectCleared(object a0)
-    {
-    }
-
     internal static void DisconnectClearing(void* a0)
-    {
-    }
-
-    internal static void DisconnectClearing(object a0)
     {
     }
 
@@ -1005,15 +1141,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DisconnectItemAdded(object a0)
-    {
-    }
-
     internal static void DisconnectItemAdding(void* a0)
-    {
-    }
-
-    internal static void DisconnectItemAdding(object a0)
     {
     }
 
@@ -1021,15 +1149,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DisconnectItemChanged(object a0)
-    {
-    }
-
     internal static void DisconnectItemChanging(void* a0)
-    {
-    }
-
-    internal static void DisconnectItemChanging(object a0)
     {
     }
 
@@ -1037,15 +1157,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DisconnectItemRemoved(object a0)
-    {
-    }
-
     internal static void DisconnectItemRemoving(void* a0)
-    {
-    }
-
-    internal static void DisconnectItemRemoving(object a0)
     {
     }
 
@@ -1113,7 +1225,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void DisconnectWarning(object a0)
+    internal static void DisconnectWarning(void* a0)
     {
     }
 
@@ -1125,35 +1237,35 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void EnableClearedEvent(object a0)
+    internal static void EnableClearedEvent(void* a0)
     {
     }
 
-    internal static void EnableClearingEvent(object a0)
+    internal static void EnableClearingEvent(void* a0)
     {
     }
 
-    internal static void EnableItemAddedEvent(object a0)
+    internal static void EnableItemAddedEvent(void* a0)
     {
     }
 
-    internal static void EnableItemAddingEvent(object a0)
+    internal static void EnableItemAddingEvent(void* a0)
     {
     }
 
-    internal static void EnableItemChangedEvent(object a0)
+    internal static void EnableItemChangedEvent(void* a0)
     {
     }
 
-    internal static void EnableItemChangingEvent(object a0)
+    internal static void EnableItemChangingEvent(void* a0)
     {
     }
 
-    internal static void EnableItemRemovedEvent(object a0)
+    internal static void EnableItemRemovedEvent(void* a0)
     {
     }
 
-    internal static void EnableItemRemovingEvent(object a0)
+    internal static void EnableItemRemovingEvent(void* a0)
     {
     }
 
@@ -1229,6 +1341,16 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void* GetByteAt(void* a0, ulong a1)
+    {
+        return (void*)NativeStandIn.Part(a0, "GetByteAt", 8);
+    }
+
+    internal static int GetByteCount(void* a0)
+    {
+        return default(int);
+    }
+
     internal static global::Jaltevio.System.NumericTypeEnum GetContainingNumericType(double a0)
     {
         return default(global::Jaltevio.System.NumericTypeEnum);
@@ -1237,6 +1359,31 @@ internal static unsafe partial class Module1
     internal static global::Jaltevio.System.NumericTypeEnum GetContainingNumericType(global::Jaltevio_.System.NumericTypeEnumTag a0, global::Jaltevio_.System.NumericTypeEnumTag a1)
     {
         return default(global::Jaltevio.System.NumericTypeEnum);
+    }
+
+    internal static dynamic GetDefaultConversionType()
+    {
+        return null;
+    }
+
+    internal static dynamic GetElementAt(void* a0, ulong a1)
+    {
+        return null;
+    }
+
+    internal static int GetElementCount(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static dynamic GetElementValue(object a0)
+    {
+        return NativeStandIn.HandBack<object>(a0);
+    }
+
+    internal static float GetHeight(void* a0)
+    {
+        return default(float);
     }
 
     internal static bool GetInputEventExactMatch(void* a0)
@@ -1269,9 +1416,124 @@ internal static unsafe partial class Module1
         return (sbyte*)NativeStandIn.Part(a0, "GetLicenseString", 1);
     }
 
+    internal static dynamic GetNativeArrayElement(void* a0, ulong a1)
+    {
+        return null;
+    }
+
+    internal static int GetNativeArraySize(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static int GetNativeCount(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static int GetNativeDay(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static int GetNativeHour(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static global::NativeLayouts.NativeBlock58* GetNativeItem(void* a0, ulong a1)
+    {
+        return (global::NativeLayouts.NativeBlock58*)a0;
+    }
+
+    internal static int GetNativeMillisecond(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static int GetNativeMinute(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static int GetNativeMonth(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static int GetNativeSecond(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static double? GetNativeValue(void* a0)
+    {
+        return default(double?);
+    }
+
+    internal static int GetNativeYear(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static global::Jaltevio_.System.Type* GetObjectAt(void* a0, ulong a1)
+    {
+        return (global::Jaltevio_.System.Type*)NativeStandIn.Part(a0, "GetObjectAt", (ulong)sizeof(global::Jaltevio_.System.Type));
+    }
+
+    internal static int GetObjectCount(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static dynamic GetPointAt(void* a0, ulong a1)
+    {
+        return null;
+    }
+
+    internal static int GetPointCount(void* a0)
+    {
+        return default(int);
+    }
+
+    internal static float GetRectangleHeight(void* a0)
+    {
+        return default(float);
+    }
+
+    internal static float GetRectangleLeft(void* a0)
+    {
+        return default(float);
+    }
+
+    internal static float GetRectangleTop(void* a0)
+    {
+        return default(float);
+    }
+
+    internal static float GetRectangleWidth(void* a0)
+    {
+        return default(float);
+    }
+
+    internal static dynamic GetRowAt(void* a0, ulong a1)
+    {
+        return null;
+    }
+
+    internal static int GetRowCount(void* a0)
+    {
+        return default(int);
+    }
+
     internal static global::Jaltevio.System.NumericTypeEnum GetSuperNumericType(global::Jaltevio_.System.NumericTypeEnumTag a0)
     {
         return default(global::Jaltevio.System.NumericTypeEnum);
+    }
+
+    internal static float GetWidth(void* a0)
+    {
+        return default(float);
     }
 
     internal static global::Jaltevio_.NeuralNetworks.BackPropagation.LearningModeEnumTag GradientBackPropagationEngine_DefaultValuesClass__get_Default_Learnig_Mode()
@@ -1312,6 +1574,11 @@ internal static unsafe partial class Module1
     internal static void GradientBackPropagationEngine_DefaultValuesClass__set_Default_RandomizeSamples(bool a0)
     {
         NativeStandIn.Write(null, "GradientBackPropagationEngine_DefaultValuesClass__get_Default_RandomizeSamples", a0);
+    }
+
+    internal static bool HasNativeValue(void* a0)
+    {
+        return default(bool);
     }
 
     internal static void HookCleared(void* a0)
@@ -1358,19 +1625,19 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.FrameState*)a0;
     }
 
-    internal static void MeshDecimatorProAttachPropertyChanged(object a0)
+    internal static void MeshDecimatorProAttachPropertyChanged(void* a0)
     {
     }
 
-    internal static void MeshDecimatorProAttachPropertyChanging(object a0)
+    internal static void MeshDecimatorProAttachPropertyChanging(void* a0)
     {
     }
 
-    internal static void MeshDecimatorProDetachPropertyChanged(object a0)
+    internal static void MeshDecimatorProDetachPropertyChanged(void* a0)
     {
     }
 
-    internal static void MeshDecimatorProDetachPropertyChanging(object a0)
+    internal static void MeshDecimatorProDetachPropertyChanging(void* a0)
     {
     }
 
@@ -1486,6 +1753,11 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static dynamic PairFromNative(object a0)
+    {
+        return NativeStandIn.HandBack<object>(a0);
+    }
+
     internal static void PreviewCollectionSubscribeCleared(void* a0)
     {
     }
@@ -1568,11 +1840,11 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void ProxyGetEvents(object a0)
+    internal static void ProxyGetEvents(void* a0)
     {
     }
 
-    internal static void ProxyRelEvents(object a0)
+    internal static void ProxyRelEvents(void* a0)
     {
     }
 
@@ -1700,6 +1972,10 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void ResetLayerBase(void* a0)
+    {
+    }
+
     internal static global::Jaltevio.Interop.Template.NativeBlock44* ResizeEventArgs_new(void* a0, object a1, void* a2, bool a3, int a4)
     {
         return (global::Jaltevio.Interop.Template.NativeBlock44*)a0;
@@ -1748,6 +2024,22 @@ internal static unsafe partial class Module1
     internal static global::Jaltevio.Interop.Template.NativeBlock45* Rotation_new0(void* a0, object a1, void* a2, bool a3, int a4)
     {
         return (global::Jaltevio.Interop.Template.NativeBlock45*)a0;
+    }
+
+    internal static void SetNativeArgb(void* a0, uint a1)
+    {
+    }
+
+    internal static void SetNativeAxis(void* a0, byte a1)
+    {
+    }
+
+    internal static void SetNativePoint(void* a0, double a1, double a2)
+    {
+    }
+
+    internal static void SetNativeSize(void* a0, double a1, double a2)
+    {
     }
 
     internal static global::Jaltevio.NeuralNetworks.BalanceLearnSamplesModeEnum SingleValroRexworkOptimizer_get_BalanceLearnSamples()
@@ -1830,6 +2122,10 @@ internal static unsafe partial class Module1
         NativeStandIn.Write(null, "SingleValroRexworkOptimizer_get_ValidationRatio", a0);
     }
 
+    internal static void Sleep(uint a0)
+    {
+    }
+
     internal static void SubscribeCleared(void* a0)
     {
     }
@@ -1902,47 +2198,47 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void SubscribeReaderCollectionCleared(object a0)
+    internal static void SubscribeReaderCollectionCleared(void* a0)
     {
     }
 
-    internal static void SubscribeReaderCollectionClearing(object a0)
+    internal static void SubscribeReaderCollectionClearing(void* a0)
     {
     }
 
-    internal static void SubscribeReaderCollectionItemAdded(object a0)
+    internal static void SubscribeReaderCollectionItemAdded(void* a0)
     {
     }
 
-    internal static void SubscribeReaderCollectionItemAdding(object a0)
+    internal static void SubscribeReaderCollectionItemAdding(void* a0)
     {
     }
 
-    internal static void SubscribeReaderCollectionItemChanged(object a0)
+    internal static void SubscribeReaderCollectionItemChanged(void* a0)
     {
     }
 
-    internal static void SubscribeReaderCollectionItemChanging(object a0)
+    internal static void SubscribeReaderCollectionItemChanging(void* a0)
     {
     }
 
-    internal static void SubscribeReaderCollectionItemRemoved(object a0)
+    internal static void SubscribeReaderCollectionItemRemoved(void* a0)
     {
     }
 
-    internal static void SubscribeReaderCollectionItemRemoving(object a0)
+    internal static void SubscribeReaderCollectionItemRemoving(void* a0)
     {
     }
 
-    internal static void SubscribeRecorderPropertyChanged(object a0)
+    internal static void SubscribeRecorderPropertyChanged(void* a0)
     {
     }
 
-    internal static void SubscribeRecorderPropertyChanging(object a0)
+    internal static void SubscribeRecorderPropertyChanging(void* a0)
     {
     }
 
-    internal static void SurfaceMapViewerAttachInvalidated(object a0)
+    internal static void SurfaceMapViewerAttachInvalidated(void* a0)
     {
     }
 
@@ -1954,7 +2250,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void SurfaceMapViewerDetachInvalidated(object a0)
+    internal static void SurfaceMapViewerDetachInvalidated(void* a0)
     {
     }
 
@@ -1968,6 +2264,11 @@ internal static unsafe partial class Module1
 
     internal static void Terminate(int a0)
     {
+    }
+
+    internal static global::Jaltevio.PointClouds.PointXYZI ToPointXYZI(object a0)
+    {
+        return default(global::Jaltevio.PointClouds.PointXYZI);
     }
 
     internal static global::NativeInteropRecord06* TrackProxy(void* a0, object a1, void* a2, int a3)
@@ -2223,43 +2524,43 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void UnsubscribeReaderCollectionCleared(object a0)
+    internal static void UnsubscribeReaderCollectionCleared(void* a0)
     {
     }
 
-    internal static void UnsubscribeReaderCollectionClearing(object a0)
+    internal static void UnsubscribeReaderCollectionClearing(void* a0)
     {
     }
 
-    internal static void UnsubscribeReaderCollectionItemAdded(object a0)
+    internal static void UnsubscribeReaderCollectionItemAdded(void* a0)
     {
     }
 
-    internal static void UnsubscribeReaderCollectionItemAdding(object a0)
+    internal static void UnsubscribeReaderCollectionItemAdding(void* a0)
     {
     }
 
-    internal static void UnsubscribeReaderCollectionItemChanged(object a0)
+    internal static void UnsubscribeReaderCollectionItemChanged(void* a0)
     {
     }
 
-    internal static void UnsubscribeReaderCollectionItemChanging(object a0)
+    internal static void UnsubscribeReaderCollectionItemChanging(void* a0)
     {
     }
 
-    internal static void UnsubscribeReaderCollectionItemRemoved(object a0)
+    internal static void UnsubscribeReaderCollectionItemRemoved(void* a0)
     {
     }
 
-    internal static void UnsubscribeReaderCollectionItemRemoving(object a0)
+    internal static void UnsubscribeReaderCollectionItemRemoving(void* a0)
     {
     }
 
-    internal static void UnsubscribeRecorderPropertyChanged(object a0)
+    internal static void UnsubscribeRecorderPropertyChanged(void* a0)
     {
     }
 
-    internal static void UnsubscribeRecorderPropertyChanging(object a0)
+    internal static void UnsubscribeRecorderPropertyChanging(void* a0)
     {
     }
 
@@ -2391,12 +2692,12 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<object>(a0, "managed");
     }
 
-    internal static void @delete(void* a0, ulong a1)
+    internal static void @delete(void* a0, int a1)
     {
         NativeStandIn.Free(a0);
     }
 
-    internal static void @delete(void* a0, int a1)
+    internal static void @delete(void* a0, ulong a1)
     {
         NativeStandIn.Free(a0);
     }
@@ -2557,11 +2858,11 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void link_event_MeasurementsDictionary_PropertyChanged(object a0)
+    internal static void link_event_MeasurementsDictionary_PropertyChanged(void* a0)
     {
     }
 
-    internal static void link_event_MeasurementsDictionary_PropertyChanging(object a0)
+    internal static void link_event_MeasurementsDictionary_PropertyChanging(void* a0)
     {
     }
 
@@ -2662,11 +2963,11 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void unlink_event_MeasurementsDictionary_PropertyChanged(object a0)
+    internal static void unlink_event_MeasurementsDictionary_PropertyChanged(void* a0)
     {
     }
 
-    internal static void unlink_event_MeasurementsDictionary_PropertyChanging(object a0)
+    internal static void unlink_event_MeasurementsDictionary_PropertyChanging(void* a0)
     {
     }
 }
