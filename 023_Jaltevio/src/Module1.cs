@@ -92,24 +92,6 @@ internal partial class Module1 {
     return s;
   }
   /// <summary>
-  /// Always runs the locale teardown first. Bit 1 of A_0 then decides whether the memory itself is
-  /// released. When bit 1 is set, bit 4 picks the sized delete of 16 bytes over the plain release.
-  /// Example: A_0 = 1 uses rzy, A_0 = 5 uses the sized delete, and A_0 = 0 only tears down. The
-  /// same pointer is returned in every case.
-  /// </summary>
-  internal static unsafe void* DestroyLocale(NativeLayouts.locale* s, uint A_0) {
-    rzz((NativeLayouts.locale*)s);
-    if (((int)A_0 & 1) != 0) {
-      if (((int)A_0 & 4) == 0) {
-        rzy((void*)s);
-      } else {
-        delete((void*)s, 16UL);
-      }
-    }
-    void* t = (void*)s;
-    return t;
-  }
-  /// <summary>
   /// Tears down only the iterator base part of the object.
   /// </summary>
   internal static unsafe void DestroyAnk(NativeLayouts.ank* s) {
@@ -403,7 +385,6 @@ internal partial class Module1 {
   internal static unsafe NativeLayouts.azu* CopyAzu(NativeLayouts.azu* s, NativeLayouts.azu* A_0) {
     return s;
   }
-  internal static unsafe void delete(void* A_0, void* A_1, aj.__clr_placement_new_t A_2) {}
   internal static unsafe void* @new(ulong __unnamed000, void* _Where, aj.__clr_placement_new_t __unnamed002) {
     void* s = _Where;
     return s;
@@ -494,17 +475,6 @@ internal partial class Module1 {
     sjp((Jaltevio_.System.Detail.AnyHolderBase*)s);
   }
   /// <summary>
-  /// Teardown always runs. The 16-byte holder is freed only when bit 1 of A_0 is set.
-  /// </summary>
-  internal static unsafe void* DestroyAny(Jaltevio_.System.Any* s, uint A_0) {
-    sbc((Jaltevio_.System.Any*)s);
-    if (((int)A_0 & 1) != 0) {
-      delete((void*)s, 16UL);
-    }
-    void* t = (void*)s;
-    return t;
-  }
-  /// <summary>
   /// Teardown always runs. The 48-byte block is freed only when bit 1 of A_0 is set.
   /// </summary>
   internal static unsafe void* DestroyAix(NativeLayouts.aix* s, uint A_0) {
@@ -515,7 +485,6 @@ internal partial class Module1 {
     void* t = (void*)s;
     return t;
   }
-  internal static unsafe void delete(void* A_0, void* A_1, i.__clr_placement_new_t A_2) {}
   internal static unsafe void* @new(ulong __unnamed000, void* _Where, i.__clr_placement_new_t __unnamed002) {
     void* s = _Where;
     return s;
@@ -540,7 +509,6 @@ internal partial class Module1 {
     void* t = (void*)s;
     return t;
   }
-  internal static unsafe void delete(void* A_0, void* A_1, g.__clr_placement_new_t A_2) {}
   internal static unsafe void* @new(ulong __unnamed000, void* _Where, g.__clr_placement_new_t __unnamed002) {
     void* s = _Where;
     return s;
@@ -569,7 +537,6 @@ internal partial class Module1 {
   internal static unsafe void DisposeAnyHolderBuh(Jaltevio_.System.Detail.DetailState* s) {
     sjp((Jaltevio_.System.Detail.AnyHolderBase*)s);
   }
-  internal static unsafe void delete(void* A_0, void* A_1, ak.__clr_placement_new_t A_2) {}
   internal static unsafe void* @new(ulong __unnamed000, void* _Where, ak.__clr_placement_new_t __unnamed002) {
     void* s = _Where;
     return s;
@@ -704,7 +671,6 @@ internal partial class Module1 {
     int s = value;
     return s;
   }
-  internal static unsafe void delete(void* A_0, void* A_1, f.__clr_placement_new_t A_2) {}
   internal static unsafe void* @new(ulong __unnamed000, void* _Where, f.__clr_placement_new_t __unnamed002) {
     void* s = _Where;
     return s;
@@ -738,7 +704,6 @@ internal partial class Module1 {
     void* s = _Where;
     return s;
   }
-  internal static unsafe void delete(void* A_0, void* A_1, u.__clr_placement_new_t A_2) {}
   internal static unsafe void* @new(ulong __unnamed000, void* _Where, u.__clr_placement_new_t __unnamed002) {
     void* s = _Where;
     return s;
@@ -796,34 +761,11 @@ internal partial class Module1 {
   internal static unsafe NativeLayouts.dja* CopyDja(NativeLayouts.dja* s, NativeLayouts.dja* A_0) {
     return s;
   }
-  /// <summary>
-  /// Teardown always runs. The 48-byte string is freed only when bit 1 of A_0 is set.
-  /// </summary>
-  internal static unsafe void* DestroyLiString(Jaltevio_.System.LIString* s, uint A_0) {
-    skc((Jaltevio_.System.LIString*)s);
-    if (((int)A_0 & 1) != 0) {
-      delete((void*)s, 48UL);
-    }
-    void* t = (void*)s;
-    return t;
-  }
-  /// <summary>
-  /// Teardown always runs. The 184-byte event is freed only when bit 1 of A_0 is set.
-  /// </summary>
-  internal static unsafe void* DestroyInputEvent(Jaltevio_.Windows.InputEvent* s, uint A_0) {
-    syn((Jaltevio_.Windows.InputEvent*)s);
-    if (((int)A_0 & 1) != 0) {
-      delete((void*)s, 184UL);
-    }
-    void* t = (void*)s;
-    return t;
-  }
   internal static unsafe void delete(void* A_0, void* A_1, h.__clr_placement_new_t A_2) {}
   internal static unsafe void* @new(ulong __unnamed000, void* _Where, h.__clr_placement_new_t __unnamed002) {
     void* s = _Where;
     return s;
   }
-  internal static unsafe void delete(void* A_0, void* A_1, af.__clr_placement_new_t A_2) {}
   internal static unsafe void* @new(ulong __unnamed000, void* _Where, af.__clr_placement_new_t __unnamed002) {
     void* s = _Where;
     return s;
@@ -847,7 +789,6 @@ internal partial class Module1 {
   internal static unsafe void DisposeAnyHolderDkx(Jaltevio_.System.Detail.DetailContext* s) {
     sjp((Jaltevio_.System.Detail.AnyHolderBase*)s);
   }
-  internal static unsafe void delete(void* A_0, void* A_1, d.__clr_placement_new_t A_2) {}
   internal static unsafe void* @new(ulong __unnamed000, void* _Where, d.__clr_placement_new_t __unnamed002) {
     void* s = _Where;
     return s;

@@ -251,14 +251,7 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, au.__clr_placement_new_t _unnamed02)
-	{
-		return _Where;
-	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, au.__clr_placement_new_t _unnamed02)
-	{
-	}
 
 	/// <summary>
 	/// Hands over ownership of the stored pointer. The slot is cleared before returning, so a later
@@ -667,18 +660,8 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, bf.__clr_placement_new_t _unnamed02)
-	{
-	}
 
-	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, bf.__clr_placement_new_t _unnamed02)
-	{
-		return _Where;
-	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, i.__clr_placement_new_t _unnamed02)
-	{
-	}
 
 	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, i.__clr_placement_new_t _unnamed02)
 	{
@@ -830,9 +813,6 @@ internal partial class Module1
 		return array;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, bb.__clr_placement_new_t _unnamed02)
-	{
-	}
 
 	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, bb.__clr_placement_new_t _unnamed02)
 	{
@@ -867,14 +847,7 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, ap.__clr_placement_new_t _unnamed02)
-	{
-	}
 
-	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, ap.__clr_placement_new_t _unnamed02)
-	{
-		return _Where;
-	}
 
 	internal static global::Jaltevio_.Math.Classification.MOCAGeneratorEventTypeEnum ToMocaEventTag(global::Jaltevio.Math.Classification.MOCAGeneratorEventTypeEnum value)
 	{
@@ -911,9 +884,6 @@ internal partial class Module1
 		afer((Jaltevio_.System.Detail.AnyHolderBase*)a);
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, o.__clr_placement_new_t _unnamed02)
-	{
-	}
 
 	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, o.__clr_placement_new_t _unnamed02)
 	{
@@ -945,9 +915,6 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, p.__clr_placement_new_t _unnamed02)
-	{
-	}
 
 	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, p.__clr_placement_new_t _unnamed02)
 	{
@@ -965,14 +932,7 @@ internal partial class Module1
 		return ido;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, g.__clr_placement_new_t _unnamed02)
-	{
-	}
 
-	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, g.__clr_placement_new_t _unnamed02)
-	{
-		return _Where;
-	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool CastTo(Jaltevio.Interop.Template.BalancedMeanSquareErrorNativeProxy* a, Jaltevio_.System.Type* _unnamed00, Jaltevio_.System.Interface** _unnamed01, bool* fastCast)
@@ -985,14 +945,7 @@ internal partial class Module1
 		return ilq;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, bd.__clr_placement_new_t _unnamed02)
-	{
-	}
 
-	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, bd.__clr_placement_new_t _unnamed02)
-	{
-		return _Where;
-	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool CastTo(Jaltevio.Interop.Template.ErrorRateNativeProxy* a, Jaltevio_.System.Type* _unnamed00, Jaltevio_.System.Interface** _unnamed01, bool* fastCast)
@@ -1005,14 +958,7 @@ internal partial class Module1
 		return itq;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, bc.__clr_placement_new_t _unnamed02)
-	{
-	}
 
-	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, bc.__clr_placement_new_t _unnamed02)
-	{
-		return _Where;
-	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool CastTo(Jaltevio.Interop.Template.MeanSquareErrorNativeProxy* a, Jaltevio_.System.Type* _unnamed00, Jaltevio_.System.Interface** _unnamed01, bool* fastCast)
@@ -1025,9 +971,6 @@ internal partial class Module1
 		return jbp;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, aa.__clr_placement_new_t _unnamed02)
-	{
-	}
 
 	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, aa.__clr_placement_new_t _unnamed02)
 	{
@@ -1061,14 +1004,7 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, af.__clr_placement_new_t _unnamed02)
-	{
-	}
 
-	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, af.__clr_placement_new_t _unnamed02)
-	{
-		return _Where;
-	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool CastTo(Jaltevio.Interop.Template.NativeBufferH* a, Jaltevio_.System.Type* _unnamed00, Jaltevio_.System.Interface** _unnamed01, bool* fastCast)
@@ -1220,18 +1156,12 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, ai.__clr_placement_new_t _unnamed02)
-	{
-	}
 
 	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, ai.__clr_placement_new_t _unnamed02)
 	{
 		return _Where;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, ar.__clr_placement_new_t _unnamed02)
-	{
-	}
 
 	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, ar.__clr_placement_new_t _unnamed02)
 	{
@@ -1249,14 +1179,7 @@ internal partial class Module1
 		return mvp;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, an.__clr_placement_new_t _unnamed02)
-	{
-	}
 
-	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, an.__clr_placement_new_t _unnamed02)
-	{
-		return _Where;
-	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool CastTo(Jaltevio.Interop.Template.NativeBufferL* a, Jaltevio_.System.Type* _unnamed00, Jaltevio_.System.Interface** _unnamed01, bool* fastCast)

@@ -186,19 +186,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void rzy(void* a0)
-    {
-    }
-
-    internal static void rzz(void* a0)
-    {
-    }
-
     internal static void sad(void* a0)
-    {
-    }
-
-    internal static void sbc(void* a0)
     {
     }
 
@@ -289,10 +277,6 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void skc(void* a0)
-    {
-    }
-
     internal static void sov(void* a0)
     {
     }
@@ -330,10 +314,6 @@ internal static unsafe partial class Module1
     internal static double spq(void* a0)
     {
         return default(double);
-    }
-
-    internal static void syn(void* a0)
-    {
     }
 
     internal static void xsv(void* a0, void* a1)

@@ -7707,6 +7707,28 @@ namespace m
     }
 }
 
+namespace msclr.interop.details
+{
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct aap
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct abj
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public struct ahn
+    {
+        private byte m_value;
+    }
+}
+
 namespace n
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
