@@ -15,7 +15,7 @@ namespace Jaltevio.Commands
     /// <seealso cref="IInputEventsMap" />
     /// <seealso cref="IProxyContainer" />
     /// <seealso cref="IDisposable" />
-    public class InputEventsMap
+    public partial class InputEventsMap
         : IInputEventsMap
     {
         private Jaltevio.Interop.Template.InputEventsMapHandle m_proxy;

@@ -144,7 +144,7 @@ public partial class Converter
         }
     }
 
-    public unsafe static Type ToManaged(Jaltevio_.System.Type* unmanagedType)
+    internal unsafe static Type ToManaged(Jaltevio_.System.Type* unmanagedType)
     {
         return cerl(unmanagedType);
     }

@@ -6,7 +6,7 @@ namespace Jaltevio.Interop;
 
 public partial class SafeProxyHandle : SafeHandle
 {
-    public unsafe Jaltevio_.Interop.IProxy* Handle
+    internal unsafe Jaltevio_.Interop.IProxy* Handle
     {
         get
         {

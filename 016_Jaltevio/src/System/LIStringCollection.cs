@@ -12,7 +12,7 @@ using System.Xml;
 
 namespace Jaltevio.System
 {
-  public partial class LIStringCollection : ILIStringCollection, ICollectionEvents, Jaltevio.System.Serialization.Xml.ISerializable, Jaltevio.Interop.IProxyContainer, ICloneable, IDisposable
+  public partial class LIStringCollection : ILIStringCollection, ICollectionEvents, Jaltevio.System.Serialization.Xml.ISerializable, Jaltevio.Interop.IProxyContainer, global::System.ICloneable, IDisposable
   {
     private CollectionProxyHandle5 m_proxy;
     private string m_itemsName;

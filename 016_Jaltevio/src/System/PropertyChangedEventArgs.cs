@@ -15,7 +15,7 @@ namespace Jaltevio.System
     /// Managed event arguments for a property that has already changed. Instances wrap either
     /// managed field state or a native proxy.
     /// </summary>
-    public class PropertyChangedEventArgs : global::System.EventArgs, IPropertyChangedEventArgs, IProxyContainer, IDisposable
+    public partial class PropertyChangedEventArgs : global::System.EventArgs, IPropertyChangedEventArgs, IProxyContainer, IDisposable
     {
         // Unmanaged fields
         

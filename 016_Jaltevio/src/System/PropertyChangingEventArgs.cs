@@ -15,7 +15,7 @@ namespace Jaltevio.System
     /// code keep their state in fields, while instances wrapping a native object get a proxy handle
     /// instead.
     /// </summary>
-    public class PropertyChangingEventArgs : global::System.EventArgs, IPropertyChangingEventArgs, IProxyContainer, IDisposable
+    public partial class PropertyChangingEventArgs : global::System.EventArgs, IPropertyChangingEventArgs, IProxyContainer, IDisposable
     {
         // Unmanaged fields
         

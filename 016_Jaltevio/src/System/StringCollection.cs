@@ -20,7 +20,7 @@ namespace Jaltevio.System
     using global::System.Runtime.InteropServices;
     using global::System.Xml;
     
-    public partial class StringCollection : global::Jaltevio.System.IStringCollection, ICollectionEvents, ISerializable, IProxyContainer, ICloneable, IDisposable
+    public partial class StringCollection : global::Jaltevio.System.IStringCollection, ICollectionEvents, ISerializable, IProxyContainer, global::System.ICloneable, IDisposable
     {
         /// <summary>
         /// This enumerator takes a snapshot of Count when it is created and reads items by index.

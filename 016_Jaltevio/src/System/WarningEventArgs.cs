@@ -11,7 +11,7 @@ namespace Jaltevio.System
     /// Either wraps a native warning or holds managed values set by the public constructors; the
     /// two paths fill different fields.
     /// </summary>
-    public class WarningEventArgs : EventArgs, IWarningEventArgs, IProxyContainer, IDisposable
+    public partial class WarningEventArgs : EventArgs, IWarningEventArgs, IProxyContainer, IDisposable
     {
         private WarningEventArgsHandle m_proxy;
         private IException m_exception;

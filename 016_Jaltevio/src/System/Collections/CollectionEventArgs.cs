@@ -10,7 +10,7 @@ namespace Jaltevio.System.Collections
     /// <summary>
     /// Data structure for collection events
     /// </summary>
-    public class CollectionEventArgs : ICollectionEventArgs, IProxyContainer, IDisposable
+    public partial class CollectionEventArgs : ICollectionEventArgs, IProxyContainer, IDisposable
     {
         Jaltevio.Interop.Template.CollectionEventArgsHandle m_proxy;
         CollectionEventTypeEnum m_eventType;

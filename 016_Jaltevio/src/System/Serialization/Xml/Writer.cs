@@ -11,7 +11,7 @@ using Jaltevio.System.Collections;
 
 namespace Jaltevio.System.Serialization.Xml
 {
-    public class Writer : IWriter, IProxyContainer, ICloneable, IDisposable
+    public class Writer : IWriter, IProxyContainer, global::System.ICloneable, IDisposable
     {
         #region Constants
         /// <summary>
