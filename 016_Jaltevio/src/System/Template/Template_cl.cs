@@ -175,7 +175,7 @@ namespace Jaltevio.DeepLearning
 			}
 			// The handle is assigned only after construction succeeds, so a failed constructor
 			// never publishes a half-built proxy.
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			// Keeps this wrapper reachable until the handle holds the proxy, since the native side
 			// was given a reference to it.
 			GC.KeepAlive(this);
@@ -369,7 +369,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 
@@ -525,7 +525,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 		
@@ -616,7 +616,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 		
@@ -717,7 +717,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 		
@@ -808,7 +808,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 		
