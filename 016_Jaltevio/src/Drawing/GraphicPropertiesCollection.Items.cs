@@ -93,5 +93,44 @@ namespace Jaltevio.Drawing
 				case CollectionEventTypeEnum.cetCleared: raise_Cleared(this, e); break;
 			}
 		}
+
+		public GraphicPropertiesCollection()
+		{
+		}
+
+		/// <summary>
+		/// A collection holding clones of the items.
+		/// </summary>
+		public virtual object Clone()
+		{
+			return Clone(true);
+		}
+
+		/// <summary>
+		/// With cloneItems false the clone shares its items with this collection.
+		/// </summary>
+		public virtual object Clone(bool cloneItems)
+		{
+			GraphicPropertiesCollection clone = new GraphicPropertiesCollection();
+			foreach (IGraphicProperties item in m_items)
+			{
+				global::System.ICloneable cloneable = item as global::System.ICloneable;
+				clone.m_items.Add(cloneItems && cloneable != null ? (IGraphicProperties)cloneable.Clone() : item);
+			}
+			return clone;
+		}
+
+		/// <summary>
+		/// The first properties of the given kind, or null when the collection has none.
+		/// </summary>
+		public virtual IGraphicProperties Find(global::System.Type type)
+		{
+			foreach (IGraphicProperties item in m_items)
+			{
+				if (type.IsInstanceOfType(item))
+					return item;
+			}
+			return null;
+		}
 	}
 }

@@ -17,6 +17,7 @@ namespace Jaltevio.Drawing
 	/// </summary>
 	public interface IGraphicProperties
 	{
+		uint OverriddenProperties { get; set; }
 	}
 
 	/// <summary>
@@ -24,30 +25,66 @@ namespace Jaltevio.Drawing
 	/// </summary>
 	public interface IGraphicPropertiesCollection : IList<IGraphicProperties>
 	{
+		/// <summary>
+		/// The properties of the given kind, or null when the collection has none.
+		/// </summary>
+		IGraphicProperties Find(global::System.Type type);
 	}
 
 	public interface IStandardProperties : IGraphicProperties
 	{
+		global::System.Drawing.Color? BackColor { get; set; }
+		BackModeEnum? BackMode { get; set; }
+		global::System.Drawing.Color? FillColor { get; set; }
+		FillStyleEnum? FillStyle { get; set; }
+		HatchStyleEnum? HatchStyle { get; set; }
+		global::System.Drawing.Color? LineColor { get; set; }
+		LineStyleEnum? LineStyle { get; set; }
+		global::System.Drawing.SizeF? LineWidth { get; set; }
+		RasterOpEnum? RasterOp { get; set; }
+		bool? Visible { get; set; }
 	}
 
 	public interface ITextProperties : IGraphicProperties
 	{
+		bool? AutoScale { get; set; }
+		global::System.Drawing.Font Font { get; set; }
 	}
 
 	public interface IPointProperties : IGraphicProperties
 	{
+		PointSymbolEnum? Symbol { get; set; }
+		float? Size { get; set; }
+		float? InnerSize { get; set; }
+		bool? AutoScale { get; set; }
 	}
 
 	public interface IEllipseProperties : IGraphicProperties
 	{
+		ArcDrawingStyleEnum? ArcDrawingStyle { get; set; }
+		double? StartAngle { get; set; }
+		double? EndAngle { get; set; }
 	}
 
 	public interface ICenterProperties : IGraphicProperties
 	{
+		bool? CenterVisible { get; set; }
+		PointSymbolEnum? Symbol { get; set; }
+		float? Size { get; set; }
+		float? InnerSize { get; set; }
+		bool? AutoScale { get; set; }
+		bool? ApplyToLines { get; set; }
 	}
 
 	public interface IArrowProperties : IGraphicProperties
 	{
+		ArrowStyleEnum? StartStyle { get; set; }
+		ArrowStyleEnum? EndStyle { get; set; }
+		float? StartSize { get; set; }
+		float? EndSize { get; set; }
+		bool? ProportionalSize { get; set; }
+		float? Proportion { get; set; }
+		bool? AutoScale { get; set; }
 	}
 
 	/// <summary>

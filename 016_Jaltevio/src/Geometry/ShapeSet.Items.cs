@@ -41,6 +41,8 @@ namespace Jaltevio.Geometry
 				Raise(CollectionEventTypeEnum.cetItemChanging, index, value, previous);
 				m_items[index] = value;
 				m_dirty = true;
+				SetOwner(previous, null);
+				SetOwner(value, this);
 				Raise(CollectionEventTypeEnum.cetItemChanged, index, value, previous);
 			}
 		}
@@ -55,6 +57,7 @@ namespace Jaltevio.Geometry
 			Raise(CollectionEventTypeEnum.cetItemAdding, index, item, null);
 			m_items.Insert(index, item);
 			m_dirty = true;
+			SetOwner(item, this);
 			Raise(CollectionEventTypeEnum.cetItemAdded, index, item, null);
 		}
 
@@ -73,6 +76,7 @@ namespace Jaltevio.Geometry
 			Raise(CollectionEventTypeEnum.cetItemRemoving, index, item, null);
 			m_items.RemoveAt(index);
 			m_dirty = true;
+			SetOwner(item, null);
 			Raise(CollectionEventTypeEnum.cetItemRemoved, index, item, null);
 		}
 
@@ -89,9 +93,21 @@ namespace Jaltevio.Geometry
 		public virtual void Clear()
 		{
 			Raise(CollectionEventTypeEnum.cetClearing, -1, null, null);
+			foreach (IShapeND item in m_items)
+				SetOwner(item, null);
 			m_items.Clear();
 			m_dirty = true;
 			Raise(CollectionEventTypeEnum.cetCleared, -1, null, null);
+		}
+
+		/// <summary>
+		/// Tells a shape written in managed code which set it belongs to.
+		/// </summary>
+		private static void SetOwner(IShapeND item, IShapeSet owner)
+		{
+			Jaltevio.Geometry.TwoD.RectangleF rectangle = item as Jaltevio.Geometry.TwoD.RectangleF;
+			if (rectangle != null)
+				rectangle.m_shapeSet = owner;
 		}
 
 		private void Raise(CollectionEventTypeEnum eventType, long index, object item, object previousItem)
@@ -109,6 +125,31 @@ namespace Jaltevio.Geometry
 				case CollectionEventTypeEnum.cetItemRemoved: raise_ItemRemoved(this, e); break;
 				case CollectionEventTypeEnum.cetClearing: raise_Clearing(this, e); break;
 				case CollectionEventTypeEnum.cetCleared: raise_Cleared(this, e); break;
+			}
+		}
+
+		/// <summary>
+		/// The smallest rectangle holding the boxes of the set's 2D shapes; empty when it has none.
+		/// </summary>
+		public virtual RectangleD DataBounds
+		{
+			get
+			{
+				bool any = false;
+				double left = 0, top = 0, right = 0, bottom = 0;
+				foreach (IShapeND item in m_items)
+				{
+					Jaltevio.Geometry.TwoD.IShape shape = item as Jaltevio.Geometry.TwoD.IShape;
+					if (shape == null)
+						continue;
+					RectangleD box = shape.BoundingBox;
+					if (!any || box.Left < left) left = box.Left;
+					if (!any || box.Top < top) top = box.Top;
+					if (!any || box.Right > right) right = box.Right;
+					if (!any || box.Bottom > bottom) bottom = box.Bottom;
+					any = true;
+				}
+				return new RectangleD(left, top, right - left, bottom - top);
 			}
 		}
 

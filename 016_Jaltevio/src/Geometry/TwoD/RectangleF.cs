@@ -5,12 +5,21 @@ namespace Jaltevio.Geometry.TwoD
 
 	/// <summary>
 	/// An axis-aligned rectangle given by two opposite corners, (X1, Y1) and (X2, Y2), in either
-	/// order. Its box runs from the smaller to the larger value of each axis.
+	/// order. Its box runs from the smaller to the larger value of each axis. A move raises Moving
+	/// and Moved, a change of a corner Resizing and Resized.
 	/// </summary>
 	[PropertyPage("Jaltevio.Drawing.StandardPropertiesView, Jaltevio.UI.1", "SpatialAttribute.General", 1)]
-	public class RectangleF : SizeableShapeBase, IRectangleF
+	public class RectangleF : IRectangleF
 	{
 		private AxisEnum m_axes;
+		private float m_x1;
+		private float m_y1;
+		private float m_x2;
+		private float m_y2;
+		private IGraphicPropertiesCollection m_graphicPropertiesCollection;
+		private IStandardProperties m_standardProperties;
+		private EditingModeEnum m_editingMode = EditingModeEnum.emMove | EditingModeEnum.emResize;
+		internal IShapeSet m_shapeSet;
 
 		public RectangleF(AxisEnum axes)
 		{
@@ -24,51 +33,109 @@ namespace Jaltevio.Geometry.TwoD
 
 		public RectangleF(float x1, float y1, float x2, float y2, AxisEnum axes)
 		{
-			X1 = x1;
-			Y1 = y1;
-			X2 = x2;
-			Y2 = y2;
+			m_x1 = x1;
+			m_y1 = y1;
+			m_x2 = x2;
+			m_y2 = y2;
 			m_axes = axes;
 		}
 
-		public override AxisEnum Axes
+		public event MoveEventHandler Moving;
+		public event MoveEventHandler Moved;
+		public event ResizeEventHandler Resizing;
+		public event ResizeEventHandler Resized;
+
+		public virtual AxisEnum Axes
 		{
 			get { return m_axes; }
 		}
 
+		public virtual IShapeSet ShapeSet
+		{
+			get { return m_shapeSet; }
+		}
+
+		public virtual float X1
+		{
+			get { return m_x1; }
+			set { Resize(ref m_x1, value); }
+		}
+
+		public virtual float Y1
+		{
+			get { return m_y1; }
+			set { Resize(ref m_y1, value); }
+		}
+
+		public virtual float X2
+		{
+			get { return m_x2; }
+			set { Resize(ref m_x2, value); }
+		}
+
+		public virtual float Y2
+		{
+			get { return m_y2; }
+			set { Resize(ref m_y2, value); }
+		}
+
 		public virtual float Left
 		{
-			get { return global::System.Math.Min(X1, X2); }
+			get { return global::System.Math.Min(m_x1, m_x2); }
 		}
 
 		public virtual float Top
 		{
-			get { return global::System.Math.Min(Y1, Y2); }
+			get { return global::System.Math.Min(m_y1, m_y2); }
 		}
 
 		public virtual float Right
 		{
-			get { return global::System.Math.Max(X1, X2); }
+			get { return global::System.Math.Max(m_x1, m_x2); }
 		}
 
 		public virtual float Bottom
 		{
-			get { return global::System.Math.Max(Y1, Y2); }
+			get { return global::System.Math.Max(m_y1, m_y2); }
 		}
 
-		public override RectangleD BoundingBox
+		public virtual RectangleD BoundingBox
 		{
 			get { return new RectangleD(Left, Top, Right - Left, Bottom - Top); }
 		}
 
-		public override RectangleD DataBounds
-		{
-			get { return BoundingBox; }
-		}
-
-		public override IBoxD BoundingBoxND
+		public virtual IBoxD BoundingBoxND
 		{
 			get { return new BoxD(Left, Top, Right, Bottom, m_axes); }
+		}
+
+		public virtual IGraphicPropertiesCollection GraphicPropertiesCollection
+		{
+			get { return m_graphicPropertiesCollection; }
+			set { m_graphicPropertiesCollection = value; }
+		}
+
+		public virtual IStandardProperties StandardProperties
+		{
+			get { return m_standardProperties; }
+		}
+
+		public virtual EditingModeEnum EditingMode
+		{
+			get { return m_editingMode; }
+			set { m_editingMode = value; }
+		}
+
+		private void Resize(ref float corner, float value)
+		{
+			if (corner == value)
+				return;
+			ResizeEventArgs e = new ResizeEventArgs(new CoordinatesD(Left, Top));
+			if (Resizing != null)
+				Resizing(this, e);
+			corner = value;
+			if (Resized != null)
+				Resized(this, e);
 		}
 
 		/// <summary>
@@ -76,10 +143,15 @@ namespace Jaltevio.Geometry.TwoD
 		/// </summary>
 		public virtual void Move(SizeD offset)
 		{
-			X1 += (float)offset.Width;
-			X2 += (float)offset.Width;
-			Y1 += (float)offset.Height;
-			Y2 += (float)offset.Height;
+			MoveEventArgs e = new MoveEventArgs(new CoordinatesD(Left + offset.Width, Top + offset.Height));
+			if (Moving != null)
+				Moving(this, e);
+			m_x1 += (float)offset.Width;
+			m_x2 += (float)offset.Width;
+			m_y1 += (float)offset.Height;
+			m_y2 += (float)offset.Height;
+			if (Moved != null)
+				Moved(this, e);
 		}
 
 		/// <summary>
@@ -88,6 +160,15 @@ namespace Jaltevio.Geometry.TwoD
 		public virtual void MoveTo(ICoordinatesD location)
 		{
 			Move(new SizeD(location.X.Value - Left, location.Y.Value - Top));
+		}
+
+		public virtual object Clone()
+		{
+			RectangleF clone = new RectangleF(m_x1, m_y1, m_x2, m_y2, m_axes);
+			clone.m_graphicPropertiesCollection = m_graphicPropertiesCollection;
+			clone.m_standardProperties = m_standardProperties;
+			clone.m_editingMode = m_editingMode;
+			return clone;
 		}
 	}
 }

@@ -1,0 +1,159 @@
+namespace Jaltevio.Drawing
+{
+	using global::System.Drawing;
+
+	/// <summary>
+	/// How shapes are drawn: colours, styles and line width.
+	/// Each value set on the object itself has its bit in OverriddenProperties; a null value
+	/// clears the bit, so the value comes from the parent properties again.
+	/// </summary>
+	public partial class StandardProperties
+	{
+		private uint m_overriddenProperties;
+		private Color? m_backColor;
+		private BackModeEnum? m_backMode;
+		private Color? m_fillColor;
+		private FillStyleEnum? m_fillStyle;
+		private HatchStyleEnum? m_hatchStyle;
+		private Color? m_lineColor;
+		private LineStyleEnum? m_lineStyle;
+		private SizeF? m_lineWidth;
+		private RasterOpEnum? m_rasterOp;
+		private bool? m_visible;
+
+		public StandardProperties()
+		{
+		}
+
+		public virtual Color? BackColor
+		{
+			get { return m_backColor; }
+			set
+			{
+				m_backColor = value;
+				Override((uint)GraphicPropertyEnum.BackColor, value.HasValue);
+			}
+		}
+
+		public virtual BackModeEnum? BackMode
+		{
+			get { return m_backMode; }
+			set
+			{
+				m_backMode = value;
+				Override((uint)GraphicPropertyEnum.BackMode, value.HasValue);
+			}
+		}
+
+		public virtual Color? FillColor
+		{
+			get { return m_fillColor; }
+			set
+			{
+				m_fillColor = value;
+				Override((uint)GraphicPropertyEnum.FillColor, value.HasValue);
+			}
+		}
+
+		public virtual FillStyleEnum? FillStyle
+		{
+			get { return m_fillStyle; }
+			set
+			{
+				m_fillStyle = value;
+				Override((uint)GraphicPropertyEnum.FillStyle, value.HasValue);
+			}
+		}
+
+		public virtual HatchStyleEnum? HatchStyle
+		{
+			get { return m_hatchStyle; }
+			set
+			{
+				m_hatchStyle = value;
+				Override((uint)GraphicPropertyEnum.HatchStyle, value.HasValue);
+			}
+		}
+
+		public virtual Color? LineColor
+		{
+			get { return m_lineColor; }
+			set
+			{
+				m_lineColor = value;
+				Override((uint)GraphicPropertyEnum.LineColor, value.HasValue);
+			}
+		}
+
+		public virtual LineStyleEnum? LineStyle
+		{
+			get { return m_lineStyle; }
+			set
+			{
+				m_lineStyle = value;
+				Override((uint)GraphicPropertyEnum.LineStyle, value.HasValue);
+			}
+		}
+
+		public virtual SizeF? LineWidth
+		{
+			get { return m_lineWidth; }
+			set
+			{
+				m_lineWidth = value;
+				Override((uint)GraphicPropertyEnum.LineWidth, value.HasValue);
+			}
+		}
+
+		public virtual RasterOpEnum? RasterOp
+		{
+			get { return m_rasterOp; }
+			set
+			{
+				m_rasterOp = value;
+				Override((uint)GraphicPropertyEnum.RasterOp, value.HasValue);
+			}
+		}
+
+		public virtual bool? Visible
+		{
+			get { return m_visible; }
+			set
+			{
+				m_visible = value;
+				Override((uint)GraphicPropertyEnum.Visible, value.HasValue);
+			}
+		}
+
+		public virtual uint OverriddenProperties
+		{
+			get { return m_overriddenProperties; }
+			set { m_overriddenProperties = value; }
+		}
+
+		private void Override(uint bit, bool overridden)
+		{
+			if (overridden)
+				m_overriddenProperties |= bit;
+			else
+				m_overriddenProperties &= ~bit;
+		}
+
+		public virtual object Clone()
+		{
+			StandardProperties clone = new StandardProperties();
+			clone.m_overriddenProperties = m_overriddenProperties;
+			clone.m_backColor = m_backColor;
+			clone.m_backMode = m_backMode;
+			clone.m_fillColor = m_fillColor;
+			clone.m_fillStyle = m_fillStyle;
+			clone.m_hatchStyle = m_hatchStyle;
+			clone.m_lineColor = m_lineColor;
+			clone.m_lineStyle = m_lineStyle;
+			clone.m_lineWidth = m_lineWidth;
+			clone.m_rasterOp = m_rasterOp;
+			clone.m_visible = m_visible;
+			return clone;
+		}
+	}
+}
