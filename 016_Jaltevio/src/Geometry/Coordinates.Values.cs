@@ -126,6 +126,23 @@ namespace Jaltevio.Geometry
 			return new Coordinates(this);
 		}
 
+		/// <summary>
+		/// The values of the axes held, X first, joined by the list separator: "1;2;3".
+		/// </summary>
+		public override string ToString()
+		{
+			string text = string.Empty;
+			foreach (int? value in new int?[] { X, Y, Z, T, B })
+			{
+				if (!value.HasValue)
+					continue;
+				if (text.Length != 0)
+					text += StringConversionHelper.ListSeparator;
+				text += value.Value.ToString();
+			}
+			return text;
+		}
+
 		public static ICoordinatesD ToCoordinatesD(ICoordinates c)
 		{
 			CoordinatesD result = new CoordinatesD(c.Axes);

@@ -27,10 +27,14 @@ namespace Jaltevio.Geometry
 
 	public interface IBox
 	{
+		ICoordinates P1 { get; set; }
+		ICoordinates P2 { get; set; }
 	}
 
 	public interface IBoxF
 	{
+		ICoordinatesF P1 { get; set; }
+		ICoordinatesF P2 { get; set; }
 	}
 
 	public interface IBoxDCollection : IList<IBoxD>

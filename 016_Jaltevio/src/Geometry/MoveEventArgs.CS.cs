@@ -63,7 +63,7 @@ namespace Jaltevio.Geometry
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        [System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.Browsable(false)]
         [ReadOnly(true)]
         public virtual Interop.SafeProxyHandle ProxyHandle {
             get {

@@ -1,0 +1,39 @@
+namespace Jaltevio.Geometry
+{
+	/// <summary>
+	/// The corners of the box: P1 holds the lowest value of each axis, P2 the highest.
+	/// </summary>
+	public partial class Box
+	{
+		private ICoordinates m_p1;
+		private ICoordinates m_p2;
+
+		public Box(ICoordinates p1, ICoordinates p2)
+		{
+			m_p1 = p1;
+			m_p2 = p2;
+		}
+
+		public Box(int x1, int y1, int x2, int y2, AxisEnum axes)
+			: this(new Coordinates(x1, y1, axes), new Coordinates(x2, y2, axes))
+		{
+		}
+
+		public Box(int x1, int y1, int z1, int x2, int y2, int z2, AxisEnum axes)
+			: this(new Coordinates(x1, y1, z1, axes), new Coordinates(x2, y2, z2, axes))
+		{
+		}
+
+		public virtual ICoordinates P1
+		{
+			get { return m_p1; }
+			set { m_p1 = value; }
+		}
+
+		public virtual ICoordinates P2
+		{
+			get { return m_p2; }
+			set { m_p2 = value; }
+		}
+	}
+}
