@@ -6,6 +6,7 @@ using Jaltevio.System;
 
 namespace Jaltevio.IO
 {
+	using DirectoryInfo = global::System.IO.DirectoryInfo;
 	/// <summary>
 	/// Lists full paths under a directory that match the wildcard patterns; starts with the single
 	/// pattern "*.*".

@@ -143,7 +143,7 @@ namespace Jaltevio.Windows
         }
     }
 
-    public unsafe class InputEvent
+    public unsafe partial class InputEvent
         : IDisposable
     {
         unsafe Jaltevio_.Windows.InputEvent* m_inputEvent;

@@ -38,7 +38,7 @@ namespace Jaltevio.Windows
 		{
 			add
 			{
-				Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetPropertyChanging());
+				Boolean wasEmpty = (bool)GetPropertyChanging();
 
 				GetPropertyChanging().Add(value);
 
@@ -52,13 +52,13 @@ namespace Jaltevio.Windows
 			remove
 			{
 				Boolean changedToEmpty = true;
-				Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetPropertyChanging());
+				Boolean wasEmpty = (bool)GetPropertyChanging();
 
 				GetPropertyChanging().Remove(value);
 
 				if (wasEmpty == changedToEmpty)
 				{
-					if (WeakMulticastDelegate.op_Implicit(GetPropertyChanging()) == false)
+					if ((bool)GetPropertyChanging() == false)
 					{
 						Module1.bkws(GetProxy());
 					}
@@ -87,7 +87,7 @@ namespace Jaltevio.Windows
 		{
 			add
 			{
-				Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetPropertyChanged());
+				Boolean wasEmpty = (bool)GetPropertyChanged();
 
 				GetPropertyChanged().Add(value);
 
@@ -101,13 +101,13 @@ namespace Jaltevio.Windows
 			remove
 			{
 				Boolean changedToEmpty = true;
-				Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetPropertyChanged());
+				Boolean wasEmpty = (bool)GetPropertyChanged();
 
 				GetPropertyChanged().Remove(value);
 
 				if (wasEmpty == changedToEmpty)
 				{
-					if (WeakMulticastDelegate.op_Implicit(GetPropertyChanged()) == false)
+					if ((bool)GetPropertyChanged() == false)
 					{
 						Module1.bkwq(GetProxy());
 					}
@@ -308,7 +308,7 @@ namespace Jaltevio.Windows
 			{
 				add
 				{
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetItemAdding());
+					Boolean wasEmpty = (bool)GetItemAdding();
 
 					GetItemAdding().Add(value);
 
@@ -324,13 +324,13 @@ namespace Jaltevio.Windows
 				remove
 				{
 					Boolean changedToEmpty = true;
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetItemAdding());
+					Boolean wasEmpty = (bool)GetItemAdding();
 
 					GetItemAdding().Remove(value);
 
 					if (wasEmpty == changedToEmpty)
 					{
-						if (WeakMulticastDelegate.op_Implicit(GetItemAdding()) == false)
+						if ((bool)GetItemAdding() == false)
 						{
 							PageInfo * proxy = m_proxy.Proxy();
 							GC.KeepAlive(this);
@@ -362,7 +362,7 @@ namespace Jaltevio.Windows
 			{
 				add
 				{
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetItemAdded());
+					Boolean wasEmpty = (bool)GetItemAdded();
 
 					GetItemAdded().Add(value);
 
@@ -378,13 +378,13 @@ namespace Jaltevio.Windows
 				remove
 				{
 					Boolean changedToEmpty = true;
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetItemAdded());
+					Boolean wasEmpty = (bool)GetItemAdded();
 
 					GetItemAdded().Remove(value);
 
 					if (wasEmpty == changedToEmpty)
 					{
-						if (WeakMulticastDelegate.op_Implicit(GetItemAdded()) == false)
+						if ((bool)GetItemAdded() == false)
 						{
 							PageInfo * proxy = m_proxy.Proxy();
 							GC.KeepAlive(this);
@@ -416,7 +416,7 @@ namespace Jaltevio.Windows
 			{
 				add
 				{
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetItemChanging());
+					Boolean wasEmpty = (bool)GetItemChanging();
 
 					GetItemChanging().Add(value);
 
@@ -432,13 +432,13 @@ namespace Jaltevio.Windows
 				remove
 				{
 					Boolean changedToEmpty = true;
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetItemChanging());
+					Boolean wasEmpty = (bool)GetItemChanging();
 
 					GetItemChanging().Remove(value);
 
 					if (wasEmpty == changedToEmpty)
 					{
-						if (WeakMulticastDelegate.op_Implicit(GetItemChanging()) == false)
+						if ((bool)GetItemChanging() == false)
 						{
 							PageInfo * proxy = m_proxy.Proxy();
 							GC.KeepAlive(this);
@@ -470,7 +470,7 @@ namespace Jaltevio.Windows
 			{
 				add
 				{
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetItemChanged());
+					Boolean wasEmpty = (bool)GetItemChanged();
 
 					GetItemChanged().Add(value);
 
@@ -486,13 +486,13 @@ namespace Jaltevio.Windows
 				remove
 				{
 					Boolean changedToEmpty = true;
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetItemChanged());
+					Boolean wasEmpty = (bool)GetItemChanged();
 
 					GetItemChanged().Remove(value);
 
 					if (wasEmpty == changedToEmpty)
 					{
-						if (WeakMulticastDelegate.op_Implicit(GetItemChanged()) == false)
+						if ((bool)GetItemChanged() == false)
 						{
 							PageInfo * proxy = m_proxy.Proxy();
 							GC.KeepAlive(this);
@@ -524,7 +524,7 @@ namespace Jaltevio.Windows
 			{
 				add
 				{
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetItemRemoving());
+					Boolean wasEmpty = (bool)GetItemRemoving();
 
 					GetItemRemoving().Add(value);
 
@@ -540,13 +540,13 @@ namespace Jaltevio.Windows
 				remove
 				{
 					Boolean changedToEmpty = true;
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetItemRemoving());
+					Boolean wasEmpty = (bool)GetItemRemoving();
 
 					GetItemRemoving().Remove(value);
 
 					if (wasEmpty == changedToEmpty)
 					{
-						if (WeakMulticastDelegate.op_Implicit(GetItemRemoving()) == false)
+						if ((bool)GetItemRemoving() == false)
 						{
 							PageInfo * proxy = m_proxy.Proxy();
 							GC.KeepAlive(this);
@@ -578,7 +578,7 @@ namespace Jaltevio.Windows
 			{
 				add
 				{
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetItemRemoved());
+					Boolean wasEmpty = (bool)GetItemRemoved();
 
 					GetItemRemoved().Add(value);
 
@@ -594,13 +594,13 @@ namespace Jaltevio.Windows
 				remove
 				{
 					Boolean changedToEmpty = true;
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetItemRemoved());
+					Boolean wasEmpty = (bool)GetItemRemoved();
 
 					GetItemRemoved().Remove(value);
 
 					if (wasEmpty == changedToEmpty)
 					{
-						if (WeakMulticastDelegate.op_Implicit(GetItemRemoved()) == false)
+						if ((bool)GetItemRemoved() == false)
 						{
 							PageInfo * proxy = m_proxy.Proxy();
 							GC.KeepAlive(this);
@@ -632,7 +632,7 @@ namespace Jaltevio.Windows
 			{
 				add
 				{
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetClearing());
+					Boolean wasEmpty = (bool)GetClearing();
 
 					GetClearing().Add(value);
 
@@ -648,13 +648,13 @@ namespace Jaltevio.Windows
 				remove
 				{
 					Boolean changedToEmpty = true;
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetClearing());
+					Boolean wasEmpty = (bool)GetClearing();
 
 					GetClearing().Remove(value);
 
 					if (wasEmpty == changedToEmpty)
 					{
-						if (WeakMulticastDelegate.op_Implicit(GetClearing()) == false)
+						if ((bool)GetClearing() == false)
 						{
 							PageInfo * proxy = m_proxy.Proxy();
 							GC.KeepAlive(this);
@@ -686,7 +686,7 @@ namespace Jaltevio.Windows
 			{
 				add
 				{
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetCleared());
+					Boolean wasEmpty = (bool)GetCleared();
 
 					GetCleared().Add(value);
 
@@ -702,13 +702,13 @@ namespace Jaltevio.Windows
 				remove
 				{
 					Boolean changedToEmpty = true;
-					Boolean wasEmpty = WeakMulticastDelegate.op_Implicit(GetCleared());
+					Boolean wasEmpty = (bool)GetCleared();
 
 					GetCleared().Remove(value);
 
 					if (wasEmpty == changedToEmpty)
 					{
-						if (WeakMulticastDelegate.op_Implicit(GetCleared()) == false)
+						if ((bool)GetCleared() == false)
 						{
 							PageInfo * proxy = m_proxy.Proxy();
 							GC.KeepAlive(this);

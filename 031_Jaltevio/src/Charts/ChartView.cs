@@ -190,7 +190,7 @@ namespace Jaltevio.Charts
 				// Initializes the chart style dictionary
 				m_defaultChartStyleDictionary = new ChartStyleDictionary();
 
-				IChartStyle histogramChartStyle = new ChartStyle(ChartTypeEnum.Both);
+				IChartStyle histogramChartStyle = new ChartStyle(ChartTypeEnum.ctBar | ChartTypeEnum.ctLine);
 				histogramChartStyle.ChartTitle = Library.LocalizedString("Histogram.ChartTitle.Histogram");
 				histogramChartStyle.ChartTitleVisible = true;
 				histogramChartStyle.SeriesColor[0] = Color.Red;
@@ -213,7 +213,7 @@ namespace Jaltevio.Charts
 				histogramChartStyle.SeriesVisible[5] = true;
 				m_defaultChartStyleDictionary.Add(typeof(Measurements.Histogram), histogramChartStyle);
 
-				IChartStyle profileChartStyle = new ChartStyle(ChartTypeEnum.Line);
+				IChartStyle profileChartStyle = new ChartStyle(ChartTypeEnum.ctLine);
 				profileChartStyle.ChartTitle = Library.LocalizedString("Profile.ChartTitle.Profile");
 				profileChartStyle.ChartTitleVisible = true;
 				profileChartStyle.SeriesColor[2] = Color.Red;
@@ -233,10 +233,10 @@ namespace Jaltevio.Charts
 				profileChartStyle.SeriesVisible[3] = true;
 				m_defaultChartStyleDictionary.Add(typeof(Measurements.Profile), profileChartStyle);
 
-				IChartStyle paletteChartStyle = new ChartStyle(ChartTypeEnum.Line);
+				IChartStyle paletteChartStyle = new ChartStyle(ChartTypeEnum.ctLine);
 				paletteChartStyle.ChartTitle = Library.LocalizedString("Palette.ChartTitle.Palette");
 				paletteChartStyle.ChartTitleVisible = true;
-				paletteChartStyle.DefaultChartType = ChartTypeEnum.Line;
+				paletteChartStyle.DefaultChartType = ChartTypeEnum.ctLine;
 				paletteChartStyle.SeriesColor[0] = Color.Red;
 				paletteChartStyle.SeriesColor[1] = Color.Green;
 				paletteChartStyle.SeriesColor[2] = Color.Blue;
@@ -251,7 +251,7 @@ namespace Jaltevio.Charts
 				paletteChartStyle.SeriesVisible[3] = true;
 				m_defaultChartStyleDictionary.Add(typeof(Drawing.Palette), paletteChartStyle);
 				
-				IChartStyle sd2DChartStyle = new ChartStyle(ChartTypeEnum.PointPlot);
+				IChartStyle sd2DChartStyle = new ChartStyle(ChartTypeEnum.ctScatter);
 				sd2DChartStyle.ChartTitle = Library.LocalizedString("ScatterData2D.ChartTitle.ScatterData2D");
 				sd2DChartStyle.ChartTitleVisible = true;
 				sd2DChartStyle.SeriesColor[0] = Color.Red;
@@ -686,11 +686,11 @@ namespace Jaltevio.Charts
 			m_c1Chart.Header.Visible = m_activeChartStyle.ChartTitleVisible;
 			m_c1Chart.Header.Text = m_activeChartStyle.ChartTitle;
 
-			// ErrorBar and any type without a case here throw, so the default type picked in
-			// UpdateActiveChartStyle must be Bar, Line or PointPlot.
+			// Area and any type without a case here throw, so the default type picked in
+			// UpdateActiveChartStyle must be Bar, Line or Scatter.
 			switch(m_activeChartStyle.DefaultChartType)
 			{
-				case ChartTypeEnum.Bar:
+				case ChartTypeEnum.ctBar:
 				{
 					m_c1Chart.ChartGroups.Group0.ChartType = C1.Win.C1Chart.Chart2DTypeEnum.Bar;
 					m_c1Chart.ChartGroups.Group0.ShowOutline = true;
@@ -701,16 +701,16 @@ namespace Jaltevio.Charts
 					m_c1Chart.ChartArea.PlotArea.ForeColor = Color.FromArgb(128, m_c1Chart.ChartArea.PlotArea.ForeColor);
 				}
 				break;
-				case ChartTypeEnum.ErrorBar:
+				case ChartTypeEnum.ctArea:
 				{
 					throw new Jaltevio.System.Exception(new LIString(String.Format("ChartType not implemented {0}", m_activeChartStyle.DefaultChartType)).LocalizedString);
 				}
-				case ChartTypeEnum.Line:
+				case ChartTypeEnum.ctLine:
 				{
 					m_c1Chart.ChartGroups.Group0.ChartType = C1.Win.C1Chart.Chart2DTypeEnum.XYPlot;
 				}
 				break;
-				case ChartTypeEnum.PointPlot:
+				case ChartTypeEnum.ctScatter:
 				{
 					m_c1Chart.ChartGroups.Group0.ChartType = C1.Win.C1Chart.Chart2DTypeEnum.XYPlot;
 				}
@@ -772,16 +772,16 @@ namespace Jaltevio.Charts
 					// Adds the values
 					switch(m_activeChartStyle.DefaultChartType)
 					{
-						case ChartTypeEnum.Bar:
+						case ChartTypeEnum.ctBar:
 						{
 							c1chartDataSeries.Display = C1.Win.C1Chart.SeriesDisplayEnum.ExcludeHoles;
 						}
 						break;
-						case ChartTypeEnum.ErrorBar:
+						case ChartTypeEnum.ctArea:
 						{
 						}
 						break;
-						case ChartTypeEnum.Line:
+						case ChartTypeEnum.ctLine:
 						{
 							c1chartDataSeries.SymbolStyle.Shape = C1.Win.C1Chart.SymbolShapeEnum.None;
 							c1chartDataSeries.SymbolStyle.Color = m_activeChartStyle.SeriesColor[k].Value;
@@ -791,7 +791,7 @@ namespace Jaltevio.Charts
 							c1chartDataSeries.Display = C1.Win.C1Chart.SeriesDisplayEnum.Show;
 						}
 						break;
-						case ChartTypeEnum.PointPlot:
+						case ChartTypeEnum.ctScatter:
 						{
 							c1chartDataSeries.SymbolStyle.Shape = C1.Win.C1Chart.SymbolShapeEnum.None;
 							c1chartDataSeries.SymbolStyle.Color = m_activeChartStyle.SeriesColor[k].Value;
@@ -839,7 +839,7 @@ namespace Jaltevio.Charts
 					double sampleXDecalage = 0;
 				
 					// Bar chart has its own decalage
-					if(m_activeChartStyle.DefaultChartType == ChartTypeEnum.Bar)
+					if(m_activeChartStyle.DefaultChartType == ChartTypeEnum.ctBar)
 					{
 						if(size > 1)
 							sampleXDecalage = (xValues[1] - xValues[0])/2;

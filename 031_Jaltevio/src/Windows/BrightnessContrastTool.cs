@@ -31,12 +31,12 @@ namespace Jaltevio.Windows
         Toolbar m_toolbar;
         Point? m_startPoint;
         CommandCollection m_commands = new CommandCollection();
-        Command m_startContrast = new Command(new LIString("Command.Images.BrightnessContrastTool.StartContrast", true), new InputEvent(new InputState(), true, MouseEventTypeEnum.MouseDown, MouseButtons.Middle));
-        Command m_updateContrast = new Command(new LIString("Command.Images.BrightnessContrastTool.UpdateContrast", true), new InputEvent(new InputState(), false, MouseEventTypeEnum.MouseMove, MouseButtons.None));
-        Command m_endContrast = new Command(new LIString("Command.Images.BrightnessContrastTool.EndContrast", true), new InputEvent(new InputState(), false, MouseEventTypeEnum.MouseUp, MouseButtons.Middle));
-        Command m_startBrightness = new Command(new LIString("Command.Images.BrightnessBrightnessTool.StartBrightness", true), new InputEvent(new InputState(), true, MouseEventTypeEnum.MouseDown, MouseButtons.Middle));
-        Command m_updateBrightness = new Command(new LIString("Command.Images.BrightnessBrightnessTool.UpdateBrightness", true), new InputEvent(new InputState(), false, MouseEventTypeEnum.MouseMove, MouseButtons.None));
-        Command m_endBrightness = new Command(new LIString("Command.Images.BrightnessBrightnessTool.EndBrightness", true), new InputEvent(new InputState(), false, MouseEventTypeEnum.MouseUp, MouseButtons.Middle));   
+        Command m_startContrast = new Command(new LIString("Command.Images.BrightnessContrastTool.StartContrast", true), new InputEvent(new InputState(), true, MouseEventTypeEnum.metDown, MouseButtons.Middle));
+        Command m_updateContrast = new Command(new LIString("Command.Images.BrightnessContrastTool.UpdateContrast", true), new InputEvent(new InputState(), false, MouseEventTypeEnum.metMove, MouseButtons.None));
+        Command m_endContrast = new Command(new LIString("Command.Images.BrightnessContrastTool.EndContrast", true), new InputEvent(new InputState(), false, MouseEventTypeEnum.metUp, MouseButtons.Middle));
+        Command m_startBrightness = new Command(new LIString("Command.Images.BrightnessBrightnessTool.StartBrightness", true), new InputEvent(new InputState(), true, MouseEventTypeEnum.metDown, MouseButtons.Middle));
+        Command m_updateBrightness = new Command(new LIString("Command.Images.BrightnessBrightnessTool.UpdateBrightness", true), new InputEvent(new InputState(), false, MouseEventTypeEnum.metMove, MouseButtons.None));
+        Command m_endBrightness = new Command(new LIString("Command.Images.BrightnessBrightnessTool.EndBrightness", true), new InputEvent(new InputState(), false, MouseEventTypeEnum.metUp, MouseButtons.Middle));   
         Command m_setBrightness = new Command(new LIString("Command.Images.ZoomingTool.Brightness.Custom", true), new InputEvent("Toolbar.ZoomingTool.Brightness.Custom"));
         Command m_setContrast = new Command(new LIString("Command.Images.ZoomingTool.Contrast.Custom", true), new InputEvent("Toolbar.ZoomingTool.Contrast.Custom"));
         public bool ContrastEnabled { get; set; } = true;      
@@ -116,15 +116,15 @@ namespace Jaltevio.Windows
                 InputEventTypeEnum eventType = m_updateContrast.InputEvents[0].EventType;
                 switch (eventType)
                 {
-                    case InputEventTypeEnum.MouseMove:
+                    case InputEventTypeEnum.ietMouseMove:
                         // The offset from the start point is turned into an absolute contrast
                         // clamped to [-1, 1], and the current value is then subtracted so that the
                         // setter below receives a delta. Moving 2000 pixels right at sensitivity 1
                         // reaches full contrast.
                         deltaContrast = Math.Max(-1, Math.Min(1, (location.X - m_startPoint.Value.X) * m_contrastSensitivity / Factor)) - Contrast;
                         break;
-                    case InputEventTypeEnum.MouseScrollUp:
-                    case InputEventTypeEnum.MouseScrollDown:
+                    case InputEventTypeEnum.ietMouseWheelUp:
+                    case InputEventTypeEnum.ietMouseWheelDown:
                         deltaContrast = args.Delta * m_contrastSensitivity / WheelFactor;
                         break;
                 }
@@ -134,13 +134,13 @@ namespace Jaltevio.Windows
                 InputEventTypeEnum eventType = m_updateBrightness.InputEvents[0].EventType;
                 switch (eventType)
                 {
-                    case InputEventTypeEnum.MouseMove:
+                    case InputEventTypeEnum.ietMouseMove:
                         // Y is negated because screen Y grows downward, so an upward drag raises
                         // brightness. The clamp to [-1, 1] matches the contrast path.
                         deltaBrightness = Math.Max(-1, Math.Min(1, -(location.Y - m_startPoint.Value.Y) * m_brightnessSensitivity / Factor)) - Brightness;
                         break;
-                    case InputEventTypeEnum.MouseScrollUp:
-                    case InputEventTypeEnum.MouseScrollDown:
+                    case InputEventTypeEnum.ietMouseWheelUp:
+                    case InputEventTypeEnum.ietMouseWheelDown:
                         // The wheel delta is negated here but not for contrast, so scrolling moves
                         // brightness and contrast in opposite directions. One notch (120) at
                         // sensitivity 1 changes the value by 0.12.

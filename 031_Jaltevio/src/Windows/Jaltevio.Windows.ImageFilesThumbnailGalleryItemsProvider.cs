@@ -213,8 +213,8 @@ namespace Jaltevio.Windows
               // Zooming to the full image extent fits the whole image into the view. Scroll bars
               // are hidden so they don't take space from the picture.
               view.ZoomRectangle = new RectangleD(0.0, 0.0, image.Size.X.Value, image.Size.Y.Value);
-              view.HScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.Never;
-              view.VScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.Never;
+              view.HScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
+              view.VScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
               
               (view.Viewables()[0] as IImageViewer).InterpolationType = interpolationType;
               

@@ -113,11 +113,11 @@ namespace Jaltevio.Windows
         {
             // Commands fire on key release. Actual size is bound to both the keypad 1 and the
             // main-row 1.
-            m_zoomingTool.Commands.ActualSize.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.KeyUp, Keys.NumPad1));
-            m_zoomingTool.Commands.ActualSize.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.KeyUp, Keys.D1));
-            m_zoomingTool.Commands.FitToWindow.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.KeyUp, Keys.F));
-            m_zoomingTool.Commands.IncreaseFactor.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.KeyUp, Keys.Add));
-            m_zoomingTool.Commands.DecreaseFactor.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.KeyUp, Keys.Subtract));
+            m_zoomingTool.Commands.ActualSize.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.ketUp, Keys.NumPad1));
+            m_zoomingTool.Commands.ActualSize.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.ketUp, Keys.D1));
+            m_zoomingTool.Commands.FitToWindow.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.ketUp, Keys.F));
+            m_zoomingTool.Commands.IncreaseFactor.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.ketUp, Keys.Add));
+            m_zoomingTool.Commands.DecreaseFactor.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.ketUp, Keys.Subtract));
 
             m_windows.ItemAdded += new Jaltevio.System.Collections.CollectionEventHandler(OnWindowsItemAdded);
             m_windows.ItemRemoved += new Jaltevio.System.Collections.CollectionEventHandler(OnWindowsItemRemoved);
@@ -170,7 +170,7 @@ namespace Jaltevio.Windows
         {
             // Handlers are detached by walking m_windows, so this depends on the items still being
             // in the collection when Clearing is raised.
-            if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.Removed)
+            if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemRemoved)
             {
                 // Remove event handlers from all windows of the removed collection
                 foreach (IWindow window in m_windows)
@@ -205,7 +205,7 @@ namespace Jaltevio.Windows
 
         private void OnSynchronizedWindowsClearing(object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
         {
-            if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.Removed)
+            if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemRemoved)
             {
                 foreach (IPropertyChangeEvents window in m_synchronizedWindows)
                 {

@@ -511,13 +511,13 @@ namespace Jaltevio.Windows
         /// </summary>
         private void OnSelectedItemsChanged(object sender, ICollectionEventArgs e) {
             switch (e.EventType) {
-                case CollectionEventTypeEnum.ItemAdded:
+                case CollectionEventTypeEnum.cetItemAdded:
                     if ((e.Item as IItem).Cell != null) (e.Item as IItem).Cell.Selected = true;
                     break;
-                case CollectionEventTypeEnum.ItemRemoved:
+                case CollectionEventTypeEnum.cetItemRemoved:
                     if ((e.Item as IItem).Cell != null) (e.Item as IItem).Cell.Selected = false;
                     break;
-                case CollectionEventTypeEnum.Cleared:
+                case CollectionEventTypeEnum.cetCleared:
                     foreach (IItem itm in SelectedItems) {
                         if (itm.Cell != null) itm.Cell.Selected = false;
                     }

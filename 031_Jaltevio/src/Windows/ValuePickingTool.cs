@@ -105,7 +105,7 @@ public class ValuePickingTool : Component, ICommandContainer, IPropertyChangeEve
 		/// Bound to mouse down with no button given; not exclusive, so other commands on the same
 		/// event still run.
 		/// </summary>
-		Command m_pickValue = new Command(new LIString("Command.Windows.ValuePickingTool.PickValue", true), new InputEvent(new InputState(), false, MouseEventTypeEnum.MouseDown, MouseButtons.None));
+		Command m_pickValue = new Command(new LIString("Command.Windows.ValuePickingTool.PickValue", true), new InputEvent(new InputState(), false, MouseEventTypeEnum.metDown, MouseButtons.None));
 
 		public CommandCollection()
 		{

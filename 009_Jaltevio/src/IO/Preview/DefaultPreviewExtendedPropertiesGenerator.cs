@@ -5,6 +5,8 @@ using Jaltevio.System;
 
 namespace Jaltevio.IO.Preview
 {
+	using DirectoryInfo = global::System.IO.DirectoryInfo;
+	using File = global::System.IO.File;
 	public class DefaultPreviewExtendedPropertiesGenerator : IPreviewExtendedPropertiesGenerator, IPreviewGenerator
 	{
 		#region IPreviewExtendedPropertiesGenerator Members

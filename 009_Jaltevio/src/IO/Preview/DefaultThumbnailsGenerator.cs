@@ -11,6 +11,7 @@ using Jaltevio.Interop;
 namespace Jaltevio.IO.Preview
 {
 	using Math = global::System.Math;
+	using File = global::System.IO.File;
 	/// <summary>
 	/// Supplies one built-in picture per folder or file, scaled down to fit the requested size.
 	/// </summary>

@@ -65,7 +65,7 @@ namespace Jaltevio.Charts.Interactor
 		{
 			m_selectPointStyle = new PointStyle();
 
-			if (m_chartStyle.DefaultChartType == ChartTypeEnum.XYPlot)
+			if (m_chartStyle.DefaultChartType == ChartTypeEnum.ctLine)
 			{
 				m_selectPointStyle.LineStyle.Color = global::System.Drawing.Color.Yellow;
 			}
@@ -229,7 +229,7 @@ namespace Jaltevio.Charts.Interactor
 
 					if (rangeInsideSelectedRanges)
 					{
-						if (m_chartStyle.DefaultChartType == ChartTypeEnum.XYPlot)
+						if (m_chartStyle.DefaultChartType == ChartTypeEnum.ctLine)
 						{
 							m_selectPointStyle.LineStyle.Color = m_selectionColors[0];
 						}
@@ -244,7 +244,7 @@ namespace Jaltevio.Charts.Interactor
 					}
 					else
 					{
-						if (m_chartStyle.DefaultChartType == ChartTypeEnum.XYPlot)
+						if (m_chartStyle.DefaultChartType == ChartTypeEnum.ctLine)
 						{
 							m_selectPointStyle.LineStyle.Color = hSeries.LineStyle.Color;
 						}
@@ -259,7 +259,7 @@ namespace Jaltevio.Charts.Interactor
 					}
 					break;
 				default:
-					if (m_chartStyle.DefaultChartType == ChartTypeEnum.XYPlot)
+					if (m_chartStyle.DefaultChartType == ChartTypeEnum.ctLine)
 					{
 						m_selectPointStyle.LineStyle.Color = hSeries.LineStyle.Color;
 					}

@@ -157,7 +157,7 @@ namespace Jaltevio.Charts.Interactor
 
                     // With one series visible, overlap and width of 100 let its bars fill the
                     // whole cluster. The default branch restores 50 and 75.
-                    if (m_chartStyle.DefaultChartType == ChartTypeEnum.Bar)
+                    if (m_chartStyle.DefaultChartType == ChartTypeEnum.ctBar)
                     {
                         m_c1Chart.ChartGroups.Group0.Bar.ClusterOverlap = 100;
                         m_c1Chart.ChartGroups.Group0.Bar.ClusterWidth = 100;
@@ -251,7 +251,7 @@ namespace Jaltevio.Charts.Interactor
                     }
                     break;
                 default : 
-                    if (m_chartStyle.DefaultChartType == ChartTypeEnum.Bar)
+                    if (m_chartStyle.DefaultChartType == ChartTypeEnum.ctBar)
                     {
                         m_c1Chart.ChartGroups.Group0.ChartType = Chart2DTypeEnum.Bar;
                         m_c1Chart.ChartGroups.Group0.Bar.ClusterOverlap = 50;
