@@ -109,7 +109,7 @@ namespace Jaltevio.Windows {
     /// <param name="sender"> An event source. </param>
     /// <param name="e"> Event arguments. </param>
     /// <remarks> Raise key down event. </remarks>
-    private static void OnFocusControlKeyDown(object sender, KeyEventArgs e) {
+    private static void OnFocusControlKeyDown(object sender, global::System.Windows.Forms.KeyEventArgs e) {
       if (FocusControlKeyDown != null) {
         FocusControlKeyDown(sender, e);
       }

@@ -1,12 +1,12 @@
 using Jaltevio.System.Collections;
-using Jaltevio.System.Collections.Generic;
+using System.Collections.Generic;
 
 namespace Jaltevio.IO
 {
     /// <summary>
     /// Represents a collection of extended properties writers, raising the collection events on each change.
     /// </summary>
-    public interface IExtendedPropertiesWriterCollection : ICollection<IExtendedPropertiesWriter>, ICollectionEvents
+    public interface IExtendedPropertiesWriterCollection : IList<IExtendedPropertiesWriter>, ICollectionEvents
     {
     }
 }

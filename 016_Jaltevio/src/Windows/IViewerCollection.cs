@@ -1,4 +1,4 @@
-using Jaltevio.System.Collections.Generic;
+using System.Collections.Generic;
 using Jaltevio.System.Collections;
 
 namespace Jaltevio.Windows
@@ -6,7 +6,7 @@ namespace Jaltevio.Windows
     /// <summary>
     /// Represents a collection of viewers, raising the collection events on each change.
     /// </summary>
-    public interface IViewerCollection : ICollection<IViewer>, ICollectionEvents
+    public interface IViewerCollection : IList<IViewer>, ICollectionEvents
     {
     }
 }

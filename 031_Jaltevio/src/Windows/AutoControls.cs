@@ -200,7 +200,7 @@ namespace Jaltevio.Windows
 		}
 
         //Вызывается при перемещении указателя мыши по управляющему элементу.
-        void OnParentMouseMove(object sender, MouseEventArgs e)
+        void OnParentMouseMove(object sender, global::System.Windows.Forms.MouseEventArgs e)
         {
             if (m_autoHide) 
                 Visible = Bounds.Contains(e.Location);

@@ -348,7 +348,7 @@ namespace Jaltevio.Windows
     /// Only Return sends the text as the command argument, then closes the parent drop-down if
     /// there is one.
     /// </summary>
-    private void OnToolStripTextBoxKeyUp(object sender, KeyEventArgs e)
+    private void OnToolStripTextBoxKeyUp(object sender, global::System.Windows.Forms.KeyEventArgs e)
     {
       if (e.KeyCode == Keys.Return)
       {

@@ -326,7 +326,7 @@ namespace Jaltevio.Windows
             }
         }
 
-        private void OnFocusControlMouseWheel(object sender, MouseEventArgs e)
+        private void OnFocusControlMouseWheel(object sender, global::System.Windows.Forms.MouseEventArgs e)
         {
             // Wheel input always goes to the focused view, while the active view may be another
             // one picked by mouse enter. In that case the wheel is re-sent to the active view.

@@ -532,12 +532,12 @@ namespace Jaltevio.Windows
             this.OnDoubleClick(e);
         }
 
-        private void OnPictureBoxMouseClick(object sender, MouseEventArgs e)
+        private void OnPictureBoxMouseClick(object sender, global::System.Windows.Forms.MouseEventArgs e)
         {
             this.OnMouseClick(e);
         }
 
-        private void OnPictureBoxMouseDoubleClick(object sender, MouseEventArgs e)
+        private void OnPictureBoxMouseDoubleClick(object sender, global::System.Windows.Forms.MouseEventArgs e)
         {
             this.OnMouseDoubleClick(e);
         }
@@ -552,7 +552,7 @@ namespace Jaltevio.Windows
             this.OnMouseHover(e);
         }
 
-        private void OnPictureBoxMouseMove(object sender, MouseEventArgs e)
+        private void OnPictureBoxMouseMove(object sender, global::System.Windows.Forms.MouseEventArgs e)
         {
             this.OnMouseMove(e);
             if (m_trackLineEnabled)
@@ -565,12 +565,12 @@ namespace Jaltevio.Windows
             }
         }
 
-        private void OnPictureBoxMouseDown(object sender, MouseEventArgs e)
+        private void OnPictureBoxMouseDown(object sender, global::System.Windows.Forms.MouseEventArgs e)
         {
             OnMouseDown(e);
         }
 
-        private void OnPictureBoxMouseUp(object sender, MouseEventArgs e)
+        private void OnPictureBoxMouseUp(object sender, global::System.Windows.Forms.MouseEventArgs e)
         {
             this.OnMouseUp(e);
         }

@@ -171,19 +171,19 @@ namespace Jaltevio.Windows
                     // 513 - WM_LBUTTONDOWN
                     if (m.WParam.ToInt32() == 513)
                     {
-                        OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1,
+                        OnMouseDown(new global::System.Windows.Forms.MouseEventArgs(MouseButtons.Left, 1,
                             (int)m.LParam & 0xFFFF, (int)(((int)m.LParam & 0xFFFF0000L) >> 16), 0));
                     }
                     // 516 - WM_RBUTTONDOWN (Right Click)
                     else if (m.WParam.ToInt32() == 516)
                     {
-                        OnMouseDown(new MouseEventArgs(MouseButtons.Right, 1,
+                        OnMouseDown(new global::System.Windows.Forms.MouseEventArgs(MouseButtons.Right, 1,
                             (int)m.LParam & 0xFFFF, (int)(((int)m.LParam & 0xFFFF0000L) >> 16), 0));
                     }
                     // 519 - WM_MBUTTONDOWN (Middle Click)
                     else if (m.WParam.ToInt32() == 519)
                     {
-                        OnMouseDown(new MouseEventArgs(MouseButtons.Middle, 1,
+                        OnMouseDown(new global::System.Windows.Forms.MouseEventArgs(MouseButtons.Middle, 1,
                             (int)m.LParam & 0xFFFF, (int)(((int)m.LParam & 0xFFFF0000L) >> 16), 0));
                     }
                 }

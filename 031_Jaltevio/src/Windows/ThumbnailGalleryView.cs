@@ -431,7 +431,7 @@ namespace Jaltevio.Windows
         /// <summary>
         /// Cell mouse down: change selection
         /// </summary>
-        void OnCellMouseDown(object sender, MouseEventArgs e) {
+        void OnCellMouseDown(object sender, global::System.Windows.Forms.MouseEventArgs e) {
             IItem item = (sender as ICell).Item;
             if ((ModifierKeys & Keys.Control) != 0 && MultipleSelectionEnabled)
             {

@@ -371,7 +371,7 @@ public class Toolbar : ToolStripEx, ICommandCenter
 		}
 	}
 
-	private void OnNumericUpdownMenuItemKeyUp(object sender, KeyEventArgs e)
+	private void OnNumericUpdownMenuItemKeyUp(object sender, global::System.Windows.Forms.KeyEventArgs e)
 	{
 		try {
 			CommandCenter.Node node = (sender as Control).Tag as CommandCenter.Node;
@@ -386,7 +386,7 @@ public class Toolbar : ToolStripEx, ICommandCenter
 		}
 	}
 
-	private void OnToolStripTextBoxKeyUp(object sender, KeyEventArgs e)
+	private void OnToolStripTextBoxKeyUp(object sender, global::System.Windows.Forms.KeyEventArgs e)
 	{
 		// Text input runs only when Return is released, not on every keystroke.
 		if (e.KeyCode == Keys.Return) {

@@ -5,7 +5,7 @@ namespace Jaltevio.IO.Preview
     /// <summary>
     /// глобальные переменные, необходимые модулю
     /// </summary>
-    public class Globals
+    public partial class Globals
     {
     }
 }

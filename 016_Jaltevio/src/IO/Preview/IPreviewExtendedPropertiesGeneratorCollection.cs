@@ -1,6 +1,6 @@
 using Jaltevio.System;
 using Jaltevio.System.Collections;
-using Jaltevio.System.Collections.Generic;
+using System.Collections.Generic;
 
 namespace Jaltevio.IO.Preview
 {
@@ -8,7 +8,7 @@ namespace Jaltevio.IO.Preview
     /// Represents a collection of preview extended properties generators, raising the collection
     /// events on each change.
     /// </summary>
-    public interface IPreviewExtendedPropertiesGeneratorCollection : ICollection<IPreviewExtendedPropertiesGenerator>, ICollectionEvents
+    public interface IPreviewExtendedPropertiesGeneratorCollection : IList<IPreviewExtendedPropertiesGenerator>, ICollectionEvents
     {
         /// <summary>
         /// Returns the generators that handle a file extension; unless exactMatch, those handling

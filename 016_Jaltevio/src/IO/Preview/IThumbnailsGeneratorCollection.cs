@@ -1,6 +1,6 @@
 using Jaltevio.System;
 using Jaltevio.System.Collections;
-using Jaltevio.System.Collections.Generic;
+using System.Collections.Generic;
 using Jaltevio.Drawing;
 using Jaltevio.Images;
 
@@ -9,7 +9,7 @@ namespace Jaltevio.IO.Preview
     /// <summary>
     /// Represents a collection of thumbnails generators, raising the collection events on each change.
     /// </summary>
-    public interface IThumbnailsGeneratorCollection : ICollection<IThumbnailsGenerator>, ICollectionEvents
+    public interface IThumbnailsGeneratorCollection : IList<IThumbnailsGenerator>, ICollectionEvents
     {
         /// <summary>
         /// Returns the generators that handle a file extension; unless exactMatch, those handling
