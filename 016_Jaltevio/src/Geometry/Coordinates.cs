@@ -2,13 +2,8 @@ using Jaltevio;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
 using Jaltevio.System;
-using Jaltevio.System.ComponentModel;
-using Jaltevio.System.Drawing;
-using Jaltevio.System.Resources;
 using Jaltevio.System.Serialization;
 using Jaltevio.System.Serialization.Xml;
-using Jaltevio.System.Diagnostics;
-using Jaltevio.System.Reflection;
 using Jaltevio_.System;
 using Jaltevio_.System.Template;
 using System;
@@ -159,6 +154,7 @@ namespace Jaltevio.Interop.Template {
 
         internal class CoordinatesProxyHandle : SafeProxyHandle
         {
+            internal unsafe global::Jaltevio.Interop.Template.QueueInfo* Proxy() { return (global::Jaltevio.Interop.Template.QueueInfo*)Handle; }
             public CoordinatesProxyHandle() : base() {}
         }
     

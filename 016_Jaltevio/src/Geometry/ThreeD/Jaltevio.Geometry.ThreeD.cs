@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using Jaltevio;
-using Jaltevio.ComponentModel;
 using Jaltevio.Drawing;
 using Jaltevio.Geometry;
 using Jaltevio.Geometry.ThreeD;
@@ -406,6 +405,7 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class ShapeProxyHandle9 : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeInteropRecord19* Proxy() { return (global::Jaltevio.Interop.Template.NativeInteropRecord19*)Handle; }
         public ShapeProxyHandle9()
         {
         }

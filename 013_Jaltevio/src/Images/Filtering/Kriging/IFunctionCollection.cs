@@ -10,7 +10,6 @@ using Jaltevio.System;
 using Jaltevio.System.Collections;
 using Jaltevio.System.Serialization.Xml;
 using Jaltevio.System.Collections.Generic;
-using Jaltevio.System.Globalization;
 using Jaltevio.Interop;
 
 namespace Jaltevio.Images.Filtering.Kriging
@@ -764,6 +763,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class DefaultProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.TemplateBlockB* Proxy() { return (global::Jaltevio.Interop.Template.TemplateBlockB*)Handle; }
         public DefaultProxyHandle()
         { }
     }
