@@ -6,7 +6,6 @@ using Jaltevio.System;
 
 namespace Jaltevio.IO
 {
-	using DirectoryInfo = global::System.IO.DirectoryInfo;
 	/// <summary>
 	/// Lists full paths under a directory that match the wildcard patterns; starts with the single
 	/// pattern "*.*".
@@ -26,7 +25,7 @@ namespace Jaltevio.IO
 
 		public IStringCollection Filter(string path, FilterOptionEnum filterOptions)
 		{
-			DirectoryInfo currentPathInfo = new DirectoryInfo(path);
+			global::System.IO.DirectoryInfo currentPathInfo = new global::System.IO.DirectoryInfo(path);
 			IStringCollection filterResult = new StringCollection();
 
 			// Recursive also makes the folder listing descend and makes GetFiles walk subfolders.
@@ -41,8 +40,8 @@ namespace Jaltevio.IO
 			{
 				// Folders are listed without hidden or system filtering, unlike the recursive file
 				// walk below.
-				DirectoryInfo[] folderInfoList = currentPathInfo.GetDirectories("*", recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly);
-				foreach (DirectoryInfo folderInfo in folderInfoList)
+				global::System.IO.DirectoryInfo[] folderInfoList = currentPathInfo.GetDirectories("*", recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly);
+				foreach (global::System.IO.DirectoryInfo folderInfo in folderInfoList)
 					filterResult.Add(folderInfo.FullName);
 			}
 
@@ -121,14 +120,14 @@ namespace Jaltevio.IO
 
 		#region non-publics
 
-		private void GetFiles(DirectoryInfo directory, string searchPattern, bool recursive, ref IList<FileInfo> fileInfoList)
+		private void GetFiles(global::System.IO.DirectoryInfo directory, string searchPattern, bool recursive, ref IList<FileInfo> fileInfoList)
 		{
 			if (recursive)
 			{
 				// Hidden or system subfolders are skipped along with everything under them.
-				DirectoryInfo[] subDirectories = directory.GetDirectories();
+				global::System.IO.DirectoryInfo[] subDirectories = directory.GetDirectories();
 
-				foreach (DirectoryInfo subDirectory in subDirectories)
+				foreach (global::System.IO.DirectoryInfo subDirectory in subDirectories)
 				{
 					if (((subDirectory.Attributes & FileAttributes.Hidden) != FileAttributes.Hidden) && ((subDirectory.Attributes & FileAttributes.System) != FileAttributes.System))
 						this.GetFiles(subDirectory, searchPattern, recursive, ref fileInfoList);
@@ -146,7 +145,7 @@ namespace Jaltevio.IO
 		/// <summary>
 		/// Only a root has no parent, so only roots are probed through DriveInfo.
 		/// </summary>
-		bool IsReady(DirectoryInfo directory)
+		bool IsReady(global::System.IO.DirectoryInfo directory)
 		{
 			return directory.Parent != null || new DriveInfo(directory.Name).IsReady;
 		}

@@ -328,7 +328,7 @@ namespace Jaltevio.Windows
         /// <summary>
 		/// Begin thumb drag operation, allow user to change to a new tick position
 		/// </summary>
-		protected override void OnMouseDown(MouseEventArgs e)
+		protected override void OnMouseDown(global::System.Windows.Forms.MouseEventArgs e)
         {
             if (!TrackBarRenderer.IsSupported) return;
             // Pressing the thumb only starts a drag; the value does not change until the mouse
@@ -376,7 +376,7 @@ namespace Jaltevio.Windows
         /// <summary>
         /// End thumb drag operation
         /// </summary>
-        protected override void OnMouseUp(MouseEventArgs e)
+        protected override void OnMouseUp(global::System.Windows.Forms.MouseEventArgs e)
         {
             if (!TrackBarRenderer.IsSupported) return;
             // Released outside this band, the thumb stays Pressed until the next mouse move sets
@@ -402,7 +402,7 @@ namespace Jaltevio.Windows
         /// Drag thumb into a new position, redraw control as new
         /// value is set
         /// </summary>
-        protected override void OnMouseMove(MouseEventArgs e)
+        protected override void OnMouseMove(global::System.Windows.Forms.MouseEventArgs e)
         {
             if (!TrackBarRenderer.IsSupported) return;
             if ( m_thumbClicked )

@@ -473,7 +473,7 @@ namespace Jaltevio.Windows
   /// </summary>
   public class MenuTemplate : CommandCenter.Template
   {
-    public MenuTemplate(LIString prefix, Item[] items)
+    public MenuTemplate(LIString prefix, params Item[] items)
       : base(prefix, items)
     { }
   }

@@ -366,7 +366,7 @@ namespace Jaltevio.Windows
             if (m_zoomingTool.Window != null)
             {
                 // The mode is stored as the enum name so that Enum.Parse below can read it back. A
-                // view with no stored string falls back to aRatio.
+                // view with no stored string falls back to zmNone.
                 ExtendedPropertiesHelper.Value[m_zoomingTool.Window, m_zoomingModePropertyName] = m_zoomingTool.ZoomingMode.ToString();
             }
             m_zoomingTool.Window = window;
@@ -379,7 +379,7 @@ namespace Jaltevio.Windows
                 }
                 else
                 {
-                    m_zoomingTool.ZoomingMode = ZoomingModeEnum.aRatio;
+                    m_zoomingTool.ZoomingMode = ZoomingModeEnum.zmNone;
                 }
             }
         }

@@ -396,7 +396,7 @@ namespace Jaltevio.Windows
         /// <summary>
         /// Mouse down on the background: clear selection
         /// </summary>
-        protected override void OnMouseDown(MouseEventArgs e) {
+        protected override void OnMouseDown(global::System.Windows.Forms.MouseEventArgs e) {
             base.OnMouseDown(e);
             // Mouse down on the background, outside any cell, empties the selection.
             SelectedItems.Clear();
@@ -405,7 +405,7 @@ namespace Jaltevio.Windows
         /// <summary>
         /// Mouse wheel: scroll the view
         /// </summary>
-        protected override void OnMouseWheel(MouseEventArgs e) {
+        protected override void OnMouseWheel(global::System.Windows.Forms.MouseEventArgs e) {
             base.OnMouseWheel(e);
             int direction = e.Delta > 0 ? -1 : 1;
             // With automatic small change the wheel moves one row per notch; otherwise it moves by

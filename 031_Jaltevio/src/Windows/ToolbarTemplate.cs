@@ -9,6 +9,6 @@ namespace Jaltevio.Windows
 /// </summary>
 public class ToolbarTemplate : CommandCenter.Template
 {
-	public ToolbarTemplate(LIString prefix, Item[] items) : base(prefix, items) {}
+	public ToolbarTemplate(LIString prefix, params Item[] items) : base(prefix, items) {}
 }
 }

@@ -264,7 +264,7 @@ namespace Jaltevio.Windows
         /// <summary>
         /// Gets the collection of property pages.
         /// </summary>
-        public ICollection<Control> Pages
+        public global::System.Collections.Generic.ICollection<Control> Pages
         {
             get { return this.m_pages; }
         }

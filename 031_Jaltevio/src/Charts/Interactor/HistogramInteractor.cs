@@ -41,7 +41,7 @@ namespace Jaltevio.Charts.Interactor
 		public HistogramInteractor()
 		{
 			//重新定义支持的 InteractionTypeEnum 要注意与父类相同部分用逻辑或(|)保留
-			m_supportedInteractions = InteractionTypeEnum.itMovingRange | InteractionTypeEnum.itResizingRange | InteractionTypeEnum.itSelection;
+			m_supportedInteractions = InteractionTypeEnum.itEdition | InteractionTypeEnum.itSelection;
 		}
 
 		#region New Functions in HistogramInteractor

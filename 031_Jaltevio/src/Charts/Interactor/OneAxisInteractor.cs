@@ -694,7 +694,7 @@ namespace Jaltevio.Charts.Interactor
             m_mouseOverRangeIndex = -1;
             m_lastIndexLow = -1;
             m_lastIndexHigh = -1;
-            m_supportedInteractions = InteractionTypeEnum.itDrag | InteractionTypeEnum.itSelection | InteractionTypeEnum.itHighlight;
+            m_supportedInteractions = InteractionTypeEnum.itEdition | InteractionTypeEnum.itSelection | InteractionTypeEnum.itHighlight;
             // All interactions start inactive. Callers enable them through ActiveInteractions.
             m_activeInteractions = InteractionTypeEnum.itNone;
         }
