@@ -396,7 +396,7 @@ namespace Jaltevio.Windows
         /// <summary>
         /// Mouse down on the background: clear selection
         /// </summary>
-        protected override void OnMouseDown(MouseEventArgs e) {
+        protected override void OnMouseDown(global::System.Windows.Forms.MouseEventArgs e) {
             base.OnMouseDown(e);
             // Mouse down on the background, outside any cell, empties the selection.
             SelectedItems.Clear();
@@ -405,7 +405,7 @@ namespace Jaltevio.Windows
         /// <summary>
         /// Mouse wheel: scroll the view
         /// </summary>
-        protected override void OnMouseWheel(MouseEventArgs e) {
+        protected override void OnMouseWheel(global::System.Windows.Forms.MouseEventArgs e) {
             base.OnMouseWheel(e);
             int direction = e.Delta > 0 ? -1 : 1;
             // With automatic small change the wheel moves one row per notch; otherwise it moves by
@@ -431,7 +431,7 @@ namespace Jaltevio.Windows
         /// <summary>
         /// Cell mouse down: change selection
         /// </summary>
-        void OnCellMouseDown(object sender, MouseEventArgs e) {
+        void OnCellMouseDown(object sender, global::System.Windows.Forms.MouseEventArgs e) {
             IItem item = (sender as ICell).Item;
             if ((ModifierKeys & Keys.Control) != 0 && MultipleSelectionEnabled)
             {
@@ -511,13 +511,13 @@ namespace Jaltevio.Windows
         /// </summary>
         private void OnSelectedItemsChanged(object sender, ICollectionEventArgs e) {
             switch (e.EventType) {
-                case CollectionEventTypeEnum.ItemAdded:
+                case CollectionEventTypeEnum.cetItemAdded:
                     if ((e.Item as IItem).Cell != null) (e.Item as IItem).Cell.Selected = true;
                     break;
-                case CollectionEventTypeEnum.ItemRemoved:
+                case CollectionEventTypeEnum.cetItemRemoved:
                     if ((e.Item as IItem).Cell != null) (e.Item as IItem).Cell.Selected = false;
                     break;
-                case CollectionEventTypeEnum.Cleared:
+                case CollectionEventTypeEnum.cetCleared:
                     foreach (IItem itm in SelectedItems) {
                         if (itm.Cell != null) itm.Cell.Selected = false;
                     }
