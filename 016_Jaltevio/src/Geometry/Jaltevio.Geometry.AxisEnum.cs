@@ -16,5 +16,6 @@ namespace Jaltevio.Geometry
 		B = 1 << 4,
 		XY = X | Y,
 		XYZ = X | Y | Z,
+		XYZT = XYZ | T,
 	}
 }

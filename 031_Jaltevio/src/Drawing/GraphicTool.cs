@@ -62,7 +62,7 @@ namespace Jaltevio.Drawing
       if (e.PropertyName == "CurrentShapeSet")
       {
         DrawingTool.CoordinatesAlignment = CoordinatesAlignmentEnum.caStandard;
-        DrawingTool.PostDrawingMode = PostDrawingModeEnum.pdmSelectOne;
+        DrawingTool.PostDrawingMode = PostDrawingModeEnum.pdmSelect;
       }
     }
     /// <summary>

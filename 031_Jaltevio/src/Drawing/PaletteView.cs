@@ -92,8 +92,8 @@ namespace Jaltevio.Drawing
             m_refreshTimer.Enabled = true;
 
             // Initialize image
-            Jaltevio.Images.Image image = new Jaltevio.Images.Image(new Coordinates(256, 1, AxisEnum.Row));
-            Coordinates coordinates = new Coordinates(0, 0, AxisEnum.Row);
+            Jaltevio.Images.Image image = new Jaltevio.Images.Image(new Coordinates(256, 1, AxisEnum.XY));
+            Coordinates coordinates = new Coordinates(0, 0, AxisEnum.XY);
             // The ramp is a 256 × 1 image holding values 0..255. The palette maps each value to a
             // colour, which shows the gradient.
             for (int i = 0; i < 256; ++i)

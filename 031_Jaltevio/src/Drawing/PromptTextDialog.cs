@@ -25,7 +25,7 @@ namespace Jaltevio.Drawing
                 if (m_drawingTool != null)
                 {
                     m_drawingTool.PropertyChanged -= OnDrawingToolPropertyChanged;
-                    m_drawingTool.Commands.BeginDrawing[DrawingModeEnum.Text].Executed -= OnBeginDrawingTextExecuted;
+                    m_drawingTool.Commands.BeginDrawing[DrawingModeEnum.dmText].Executed -= OnBeginDrawingTextExecuted;
                     m_drawingTool.Commands.EditText.Executing -= OnEditTextExecuting;
                 }
 
@@ -36,7 +36,7 @@ namespace Jaltevio.Drawing
                 if (m_drawingTool != null)
                 {
                     m_drawingTool.PropertyChanged += OnDrawingToolPropertyChanged;
-                    m_drawingTool.Commands.BeginDrawing[DrawingModeEnum.Text].Executed += OnBeginDrawingTextExecuted;
+                    m_drawingTool.Commands.BeginDrawing[DrawingModeEnum.dmText].Executed += OnBeginDrawingTextExecuted;
                     m_drawingTool.Commands.EditText.Executing += OnEditTextExecuting;
                     // The default font, colour and scaling are reloaded from the new tool's shape
                     // set.
@@ -316,7 +316,7 @@ namespace Jaltevio.Drawing
             }
             // EndDrawing runs whether the dialog closed with OK or Cancel, so every begin shown
             // here is paired with an end.
-            m_drawingTool.Commands.EndDrawing[DrawingModeEnum.Text].Execute();
+            m_drawingTool.Commands.EndDrawing[DrawingModeEnum.dmText].Execute();
         }
 
         void OnEditTextExecuting(object sender, IExecutionEventArgs e)

@@ -211,11 +211,11 @@ namespace Jaltevio.Geometry
       if (value is IImage)
       {
         // The C axis is removed, so channels never get a coordinate box.
-        return (AxisEnum?)(((IImage)value).Size.Axes & ~AxisEnum.C);
+        return (AxisEnum?)(((IImage)value).Size.Axes & ~AxisEnum.B);
       }
       else if (value is ObjectSets.ISpatialAttribute)
       {
-        return (AxisEnum?)(((ObjectSets.ISpatialAttribute)value).Axes & ~AxisEnum.C);
+        return (AxisEnum?)(((ObjectSets.ISpatialAttribute)value).Axes & ~AxisEnum.B);
       }
       else if (value is ObjectSets.IObjectSet)
       {
@@ -224,7 +224,7 @@ namespace Jaltevio.Geometry
         {
           if (((ObjectSets.IObjectSet)value).Attributes[id] is ObjectSets.ISpatialAttribute)
           {
-            return (AxisEnum?)(((ObjectSets.IObjectSet)value).Attributes[id] as ObjectSets.ISpatialAttribute).Axes & ~AxisEnum.C;
+            return (AxisEnum?)(((ObjectSets.IObjectSet)value).Attributes[id] as ObjectSets.ISpatialAttribute).Axes & ~AxisEnum.B;
           }
         }
       }

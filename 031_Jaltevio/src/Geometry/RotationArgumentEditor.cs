@@ -156,9 +156,9 @@ namespace Jaltevio.Geometry
 		{
 			AxisEnum? newAxes = CoordinatesArgumentEditorBase.GetAxes(((IArgumentEditor)sender).Value);
 			// A null axes value falls back to the same 2D default the field starts with.
-			m_axes = newAxes ?? AxisEnum.SOUTH_EAST;
+			m_axes = newAxes ?? AxisEnum.XY;
 			// 3D is decided only by the vertical flag bit of the axes.
-			m_isThreeD = (m_axes & AxisEnum.VERTICAL_FLAG) != 0;
+			m_isThreeD = (m_axes & AxisEnum.Z) != 0;
 
 			m_numericUpDownAzimuth.Visible = m_numericUpDownRoll.Visible = m_numericUpDownCenterZ.Visible = m_isThreeD;
 			m_labelAzimuth.Visible = m_labelRoll.Visible = m_labelCenterZ.Visible = m_isThreeD;
@@ -589,7 +589,7 @@ namespace Jaltevio.Geometry
 		IRotation m_value = new Rotation(0d);
 
 		WeakMulticastDelegate m_valueChanged;
-		AxisEnum m_axes = AxisEnum.SOUTH_EAST;
+		AxisEnum m_axes = AxisEnum.XY;
 		bool m_isThreeD = false;
 		private NumericUpDown m_numericUpDownAngleOrElevation;
 		private Label m_labelAngleOrElevation;

@@ -151,13 +151,13 @@ namespace Jaltevio.Geometry
 				m_inputImageSize = (value as Image).Size;
 				ICoordinates	origin = (value as Image).Origin;
 				if (origin == null)
-					origin = new Coordinates(0, 0, AxisEnum.ZYX);
+					origin = new Coordinates(0, 0, AxisEnum.XY);
 				// The upper limit is origin plus size. For example, origin (10;5) and size 100x50
 				// give X in 10..110 and Y in 5..55.
 				ICoordinates	maxUISize = new Coordinates(
 					(int)(m_inputImageSize.X + origin.X),
 					(int)(m_inputImageSize.Y + origin.Y),
-					AxisEnum.ZYX);
+					AxisEnum.XY);
 				m_numericUpDownX1.Minimum = origin.X.Value;
 				m_numericUpDownX1.Maximum = maxUISize.X.Value;
 				m_numericUpDownX2.Minimum = origin.X.Value;
@@ -216,14 +216,14 @@ namespace Jaltevio.Geometry
 					m_inputImageSize.X.Value : prevFirst.X.Value + stepX);
 				double	firstY = ((prevFirst.Y.Value + stepY > m_inputImageSize.Y) ?
 					m_inputImageSize.Y.Value : prevFirst.Y.Value + stepY);
-				firstValue = new CoordinatesD(firstX, firstY, AxisEnum.ZYX);
+				firstValue = new CoordinatesD(firstX, firstY, AxisEnum.XY);
 
 				ICoordinatesD	prevSecond = m_value[m_value.Count - 1].Second;
 				double	secondX = ((prevSecond.X.Value + stepX > m_inputImageSize.X) ?
 					m_inputImageSize.X.Value : prevSecond.X.Value + stepX);
 				double	secondY = ((prevSecond.Y.Value + stepY > m_inputImageSize.Y) ?
 					m_inputImageSize.Y.Value : prevSecond.Y.Value + stepY);
-				secondValue = new CoordinatesD(secondX, secondY, AxisEnum.ZYX);
+				secondValue = new CoordinatesD(secondX, secondY, AxisEnum.XY);
 			}
 			else
 			{
@@ -233,8 +233,8 @@ namespace Jaltevio.Geometry
 				stepX = (int)stepXN;
 				var stepYN = m_inputImageSize.Y * 0.1;
 				stepY = (int)stepYN;
-				firstValue = new CoordinatesD(stepX, stepY, AxisEnum.ZYX);
-				secondValue = new CoordinatesD(stepX, stepY, AxisEnum.ZYX);
+				firstValue = new CoordinatesD(stepX, stepY, AxisEnum.XY);
+				secondValue = new CoordinatesD(stepX, stepY, AxisEnum.XY);
 			}
 
 			// crutch for add selected item to comboBox
