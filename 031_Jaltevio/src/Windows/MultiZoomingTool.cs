@@ -113,11 +113,11 @@ namespace Jaltevio.Windows
         {
             // Commands fire on key release. Actual size is bound to both the keypad 1 and the
             // main-row 1.
-            m_zoomingTool.Commands.ActualSize.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.KeyUp, Keys.NumPad1));
-            m_zoomingTool.Commands.ActualSize.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.KeyUp, Keys.D1));
-            m_zoomingTool.Commands.FitToWindow.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.KeyUp, Keys.F));
-            m_zoomingTool.Commands.IncreaseFactor.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.KeyUp, Keys.Add));
-            m_zoomingTool.Commands.DecreaseFactor.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.KeyUp, Keys.Subtract));
+            m_zoomingTool.Commands.ActualSize.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.ketUp, Keys.NumPad1));
+            m_zoomingTool.Commands.ActualSize.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.ketUp, Keys.D1));
+            m_zoomingTool.Commands.FitToWindow.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.ketUp, Keys.F));
+            m_zoomingTool.Commands.IncreaseFactor.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.ketUp, Keys.Add));
+            m_zoomingTool.Commands.DecreaseFactor.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.ketUp, Keys.Subtract));
 
             m_windows.ItemAdded += new Jaltevio.System.Collections.CollectionEventHandler(OnWindowsItemAdded);
             m_windows.ItemRemoved += new Jaltevio.System.Collections.CollectionEventHandler(OnWindowsItemRemoved);
@@ -170,7 +170,7 @@ namespace Jaltevio.Windows
         {
             // Handlers are detached by walking m_windows, so this depends on the items still being
             // in the collection when Clearing is raised.
-            if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.Removed)
+            if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemRemoved)
             {
                 // Remove event handlers from all windows of the removed collection
                 foreach (IWindow window in m_windows)
@@ -205,7 +205,7 @@ namespace Jaltevio.Windows
 
         private void OnSynchronizedWindowsClearing(object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
         {
-            if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.Removed)
+            if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemRemoved)
             {
                 foreach (IPropertyChangeEvents window in m_synchronizedWindows)
                 {
@@ -326,7 +326,7 @@ namespace Jaltevio.Windows
             }
         }
 
-        private void OnFocusControlMouseWheel(object sender, MouseEventArgs e)
+        private void OnFocusControlMouseWheel(object sender, global::System.Windows.Forms.MouseEventArgs e)
         {
             // Wheel input always goes to the focused view, while the active view may be another
             // one picked by mouse enter. In that case the wheel is re-sent to the active view.
@@ -366,7 +366,7 @@ namespace Jaltevio.Windows
             if (m_zoomingTool.Window != null)
             {
                 // The mode is stored as the enum name so that Enum.Parse below can read it back. A
-                // view with no stored string falls back to aRatio.
+                // view with no stored string falls back to zmNone.
                 ExtendedPropertiesHelper.Value[m_zoomingTool.Window, m_zoomingModePropertyName] = m_zoomingTool.ZoomingMode.ToString();
             }
             m_zoomingTool.Window = window;
@@ -379,7 +379,7 @@ namespace Jaltevio.Windows
                 }
                 else
                 {
-                    m_zoomingTool.ZoomingMode = ZoomingModeEnum.aRatio;
+                    m_zoomingTool.ZoomingMode = ZoomingModeEnum.zmNone;
                 }
             }
         }
