@@ -16,6 +16,7 @@ using Jaltevio.Images;
 using Jaltevio.System.Functions;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.System.Localization;
+using Exception = System.Exception;
 
 namespace Jaltevio
 {
@@ -82,7 +83,7 @@ namespace Jaltevio
 				// the current thread.
 				if (WarnCrossThreadInvocation)
 				{
-					Library.ErrorManager.Warn(new Exception("Potential cross thread invocation"), WarningLevelEnum.Warning);
+					Library.ErrorManager.Warn(new Exception("Potential cross thread invocation"), WarningLevelEnum.wlMedium);
 				}
 
 				code.Invoke();
@@ -150,7 +151,7 @@ namespace Jaltevio
 		{
 			// ROI, palette and origin are stored with the default binary image features, unlike
 			// the display flags below, which use None.
-			ExtendedPropertiesHelper.SetValue(image, m_roiPropertyName, value, ExtendedPropertyFeaturesEnum.DefaultBinaryForImage);
+			ExtendedPropertiesHelper.SetValue(image, m_roiPropertyName, value, ExtendedPropertyFeaturesEnum.epfCopiable | ExtendedPropertyFeaturesEnum.epfPersistent);
 		}
 
 		public static IPalette Palette(this IImage image)
@@ -160,7 +161,7 @@ namespace Jaltevio
 
 		public static void SetPalette(this IImage image, IPalette value)
 		{
-			ExtendedPropertiesHelper.SetValue(image, m_palettePropertyName, value, ExtendedPropertyFeaturesEnum.DefaultBinaryForImage);
+			ExtendedPropertiesHelper.SetValue(image, m_palettePropertyName, value, ExtendedPropertyFeaturesEnum.epfCopiable | ExtendedPropertyFeaturesEnum.epfPersistent);
 		}
 
 		public static ICoordinates Origin(this IImage image)
@@ -170,7 +171,7 @@ namespace Jaltevio
 
 		public static void SetOrigin(this IImage image, ICoordinates value)
 		{
-			ExtendedPropertiesHelper.SetValue(image, m_originPropertyName, value, ExtendedPropertyFeaturesEnum.DefaultBinaryForImage);
+			ExtendedPropertiesHelper.SetValue(image, m_originPropertyName, value, ExtendedPropertyFeaturesEnum.epfCopiable | ExtendedPropertyFeaturesEnum.epfPersistent);
 		}
 
 		private static LIString m_showInTitleBarPropertyName = new LIString("Property.Object.ShowInTitleBar");
@@ -183,7 +184,7 @@ namespace Jaltevio
 
 		public static void SetShowInTitleBar(this object obj, bool value)
 		{
-			ExtendedPropertiesHelper.SetValue(obj, m_showInTitleBarPropertyName, value, ExtendedPropertyFeaturesEnum.None);
+			ExtendedPropertiesHelper.SetValue(obj, m_showInTitleBarPropertyName, value, ExtendedPropertyFeaturesEnum.epfNone);
 		}
 
 		/// <summary>
@@ -205,7 +206,7 @@ namespace Jaltevio
 		/// <param name="obj"></param>
 		public static void SetShowInViewersView(this object obj, bool value)
 		{
-			ExtendedPropertiesHelper.SetValue(obj, m_showInViewersViewPropertyName, value, ExtendedPropertyFeaturesEnum.None);
+			ExtendedPropertiesHelper.SetValue(obj, m_showInViewersViewPropertyName, value, ExtendedPropertyFeaturesEnum.epfNone);
 		}
 
 		private static LIString m_categoryPropertyName = new LIString("Property.Image.Category");

@@ -5,6 +5,7 @@ using Jaltevio.System.Collections;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.Images;
 using Jaltevio.Drawing;
+using Exception = System.Exception;
 
 namespace Jaltevio.IO
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Jaltevio.System;
 using Jaltevio.System.Collections;
 using Jaltevio.System.Collections.Generic;
+using Exception = System.Exception;
 
 namespace Jaltevio.IO
 {

@@ -5,6 +5,7 @@ using Jaltevio.System.Collections;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.System.Serialization;
 using Jaltevio.Windows;
+using Exception = System.Exception;
 
 namespace Jaltevio.IO
 {

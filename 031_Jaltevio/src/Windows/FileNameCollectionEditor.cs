@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Jaltevio.System;
+using Exception = System.Exception;
 
 namespace Jaltevio.Windows
 {

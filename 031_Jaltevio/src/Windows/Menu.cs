@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using Jaltevio.Commands;
 using Jaltevio.System;
 using Jaltevio.System.Collections;
+using Exception = System.Exception;
 
 namespace Jaltevio.Windows
 {

@@ -12,6 +12,7 @@ using Jaltevio.System;
 using Jaltevio;
 using Jaltevio.System.Collections;
 using Timer = System.Windows.Forms.Timer;
+using Exception = System.Exception;
 
 namespace Jaltevio.Windows
 {

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
 using Jaltevio.System;
+using Exception = System.Exception;
 
 namespace Jaltevio.Windows.BackgroundTask
 {
