@@ -80,9 +80,6 @@ partial class Module1
 		void* ptr = _Where;
 		return ptr;
 	}
-	internal static unsafe void @delete(void* _Where, void* placement, j.__clr_placement_new_t placement2)
-	{
-	}
 	internal static unsafe sbyte* TakeStringPointer(msclr.interop.details.abj* e)
 	{
 		long* ptr = (long*)e;
@@ -881,9 +878,6 @@ partial class Module1
 		bool result = false;
 		return result;
 	}
-	internal static unsafe void @delete(void* _Where, void* placement, bc.__clr_placement_new_t placement2)
-	{
-	}
 	internal static unsafe void* PlacementAllocate(ulong size, void* _Where, bc.__clr_placement_new_t placement)
 	{
 		void* ptr = _Where;
@@ -1197,16 +1191,10 @@ partial class Module1
 		int result = value;
 		return result;
 	}
-	internal static unsafe void @delete(void* _Where, void* placement, au.__clr_placement_new_t placement2)
-	{
-	}
 	internal static unsafe void* PlacementAllocate(ulong size, void* _Where, au.__clr_placement_new_t placement)
 	{
 		void* ptr = _Where;
 		return ptr;
-	}
-	internal static unsafe void @delete(void* _Where, void* placement, i.__clr_placement_new_t placement2)
-	{
 	}
 	internal static unsafe void* PlacementAllocate(ulong size, void* _Where, i.__clr_placement_new_t placement)
 	{

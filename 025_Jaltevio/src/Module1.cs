@@ -256,9 +256,6 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, au.__clr_placement_new_t _unnamed02)
-	{
-	}
 
 	/// <summary>
 	/// Hands over ownership of the stored pointer. The slot is cleared before returning, so a later
@@ -676,9 +673,6 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, i.__clr_placement_new_t _unnamed02)
-	{
-	}
 
 	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, i.__clr_placement_new_t _unnamed02)
 	{
@@ -830,9 +824,6 @@ internal partial class Module1
 		return array;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, bb.__clr_placement_new_t _unnamed02)
-	{
-	}
 
 	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, bb.__clr_placement_new_t _unnamed02)
 	{
@@ -1005,9 +996,6 @@ internal partial class Module1
 		return itq;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, bc.__clr_placement_new_t _unnamed02)
-	{
-	}
 
 	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, bc.__clr_placement_new_t _unnamed02)
 	{
@@ -1229,9 +1217,6 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal static unsafe void delete(void* _unnamed00, void* _unnamed01, ar.__clr_placement_new_t _unnamed02)
-	{
-	}
 
 	internal static unsafe void* PlacementNew(ulong _unnamed00, void* _Where, ar.__clr_placement_new_t _unnamed02)
 	{

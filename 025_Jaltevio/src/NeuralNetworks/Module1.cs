@@ -744,36 +744,36 @@ namespace Jaltevio.System.Template
 	/// pointer refers to.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct NativeBlockOne
+	internal struct NeuralNativeBlockOne
 	{
 		private long m_native;
 
 		/// <summary>
 		/// The pointer must refer to a live native block; it is passed to native code unchecked.
 		/// </summary>
-		public static unsafe void ReleaseNative(NativeBlockOne* block)
+		public static unsafe void ReleaseNative(NeuralNativeBlockOne* block)
 		{
 			global::Module1.agdx(block);
 		}
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct NativeBlockTwo
+	internal struct NeuralNativeBlockTwo
 	{
 		private long m_native;
 
-		public static unsafe void ResetNative(NativeBlockTwo* block)
+		public static unsafe void ResetNative(NeuralNativeBlockTwo* block)
 		{
 			global::Module1.agdz(block);
 		}
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
-	internal struct NativeBlockThree
+	internal struct NeuralNativeBlockThree
 	{
 		private long m_native;
 
-		public static unsafe void DisposeNative(NativeBlockThree* block)
+		public static unsafe void DisposeNative(NeuralNativeBlockThree* block)
 		{
 			global::Module1.agdv(block);
 		}

@@ -46,6 +46,8 @@ internal unsafe partial struct SafeProxyPointer
 	public static implicit operator global::Jaltevio.Interop.Template.NativeBufferF*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.NativeBufferF*)pointer.m_pointer; }
 	public static implicit operator global::Jaltevio.Interop.Template.NativeBufferG*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.NativeBufferG*)pointer.m_pointer; }
 	public static implicit operator global::Jaltevio.Interop.Template.NativeBufferH*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.NativeBufferH*)pointer.m_pointer; }
+	public static implicit operator global::Jaltevio.Interop.Template.NativeBufferK*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.NativeBufferK*)pointer.m_pointer; }
+	public static implicit operator global::Jaltevio.Interop.Template.NativeBufferL*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.NativeBufferL*)pointer.m_pointer; }
 	public static implicit operator global::Jaltevio.Interop.Template.NativeFeatureSelectorProxy*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.NativeFeatureSelectorProxy*)pointer.m_pointer; }
 	public static implicit operator global::Jaltevio.Interop.Template.NativeProxy*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.NativeProxy*)pointer.m_pointer; }
 	public static implicit operator global::Jaltevio.Interop.Template.NativeProxyPointer*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.NativeProxyPointer*)pointer.m_pointer; }
@@ -57,6 +59,8 @@ internal unsafe partial struct SafeProxyPointer
 	public static implicit operator global::Jaltevio.Interop.Template.StorerNativeProxy*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.StorerNativeProxy*)pointer.m_pointer; }
 	public static implicit operator global::Jaltevio.Interop.Template.TemplateBlockA*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.TemplateBlockA*)pointer.m_pointer; }
 	public static implicit operator global::Jaltevio.Interop.Template.TemplateBlockB*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.TemplateBlockB*)pointer.m_pointer; }
+	public static implicit operator global::Jaltevio.Interop.Template.TemplateBlockC*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.TemplateBlockC*)pointer.m_pointer; }
+	public static implicit operator global::Jaltevio.Interop.Template.TemplateBlockD*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.TemplateBlockD*)pointer.m_pointer; }
 	public static implicit operator global::Jaltevio.Interop.Template.ThresholdNative*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.ThresholdNative*)pointer.m_pointer; }
 	public static implicit operator global::Jaltevio.Interop.Template.VariogramNativeProxy*(SafeProxyPointer pointer) { return (global::Jaltevio.Interop.Template.VariogramNativeProxy*)pointer.m_pointer; }
 	public static implicit operator global::Jaltevio.NeuralNetworks.NeuralBufferD*(SafeProxyPointer pointer) { return (global::Jaltevio.NeuralNetworks.NeuralBufferD*)pointer.m_pointer; }

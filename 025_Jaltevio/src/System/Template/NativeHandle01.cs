@@ -14,7 +14,7 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [NativeCppClass]
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct NativeHandle01
+internal struct NeuralNativeHandle01
 {
 	private long m_value;
 
@@ -23,7 +23,7 @@ internal struct NativeHandle01
 	/// members.
 	/// </summary>
 	[SpecialName]
-	public static unsafe void Release(NativeHandle01* handle)
+	public static unsafe void Release(NeuralNativeHandle01* handle)
 	{
 		Module1.afql(handle);
 	}

@@ -14,7 +14,7 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [NativeCppClass]
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct NativeHandle02
+internal struct NeuralNativeHandle02
 {
 	private long m_value;
 
@@ -23,7 +23,7 @@ internal struct NativeHandle02
 	/// members.
 	/// </summary>
 	[SpecialName]
-	public static unsafe void Release(NativeHandle02* handle)
+	public static unsafe void Release(NeuralNativeHandle02* handle)
 	{
 		Module1.afqt(handle);
 	}

@@ -14,7 +14,7 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle03
+internal struct NeuralNativeHandle03
 {
 	private long m_value;
 
@@ -23,7 +23,7 @@ internal struct NativeHandle03
 	/// members.
 	/// </summary>
 	[SpecialName]
-	public static unsafe void Release(NativeHandle03* handle)
+	public static unsafe void Release(NeuralNativeHandle03* handle)
 	{
 		Module1.afqh(handle);
 	}

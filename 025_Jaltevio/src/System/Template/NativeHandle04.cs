@@ -12,7 +12,7 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [NativeCppClass]
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct NativeHandle04
+internal struct NeuralNativeHandle04
 {
 	private long m_value;
 
@@ -20,7 +20,7 @@ internal struct NativeHandle04
 	/// Passes the address so the native side can release what it holds.
 	/// </summary>
 	[SpecialName]
-	public static unsafe void Release(NativeHandle04* handle)
+	public static unsafe void Release(NeuralNativeHandle04* handle)
 	{
 		Module1.afqj(handle);
 	}

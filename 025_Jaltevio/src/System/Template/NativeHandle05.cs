@@ -14,7 +14,7 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [NativeCppClass]
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct NativeHandle05
+internal struct NeuralNativeHandle05
 {
 	private long m_value;
 
@@ -23,7 +23,7 @@ internal struct NativeHandle05
 	/// members.
 	/// </summary>
 	[SpecialName]
-	public static unsafe void Release(NativeHandle05* handle)
+	public static unsafe void Release(NeuralNativeHandle05* handle)
 	{
 		Module1.afqf(handle);
 	}

@@ -13,7 +13,7 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle06
+internal struct NeuralNativeHandle06
 {
 	private long m_value;
 
@@ -21,7 +21,7 @@ internal struct NativeHandle06
 	/// Passes the address so the native side can release the resource it holds.
 	/// </summary>
 	[SpecialName]
-	public static unsafe void Release(NativeHandle06* handle)
+	public static unsafe void Release(NeuralNativeHandle06* handle)
 	{
 		Module1.afqr(handle);
 	}

@@ -13,7 +13,7 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle07
+internal struct NeuralNativeHandle07
 {
 	private long m_value;
 
@@ -21,7 +21,7 @@ internal struct NativeHandle07
 	/// Passes the address so the native side can release the resource.
 	/// </summary>
 	[SpecialName]
-	public static unsafe void Release(NativeHandle07* handle)
+	public static unsafe void Release(NeuralNativeHandle07* handle)
 	{
 		Module1.afqd(handle);
 	}

@@ -8,12 +8,12 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle08
+internal struct NeuralNativeHandle08
 {
 	private long m_value;
 
 	[SpecialName]
-	public static unsafe void Release(NativeHandle08* handle)
+	public static unsafe void Release(NeuralNativeHandle08* handle)
 	{
 		Module1.afqp(handle);
 	}

@@ -8,12 +8,12 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle09
+internal struct NeuralNativeHandle09
 {
 	private long m_value;
 
 	[SpecialName]
-	public static unsafe void Release(NativeHandle09* handle)
+	public static unsafe void Release(NeuralNativeHandle09* handle)
 	{
 		Module1.afqb(handle);
 	}

@@ -8,12 +8,12 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle10
+internal struct NeuralNativeHandle10
 {
 	private long m_value;
 
 	[SpecialName]
-	public static unsafe void Release(NativeHandle10* handle)
+	public static unsafe void Release(NeuralNativeHandle10* handle)
 	{
 		Module1.afqn(handle);
 	}

@@ -8,12 +8,12 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle11
+internal struct NeuralNativeHandle11
 {
 	private long m_value;
 
 	[SpecialName]
-	public static unsafe void Release(NativeHandle11* handle)
+	public static unsafe void Release(NeuralNativeHandle11* handle)
 	{
 		Module1.afpg(handle);
 	}

@@ -8,12 +8,12 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle12
+internal struct NeuralNativeHandle12
 {
 	private long m_value;
 
 	[SpecialName]
-	public static unsafe void Release(NativeHandle12* handle)
+	public static unsafe void Release(NeuralNativeHandle12* handle)
 	{
 		Module1.afps(handle);
 	}

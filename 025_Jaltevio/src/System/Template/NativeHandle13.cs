@@ -8,12 +8,12 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle13
+internal struct NeuralNativeHandle13
 {
 	private long m_value;
 
 	[SpecialName]
-	public static unsafe void Release(NativeHandle13* handle)
+	public static unsafe void Release(NeuralNativeHandle13* handle)
 	{
 		Module1.afpe(handle);
 	}

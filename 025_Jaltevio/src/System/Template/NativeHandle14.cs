@@ -8,12 +8,12 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle14
+internal struct NeuralNativeHandle14
 {
 	private long m_value;
 
 	[SpecialName]
-	public static unsafe void Release(NativeHandle14* handle)
+	public static unsafe void Release(NeuralNativeHandle14* handle)
 	{
 		Module1.afpo(handle);
 	}

@@ -8,12 +8,12 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle15
+internal struct NeuralNativeHandle15
 {
 	private long m_value;
 
 	[SpecialName]
-	public static unsafe void Release(NativeHandle15* handle)
+	public static unsafe void Release(NeuralNativeHandle15* handle)
 	{
 		Module1.afpc(handle);
 	}

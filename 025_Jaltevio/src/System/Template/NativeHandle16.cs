@@ -8,12 +8,12 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle16
+internal struct NeuralNativeHandle16
 {
 	private long m_value;
 
 	[SpecialName]
-	public static unsafe void Release(NativeHandle16* handle)
+	public static unsafe void Release(NeuralNativeHandle16* handle)
 	{
 		Module1.afpm(handle);
 	}

@@ -8,12 +8,12 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle17
+internal struct NeuralNativeHandle17
 {
 	private long m_value;
 
 	[SpecialName]
-	public static unsafe void Release(NativeHandle17* handle)
+	public static unsafe void Release(NeuralNativeHandle17* handle)
 	{
 		Module1.afpa(handle);
 	}

@@ -8,12 +8,12 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle18
+internal struct NeuralNativeHandle18
 {
 	private long m_value;
 
 	[SpecialName]
-	public static unsafe void Release(NativeHandle18* handle)
+	public static unsafe void Release(NeuralNativeHandle18* handle)
 	{
 		Module1.afpk(handle);
 	}

@@ -8,12 +8,12 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle19
+internal struct NeuralNativeHandle19
 {
 	private long m_value;
 
 	[SpecialName]
-	public static unsafe void Release(NativeHandle19* handle)
+	public static unsafe void Release(NeuralNativeHandle19* handle)
 	{
 		Module1.afoy(handle);
 	}

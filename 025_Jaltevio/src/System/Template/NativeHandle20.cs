@@ -8,12 +8,12 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle20
+internal struct NeuralNativeHandle20
 {
 	private long m_value;
 
 	[SpecialName]
-	public static unsafe void Release(NativeHandle20* handle)
+	public static unsafe void Release(NeuralNativeHandle20* handle)
 	{
 		Module1.afpi(handle);
 	}

@@ -8,12 +8,12 @@ namespace Jaltevio.System.Template;
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
-internal struct NativeHandle21
+internal struct NeuralNativeHandle21
 {
 	private long m_value;
 
 	[SpecialName]
-	public static unsafe void Release(NativeHandle21* handle)
+	public static unsafe void Release(NeuralNativeHandle21* handle)
 	{
 		Module1.afow(handle);
 	}

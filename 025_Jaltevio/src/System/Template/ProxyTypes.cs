@@ -12,13 +12,13 @@ namespace Jaltevio.System.Template
 		/// </summary>
 		[StructLayout(LayoutKind.Sequential, Size = 8)]
 	[NativeCppClass]
-	internal struct NativeHandle012
+	internal struct NeuralNativeHandle012
 	{long _ptr;
 		/// <summary>
 		/// Passes the address of this struct, not _ptr, to the native release routine.
 		/// </summary>
 		[SpecialName]
-		public static unsafe void Release(NativeHandle012 * _this)
+		public static unsafe void Release(NeuralNativeHandle012 * _this)
 		{
 // Native release for this handle type; call once per handle.
 Module1.TypeJaltevio_IXmlSerializable_deconstructor(_this);
@@ -36,10 +36,10 @@ namespace Jaltevio.System.Template
 		/// </summary>
 		[StructLayout(LayoutKind.Sequential, Size = 8)]
 	[NativeCppClass]
-	internal struct NativeHandle022
+	internal struct NeuralNativeHandle022
 	{long _ptr;
 		[SpecialName]
-		public static unsafe void Release(NativeHandle022 * _this)
+		public static unsafe void Release(NeuralNativeHandle022 * _this)
 		{
 // Release for this type; calling it twice on one handle is not guarded here.
 Module1.TypeJaltevio_IBinarySerializable_deconstructor(_this);
@@ -57,10 +57,10 @@ namespace Jaltevio.System.Template
 		/// </summary>
 		[StructLayout(LayoutKind.Sequential, Size = 8)]
 	[NativeCppClass]
-	internal struct NativeHandle032
+	internal struct NeuralNativeHandle032
 	{long _ptr;
 		[SpecialName]
-		public static unsafe void Release(NativeHandle032 * _this)
+		public static unsafe void Release(NeuralNativeHandle032 * _this)
 		{
 // Release for this type; each handle struct maps to exactly one native release.
 Module1.TypeJaltevio_IBinaryConverter_deconstructor(_this);
@@ -78,10 +78,10 @@ namespace Jaltevio.System.Template
 		/// </summary>
 		[StructLayout(LayoutKind.Sequential, Size = 8)]
 	[NativeCppClass]
-	internal struct NativeHandle042
+	internal struct NeuralNativeHandle042
 	{long _ptr;
 		[SpecialName]
-		public static unsafe void Release(NativeHandle042 * _this)
+		public static unsafe void Release(NeuralNativeHandle042 * _this)
 		{
 // Release for this type; pass the struct address, not the pointer value.
 Module1.TypeJaltevio_IBinarySerializer_deconstructor(_this);
@@ -99,10 +99,10 @@ namespace Jaltevio.System.Template
 		/// </summary>
 		[StructLayout(LayoutKind.Sequential, Size = 8)]
 	[NativeCppClass]
-	internal struct NativeHandle052
+	internal struct NeuralNativeHandle052
 	{long _ptr;
 		[SpecialName]
-		public static unsafe void Release(NativeHandle052 * _this)
+		public static unsafe void Release(NeuralNativeHandle052 * _this)
 		{
 Module1.TypeJaltevio_IBinaryStorable_deconstructor(_this);
 		}
@@ -119,10 +119,10 @@ namespace Jaltevio.System.Template
 		/// </summary>
 		[StructLayout(LayoutKind.Sequential, Size = 8)]
 	[NativeCppClass]
-	internal struct NativeHandle062
+	internal struct NeuralNativeHandle062
 	{long _ptr;
 		[SpecialName]
-		public static unsafe void Release(NativeHandle062 * _this)
+		public static unsafe void Release(NeuralNativeHandle062 * _this)
 		{
 Module1.TypeJaltevio_IBinaryConvertible_deconstructor(_this);
 		}
@@ -139,10 +139,10 @@ namespace Jaltevio.System.Template
 		/// </summary>
 		[StructLayout(LayoutKind.Sequential, Size = 8)]
 	[NativeCppClass]
-	internal struct NativeHandle072
+	internal struct NeuralNativeHandle072
 	{long _ptr;
 		[SpecialName]
-		public static unsafe void Release(NativeHandle072 * _this)
+		public static unsafe void Release(NeuralNativeHandle072 * _this)
 		{
 // Releases the native container behind a proxy.
 Module1.TypeJaltevio_Interop_ProxyContainer_deconstructor(_this);
@@ -160,10 +160,10 @@ namespace Jaltevio.System.Template
 		/// </summary>
 		[StructLayout(LayoutKind.Sequential, Size = 8)]
 	[NativeCppClass]
-	internal struct NativeHandle082
+	internal struct NeuralNativeHandle082
 	{long _ptr;
 		[SpecialName]
-		public static unsafe void Release(NativeHandle082 * _this)
+		public static unsafe void Release(NeuralNativeHandle082 * _this)
 		{
 // Releases the native single-layer optimizer object.
 Module1.TypeJaltevio_NeuralNetworks_SingleValroRexworkOptimizer_deconstructor(_this);
@@ -181,10 +181,10 @@ namespace Jaltevio.System.Template
 		/// </summary>
 		[StructLayout(LayoutKind.Sequential, Size = 8)]
 	[NativeCppClass]
-	internal struct NativeHandle092
+	internal struct NeuralNativeHandle092
 	{long _ptr;
 		[SpecialName]
-		public static unsafe void Release(NativeHandle092 * _this)
+		public static unsafe void Release(NeuralNativeHandle092 * _this)
 		{
 // Releases the native hyperbolic tangent object.
 Module1.TypeJaltevio_NeuralNetworks_ActivationFunctions_HyperbolicTangent_deconstructor(_this);

@@ -7,66 +7,66 @@ namespace Jaltevio.System.Template
     /// changing Size or adding fields would break pointer arithmetic on the native side.
     /// </summary>
     [global::System.Runtime.InteropServices.StructLayoutAttribute(global::System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
-    internal unsafe struct NativeHandleA
+    internal unsafe struct NeuralNativeHandleA
     {
         private long data;
         /// <summary>
         /// The pointer must refer to a handle that is still live; it goes straight to native code
         /// with no null or double-release check here.
         /// </summary>
-        public static void Destroy(global::Jaltevio.System.Template.NativeHandleA* handle)
+        public static void Destroy(global::Jaltevio.System.Template.NeuralNativeHandleA* handle)
         {
             global::Module1.agim(handle);
         }
     }
     /// <summary>
-    /// Same 8-byte layout contract as NativeHandleA; only the native routine called on destroy
+    /// Same 8-byte layout contract as NeuralNativeHandleA; only the native routine called on destroy
     /// differs.
     /// </summary>
     [global::System.Runtime.InteropServices.StructLayoutAttribute(global::System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
-    internal unsafe struct NativeHandleB
+    internal unsafe struct NeuralNativeHandleB
     {
         private long data;
-        public static void Destroy(global::Jaltevio.System.Template.NativeHandleB* handle)
+        public static void Destroy(global::Jaltevio.System.Template.NeuralNativeHandleB* handle)
         {
             global::Module1.agio(handle);
         }
     }
     /// <summary>
-    /// Same 8-byte layout contract as NativeHandleA; only the native routine called on destroy
+    /// Same 8-byte layout contract as NeuralNativeHandleA; only the native routine called on destroy
     /// differs.
     /// </summary>
     [global::System.Runtime.InteropServices.StructLayoutAttribute(global::System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
-    internal unsafe struct NativeHandleC
+    internal unsafe struct NeuralNativeHandleC
     {
         private long data;
-        public static void Destroy(global::Jaltevio.System.Template.NativeHandleC* handle)
+        public static void Destroy(global::Jaltevio.System.Template.NeuralNativeHandleC* handle)
         {
             global::Module1.agii(handle);
         }
     }
     /// <summary>
-    /// Same 8-byte layout contract as NativeHandleA; only the native routine called on destroy
+    /// Same 8-byte layout contract as NeuralNativeHandleA; only the native routine called on destroy
     /// differs.
     /// </summary>
     [global::System.Runtime.InteropServices.StructLayoutAttribute(global::System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
-    internal unsafe struct NativeHandleD
+    internal unsafe struct NeuralNativeHandleD
     {
         private long data;
-        public static void Destroy(global::Jaltevio.System.Template.NativeHandleD* handle)
+        public static void Destroy(global::Jaltevio.System.Template.NeuralNativeHandleD* handle)
         {
             global::Module1.agik(handle);
         }
     }
     /// <summary>
-    /// Same 8-byte layout contract as NativeHandleA; only the native routine called on destroy
+    /// Same 8-byte layout contract as NeuralNativeHandleA; only the native routine called on destroy
     /// differs.
     /// </summary>
     [global::System.Runtime.InteropServices.StructLayoutAttribute(global::System.Runtime.InteropServices.LayoutKind.Sequential, Size = 8)]
-    internal unsafe struct NativeHandleE
+    internal unsafe struct NeuralNativeHandleE
     {
         private long data;
-        public static void Destroy(global::Jaltevio.System.Template.NativeHandleE* handle)
+        public static void Destroy(global::Jaltevio.System.Template.NeuralNativeHandleE* handle)
         {
             global::Module1.agig(handle);
         }

@@ -759,14 +759,6 @@ namespace Jaltevio.Images.Filtering.Kriging
         }
     }
 }
-namespace Jaltevio.Interop.Template
-{
-    internal class DefaultProxyHandle : SafeProxyHandle
-    {
-        public DefaultProxyHandle()
-        { }
-    }
-}
 namespace Jaltevio.System.Template
 {
     /// <summary>

@@ -16,7 +16,7 @@ using Jaltevio_;
 
 namespace Jaltevio.Images.Filtering.Kriging
 {
-	public abstract unsafe partial class VariogramBase : global::System.IDisposable, Jaltevio.Interop.IProxyContainer, Jaltevio.Images.Filtering.IFunction, Jaltevio.System.Collections.ICollectionItem, Jaltevio.System.IPropertyChangeEvents, Jaltevio.System.Serialization.Xml.ISerializable
+	public abstract unsafe partial class VariogramBase : global::System.IDisposable, Jaltevio.Interop.IProxyContainer, Jaltevio.Images.Filtering.Kriging.IFunction, Jaltevio.System.Collections.ICollectionItem, Jaltevio.System.IPropertyChangeEvents, Jaltevio.System.Serialization.Xml.ISerializable
 	{
 		/// <summary>
 		/// Both delegate lists start null and are created on first use by their getters, so a model

@@ -16,7 +16,7 @@ using Jaltevio_;
 
 namespace Jaltevio.Images.Filtering.Kriging
 {
-	public abstract unsafe partial class ModelBase : global::System.IDisposable, Jaltevio.Interop.IProxyContainer, Jaltevio.Images.Filtering.IFunction, Jaltevio.System.Collections.ICollectionItem, Jaltevio.System.IPropertyChangeEvents, Jaltevio.System.Serialization.Xml.ISerializable
+	public abstract unsafe partial class ModelBase : global::System.IDisposable, Jaltevio.Interop.IProxyContainer, Jaltevio.Images.Filtering.Kriging.IFunction, Jaltevio.System.Collections.ICollectionItem, Jaltevio.System.IPropertyChangeEvents, Jaltevio.System.Serialization.Xml.ISerializable
 	{
 		/// <summary>
 		/// Both lists are created lazily by their getters, so an unobserved model allocates none.
