@@ -21,7 +21,7 @@ namespace Jaltevio.Commands
     /// <seealso cref="EventArgs" />
     /// <seealso cref="IProxyContainer" />
     /// <seealso cref="IDisposable" />
-    public class ExecutionEventArgs
+    public partial class ExecutionEventArgs
         : EventArgs
         , IExecutionEventArgs
     {
@@ -118,6 +118,7 @@ namespace Jaltevio.Interop.Template
 {
     internal partial class ExecutionEventArgsHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock02* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock02*)Handle; }
         public ExecutionEventArgsHandle() { }
     }
 }

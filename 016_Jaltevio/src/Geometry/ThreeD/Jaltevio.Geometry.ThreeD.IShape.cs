@@ -48,11 +48,11 @@ namespace Jaltevio.Geometry.ThreeD
 	{
 	}
 
-	public interface IPointFSet : IShape
+	public interface IPointFSet : IShape, global::System.Collections.Generic.IList<IPointF>
 	{
 	}
 
-	public interface IBitmapShape : IShape
+	public interface IBitmapShape : IShape, IBitmapShapeND
 	{
 	}
 }
