@@ -104,6 +104,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class SingleValroRexworkOptimizerProxy : SafeProxyHandle
 	{
+		internal unsafe global::Jaltevio.Interop.Template.NativeProxyState* Proxy() { return (global::Jaltevio.Interop.Template.NativeProxyState*)Handle; }
 	}
 }
 namespace Jaltevio.NeuralNetworks

@@ -5,6 +5,7 @@ namespace Jaltevio.Interop.Template;
 /// </summary>
 internal class BalancedErrorRateProxy : SafeProxyHandle
 {
+	internal unsafe global::Jaltevio.Interop.Template.BalancedErrorRateNativeProxy* Proxy() { return (global::Jaltevio.Interop.Template.BalancedErrorRateNativeProxy*)Handle; }
 	public BalancedErrorRateProxy()
 	{
 	}

@@ -5,6 +5,7 @@ namespace Jaltevio.Interop.Template;
 /// </summary>
 internal class BalancedMeanSquareErrorProxy : SafeProxyHandle
 {
+	internal unsafe global::Jaltevio.Interop.Template.BalancedMeanSquareErrorNativeProxy* Proxy() { return (global::Jaltevio.Interop.Template.BalancedMeanSquareErrorNativeProxy*)Handle; }
 	public BalancedMeanSquareErrorProxy()
 	{
 	}

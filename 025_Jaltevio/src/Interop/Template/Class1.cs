@@ -29,6 +29,7 @@ internal class EpochCompletedEventArgsHandle : SafeProxyHandle
 /// </summary>
 internal class LearningEngineViewerHandle : SafeProxyHandle
 {
+	internal unsafe global::Jaltevio.NeuralNetworks.NeuralBufferD* Proxy() { return (global::Jaltevio.NeuralNetworks.NeuralBufferD*)Handle; }
     public LearningEngineViewerHandle()
     {
     }

@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class CollectionProxy : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.CollectionNativeProxy* Proxy() { return (global::Jaltevio.Interop.Template.CollectionNativeProxy*)Handle; }
     }
 }

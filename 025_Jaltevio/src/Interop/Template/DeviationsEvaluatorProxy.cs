@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template;
 /// </summary>
 internal class DeviationsEvaluatorProxy : SafeProxyHandle
 {
+	internal unsafe global::Jaltevio.Interop.Template.NativeBufferG* Proxy() { return (global::Jaltevio.Interop.Template.NativeBufferG*)Handle; }
 	public DeviationsEvaluatorProxy()
 	{
 	}

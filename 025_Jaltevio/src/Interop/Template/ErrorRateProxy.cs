@@ -7,6 +7,7 @@ namespace Jaltevio.Interop.Template;
 /// </summary>
 internal class ErrorRateProxy : SafeProxyHandle
 {
+	internal unsafe global::Jaltevio.Interop.Template.ErrorRateNativeProxy* Proxy() { return (global::Jaltevio.Interop.Template.ErrorRateNativeProxy*)Handle; }
 	public ErrorRateProxy()
 	{
 	}

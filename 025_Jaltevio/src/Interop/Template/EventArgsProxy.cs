@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class EventArgsProxy : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.EventArgsNativeProxy* Proxy() { return (global::Jaltevio.Interop.Template.EventArgsNativeProxy*)Handle; }
     }
 }

@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class MaxEpochCountProxy : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.MaxEpochCountNativeProxy* Proxy() { return (global::Jaltevio.Interop.Template.MaxEpochCountNativeProxy*)Handle; }
     }
 }

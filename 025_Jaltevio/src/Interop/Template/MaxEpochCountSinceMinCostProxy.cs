@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class MaxEpochCountSinceMinCostProxy : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.MaxEpochCountSinceMinCostNativeProxy* Proxy() { return (global::Jaltevio.Interop.Template.MaxEpochCountSinceMinCostNativeProxy*)Handle; }
     }
 }

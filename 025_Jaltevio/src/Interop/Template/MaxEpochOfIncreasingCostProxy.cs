@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class MaxEpochOfIncreasingCostProxy : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.MaxEpochOfIncreasingCostNativeProxy* Proxy() { return (global::Jaltevio.Interop.Template.MaxEpochOfIncreasingCostNativeProxy*)Handle; }
     }
 }

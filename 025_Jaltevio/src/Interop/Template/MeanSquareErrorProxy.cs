@@ -5,6 +5,7 @@ namespace Jaltevio.Interop.Template;
 /// </summary>
 internal class MeanSquareErrorProxy : SafeProxyHandle
 {
+	internal unsafe global::Jaltevio.Interop.Template.MeanSquareErrorNativeProxy* Proxy() { return (global::Jaltevio.Interop.Template.MeanSquareErrorNativeProxy*)Handle; }
 	public MeanSquareErrorProxy()
 	{
 	}

@@ -7,5 +7,6 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class MinAverageBlockDescentProxy : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.MinAverageBlockDescentNativeProxy* Proxy() { return (global::Jaltevio.Interop.Template.MinAverageBlockDescentNativeProxy*)Handle; }
     }
 }

@@ -8,6 +8,7 @@ namespace Jaltevio.Interop.Template
 internal class NeuralNetworkHandle
                               : SafeProxyHandle
 {
+	internal unsafe global::Jaltevio.Interop.Template.NativeBufferK* Proxy() { return (global::Jaltevio.Interop.Template.NativeBufferK*)Handle; }
 }
 
 }

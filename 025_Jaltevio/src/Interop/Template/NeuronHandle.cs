@@ -8,6 +8,7 @@ namespace Jaltevio.Interop.Template
 internal class NeuronHandle
                               : SafeProxyHandle
 {
+	internal unsafe global::Jaltevio.Interop.Template.NativeBufferL* Proxy() { return (global::Jaltevio.Interop.Template.NativeBufferL*)Handle; }
 }
 
 }

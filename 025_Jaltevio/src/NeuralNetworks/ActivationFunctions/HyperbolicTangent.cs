@@ -82,6 +82,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class HyperbolicTangentProxy : SafeProxyHandle
 	{
+		internal unsafe global::Jaltevio.Interop.Template.HyperbolicTangentNative* Proxy() { return (global::Jaltevio.Interop.Template.HyperbolicTangentNative*)Handle; }
 	}
 }
 namespace Jaltevio.NeuralNetworks.ActivationFunctions

@@ -93,6 +93,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class IdentityProxy : SafeProxyHandle
 	{
+		internal unsafe global::Jaltevio.Interop.Template.IdentityNative* Proxy() { return (global::Jaltevio.Interop.Template.IdentityNative*)Handle; }
 	}
 }
 namespace Jaltevio.NeuralNetworks.ActivationFunctions

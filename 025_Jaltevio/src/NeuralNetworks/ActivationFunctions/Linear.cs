@@ -82,6 +82,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class LinearProxy : SafeProxyHandle
 	{
+		internal unsafe global::Jaltevio.Interop.Template.LinearNative* Proxy() { return (global::Jaltevio.Interop.Template.LinearNative*)Handle; }
 	}
 }
 namespace Jaltevio.NeuralNetworks.ActivationFunctions

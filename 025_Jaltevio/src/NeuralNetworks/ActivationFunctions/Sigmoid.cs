@@ -82,6 +82,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class SigmoidProxy : SafeProxyHandle
 	{
+		internal unsafe global::Jaltevio.Interop.Template.SigmoidNative* Proxy() { return (global::Jaltevio.Interop.Template.SigmoidNative*)Handle; }
 	}
 }
 namespace Jaltevio.NeuralNetworks.ActivationFunctions

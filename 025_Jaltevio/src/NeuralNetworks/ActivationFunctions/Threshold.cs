@@ -82,6 +82,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class ThresholdProxy : SafeProxyHandle
 	{
+		internal unsafe global::Jaltevio.Interop.Template.ThresholdNative* Proxy() { return (global::Jaltevio.Interop.Template.ThresholdNative*)Handle; }
 	}
 }
 namespace Jaltevio.NeuralNetworks.ActivationFunctions

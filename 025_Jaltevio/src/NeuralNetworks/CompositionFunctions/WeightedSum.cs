@@ -93,6 +93,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class WeightedSumProxy : SafeProxyHandle
 	{
+		internal unsafe global::Jaltevio.Interop.Template.NativeBufferF* Proxy() { return (global::Jaltevio.Interop.Template.NativeBufferF*)Handle; }
 	}
 }
 namespace Jaltevio.NeuralNetworks.CompositionFunctions

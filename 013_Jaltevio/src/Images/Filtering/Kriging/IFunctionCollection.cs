@@ -556,7 +556,7 @@ namespace Jaltevio.Images.Filtering.Kriging
         /// </summary>
         internal unsafe Jaltevio.Interop.Template.NativeProxy* GetProxy()
         {
-            Jaltevio.Interop.Template.NativeProxy* result = m_proxy.Proxy();
+            Jaltevio.Interop.Template.NativeProxy* result = (Jaltevio.Interop.Template.NativeProxy*)m_proxy.Proxy();
             GC.KeepAlive(this);
             return result;
         }

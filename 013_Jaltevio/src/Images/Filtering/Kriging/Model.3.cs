@@ -117,7 +117,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             {
                 // Needs m_proxy set; until ProxyHandle has been read it is null and this throws
                 // NullReferenceException.
-                return m_proxy.Proxy();
+                return (NativeProxyPointer*)m_proxy.Proxy();
             }
 
             /// <summary>Gets the handle of the native proxy.</summary>

@@ -443,6 +443,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class VariogramProxyHandle : Jaltevio.Interop.SafeProxyHandle
 	{
+		internal unsafe global::Jaltevio.Interop.Template.VariogramNativeProxy* Proxy() { return (global::Jaltevio.Interop.Template.VariogramNativeProxy*)Handle; }
 		public VariogramProxyHandle()
 		{}
 	}

@@ -429,6 +429,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class ModelProxyHandle : Jaltevio.Interop.SafeProxyHandle
 	{
+		internal unsafe global::Jaltevio.Interop.Template.ModelNativeProxy* Proxy() { return (global::Jaltevio.Interop.Template.ModelNativeProxy*)Handle; }
 		public ModelProxyHandle()
 		{}
 	}
