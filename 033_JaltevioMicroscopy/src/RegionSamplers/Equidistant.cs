@@ -71,7 +71,7 @@ namespace Jaltevio.Microscopy.RegionSamplers
             float y1 = (float)p1.Y; float y2 = (float)p2.Y; float top = global::System.Math.Min(y1, y2);
             float xx1 = (float)p1.X; float xx2 = (float)p2.X; float right = global::System.Math.Max(xx1, xx2);
             float yy1 = (float)p1.Y; float yy2 = (float)p2.Y; float bottom = global::System.Math.Max(yy1, yy2);
-            rectangle = new RectangleF(left, top, right, bottom, Jaltevio.Geometry.AxisEnum.aX | Jaltevio.Geometry.AxisEnum.aY);
+            rectangle = new RectangleF(left, top, right, bottom, Jaltevio.Geometry.AxisEnum.X | Jaltevio.Geometry.AxisEnum.Y);
 
             // Field plus gap must be positive, else the count divides by zero or goes negative.
             if ((m_xInterval + fieldSize.X <= 0.0) || (m_yInterval + fieldSize.Y <= 0.0)) { throw new Exception(Library.LocalizedString("Invalid field or interval size")); }
@@ -108,7 +108,7 @@ namespace Jaltevio.Microscopy.RegionSamplers
                     ICoordinatesD coordinates = new CoordinatesD(
                         rectangle.X1 + (double)fieldSize.X.Value / 2.0 + col * x,
                         rectangle.Y1 + (double)fieldSize.Y.Value / 2.0 + row * y,
-                        Jaltevio.Geometry.AxisEnum.aX | Jaltevio.Geometry.AxisEnum.aY);
+                        Jaltevio.Geometry.AxisEnum.X | Jaltevio.Geometry.AxisEnum.Y);
                     // Without a camera-stage matrix, positions stay in camera coordinates.
                     if (cameraStageMatrix != null) { coordinates = Helper.Multiply(cameraStageMatrix, coordinates); }
                     Field field = new Field(new Position(axes) { X = coordinates.X, Y = coordinates.Y }, region);
