@@ -10,7 +10,7 @@ namespace Jaltevio.System.Collections
     /// <summary>
     /// Data structure for collection events
     /// </summary>
-    public class CollectionEventArgs : ICollectionEventArgs, IProxyContainer, IDisposable
+    public partial class CollectionEventArgs : ICollectionEventArgs, IProxyContainer, IDisposable
     {
         Jaltevio.Interop.Template.CollectionEventArgsHandle m_proxy;
         CollectionEventTypeEnum m_eventType;
@@ -48,7 +48,7 @@ namespace Jaltevio.System.Collections
                     Module1.delete( proxy, 96);
             }
             // Cache proxy object
-            this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy * )proxy;
+            this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy * )proxy;
             // Keep proxy alive
             GC.KeepAlive(this); 
         }

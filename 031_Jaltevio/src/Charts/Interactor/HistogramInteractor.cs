@@ -41,7 +41,7 @@ namespace Jaltevio.Charts.Interactor
 		public HistogramInteractor()
 		{
 			//重新定义支持的 InteractionTypeEnum 要注意与父类相同部分用逻辑或(|)保留
-			m_supportedInteractions = InteractionTypeEnum.itMovingRange | InteractionTypeEnum.itResizingRange | InteractionTypeEnum.itSelection;
+			m_supportedInteractions = InteractionTypeEnum.itEdition | InteractionTypeEnum.itSelection;
 		}
 
 		#region New Functions in HistogramInteractor
@@ -65,7 +65,7 @@ namespace Jaltevio.Charts.Interactor
 		{
 			m_selectPointStyle = new PointStyle();
 
-			if (m_chartStyle.DefaultChartType == ChartTypeEnum.XYPlot)
+			if (m_chartStyle.DefaultChartType == ChartTypeEnum.ctLine)
 			{
 				m_selectPointStyle.LineStyle.Color = global::System.Drawing.Color.Yellow;
 			}
@@ -229,7 +229,7 @@ namespace Jaltevio.Charts.Interactor
 
 					if (rangeInsideSelectedRanges)
 					{
-						if (m_chartStyle.DefaultChartType == ChartTypeEnum.XYPlot)
+						if (m_chartStyle.DefaultChartType == ChartTypeEnum.ctLine)
 						{
 							m_selectPointStyle.LineStyle.Color = m_selectionColors[0];
 						}
@@ -244,7 +244,7 @@ namespace Jaltevio.Charts.Interactor
 					}
 					else
 					{
-						if (m_chartStyle.DefaultChartType == ChartTypeEnum.XYPlot)
+						if (m_chartStyle.DefaultChartType == ChartTypeEnum.ctLine)
 						{
 							m_selectPointStyle.LineStyle.Color = hSeries.LineStyle.Color;
 						}
@@ -259,7 +259,7 @@ namespace Jaltevio.Charts.Interactor
 					}
 					break;
 				default:
-					if (m_chartStyle.DefaultChartType == ChartTypeEnum.XYPlot)
+					if (m_chartStyle.DefaultChartType == ChartTypeEnum.ctLine)
 					{
 						m_selectPointStyle.LineStyle.Color = hSeries.LineStyle.Color;
 					}
