@@ -26,6 +26,8 @@ using Aphelion4.Interactors;
 using Aphelion4.Projects;
 using LIString = Jaltevio.System.LIString;
 using WeakReference = System.WeakReference;
+using ILibrary = Jaltevio.System.ILibrary;
+using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
 
 namespace Aphelion4
 {

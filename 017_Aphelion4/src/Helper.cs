@@ -6,8 +6,6 @@ using Jaltevio.IO;
 using Jaltevio.Images;
 using Jaltevio.ObjectSets;
 using Jaltevio.Geometry.TwoD;
-using Jaltevio.SegmentationTools;
-using Jaltevio.Windows.Docking;
 using WeifenLuo.WinFormsUI.Docking;
 
 using System.Windows.Forms;

@@ -4,7 +4,7 @@ using Jaltevio;
 using Jaltevio.System;
 using Jaltevio.Images;
 using Jaltevio.Images.Capture;
-using Jaltevio.Images.MultiImageView;
+using static Jaltevio.Images.MultiImageView;
 using Jaltevio.Charts;
 using Jaltevio.Windows;
 

@@ -1,17 +1,15 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Jaltevio.Library;
+using static Jaltevio.Library;
 using Jaltevio.Images;
 using Jaltevio.Windows;
 using Aphelion4.Controls;
 using Jaltevio.System;
 using Jaltevio.System.Collections;
-using Jaltevio.Containers;
 using Jaltevio.Commands;
 using Jaltevio.ObjectSets;
 using Jaltevio.ObjectSets.Utility;
-using Jaltevio.ObjectSets.Filtering;
 using Jaltevio.Drawing;
 using Jaltevio.Measurements;
 using Jaltevio.Charts;

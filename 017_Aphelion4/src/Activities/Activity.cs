@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Jaltevio.Commands;
 using Jaltevio.Images;
-using Jaltevio.Images.MultiImageView;
+using static Jaltevio.Images.MultiImageView;
 using Jaltevio.ObjectSets;
 using Jaltevio.System;
 using Jaltevio.System.Collections;

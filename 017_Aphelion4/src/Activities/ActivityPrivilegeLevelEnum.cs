@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using Jaltevio;
 using Jaltevio.Commands;
-using Jaltevio.Documents;
-using Jaltevio.Geometry.Primitives;
 using Jaltevio.System;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.Windows;

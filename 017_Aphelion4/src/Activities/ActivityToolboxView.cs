@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
-using Jaltevio.Startup;
 using Jaltevio.System.Collections;
 
 namespace Aphelion4.Activities

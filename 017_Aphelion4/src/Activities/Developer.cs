@@ -9,35 +9,27 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Jaltevio;
-using Jaltevio.Actions;
 using Jaltevio.Charts;
 using Jaltevio.Commands;
 using Jaltevio.DeepLearning;
-using Jaltevio.DeepLearning.Architectures;
 using Jaltevio.Drawing;
 using Jaltevio.Geometry;
 using Jaltevio.Images;
 using Jaltevio.Images.Arithmetic;
-using Jaltevio.Images.Enhancing;
 using Jaltevio.Images.Filtering;
 using Jaltevio.Images.Filtering.Kriging;
 using Jaltevio.Images.Morphology;
 using Jaltevio.Images.Segmentation;
-using Jaltevio.Images.Segmentation.Watershed;
 using Jaltevio.Images.ThreeD;
 using Jaltevio.Measurements;
 using Jaltevio.ObjectSets;
 using Jaltevio.ObjectSets.Classification;
-using Jaltevio.ObjectSets.Classification.Ensemble;
-using Jaltevio.ObjectSets.Classification.Linear;
-using Jaltevio.ObjectSets.Classification.NeuralNetworks;
-using Jaltevio.ObjectSets.Filtering;
 using Jaltevio.PointClouds;
 using Jaltevio.System;
 using Jaltevio.System.Functions;
 using Jaltevio.Windows;
-using Jaltevio.Zooming;
 using IImageView = Jaltevio.Images.IImageView;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 
 namespace Aphelion4.Activities
 {

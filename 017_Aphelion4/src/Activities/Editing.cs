@@ -15,7 +15,7 @@ using Jaltevio.ObjectSets;
 using Jaltevio.ObjectSets.Utility;
 using Jaltevio.ObjectSets.Bitmaps;
 using Jaltevio.ObjectSets.Bitmaps.Generation;
-using Jaltevio.Library;
+using static Jaltevio.Library;
 
 using Aphelion4.Controls;
 using Aphelion4.Properties;

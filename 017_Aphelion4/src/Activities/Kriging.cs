@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Jaltevio;
 using Jaltevio.Charts;
-using Jaltevio.CSharpScripting;
 using Jaltevio.Geometry;
 using Jaltevio.Images;
 using Jaltevio.Images.Filtering.Kriging;
@@ -14,6 +13,7 @@ using Jaltevio.Microscopy;
 using Jaltevio.System;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.Windows;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 
 #pragma warning disable 0618
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Jaltevio.Microscopy;
 using Jaltevio.ObjectSets;
-using Jaltevio.OP;
 using Jaltevio.Scripting.CSharp;
 using Jaltevio.Scripting.Python;
 using Jaltevio.Windows;

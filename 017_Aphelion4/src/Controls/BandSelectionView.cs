@@ -9,12 +9,7 @@ using Jaltevio.Images;
 using Jaltevio.Images.Color;
 using Jaltevio.System;
 using Jaltevio.Scripting;
-using Jaltevio.IP.Segmentation;
 
-using Aphelion4.Docks;
-using Aphelion4.DialogForms;
-using Aphelion4.Views;
-using Aphelion4.Commands;
 
 using Aphelion4.Tools;
 

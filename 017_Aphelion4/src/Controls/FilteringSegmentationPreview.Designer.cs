@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Jaltevio.Drawing;
 using Jaltevio.Images;
-using Jaltevio.IP;
 using Jaltevio.ObjectSets;
 using Jaltevio.Preview;
 using Aphelion4.Tools;

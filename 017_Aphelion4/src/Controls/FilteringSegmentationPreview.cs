@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Jaltevio.Drawing;
 using Jaltevio.Images;
-using Jaltevio.IP;
 using Jaltevio.ObjectSets;
 using Jaltevio.Preview;
 using Aphelion4.Tools;

@@ -8,11 +8,9 @@ using Jaltevio.System;
 using Jaltevio.Drawing;
 using Jaltevio.Geometry;
 using Jaltevio.Images;
-using Jaltevio.Images.DataSource;
 #endregion
 
 #region Namespaces - Aphelion - Internal
-using Aphelion4.MultiImageShared;
 #endregion
 
 namespace Aphelion4.Controls

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Jaltevio.Images.Color;
-using Jaltevio.OP;
 using Jaltevio.System;
 
 namespace Aphelion4.Controls

@@ -8,7 +8,7 @@ using Jaltevio.Geometry;
 using System.Drawing;
 using Jaltevio.System.Functions;
 using Jaltevio.System;
-using Jaltevio.System.Functions.FunctionView;
+using static Jaltevio.System.Functions.FunctionView;
 
 
 

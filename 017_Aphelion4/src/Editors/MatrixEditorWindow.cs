@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Jaltevio.System;
-using Jaltevio.ObjectProvider;
 using Jaltevio.UI.One;
 using Jaltevio.Math;
 using Jaltevio.Geometry;

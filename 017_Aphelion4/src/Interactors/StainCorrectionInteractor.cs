@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Jaltevio.System.Functions;
-using Jaltevio.System.Functions.FunctionView;
+using static Jaltevio.System.Functions.FunctionView;
 using Jaltevio.System.Collections;
 using Jaltevio.System;
 using Jaltevio.Drawing;

@@ -4,7 +4,7 @@ using Jaltevio.Commands;
 using Jaltevio.System;
 using Jaltevio.Windows;
 using Jaltevio.UI.One;
-using Jaltevio.UI.One.Library;
+using static Jaltevio.UI.One.Library;
 
 namespace Aphelion4.Menus
 {

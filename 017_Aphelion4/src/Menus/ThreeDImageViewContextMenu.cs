@@ -2,7 +2,6 @@ using Jaltevio.Commands;
 using Jaltevio.System;
 using Jaltevio.Windows;
 using Jaltevio.UI.One;
-using Jaltevio.Windows.Docking;
 using System.Windows.Forms;
 
 namespace Aphelion4.Menus

@@ -9,7 +9,6 @@ using Jaltevio.Microscopy;
 using System.Xml.Serialization;
 using System.Xml;
 using System.Drawing;
-using Jaltevio.Data;
 using PropertyChangingEventHandler = Jaltevio.System.PropertyChangingEventHandler;
 using PropertyChangedEventHandler = Jaltevio.System.PropertyChangedEventHandler;
 

@@ -6,17 +6,8 @@ using System.Globalization;
 
 using Jaltevio.System;
 using Jaltevio.System.Functions;
-using Jaltevio.System.Reflection;
-using Jaltevio.System.Environment;
 using Jaltevio.System.Serialization.Xml;
 
-using Jaltevio.Microscopy.OP;
-using Jaltevio.Images.Colors;
-using Jaltevio.Images.Drawing;
-using Jaltevio.Images.Functions;
-using Jaltevio.Images.DataTypes;
-using Jaltevio.Images.Containers;
-using Jaltevio.Images.Functions.OP.ManualCapture;
 using Jaltevio.Geometry.TwoD;
 
 using MM = Jaltevio.Microscopy.Microscopy;

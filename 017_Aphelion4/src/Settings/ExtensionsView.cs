@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Linq;
 
-using Aphelion4.UserControls;
 using Jaltevio;
 using Jaltevio.Drawing;
 

@@ -13,7 +13,7 @@ using Jaltevio.Images;
 using Jaltevio.ObjectSets;
 using Jaltevio.System;
 using Jaltevio.System.Serialization.Xml;
-using Jaltevio.Windows.Forms;
+using EditorAttribute = System.ComponentModel.EditorAttribute;
 
 namespace Aphelion4.Settings
 {

@@ -6,7 +6,6 @@ using Jaltevio.Measurements;
 using Jaltevio.System;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.System.Serialization.Xml;
-using Jaltevio.Visuals.Design;
 
 namespace Aphelion4.Settings
 {

@@ -1,9 +1,9 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Jaltevio;
-using Jaltevio.Data;
 using Jaltevio.Images;
 using Jaltevio.System;
+using Image = System.Drawing.Image;
 
 namespace Aphelion4.Settings
 {

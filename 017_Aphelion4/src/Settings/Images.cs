@@ -11,7 +11,7 @@ using Jaltevio.Images.ThreeD;
 using Jaltevio.Images.ThreeD.VTK;
 using Jaltevio.Images.IO;
 using Jaltevio.Windows;
-using Jaltevio.Windows.ViewersView;
+using static Jaltevio.Windows.ViewersView;
 
 namespace Aphelion4.Settings
 {

@@ -6,6 +6,8 @@ using System.IO;
 
 using Jaltevio;
 using Jaltevio.System;
+using PropertyChangingEventHandler = Jaltevio.System.PropertyChangingEventHandler;
+using PropertyChangedEventHandler = Jaltevio.System.PropertyChangedEventHandler;
 
 namespace Aphelion4.Settings
 {

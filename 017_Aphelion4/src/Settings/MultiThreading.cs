@@ -7,7 +7,6 @@ using System.Xml;
 using Jaltevio.Images;
 using Jaltevio.System;
 using Jaltevio.System.Serialization.Xml;
-using Jaltevio.ZStacks;
 
 #endregion
 

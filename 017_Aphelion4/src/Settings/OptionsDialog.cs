@@ -8,7 +8,6 @@ using Jaltevio;
 using Jaltevio.System;
 using Jaltevio.System.Collections;
 using Jaltevio.System.Collections.Generic;
-using Jaltevio.System.Serialization.BinaryHelpers;
 
 namespace Aphelion4.Settings
 {

@@ -2,7 +2,6 @@ using Jaltevio;
 using Jaltevio.System;
 using Jaltevio.System.Serialization.Xml;
 using Jaltevio.Windows;
-using Jaltevio.OP.ZStacks;
 using System.ComponentModel;
 using System.Xml;
 using Image = Jaltevio.Images.Image;

@@ -13,6 +13,8 @@ using Jaltevio.Windows;
 using Jaltevio.UI;
 
 using Aphelion4.Scripting;
+using PropertyChangingEventHandler = Jaltevio.System.PropertyChangingEventHandler;
+using PropertyChangedEventHandler = Jaltevio.System.PropertyChangedEventHandler;
 
 namespace Aphelion4.Settings
 {

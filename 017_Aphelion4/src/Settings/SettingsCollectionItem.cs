@@ -4,7 +4,6 @@ using System.Resources;
 
 using Jaltevio.System;
 using Jaltevio.System.Serialization.Xml;
-using Jaltevio.System.Windows.Forms.Reflection;
 
 
 namespace Aphelion4.Settings

@@ -7,16 +7,11 @@ using System.Resources;
 using System.ComponentModel;
 using System.Xml;
 
-using Jaltevio.EmbeddedInterpreter;
 using Jaltevio.Images;
 using Jaltevio.System;
-using Jaltevio.System.Data;
 using Jaltevio.System.Drawing;
-using Jaltevio.System.Reflection;
-using Jaltevio.System.Settings;
 using Jaltevio.System.Serialization;
 using Jaltevio.System.Serialization.Xml;
-using Jaltevio.System.Windows.Forms.Reflection;
 using Jaltevio.IO;
 
 using AP4 = Aphelion4;

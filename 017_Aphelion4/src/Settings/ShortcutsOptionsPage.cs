@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
 
 namespace Aphelion4.Settings
 {

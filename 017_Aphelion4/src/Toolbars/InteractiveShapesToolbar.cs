@@ -1,7 +1,7 @@
-using Jaltevio.Commands.CommandCenter;
-using Jaltevio.Library;
+using static Jaltevio.Commands.CommandCenter;
+using static Jaltevio.Library;
 using Jaltevio.System;
-using Jaltevio.UI.One.Library;
+using static Jaltevio.UI.One.Library;
 using Jaltevio.Windows;
 using Aphelion4.Activities;
 using Aphelion4.Properties;

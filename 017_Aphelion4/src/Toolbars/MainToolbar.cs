@@ -1,6 +1,6 @@
-using Jaltevio.Commands.CommandCenter;
+using static Jaltevio.Commands.CommandCenter;
 using Jaltevio.System;
-using Jaltevio.UI.One.Library;
+using static Jaltevio.UI.One.Library;
 using Jaltevio.Windows;
 using Aphelion4.Activities;
 

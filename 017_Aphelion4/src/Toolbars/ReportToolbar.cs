@@ -1,5 +1,5 @@
-using Jaltevio.Commands.CommandCenter;
-using Jaltevio.Library;
+using static Jaltevio.Commands.CommandCenter;
+using static Jaltevio.Library;
 using Jaltevio.System;
 using Jaltevio.Windows;
 using Aphelion4.Activities;

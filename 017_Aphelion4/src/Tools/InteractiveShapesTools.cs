@@ -16,10 +16,7 @@ using Jaltevio.Math;
 using Jaltevio.Charts;
 using Jaltevio.Charts.Interactor;
 
-using Jaltevio.Windows.Docking;
 using Jaltevio.System.Collections;
-using Jaltevio.Geometry.TwoD.StyledShapes;
-using Jaltevio.Windows.Controls;
 
 namespace Aphelion4.Tools
 {

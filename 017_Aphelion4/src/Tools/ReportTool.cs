@@ -5,17 +5,17 @@ using System.IO;
 using System.Resources;
 using System.Windows.Forms;
 using Jaltevio.Commands;
-using Jaltevio.Commands.CommandCenter;
+using static Jaltevio.Commands.CommandCenter;
 using Jaltevio.Images;
 using Jaltevio.Images.IO;
-using Jaltevio.Library;
+using static Jaltevio.Library;
 using Jaltevio.ObjectSets;
 using Jaltevio.ObjectSets.IO;
 using Jaltevio.System;
 using Jaltevio.System.Collections;
-using Jaltevio.UI.One.Library;
+using static Jaltevio.UI.One.Library;
 using Jaltevio.Windows;
-using Aphelion4.Activities.Report;
+using static Aphelion4.Activities.Report;
 using Aphelion4.Properties;
 
 namespace Aphelion4.Tools

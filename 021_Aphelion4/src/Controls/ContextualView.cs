@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Jaltevio.Miscellaneous;
 using Jaltevio.Windows;
 
 namespace Aphelion4.Controls

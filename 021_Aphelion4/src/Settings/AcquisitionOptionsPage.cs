@@ -6,7 +6,6 @@ using System.Drawing;
 
 using Jaltevio.System;
 using Jaltevio.Images.Capture;
-using Jaltevio.UI.One.Dialogs;
 
 namespace Aphelion4.Settings
 {

@@ -5,7 +5,7 @@ using Jaltevio.Images.Capture;
 using Jaltevio.System;
 using Jaltevio.Windows;
 using Aphelion4.Controls;
-using Aphelion4.Settings.Acquisition;
+using static Aphelion4.Settings.Acquisition;
 using Aphelion4.Properties;
 
 namespace Aphelion4.Activities.Settings

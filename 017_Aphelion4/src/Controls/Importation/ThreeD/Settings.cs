@@ -3,8 +3,6 @@ using Jaltevio;
 using Jaltevio.Images;
 using Jaltevio.Images.Color.Conversion;
 using Jaltevio.System;
-using Jaltevio.Windows.Controls;
-using Aphelion4.Controls.Small;
 using IDataObject = System.Windows.Forms.IDataObject;
 
 namespace Aphelion4.Controls.Importation.ThreeD

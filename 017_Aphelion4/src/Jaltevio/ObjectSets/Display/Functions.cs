@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
-using Jaltevio.Application;
-using Jaltevio.GUI.Docking;
 using Geom2D = Jaltevio.Images.Specialized.Geometry;
 using Jaltevio.System;
 using Jaltevio.System.Functions;
@@ -10,18 +8,11 @@ using DefaultValueAttribute = Jaltevio.System.Functions.DefaultValueAttribute;
 using Jaltevio.Images;
 using Jaltevio.ObjectSets;
 using Jaltevio.Measurements;
-using Jaltevio.ObjectSets.Attributes;
 using Jaltevio.Geometry.TwoD;
-using Jaltevio.MultidimensionalImaging.Objects;
-using Jaltevio.MultidimensionalImaging.Spectrocube;
-using Jaltevio.Images.Zoom;
-using Jaltevio.Windows.Forms;
 using Jaltevio.Windows;
-using Jaltevio.ObjectSets.Display.Editors;
 using Jaltevio.Drawing;
 using Aphelion4;
 using Aphelion4.Activities;
-using Aphelion4.Dialogs;
 
 namespace Jaltevio.ObjectSets.Display
 {
