@@ -3,17 +3,18 @@ using System;
 using Jaltevio.Interop;
 using Jaltevio.System; // LIString
 using Jaltevio.System.Collections;
-using Drawing = System.Drawing;
 
 using Proxy_ = Jaltevio.Interop.NativeInteropRecord02;
 
 namespace Jaltevio.Commands
 {
+  using Drawing = global::System.Drawing;
+
   /// <summary>
   /// Managed command wrapper. Events are kept as WeakMulticastDelegate lists, and the native side
   /// is subscribed only while at least one listener exists.
   /// </summary>
-  public class Command
+  public partial class Command
     : ICommand, ICollectionItem, Jaltevio.System.IPropertyChangeEvents, IProxyContainer, global::System.IDisposable
   {
     #region Management
@@ -400,7 +401,7 @@ namespace Jaltevio.Commands
       };
       // The handle is stored only after the try/finally, so a failed bind never reaches the
       // handle.
-      ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+      ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 
       global::System.GC.KeepAlive(this);
     }

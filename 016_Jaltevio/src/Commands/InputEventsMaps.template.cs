@@ -15,7 +15,7 @@ namespace Jaltevio.Commands
     /// <seealso cref="IInputEventsMap" />
     /// <seealso cref="IProxyContainer" />
     /// <seealso cref="IDisposable" />
-    public class InputEventsMap
+    public partial class InputEventsMap
         : IInputEventsMap
     {
         private Jaltevio.Interop.Template.InputEventsMapHandle m_proxy;
@@ -101,6 +101,7 @@ namespace Jaltevio.Interop.Template
 {
     internal partial class InputEventsMapHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock03* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock03*)Handle; }
         public InputEventsMapHandle() { }
     }
 }

@@ -78,7 +78,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(block, 96ul);
 				}
 			}
-			this.ProxyHandle.Handle = (global::Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)proxy;
 			global::System.GC.KeepAlive(this);
 		}
 		
@@ -113,6 +113,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class DefaultProxyHandle : global::Jaltevio.Interop.SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.TemplateBlockB* Proxy() { return (global::Jaltevio.Interop.Template.TemplateBlockB*)Handle; }
 		public DefaultProxyHandle()
 		{
 		}

@@ -6,8 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Jaltevio;
 using Jaltevio.Interop;
-using Jaltevio.Interop.System;
-using Jaltevio.System.Drawing;
 using Jaltevio.System.Template;
 
 namespace Jaltevio.Drawing
@@ -359,7 +357,7 @@ namespace Jaltevio.Drawing
 				}
 			}
 			// Hands ownership of the proxy to the handle; a null proxy leaves the handle empty.
-			ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			global::System.GC.KeepAlive(this);
 		}
 

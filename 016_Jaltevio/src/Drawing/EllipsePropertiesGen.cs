@@ -5,8 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Jaltevio;
 using Jaltevio.Interop;
-using Jaltevio.Interop.System;
-using Jaltevio.System.Drawing;
 using Jaltevio.System.Template;
 
 namespace Jaltevio.Drawing
@@ -215,7 +213,7 @@ namespace Jaltevio.Drawing
 				}
 			}
 			// The handle takes ownership of the proxy, which may be null.
-			ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			global::System.GC.KeepAlive(this);
 		}
 

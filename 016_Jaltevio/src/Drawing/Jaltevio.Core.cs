@@ -345,7 +345,7 @@ namespace Jaltevio.Drawing
             }
             // The handle takes over the proxy. Reading ProxyHandle creates the handle object first
             // if it does not exist yet.
-            ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
             global::System.GC.KeepAlive(this);
         }
         /// <summary>
@@ -376,6 +376,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class StandardPropertiesHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.BufferInfo* Proxy() { return (global::Jaltevio.Interop.Template.BufferInfo*)Handle; }
         public StandardPropertiesHandle()
         {
         }
@@ -570,7 +571,7 @@ namespace Jaltevio.Drawing
                 Module1.delete((void*)memory, 160UL);
                 throw;
             }
-            ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
             global::System.GC.KeepAlive(this);
         }
         protected virtual unsafe void Dispose(bool disposing)
@@ -749,7 +750,7 @@ namespace Jaltevio.Drawing.ThreeD
                 Module1.delete((void*)memory, 160UL);
                 throw;
             }
-            ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
             global::System.GC.KeepAlive(this);
         }
         protected virtual unsafe void Dispose(bool disposing)

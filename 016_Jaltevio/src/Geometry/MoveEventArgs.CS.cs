@@ -63,7 +63,7 @@ namespace Jaltevio.Geometry
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        [System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.Browsable(false)]
         [ReadOnly(true)]
         public virtual Interop.SafeProxyHandle ProxyHandle {
             get {
@@ -103,6 +103,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class MoveEventArgsProxyHandle : Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock412* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock412*)Handle; }
 
     }
 }

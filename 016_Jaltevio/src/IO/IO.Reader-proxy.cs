@@ -59,7 +59,7 @@ namespace Jaltevio.IO
                     // From here the block is owned by the proxy and the handle, so the finally
                     // clause must not free it.
                     isFreeOnFailure = true;
-                    ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)wrapper;
+                    ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)wrapper;
                     GC.KeepAlive((object)this);
                     return;
                 }
@@ -97,6 +97,7 @@ namespace Jaltevio.Interop.Template
 {
     unsafe class ReaderHandle: SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock83* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock83*)Handle; }
         public ReaderHandle()
         {
         }

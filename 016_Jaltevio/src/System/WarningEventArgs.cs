@@ -1,5 +1,4 @@
 using Jaltevio.Interop;
-using Jaltevio.Interop.Runtime;
 using Jaltevio.Interop.Template;
 using System;
 using System.ComponentModel;
@@ -12,7 +11,7 @@ namespace Jaltevio.System
     /// Either wraps a native warning or holds managed values set by the public constructors; the
     /// two paths fill different fields.
     /// </summary>
-    public class WarningEventArgs : EventArgs, IWarningEventArgs, IProxyContainer, IDisposable
+    public partial class WarningEventArgs : EventArgs, IWarningEventArgs, IProxyContainer, IDisposable
     {
         private WarningEventArgsHandle m_proxy;
         private IException m_exception;

@@ -2,45 +2,49 @@ using System.Windows.Forms;
 
 namespace Aphelion4.Controls
 {
-	/// <summary>
-	/// Quick help panel of an activity: shows its help text (RTF) read-only. The context names
-	/// the help topic the text belongs to ("Editing", "Developer", "Python", ...).
-	/// </summary>
-	public class QuickHelpView : UserControl
-	{
-		private RichTextBox m_richTextBox = new RichTextBox();
-		private string m_context;
+    /// <summary>
+    /// The quick help of an activity: a read-only rich text shown beside its views.
+    /// </summary>
+    public class QuickHelpView : UserControl
+    {
+        private RichTextBox m_richTextBox;
+        private string m_context;
 
-		public QuickHelpView(string rtf, string context)
-		{
-			Text = Jaltevio.Library.LocalizedString("QuickHelpView.Quick Help");
-			m_richTextBox.ReadOnly = true;
-			m_richTextBox.BorderStyle = BorderStyle.None;
-			m_richTextBox.Dock = DockStyle.Fill;
-			Controls.Add(m_richTextBox);
-			Rtf = rtf;
-			m_context = context;
-		}
+        /// <param name="rtf">The help text, in RTF or plain text.</param>
+        /// <param name="context">The activity (help context) the text belongs to; null when none.</param>
+        public QuickHelpView(string rtf, string context)
+        {
+            m_richTextBox = new RichTextBox();
+            m_richTextBox.Dock = DockStyle.Fill;
+            m_richTextBox.ReadOnly = true;
+            m_richTextBox.BorderStyle = BorderStyle.None;
+            Controls.Add(m_richTextBox);
+            m_context = context;
+            Rtf = rtf;
+        }
 
-		/// <summary>
-		/// The help text; a null or empty one leaves the panel empty.
-		/// </summary>
-		public string Rtf
-		{
-			get { return m_richTextBox.Rtf; }
-			set
-			{
-				if (string.IsNullOrEmpty(value))
-					m_richTextBox.Clear();
-				else
-					m_richTextBox.Rtf = value;
-			}
-		}
+        /// <summary>
+        /// The help text shown. A text that is not RTF is shown as plain text.
+        /// </summary>
+        public string Rtf
+        {
+            get { return m_richTextBox.Rtf; }
+            set
+            {
+                if (value != null && value.StartsWith(@"{\rtf"))
+                    m_richTextBox.Rtf = value;
+                else
+                    m_richTextBox.Text = value ?? "";
+            }
+        }
 
-		public string Context
-		{
-			get { return m_context; }
-			set { m_context = value; }
-		}
-	}
+        /// <summary>
+        /// The activity (help context) the text shown belongs to; empty for a function's help.
+        /// </summary>
+        public string Context
+        {
+            get { return m_context; }
+            set { m_context = value; }
+        }
+    }
 }

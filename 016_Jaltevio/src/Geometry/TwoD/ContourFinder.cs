@@ -4,9 +4,7 @@ using System.Runtime.InteropServices;
 using Jaltevio;
 using Jaltevio.Drawing;
 using Jaltevio.Interop;
-using Jaltevio.Interop.System;
 using Jaltevio.System;
-using Jaltevio.System.Drawing;
 using Jaltevio.System.Template;
 
 namespace Jaltevio.Geometry.TwoD
@@ -77,7 +75,7 @@ namespace Jaltevio.Geometry.TwoD
 				}
 			}
 			// The handle takes ownership of the proxy, which may be null.
-			ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			global::System.GC.KeepAlive(this);
 		}
 

@@ -2,6 +2,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class BitmapProxyHandle : global::Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.HandleHeader* Proxy() { return (global::Jaltevio.Interop.Template.HandleHeader*)Handle; }
     }
 }
 
@@ -110,7 +111,7 @@ namespace Jaltevio.Images
             }
             // The handle is assigned only after the try block succeeds. A failed construction
             // therefore never leaves a half-built proxy in the handle.
-            this.ProxyHandle.Handle = (global::Jaltevio.Interop.IProxy*)handle;
+            this.ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)handle;
             global::System.GC.KeepAlive(this);
         }
 
@@ -152,6 +153,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class BitmapAccessProxyHandle : global::Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock88* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock88*)Handle; }
     }
 }
 
@@ -343,7 +345,7 @@ namespace Jaltevio.Images
                     Module1.delete((void*)ptr, 160uL);
                 }
             }
-            this.ProxyHandle.Handle = (global::Jaltevio.Interop.IProxy*)handle;
+            this.ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)handle;
             global::System.GC.KeepAlive(this);
         }
 
@@ -655,7 +657,7 @@ namespace Jaltevio.Images
             }
             // The handle is assigned before the indexer is built, so the indexer never sees an
             // owner without a proxy.
-            this.ProxyHandle.Handle = (global::Jaltevio.Interop.IProxy*)handle;
+            this.ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)handle;
             // No GC.KeepAlive follows here. The indexer holds a strong reference to this viewer.
             this.m_imageToScreenMapIndexer = new global::Jaltevio.Images.ComplexImageViewer.ImageToScreenMapIndexer(this);
         }

@@ -9,7 +9,7 @@ namespace Jaltevio.System.Localization
     /// <summary>
     /// Data structure for translation requested event
     /// </summary>
-    public class TranslationRequestedEventArgs : EventArgs, ITranslationRequestedEventArgs, IProxyContainer, IDisposable
+    public partial class TranslationRequestedEventArgs : EventArgs, ITranslationRequestedEventArgs, IProxyContainer, IDisposable
     {
         Jaltevio.Interop.Template.TranslationRequestedEventArgsHandle m_proxy;
 
@@ -75,7 +75,7 @@ namespace Jaltevio.System.Localization
                     Module1.delete( proxy, 96);
             }
             // Cache proxy object
-            this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy * )proxy;
+            this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy * )proxy;
             // Keep proxy alive
             GC.KeepAlive(this); 
         }

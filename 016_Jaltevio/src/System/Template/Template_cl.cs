@@ -175,7 +175,7 @@ namespace Jaltevio.DeepLearning
 			}
 			// The handle is assigned only after construction succeeds, so a failed constructor
 			// never publishes a half-built proxy.
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			// Keeps this wrapper reachable until the handle holds the proxy, since the native side
 			// was given a reference to it.
 			GC.KeepAlive(this);
@@ -248,6 +248,7 @@ namespace Jaltevio.Interop.Template
 {
 	unsafe class ImageOutputProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock06* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock06*)Handle; }
 		public ImageOutputProxyHandle()
 			: base()
 		{
@@ -368,7 +369,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 
@@ -524,7 +525,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 		
@@ -615,7 +616,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 		
@@ -716,7 +717,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 		
@@ -807,7 +808,7 @@ namespace Jaltevio.DeepLearning
 					Module1.delete(memory, 96uL);
 				}
 			}
-			this.ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+			this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 		

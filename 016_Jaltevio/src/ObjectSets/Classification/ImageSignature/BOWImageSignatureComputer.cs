@@ -45,7 +45,7 @@ namespace Jaltevio.ObjectSets.Classification.ImageSignature
                 if (!constructed)
                     Module1.delete((void*)memory, 96ul);
             }
-            ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
         }
 
         #endregion
@@ -122,6 +122,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class SignatureComputerProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock332* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock332*)Handle; }
         public SignatureComputerProxyHandle ()
         {
         }

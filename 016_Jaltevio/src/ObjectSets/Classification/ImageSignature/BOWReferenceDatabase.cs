@@ -73,7 +73,7 @@ namespace Jaltevio.ObjectSets.Classification.ImageSignature
                 if (!constructed)
                     Module1.delete((void*)memory, 96ul);
             }
-            ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
         }
 
         #endregion
@@ -119,6 +119,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class ReferenceDatabaseProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock342* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock342*)Handle; }
         public ReferenceDatabaseProxyHandle ()
         {
         }

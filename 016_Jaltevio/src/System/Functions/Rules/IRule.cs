@@ -2,18 +2,14 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
-using Meta.Numerics.Statistics.Distributions;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
 using Jaltevio.ObjectSets;
 using Jaltevio.ObjectSets.Classification;
-using Jaltevio.ObjectSets.Features;
 using Jaltevio.System;
 using Jaltevio.System.Collections;
 using Jaltevio.System.Collections.Generic;
-using Jaltevio.System.MathExtensions;
 using Jaltevio.System.Functions.Rules;
-using Jaltevio.Utilities;
 using Jaltevio.System.Template;
 
 namespace Jaltevio.System.Functions.Rules
@@ -52,7 +48,7 @@ namespace Jaltevio.System.Functions.Rules
             }
             // Runs only when binding succeeded; if the allocation returned null, the handle is set
             // to null.
-            ProxyHandle.Handle = (Jaltevio.Interop.IProxy*)proxy;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
         }
 
         #endregion
@@ -131,6 +127,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class RuleProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeBlock582* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock582*)Handle; }
         public RuleProxyHandle ()
         {
         }
