@@ -119,32 +119,43 @@ namespace Jaltevio.HelpUtilities
         }
 
         /// <summary>
-        /// Sets the presence of a node from its children's, then of its parents up to the root: Full
-        /// or None when all children are, Partial otherwise.
+        /// Sets the presence of a node from the leaves below it, then of its parents up to the
+        /// root: Full or None when all children are, Partial otherwise. Leaves keep their own.
         /// </summary>
         public static void UpdateNodeStatus(TreeNode node)
         {
-            for (; node != null && node.Nodes.Count > 0; node = node.Parent)
+            for (; node != null; node = node.Parent)
             {
-                int full = 0;
-                int none = 0;
-                foreach (TreeNode child in node.Nodes)
-                {
-                    string tag = child.Tag as string;
-                    if (tag == MethodPresenceEnum.Full.ToString())
-                    {
-                        full++;
-                    }
-                    else if (tag == null || tag == MethodPresenceEnum.None.ToString())
-                    {
-                        none++;
-                    }
-                }
-                MethodPresenceEnum presence = full == node.Nodes.Count ? MethodPresenceEnum.Full
-                    : none == node.Nodes.Count ? MethodPresenceEnum.None : MethodPresenceEnum.Partial;
-                node.Tag = presence.ToString();
-                node.StateImageKey = presence.ToString();
+                GetNodeStatus(node);
             }
+        }
+
+        private static MethodPresenceEnum GetNodeStatus(TreeNode node)
+        {
+            if (node.Nodes.Count == 0)
+            {
+                string tag = node.Tag as string;
+                return tag == null ? MethodPresenceEnum.None : (MethodPresenceEnum) global::System.Enum.Parse(typeof(MethodPresenceEnum), tag);
+            }
+            int full = 0;
+            int none = 0;
+            foreach (TreeNode child in node.Nodes)
+            {
+                MethodPresenceEnum childPresence = GetNodeStatus(child);
+                if (childPresence == MethodPresenceEnum.Full)
+                {
+                    full++;
+                }
+                else if (childPresence == MethodPresenceEnum.None)
+                {
+                    none++;
+                }
+            }
+            MethodPresenceEnum presence = full == node.Nodes.Count ? MethodPresenceEnum.Full
+                : none == node.Nodes.Count ? MethodPresenceEnum.None : MethodPresenceEnum.Partial;
+            node.Tag = presence.ToString();
+            node.StateImageKey = presence.ToString();
+            return presence;
         }
 
         /// <summary>
