@@ -5,18 +5,14 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
-using Meta.Numerics.Statistics.Distributions;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
 using Jaltevio.ObjectSets;
 using Jaltevio.ObjectSets.Classification;
-using Jaltevio.ObjectSets.Features;
 using Jaltevio.System;
 using Jaltevio.System.Collections;
 using Jaltevio.System.Collections.Generic;
-using Jaltevio.System.MathExtensions;
 using Jaltevio.System.Functions.Rules;
-using Jaltevio.Utilities;
 using Jaltevio.System.Template;
 
 
@@ -742,6 +738,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class RuleCollectionProxyHandle : SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord43* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord43*)Handle; }
         public RuleCollectionProxyHandle ()
         {
         }
