@@ -7,7 +7,6 @@ using Jaltevio.IO;
 using Jaltevio.Images;
 using Jaltevio.ObjectSets;
 using Jaltevio.Measurements;
-using Jaltevio.Measurements.Types;
 
 namespace Jaltevio.ObjectSets.Classification
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Jaltevio.System;
-using Jaltevio.IP;
 using Jaltevio.ObjectSets;
 
 namespace Jaltevio.ObjectSets.Classification
