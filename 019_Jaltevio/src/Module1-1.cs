@@ -1196,9 +1196,6 @@ partial class Module1
 		void* ptr = _Where;
 		return ptr;
 	}
-	internal static unsafe void @delete(void* _Where, void* placement, i.__clr_placement_new_t placement2)
-	{
-	}
 	internal static unsafe void* PlacementAllocate(ulong size, void* _Where, i.__clr_placement_new_t placement)
 	{
 		void* ptr = _Where;

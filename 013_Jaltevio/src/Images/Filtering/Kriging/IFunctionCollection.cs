@@ -556,7 +556,7 @@ namespace Jaltevio.Images.Filtering.Kriging
         /// </summary>
         internal unsafe Jaltevio.Interop.Template.NativeProxy* GetProxy()
         {
-            Jaltevio.Interop.Template.NativeProxy* result = m_proxy.Proxy();
+            Jaltevio.Interop.Template.NativeProxy* result = (Jaltevio.Interop.Template.NativeProxy*)m_proxy.Proxy();
             GC.KeepAlive(this);
             return result;
         }
@@ -757,15 +757,6 @@ namespace Jaltevio.Images.Filtering.Kriging
                 GC.KeepAlive(this);
             }
         }
-    }
-}
-namespace Jaltevio.Interop.Template
-{
-    internal class DefaultProxyHandle : SafeProxyHandle
-    {
-        internal unsafe global::Jaltevio.Interop.Template.TemplateBlockB* Proxy() { return (global::Jaltevio.Interop.Template.TemplateBlockB*)Handle; }
-        public DefaultProxyHandle()
-        { }
     }
 }
 namespace Jaltevio.System.Template
