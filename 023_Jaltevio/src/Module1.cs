@@ -485,6 +485,7 @@ internal partial class Module1 {
     void* t = (void*)s;
     return t;
   }
+  internal static unsafe void delete(void* A_0, void* A_1, i.__clr_placement_new_t A_2) {}
   internal static unsafe void* @new(ulong __unnamed000, void* _Where, i.__clr_placement_new_t __unnamed002) {
     void* s = _Where;
     return s;

@@ -5,12 +5,12 @@ using System;
 
 internal static unsafe partial class Module1
 {
-    internal static global::Jaltevio.System.Collections.Generic.Pair<int[], int>[] acil(void* a0)
+    internal static dynamic acil(void* a0)
     {
         return null;
     }
 
-    internal static global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.System.Collections.Generic.Pair<double[], int[]>, int>[] acin(void* a0)
+    internal static dynamic acin(void* a0)
     {
         return null;
     }
@@ -1342,27 +1342,27 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void aywa(global::SafeProxyPointer a0)
+    internal static void aywa(object a0)
     {
     }
 
-    internal static void aywb(global::SafeProxyPointer a0)
+    internal static void aywb(object a0)
     {
     }
 
-    internal static void aywc(global::SafeProxyPointer a0)
+    internal static void aywc(object a0)
     {
     }
 
-    internal static void aywd(global::SafeProxyPointer a0)
+    internal static void aywd(object a0)
     {
     }
 
-    internal static void aywe(global::SafeProxyPointer a0)
+    internal static void aywe(object a0)
     {
     }
 
-    internal static void aywf(global::SafeProxyPointer a0)
+    internal static void aywf(object a0)
     {
     }
 
@@ -1398,27 +1398,27 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void ayzy(global::SafeProxyPointer a0)
+    internal static void ayzy(object a0)
     {
     }
 
-    internal static void ayzz(global::SafeProxyPointer a0)
+    internal static void ayzz(object a0)
     {
     }
 
-    internal static void azaa(global::SafeProxyPointer a0)
+    internal static void azaa(object a0)
     {
     }
 
-    internal static void azab(global::SafeProxyPointer a0)
+    internal static void azab(object a0)
     {
     }
 
-    internal static void azac(global::SafeProxyPointer a0)
+    internal static void azac(object a0)
     {
     }
 
-    internal static void azad(global::SafeProxyPointer a0)
+    internal static void azad(object a0)
     {
     }
 

@@ -1944,22 +1944,22 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static global::Jaltevio.System.Collections.Generic.Pair<int[], int>[] bilm(void* a0)
+    internal static dynamic bilm(void* a0)
     {
         return null;
     }
 
-    internal static global::Jaltevio.System.Collections.Generic.Pair<double[][], double[]>[] bilo(void* a0)
+    internal static dynamic bilo(void* a0)
     {
         return null;
     }
 
-    internal static global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.System.Collections.Generic.Pair<double[], double[][]>, int>[] bilp(void* a0)
+    internal static dynamic bilp(void* a0)
     {
         return null;
     }
 
-    internal static global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.System.Collections.Generic.Pair<double[], int[]>, int>[] bilq(void* a0)
+    internal static dynamic bilq(void* a0)
     {
         return null;
     }

@@ -14,7 +14,7 @@ internal static unsafe partial class Module1
         return (global::Jaltevio_.System.Type*)NativeStandIn.Part(a0, "cerd", (ulong)sizeof(global::Jaltevio_.System.Type));
     }
 
-    internal static void* @new(int a0)
+    internal static void* @new(uint a0)
     {
         return (void*)NativeStandIn.Allocate((ulong)a0);
     }
@@ -24,7 +24,7 @@ internal static unsafe partial class Module1
         return (void*)NativeStandIn.Allocate((ulong)a0);
     }
 
-    internal static void* @new(uint a0)
+    internal static void* @new(int a0)
     {
         return (void*)NativeStandIn.Allocate((ulong)a0);
     }
@@ -170,7 +170,7 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void rvi(void* a0, global::Jaltevio.Geometry.PredefinedNgbGraphEnum a1, double a2, global::Jaltevio_.ObjectSets.Skeletons.TipAspectEnumTag a3)
+    internal static void rvi(void* a0, object a1, double a2, global::Jaltevio_.ObjectSets.Skeletons.TipAspectEnumTag a3)
     {
     }
 

@@ -311,14 +311,14 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.NativeBlock142*)a0;
     }
 
-    internal static global::Jaltevio.Interop.Template.NativeTemplateRecord22* ConstructCollectionProxy(global::Jaltevio.Interop.Template.NativeTemplateRecord22* a0, object a1, void* a2, int a3)
-    {
-        return (global::Jaltevio.Interop.Template.NativeTemplateRecord22*)a0;
-    }
-
     internal static global::Jaltevio.Interop.Template.NativeTemplateRecord24* ConstructCollectionProxy(global::Jaltevio.Interop.Template.NativeTemplateRecord24* a0, object a1, void* a2, int a3)
     {
         return (global::Jaltevio.Interop.Template.NativeTemplateRecord24*)a0;
+    }
+
+    internal static global::Jaltevio.Interop.Template.NativeTemplateRecord22* ConstructCollectionProxy(global::Jaltevio.Interop.Template.NativeTemplateRecord22* a0, object a1, void* a2, int a3)
+    {
+        return (global::Jaltevio.Interop.Template.NativeTemplateRecord22*)a0;
     }
 
     internal static global::Jaltevio.Interop.Template.NativeTemplateRecord15* ConstructCoordinatesFCollection(void* a0, object a1, void* a2, int a3)
@@ -2692,7 +2692,7 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<object>(a0, "managed");
     }
 
-    internal static void @delete(void* a0, int a1)
+    internal static void @delete(void* a0, uint a1)
     {
         NativeStandIn.Free(a0);
     }
@@ -2702,7 +2702,7 @@ internal static unsafe partial class Module1
         NativeStandIn.Free(a0);
     }
 
-    internal static void @delete(void* a0, uint a1)
+    internal static void @delete(void* a0, int a1)
     {
         NativeStandIn.Free(a0);
     }
