@@ -10,6 +10,7 @@ internal static unsafe class NativeStandIn
     private static readonly object s_lock = new object();
     private static readonly Dictionary<KeyValuePair<IntPtr, string>, object> s_values = new Dictionary<KeyValuePair<IntPtr, string>, object>();
     private static readonly Dictionary<KeyValuePair<IntPtr, string>, IntPtr> s_parts = new Dictionary<KeyValuePair<IntPtr, string>, IntPtr>();
+    private static readonly HashSet<IntPtr> s_blocks = new HashSet<IntPtr>();
 
     /// <summary>A zeroed block of native memory (never less than one byte).</summary>
     internal static void* Allocate(ulong size)
@@ -21,17 +22,22 @@ internal static unsafe class NativeStandIn
         {
             b[i] = 0;
         }
+        lock (s_lock)
+        {
+            s_blocks.Add(p);
+        }
         return (void*)p;
     }
 
+    /// <summary>Frees a block that Allocate made and nothing freed yet; any other pointer is left alone.</summary>
     internal static void Free(void* pointer)
     {
-        if (pointer == null)
-        {
-            return;
-        }
         lock (s_lock)
         {
+            if (!s_blocks.Remove((IntPtr)pointer))
+            {
+                return;
+            }
             Forget((IntPtr)pointer);
         }
         Marshal.FreeHGlobal((IntPtr)pointer);
@@ -87,6 +93,7 @@ internal static unsafe class NativeStandIn
             if (!s_parts.TryGetValue(key, out part))
             {
                 part = (IntPtr)Allocate(size);
+                s_blocks.Remove(part);
                 s_parts[key] = part;
             }
             return (void*)part;
