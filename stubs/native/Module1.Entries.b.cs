@@ -1380,6 +1380,11 @@ internal static unsafe partial class Module1
     {
     }
 
+    internal static void bfmu<T1>(object a0, out T1 a1)
+    {
+        a1 = default;
+    }
+
     internal static dynamic bfmv()
     {
         return null;
