@@ -2631,11 +2631,6 @@ internal static unsafe partial class Module1
 
     internal static readonly void* aqvu = NativeStandIn.Allocate(8);
 
-    internal static global::Jaltevio_.Interop.IProxy* ayso(global::Jaltevio.Geometry.TwoD.IContourFinder a0)
-    {
-        return default(global::Jaltevio_.Interop.IProxy*);
-    }
-
     internal static object bglw(global::Jaltevio_.System.Template.NativeCell01* a0)
     {
         return NativeStandIn.Read<object>(a0, "managed");
@@ -2692,7 +2687,7 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<object>(a0, "managed");
     }
 
-    internal static void @delete(void* a0, ulong a1)
+    internal static void @delete(void* a0, uint a1)
     {
         NativeStandIn.Free(a0);
     }
@@ -2702,7 +2697,7 @@ internal static unsafe partial class Module1
         NativeStandIn.Free(a0);
     }
 
-    internal static void @delete(void* a0, uint a1)
+    internal static void @delete(void* a0, ulong a1)
     {
         NativeStandIn.Free(a0);
     }
