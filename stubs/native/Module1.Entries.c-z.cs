@@ -14,17 +14,17 @@ internal static unsafe partial class Module1
         return (global::Jaltevio_.System.Type*)NativeStandIn.Part(a0, "cerd", (ulong)sizeof(global::Jaltevio_.System.Type));
     }
 
-    internal static void* @new(uint a0)
-    {
-        return (void*)NativeStandIn.Allocate((ulong)a0);
-    }
-
     internal static void* @new(int a0)
     {
         return (void*)NativeStandIn.Allocate((ulong)a0);
     }
 
     internal static void* @new(ulong a0)
+    {
+        return (void*)NativeStandIn.Allocate((ulong)a0);
+    }
+
+    internal static void* @new(uint a0)
     {
         return (void*)NativeStandIn.Allocate((ulong)a0);
     }

@@ -2687,17 +2687,17 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<object>(a0, "managed");
     }
 
-    internal static void @delete(void* a0, uint a1)
-    {
-        NativeStandIn.Free(a0);
-    }
-
     internal static void @delete(void* a0, int a1)
     {
         NativeStandIn.Free(a0);
     }
 
     internal static void @delete(void* a0, ulong a1)
+    {
+        NativeStandIn.Free(a0);
+    }
+
+    internal static void @delete(void* a0, uint a1)
     {
         NativeStandIn.Free(a0);
     }
