@@ -29,7 +29,7 @@ namespace Jaltevio.System
 			// reference types.
 			if (!noThrow)
 			{
-				throw new global::System.Exception(string.Format(Jaltevio.System.Library.LocalizedString("No item named '{0}' was found"), name));
+				throw new global::System.Exception(string.Format(Jaltevio.Library.LocalizedString("No item named '{0}' was found"), name));
 			}
 			return default(T);
 		}
@@ -100,7 +100,7 @@ namespace Jaltevio.System
 			if (extendedPropertiesContainer == null)
 			{
 				// Unlike Find, writing to an object that is not a container throws.
-				throw new global::System.Exception(string.Format(Jaltevio.System.Library.LocalizedString("Object should implement IExtendedPropertiesContainer ('{0}')"), obj.GetType().FullName));
+				throw new global::System.Exception(string.Format(Jaltevio.Library.LocalizedString("Object should implement IExtendedPropertiesContainer ('{0}')"), obj.GetType().FullName));
 			}
 			Jaltevio.System.IExtendedPropertyDictionary extendedProperties = extendedPropertiesContainer.ExtendedProperties;
 			if (extendedProperties.ContainsKey(propertyName))
@@ -172,7 +172,7 @@ namespace Jaltevio.System
 			if (extendedProperty == null)
 			{
 				// The message uses the localized text of the name, not the raw key.
-				throw new global::System.Exception(string.Format(Jaltevio.System.Library.LocalizedString("Extended property '{0}' is not defined"), propertyName.LocalizedString));
+				throw new global::System.Exception(string.Format(Jaltevio.Library.LocalizedString("Extended property '{0}' is not defined"), propertyName.LocalizedString));
 			}
 			return extendedProperty;
 		}

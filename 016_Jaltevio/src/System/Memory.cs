@@ -13,7 +13,7 @@ namespace Jaltevio.System
   /// Managed wrapper for a native memory object. Its property change events are forwarded from
   /// native code only while handlers exist.
   /// </summary>
-  public class Memory : IProxyContainer, IMemory, IPropertyChangeEvents, IDisposable
+  public partial class Memory : IProxyContainer, IMemory, IPropertyChangeEvents, IDisposable
   {
     private MemoryProxyHandle m_proxy;
     private WeakMulticastDelegate m_PropertyChanging;
@@ -171,6 +171,7 @@ namespace Jaltevio.System
     {
       if (disposing)
       {
+        FreeBlock();
         ProxyHandle.Handle = null;
         GC.KeepAlive((object) this);
       }

@@ -12,7 +12,7 @@ namespace Jaltevio.System
   /// Wraps a native progress context. Progress handlers are per instance. PropertyChanged is static
   /// and shared by every instance.
   /// </summary>
-  public class ProgressContext : IProxyContainer, IProgressContext, IDisposable
+  public partial class ProgressContext : IProxyContainer, IProgressContext, IDisposable
   {
     private ProgressContextProxyHandle m_proxy;
     private bool m_disposed;

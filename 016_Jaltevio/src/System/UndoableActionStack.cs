@@ -13,7 +13,7 @@ namespace Jaltevio.System
     
     // Exclude UndoableActionStack.Undo and UndoableActionStack.Redo from the shortcut commands
     [ExcludeFromShortcuts(new string[] { "Command.UndoableActionStack.Undo", "Command.UndoableActionStack.Redo" })]
-    public class UndoableActionStack : IProxyContainer, IUndoableActionStack, IDisposable
+    public partial class UndoableActionStack : IProxyContainer, IUndoableActionStack, IDisposable
     {
         // Unmanaged fields
         

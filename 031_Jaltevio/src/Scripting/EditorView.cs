@@ -9,6 +9,9 @@ using Fireball.CodeEditor.SyntaxFiles;
 using System.Windows.Forms;
 using System.IO;
 using System.Text;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
+using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
+using FileSystemWatcher = System.IO.FileSystemWatcher;
 
 namespace Jaltevio.Scripting
 {

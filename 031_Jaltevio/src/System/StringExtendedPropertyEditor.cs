@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Jaltevio.Library;
+using static Jaltevio.Library;
 using Jaltevio.System;
 
 namespace Jaltevio.System

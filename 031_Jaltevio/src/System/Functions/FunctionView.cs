@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Jaltevio.System.Initialization;
 using static Jaltevio.Library;
 
 namespace Jaltevio.System.Functions
@@ -25,11 +24,11 @@ namespace Jaltevio.System.Functions
       /// An object that holds information about one method
       /// that can be used within the scripting environment.
       ///</summary>
-      public class Method : IPropertyChangeEvents, ICloneable
+      public class Method : IPropertyChangeEvents, global::System.ICloneable
       {
          #region Public members
 
-         [Description(""), Category(""), DefaultValue(true)]
+         [Description(""), Category(""), global::System.ComponentModel.DefaultValue(true)]
          public event PropertyChangingEventHandler PropertyChanging
          {
             add
@@ -43,7 +42,7 @@ namespace Jaltevio.System.Functions
             }
          }
 
-         [Description(""), Category(""), DefaultValue(true)]
+         [Description(""), Category(""), global::System.ComponentModel.DefaultValue(true)]
          public event PropertyChangedEventHandler PropertyChanged
          {
             add
@@ -596,7 +595,7 @@ namespace Jaltevio.System.Functions
       {
          #region Public members
 
-         [Description(""), Category(""), DefaultValue(true)]
+         [Description(""), Category(""), global::System.ComponentModel.DefaultValue(true)]
          public event PropertyChangingEventHandler PropertyChanging
          {
             add
@@ -610,7 +609,7 @@ namespace Jaltevio.System.Functions
             }
          }
 
-         [Description(""), Category(""), DefaultValue(true)]
+         [Description(""), Category(""), global::System.ComponentModel.DefaultValue(true)]
          public event PropertyChangedEventHandler PropertyChanged
          {
             add
@@ -993,7 +992,7 @@ namespace Jaltevio.System.Functions
 
       #region Dependency properties
 
-      [Description(""), Category(""), DefaultValue(true)]
+      [Description(""), Category(""), global::System.ComponentModel.DefaultValue(true)]
       public event PropertyChangingEventHandler PropertyChanging
       {
          add
@@ -1007,7 +1006,7 @@ namespace Jaltevio.System.Functions
          }
       }
 
-      [Description(""), Category(""), DefaultValue(true)]
+      [Description(""), Category(""), global::System.ComponentModel.DefaultValue(true)]
       public event PropertyChangedEventHandler PropertyChanged
       {
          add
@@ -1021,7 +1020,7 @@ namespace Jaltevio.System.Functions
          }
       }
 
-      [Description(""), Category(""), DefaultValue(true)]
+      [Description(""), Category(""), global::System.ComponentModel.DefaultValue(true)]
       public event ArgumentEditorValueChangedEventHandler ArgumentEditorValueChanged
       {
          add
@@ -1038,14 +1037,14 @@ namespace Jaltevio.System.Functions
       /// <summary>
       /// Indicates if the control is enabled for Invoke.
       ///</summary>
-      [Description(""), Category(""), DefaultValue(true)]
+      [Description(""), Category(""), global::System.ComponentModel.DefaultValue(true)]
       public bool CanInvoke
       {
          get { return m_buttonInvoke.Enabled; }
          set { PropertyChangeEventsHelper.Assign(this, "CanInvoke", "SetCanInvoke", value, m_propertyChanging, m_propertyChanged); }
       }
 
-      [Description(""), Category(""), DefaultValue(true)]
+      [Description(""), Category(""), global::System.ComponentModel.DefaultValue(true)]
       public event InvokeEventHandler Invoking
       {
          add
@@ -1059,7 +1058,7 @@ namespace Jaltevio.System.Functions
          }
       }
 
-      [Description(""), Category(""), DefaultValue(true)]
+      [Description(""), Category(""), global::System.ComponentModel.DefaultValue(true)]
       public event InvokeEventHandler Invoked
       {
          add

@@ -8,7 +8,7 @@ namespace Jaltevio.System.Collections.Generic
     /// </summary>
     /// <typeparam name="K">Тип ключа.</typeparam>
     /// <typeparam name="V">Типа значения.</typeparam>
-    public interface IDictionaryEx<K, V> : IDictionary<K, V>, ISerializable
+    public interface IDictionaryEx<K, V> : global::System.Collections.Generic.IDictionary<K, V>, ISerializable
     {
         /// <summary>
         ///  Возвращает значение по индексу.
