@@ -5,6 +5,30 @@ namespace Jaltevio.Drawing
 	/// </summary>
 	public interface IDrawingTool
 	{
+		Jaltevio.Windows.IWindow Window { get; set; }
+		DrawingModeEnum DrawingMode { get; set; }
+		PostDrawingModeEnum PostDrawingMode { get; set; }
+		CoordinatesAlignmentEnum CoordinatesAlignment { get; set; }
+		Jaltevio.Geometry.IShapeSetCollection ShapeSets { get; }
+		Jaltevio.Geometry.IShapeSet CurrentShapeSet { get; set; }
+		Jaltevio.Geometry.IShapeCollection Selection { get; }
+		bool MultipleSelectionEnabled { get; set; }
+		bool AllowMove { get; set; }
+		bool AllowResize { get; set; }
+		event global::System.EventHandler Drawing;
+		event global::System.EventHandler Drawn;
+		event global::System.EventHandler Moved;
+		event global::System.EventHandler Resized;
+		event global::System.EventHandler Rotated;
+	}
+
+	/// <summary>
+	/// How drawn coordinates are placed against the pixel grid.
+	/// </summary>
+	public enum CoordinatesAlignmentEnum
+	{
+		caStandard,
+		caFree,
 	}
 
 	/// <summary>

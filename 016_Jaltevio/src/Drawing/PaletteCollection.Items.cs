@@ -11,6 +11,10 @@ namespace Jaltevio.Drawing
 	{
 		private readonly List<IPalette> m_items = new List<IPalette>();
 
+		public PaletteCollection()
+		{
+		}
+
 		public virtual int Count
 		{
 			get { return m_items.Count; }

@@ -13,6 +13,10 @@ namespace Jaltevio.Drawing
 		private readonly List<PointF> m_items = new List<PointF>();
 		private bool m_disableEvents;
 
+		public PointFCollection()
+		{
+		}
+
 		public virtual int Count
 		{
 			get { return m_items.Count; }

@@ -11,6 +11,10 @@ namespace Jaltevio.Geometry
 	{
 		private readonly List<ICoordinates> m_items = new List<ICoordinates>();
 
+		public CoordinatesCollection()
+		{
+		}
+
 		public virtual int Count
 		{
 			get { return m_items.Count; }

@@ -11,6 +11,10 @@ namespace Jaltevio.Geometry
 	{
 		private readonly List<ICoordinatesD> m_items = new List<ICoordinatesD>();
 
+		public CoordinatesDCollection()
+		{
+		}
+
 		public virtual int Count
 		{
 			get { return m_items.Count; }

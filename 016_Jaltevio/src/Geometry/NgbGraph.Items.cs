@@ -11,6 +11,14 @@ namespace Jaltevio.Geometry
 	{
 		private readonly List<ICoordinates> m_items = new List<ICoordinates>();
 
+		/// <summary>
+		/// A graph whose neighbours are at the given offsets.
+		/// </summary>
+		public NgbGraph(ICoordinatesCollection coordinates)
+		{
+			m_items.AddRange(coordinates);
+		}
+
 		public virtual int Count
 		{
 			get { return m_items.Count; }

@@ -12,6 +12,10 @@ namespace Jaltevio.Geometry
 		private readonly List<IShapeND> m_items = new List<IShapeND>();
 		private bool m_disableEvents;
 
+		public ShapeCollection()
+		{
+		}
+
 		public virtual int Count
 		{
 			get { return m_items.Count; }

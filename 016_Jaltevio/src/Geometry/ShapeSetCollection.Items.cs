@@ -11,6 +11,10 @@ namespace Jaltevio.Geometry
 	{
 		private readonly List<IShapeSet> m_items = new List<IShapeSet>();
 
+		public ShapeSetCollection()
+		{
+		}
+
 		public virtual int Count
 		{
 			get { return m_items.Count; }

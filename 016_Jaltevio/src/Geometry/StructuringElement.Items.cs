@@ -11,6 +11,26 @@ namespace Jaltevio.Geometry
 	{
 		private readonly List<ICoordinates> m_items = new List<ICoordinates>();
 
+		/// <summary>
+		/// A structuring element made of the given offsets.
+		/// </summary>
+		public StructuringElement(ICoordinatesCollection coordinates)
+		{
+			m_items.AddRange(coordinates);
+		}
+
+		/// <summary>
+		/// How many times the element is applied in one operation: size n acts as the element
+		/// dilated n - 1 times by itself.
+		/// </summary>
+		public virtual int Size
+		{
+			get { return m_size; }
+			set { m_size = value; }
+		}
+
+		private int m_size = 1;
+
 		public virtual int Count
 		{
 			get { return m_items.Count; }

@@ -11,6 +11,10 @@ namespace Jaltevio.Geometry
 	{
 		private readonly List<IWeightedCoordinates> m_items = new List<IWeightedCoordinates>();
 
+		public WeightedCoordinatesCollection()
+		{
+		}
+
 		public virtual int Count
 		{
 			get { return m_items.Count; }

@@ -1,0 +1,90 @@
+namespace Jaltevio.Drawing
+{
+	using Jaltevio.Geometry;
+
+	/// <summary>
+	/// What the drawing tool works on and how: its window, its mode, the shape sets it draws in,
+	/// the set it draws in now and the shapes selected.
+	/// </summary>
+	public partial class DrawingTool
+	{
+		private Jaltevio.Windows.IWindow m_window;
+		private DrawingModeEnum m_drawingMode = DrawingModeEnum.dmSelect;
+		private PostDrawingModeEnum m_postDrawingMode = PostDrawingModeEnum.pdmNone;
+		private CoordinatesAlignmentEnum m_coordinatesAlignment = CoordinatesAlignmentEnum.caStandard;
+		private readonly ShapeSetCollection m_shapeSets = new ShapeSetCollection();
+		private IShapeSet m_currentShapeSet;
+		private readonly ShapeCollection m_selection = new ShapeCollection();
+		private bool m_multipleSelectionEnabled;
+		private bool m_allowMove = true;
+		private bool m_allowResize = true;
+
+		public virtual Jaltevio.Windows.IWindow Window
+		{
+			get { return m_window; }
+			set { m_window = value; }
+		}
+
+		public virtual DrawingModeEnum DrawingMode
+		{
+			get { return m_drawingMode; }
+			set { m_drawingMode = value; }
+		}
+
+		public virtual PostDrawingModeEnum PostDrawingMode
+		{
+			get { return m_postDrawingMode; }
+			set { m_postDrawingMode = value; }
+		}
+
+		public virtual CoordinatesAlignmentEnum CoordinatesAlignment
+		{
+			get { return m_coordinatesAlignment; }
+			set { m_coordinatesAlignment = value; }
+		}
+
+		public virtual IShapeSetCollection ShapeSets
+		{
+			get { return m_shapeSets; }
+		}
+
+		/// <summary>
+		/// The set new shapes go to. Changing it empties the selection, whose shapes belong to the
+		/// set left.
+		/// </summary>
+		public virtual IShapeSet CurrentShapeSet
+		{
+			get { return m_currentShapeSet; }
+			set
+			{
+				if (m_currentShapeSet == value)
+					return;
+				m_selection.Clear();
+				m_currentShapeSet = value;
+			}
+		}
+
+		public virtual IShapeCollection Selection
+		{
+			get { return m_selection; }
+		}
+
+		public virtual bool MultipleSelectionEnabled
+		{
+			get { return m_multipleSelectionEnabled; }
+			set { m_multipleSelectionEnabled = value; }
+		}
+
+		public virtual bool AllowMove
+		{
+			get { return m_allowMove; }
+			set { m_allowMove = value; }
+		}
+
+		public virtual bool AllowResize
+		{
+			get { return m_allowResize; }
+			set { m_allowResize = value; }
+		}
+	}
+}
