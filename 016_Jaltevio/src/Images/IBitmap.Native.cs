@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace Jaltevio.Images
 {
-	public class Bitmap : Jaltevio.Interop.IProxyContainer, Jaltevio.Images.IBitmap, Jaltevio.System.IPropertyChangeEvents, ICloneable, IDisposable
+	public partial class Bitmap : Jaltevio.Interop.IProxyContainer, Jaltevio.Images.IBitmap, Jaltevio.System.IPropertyChangeEvents, ICloneable, IDisposable
 	{
 		// Data:
 		private Jaltevio.Interop.Template.BitmapProxyHandle m_proxy;

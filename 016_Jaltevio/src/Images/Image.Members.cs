@@ -143,7 +143,7 @@ namespace Jaltevio.Images
 
         public virtual IBitmapAccess BitmapAccess(IBitmapAccessProperties properties)
         {
-            return new ImageBitmapAccess(m_bitmap);
+            return new BitmapAccess(m_bitmap);
         }
 
         /// <summary>
@@ -349,31 +349,6 @@ namespace Jaltevio.Images
             clone.m_palette = m_palette;
             clone.m_values = new Dictionary<string, object>(m_values);
             return clone;
-        }
-
-        /// <summary>
-        /// Access to an image's bitmap; ending it changes nothing.
-        /// </summary>
-        private class ImageBitmapAccess : IBitmapAccess
-        {
-            private IBitmap m_bitmap;
-
-            public ImageBitmapAccess(IBitmap bitmap)
-            {
-                m_bitmap = bitmap;
-            }
-
-            public IBitmap Bitmap
-            {
-                get
-                {
-                    return m_bitmap;
-                }
-            }
-
-            public void Dispose()
-            {
-            }
         }
     }
 }

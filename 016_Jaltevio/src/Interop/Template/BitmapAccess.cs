@@ -40,7 +40,7 @@ namespace Jaltevio.System.Template
 
 namespace Jaltevio.Images
 {
-    public class BitmapAccess : global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.Images.IBitmapAccess
+    public partial class BitmapAccess : global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.Images.IBitmapAccess
     {
         private global::Jaltevio.Interop.Template.BitmapAccessProxyHandle m_proxy;
 
@@ -172,7 +172,7 @@ namespace Jaltevio.Images
     /// Wraps a native bitmap-properties object and forwards property change notifications to
     /// managed listeners through weak delegates.
     /// </summary>
-    public class BitmapAccessProperties : global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.Images.IBitmapAccessProperties, global::Jaltevio.System.IPropertyChangeEvents, global::System.ICloneable, global::System.IDisposable
+    public partial class BitmapAccessProperties : global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.Images.IBitmapAccessProperties, global::Jaltevio.System.IPropertyChangeEvents, global::System.ICloneable, global::System.IDisposable
     {
         private global::Jaltevio.Interop.Template.BitmapAccessPropertiesProxyHandle m_proxy;
         private global::Jaltevio.System.WeakMulticastDelegate m_PropertyChanging;
