@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Jaltevio.Images;
 using Jaltevio.Windows;
 using Jaltevio.System;
+using Exception = System.Exception;
 
 namespace Aphelion4
 {
