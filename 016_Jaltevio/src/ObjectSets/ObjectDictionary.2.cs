@@ -45,14 +45,6 @@ namespace Jaltevio.ObjectSets
 			}
 		}
 
-		public virtual IList<IObject> Values
-		{
-			get
-			{
-				return m_values;
-			}
-		}
-
 		/// <summary>
 		/// Room kept for that many objects; never less than the objects held.
 		/// </summary>
@@ -176,11 +168,6 @@ namespace Jaltevio.ObjectSets
 			{
 				m_disableEvents = value;
 			}
-		}
-
-		internal bool Contains(IObject item)
-		{
-			return m_objects.ContainsValue(item);
 		}
 
 		internal IObject GetItem(int index)
