@@ -681,6 +681,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class WriterProxyHandle2 : SafeProxyHandle
     {
+        internal unsafe NativeTemplateRecord28* Proxy() { return (NativeTemplateRecord28*)Handle; }
     }
 }
 
