@@ -42,7 +42,7 @@ namespace Jaltevio.Windows
         {
             // Allocates a 96-byte block that the proxy is built in; that size must match the one
             // passed to Free below.
-            NativeBlock722* memory = (NativeBlock722*)NativeMethods.Allocate(96);
+            NativeBlock722* memory = (NativeBlock722*)Module1.@new(96);
             NativeBlock722* proxy = null;
             bool constructed = false;
             try
@@ -50,7 +50,7 @@ namespace Jaltevio.Windows
                 // If the allocation fails, proxy stays null and the handle ends up empty instead
                 // of throwing here.
                 if (memory != null)
-                    proxy = NativeMethods.ConstructBitmapWindowProxy(memory, this, unmanagedObject, true, 1);
+                    proxy = Module1.ConstructBitmapWindowProxy(memory, this, unmanagedObject, true, 1);
                 constructed = true;
             }
             finally
@@ -58,7 +58,7 @@ namespace Jaltevio.Windows
                 // The memory is freed only when construction threw; once it succeeds, the block
                 // belongs to the proxy.
                 if (!constructed)
-                    NativeMethods.Free(memory, 96);
+                    Module1.delete(memory, 96);
             }
             // The handle is assigned after construction so that disposing the handle releases the
             // proxy together with its memory.

@@ -66,28 +66,28 @@ namespace Jaltevio.Windows
             SuspendLayout();
 
             m_labelTitle.AutoSize = true;
-            m_labelTitle.Location = new System.Drawing.Point(0, 2);
+            m_labelTitle.Location = new global::System.Drawing.Point(0, 2);
             m_labelTitle.Margin = new Padding(0);
             m_labelTitle.Name = "m_labelTitle";
-            m_labelTitle.Size = new System.Drawing.Size(41, 15);
+            m_labelTitle.Size = new global::System.Drawing.Size(41, 15);
             m_labelTitle.TabIndex = 0;
             m_labelTitle.Text = "Title";
             m_labelTitle.SizeChanged += OnLabelTitleSizeChanged;
 
-            m_textBox.Location = new System.Drawing.Point(44, 0);
+            m_textBox.Location = new global::System.Drawing.Point(44, 0);
             m_textBox.Margin = new Padding(0);
             m_textBox.Name = "m_textBox";
-            m_textBox.Size = new System.Drawing.Size(91, 20);
+            m_textBox.Size = new global::System.Drawing.Size(91, 20);
             m_textBox.TabIndex = 1;
             m_textBox.SizeChanged += OnTextBoxSizeChanged;
 
-            AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            AutoScaleDimensions = new global::System.Drawing.SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
-            BackColor = System.Drawing.Color.Transparent;
+            BackColor = global::System.Drawing.Color.Transparent;
             Controls.Add(m_textBox);
             Controls.Add(m_labelTitle);
             Name = "TextBoxWithTitle";
-            Size = new System.Drawing.Size(124, 20);
+            Size = new global::System.Drawing.Size(124, 20);
             ResumeLayout(false);
             PerformLayout();
         }
@@ -96,7 +96,7 @@ namespace Jaltevio.Windows
         {
             // The label auto-sizes, so each change of title text moves the box and refits the
             // control's width.
-            m_textBox.Location = new System.Drawing.Point(TextBoxLeft, 0);
+            m_textBox.Location = new global::System.Drawing.Point(TextBoxLeft, 0);
             Width = TextBoxLeft + TextBoxWidth;
         }
 
