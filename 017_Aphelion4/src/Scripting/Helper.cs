@@ -8,6 +8,7 @@ namespace Aphelion4.Scripting
     using Jaltevio.Commands;
     using Jaltevio.Scripting.CSharp;
     using Jaltevio.IO;
+    using Exception = System.Exception;
 
     public static class Helper
     {
