@@ -521,46 +521,46 @@ internal partial class Module1 {
     internal unsafe static extern char* GetStringChars(NativeLayouts.pa* p0);
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("BasicScript", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     internal unsafe static extern void ebSetBool(void** p0, int p1, short p2);
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("BasicScript", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     internal unsafe static extern short ebGetBool(void** p0, int p1);
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("BasicScript", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern void ebSetSingle(void** p0, int p1, float p2);
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("BasicScript", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern float ebGetSingle(void** p0, int p1);
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("BasicScript", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     internal unsafe static extern void ebSetDouble(void** p0, int p1, double p2);
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("BasicScript", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern double ebGetDouble(void** p0, int p1);
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("BasicScript", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     internal unsafe static extern void ebSetLong(void** p0, int p1, int p2);
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("BasicScript", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern int ebGetLong(void** p0, int p1);
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("BasicScript", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     internal unsafe static extern void ebSetInt(void** p0, int p1, short p2);
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("BasicScript", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     internal unsafe static extern short ebGetInt(void** p0, int p1);
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [DllImport("BasicScript", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     internal unsafe static extern uint ebGetObject(void** p0, int p1);
 }

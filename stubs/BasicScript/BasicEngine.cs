@@ -1,4 +1,4 @@
-// Stand-in for the native Basic engine that 006's Module1 and DebuggerView call (its handles, the argument slots of a script call, the debugger window's messages): it keeps each argument as a handle to the managed value and runs no script.
+// Stand-in for the native Basic engine that 006's Module1 and DebuggerView call (its handles, the argument slots of a script call, the debugger window's messages): each argument slot points at its storage, arrays and objects being stored as a handle to the managed value; it runs no script. Its numeric entry points are the C library basic_engine.c.
 using System;
 using System.Runtime.InteropServices;
 using CLROBJECT = System.Object;
