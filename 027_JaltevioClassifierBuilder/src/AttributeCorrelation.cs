@@ -1,3 +1,5 @@
+using Jaltevio.ObjectSets.Classification;
+
 namespace Jaltevio.ClassifierBuilder {
     /// <summary>
     /// Tracks one attribute by its row and column index in a correlation matrix. It counts how many

@@ -6,14 +6,13 @@ using System.Globalization;
 using System.ComponentModel;
 
 using Jaltevio.Math.Classification.FuzzyLogic;
-using Jaltevio.IP;
 using Jaltevio.Math;
-using Jaltevio.OP;
 using Jaltevio.System;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.NeuralNetworks;
 using Jaltevio.NeuralNetworks.Classification;
 using Jaltevio.Classification.RandomForest;
+using Jaltevio.ObjectSets.Classification;
 using Crownwood.DotNetMagic.Controls;
 using TreeControl = Crownwood.DotNetMagic.Controls.TreeControl;
 using Node = Crownwood.DotNetMagic.Controls.Node;

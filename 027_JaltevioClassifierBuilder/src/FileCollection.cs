@@ -1,6 +1,5 @@
 using System.IO;
 
-using Jaltevio.Exceptions;
 using Jaltevio.Math.Classification;
 using Jaltevio.ObjectSets;
 using Jaltevio.System;

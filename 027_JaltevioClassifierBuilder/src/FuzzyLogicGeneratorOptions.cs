@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Jaltevio;
 using Jaltevio.System;
-using Jaltevio.Classification.FuzzyLogic;
-using Jaltevio.IP;
 using Jaltevio.IO;
 using Jaltevio.ObjectSets;
 

@@ -5,17 +5,12 @@ using System.Windows.Forms;
 using Jaltevio;
 using Jaltevio.System;
 using Jaltevio.System.Collections;
-using Jaltevio.System.Math;
 using Jaltevio.ObjectSets;
 using Jaltevio.Classification;
 using Jaltevio.Classification.RandomForest;
-using Jaltevio.IP;
 using Jaltevio.IO;
-using Jaltevio.ObjectSets.SketchesSet;
 using Jaltevio.System.Drawing;
-using Jaltevio.Classification.FuzzyLogic;
-using Jaltevio.OP;
-using Jaltevio.Utils.Constants;
+using Jaltevio.ObjectSets.Classification;
 using C1.Win.C1Chart;
 
 namespace Jaltevio.ClassifierBuilder

@@ -11,7 +11,6 @@ using Jaltevio.ObjectSets;
 using Jaltevio.System;
 using Jaltevio.System.Collections;
 using System.IO;
-using Jaltevio.Images.Analysis.Segmentation;
 using System.Linq;
 using Jaltevio.Classification;
 using Jaltevio.ClassifierBuilder.Properties;

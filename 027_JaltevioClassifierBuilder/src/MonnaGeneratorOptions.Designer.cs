@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Jaltevio.System;
-using Jaltevio.ClassificationTools;
 using System.Drawing.Design;
 using Jaltevio.Properties;
 

@@ -7,18 +7,15 @@ using System.Windows.Forms;
 using System.Xml;
 
 using Jaltevio.Drawing;
-using Jaltevio.Exceptions;
 using Jaltevio.Geometry;
 using Jaltevio.Images;
 using Jaltevio.Images.Utility;
 using Jaltevio.ObjectSets;
-using Jaltevio.ObjectSets.Image;
 using Jaltevio.System;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.System.Drawing;
 using Jaltevio.System.Serialization.Xml;
 using Jaltevio.UI;
-using Jaltevio.UI.Gallery;
 
 namespace Jaltevio.ClassifierBuilder
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Jaltevio.ClassificationTools;
 using System.Runtime.InteropServices;
 using System.Globalization;
 using System.Threading;

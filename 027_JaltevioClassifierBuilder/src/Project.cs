@@ -24,7 +24,7 @@ using System.IO;
 using Jaltevio.Images;
 using Jaltevio.ObjectSets;
 using Jaltevio.System.Serialization.Binary;
-using Jaltevio.System.Reflection;
+using Jaltevio.ObjectSets.Classification;
 
 namespace Jaltevio.ClassifierBuilder
 {
