@@ -72,6 +72,11 @@ namespace Jaltevio
 			{
 				return new string(Module1.GetLicenseString(Module1.GetLibraryProperties()));
 			}
+			set
+			{
+				// The engine checks the license it is given at the next initialization.
+				Module1.SetLicenseString(Module1.GetLibraryProperties(), value);
+			}
 		}
 
 		/// <summary>

@@ -1341,9 +1341,9 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void* GetByteAt(void* a0, ulong a1)
+    internal static byte* GetByteAt(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "GetByteAt", 8);
+        return (byte*)NativeStandIn.Part(a0, "GetByteAt", 8);
     }
 
     internal static int GetByteCount(void* a0)

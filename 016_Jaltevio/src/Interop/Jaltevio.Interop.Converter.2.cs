@@ -46,6 +46,37 @@ public partial class Converter
     }
 
     /// <summary>
+    /// The managed type of a native type: the managed type registered for the native type's name
+    /// (without its "class " prefix), or the type of that name; null for a null or unknown type.
+    /// </summary>
+    internal static unsafe Type cerl(Jaltevio_.System.Type* unmanagedType)
+    {
+        if (unmanagedType == null)
+        {
+            return null;
+        }
+        string unmanagedTypeName = new string(Module1.GetTypeName(unmanagedType)).Replace("class ", "");
+        if (unmanagedTypeName.Length == 0)
+        {
+            return null;
+        }
+        string managedTypeName;
+        if (!m_managedTypes.TryGetValue(unmanagedTypeName, out managedTypeName))
+        {
+            managedTypeName = unmanagedTypeName.Replace("::", ".");
+        }
+        foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+        {
+            Type type = assembly.GetType(managedTypeName);
+            if (type != null)
+            {
+                return type;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
     /// Scans the assemblies already loaded; those loaded later are scanned through OnAssemblyLoad.
     /// </summary>
     private static void Initialize()

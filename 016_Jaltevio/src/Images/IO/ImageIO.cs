@@ -11,7 +11,7 @@ namespace Jaltevio.Images.IO
   /// <summary>
   /// Image IO interface.
   /// </summary>
-  public interface IBitmapReader : IDataReader
+  public interface IBitmapReader : IReader
   {
     /// <summary>
     /// Gets the format.

@@ -8,6 +8,9 @@ using System.Windows.Forms;
 
 namespace Jaltevio.System.Licensing
 {
+	using Exception = global::System.Exception;
+	using Clipboard = global::System.Windows.Forms.Clipboard;
+
 	public class LicenseBoxControl : UserControl
 	{
 		private Exception m_currentLicenseException;
