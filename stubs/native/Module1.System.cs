@@ -15,3 +15,12 @@ internal static unsafe partial class Module1
         return (sbyte*)NativeStandIn.Part(type, "GetTypeName", 1);
     }
 }
+
+internal static unsafe partial class Module1
+{
+    /// <summary>The arguments of a property change that a native object reports.</summary>
+    internal static Jaltevio.System.IPropertyChangedEventArgs CreatePropertyChangedEventArgs(string propertyName, object previousValue, object data)
+    {
+        return new Jaltevio.System.PropertyChangedEventArgs(propertyName, previousValue, data);
+    }
+}

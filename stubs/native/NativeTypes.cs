@@ -832,7 +832,7 @@ namespace Jaltevio.Interop.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock02
+    public partial struct NativeBlock02
     {
         private byte m_value;
     }
@@ -844,7 +844,7 @@ namespace Jaltevio.Interop.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock03
+    public partial struct NativeBlock03
     {
         private byte m_value;
     }
@@ -2020,7 +2020,7 @@ namespace Jaltevio.Interop.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord07
+    public partial struct NativeTemplateRecord07
     {
         private byte m_value;
     }

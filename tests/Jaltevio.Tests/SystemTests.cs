@@ -1,0 +1,89 @@
+using System;
+using System.Runtime.InteropServices;
+using Jaltevio.Commands;
+using Jaltevio.System;
+using Jaltevio.System.Collections;
+using Jaltevio.System.Localization;
+using Xunit;
+
+namespace Jaltevio.Tests
+{
+	public class SystemTests
+	{
+		[Fact]
+		public void LocalizedStringsComeFromTheTranslationHandlersOrStayAsTheyAre()
+		{
+			Library.Initialize();
+			TranslationRequestedEventHandler handler = (sender, e) =>
+			{
+				if (e.Text == "Tests.Hello")
+				{
+					e.Translation = "Bonjour";
+					e.Translated = true;
+				}
+			};
+			Library.Translator.TranslationRequested += handler;
+			try
+			{
+				Assert.Equal("Bonjour", Library.LocalizedString("Tests.Hello"));
+				Assert.Equal("Tests.Missing", Library.LocalizedString("Tests.Missing"));
+				Assert.Contains("Tests.Missing", Library.Translator.MissingTranslations);
+				Assert.Null(Library.LocalizedString("Tests.Missing", TranslationOptionsEnum.toNoDefault));
+			}
+			finally
+			{
+				Library.Translator.TranslationRequested -= handler;
+			}
+		}
+
+		[Fact]
+		public void TheExceptionHandlerReportsTheInnermostExceptionOrTheEnginesLastError()
+		{
+			var inner = new Jaltevio.System.Exception("Tests.Inner failure");
+			var outer = new InvalidOperationException("outer", inner);
+			Assert.Equal("Tests.Inner failure", Library.ExceptionHandler.GetExceptionMessage(outer));
+			Assert.Contains(nameof(TheExceptionHandlerReportsTheInnermostExceptionOrTheEnginesLastError), inner.FunctionName);
+
+			Library.Initialize();
+			Library.ErrorManager.LastException = inner;
+			Assert.Same(inner, Library.ExceptionHandler.GetException(new SEHException()));
+		}
+
+		[Fact]
+		public void ACommandCollectionHoldsACommandOnceAndOnlyAnEnabledCommandRuns()
+		{
+			var commands = new CommandCollection();
+			var command = new Command(new LIString("Command.Tests.Run"));
+			int runs = 0;
+			ExecutionEventHandler onExecuting = (sender, e) => runs++;
+			command.Executing += onExecuting;
+
+			commands.Add(command);
+			commands.Add(command);
+			Assert.Equal(1, commands.Count);
+
+			command.Execute();
+			Assert.Equal(0, runs);
+			command.Enabled = true;
+			command.Execute();
+			Assert.Equal(1, runs);
+			GC.KeepAlive(onExecuting);
+		}
+
+		[Fact]
+		public void AHandlerOfItemAddingCanDenyTheInsertion()
+		{
+			var commands = new CommandCollection();
+			CollectionEventHandler deny = (sender, e) =>
+			{
+				e.AllowChange = false;
+				e.DenialDescription = "read-only";
+			};
+			commands.ItemAdding += deny;
+			var exception = Assert.ThrowsAny<global::System.Exception>(() => commands.Add(new Command(new LIString("Command.Tests.Denied"))));
+			Assert.Contains("read-only", exception.Message);
+			Assert.Equal(0, commands.Count);
+			GC.KeepAlive(deny);
+		}
+	}
+}
