@@ -617,10 +617,10 @@ namespace Jaltevio.Scripting.CSharp
 					{
 						// Only the Z bit is tested. Sizes without Z get "XY" storage and axes, all
 						// others get "XYZ".
-						string axes = ( imageSize.Axes & AxisEnum.aZ ) == 0 ? "XY" : "XYZ";
+						string axes = ( imageSize.Axes & AxisEnum.Z ) == 0 ? "XY" : "XYZ";
 
 						string format = "new Jaltevio.Images.UniformFormat(new Jaltevio.Images.StorageOrder(\"" + axes + "\"))";
-						string coordinates = "new Jaltevio.Geometry.Coordinates(" + string.Join( ", ", Enumerable.Range( 0, imageSize.AxisCount ).Select( n => imageSize[n].ToString( CultureInfo.InvariantCulture ) ) ) + ", Jaltevio.Geometry.AxisEnum.a" + axes + ")";
+						string coordinates = "new Jaltevio.Geometry.Coordinates(" + string.Join( ", ", Enumerable.Range( 0, imageSize.AxisCount ).Select( n => imageSize[n].ToString( CultureInfo.InvariantCulture ) ) ) + ", Jaltevio.Geometry.AxisEnum." + axes + ")";
 						string reformat = variableName + ".Reformat(" + format + ", " + coordinates + ", Jaltevio.Images.ReformatOptionsEnum.roNone, new Jaltevio.Images.Padding(Jaltevio.Images.PaddingTypeEnum.ptNone))";
 
 						// Union removes duplicate lines. The statements are distinct here because

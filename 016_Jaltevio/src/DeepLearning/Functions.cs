@@ -236,7 +236,7 @@ namespace Jaltevio.DeepLearning
 							RectangleF rectangle = tuple.Item1;
 							// The native rectangle is built from left, top, right and bottom, not
 							// from width and height.
-							boxAttribute[key] = Module1.bepv(rectangle.Left, rectangle.Top, rectangle.Right, rectangle.Bottom, global::Jaltevio.Geometry.AxisEnum.aXY);
+							boxAttribute[key] = Module1.bepv(rectangle.Left, rectangle.Top, rectangle.Right, rectangle.Bottom, global::Jaltevio.Geometry.AxisEnum.XY);
 							scoreAttribute[key] = (float)tuple.Item3;
 							if (classNameAttribute != null)
 							{

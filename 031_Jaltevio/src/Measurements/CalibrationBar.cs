@@ -372,7 +372,7 @@ namespace Jaltevio.Measurements
 
                 // In automatic mode the unit of the Y axis is used. Otherwise UnitSymbol must name
                 // a known unit, or GetUnit throws.
-                IUnit unit = UnitAuto ? resolution.Unit[AxisEnum.aY] : GetUnit(UnitSymbol);
+                IUnit unit = UnitAuto ? resolution.Unit[AxisEnum.Y] : GetUnit(UnitSymbol);
 
                 double length = LineLength;
                 // A zero manual length is treated as automatic, so the bar never ends up with zero
@@ -387,8 +387,8 @@ namespace Jaltevio.Measurements
 
                     // The pixel bounds are converted to physical lengths in the display unit.
                     // Example: at 2 px per micrometre, 100..200 px becomes 50..100 micrometres.
-                    double minResolution =  resolution.Unit[AxisEnum.aY].Convert(minLength / resolution.Value[AxisEnum.aY], unit);
-                    double maxResolution = resolution.Unit[AxisEnum.aY].Convert(maxLength / resolution.Value[AxisEnum.aY], unit);
+                    double minResolution =  resolution.Unit[AxisEnum.Y].Convert(minLength / resolution.Value[AxisEnum.Y], unit);
+                    double maxResolution = resolution.Unit[AxisEnum.Y].Convert(maxLength / resolution.Value[AxisEnum.Y], unit);
 
                     // Equal bounds make the range a single value, which is used as is without
                     // rounding.
@@ -416,7 +416,7 @@ namespace Jaltevio.Measurements
                             // This maps 10^minPow10 back to pixels, rounded to the nearest pixel.
                             // If it lands exactly on minLength, that power of ten sits on the
                             // lower bound and is used without searching.
-                            int length1 = (int)(unit.Convert(Math.Pow(10, minPow10), resolution.Unit[AxisEnum.aY]) * resolution.Value[AxisEnum.aY] + 0.5);
+                            int length1 = (int)(unit.Convert(Math.Pow(10, minPow10), resolution.Unit[AxisEnum.Y]) * resolution.Value[AxisEnum.Y] + 0.5);
 
                             if (length1 == minLength)
                             {
@@ -474,7 +474,7 @@ namespace Jaltevio.Measurements
                 // The chosen physical length is converted back to whole pixels, rounded to
                 // nearest. This is the drawn bar width, and later margins and centring derive from
                 // it.
-                int width = (int)(unit.Convert(length, resolution.Unit[AxisEnum.aY]) * resolution.Value[AxisEnum.aY] + 0.5);
+                int width = (int)(unit.Convert(length, resolution.Unit[AxisEnum.Y]) * resolution.Value[AxisEnum.Y] + 0.5);
 
                 shapeSet.Add(new LineF(0, 0, width, 0));
                 shapeSet.Add(new Text(text, 0, 0));

@@ -239,11 +239,11 @@ namespace Jaltevio.System.Xml
             string textValue;
             // Only XY and XYZ are written, and ReadCoordinatesF tells them apart by their count of
             // two or three parts.
-            if (point.Axes == AxisEnum.aXY)
+            if (point.Axes == AxisEnum.XY)
             {
                 textValue = string.Format("({0},{1})", point.X, point.Y);
             }
-            else if (point.Axes == AxisEnum.aXYZ)
+            else if (point.Axes == AxisEnum.XYZ)
             {
                 textValue = string.Format("({0},{1},{2})", point.X, point.Y, point.Z);
             }

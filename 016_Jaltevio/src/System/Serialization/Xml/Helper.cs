@@ -93,15 +93,15 @@ namespace Jaltevio.System.Serialization.Xml
 
             w.WriteStartElement(tagName);
 
-            if ((axes & AxisEnum.aX) != 0)
+            if ((axes & AxisEnum.X) != 0)
                 w.WriteAttributeString("X", value.X.Value.ToString(formatProvider));
-            if ((axes & AxisEnum.aY) != 0)
+            if ((axes & AxisEnum.Y) != 0)
                 w.WriteAttributeString("Y", value.Y.Value.ToString(formatProvider));
-            if ((axes & AxisEnum.aZ) != 0)
+            if ((axes & AxisEnum.Z) != 0)
                 w.WriteAttributeString("Z", value.Z.Value.ToString(formatProvider));
-            if ((axes & AxisEnum.aT) != 0)
+            if ((axes & AxisEnum.T) != 0)
                 w.WriteAttributeString("T", value.T.Value.ToString(formatProvider));
-            if ((axes & AxisEnum.aB) != 0)
+            if ((axes & AxisEnum.B) != 0)
                 w.WriteAttributeString("B", value.B.Value.ToString(formatProvider));
 
             w.WriteEndElement();
@@ -113,15 +113,15 @@ namespace Jaltevio.System.Serialization.Xml
 
             w.WriteStartElement(tagName);
 
-            if ((axes & AxisEnum.aX) != 0)
+            if ((axes & AxisEnum.X) != 0)
                 w.WriteAttributeString("X", value.X.Value.ToString(formatProvider));
-            if ((axes & AxisEnum.aY) != 0)
+            if ((axes & AxisEnum.Y) != 0)
                 w.WriteAttributeString("Y", value.Y.Value.ToString(formatProvider));
-            if ((axes & AxisEnum.aZ) != 0)
+            if ((axes & AxisEnum.Z) != 0)
                 w.WriteAttributeString("Z", value.Z.Value.ToString(formatProvider));
-            if ((axes & AxisEnum.aT) != 0)
+            if ((axes & AxisEnum.T) != 0)
                 w.WriteAttributeString("T", value.T.Value.ToString(formatProvider));
-            if ((axes & AxisEnum.aB) != 0)
+            if ((axes & AxisEnum.B) != 0)
                 w.WriteAttributeString("B", value.B.Value.ToString(formatProvider));
 
             w.WriteEndElement();
@@ -133,15 +133,15 @@ namespace Jaltevio.System.Serialization.Xml
 
             w.WriteStartElement(tagName);
 
-            if ((axes & AxisEnum.aX) != 0)
+            if ((axes & AxisEnum.X) != 0)
                 w.WriteAttributeString("X", value.X.Value.ToString(formatProvider));
-            if ((axes & AxisEnum.aY) != 0)
+            if ((axes & AxisEnum.Y) != 0)
                 w.WriteAttributeString("Y", value.Y.Value.ToString(formatProvider));
-            if ((axes & AxisEnum.aZ) != 0)
+            if ((axes & AxisEnum.Z) != 0)
                 w.WriteAttributeString("Z", value.Z.Value.ToString(formatProvider));
-            if ((axes & AxisEnum.aT) != 0)
+            if ((axes & AxisEnum.T) != 0)
                 w.WriteAttributeString("T", value.T.Value.ToString(formatProvider));
-            if ((axes & AxisEnum.aB) != 0)
+            if ((axes & AxisEnum.B) != 0)
                 w.WriteAttributeString("B", value.B.Value.ToString(formatProvider));
 
             w.WriteEndElement();
@@ -219,23 +219,23 @@ namespace Jaltevio.System.Serialization.Xml
 
         public static void Read(XmlReader r, ref ICoordinatesD value, string tagName, IFormatProvider formatProvider)
         {
-            AxisEnum axes = AxisEnum.aNone;
+            AxisEnum axes = AxisEnum.None;
 
             // A null value is replaced with a fresh instance, so the caller always gets back a
             // usable object through the ref parameter.
             if (value == null)
-                value = Module1.CreateCoordinatesD(AxisEnum.aNone);
+                value = Module1.CreateCoordinatesD(AxisEnum.None);
 
             string strX = r.GetAttribute("X"), strY = r.GetAttribute("Y"), strZ = r.GetAttribute("Z");
             string strT = r.GetAttribute("T"), strB = r.GetAttribute("B");
 
             // The axis set is rebuilt only from the attributes present, so a file written with X
             // and Z yields exactly aX | aZ, whatever axes the passed value had before.
-            axes = strX != null ? axes | AxisEnum.aX : axes;
-            axes = strY != null ? axes | AxisEnum.aY : axes;
-            axes = strZ != null ? axes | AxisEnum.aZ : axes;
-            axes = strT != null ? axes | AxisEnum.aT : axes;
-            axes = strB != null ? axes | AxisEnum.aB : axes;
+            axes = strX != null ? axes | AxisEnum.X : axes;
+            axes = strY != null ? axes | AxisEnum.Y : axes;
+            axes = strZ != null ? axes | AxisEnum.Z : axes;
+            axes = strT != null ? axes | AxisEnum.T : axes;
+            axes = strB != null ? axes | AxisEnum.B : axes;
 
             // Axes is set before any coordinate is assigned, so each axis is already enabled when
             // its value is stored.
@@ -256,19 +256,19 @@ namespace Jaltevio.System.Serialization.Xml
 
         public static void Read(XmlReader r, ref ICoordinatesF value, string tagName, IFormatProvider formatProvider)
         {
-            AxisEnum axes = AxisEnum.aNone;
+            AxisEnum axes = AxisEnum.None;
 
             if (value == null)
-                value = Module1.CreateCoordinatesF(AxisEnum.aNone);
+                value = Module1.CreateCoordinatesF(AxisEnum.None);
 
             string strX = r.GetAttribute("X"), strY = r.GetAttribute("Y"), strZ = r.GetAttribute("Z");
             string strT = r.GetAttribute("T"), strB = r.GetAttribute("B");
 
-            axes = strX != null ? axes | AxisEnum.aX : axes;
-            axes = strY != null ? axes | AxisEnum.aY : axes;
-            axes = strZ != null ? axes | AxisEnum.aZ : axes;
-            axes = strT != null ? axes | AxisEnum.aT : axes;
-            axes = strB != null ? axes | AxisEnum.aB : axes;
+            axes = strX != null ? axes | AxisEnum.X : axes;
+            axes = strY != null ? axes | AxisEnum.Y : axes;
+            axes = strZ != null ? axes | AxisEnum.Z : axes;
+            axes = strT != null ? axes | AxisEnum.T : axes;
+            axes = strB != null ? axes | AxisEnum.B : axes;
 
             value.Axes = axes;
             if (strX != null)
@@ -287,19 +287,19 @@ namespace Jaltevio.System.Serialization.Xml
 
         public static void Read(XmlReader r, ref ICoordinates value, string tagName, IFormatProvider formatProvider)
         {
-            AxisEnum axes = AxisEnum.aNone;
+            AxisEnum axes = AxisEnum.None;
 
             if (value == null)
-                value = Module1.CreateCoordinates(AxisEnum.aNone);
+                value = Module1.CreateCoordinates(AxisEnum.None);
 
             string strX = r.GetAttribute("X"), strY = r.GetAttribute("Y"), strZ = r.GetAttribute("Z");
             string strT = r.GetAttribute("T"), strB = r.GetAttribute("B");
 
-            axes = strX != null ? axes | AxisEnum.aX : axes;
-            axes = strY != null ? axes | AxisEnum.aY : axes;
-            axes = strZ != null ? axes | AxisEnum.aZ : axes;
-            axes = strT != null ? axes | AxisEnum.aT : axes;
-            axes = strB != null ? axes | AxisEnum.aB : axes;
+            axes = strX != null ? axes | AxisEnum.X : axes;
+            axes = strY != null ? axes | AxisEnum.Y : axes;
+            axes = strZ != null ? axes | AxisEnum.Z : axes;
+            axes = strT != null ? axes | AxisEnum.T : axes;
+            axes = strB != null ? axes | AxisEnum.B : axes;
 
             value.Axes = axes;
             // Integer coordinates are parsed with int.Parse, so a fractional text such as "1.5"
