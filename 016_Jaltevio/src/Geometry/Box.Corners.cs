@@ -14,12 +14,12 @@ namespace Jaltevio.Geometry
 			m_p2 = p2;
 		}
 
-		public Box(int x1, int y1, int x2, int y2, AxisEnum axes)
+		public Box(long x1, long y1, long x2, long y2, AxisEnum axes)
 			: this(new Coordinates(x1, y1, axes), new Coordinates(x2, y2, axes))
 		{
 		}
 
-		public Box(int x1, int y1, int z1, int x2, int y2, int z2, AxisEnum axes)
+		public Box(long x1, long y1, long z1, long x2, long y2, long z2, AxisEnum axes)
 			: this(new Coordinates(x1, y1, z1, axes), new Coordinates(x2, y2, z2, axes))
 		{
 		}

@@ -10,35 +10,35 @@ namespace Jaltevio.Geometry
 	public partial class Coordinates
 	{
 		private AxisEnum m_axes;
-		private int m_x;
-		private int m_y;
-		private int m_z;
-		private int m_t;
-		private int m_b;
+		private long m_x;
+		private long m_y;
+		private long m_z;
+		private long m_t;
+		private long m_b;
 
 		public Coordinates(AxisEnum axes)
 		{
 			m_axes = axes;
 		}
 
-		public Coordinates(int x, int y)
+		public Coordinates(long x, long y)
 			: this(x, y, AxisEnum.XY)
 		{
 		}
 
-		public Coordinates(int x, int y, AxisEnum axes)
+		public Coordinates(long x, long y, AxisEnum axes)
 		{
 			m_x = x;
 			m_y = y;
 			m_axes = axes;
 		}
 
-		public Coordinates(int x, int y, int z)
+		public Coordinates(long x, long y, long z)
 			: this(x, y, z, AxisEnum.XYZ)
 		{
 		}
 
-		public Coordinates(int x, int y, int z, AxisEnum axes)
+		public Coordinates(long x, long y, long z, AxisEnum axes)
 		{
 			m_x = x;
 			m_y = y;
@@ -70,45 +70,74 @@ namespace Jaltevio.Geometry
 			get { return CoordinatesD.CountAxes(m_axes); }
 		}
 
-		public virtual int? X
+		public virtual long? X
 		{
 			get { return Get(AxisEnum.X, m_x); }
 			set { m_x = Set(AxisEnum.X, value, m_x); }
 		}
 
-		public virtual int? Y
+		public virtual long? Y
 		{
 			get { return Get(AxisEnum.Y, m_y); }
 			set { m_y = Set(AxisEnum.Y, value, m_y); }
 		}
 
-		public virtual int? Z
+		public virtual long? Z
 		{
 			get { return Get(AxisEnum.Z, m_z); }
 			set { m_z = Set(AxisEnum.Z, value, m_z); }
 		}
 
-		public virtual int? T
+		public virtual long? T
 		{
 			get { return Get(AxisEnum.T, m_t); }
 			set { m_t = Set(AxisEnum.T, value, m_t); }
 		}
 
-		public virtual int? B
+		public virtual long? B
 		{
 			get { return Get(AxisEnum.B, m_b); }
 			set { m_b = Set(AxisEnum.B, value, m_b); }
 		}
 
-		private int? Get(AxisEnum axis, int value)
+		/// <summary>
+		/// The value of the index-th axis held, counting X, Y, Z, T, B in this order.
+		/// </summary>
+		public virtual long? this[int index]
 		{
-			return (m_axes & axis) != 0 ? value : (int?)null;
+			get
+			{
+				switch (CoordinatesD.NthAxis(m_axes, index))
+				{
+					case AxisEnum.X: return X;
+					case AxisEnum.Y: return Y;
+					case AxisEnum.Z: return Z;
+					case AxisEnum.T: return T;
+					default: return B;
+				}
+			}
+			set
+			{
+				switch (CoordinatesD.NthAxis(m_axes, index))
+				{
+					case AxisEnum.X: X = value; break;
+					case AxisEnum.Y: Y = value; break;
+					case AxisEnum.Z: Z = value; break;
+					case AxisEnum.T: T = value; break;
+					default: B = value; break;
+				}
+			}
+		}
+
+		private long? Get(AxisEnum axis, long value)
+		{
+			return (m_axes & axis) != 0 ? value : (long?)null;
 		}
 
 		/// <summary>
 		/// A value adds its axis to Axes; null removes the axis.
 		/// </summary>
-		private int Set(AxisEnum axis, int? value, int current)
+		private long Set(AxisEnum axis, long? value, long current)
 		{
 			if (!value.HasValue)
 			{
@@ -132,7 +161,7 @@ namespace Jaltevio.Geometry
 		public override string ToString()
 		{
 			string text = string.Empty;
-			foreach (int? value in new int?[] { X, Y, Z, T, B })
+			foreach (long? value in new long?[] { X, Y, Z, T, B })
 			{
 				if (!value.HasValue)
 					continue;

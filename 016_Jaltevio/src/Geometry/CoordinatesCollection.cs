@@ -11,7 +11,6 @@ using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
 using Jaltevio.System;
 using Jaltevio_.System.Template;
-using Jaltevio.System.Windows.Forms;
 using Jaltevio.System.Collections;
 using System.Xml;
 namespace Jaltevio.Geometry

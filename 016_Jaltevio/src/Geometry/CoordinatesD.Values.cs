@@ -120,6 +120,20 @@ namespace Jaltevio.Geometry
 			return value.Value;
 		}
 
+		/// <summary>
+		/// The index-th axis of the mask, counting X, Y, Z, T, B in this order; an index past the
+		/// last axis held throws.
+		/// </summary>
+		internal static AxisEnum NthAxis(AxisEnum axes, int index)
+		{
+			foreach (AxisEnum axis in new AxisEnum[] { AxisEnum.X, AxisEnum.Y, AxisEnum.Z, AxisEnum.T, AxisEnum.B })
+			{
+				if ((axes & axis) != 0 && index-- == 0)
+					return axis;
+			}
+			throw new global::System.ArgumentOutOfRangeException("index");
+		}
+
 		internal static int CountAxes(AxisEnum axes)
 		{
 			int count = 0;
@@ -204,11 +218,11 @@ namespace Jaltevio.Geometry
 		{
 			IApproximator approximator = Approximator.DefaultApproximator;
 			Coordinates result = new Coordinates(c.Axes);
-			if (c.X.HasValue) result.X = (int)approximator.Round(c.X.Value, roundingMethod);
-			if (c.Y.HasValue) result.Y = (int)approximator.Round(c.Y.Value, roundingMethod);
-			if (c.Z.HasValue) result.Z = (int)approximator.Round(c.Z.Value, roundingMethod);
-			if (c.T.HasValue) result.T = (int)approximator.Round(c.T.Value, roundingMethod);
-			if (c.B.HasValue) result.B = (int)approximator.Round(c.B.Value, roundingMethod);
+			if (c.X.HasValue) result.X = approximator.Round(c.X.Value, roundingMethod);
+			if (c.Y.HasValue) result.Y = approximator.Round(c.Y.Value, roundingMethod);
+			if (c.Z.HasValue) result.Z = approximator.Round(c.Z.Value, roundingMethod);
+			if (c.T.HasValue) result.T = approximator.Round(c.T.Value, roundingMethod);
+			if (c.B.HasValue) result.B = approximator.Round(c.B.Value, roundingMethod);
 			return result;
 		}
 	}

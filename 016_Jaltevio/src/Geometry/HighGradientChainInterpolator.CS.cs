@@ -136,7 +136,7 @@ namespace Jaltevio.Geometry
             }
         }
 
-        [System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.Browsable(false)]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [ReadOnly(true)]
         public virtual Interop.SafeProxyHandle ProxyHandle {

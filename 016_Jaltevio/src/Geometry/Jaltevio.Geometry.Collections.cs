@@ -14,13 +14,6 @@ namespace Jaltevio.Geometry
 	{
 	}
 
-	/// <summary>
-	/// Coordinates carrying a weight.
-	/// </summary>
-	public interface IWeightedCoordinates
-	{
-	}
-
 	public interface IWeightedCoordinatesCollection : IList<IWeightedCoordinates>
 	{
 	}

@@ -7,11 +7,23 @@ namespace Jaltevio.Geometry
 	{
 		AxisEnum Axes { get; set; }
 		int AxisCount { get; }
-		int? X { get; set; }
-		int? Y { get; set; }
-		int? Z { get; set; }
-		int? T { get; set; }
-		int? B { get; set; }
+		long? X { get; set; }
+		long? Y { get; set; }
+		long? Z { get; set; }
+		long? T { get; set; }
+		long? B { get; set; }
+		/// <summary>
+		/// The value of the index-th axis held, counting X, Y, Z, T, B in this order.
+		/// </summary>
+		long? this[int index] { get; set; }
+	}
+
+	/// <summary>
+	/// Integer coordinates carrying a weight.
+	/// </summary>
+	public interface IWeightedCoordinates : ICoordinates
+	{
+		double Weight { get; set; }
 	}
 
 	/// <summary>

@@ -7,3 +7,20 @@ namespace Jaltevio.Drawing.ThreeD
 	{
 	}
 }
+
+namespace Jaltevio.Drawing.ThreeD
+{
+	/// <summary>
+	/// The axes drawn in a 3D view.
+	/// </summary>
+	public interface IAxes
+	{
+	}
+
+	/// <summary>
+	/// One axis drawn in a 3D view.
+	/// </summary>
+	public interface IAxis
+	{
+	}
+}

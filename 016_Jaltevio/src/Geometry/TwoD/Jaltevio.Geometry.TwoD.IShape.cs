@@ -99,6 +99,13 @@ namespace Jaltevio.Geometry.TwoD
 	{
 	}
 
+	/// <summary>
+	/// The closed loops of a shape, each a list of points.
+	/// </summary>
+	public interface ILoops : global::System.Collections.Generic.IList<Jaltevio.Drawing.IPointFCollection>
+	{
+	}
+
 	public enum ConnectivityEnum
 	{
 		cnFourAdjacency,
