@@ -23,6 +23,21 @@ namespace Jaltevio.Images
         private int m_updateInterval;
         private bool m_suspendUpdate;
         private ImageViewerInterpolationTypeEnum m_interpolationType;
+        private global::System.Collections.Generic.Dictionary<ComplexFacetEnum, IImageToScreenMap> m_facetImageToScreenMaps = new global::System.Collections.Generic.Dictionary<ComplexFacetEnum, IImageToScreenMap>();
+
+        /// <summary>
+        /// The map of the facet, or null when none was given.
+        /// </summary>
+        internal IImageToScreenMap GetImageToScreenMap(ComplexFacetEnum facet)
+        {
+            IImageToScreenMap map;
+            return m_facetImageToScreenMaps.TryGetValue(facet, out map) ? map : null;
+        }
+
+        internal void SetImageToScreenMap(ComplexFacetEnum facet, IImageToScreenMap map)
+        {
+            m_facetImageToScreenMaps[facet] = map;
+        }
 
         public virtual object Data
         {

@@ -228,13 +228,13 @@ namespace Jaltevio.Images
         {
             get
             {
-                return Module1.CreateLIStringCollection();
+                return new LIStringCollection();
             }
         }
 
         public virtual IImageCollection Thumbnails(ILIStringCollection previewNames, ISizeCollection sizes)
         {
-            IImageCollection thumbnails = Module1.CreateImageCollection();
+            IImageCollection thumbnails = new ImageCollection();
             thumbnails.Add(this);
             return thumbnails;
         }
@@ -243,7 +243,7 @@ namespace Jaltevio.Images
         {
             get
             {
-                return Module1.CreateLIStringCollection();
+                return new LIStringCollection();
             }
         }
 

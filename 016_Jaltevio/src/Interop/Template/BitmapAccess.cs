@@ -382,6 +382,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class BitmapAccessPropertiesProxyHandle : global::Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.HandleState* Proxy() { return (global::Jaltevio.Interop.Template.HandleState*)Handle; }
     }
 }
 
@@ -715,6 +716,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class ComplexImageViewerProxyHandle : global::Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.RouteMap* Proxy() { return (global::Jaltevio.Interop.Template.RouteMap*)Handle; }
     }
 }
 
@@ -1106,6 +1108,7 @@ namespace Jaltevio.Interop.Template
 {
     internal class ImageProxyHandle : global::Jaltevio.Interop.SafeProxyHandle
     {
+        internal unsafe global::Jaltevio.Interop.Template.LayerMap* Proxy() { return (global::Jaltevio.Interop.Template.LayerMap*)Handle; }
     }
 }
 
