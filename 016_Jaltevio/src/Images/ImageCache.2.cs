@@ -14,7 +14,7 @@ namespace Jaltevio.Images
         private long m_maximumSize = long.MaxValue;
 
         internal ImageCache()
-            : this((global::Jaltevio_.System.Template.NativeCell28*)null)
+            : this((global::Jaltevio.Interop.Template.NativeCell28*)null)
         {
         }
 

@@ -12,7 +12,7 @@ namespace Jaltevio.Images
         private List<IImage> m_images = new List<IImage>();
 
         public ImageCollection()
-            : this((global::Jaltevio_.System.Template.NativeCell09*)null)
+            : this((global::Jaltevio.Interop.Template.NativeCell09*)null)
         {
         }
 

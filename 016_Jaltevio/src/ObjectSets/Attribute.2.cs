@@ -112,7 +112,7 @@ namespace Jaltevio.ObjectSets
             {
                 if (m_readOnly)
                 {
-                    throw new Exception(string.Format(Library.LocalizedString("Attribute '{0}' is read-only"), m_name.Value));
+                    throw new global::System.Exception(string.Format(Library.LocalizedString("Attribute '{0}' is read-only"), m_name.Value));
                 }
                 m_values[key] = value;
             }

@@ -82,7 +82,7 @@ namespace Jaltevio.ObjectSets
     {
       if ((object)FindName(name.Value) != null)
       {
-        throw new Exception(string.Format(Library.LocalizedString("Attribute '{0}' already exists"), name.Value));
+        throw new global::System.Exception(string.Format(Library.LocalizedString("Attribute '{0}' already exists"), name.Value));
       }
       long index = m_names.Count;
       Raise(CollectionEventTypeEnum.cetItemAdding, index, value);

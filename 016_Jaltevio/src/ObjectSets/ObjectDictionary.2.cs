@@ -16,7 +16,7 @@ namespace Jaltevio.ObjectSets
 		private bool m_disableEvents;
 
 		internal unsafe ObjectDictionary(IObjectSet objectSet)
-			: this((Jaltevio_.System.Template.NativeObject3*)null)
+			: this((global::Jaltevio.Interop.Template.NativeObject3*)null)
 		{
 			m_objectSet = objectSet;
 		}
@@ -87,7 +87,7 @@ namespace Jaltevio.ObjectSets
 		{
 			if (m_objects.ContainsKey(key))
 			{
-				throw new Exception(string.Format(Library.LocalizedString("Key {0} already exists"), key));
+				throw new global::System.Exception(string.Format(Library.LocalizedString("Key {0} already exists"), key));
 			}
 			long index = m_keys.Count;
 			Raise(CollectionEventTypeEnum.cetItemAdding, index, value);

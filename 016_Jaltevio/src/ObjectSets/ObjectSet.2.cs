@@ -81,11 +81,11 @@ namespace Jaltevio.ObjectSets
 			IAttribute attribute = m_attributes[attributeName];
 			if (attribute == null)
 			{
-				throw new Exception(string.Format(Library.LocalizedString("Attribute not found '{0}'"), attributeName.Value));
+				throw new global::System.Exception(string.Format(Library.LocalizedString("Attribute not found '{0}'"), attributeName.Value));
 			}
 			if (!m_objects.ContainsKey(key))
 			{
-				throw new Exception(string.Format(Library.LocalizedString("Object not found {0}"), key));
+				throw new global::System.Exception(string.Format(Library.LocalizedString("Object not found {0}"), key));
 			}
 			return attribute;
 		}
@@ -98,7 +98,7 @@ namespace Jaltevio.ObjectSets
 			IObjectSet read = global::Jaltevio.IO.Globals.Readers.Read(fileName, ConversionOptionsEnum.Default) as IObjectSet;
 			if (read == null)
 			{
-				throw new Exception(string.Format(Library.LocalizedString("No object set read from {0}"), fileName));
+				throw new global::System.Exception(string.Format(Library.LocalizedString("No object set read from {0}"), fileName));
 			}
 			CopyFrom(read);
 			m_fileName = fileName;

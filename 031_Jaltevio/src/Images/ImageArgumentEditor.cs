@@ -365,7 +365,7 @@ namespace Jaltevio.Images
 				if (item.Image == value) return item;
 			}
 
-			throw new Exception(string.Format(Library.LocalizedString("Item not found {0}"), value.ToString()));
+			throw new global::System.Exception(string.Format(Library.LocalizedString("Item not found {0}"), value.ToString()));
 		}
 
 		private Item FindItem(Item oldItem)

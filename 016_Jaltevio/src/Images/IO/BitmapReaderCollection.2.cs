@@ -145,7 +145,7 @@ namespace Jaltevio.Images.IO
             IBitmapReaderCollection readers = Find(fileName, conversionOptions);
             if (readers.Count == 0)
             {
-                throw new Exception(string.Format(Library.LocalizedString("No reader found for {0}"), fileName));
+                throw new global::System.Exception(string.Format(Library.LocalizedString("No reader found for {0}"), fileName));
             }
             readers[0].Read(fileName, image, null, conversionOptions, extendedProperties);
         }

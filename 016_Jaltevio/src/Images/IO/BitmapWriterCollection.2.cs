@@ -117,7 +117,7 @@ namespace Jaltevio.Images.IO
             IBitmapWriter writer = FindFirst(Path.GetExtension(fileName), false);
             if (writer == null)
             {
-                throw new Exception(string.Format(Library.LocalizedString("No writer found for {0}"), fileName));
+                throw new global::System.Exception(string.Format(Library.LocalizedString("No writer found for {0}"), fileName));
             }
             writer.Write(fileName, image, conversionOptions);
         }

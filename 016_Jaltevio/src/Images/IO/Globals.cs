@@ -30,7 +30,7 @@ namespace Jaltevio.Images.IO
             {
                 if (m_imageFolders == null)
                 {
-                    m_imageFolders = Module1.CreateStringCollection();
+                    m_imageFolders = new global::Jaltevio.System.StringCollection();
                 }
                 return m_imageFolders;
             }
