@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.ComponentModel;
 using Jaltevio.System;
 using Jaltevio.Interop.Template;
+using Exception = System.Exception;
 
 namespace Jaltevio.ObjectSets
 {
@@ -104,12 +105,12 @@ namespace Jaltevio.ObjectSets
     }
     
     [global::System.Runtime.CompilerServices.SpecialName]
-    virtual public void raise_ItemAdding(Object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
+    virtual public void raise_ItemAdding(object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
     {
       
       // Every handler gets the same sender and event-args pair, passed as an argument array to the
       // weak delegate list.
-      Object[] parameters = new Object[ 2 ] 
+      object[] parameters = new object[ 2 ] 
       { 
         sender, 
         e 
@@ -165,10 +166,10 @@ namespace Jaltevio.ObjectSets
     }
     
     [global::System.Runtime.CompilerServices.SpecialName]
-    virtual public void raise_ItemAdded(Object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
+    virtual public void raise_ItemAdded(object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
     {
       
-      Object[] parameters = new Object[ 2 ] 
+      object[] parameters = new object[ 2 ] 
       { 
         sender, 
         e 
@@ -224,10 +225,10 @@ namespace Jaltevio.ObjectSets
     }
     
     [global::System.Runtime.CompilerServices.SpecialName]
-    virtual public void raise_ItemChanging(Object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
+    virtual public void raise_ItemChanging(object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
     {
       
-      Object[] parameters = new Object[ 2 ] 
+      object[] parameters = new object[ 2 ] 
       { 
         sender, 
         e 
@@ -283,10 +284,10 @@ namespace Jaltevio.ObjectSets
     }
     
     [global::System.Runtime.CompilerServices.SpecialName]
-    virtual public void raise_ItemChanged(Object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
+    virtual public void raise_ItemChanged(object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
     {
       
-      Object[] parameters = new Object[ 2 ] 
+      object[] parameters = new object[ 2 ] 
       { 
         sender, 
         e 
@@ -342,10 +343,10 @@ namespace Jaltevio.ObjectSets
     }
     
     [global::System.Runtime.CompilerServices.SpecialName]
-    virtual public void raise_ItemRemoving(Object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
+    virtual public void raise_ItemRemoving(object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
     {
       
-      Object[] parameters = new Object[ 2 ] 
+      object[] parameters = new object[ 2 ] 
       { 
         sender, 
         e 
@@ -401,10 +402,10 @@ namespace Jaltevio.ObjectSets
     }
     
     [global::System.Runtime.CompilerServices.SpecialName]
-    virtual public void raise_ItemRemoved(Object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
+    virtual public void raise_ItemRemoved(object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
     {
       
-      Object[] parameters = new Object[ 2 ] 
+      object[] parameters = new object[ 2 ] 
       { 
         sender, 
         e 
@@ -460,10 +461,10 @@ namespace Jaltevio.ObjectSets
     }
     
     [global::System.Runtime.CompilerServices.SpecialName]
-    virtual public void raise_Clearing(Object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
+    virtual public void raise_Clearing(object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
     {
       
-      Object[] parameters = new Object[ 2 ] 
+      object[] parameters = new object[ 2 ] 
       { 
         sender, 
         e 
@@ -519,10 +520,10 @@ namespace Jaltevio.ObjectSets
     }
     
     [global::System.Runtime.CompilerServices.SpecialName]
-    virtual public void raise_Cleared(Object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
+    virtual public void raise_Cleared(object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
     {
       
-      Object[] parameters = new Object[ 2 ] 
+      object[] parameters = new object[ 2 ] 
       { 
         sender, 
         e 

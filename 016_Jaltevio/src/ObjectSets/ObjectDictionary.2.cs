@@ -52,7 +52,7 @@ namespace Jaltevio.ObjectSets
 		{
 			get
 			{
-				return Math.Max(m_capacity, m_keys.Count);
+				return global::System.Math.Max(m_capacity, m_keys.Count);
 			}
 			set
 			{
