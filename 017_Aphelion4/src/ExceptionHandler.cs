@@ -23,21 +23,21 @@ namespace Aphelion4
         bool IExceptionHandler.HandleException(Exception exception)
         {
             // A wait cursor left by the failed operation is reset before the box is shown.
-            if (Jaltevio.Windows.Application.MainForm != null)
-                Jaltevio.Windows.Application.MainForm.Cursor = Cursors.Default;
+            if (Aphelion4.Application.MainForm != null)
+                Aphelion4.Application.MainForm.Cursor = Cursors.Default;
 
             exception = m_defaultExceptionHandler.GetException(exception);
             string message = GetExceptionMessage(exception);
-            if (Jaltevio.Windows.Application.Settings.Diagnostics.VerboseExceptions)
+            if (Aphelion4.Application.Settings.Diagnostics.VerboseExceptions)
                 m_defaultExceptionHandler.HandleException(exception);
             else
             {
                 // Native SEH failures get their own caption; both boxes are topmost with an
                 // exclamation icon and have the main form as owner when it exists.
                 if (exception is System.Runtime.InteropServices.SEHException)
-                    RawMessageBox(Jaltevio.Windows.Application.MainForm != null ? Jaltevio.Windows.Application.MainForm.Handle : IntPtr.Zero, message, Jaltevio.Library.LocalizedString("Exception.Native exception"), MB_TOPMOST | MB_ICONEXCLAMATION);
+                    RawMessageBox(Aphelion4.Application.MainForm != null ? Aphelion4.Application.MainForm.Handle : IntPtr.Zero, message, Jaltevio.Library.LocalizedString("Exception.Native exception"), MB_TOPMOST | MB_ICONEXCLAMATION);
                 else
-                    RawMessageBox(Jaltevio.Windows.Application.MainForm != null ? Jaltevio.Windows.Application.MainForm.Handle : IntPtr.Zero, message, Jaltevio.Library.LocalizedString("Exception.Exception"), MB_TOPMOST | MB_ICONEXCLAMATION);
+                    RawMessageBox(Aphelion4.Application.MainForm != null ? Aphelion4.Application.MainForm.Handle : IntPtr.Zero, message, Jaltevio.Library.LocalizedString("Exception.Exception"), MB_TOPMOST | MB_ICONEXCLAMATION);
             }
 
             Jaltevio.Library.TraceManager.Trace(message, 0, "Exception");

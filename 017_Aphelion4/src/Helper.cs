@@ -209,7 +209,7 @@ namespace Aphelion4
 
         public static void SetHelp(Control control, string topic)
         {
-            SetHelp(Jaltevio.Windows.Application.HelpProvider, control, topic);
+            SetHelp(Aphelion4.Application.HelpProvider, control, topic);
         }
 
         public static void SetHelp(Control[] controls, string topic)
@@ -309,7 +309,7 @@ namespace Aphelion4
 				{
 					if (!File.Exists(libraryPath)) // Check file exists
 					{
-						MessageBox.Show(string.Format(Jaltevio.Library.LocalizedString("File not found '{0}'"), libraryPath), Jaltevio.Windows.Application.AssemblyProduct, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						MessageBox.Show(string.Format(Jaltevio.Library.LocalizedString("File not found '{0}'"), libraryPath), Aphelion4.Application.AssemblyProduct, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         // A missing file is reported and skipped, so the other libraries still
                         // load.
                         continue;

@@ -10,7 +10,6 @@ using Jaltevio.System.Serialization.Xml;
 
 using Jaltevio.Geometry.TwoD;
 
-using MM = Jaltevio.Microscopy.Microscopy;
 
 namespace Aphelion4.Settings
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
-using Geom2D = Jaltevio.Images.Specialized.Geometry;
 using Jaltevio.System;
 using Jaltevio.System.Functions;
 using DefaultValueAttribute = Jaltevio.System.Functions.DefaultValueAttribute;
