@@ -2164,7 +2164,7 @@ namespace Aphelion4.Activities
 
         private void Dock(ObjectSetView objectSetView)
         {
-            WeifenLuo.WinFormsUI.Docking.DockContent dockContent = Application.MainForm.DockControl(objectSetView);
+            WeifenLuo.WinFormsUI.Docking.DockContent dockContent = Application.MainForm.DockControl(objectSetView, null);
             // The tab title is the object set's localized name; the data is expected to be an
             // ObjectSet.
             dockContent.TabText = (objectSetView.Data as ObjectSet).Name.LocalizedString;

@@ -174,12 +174,12 @@ public class AdministrationTool : ICommandContainer, IPropertyChangeEvents
 
     private void OnShowOptions(object sender, IExecutionEventArgs e)
     {
-        string text = Helper.ToXml(Aphelion4.Application.Settings, true);
+        string text = Settings.Helper.ToXml(Aphelion4.Application.Settings, true);
         using (new PropertyRestore(typeof(Aphelion4.Application), "ShortcutsEnabled", false))
         {
             if (m_optionsDialog.ShowDialog(Aphelion4.Application.MainForm) == DialogResult.Cancel)
             {
-                string text2 = Helper.ToXml(Aphelion4.Application.Settings, true);
+                string text2 = Settings.Helper.ToXml(Aphelion4.Application.Settings, true);
                 if (text2 != text)
                 {
                     using (new PropertyRestore(Aphelion4.Application.Settings.Items, "m_isDefault", true))
@@ -201,7 +201,7 @@ public class AdministrationTool : ICommandContainer, IPropertyChangeEvents
             {
                 page2.Apply();
             }
-            if (Helper.RestartIsRequired() && MessageBox.Show(Library.LocalizedString("AdministrationTool.ds.Some changes will only take effect after Aphelion is restarted.\n\nDo you want to save administrator settings and restart Aphelion now ?"), Library.LocalizedString("AdministrationTool.Save administrator settings"), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
+            if (Settings.Helper.RestartIsRequired() && MessageBox.Show(Library.LocalizedString("AdministrationTool.ds.Some changes will only take effect after Aphelion is restarted.\n\nDo you want to save administrator settings and restart Aphelion now ?"), Library.LocalizedString("AdministrationTool.Save administrator settings"), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
             {
                 Aphelion4.Application.WriteDefaultSettings();
                 Aphelion4.Program.m_restart = true;
@@ -224,7 +224,7 @@ public class AdministrationTool : ICommandContainer, IPropertyChangeEvents
 
     public DialogResult SaveDefaultSettings(bool requestConfirmation, MessageBoxButtons buttons)
     {
-        if (m_logged && Helper.DefaultSettingsHaveChanged(out var items) && requestConfirmation)
+        if (m_logged && Settings.Helper.DefaultSettingsHaveChanged(out var items) && requestConfirmation)
         {
             string text = "";
             foreach (ISettingsCollectionItem item in items)

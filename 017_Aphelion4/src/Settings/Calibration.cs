@@ -310,15 +310,15 @@ namespace Aphelion4.Settings
                 r.ReadStartElement();
                 m_placement = (PlacementEnum)Enum.Parse(typeof(PlacementEnum), r.ReadElementString("Placement"));
                 m_backgroundRectangleEnabled = Boolean.Parse(r.ReadElementString("BackgroundRectangleEnabled"));
-                Helper.Read(r, ref m_backgroundRectangleColor, "BackgroundRectangleColor", System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Read(r, ref m_backgroundRectangleColor, "BackgroundRectangleColor", System.Globalization.CultureInfo.InvariantCulture);
                 m_backgroundRectangleAuto = Boolean.Parse(r.ReadElementString("BackgroundRectangleAuto"));
-                Helper.Read(r, ref m_backgroundRectangle, "BackgroundRectangle", System.Globalization.CultureInfo.InvariantCulture);
-                Helper.Read(r, ref m_position, "Position", System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Read(r, ref m_backgroundRectangle, "BackgroundRectangle", System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Read(r, ref m_position, "Position", System.Globalization.CultureInfo.InvariantCulture);
                 m_lineStyle = (LineStyleEnum)Enum.Parse(typeof(LineStyleEnum), r.ReadElementString("LineStyle"));
                 m_lineLengthAuto = Boolean.Parse(r.ReadElementString("LineLengthAuto"));
                 m_lineLength = Double.Parse(r.ReadElementString("LineLength"), System.Globalization.CultureInfo.InvariantCulture);
                 m_lineWidth = Double.Parse(r.ReadElementString("LineWidth"), System.Globalization.CultureInfo.InvariantCulture);
-                Helper.Read(r, ref m_lineColor, "LineColor", System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Read(r, ref m_lineColor, "LineColor", System.Globalization.CultureInfo.InvariantCulture);
                 m_minimumLineLengthToWidthRatio = Int32.Parse(r.ReadElementString("MinimumLineLengthToWidthRatio"));
                 m_maximumLineLengthToWidthRatio = Int32.Parse(r.ReadElementString("MaximumLineLengthToWidthRatio"));
                 m_unitAuto = Boolean.Parse(r.ReadElementString("UnitAuto"));
@@ -326,10 +326,10 @@ namespace Aphelion4.Settings
                 m_textPlacement = (TextPlacementEnum)Enum.Parse(typeof(TextPlacementEnum), r.ReadElementString("TextPlacement"));
                 m_textAuto = Boolean.Parse(r.ReadElementString("TextAuto"));
                 m_text = r.ReadElementString("Text");
-                Helper.Read(r, ref m_textPosition, "TextPosition", System.Globalization.CultureInfo.InvariantCulture);
-                Helper.Read(r, ref m_textFont, "TextFont", System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Read(r, ref m_textPosition, "TextPosition", System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Read(r, ref m_textFont, "TextFont", System.Globalization.CultureInfo.InvariantCulture);
                 m_textNumberFormat = r.ReadElementString("TextNumberFormat");
-                Helper.Read(r, ref m_textColor, "TextColor", System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Read(r, ref m_textColor, "TextColor", System.Globalization.CultureInfo.InvariantCulture);
                 r.ReadEndElement();
             }
 
@@ -338,15 +338,15 @@ namespace Aphelion4.Settings
                 w.WriteStartElement("Bar");
                 w.WriteElementString("Placement", this.Placement.ToString());
                 w.WriteElementString("BackgroundRectangleEnabled", this.BackgroundRectangleEnabled.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                Helper.Write(w, this.BackgroundRectangleColor, "BackgroundRectangleColor", System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Write(w, this.BackgroundRectangleColor, "BackgroundRectangleColor", System.Globalization.CultureInfo.InvariantCulture);
                 w.WriteElementString("BackgroundRectangleAuto", this.BackgroundRectangleAuto.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                Helper.Write(w, this.BackgroundRectangle, "BackgroundRectangle", System.Globalization.CultureInfo.InvariantCulture);
-                Helper.Write(w, this.Position, "Position", System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Write(w, this.BackgroundRectangle, "BackgroundRectangle", System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Write(w, this.Position, "Position", System.Globalization.CultureInfo.InvariantCulture);
                 w.WriteElementString("LineStyle", this.LineStyle.ToString());
                 w.WriteElementString("LineLengthAuto", this.LineLengthAuto.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 w.WriteElementString("LineLength", this.LineLength.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 w.WriteElementString("LineWidth", this.LineWidth.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                Helper.Write(w, this.LineColor, "LineColor", System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Write(w, this.LineColor, "LineColor", System.Globalization.CultureInfo.InvariantCulture);
                 w.WriteElementString("MinimumLineLengthToWidthRatio", this.MinimumLineLengthToWidthRatio.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 w.WriteElementString("MaximumLineLengthToWidthRatio", this.MaximumLineLengthToWidthRatio.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 w.WriteElementString("UnitAuto", this.UnitAuto.ToString(System.Globalization.CultureInfo.InvariantCulture));
@@ -354,10 +354,10 @@ namespace Aphelion4.Settings
                 w.WriteElementString("TextPlacement", this.TextPlacement.ToString());
                 w.WriteElementString("TextAuto", this.TextAuto.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 w.WriteElementString("Text", string.IsNullOrEmpty(this.Text) ? "" : this.Text.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                Helper.Write(w, this.TextPosition, "TextPosition", System.Globalization.CultureInfo.InvariantCulture);
-                Helper.Write(w, this.TextFont, "TextFont", System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Write(w, this.TextPosition, "TextPosition", System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Write(w, this.TextFont, "TextFont", System.Globalization.CultureInfo.InvariantCulture);
                 w.WriteElementString("TextNumberFormat", string.IsNullOrEmpty(this.TextNumberFormat) ? "" : this.TextNumberFormat.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                Helper.Write(w, this.TextColor, "TextColor", System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Write(w, this.TextColor, "TextColor", System.Globalization.CultureInfo.InvariantCulture);
                 w.WriteEndElement();
             }
             #endregion
