@@ -5,12 +5,12 @@ using System;
 
 internal static unsafe partial class Module1
 {
-    internal static global::Jaltevio.System.Collections.Generic.Pair<int[], int>[] acil(void* a0)
+    internal static dynamic acil(void* a0)
     {
         return null;
     }
 
-    internal static global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.System.Collections.Generic.Pair<double[], int[]>, int>[] acin(void* a0)
+    internal static dynamic acin(void* a0)
     {
         return null;
     }
@@ -444,12 +444,12 @@ internal static unsafe partial class Module1
         return default(bool);
     }
 
-    internal static bool affh(void* a0)
+    internal static bool affh(double a0)
     {
         return default(bool);
     }
 
-    internal static bool affh(double a0)
+    internal static bool affh(void* a0)
     {
         return default(bool);
     }
@@ -464,12 +464,12 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<double>(a0, "affi");
     }
 
-    internal static bool affj(void* a0)
+    internal static bool affj(bool a0)
     {
         return default(bool);
     }
 
-    internal static bool affj(bool a0)
+    internal static bool affj(void* a0)
     {
         return default(bool);
     }
@@ -484,12 +484,12 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<double>(a0, "affk");
     }
 
-    internal static bool affl(void* a0)
+    internal static bool affl(bool a0)
     {
         return default(bool);
     }
 
-    internal static bool affl(bool a0)
+    internal static bool affl(void* a0)
     {
         return default(bool);
     }
@@ -1342,27 +1342,27 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void aywa(global::SafeProxyPointer a0)
+    internal static void aywa(object a0)
     {
     }
 
-    internal static void aywb(global::SafeProxyPointer a0)
+    internal static void aywb(object a0)
     {
     }
 
-    internal static void aywc(global::SafeProxyPointer a0)
+    internal static void aywc(object a0)
     {
     }
 
-    internal static void aywd(global::SafeProxyPointer a0)
+    internal static void aywd(object a0)
     {
     }
 
-    internal static void aywe(global::SafeProxyPointer a0)
+    internal static void aywe(object a0)
     {
     }
 
-    internal static void aywf(global::SafeProxyPointer a0)
+    internal static void aywf(object a0)
     {
     }
 
@@ -1398,27 +1398,27 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void ayzy(global::SafeProxyPointer a0)
+    internal static void ayzy(object a0)
     {
     }
 
-    internal static void ayzz(global::SafeProxyPointer a0)
+    internal static void ayzz(object a0)
     {
     }
 
-    internal static void azaa(global::SafeProxyPointer a0)
+    internal static void azaa(object a0)
     {
     }
 
-    internal static void azab(global::SafeProxyPointer a0)
+    internal static void azab(object a0)
     {
     }
 
-    internal static void azac(global::SafeProxyPointer a0)
+    internal static void azac(object a0)
     {
     }
 
-    internal static void azad(global::SafeProxyPointer a0)
+    internal static void azad(object a0)
     {
     }
 
