@@ -16,7 +16,7 @@ namespace Jaltevio.ObjectSets
 		private bool m_disableEvents;
 
 		internal unsafe ObjectDictionary(IObjectSet objectSet)
-			: this((Jaltevio_.System.Template.NativeObject3*)null)
+			: this((global::Jaltevio.Interop.Template.NativeObject3*)null)
 		{
 			m_objectSet = objectSet;
 		}
@@ -45,14 +45,6 @@ namespace Jaltevio.ObjectSets
 			}
 		}
 
-		public virtual IList<IObject> Values
-		{
-			get
-			{
-				return m_values;
-			}
-		}
-
 		/// <summary>
 		/// Room kept for that many objects; never less than the objects held.
 		/// </summary>
@@ -60,7 +52,7 @@ namespace Jaltevio.ObjectSets
 		{
 			get
 			{
-				return Math.Max(m_capacity, m_keys.Count);
+				return global::System.Math.Max(m_capacity, m_keys.Count);
 			}
 			set
 			{
@@ -95,7 +87,7 @@ namespace Jaltevio.ObjectSets
 		{
 			if (m_objects.ContainsKey(key))
 			{
-				throw new Exception(string.Format(Library.LocalizedString("Key {0} already exists"), key));
+				throw new global::System.Exception(string.Format(Library.LocalizedString("Key {0} already exists"), key));
 			}
 			long index = m_keys.Count;
 			Raise(CollectionEventTypeEnum.cetItemAdding, index, value);
@@ -176,11 +168,6 @@ namespace Jaltevio.ObjectSets
 			{
 				m_disableEvents = value;
 			}
-		}
-
-		internal bool Contains(IObject item)
-		{
-			return m_objects.ContainsValue(item);
 		}
 
 		internal IObject GetItem(int index)
