@@ -1225,9 +1225,9 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static global::System.Drawing.PointF axwv(object a0)
+    internal static global::Jaltevio.ObjectSets.Key axwv(object a0)
     {
-        return default(global::System.Drawing.PointF);
+        return default(global::Jaltevio.ObjectSets.Key);
     }
 
     internal static global::Jaltevio.Interop.Template.NativeBlock04* aycs(void* a0, object a1, void* a2, bool a3, int a4)
@@ -1342,27 +1342,27 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void aywa(object a0)
+    internal static void aywa(void* a0)
     {
     }
 
-    internal static void aywb(object a0)
+    internal static void aywb(void* a0)
     {
     }
 
-    internal static void aywc(object a0)
+    internal static void aywc(void* a0)
     {
     }
 
-    internal static void aywd(object a0)
+    internal static void aywd(void* a0)
     {
     }
 
-    internal static void aywe(object a0)
+    internal static void aywe(void* a0)
     {
     }
 
-    internal static void aywf(object a0)
+    internal static void aywf(void* a0)
     {
     }
 
@@ -1398,27 +1398,27 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void ayzy(object a0)
+    internal static void ayzy(void* a0)
     {
     }
 
-    internal static void ayzz(object a0)
+    internal static void ayzz(void* a0)
     {
     }
 
-    internal static void azaa(object a0)
+    internal static void azaa(void* a0)
     {
     }
 
-    internal static void azab(object a0)
+    internal static void azab(void* a0)
     {
     }
 
-    internal static void azac(object a0)
+    internal static void azac(void* a0)
     {
     }
 
-    internal static void azad(object a0)
+    internal static void azad(void* a0)
     {
     }
 

@@ -161,9 +161,9 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static dynamic rlx(object a0)
+    internal static global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.ObjectSets.Key, global::Jaltevio.ObjectSets.Key> rlx(object a0)
     {
-        return NativeStandIn.HandBack<object>(a0);
+        return default(global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.ObjectSets.Key, global::Jaltevio.ObjectSets.Key>);
     }
 
     internal static void rns(void* a0)

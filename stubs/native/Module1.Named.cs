@@ -306,6 +306,11 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.NativeTemplateRecord01*)a0;
     }
 
+    internal static global::Jaltevio.Interop.Template.NativeBlock722* ConstructBitmapWindowProxy(void* a0, object a1, void* a2, bool a3, int a4)
+    {
+        return (global::Jaltevio.Interop.Template.NativeBlock722*)a0;
+    }
+
     internal static global::Jaltevio.Interop.Template.NativeBlock142* ConstructClassifierProxy(void* a0, object a1, void* a2, bool a3, int a4)
     {
         return (global::Jaltevio.Interop.Template.NativeBlock142*)a0;
@@ -1343,7 +1348,7 @@ internal static unsafe partial class Module1
 
     internal static byte* GetByteAt(void* a0, ulong a1)
     {
-        return (byte*)NativeStandIn.Part(a0, "GetByteAt", 8);
+        return (byte*)NativeStandIn.Part(a0, "GetByteAt", (ulong)sizeof(byte));
     }
 
     internal static int GetByteCount(void* a0)
@@ -1753,9 +1758,9 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static dynamic PairFromNative(object a0)
+    internal static global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.ObjectSets.Key, double> PairFromNative(object a0)
     {
-        return NativeStandIn.HandBack<object>(a0);
+        return default(global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.ObjectSets.Key, double>);
     }
 
     internal static void PreviewCollectionSubscribeCleared(void* a0)
