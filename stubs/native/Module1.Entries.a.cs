@@ -444,12 +444,12 @@ internal static unsafe partial class Module1
         return default(bool);
     }
 
-    internal static bool affh(double a0)
+    internal static bool affh(void* a0)
     {
         return default(bool);
     }
 
-    internal static bool affh(void* a0)
+    internal static bool affh(double a0)
     {
         return default(bool);
     }
@@ -464,12 +464,12 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<double>(a0, "affi");
     }
 
-    internal static bool affj(bool a0)
+    internal static bool affj(void* a0)
     {
         return default(bool);
     }
 
-    internal static bool affj(void* a0)
+    internal static bool affj(bool a0)
     {
         return default(bool);
     }
@@ -484,12 +484,12 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<double>(a0, "affk");
     }
 
-    internal static bool affl(bool a0)
+    internal static bool affl(void* a0)
     {
         return default(bool);
     }
 
-    internal static bool affl(void* a0)
+    internal static bool affl(bool a0)
     {
         return default(bool);
     }

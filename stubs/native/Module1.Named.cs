@@ -316,14 +316,14 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.NativeBlock142*)a0;
     }
 
-    internal static global::Jaltevio.Interop.Template.NativeTemplateRecord24* ConstructCollectionProxy(global::Jaltevio.Interop.Template.NativeTemplateRecord24* a0, object a1, void* a2, int a3)
-    {
-        return (global::Jaltevio.Interop.Template.NativeTemplateRecord24*)a0;
-    }
-
     internal static global::Jaltevio.Interop.Template.NativeTemplateRecord22* ConstructCollectionProxy(global::Jaltevio.Interop.Template.NativeTemplateRecord22* a0, object a1, void* a2, int a3)
     {
         return (global::Jaltevio.Interop.Template.NativeTemplateRecord22*)a0;
+    }
+
+    internal static global::Jaltevio.Interop.Template.NativeTemplateRecord24* ConstructCollectionProxy(global::Jaltevio.Interop.Template.NativeTemplateRecord24* a0, object a1, void* a2, int a3)
+    {
+        return (global::Jaltevio.Interop.Template.NativeTemplateRecord24*)a0;
     }
 
     internal static global::Jaltevio.Interop.Template.NativeTemplateRecord15* ConstructCoordinatesFCollection(void* a0, object a1, void* a2, int a3)
