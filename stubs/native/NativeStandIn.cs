@@ -144,7 +144,11 @@ internal static unsafe class NativeStandIn
 
     private static T Convert<T>(object value)
     {
-        if (value == null || value is T)
+        if (value == null)
+        {
+            return default(T);
+        }
+        if (value is T)
         {
             return (T)value;
         }
