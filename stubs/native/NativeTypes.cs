@@ -5,85 +5,85 @@ using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-public struct Handle
+public partial struct Handle
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 160)]
 [NativeCppClass]
-public struct NativeInteropRecord06
+public partial struct NativeInteropRecord06
 {
     private long m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 64)]
 [NativeCppClass]
-public struct PropertyChangedEventTarget
+public partial struct PropertyChangedEventTarget
 {
     private long m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-public struct ReservedCookie
+public partial struct ReservedCookie
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-public struct ReservedFlags
+public partial struct ReservedFlags
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-public struct ReservedMarker
+public partial struct ReservedMarker
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-public struct ReservedOffset
+public partial struct ReservedOffset
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-public struct ReservedPointer
+public partial struct ReservedPointer
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-public struct ReservedSeal
+public partial struct ReservedSeal
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-public struct ReservedStamp
+public partial struct ReservedStamp
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-public struct ReservedToken
+public partial struct ReservedToken
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-public struct Token
+public partial struct Token
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-public struct bda
+public partial struct bda
 {
     private byte m_value;
 }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 [NativeCppClass]
-public struct bdb
+public partial struct bdb
 {
     private byte m_value;
 }
@@ -92,7 +92,7 @@ namespace Jaltevio.Images
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock160
+    public partial struct NativeBlock160
     {
         private byte m_value;
     }
@@ -102,163 +102,163 @@ namespace Jaltevio.Interop
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord01
+    public partial struct NativeInteropRecord01
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord02
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    public struct NativeInteropRecord03
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeInteropRecord04
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeInteropRecord05
+    public partial struct NativeInteropRecord02
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeInteropRecord07
+    public partial struct NativeInteropRecord03
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeInteropRecord04
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeInteropRecord05
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public partial struct NativeInteropRecord07
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeInteropRecord08
+    public partial struct NativeInteropRecord08
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeInteropRecord12
+    public partial struct NativeInteropRecord12
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord13
+    public partial struct NativeInteropRecord13
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord14
+    public partial struct NativeInteropRecord14
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord15
+    public partial struct NativeInteropRecord15
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord16
+    public partial struct NativeInteropRecord16
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord17
+    public partial struct NativeInteropRecord17
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord18
+    public partial struct NativeInteropRecord18
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord21
+    public partial struct NativeInteropRecord21
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord23
+    public partial struct NativeInteropRecord23
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord24
+    public partial struct NativeInteropRecord24
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord25
+    public partial struct NativeInteropRecord25
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord26
+    public partial struct NativeInteropRecord26
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord27
+    public partial struct NativeInteropRecord27
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord28
+    public partial struct NativeInteropRecord28
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord29
+    public partial struct NativeInteropRecord29
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord30
+    public partial struct NativeInteropRecord30
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord32
+    public partial struct NativeInteropRecord32
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord35
+    public partial struct NativeInteropRecord35
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord36
+    public partial struct NativeInteropRecord36
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ObjectWrapper
+    public partial struct ObjectWrapper
     {
         private byte m_value;
     }
@@ -268,565 +268,565 @@ namespace Jaltevio.Interop.Template
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct BalancedErrorRateNativeProxy
+    public partial struct BalancedErrorRateNativeProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct BalancedMeanSquareErrorNativeProxy
+    public partial struct BalancedMeanSquareErrorNativeProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct BesselJProxy
+    public partial struct BesselJProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct BesselKProxy
+    public partial struct BesselKProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct BestDatasNativeProxy
+    public partial struct BestDatasNativeProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block40A01
+    public partial struct Block40A01
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48A06
+    public partial struct Block48A06
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48Part11
+    public partial struct Block48Part11
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48Part12
+    public partial struct Block48Part12
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48Part13
+    public partial struct Block48Part13
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48Part14
+    public partial struct Block48Part14
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48Part30
+    public partial struct Block48Part30
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48Part31
+    public partial struct Block48Part31
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48Part34
+    public partial struct Block48Part34
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48Part35
+    public partial struct Block48Part35
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block8Part06
+    public partial struct Block8Part06
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block8Part34
+    public partial struct Block8Part34
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block8Part50
+    public partial struct Block8Part50
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block8Part56
+    public partial struct Block8Part56
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block8Part67
+    public partial struct Block8Part67
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct BlockChunk
+    public partial struct BlockChunk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct BlockDescriptor
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    public struct BlockEntry
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct BlockHeader
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct BlockInfo
+    public partial struct BlockDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct BlockLayout
+    public partial struct BlockEntry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct BlockMap
+    public partial struct BlockHeader
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct BlockInfo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct BlockState
+    public partial struct BlockLayout
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Bucket
+    public partial struct BlockMap
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct BufferChunk
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    public struct BufferDescriptor
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    public struct BufferEntry
+    public partial struct BlockState
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct BufferHeader
+    public partial struct Bucket
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct BufferInfo
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct BufferLayout
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    public struct BufferMap
+    public partial struct BufferChunk
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct BufferState
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct CacheDescriptor
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct CacheHeader
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct CacheInfo
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct CacheLayout
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct CacheMap
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct CollectionNativeProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct CubicProxyStruct
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct ErrorRateNativeProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct EventArgsNativeProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct ExponentialProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    public struct FrameChunk
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct FrameDescriptor
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct FrameEntry
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    public struct FrameHeader
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct FrameInfo
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct FrameLayout
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct FrameMap
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    public struct FrameState
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct GaussianProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct GeneratorNativeProxy
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct HandleChunk
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct HandleDescriptor
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    public struct HandleEntry
+    public partial struct BufferDescriptor
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct HandleHeader
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    public struct HandleInfo
+    public partial struct BufferEntry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct HandleLayout
+    public partial struct BufferHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct HandleMap
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    public struct HandleState
+    public partial struct BufferInfo
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct HyperbolicTangentNative
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct IdentityNative
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct IndexChunk
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct IndexDescriptor
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct IndexEntry
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct IndexHeader
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct IndexInfo
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct IndexLayout
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct IndexMap
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct IndexState
+    public partial struct BufferLayout
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct LayerChunk
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct LayerDescriptor
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct LayerEntry
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 160)]
-    [NativeCppClass]
-    public struct LayerHeader
+    public partial struct BufferMap
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct LayerInfo
+    public partial struct BufferState
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct LayerLayout
+    public partial struct CacheDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct LayerMap
+    public partial struct CacheHeader
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct CacheInfo
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct CacheLayout
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct CacheMap
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct CollectionNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct CubicProxyStruct
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct ErrorRateNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct EventArgsNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct ExponentialProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct LayerState
+    public partial struct FrameChunk
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct LinearNative
+    public partial struct FrameDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct MaxEpochCountNativeProxy
+    public partial struct FrameEntry
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public partial struct FrameHeader
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct FrameInfo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct MaxEpochCountSinceMinCostNativeProxy
+    public partial struct FrameLayout
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct MaxEpochOfIncreasingCostNativeProxy
+    public partial struct FrameMap
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public partial struct FrameState
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct GaussianProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct MeanSquareErrorNativeProxy
+    public partial struct GeneratorNativeProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct MinAverageBlockDescentNativeProxy
+    public partial struct HandleChunk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct MirrorCursor
+    public partial struct HandleDescriptor
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public partial struct HandleEntry
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public partial struct HandleHeader
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public partial struct HandleInfo
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct HandleLayout
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public partial struct HandleMap
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public partial struct HandleState
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct HyperbolicTangentNative
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct MirrorDescriptor
+    public partial struct IdentityNative
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct MirrorKernel
+    public partial struct IndexChunk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ModelNativeProxy
+    public partial struct IndexDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBaseProxy
+    public partial struct IndexEntry
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct IndexHeader
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct IndexInfo
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct IndexLayout
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct IndexMap
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct IndexState
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public partial struct LayerChunk
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct LayerDescriptor
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct LayerEntry
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public partial struct LayerHeader
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public partial struct LayerInfo
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct LayerLayout
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct LayerMap
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 160)]
+    [NativeCppClass]
+    public partial struct LayerState
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct LinearNative
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct MaxEpochCountNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct MaxEpochCountSinceMinCostNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct MaxEpochOfIncreasingCostNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct MeanSquareErrorNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct MinAverageBlockDescentNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct MirrorCursor
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct MirrorDescriptor
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct MirrorKernel
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct ModelNativeProxy
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBaseProxy
     {
         private byte m_value;
     }
@@ -838,7 +838,7 @@ namespace Jaltevio.Interop.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock022
+    public partial struct NativeBlock022
     {
         private long m_value;
     }
@@ -850,1171 +850,1171 @@ namespace Jaltevio.Interop.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock032
+    public partial struct NativeBlock032
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock04
+    public partial struct NativeBlock04
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock042
+    public partial struct NativeBlock042
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock052
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    public struct NativeBlock06
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    public struct NativeBlock07
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock072
+    public partial struct NativeBlock052
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock08
+    public partial struct NativeBlock06
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock082
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    public struct NativeBlock09
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    public struct NativeBlock092
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    public struct NativeBlock10
+    public partial struct NativeBlock07
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock100
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock101
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock102
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock1022
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock103
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock104
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock105
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock106
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock107
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock108
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock109
+    public partial struct NativeBlock072
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock11
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock110
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock112
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock113
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock114
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    public struct NativeBlock115
+    public partial struct NativeBlock08
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock116
+    public partial struct NativeBlock082
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock117
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock1172
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock118
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock119
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock120
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock121
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock122
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock123
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock124
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock125
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock13
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    public struct NativeBlock132
+    public partial struct NativeBlock09
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock142
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock17
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    public struct NativeBlock20
+    public partial struct NativeBlock092
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock23
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    public struct NativeBlock25
+    public partial struct NativeBlock10
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock28
+    public partial struct NativeBlock100
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock282
+    public partial struct NativeBlock101
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock292
+    public partial struct NativeBlock102
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock302
+    public partial struct NativeBlock1022
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock31
+    public partial struct NativeBlock103
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock32
+    public partial struct NativeBlock104
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock33
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    public struct NativeBlock332
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock34
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    public struct NativeBlock342
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock35
+    public partial struct NativeBlock105
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock36
+    public partial struct NativeBlock106
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock37
+    public partial struct NativeBlock107
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock38
+    public partial struct NativeBlock108
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock382
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock392
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock402
+    public partial struct NativeBlock109
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock412
+    public partial struct NativeBlock11
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock422
+    public partial struct NativeBlock110
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock43
+    public partial struct NativeBlock112
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock113
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock114
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock432
+    public partial struct NativeBlock115
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock44
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock442
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 96)]
-    [NativeCppClass]
-    public struct NativeBlock45
+    public partial struct NativeBlock116
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock452
+    public partial struct NativeBlock117
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock46
+    public partial struct NativeBlock1172
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock462
+    public partial struct NativeBlock118
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock47
+    public partial struct NativeBlock119
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock472
+    public partial struct NativeBlock120
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock48
+    public partial struct NativeBlock121
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock482
+    public partial struct NativeBlock122
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock49
+    public partial struct NativeBlock123
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock492
+    public partial struct NativeBlock124
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock50
+    public partial struct NativeBlock125
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock51
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock52
+    public partial struct NativeBlock13
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock522
+    public partial struct NativeBlock132
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public partial struct NativeBlock142
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock53
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock532
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock542
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock55
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock552
+    public partial struct NativeBlock17
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock582
+    public partial struct NativeBlock20
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public partial struct NativeBlock23
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public partial struct NativeBlock25
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock59
+    public partial struct NativeBlock28
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock592
+    public partial struct NativeBlock282
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock60
+    public partial struct NativeBlock292
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock602
+    public partial struct NativeBlock302
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock61
+    public partial struct NativeBlock31
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock32
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock33
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock612
+    public partial struct NativeBlock332
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock62
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock622
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock63
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock632
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock64
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock642
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock65
+    public partial struct NativeBlock34
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock652
+    public partial struct NativeBlock342
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock66
+    public partial struct NativeBlock35
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock36
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock37
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock38
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock382
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock392
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock402
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock662
+    public partial struct NativeBlock412
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock67
+    public partial struct NativeBlock422
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock43
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock672
+    public partial struct NativeBlock432
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public partial struct NativeBlock44
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock68
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock682
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock69
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock692
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock70
+    public partial struct NativeBlock442
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock702
+    public partial struct NativeBlock45
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public partial struct NativeBlock452
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock71
+    public partial struct NativeBlock46
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock462
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock47
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock472
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock48
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock482
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock49
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock492
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock50
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock51
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock52
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock712
+    public partial struct NativeBlock522
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock722
+    public partial struct NativeBlock53
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock732
+    public partial struct NativeBlock532
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock74
+    public partial struct NativeBlock542
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock55
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock552
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock742
+    public partial struct NativeBlock582
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock75
+    public partial struct NativeBlock59
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock752
+    public partial struct NativeBlock592
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock76
+    public partial struct NativeBlock60
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock762
+    public partial struct NativeBlock602
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock772
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock782
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock79
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct NativeBlock792
+    public partial struct NativeBlock61
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock80
+    public partial struct NativeBlock612
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock81
+    public partial struct NativeBlock62
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock82
+    public partial struct NativeBlock622
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock63
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock632
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock64
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock642
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock65
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock83
+    public partial struct NativeBlock652
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock832
+    public partial struct NativeBlock66
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public partial struct NativeBlock662
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock67
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public partial struct NativeBlock672
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock68
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock84
+    public partial struct NativeBlock682
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock85
+    public partial struct NativeBlock69
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock692
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock70
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public partial struct NativeBlock702
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock71
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public partial struct NativeBlock712
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock722
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock732
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock74
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public partial struct NativeBlock742
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock75
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock752
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock76
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock762
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock772
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock782
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock79
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock792
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public partial struct NativeBlock80
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock81
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock82
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 96)]
+    [NativeCppClass]
+    public partial struct NativeBlock83
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock832
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock84
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock85
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeBlock852
+    public partial struct NativeBlock852
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock87
+    public partial struct NativeBlock87
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock872
+    public partial struct NativeBlock872
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock88
+    public partial struct NativeBlock88
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock882
+    public partial struct NativeBlock882
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock89
+    public partial struct NativeBlock89
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock90
+    public partial struct NativeBlock90
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock902
+    public partial struct NativeBlock902
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock91
+    public partial struct NativeBlock91
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock92
+    public partial struct NativeBlock92
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock93
+    public partial struct NativeBlock93
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock94
+    public partial struct NativeBlock94
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock95
+    public partial struct NativeBlock95
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock96
+    public partial struct NativeBlock96
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct NativeBlock97
+    public partial struct NativeBlock97
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock98
+    public partial struct NativeBlock98
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock99
+    public partial struct NativeBlock99
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBufferD
+    public partial struct NativeBufferD
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBufferF
+    public partial struct NativeBufferF
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBufferG
+    public partial struct NativeBufferG
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBufferH
+    public partial struct NativeBufferH
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBufferJ
+    public partial struct NativeBufferJ
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBufferK
+    public partial struct NativeBufferK
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBufferL
+    public partial struct NativeBufferL
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCell09
+    public partial struct NativeCell09
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCell22
+    public partial struct NativeCell22
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCell24
+    public partial struct NativeCell24
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCell26
+    public partial struct NativeCell26
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCell28
+    public partial struct NativeCell28
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCell34
+    public partial struct NativeCell34
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeDictionary
+    public partial struct NativeDictionary
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeFeatureSelectorProxy
+    public partial struct NativeFeatureSelectorProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle192
+    public partial struct NativeHandle192
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle212
+    public partial struct NativeHandle212
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle38
+    public partial struct NativeHandle38
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle45
+    public partial struct NativeHandle45
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle51
+    public partial struct NativeHandle51
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle54
+    public partial struct NativeHandle54
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle57
+    public partial struct NativeHandle57
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle58
+    public partial struct NativeHandle58
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeInteropRecord09
+    public partial struct NativeInteropRecord09
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeInteropRecord10
+    public partial struct NativeInteropRecord10
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeInteropRecord11
+    public partial struct NativeInteropRecord11
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord19
+    public partial struct NativeInteropRecord19
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord20
+    public partial struct NativeInteropRecord20
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord33
+    public partial struct NativeInteropRecord33
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeObject3
+    public partial struct NativeObject3
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeObject5
+    public partial struct NativeObject5
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeProxy
+    public partial struct NativeProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeProxyPointer
+    public partial struct NativeProxyPointer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeProxyState
+    public partial struct NativeProxyState
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeReferenceDatabaseObject
+    public partial struct NativeReferenceDatabaseObject
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeRuleCollectionObject
+    public partial struct NativeRuleCollectionObject
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeRuleObject
+    public partial struct NativeRuleObject
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 168)]
     [NativeCppClass]
-    public struct NativeTemplateRecord01
+    public partial struct NativeTemplateRecord01
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord02
+    public partial struct NativeTemplateRecord02
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord03
+    public partial struct NativeTemplateRecord03
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord04
+    public partial struct NativeTemplateRecord04
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord05
+    public partial struct NativeTemplateRecord05
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord06
+    public partial struct NativeTemplateRecord06
     {
         private byte m_value;
     }
@@ -2026,853 +2026,853 @@ namespace Jaltevio.Interop.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord08
+    public partial struct NativeTemplateRecord08
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord09
+    public partial struct NativeTemplateRecord09
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord10
+    public partial struct NativeTemplateRecord10
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord11
+    public partial struct NativeTemplateRecord11
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord13
+    public partial struct NativeTemplateRecord13
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord14
+    public partial struct NativeTemplateRecord14
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord15
+    public partial struct NativeTemplateRecord15
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord16
+    public partial struct NativeTemplateRecord16
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord17
+    public partial struct NativeTemplateRecord17
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord18
+    public partial struct NativeTemplateRecord18
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord19
+    public partial struct NativeTemplateRecord19
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord20
+    public partial struct NativeTemplateRecord20
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord21
+    public partial struct NativeTemplateRecord21
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord22
+    public partial struct NativeTemplateRecord22
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord23
+    public partial struct NativeTemplateRecord23
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord24
+    public partial struct NativeTemplateRecord24
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord25
+    public partial struct NativeTemplateRecord25
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord26
+    public partial struct NativeTemplateRecord26
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord27
+    public partial struct NativeTemplateRecord27
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord28
+    public partial struct NativeTemplateRecord28
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord29
+    public partial struct NativeTemplateRecord29
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord30
+    public partial struct NativeTemplateRecord30
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord31
+    public partial struct NativeTemplateRecord31
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord32
+    public partial struct NativeTemplateRecord32
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord33
+    public partial struct NativeTemplateRecord33
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord34
+    public partial struct NativeTemplateRecord34
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord35
+    public partial struct NativeTemplateRecord35
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord36
+    public partial struct NativeTemplateRecord36
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord37
+    public partial struct NativeTemplateRecord37
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord38
+    public partial struct NativeTemplateRecord38
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord39
+    public partial struct NativeTemplateRecord39
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord40
+    public partial struct NativeTemplateRecord40
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord41
+    public partial struct NativeTemplateRecord41
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord42
+    public partial struct NativeTemplateRecord42
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord43
+    public partial struct NativeTemplateRecord43
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord44
+    public partial struct NativeTemplateRecord44
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord45
+    public partial struct NativeTemplateRecord45
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct NativeTemplateRecord46
+    public partial struct NativeTemplateRecord46
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct PageChunk
+    public partial struct PageChunk
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct PageDescriptor
+    public partial struct PageDescriptor
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct PageEntry
+    public partial struct PageEntry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct PageHeader
+    public partial struct PageHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct PageInfo
+    public partial struct PageInfo
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct PageLayout
+    public partial struct PageLayout
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct PageMap
+    public partial struct PageMap
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct PageState
+    public partial struct PageState
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct PrimaryRegistry
+    public partial struct PrimaryRegistry
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct PrimaryRelay
+    public partial struct PrimaryRelay
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct PrimarySegment
+    public partial struct PrimarySegment
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct PrimarySession
+    public partial struct PrimarySession
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct PrimarySignal
+    public partial struct PrimarySignal
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ProxyStruct
+    public partial struct ProxyStruct
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct QueueChunk
+    public partial struct QueueChunk
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct QueueDescriptor
+    public partial struct QueueDescriptor
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct QueueEntry
+    public partial struct QueueEntry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct QueueHeader
+    public partial struct QueueHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct QueueInfo
+    public partial struct QueueInfo
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct QueueLayout
+    public partial struct QueueLayout
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct QueueMap
+    public partial struct QueueMap
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct QueueState
+    public partial struct QueueState
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct RecordChunk
+    public partial struct RecordChunk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct RecordDescriptor
+    public partial struct RecordDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct RecordEntry
+    public partial struct RecordEntry
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct RecordHeader
+    public partial struct RecordHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct RecordInfo
+    public partial struct RecordInfo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct RecordLayout
+    public partial struct RecordLayout
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct RecordMap
+    public partial struct RecordMap
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct RecordState
+    public partial struct RecordState
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct RouteChunk
+    public partial struct RouteChunk
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct RouteDescriptor
+    public partial struct RouteDescriptor
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct RouteEntry
+    public partial struct RouteEntry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct RouteHeader
+    public partial struct RouteHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct RouteInfo
+    public partial struct RouteInfo
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct RouteLayout
+    public partial struct RouteLayout
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct RouteMap
+    public partial struct RouteMap
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct RouteState
+    public partial struct RouteState
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondaryLedger
+    public partial struct SecondaryLedger
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondaryManifest
+    public partial struct SecondaryManifest
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondaryMarker
+    public partial struct SecondaryMarker
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowKernel
+    public partial struct ShadowKernel
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowLedger
+    public partial struct ShadowLedger
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SigmoidNative
+    public partial struct SigmoidNative
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SinusCardinalProxy
+    public partial struct SinusCardinalProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SlotChunk
+    public partial struct SlotChunk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct SlotDescriptor
+    public partial struct SlotDescriptor
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SlotEntry
+    public partial struct SlotEntry
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SlotHeader
+    public partial struct SlotHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SlotInfo
+    public partial struct SlotInfo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SlotLayout
+    public partial struct SlotLayout
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SlotMap
+    public partial struct SlotMap
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SlotState
+    public partial struct SlotState
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SphericalProxy
+    public partial struct SphericalProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StagingIndex
+    public partial struct StagingIndex
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StagingLedger
+    public partial struct StagingLedger
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StagingManifest
+    public partial struct StagingManifest
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StagingMarker
+    public partial struct StagingMarker
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StagingNode
+    public partial struct StagingNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StorerNativeProxy
+    public partial struct StorerNativeProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct StreamChunk
+    public partial struct StreamChunk
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct StreamDescriptor
+    public partial struct StreamDescriptor
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct StreamEntry
+    public partial struct StreamEntry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StreamHeader
+    public partial struct StreamHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StreamInfo
+    public partial struct StreamInfo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct StreamLayout
+    public partial struct StreamLayout
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct StreamMap
+    public partial struct StreamMap
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StreamState
+    public partial struct StreamState
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TableChunk
+    public partial struct TableChunk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TableDescriptor
+    public partial struct TableDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TableEntry
+    public partial struct TableEntry
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct TableHeader
+    public partial struct TableHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TableInfo
+    public partial struct TableInfo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TableLayout
+    public partial struct TableLayout
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TableMap
+    public partial struct TableMap
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TableState
+    public partial struct TableState
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TemplateBlockA
+    public partial struct TemplateBlockA
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TemplateBlockB
+    public partial struct TemplateBlockB
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TemplateBlockC
+    public partial struct TemplateBlockC
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TemplateBlockD
+    public partial struct TemplateBlockD
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TemplateSmallBlockA
+    public partial struct TemplateSmallBlockA
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TemplateSmallBlockB
+    public partial struct TemplateSmallBlockB
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TemplateSmallBlockC
+    public partial struct TemplateSmallBlockC
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TemplateSmallBlockD
+    public partial struct TemplateSmallBlockD
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ThresholdNative
+    public partial struct ThresholdNative
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 96)]
     [NativeCppClass]
-    public struct Ticket
+    public partial struct Ticket
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TokenChunk
+    public partial struct TokenChunk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TokenDescriptor
+    public partial struct TokenDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct TokenEntry
+    public partial struct TokenEntry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct TokenHeader
+    public partial struct TokenHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TokenInfo
+    public partial struct TokenInfo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TokenLayout
+    public partial struct TokenLayout
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TokenMap
+    public partial struct TokenMap
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 160)]
     [NativeCppClass]
-    public struct TokenState
+    public partial struct TokenState
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct UndoableActionWrapper
+    public partial struct UndoableActionWrapper
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct VariogramNativeProxy
+    public partial struct VariogramNativeProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bey
+    public partial struct bey
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bgb
+    public partial struct bgb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct coc
+    public partial struct coc
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct gua
+    public partial struct gua
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct gud
+    public partial struct gud
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct gue
+    public partial struct gue
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct wq
+    public partial struct wq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct yb
+    public partial struct yb
     {
         private byte m_value;
     }
@@ -2882,13 +2882,13 @@ namespace Jaltevio.Math.Classification
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ClassificationBufferA
+    public partial struct ClassificationBufferA
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ClassificationBufferE
+    public partial struct ClassificationBufferE
     {
         private byte m_value;
     }
@@ -2901,7 +2901,7 @@ namespace Jaltevio.NeuralNetworks
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NeuralBufferD
+    public partial struct NeuralBufferD
     {
         private byte m_value;
     }
@@ -2911,49 +2911,49 @@ namespace Jaltevio.System.Template
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block8Part04
+    public partial struct Block8Part04
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block8Part44
+    public partial struct Block8Part44
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeAttributeDescriptor
+    public partial struct NativeAttributeDescriptor
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCell03
+    public partial struct NativeCell03
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCell12
+    public partial struct NativeCell12
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCell14
+    public partial struct NativeCell14
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeReaderSource
+    public partial struct NativeReaderSource
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTracingEventArgs
+    public partial struct NativeTracingEventArgs
     {
         private byte m_value;
     }
@@ -2976,7 +2976,7 @@ namespace Jaltevio_.Drawing
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Color
+    public partial struct Color
     {
         private byte m_value;
     }
@@ -2995,13 +2995,13 @@ namespace Jaltevio_.Drawing.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct CacheChunk
+    public partial struct CacheChunk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct CacheEntry
+    public partial struct CacheEntry
     {
         private byte m_value;
     }
@@ -3013,19 +3013,19 @@ namespace Jaltevio_.Drawing.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DoubleRecord16
+    public partial struct DoubleRecord16
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DoubleRecord32
+    public partial struct DoubleRecord32
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DoubleRecordPair16
+    public partial struct DoubleRecordPair16
     {
         private byte m_value;
     }
@@ -3034,19 +3034,19 @@ namespace Jaltevio_.Drawing.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct FloatRecord16
+    public partial struct FloatRecord16
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct FloatRecord8
+    public partial struct FloatRecord8
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct FloatRecordPair8
+    public partial struct FloatRecordPair8
     {
         private byte m_value;
     }
@@ -3058,25 +3058,25 @@ namespace Jaltevio_.Drawing.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct IntBlock8
+    public partial struct IntBlock8
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct IntRecord16
+    public partial struct IntRecord16
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct IntRecord8
+    public partial struct IntRecord8
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct IntRecordPair8
+    public partial struct IntRecordPair8
     {
         private byte m_value;
     }
@@ -3085,115 +3085,115 @@ namespace Jaltevio_.Drawing.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Marker
+    public partial struct Marker
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock012
+    public partial struct NativeBlock012
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock12
+    public partial struct NativeBlock12
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock16
+    public partial struct NativeBlock16
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock18
+    public partial struct NativeBlock18
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock192
+    public partial struct NativeBlock192
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock202
+    public partial struct NativeBlock202
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock212
+    public partial struct NativeBlock212
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock222
+    public partial struct NativeBlock222
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock232
+    public partial struct NativeBlock232
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock242
+    public partial struct NativeBlock242
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock252
+    public partial struct NativeBlock252
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock262
+    public partial struct NativeBlock262
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock27
+    public partial struct NativeBlock27
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock272
+    public partial struct NativeBlock272
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock29
+    public partial struct NativeBlock29
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock30
+    public partial struct NativeBlock30
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeTemplateRecord12
+    public partial struct NativeTemplateRecord12
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeWord
+    public partial struct NativeWord
     {
         private byte m_value;
     }
@@ -3205,19 +3205,19 @@ namespace Jaltevio_.Drawing.Template
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bpa
+    public partial struct bpa
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cob
+    public partial struct cob
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct dob
+    public partial struct dob
     {
         private byte m_value;
     }
@@ -3227,7 +3227,7 @@ namespace Jaltevio_.Geometry
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Axes
+    public partial struct Axes
     {
         private byte m_value;
     }
@@ -3283,25 +3283,25 @@ namespace Jaltevio_.Images.Matching
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct BBFAffineMatchingOptions
+    public partial struct BBFAffineMatchingOptions
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DAMatchingOptions
+    public partial struct DAMatchingOptions
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DAMatchingResults
+    public partial struct DAMatchingResults
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct OpticalFlowMatchingOptions
+    public partial struct OpticalFlowMatchingOptions
     {
         private byte m_value;
     }
@@ -3311,13 +3311,13 @@ namespace Jaltevio_.Images.Reconstruction
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct MultiFocusFromResiduesOptions
+    public partial struct MultiFocusFromResiduesOptions
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct MultiFocusFromSharpnessOptions
+    public partial struct MultiFocusFromSharpnessOptions
     {
         private byte m_value;
     }
@@ -3337,37 +3337,37 @@ namespace Jaltevio_.Interop
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DeviceFacetWrapper
+    public partial struct DeviceFacetWrapper
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct IProxy
+    public partial struct IProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ImageSourceEventProxy
+    public partial struct ImageSourceEventProxy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ImageSourceWrapper
+    public partial struct ImageSourceWrapper
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct VideoCameraWrapper
+    public partial struct VideoCameraWrapper
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct VideoPlayerWrapper
+    public partial struct VideoPlayerWrapper
     {
         private byte m_value;
     }
@@ -3377,13 +3377,13 @@ namespace Jaltevio_.Interop.IO.Preview
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct PreviewExtendedPropertiesGeneratorWrapper
+    public partial struct PreviewExtendedPropertiesGeneratorWrapper
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ThumbnailsGeneratorWrapper
+    public partial struct ThumbnailsGeneratorWrapper
     {
         private byte m_value;
     }
@@ -3393,7 +3393,7 @@ namespace Jaltevio_.Math
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Moments
+    public partial struct Moments
     {
         private byte m_value;
     }
@@ -3406,13 +3406,13 @@ namespace Jaltevio_.Math.Classification
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct FeatureSelectorEventTypeEnum
+    public partial struct FeatureSelectorEventTypeEnum
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct MOCAGeneratorEventTypeEnum
+    public partial struct MOCAGeneratorEventTypeEnum
     {
         private byte m_value;
     }
@@ -3422,247 +3422,247 @@ namespace Jaltevio_.Math.Classification.FuzzyLogic
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block40Part01
+    public partial struct Block40Part01
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct CacheState
+    public partial struct CacheState
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct MirrorHeader
+    public partial struct MirrorHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct MirrorIndex
+    public partial struct MirrorIndex
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock152
+    public partial struct NativeBlock152
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock162
+    public partial struct NativeBlock162
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock172
+    public partial struct NativeBlock172
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock182
+    public partial struct NativeBlock182
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock24
+    public partial struct NativeBlock24
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock312
+    public partial struct NativeBlock312
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock322
+    public partial struct NativeBlock322
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock352
+    public partial struct NativeBlock352
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock362
+    public partial struct NativeBlock362
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock372
+    public partial struct NativeBlock372
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock39
+    public partial struct NativeBlock39
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock77
+    public partial struct NativeBlock77
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock78
+    public partial struct NativeBlock78
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock812
+    public partial struct NativeBlock812
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock822
+    public partial struct NativeBlock822
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock842
+    public partial struct NativeBlock842
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock86
+    public partial struct NativeBlock86
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCopyBlock1
+    public partial struct NativeCopyBlock1
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCopyBlock2
+    public partial struct NativeCopyBlock2
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCopyBlock3
+    public partial struct NativeCopyBlock3
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCopyBlock4
+    public partial struct NativeCopyBlock4
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCopyBlock5
+    public partial struct NativeCopyBlock5
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCopyBlock6
+    public partial struct NativeCopyBlock6
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeObjectVector
+    public partial struct NativeObjectVector
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct PrimaryVector
+    public partial struct PrimaryVector
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ReservedCounter
+    public partial struct ReservedCounter
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ReservedHandle
+    public partial struct ReservedHandle
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondaryBuffer
+    public partial struct SecondaryBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondaryRegistry
+    public partial struct SecondaryRegistry
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondaryRelay
+    public partial struct SecondaryRelay
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondarySegment
+    public partial struct SecondarySegment
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondarySession
+    public partial struct SecondarySession
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondarySignal
+    public partial struct SecondarySignal
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondarySpool
+    public partial struct SecondarySpool
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StagingHandle
+    public partial struct StagingHandle
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StagingToken
+    public partial struct StagingToken
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StagingVector
+    public partial struct StagingVector
     {
         private byte m_value;
     }
@@ -3671,61 +3671,61 @@ namespace Jaltevio_.Math.Classification.FuzzyLogic
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct WindowSlot
+    public partial struct WindowSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct XmlBuffer
+    public partial struct XmlBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct XmlHeader
+    public partial struct XmlHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct XmlNode
+    public partial struct XmlNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct XmlRecord
+    public partial struct XmlRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct XmlSlot
+    public partial struct XmlSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct YieldHeader
+    public partial struct YieldHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct YieldRecord
+    public partial struct YieldRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ZoneBuffer
+    public partial struct ZoneBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ZoneRecord
+    public partial struct ZoneRecord
     {
         private byte m_value;
     }
@@ -3742,7 +3742,7 @@ namespace Jaltevio_.ObjectSets
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Key
+    public partial struct Key
     {
         private byte m_value;
     }
@@ -3752,13 +3752,13 @@ namespace Jaltevio_.ObjectSets.Matching
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DescriptorMatchingOptions
+    public partial struct DescriptorMatchingOptions
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DescriptorMatchingResults
+    public partial struct DescriptorMatchingResults
     {
         private byte m_value;
     }
@@ -3813,7 +3813,7 @@ namespace Jaltevio_.ObjectSets.Skeletons
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TreeSkeletonOptions
+    public partial struct TreeSkeletonOptions
     {
         private byte m_value;
     }
@@ -3823,37 +3823,37 @@ namespace Jaltevio_.System
 {
     [StructLayout(LayoutKind.Sequential, Size = 16)]
     [NativeCppClass]
-    public struct Any
+    public partial struct Any
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DateTime
+    public partial struct DateTime
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct EventTarget
+    public partial struct EventTarget
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Interface
+    public partial struct Interface
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 40)]
     [NativeCppClass]
-    public struct LIString
+    public partial struct LIString
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeKey
+    public partial struct NativeKey
     {
         private byte m_value;
     }
@@ -3875,7 +3875,7 @@ namespace Jaltevio_.System
     }
     [StructLayout(LayoutKind.Sequential, Size = 16)]
     [NativeCppClass]
-    public struct Type
+    public partial struct Type
     {
         private long m_value;
     }
@@ -3885,7 +3885,7 @@ namespace Jaltevio_.System.Collections
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeObject
+    public partial struct NativeObject
     {
         private byte m_value;
     }
@@ -3895,7 +3895,7 @@ namespace Jaltevio_.System.Collections.Template
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord22
+    public partial struct NativeInteropRecord22
     {
         private byte m_value;
     }
@@ -3905,223 +3905,223 @@ namespace Jaltevio_.System.Detail
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct AnyHolderBase
+    public partial struct AnyHolderBase
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DetailBucket
+    public partial struct DetailBucket
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DetailBuffer
+    public partial struct DetailBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DetailContext
+    public partial struct DetailContext
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DetailCounter
+    public partial struct DetailCounter
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DetailFrame
+    public partial struct DetailFrame
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DetailGroup
+    public partial struct DetailGroup
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DetailHandle
+    public partial struct DetailHandle
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DetailLength
+    public partial struct DetailLength
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DetailLink
+    public partial struct DetailLink
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DetailOffset
+    public partial struct DetailOffset
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DetailScope
+    public partial struct DetailScope
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DetailState
+    public partial struct DetailState
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct DetailToken
+    public partial struct DetailToken
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aab
+    public partial struct aab
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aba
+    public partial struct aba
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ald
+    public partial struct ald
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ale
+    public partial struct ale
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct alf
+    public partial struct alf
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct all
+    public partial struct all
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct arn
+    public partial struct arn
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct arp
+    public partial struct arp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct arq
+    public partial struct arq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bso
+    public partial struct bso
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bsp
+    public partial struct bsp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bug
+    public partial struct bug
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct caa
+    public partial struct caa
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cej
+    public partial struct cej
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cep
+    public partial struct cep
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cih
+    public partial struct cih
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct far
+    public partial struct far
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct gfz
+    public partial struct gfz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ggw
+    public partial struct ggw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ggx
+    public partial struct ggx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct iy
+    public partial struct iy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct iz
+    public partial struct iz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ja
+    public partial struct ja
     {
         private byte m_value;
     }
@@ -4131,7 +4131,7 @@ namespace Jaltevio_.System.Functions.Detail
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Implementation
+    public partial struct Implementation
     {
         private byte m_value;
     }
@@ -4141,7 +4141,7 @@ namespace Jaltevio_.System.Functions.Template.aai
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Implementation
+    public partial struct Implementation
     {
         private byte m_value;
     }
@@ -4151,7 +4151,7 @@ namespace Jaltevio_.System.Functions.Template.agr
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Implementation
+    public partial struct Implementation
     {
         private byte m_value;
     }
@@ -4161,7 +4161,7 @@ namespace Jaltevio_.System.Functions.Template.zo
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Implementation
+    public partial struct Implementation
     {
         private byte m_value;
     }
@@ -4171,1381 +4171,1381 @@ namespace Jaltevio_.System.Template
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct AudioBuffer
+    public partial struct AudioBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct AudioHeader
+    public partial struct AudioHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct AudioNode
+    public partial struct AudioNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct AudioRecord
+    public partial struct AudioRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct AudioSlot
+    public partial struct AudioSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48A01
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    public struct Block48A02
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    public struct Block48A04
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A07
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A08
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A13
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A30
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A31
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A32
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A33
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A34
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A35
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A36
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A37
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A38
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A39
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A40
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block48A41
+    public partial struct Block48A01
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct Block48Part07
+    public partial struct Block48A02
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct Block48Part08
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    public struct Block48Part09
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    public struct Block48Part10
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    public struct Block48Part15
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    public struct Block48Part16
+    public partial struct Block48A04
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48Part18
+    public partial struct Block48A07
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48Part19
+    public partial struct Block48A08
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48Part20
+    public partial struct Block48A13
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48Part21
+    public partial struct Block48A30
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block48Part23
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    public struct Block48Part26
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    public struct Block48Part32
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    public struct Block48Part33
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    public struct Block48Part36
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    public struct Block48Part37
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Block72A04
+    public partial struct Block48A31
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block72A24
+    public partial struct Block48A32
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block8Part05
+    public partial struct Block48A33
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block8Part09
+    public partial struct Block48A34
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block8Part31
+    public partial struct Block48A35
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block8Part33
+    public partial struct Block48A36
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block8Part37
+    public partial struct Block48A37
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block8Part39
+    public partial struct Block48A38
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Block8Part48
+    public partial struct Block48A39
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ColorHeader
+    public partial struct Block48A40
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ColorRecord
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct GlyphBuffer
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct GlyphHeader
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct GlyphNode
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct GlyphRecord
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct GlyphSlot
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct HeapBuffer
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct HeapHeader
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct HeapRecord
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct Ledger
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct LedgerBuffer
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct LedgerRecord
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct MeshBuffer
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct MeshNode
+    public partial struct Block48A41
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct MeshSlot
+    public partial struct Block48Part07
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct MirrorBuffer
+    public partial struct Block48Part08
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct MirrorCache
-    {
-        private long m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct MirrorEnvelope
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public struct MirrorFrame
-    {
-        private byte m_value;
-    }
-    [StructLayout(LayoutKind.Sequential, Size = 48)]
-    [NativeCppClass]
-    public struct MirrorJournal
+    public partial struct Block48Part09
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct MirrorPacket
+    public partial struct Block48Part10
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct MirrorQueue
+    public partial struct Block48Part15
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct MirrorSignal
+    public partial struct Block48Part16
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct Block48Part18
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct Block48Part19
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct Block48Part20
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct Block48Part21
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct Block48Part23
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public partial struct Block48Part26
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct MirrorSpool
+    public partial struct Block48Part32
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public partial struct Block48Part33
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public partial struct Block48Part36
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public partial struct Block48Part37
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBitmapReaderCollection
+    public partial struct Block72A04
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock01
+    public partial struct Block72A24
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock14
+    public partial struct Block8Part05
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock15
+    public partial struct Block8Part09
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCell01
+    public partial struct Block8Part31
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCell05
+    public partial struct Block8Part33
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCell18
+    public partial struct Block8Part37
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCell20
+    public partial struct Block8Part39
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCell36
+    public partial struct Block8Part48
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCollection
+    public partial struct ColorHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeCollection2
+    public partial struct ColorRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeColorDistance
+    public partial struct GlyphBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeColorSpace
+    public partial struct GlyphHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle023
+    public partial struct GlyphNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle043
+    public partial struct GlyphRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle063
+    public partial struct GlyphSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle132
+    public partial struct HeapBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle172
+    public partial struct HeapHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle202
+    public partial struct HeapRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle27
+    public partial struct Ledger
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle29
+    public partial struct LedgerBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle31
+    public partial struct LedgerRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle33
+    public partial struct MeshBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle36
+    public partial struct MeshNode
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public partial struct MeshSlot
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public partial struct MirrorBuffer
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public partial struct MirrorCache
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct MirrorEnvelope
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct MirrorFrame
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public partial struct MirrorJournal
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public partial struct MirrorPacket
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public partial struct MirrorQueue
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public partial struct MirrorSignal
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 48)]
+    [NativeCppClass]
+    public partial struct MirrorSpool
+    {
+        private long m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBitmapReaderCollection
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock01
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock14
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeBlock15
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeCell01
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeCell05
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeCell18
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeCell20
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeCell36
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeCollection
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeCollection2
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeColorDistance
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeColorSpace
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeHandle023
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeHandle043
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeHandle063
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeHandle132
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeHandle172
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeHandle202
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeHandle27
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeHandle29
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeHandle31
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeHandle33
+    {
+        private byte m_value;
+    }
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    [NativeCppClass]
+    public partial struct NativeHandle36
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     [NativeCppClass]
-    public struct NativeHandle39
+    public partial struct NativeHandle39
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     [NativeCppClass]
-    public struct NativeHandle40
+    public partial struct NativeHandle40
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     [NativeCppClass]
-    public struct NativeHandle42
+    public partial struct NativeHandle42
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 8)]
     [NativeCppClass]
-    public struct NativeHandle43
+    public partial struct NativeHandle43
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle47
+    public partial struct NativeHandle47
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle50
+    public partial struct NativeHandle50
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle61
+    public partial struct NativeHandle61
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle63
+    public partial struct NativeHandle63
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle65
+    public partial struct NativeHandle65
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle69
+    public partial struct NativeHandle69
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle71
+    public partial struct NativeHandle71
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle72
+    public partial struct NativeHandle72
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle74
+    public partial struct NativeHandle74
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeHandle77
+    public partial struct NativeHandle77
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord31
+    public partial struct NativeInteropRecord31
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeInteropRecord34
+    public partial struct NativeInteropRecord34
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeMultiResolutionObject
+    public partial struct NativeMultiResolutionObject
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeObject2
+    public partial struct NativeObject2
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeObject4
+    public partial struct NativeObject4
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativePropertyChangedArgs
+    public partial struct NativePropertyChangedArgs
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativePropertyChangingArgs
+    public partial struct NativePropertyChangingArgs
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeUnit
+    public partial struct NativeUnit
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeUnitCollection
+    public partial struct NativeUnitCollection
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeWriterCollection
+    public partial struct NativeWriterCollection
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NetworkBuffer
+    public partial struct NetworkBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct NetworkHeader
+    public partial struct NetworkHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NetworkNode
+    public partial struct NetworkNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NetworkRecord
+    public partial struct NetworkRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NetworkSlot
+    public partial struct NetworkSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct OffsetBuffer
+    public partial struct OffsetBuffer
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct OffsetHeader
+    public partial struct OffsetHeader
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct OffsetNode
+    public partial struct OffsetNode
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct OffsetRecord
+    public partial struct OffsetRecord
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct OffsetSlot
+    public partial struct OffsetSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct PacketBuffer
+    public partial struct PacketBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct PacketHeader
+    public partial struct PacketHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct PacketRecord
+    public partial struct PacketRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct PrimarySpool
+    public partial struct PrimarySpool
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct PrimaryToken
+    public partial struct PrimaryToken
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct QueueBuffer
+    public partial struct QueueBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct QueueNode
+    public partial struct QueueNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct QueueSlot
+    public partial struct QueueSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct RouteBuffer
+    public partial struct RouteBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct RouteRecord
+    public partial struct RouteRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondaryHeader
+    public partial struct SecondaryHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondaryIndex
+    public partial struct SecondaryIndex
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondaryJournal
+    public partial struct SecondaryJournal
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondaryKernel
+    public partial struct SecondaryKernel
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondaryNode
+    public partial struct SecondaryNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondaryQueue
+    public partial struct SecondaryQueue
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondaryToken
+    public partial struct SecondaryToken
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SecondaryVector
+    public partial struct SecondaryVector
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SensorBuffer
+    public partial struct SensorBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SensorHeader
+    public partial struct SensorHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SensorNode
+    public partial struct SensorNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SensorRecord
+    public partial struct SensorRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SensorSlot
+    public partial struct SensorSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowManifest
+    public partial struct ShadowManifest
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowMarker
+    public partial struct ShadowMarker
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowNode
+    public partial struct ShadowNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowPacket
+    public partial struct ShadowPacket
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowQueue
+    public partial struct ShadowQueue
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowRegistry
+    public partial struct ShadowRegistry
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowRelay
+    public partial struct ShadowRelay
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowSegment
+    public partial struct ShadowSegment
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowSession
+    public partial struct ShadowSession
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowSignal
+    public partial struct ShadowSignal
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowSpool
+    public partial struct ShadowSpool
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowToken
+    public partial struct ShadowToken
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ShadowVector
+    public partial struct ShadowVector
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StagingBuffer
+    public partial struct StagingBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StagingCache
+    public partial struct StagingCache
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct StagingJournal
+    public partial struct StagingJournal
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct StagingKernel
+    public partial struct StagingKernel
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct StagingPacket
+    public partial struct StagingPacket
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct StagingQueue
+    public partial struct StagingQueue
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct StagingRegistry
+    public partial struct StagingRegistry
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct StagingRelay
+    public partial struct StagingRelay
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StagingSegment
+    public partial struct StagingSegment
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct StagingSession
+    public partial struct StagingSession
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TimerHeader
+    public partial struct TimerHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TimerNode
+    public partial struct TimerNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TimerSlot
+    public partial struct TimerSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct UnmanagedCollection
+    public partial struct UnmanagedCollection
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct UnmanagedMeasurer
+    public partial struct UnmanagedMeasurer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct UnmanagedMeasurerSource
+    public partial struct UnmanagedMeasurerSource
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct UnmanagedObject
+    public partial struct UnmanagedObject
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct UnmanagedProfile
+    public partial struct UnmanagedProfile
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct UnmanagedStringCollection
+    public partial struct UnmanagedStringCollection
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct UploadHeader
+    public partial struct UploadHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct UploadRecord
+    public partial struct UploadRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct UploadSlot
+    public partial struct UploadSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct VectorHeader
+    public partial struct VectorHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct VectorNode
+    public partial struct VectorNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct VectorSlot
+    public partial struct VectorSlot
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct WindowBuffer
+    public partial struct WindowBuffer
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct WindowHeader
+    public partial struct WindowHeader
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct WindowNode
+    public partial struct WindowNode
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct WindowRecord
+    public partial struct WindowRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct ZoneNode
+    public partial struct ZoneNode
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 48)]
     [NativeCppClass]
-    public struct ZoneSlot
+    public partial struct ZoneSlot
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aah
+    public partial struct aah
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aan
+    public partial struct aan
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aao
+    public partial struct aao
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aap
+    public partial struct aap
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct abb
+    public partial struct abb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct abm
+    public partial struct abm
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct abz
+    public partial struct abz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct agw
+    public partial struct agw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct agx
+    public partial struct agx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct agy
+    public partial struct agy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct beo
+    public partial struct beo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bfd
+    public partial struct bfd
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bgh
+    public partial struct bgh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct blm
+    public partial struct blm
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct blt
+    public partial struct blt
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct btm
+    public partial struct btm
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct btn
+    public partial struct btn
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bwk
+    public partial struct bwk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bwl
+    public partial struct bwl
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct byi
+    public partial struct byi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct byj
+    public partial struct byj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bze
+    public partial struct bze
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bzf
+    public partial struct bzf
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cao
+    public partial struct cao
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cpy
+    public partial struct cpy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct kd
+    public partial struct kd
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct xl
+    public partial struct xl
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct yj
+    public partial struct yj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct yv
+    public partial struct yv
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct zt
+    public partial struct zt
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct zu
+    public partial struct zu
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct zv
+    public partial struct zv
     {
         private byte m_value;
     }
@@ -5555,25 +5555,25 @@ namespace Jaltevio_.Windows
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct IKeyEvents
+    public partial struct IKeyEvents
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct IMouseEvents
+    public partial struct IMouseEvents
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 152)]
     [NativeCppClass]
-    public struct InputEvent
+    public partial struct InputEvent
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 40)]
     [NativeCppClass]
-    public struct InputState
+    public partial struct InputState
     {
         private long m_value;
     }
@@ -5597,443 +5597,443 @@ namespace NativeLayouts
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Blob16Slot91
+    public partial struct Blob16Slot91
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Blob16Slot93
+    public partial struct Blob16Slot93
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Blob8Slot100
+    public partial struct Blob8Slot100
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Blob8Slot105
+    public partial struct Blob8Slot105
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct FixedBlock119
+    public partial struct FixedBlock119
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock130
+    public partial struct NativeBlock130
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock26
+    public partial struct NativeBlock26
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock41
+    public partial struct NativeBlock41
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock42
+    public partial struct NativeBlock42
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock54
+    public partial struct NativeBlock54
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock56
+    public partial struct NativeBlock56
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock57
+    public partial struct NativeBlock57
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativeBlock58
+    public partial struct NativeBlock58
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct NativePointArray
+    public partial struct NativePointArray
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Opaque24Block47
+    public partial struct Opaque24Block47
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Opaque32Block43
+    public partial struct Opaque32Block43
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct Opaque32Block44
+    public partial struct Opaque32Block44
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 64)]
     [NativeCppClass]
-    public struct UnmanagedTypeTable
+    public partial struct UnmanagedTypeTable
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct _Container_base0
+    public partial struct _Container_base0
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct _Container_base12
+    public partial struct _Container_base12
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct _Iterator_base12
+    public partial struct _Iterator_base12
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct abh
+    public partial struct abh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct afg
+    public partial struct afg
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct agd
+    public partial struct agd
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct agu
+    public partial struct agu
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aio
+    public partial struct aio
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aix
+    public partial struct aix
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aiy
+    public partial struct aiy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aiz
+    public partial struct aiz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aja
+    public partial struct aja
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ajb
+    public partial struct ajb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ajm
+    public partial struct ajm
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ajn
+    public partial struct ajn
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ajr
+    public partial struct ajr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ajs
+    public partial struct ajs
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ajt
+    public partial struct ajt
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aju
+    public partial struct aju
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ajv
+    public partial struct ajv
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct alq
+    public partial struct alq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct amk
+    public partial struct amk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct amp
+    public partial struct amp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ank
+    public partial struct ank
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct anl
+    public partial struct anl
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct anm
+    public partial struct anm
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ann
+    public partial struct ann
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ano
+    public partial struct ano
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aoc
+    public partial struct aoc
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aoe
+    public partial struct aoe
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aof
+    public partial struct aof
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aog
+    public partial struct aog
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aoh
+    public partial struct aoh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aoi
+    public partial struct aoi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aok
+    public partial struct aok
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aom
+    public partial struct aom
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aoo
+    public partial struct aoo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aoq
+    public partial struct aoq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct atu
+    public partial struct atu
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct atw
+    public partial struct atw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aum
+    public partial struct aum
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct auo
+    public partial struct auo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aup
+    public partial struct aup
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct auq
+    public partial struct auq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct avi
+    public partial struct avi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct azn
+    public partial struct azn
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct azu
+    public partial struct azu
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bco
+    public partial struct bco
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bdg
+    public partial struct bdg
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bdz
+    public partial struct bdz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct beb
+    public partial struct beb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 144)]
     [NativeCppClass]
-    public struct bed
+    public partial struct bed
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct beh
+    public partial struct beh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bej
+    public partial struct bej
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bgr
+    public partial struct bgr
     {
         [StructLayout(LayoutKind.Sequential, Size = 1)]
         [NativeCppClass]
-        public struct _Bxty
+        public partial struct _Bxty
         {
             private byte m_value;
         }
@@ -6041,41 +6041,41 @@ namespace NativeLayouts
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bgz
+    public partial struct bgz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bha
+    public partial struct bha
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bhb
+    public partial struct bhb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bhc
+    public partial struct bhc
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bhi
+    public partial struct bhi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bio
+    public partial struct bio
     {
         [StructLayout(LayoutKind.Sequential, Size = 1)]
         [NativeCppClass]
-        public struct _Bxty
+        public partial struct _Bxty
         {
             private byte m_value;
         }
@@ -6083,499 +6083,499 @@ namespace NativeLayouts
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bis
+    public partial struct bis
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bkr
+    public partial struct bkr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bkt
+    public partial struct bkt
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bkv
+    public partial struct bkv
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bkx
+    public partial struct bkx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bkz
+    public partial struct bkz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bom
+    public partial struct bom
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 40)]
     [NativeCppClass]
-    public struct bpi
+    public partial struct bpi
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bqr
+    public partial struct bqr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bsa
+    public partial struct bsa
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bto
+    public partial struct bto
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct btq
+    public partial struct btq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bts
+    public partial struct bts
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bum
+    public partial struct bum
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct buo
+    public partial struct buo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bvj
+    public partial struct bvj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bvk
+    public partial struct bvk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bvl
+    public partial struct bvl
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bvx
+    public partial struct bvx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bwz
+    public partial struct bwz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct byk
+    public partial struct byk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cgd
+    public partial struct cgd
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cge
+    public partial struct cge
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cgf
+    public partial struct cgf
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cgg
+    public partial struct cgg
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cgh
+    public partial struct cgh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cgi
+    public partial struct cgi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cgj
+    public partial struct cgj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ckp
+    public partial struct ckp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cly
+    public partial struct cly
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct diy
+    public partial struct diy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct dja
+    public partial struct dja
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fam
+    public partial struct fam
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fgm
+    public partial struct fgm
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fik
+    public partial struct fik
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fom
+    public partial struct fom
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct foo
+    public partial struct foo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct foq
+    public partial struct foq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fos
+    public partial struct fos
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fou
+    public partial struct fou
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fov
+    public partial struct fov
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fpc
+    public partial struct fpc
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fpe
+    public partial struct fpe
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fpi
+    public partial struct fpi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fpo
+    public partial struct fpo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fpp
+    public partial struct fpp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fpq
+    public partial struct fpq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fpr
+    public partial struct fpr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fpt
+    public partial struct fpt
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fpu
+    public partial struct fpu
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fpv
+    public partial struct fpv
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fpw
+    public partial struct fpw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fpx
+    public partial struct fpx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct frh
+    public partial struct frh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fsw
+    public partial struct fsw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fsx
+    public partial struct fsx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fsy
+    public partial struct fsy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fsz
+    public partial struct fsz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct fta
+    public partial struct fta
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ftb
+    public partial struct ftb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ftc
+    public partial struct ftc
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 16)]
     [NativeCppClass]
-    public struct locale
+    public partial struct locale
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct su
+    public partial struct su
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct tp
+    public partial struct tp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct vj
+    public partial struct vj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct vk
+    public partial struct vk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct vl
+    public partial struct vl
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct vn
+    public partial struct vn
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct vo
+    public partial struct vo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct vr
+    public partial struct vr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct vy
+    public partial struct vy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct we
+    public partial struct we
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct wf
+    public partial struct wf
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct wg
+    public partial struct wg
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct wh
+    public partial struct wh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct wi
+    public partial struct wi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct wl
+    public partial struct wl
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct wn
+    public partial struct wn
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct wo
+    public partial struct wo
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct xa
+    public partial struct xa
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 24)]
     [NativeCppClass]
-    public struct xb
+    public partial struct xb
     {
         private long m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct xi
+    public partial struct xi
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 32)]
     [NativeCppClass]
-    public struct yn
+    public partial struct yn
     {
         private long m_value;
     }
@@ -6585,7 +6585,7 @@ namespace aa
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6595,7 +6595,7 @@ namespace ab
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6605,7 +6605,7 @@ namespace ac
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6615,7 +6615,7 @@ namespace ae
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6625,7 +6625,7 @@ namespace af
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6635,7 +6635,7 @@ namespace ag
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6645,7 +6645,7 @@ namespace ah
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6655,7 +6655,7 @@ namespace ai
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6665,7 +6665,7 @@ namespace aj
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6675,7 +6675,7 @@ namespace ak
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6685,7 +6685,7 @@ namespace al
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6695,7 +6695,7 @@ namespace an
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6705,7 +6705,7 @@ namespace ap
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6715,7 +6715,7 @@ namespace ar
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6725,7 +6725,7 @@ namespace au
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6735,7 +6735,7 @@ namespace aw
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6745,7 +6745,7 @@ namespace ay
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6755,7 +6755,7 @@ namespace bb
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6765,7 +6765,7 @@ namespace bc
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6775,7 +6775,7 @@ namespace bd
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6785,7 +6785,7 @@ namespace bf
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6795,7 +6795,7 @@ namespace bg
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -6805,49 +6805,49 @@ namespace boost
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bef
+    public partial struct bef
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct tw
+    public partial struct tw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct tx
+    public partial struct tx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct uj
+    public partial struct uj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct uq
+    public partial struct uq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ur
+    public partial struct ur
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ve
+    public partial struct ve
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct yu
+    public partial struct yu
     {
         private byte m_value;
     }
@@ -6857,31 +6857,31 @@ namespace boost.detail
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ack
+    public partial struct ack
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bhp
+    public partial struct bhp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct sp_counted_base
+    public partial struct sp_counted_base
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct tr
+    public partial struct tr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ul
+    public partial struct ul
     {
         private byte m_value;
     }
@@ -6891,7 +6891,7 @@ namespace boost.filesystem
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct directory_iterator
+    public partial struct directory_iterator
     {
         private byte m_value;
     }
@@ -6901,13 +6901,13 @@ namespace boost.filesystem.detail
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct dir_itr_imp
+    public partial struct dir_itr_imp
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct recur_dir_itr_imp
+    public partial struct recur_dir_itr_imp
     {
         private byte m_value;
     }
@@ -6917,19 +6917,19 @@ namespace boost.io.detail
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct vh
+    public partial struct vh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct wb
+    public partial struct wb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct yr
+    public partial struct yr
     {
         private byte m_value;
     }
@@ -6939,25 +6939,25 @@ namespace boost.optional_detail
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bee
+    public partial struct bee
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct uk
+    public partial struct uk
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct vf
+    public partial struct vf
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct yt
+    public partial struct yt
     {
         private byte m_value;
     }
@@ -6967,31 +6967,31 @@ namespace boost.tuples
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bma
+    public partial struct bma
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bmb
+    public partial struct bmb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bnv
+    public partial struct bnv
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bnw
+    public partial struct bnw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct boc
+    public partial struct boc
     {
         private byte m_value;
     }
@@ -7001,7 +7001,7 @@ namespace bp
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7011,7 +7011,7 @@ namespace bs
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7021,7 +7021,7 @@ namespace bu
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7031,7 +7031,7 @@ namespace bv
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7041,7 +7041,7 @@ namespace bw
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7051,7 +7051,7 @@ namespace bz
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7061,7 +7061,7 @@ namespace c
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7071,7 +7071,7 @@ namespace ca
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7081,7 +7081,7 @@ namespace cn
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7091,7 +7091,7 @@ namespace cq
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7101,7 +7101,7 @@ namespace cr
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7111,7 +7111,7 @@ namespace ct
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7121,7 +7121,7 @@ namespace cw
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7131,7 +7131,7 @@ namespace d
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7141,7 +7141,7 @@ namespace db
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7151,7 +7151,7 @@ namespace dc
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7161,7 +7161,7 @@ namespace dd
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7171,7 +7171,7 @@ namespace dg
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7181,7 +7181,7 @@ namespace dm
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7191,7 +7191,7 @@ namespace dr
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7201,7 +7201,7 @@ namespace ds
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7211,7 +7211,7 @@ namespace dt
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7221,7 +7221,7 @@ namespace dv
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7231,7 +7231,7 @@ namespace dw
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7241,7 +7241,7 @@ namespace dz
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7251,7 +7251,7 @@ namespace e
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7261,7 +7261,7 @@ namespace ef
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7271,7 +7271,7 @@ namespace eg
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7281,7 +7281,7 @@ namespace ei
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7291,7 +7291,7 @@ namespace em
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7301,7 +7301,7 @@ namespace eo
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7311,7 +7311,7 @@ namespace ey
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7321,7 +7321,7 @@ namespace ez
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7331,7 +7331,7 @@ namespace f
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7341,7 +7341,7 @@ namespace fb
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7351,7 +7351,7 @@ namespace fd
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7361,7 +7361,7 @@ namespace fh
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7371,7 +7371,7 @@ namespace fi
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7381,7 +7381,7 @@ namespace fn
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7391,7 +7391,7 @@ namespace fq
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7401,7 +7401,7 @@ namespace fr
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7411,7 +7411,7 @@ namespace fs
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7421,7 +7421,7 @@ namespace g
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7431,7 +7431,7 @@ namespace gc
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7441,7 +7441,7 @@ namespace gd
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7451,7 +7451,7 @@ namespace gl
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7461,7 +7461,7 @@ namespace gp
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7471,7 +7471,7 @@ namespace gr
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7481,7 +7481,7 @@ namespace gw
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7491,7 +7491,7 @@ namespace gy
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7501,7 +7501,7 @@ namespace gz
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7511,7 +7511,7 @@ namespace h
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7521,7 +7521,7 @@ namespace ha
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7531,7 +7531,7 @@ namespace he
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7541,7 +7541,7 @@ namespace hf
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7551,7 +7551,7 @@ namespace hk
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7561,7 +7561,7 @@ namespace hl
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7571,7 +7571,7 @@ namespace hs
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7581,7 +7581,7 @@ namespace ht
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7591,7 +7591,7 @@ namespace hu
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7601,7 +7601,7 @@ namespace hy
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7611,7 +7611,7 @@ namespace hz
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7621,7 +7621,7 @@ namespace i
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7631,7 +7631,7 @@ namespace ij
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7641,7 +7641,7 @@ namespace im
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7651,7 +7651,7 @@ namespace iw
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7661,7 +7661,7 @@ namespace iy
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7671,7 +7671,7 @@ namespace iz
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7681,7 +7681,7 @@ namespace j
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7691,7 +7691,7 @@ namespace l
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7701,7 +7701,7 @@ namespace m
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7711,19 +7711,19 @@ namespace msclr.interop.details
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aap
+    public partial struct aap
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct abj
+    public partial struct abj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ahn
+    public partial struct ahn
     {
         private byte m_value;
     }
@@ -7733,7 +7733,7 @@ namespace n
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7743,7 +7743,7 @@ namespace o
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7753,7 +7753,7 @@ namespace p
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7763,7 +7763,7 @@ namespace q
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -7773,77 +7773,77 @@ namespace std
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct HandleWrapper
+    public partial struct HandleWrapper
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SizedRecord120
+    public partial struct SizedRecord120
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SizedRecord121
+    public partial struct SizedRecord121
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SizedRecord126
+    public partial struct SizedRecord126
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SizedRecord127
+    public partial struct SizedRecord127
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SizedRecord131
+    public partial struct SizedRecord131
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct SizedRecord133
+    public partial struct SizedRecord133
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct TimingRecord
+    public partial struct TimingRecord
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aaj
+    public partial struct aaj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aas
+    public partial struct aas
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aay
+    public partial struct aay
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct abk
+    public partial struct abk
     {
         [StructLayout(LayoutKind.Sequential, Size = 1)]
         [NativeCppClass]
-        public struct _Bxty
+        public partial struct _Bxty
         {
             private byte m_value;
         }
@@ -7851,11 +7851,11 @@ namespace std
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct adn
+    public partial struct adn
     {
         [StructLayout(LayoutKind.Sequential, Size = 1)]
         [NativeCppClass]
-        public struct _Bxty
+        public partial struct _Bxty
         {
             private byte m_value;
         }
@@ -7863,181 +7863,181 @@ namespace std
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct adq
+    public partial struct adq
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct adr
+    public partial struct adr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aeb
+    public partial struct aeb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct aeg
+    public partial struct aeg
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct apw
+    public partial struct apw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ask
+    public partial struct ask
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct atj
+    public partial struct atj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct azb
+    public partial struct azb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct bns
+    public partial struct bns
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cbb
+    public partial struct cbb
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cbd
+    public partial struct cbd
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cbf
+    public partial struct cbf
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cbh
+    public partial struct cbh
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cbj
+    public partial struct cbj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cbl
+    public partial struct cbl
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct cbn
+    public partial struct cbn
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct gj
+    public partial struct gj
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct hr
+    public partial struct hr
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ij
+    public partial struct ij
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ik
+    public partial struct ik
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct il
+    public partial struct il
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct im
+    public partial struct im
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct jy
+    public partial struct jy
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct kg
+    public partial struct kg
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct xu
+    public partial struct xu
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct ys
+    public partial struct ys
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct yw
+    public partial struct yw
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct yx
+    public partial struct yx
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct yz
+    public partial struct yz
     {
         private byte m_value;
     }
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct za
+    public partial struct za
     {
         private byte m_value;
     }
@@ -8047,7 +8047,7 @@ namespace u
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -8057,7 +8057,7 @@ namespace w
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -8067,7 +8067,7 @@ namespace x
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -8077,7 +8077,7 @@ namespace y
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
@@ -8087,7 +8087,7 @@ namespace z
 {
     [StructLayout(LayoutKind.Sequential, Size = 1)]
     [NativeCppClass]
-    public struct __clr_placement_new_t
+    public partial struct __clr_placement_new_t
     {
         private byte m_value;
     }
