@@ -18,7 +18,8 @@ internal static unsafe partial class Module1
 
 internal static unsafe partial class Module1
 {
-    /// <summary>The arguments of a property change that a native object reports.</summary>
+    /// <summary>The arguments of a property change that a native object reports. Module1.9.cs of 016
+    /// holds the project's own copy: drop this one when that file compiles.</summary>
     internal static Jaltevio.System.IPropertyChangedEventArgs CreatePropertyChangedEventArgs(string propertyName, object previousValue, object data)
     {
         return new Jaltevio.System.PropertyChangedEventArgs(propertyName, previousValue, data);

@@ -7,6 +7,5 @@ namespace Jaltevio.Interop.Template
     /// </summary>
     internal class CollectionHandle : global::Jaltevio.Interop.SafeProxyHandle
     {
-        internal unsafe global::Jaltevio.Interop.Template.TokenDescriptor* Proxy() { return (global::Jaltevio.Interop.Template.TokenDescriptor*)Handle; }
     }
 }

@@ -12,6 +12,7 @@ namespace Jaltevio.System.Licensing {
    using Math = global::System.Math;
    using Exception = global::System.Exception;
    using Clipboard = global::System.Windows.Forms.Clipboard;
+   using Timer = global::System.Windows.Forms.Timer;
    /// <summary>Contains methods to retrieve information regarding the current license. Licensing must be initialized before using.</summary>
    public static partial class LicenseInfo {
       /// <summary>Absolute, normalized and combined file path of initialization file (may not exist). See documentation of
