@@ -311,14 +311,14 @@ internal static unsafe partial class Module1
         return (global::Jaltevio.Interop.Template.NativeBlock142*)a0;
     }
 
-    internal static global::Jaltevio.Interop.Template.NativeTemplateRecord22* ConstructCollectionProxy(global::Jaltevio.Interop.Template.NativeTemplateRecord22* a0, object a1, void* a2, int a3)
-    {
-        return (global::Jaltevio.Interop.Template.NativeTemplateRecord22*)a0;
-    }
-
     internal static global::Jaltevio.Interop.Template.NativeTemplateRecord24* ConstructCollectionProxy(global::Jaltevio.Interop.Template.NativeTemplateRecord24* a0, object a1, void* a2, int a3)
     {
         return (global::Jaltevio.Interop.Template.NativeTemplateRecord24*)a0;
+    }
+
+    internal static global::Jaltevio.Interop.Template.NativeTemplateRecord22* ConstructCollectionProxy(global::Jaltevio.Interop.Template.NativeTemplateRecord22* a0, object a1, void* a2, int a3)
+    {
+        return (global::Jaltevio.Interop.Template.NativeTemplateRecord22*)a0;
     }
 
     internal static global::Jaltevio.Interop.Template.NativeTemplateRecord15* ConstructCoordinatesFCollection(void* a0, object a1, void* a2, int a3)
@@ -2631,11 +2631,6 @@ internal static unsafe partial class Module1
 
     internal static readonly void* aqvu = NativeStandIn.Allocate(8);
 
-    internal static global::Jaltevio_.Interop.IProxy* ayso(global::Jaltevio.Geometry.TwoD.IContourFinder a0)
-    {
-        return default(global::Jaltevio_.Interop.IProxy*);
-    }
-
     internal static object bglw(global::Jaltevio_.System.Template.NativeCell01* a0)
     {
         return NativeStandIn.Read<object>(a0, "managed");
@@ -2692,17 +2687,17 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<object>(a0, "managed");
     }
 
+    internal static void @delete(void* a0, uint a1)
+    {
+        NativeStandIn.Free(a0);
+    }
+
     internal static void @delete(void* a0, int a1)
     {
         NativeStandIn.Free(a0);
     }
 
     internal static void @delete(void* a0, ulong a1)
-    {
-        NativeStandIn.Free(a0);
-    }
-
-    internal static void @delete(void* a0, uint a1)
     {
         NativeStandIn.Free(a0);
     }
