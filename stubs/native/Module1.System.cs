@@ -25,3 +25,15 @@ internal static unsafe partial class Module1
         return new Jaltevio.System.PropertyChangedEventArgs(propertyName, previousValue, data);
     }
 }
+
+internal static unsafe partial class Module1
+{
+    /// <summary>A native proxy for a managed contour finder (its function pointer is registered with
+    /// the converter, so its parameter keeps the managed type); the proxy holds the finder.</summary>
+    internal static global::Jaltevio_.Interop.IProxy* ayso(global::Jaltevio.Geometry.TwoD.IContourFinder a0)
+    {
+        void* block = NativeStandIn.Allocate((ulong)sizeof(global::Jaltevio_.Interop.IProxy));
+        NativeStandIn.Write(block, "managed", a0);
+        return (global::Jaltevio_.Interop.IProxy*)block;
+    }
+}
