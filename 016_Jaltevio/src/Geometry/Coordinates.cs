@@ -21,11 +21,11 @@ namespace Jaltevio.Geometry {
         public partial class Coordinates:
             IProxyContainer, ICoordinates, IPropertyChangeEvents, Jaltevio.System.Serialization.Xml.ISerializable, ICloneable, IDisposable {
     #region (object) Xml Serialization
-    public virtual void WriteXml(XmlWriter w) { Helper.Write( w, (ICoordinates)this, "Coordinates", (IFormatProvider)(null) ); }
+    public virtual void WriteXml(XmlWriter w) { Jaltevio.System.Serialization.Xml.Helper.Write( w, (ICoordinates)this, "Coordinates", (IFormatProvider)(null) ); }
     /// <summary>
     /// Same element name as WriteXml; the instance is populated in place rather than replaced.
     /// </summary>
-    public virtual void ReadXml(XmlReader r) { ICoordinates obj = this; Helper.Read( r, ref obj, "Coordinates", (IFormatProvider)(null) ); GC.KeepAlive( this ); }
+    public virtual void ReadXml(XmlReader r) { ICoordinates obj = this; Jaltevio.System.Serialization.Xml.Helper.Read( r, ref obj, "Coordinates", (IFormatProvider)(null) ); GC.KeepAlive( this ); }
     #endregion
     #region (object) ISerializable
     private WeakMulticastDelegate GetPropertyChanging()

@@ -25,11 +25,11 @@ namespace Jaltevio.Geometry {
     /// Element name and null format provider match ReadXml, so written output reads back through
     /// the same helper.
     /// </summary>
-    public virtual void WriteXml(XmlWriter w) { Helper.Write( w, (ICoordinatesF)this, "Coordinates", (IFormatProvider)(null) ); }
+    public virtual void WriteXml(XmlWriter w) { Jaltevio.System.Serialization.Xml.Helper.Write( w, (ICoordinatesF)this, "Coordinates", (IFormatProvider)(null) ); }
     /// <summary>
     /// Read fills this instance in place through the ref; the wrapper keeps its identity and proxy.
     /// </summary>
-    public virtual void ReadXml(XmlReader r) { ICoordinatesF obj = this; Helper.Read( r, ref obj, "Coordinates", (IFormatProvider)(null) ); GC.KeepAlive( this ); }
+    public virtual void ReadXml(XmlReader r) { ICoordinatesF obj = this; Jaltevio.System.Serialization.Xml.Helper.Read( r, ref obj, "Coordinates", (IFormatProvider)(null) ); GC.KeepAlive( this ); }
     #endregion
     #region (object) ISerializable
     private WeakMulticastDelegate GetPropertyChanging()
