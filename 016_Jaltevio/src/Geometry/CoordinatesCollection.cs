@@ -781,7 +781,7 @@ namespace Jaltevio.Geometry
                         {
                             // A new instance is made for each element, so each added item is
                             // separate from the one read before it.
-                            item = Module1.CreateCoordinates(AxisEnum.X);
+                            item = new Coordinates(AxisEnum.X);
                         }
                         Helper.Read(r, ref item, ItemName, (IFormatProvider)null);
                     }

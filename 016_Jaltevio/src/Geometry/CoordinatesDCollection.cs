@@ -660,7 +660,7 @@ namespace Jaltevio.Geometry
                 {
                     // A fresh item is needed on each pass because Helper.Read fills it by
                     // reference, and Add then stores that instance.
-                    tmp = Module1.CreateCoordinatesD(default(AxisEnum)) ;
+                    tmp = new CoordinatesD(default(AxisEnum)) ;
                     Helper.Read(r,ref tmp,ItemName,(IFormatProvider)null);
                     Add(tmp);
                 } while (r.NodeType != global::System.Xml.XmlNodeType.EndElement);

@@ -783,7 +783,7 @@ namespace Jaltevio.Geometry
         do
         {
           // Each item starts as a fresh object for Helper.Read to fill.
-          a = Module1.CreateCoordinatesF(AxisEnum.X);
+          a = new CoordinatesF(AxisEnum.X);
           Helper.Read(r, ref a, this.ItemName, (IFormatProvider) null);
           this.Add(a);
         }

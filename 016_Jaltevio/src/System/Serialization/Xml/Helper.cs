@@ -224,7 +224,7 @@ namespace Jaltevio.System.Serialization.Xml
             // A null value is replaced with a fresh instance, so the caller always gets back a
             // usable object through the ref parameter.
             if (value == null)
-                value = Module1.CreateCoordinatesD(AxisEnum.None);
+                value = new CoordinatesD(AxisEnum.None);
 
             string strX = r.GetAttribute("X"), strY = r.GetAttribute("Y"), strZ = r.GetAttribute("Z");
             string strT = r.GetAttribute("T"), strB = r.GetAttribute("B");
@@ -259,7 +259,7 @@ namespace Jaltevio.System.Serialization.Xml
             AxisEnum axes = AxisEnum.None;
 
             if (value == null)
-                value = Module1.CreateCoordinatesF(AxisEnum.None);
+                value = new CoordinatesF(AxisEnum.None);
 
             string strX = r.GetAttribute("X"), strY = r.GetAttribute("Y"), strZ = r.GetAttribute("Z");
             string strT = r.GetAttribute("T"), strB = r.GetAttribute("B");
@@ -290,7 +290,7 @@ namespace Jaltevio.System.Serialization.Xml
             AxisEnum axes = AxisEnum.None;
 
             if (value == null)
-                value = Module1.CreateCoordinates(AxisEnum.None);
+                value = new Coordinates(AxisEnum.None);
 
             string strX = r.GetAttribute("X"), strY = r.GetAttribute("Y"), strZ = r.GetAttribute("Z");
             string strT = r.GetAttribute("T"), strB = r.GetAttribute("B");
