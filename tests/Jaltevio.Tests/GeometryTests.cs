@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using Jaltevio.Drawing;
+using Jaltevio.Geometry;
+using Jaltevio.Geometry.TwoD;
+using Jaltevio.Math;
+using Xunit;
+
+namespace Jaltevio.Tests
+{
+	public class GeometryTests
+	{
+		[Fact]
+		public void TheBoxOfASetOfShapesHoldsEveryShapeBox()
+		{
+			// As the object sets do: start from the inverted infinite box and unite the shapes' boxes.
+			IShapeND[] shapes = { new RectangleF(10, 20, 4, 6), new RectangleF(-2, 8, 3, 30) };
+			IBoxD result = new BoxD(double.MaxValue, double.MaxValue, double.MinValue, double.MinValue, AxisEnum.XY);
+			foreach (IShapeND shape in shapes)
+				result = BoxD.Union(result, shape.BoundingBoxND);
+
+			Assert.Equal(-2.0, result.P1.X);
+			Assert.Equal(6.0, result.P1.Y);
+			Assert.Equal(10.0, result.P2.X);
+			Assert.Equal(30.0, result.P2.Y);
+			RectangleD bounds = ((RectangleF)shapes[0]).BoundingBox;
+			Assert.Equal(new[] { 4.0, 6.0, 6.0, 14.0 }, new[] { bounds.Left, bounds.Top, bounds.Width, bounds.Height });
+		}
+
+		[Fact]
+		public void AMoveKeepsTheSizeAndTellsBeforeAndAfter()
+		{
+			RectangleF rectangle = new RectangleF(10, 20, 4, 6);
+			List<string> events = new List<string>();
+			rectangle.Moving += (sender, e) => events.Add("Moving " + rectangle.Left);
+			rectangle.Moved += (sender, e) => events.Add("Moved " + rectangle.Left);
+
+			rectangle.MoveTo(new CoordinatesD(100, 200));
+
+			Assert.Equal(new[] { 100f, 200f, 106f, 214f }, new[] { rectangle.Left, rectangle.Top, rectangle.Right, rectangle.Bottom });
+			Assert.Equal(new[] { "Moving 4", "Moved 100" }, events);
+		}
+
+		[Fact]
+		public void AResizeMovesOneCornerAndTheBoxFollowsInEitherCornerOrder()
+		{
+			RectangleF rectangle = new RectangleF(4, 6, 10, 20);
+			int resized = 0;
+			rectangle.Resized += (sender, e) => resized++;
+
+			rectangle.X2 = 1;
+			rectangle.X2 = 1;
+
+			Assert.Equal(1, resized);
+			Assert.Equal(new[] { 1.0, 6.0, 3.0, 14.0 }, new[] { rectangle.BoundingBox.Left, rectangle.BoundingBox.Top, rectangle.BoundingBox.Width, rectangle.BoundingBox.Height });
+			RectangleD inflated = new RectangleD(10, 10, 4, 2);
+			inflated.Inflate(new global::System.Drawing.SizeF(1, 2));
+			Assert.Equal(new[] { 9.0, 8.0, 6.0, 6.0 }, new[] { inflated.Left, inflated.Top, inflated.Width, inflated.Height });
+		}
+
+		[Fact]
+		public void TheDistanceBetweenTwoPositionsIsTakenOnTheAxesBothHold()
+		{
+			ICoordinatesD offset = CoordinatesD.Subtract(new CoordinatesD(5.5, 7, 1, AxisEnum.XYZ), new CoordinatesD(2, 3));
+
+			Assert.Equal(AxisEnum.XY, offset.Axes);
+			Assert.Equal(2, offset.AxisCount);
+			Assert.Equal(3.5, offset.X);
+			Assert.Equal(4.0, offset.Y);
+			Assert.Null(offset.Z);
+			ICoordinates pixels = CoordinatesD.ToCoordinates(offset, RoundingMethodEnum.rmFloor);
+			Assert.Equal(new long?[] { 3, 4 }, new[] { pixels.X, pixels.Y });
+		}
+	}
+}
