@@ -19,12 +19,12 @@ internal static unsafe partial class Module1
         return (void*)NativeStandIn.Allocate((ulong)a0);
     }
 
-    internal static void* @new(ulong a0)
+    internal static void* @new(int a0)
     {
         return (void*)NativeStandIn.Allocate((ulong)a0);
     }
 
-    internal static void* @new(int a0)
+    internal static void* @new(ulong a0)
     {
         return (void*)NativeStandIn.Allocate((ulong)a0);
     }
