@@ -8,7 +8,7 @@ namespace Jaltevio.Images
     /// Managed wrapper over a native image-available argument object. The native side reaches it
     /// through a proxy held in the handle.
     /// </summary>
-    public unsafe class ImageAvailableEventArgs : global::System.EventArgs, IImageAvailableEventArgs, Jaltevio.Interop.IProxyContainer, global::System.IDisposable
+    public unsafe partial class ImageAvailableEventArgs : global::System.EventArgs, IImageAvailableEventArgs, Jaltevio.Interop.IProxyContainer, global::System.IDisposable
     {
         private ImageAvailableArgsProxyHandle m_proxy;
 

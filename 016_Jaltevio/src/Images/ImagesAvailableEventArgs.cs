@@ -8,7 +8,7 @@ namespace Jaltevio.Images
     /// Managed wrapper over a native object announcing several images at once. It owns its proxy
     /// through ImagesAvailableArgsProxyHandle.
     /// </summary>
-    public unsafe class ImagesAvailableEventArgs : global::System.EventArgs, IImagesAvailableEventArgs, Jaltevio.Interop.IProxyContainer, global::System.IDisposable
+    public unsafe partial class ImagesAvailableEventArgs : global::System.EventArgs, IImagesAvailableEventArgs, Jaltevio.Interop.IProxyContainer, global::System.IDisposable
     {
         private ImagesAvailableArgsProxyHandle m_proxy;
 
