@@ -9,7 +9,7 @@ namespace Jaltevio.IO
         public unsafe static void Register()
         {
             IntPtr pValue = new IntPtr((void*) (delegate*<NativeCell01*, object>) &Module1.boml);
-            Converter.Register("Jaltevio_::IO::IReader", pValue);
+            Jaltevio.Interop.Converter.Register("Jaltevio_::IO::IReader", pValue);
         }
     }
 }

@@ -13,10 +13,10 @@ namespace Jaltevio.Windows
         {
             nint toManaged, toUnmanaged;
             nint item = new IntPtr((void*)(delegate*<Jaltevio_.System.Template.NativeCell01*, object>)(&Module1.CreateMouseEventArgs));
-            Converter.Register("Jaltevio_::Windows::CMouseEventArgs", item);
+            Jaltevio.Interop.Converter.Register("Jaltevio_::Windows::CMouseEventArgs", item);
             toUnmanaged = new IntPtr((void*)(delegate*<Jaltevio_.System.Any*, object, Jaltevio_.System.Any*>)(&Module1.MouseEventArgsToUnmanaged));
             toManaged = new IntPtr((void*)(delegate*<Jaltevio_.System.Any*, object>)(&Module1.MouseEventArgsToManaged));
-            Converter.Register("Jaltevio_::Windows::CMouseEventArgs", "Jaltevio.Windows.MouseEventArgs", toManaged, toUnmanaged);
+            Jaltevio.Interop.Converter.Register("Jaltevio_::Windows::CMouseEventArgs", "Jaltevio.Windows.MouseEventArgs", toManaged, toUnmanaged);
         }
 
         public IMouseEventArgsRegistration()

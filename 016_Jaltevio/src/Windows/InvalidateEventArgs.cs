@@ -9,7 +9,7 @@ namespace Jaltevio.Windows
     /// <summary>
     /// Managed wrapper around native invalidate-event data. It owns a 96-byte native proxy record.
     /// </summary>
-    public class InvalidateEventArgs: EventArgs, IInvalidateEventArgs, IProxyContainer, global::System.IDisposable
+    public partial class InvalidateEventArgs: EventArgs, IInvalidateEventArgs, IProxyContainer, global::System.IDisposable
     {
         private Jaltevio.Interop.Template.InvalidateEventArgsHandle m_proxy;
 
