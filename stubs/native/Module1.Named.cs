@@ -1341,9 +1341,9 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void* GetByteAt(void* a0, ulong a1)
+    internal static byte* GetByteAt(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "GetByteAt", 8);
+        return (byte*)NativeStandIn.Part(a0, "GetByteAt", 8);
     }
 
     internal static int GetByteCount(void* a0)
@@ -2631,11 +2631,6 @@ internal static unsafe partial class Module1
 
     internal static readonly void* aqvu = NativeStandIn.Allocate(8);
 
-    internal static global::Jaltevio_.Interop.IProxy* ayso(global::Jaltevio.Geometry.TwoD.IContourFinder a0)
-    {
-        return default(global::Jaltevio_.Interop.IProxy*);
-    }
-
     internal static object bglw(global::Jaltevio_.System.Template.NativeCell01* a0)
     {
         return NativeStandIn.Read<object>(a0, "managed");
@@ -2697,12 +2692,12 @@ internal static unsafe partial class Module1
         NativeStandIn.Free(a0);
     }
 
-    internal static void @delete(void* a0, ulong a1)
+    internal static void @delete(void* a0, int a1)
     {
         NativeStandIn.Free(a0);
     }
 
-    internal static void @delete(void* a0, int a1)
+    internal static void @delete(void* a0, ulong a1)
     {
         NativeStandIn.Free(a0);
     }
