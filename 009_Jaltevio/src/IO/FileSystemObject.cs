@@ -85,13 +85,13 @@ namespace Jaltevio.IO
 		{
 			IImageCollection thumnails = new ImageCollection();
 			// Thumbnails are generated from the full name on every call and not cached.
-			Globals.ThumbnailsGenerators.Thumbnails( m_fullName, previewItemNames, sizes, thumnails );
+			Preview.Globals.ThumbnailsGenerators.Thumbnails( m_fullName, previewItemNames, sizes, thumnails );
 			return thumnails;
 		}
 
 		public ILIStringCollection ThumbnailNames
 		{
-			get { ILIStringCollection names = new LIStringCollection(); Globals.ThumbnailsGenerators.ThumbnailNames( m_fullName, names ); return names; }
+			get { ILIStringCollection names = new LIStringCollection(); Preview.Globals.ThumbnailsGenerators.ThumbnailNames( m_fullName, names ); return names; }
 		}
 
 		/// <summary>
@@ -114,7 +114,7 @@ namespace Jaltevio.IO
 
 			// Subscribers get the current names that generators report for this path.
 			ILIStringCollection names = new LIStringCollection();
-			Globals.ThumbnailsGenerators.ThumbnailNames( m_fullName, names );
+			Preview.Globals.ThumbnailsGenerators.ThumbnailNames( m_fullName, names );
 			m_thumbnailsChanged.Invoke( this, new PreviewsChangedEventArgs( names ) );
 		}
 
@@ -124,13 +124,13 @@ namespace Jaltevio.IO
 		public IExtendedPropertyDictionary PreviewExtendedProperties( ILIStringCollection previewItemNames )
 		{
 			IExtendedPropertyDictionary extendedProperties = new ExtendedPropertyDictionary();
-			Globals.PreviewExtendedPropertiesGenerators.PreviewExtendedProperties( m_fullName, previewItemNames, extendedProperties );
+			Preview.Globals.PreviewExtendedPropertiesGenerators.PreviewExtendedProperties( m_fullName, previewItemNames, extendedProperties );
 			return extendedProperties;
 		}
 
 		public ILIStringCollection PreviewExtendedPropertyNames
 		{
-			get { ILIStringCollection	names = new LIStringCollection(); Globals.PreviewExtendedPropertiesGenerators.PreviewExtendedPropertyNames( m_fullName, names ); return names; }
+			get { ILIStringCollection	names = new LIStringCollection(); Preview.Globals.PreviewExtendedPropertiesGenerators.PreviewExtendedPropertyNames( m_fullName, names ); return names; }
 		}
 
 		/// <summary>
@@ -151,7 +151,7 @@ namespace Jaltevio.IO
 				return;
 
 			ILIStringCollection previewItemNames = new LIStringCollection();
-			Globals.PreviewExtendedPropertiesGenerators.PreviewExtendedPropertyNames( m_fullName, previewItemNames );
+			Preview.Globals.PreviewExtendedPropertiesGenerators.PreviewExtendedPropertyNames( m_fullName, previewItemNames );
 			m_previewExtendedPropertiesChanged.Invoke( this, new PreviewsChangedEventArgs ( previewItemNames ) );
 		}
 

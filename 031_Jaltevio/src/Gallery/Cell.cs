@@ -11,6 +11,7 @@ using Jaltevio.Windows;
 using Jaltevio.PointClouds;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
+using Padding = System.Windows.Forms.Padding;
 
 namespace Jaltevio.Gallery
 {

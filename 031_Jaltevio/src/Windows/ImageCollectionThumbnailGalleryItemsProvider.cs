@@ -57,7 +57,7 @@ namespace Jaltevio.Windows
     /// <summary>
     /// Gets or sets the interpolation method used when computing the thumbnail.
     /// </summary>
-    public ImageViewerInterpolationTypeEnum InterpolationType { get; set; } = ImageViewerInterpolationTypeEnum.NearestNeighbor;
+    public ImageViewerInterpolationTypeEnum InterpolationType { get; set; } = ImageViewerInterpolationTypeEnum.ivitNearestNeighbor;
 
     /// <summary>
     /// Sets new items.

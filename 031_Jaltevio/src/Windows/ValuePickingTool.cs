@@ -36,7 +36,7 @@ public class ValuePickingTool : Component, ICommandContainer, IPropertyChangeEve
 				// At zoom 1 or below a screen pixel spans at least a whole data cell, so
 				// coordinates are rounded to the closest cell, for example 12.6 becomes 13.
 				if (window is IZoomable && (window as IZoomable).ZoomFactor.Width <= 1D && (window as IZoomable).ZoomFactor.Height <= 1D) {
-					m_dataCoordinates = Coordinates.ToCoordinatesD(CoordinatesD.ToCoordinates(m_dataCoordinates, RoundingMethodEnum.ToClosest));
+					m_dataCoordinates = Coordinates.ToCoordinatesD(CoordinatesD.ToCoordinates(m_dataCoordinates, RoundingMethodEnum.rmNearest));
 				}
 				m_valuePicked.Invoke(this, new ValuePickedEventArgs(window, windowPoint, m_dataCoordinates, value));
 			}
