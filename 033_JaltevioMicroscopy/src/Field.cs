@@ -7,7 +7,7 @@ namespace Jaltevio.Microscopy
   /// <summary>
   /// One captured field: its stage position, its owning region, its grid placement and its images.
   /// </summary>
-  public class Field : IField, IFieldInternal
+  public class Field : IField, IFieldInternal, IPropertyChangeEvents, IExtendedPropertiesContainer
   {
     private ExtendedPropertyDictionary m_extendedProperties = new ExtendedPropertyDictionary();
     private IImageCollection m_images = new ImageCollection();
@@ -94,7 +94,7 @@ namespace Jaltevio.Microscopy
       {
         // Assign raises PropertyChanging and PropertyChanged by name and writes the named backing
         // field, so the strings must match the members.
-        this.Assign<IPosition>("Position", "m_position", value, m_propertyChanging, m_propertyChanged);
+        PropertyChangeEventsHelper.Assign<IPosition>(this, "Position", "m_position", value, m_propertyChanging, m_propertyChanged);
       }
     }
 
@@ -114,7 +114,7 @@ namespace Jaltevio.Microscopy
       }
       set
       {
-        this.Assign<Boolean>("Captured", "m_captured", value, m_propertyChanging, m_propertyChanged);
+        PropertyChangeEventsHelper.Assign<Boolean>(this, "Captured", "m_captured", value, m_propertyChanging, m_propertyChanged);
       }
     }
 
@@ -137,7 +137,7 @@ namespace Jaltevio.Microscopy
     {
       set
       {
-        this.Assign<Nullable<Int32>>("Row", "m_row", value, m_propertyChanging, m_propertyChanged);
+        PropertyChangeEventsHelper.Assign<Nullable<Int32>>(this, "Row", "m_row", value, m_propertyChanging, m_propertyChanged);
       }
     }
 
@@ -153,7 +153,7 @@ namespace Jaltevio.Microscopy
     {
       set
       {
-        this.Assign<Nullable<Int32>>("Column", "m_column", value, m_propertyChanging, m_propertyChanged);
+        PropertyChangeEventsHelper.Assign<Nullable<Int32>>(this, "Column", "m_column", value, m_propertyChanging, m_propertyChanged);
       }
     }
 
@@ -169,7 +169,7 @@ namespace Jaltevio.Microscopy
     {
       set
       {
-        this.Assign<Nullable<Int32>>("Index", "m_index", value, m_propertyChanging, m_propertyChanged);
+        PropertyChangeEventsHelper.Assign<Nullable<Int32>>(this, "Index", "m_index", value, m_propertyChanging, m_propertyChanged);
       }
     }
 

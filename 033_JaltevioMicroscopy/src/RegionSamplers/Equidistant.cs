@@ -81,8 +81,8 @@ namespace Jaltevio.Microscopy.RegionSamplers
             Approximator yApproximator = new Approximator((m_pixelSize == null) ? 0.0 : (m_pixelSize.Y / fieldSize.Y).Value);
             // Fields fit as (width + gap) / (field + gap); e.g. width 10, field 2, gap 0.5 gives
             // 10.5 / 2.5 = 4.2, so 4 columns.
-            colCount = (int)xApproximator.Round((rectangle.BoundingBoxND.Size.X.Value + m_xInterval) / (fieldSize.X.Value + m_xInterval), RoundingMethodEnum.rmNearestEven);
-            rowCount = (int)yApproximator.Round((rectangle.BoundingBoxND.Size.Y.Value + m_yInterval) / (fieldSize.Y.Value + m_yInterval), RoundingMethodEnum.rmNearestEven);
+            colCount = (int)xApproximator.Round((rectangle.BoundingBoxND.Size.X.Value + m_xInterval) / (fieldSize.X.Value + m_xInterval), RoundingMethodEnum.rmNearest);
+            rowCount = (int)yApproximator.Round((rectangle.BoundingBoxND.Size.Y.Value + m_yInterval) / (fieldSize.Y.Value + m_yInterval), RoundingMethodEnum.rmNearest);
         }
 
         IFieldCollection GetFields(IRegion region, ICoordinatesD fieldSize, IRectangleF rectangle)
