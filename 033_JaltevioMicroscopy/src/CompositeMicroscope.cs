@@ -4,6 +4,7 @@ using Jaltevio.System;
 using System;
 using System.IO;
 using System.Xml;
+using Exception = global::System.Exception;
 
 namespace Jaltevio.Microscopy
 {
