@@ -78,7 +78,7 @@ namespace Jaltevio.NeuralNetworks
         {
             // Zeroing the handle detaches this wrapper from its native engine before the base
             // class cleans up.
-            ProxyHandle.Handle = 0;
+            ProxyHandle.Handle = null;
             GC.KeepAlive(this);
         }
 

@@ -78,7 +78,7 @@ namespace Jaltevio.NeuralNetworks
         {
             // Zeroing the handle detaches this object from the native engine; reading ProxyHandle
             // creates the handle wrapper if none exists yet.
-            ProxyHandle.Handle = 0;
+            ProxyHandle.Handle = null;
             GC.KeepAlive(this);
         }
 

@@ -357,13 +357,13 @@ namespace Jaltevio.NeuralNetworks
 			}
 		}
 
-		protected virtual void Dispose(bool disposing)
+		protected virtual unsafe void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
 				// Zeroing the handle detaches this wrapper from its native object; the finalizer
 				// path does nothing here and leaves release to the handle itself.
-				ProxyHandle.Handle = 0L;
+				ProxyHandle.Handle = null;
 				GC.KeepAlive(this);
 			}
 		}
@@ -476,11 +476,11 @@ namespace Jaltevio.NeuralNetworks
 		{
 		}
 
-		protected virtual void Dispose(bool disposing)
+		protected virtual unsafe void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
-				ProxyHandle.Handle = 0L;
+				ProxyHandle.Handle = null;
 				GC.KeepAlive(this);
 			}
 		}
@@ -612,11 +612,11 @@ namespace Jaltevio.NeuralNetworks
 		{
 		}
 
-		protected virtual void Dispose(bool disposing)
+		protected virtual unsafe void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
-				ProxyHandle.Handle = 0L;
+				ProxyHandle.Handle = null;
 				GC.KeepAlive(this);
 			}
 		}
@@ -668,9 +668,9 @@ namespace Jaltevio.NeuralNetworks
 		/// Dispose zeroes the handle here and again in the base class; zeroing twice is harmless
 		/// because both set the same value.
 		/// </summary>
-		private void ReleaseProxy()
+		private unsafe void ReleaseProxy()
 		{
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 

@@ -49,11 +49,11 @@ namespace Jaltevio.NeuralNetworks.Classification
         /// The finalizer path (disposing false) does nothing, because the handle object may already
         /// have been collected.
         /// </summary>
-        protected virtual void @Dispose([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        protected virtual unsafe void @Dispose([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
             {
-                ((global::Jaltevio.Interop.Template.NetworkClassifierProxyHandle)ProxyHandle).Handle = 0L;
+                ((global::Jaltevio.Interop.Template.NetworkClassifierProxyHandle)ProxyHandle).Handle = null;
                 GC.KeepAlive(this);
             }
         }
@@ -75,9 +75,9 @@ namespace Jaltevio.Math.Classification
         /// <summary>
         /// Going through ProxyHandle guarantees a non-null handle before it is zeroed.
         /// </summary>
-        private void ReleaseProxy()
+        private unsafe void ReleaseProxy()
         {
-            ((global::Jaltevio.Interop.Template.NetworkClassifierProxyHandle)ProxyHandle).Handle = 0L;
+            ((global::Jaltevio.Interop.Template.NetworkClassifierProxyHandle)ProxyHandle).Handle = null;
             GC.KeepAlive(this);
         }
         /// <summary>
@@ -282,9 +282,9 @@ namespace Jaltevio.NeuralNetworks.Classification
         /// Zeroes the handle instead of disposing it, so the handle object stays reusable as a
         /// 0-valued placeholder.
         /// </summary>
-        private void ReleaseProxy()
+        private unsafe void ReleaseProxy()
         {
-            ((global::Jaltevio.Interop.Template.EventArgsProxyHandle)ProxyHandle).Handle = 0L;
+            ((global::Jaltevio.Interop.Template.EventArgsProxyHandle)ProxyHandle).Handle = null;
             GC.KeepAlive(this);
         }
         /// <summary>
@@ -345,11 +345,11 @@ namespace Jaltevio.NeuralNetworks.Classification
         public SingleLayerProxyBase()
         {
         }
-        protected virtual void @Dispose([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        protected virtual unsafe void @Dispose([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
             {
-                ((global::Jaltevio.Interop.Template.SingleLayerProxyHandle)ProxyHandle).Handle = 0L;
+                ((global::Jaltevio.Interop.Template.SingleLayerProxyHandle)ProxyHandle).Handle = null;
                 GC.KeepAlive(this);
             }
         }
@@ -365,9 +365,9 @@ namespace Jaltevio.Math.Classification
 {
     public abstract partial class SingleLayerGeneratorBase : global::Jaltevio.NeuralNetworks.Classification.SingleLayerProxyBase, global::Jaltevio.Math.Classification.IClassifierGenerator
     {
-        private void ReleaseProxy()
+        private unsafe void ReleaseProxy()
         {
-            ((global::Jaltevio.Interop.Template.SingleLayerProxyHandle)ProxyHandle).Handle = 0L;
+            ((global::Jaltevio.Interop.Template.SingleLayerProxyHandle)ProxyHandle).Handle = null;
             GC.KeepAlive(this);
         }
         /// <summary>
@@ -673,11 +673,11 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
         /// <summary>
         /// Only explicit disposal zeroes the handle; the finalizer path leaves it alone.
         /// </summary>
-        protected virtual void @Dispose([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        protected virtual unsafe void @Dispose([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
             {
-                ((global::Jaltevio.Interop.Template.TemplateProxyHandle)ProxyHandle).Handle = 0L;
+                ((global::Jaltevio.Interop.Template.TemplateProxyHandle)ProxyHandle).Handle = null;
                 GC.KeepAlive(this);
             }
         }

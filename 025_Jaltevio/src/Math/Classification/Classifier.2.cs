@@ -45,7 +45,7 @@ namespace Jaltevio.Math.Classification
 		}
 		private unsafe void ResetHandle()
 		{
-			this.ProxyHandle.Handle = 0L;
+			this.ProxyHandle.Handle = null;
 GC.KeepAlive(this);
 		}
 		public ClassifierBase2()
@@ -58,7 +58,7 @@ GC.KeepAlive(this);
 		{
 			if (disposing) {
 // Going through ProxyHandle may create a proxy just to clear it when none existed.
-this.ProxyHandle.Handle = 0L;
+this.ProxyHandle.Handle = null;
 GC.KeepAlive(this);
 }
 		}

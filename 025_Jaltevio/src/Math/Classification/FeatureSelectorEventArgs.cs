@@ -46,7 +46,7 @@ namespace Jaltevio.Math.Classification
 		/// </summary>
 		private unsafe void Dispose_FreeProxy()
 		{
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 

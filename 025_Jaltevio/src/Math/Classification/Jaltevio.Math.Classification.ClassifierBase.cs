@@ -104,9 +104,9 @@ namespace Jaltevio.Math.Classification
 
 		#region IDisposable Members
 
-		private void Dispose_FreeProxy()
+		private unsafe void Dispose_FreeProxy()
 		{
-			ProxyHandle.Handle = 0;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 
@@ -114,11 +114,11 @@ namespace Jaltevio.Math.Classification
 		/// Clears the handle value rather than disposing the handle, so the handle object stays
 		/// usable after Dispose.
 		/// </summary>
-		protected virtual void Dispose(bool disposing)
+		protected virtual unsafe void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
-				ProxyHandle.Handle = 0;
+				ProxyHandle.Handle = null;
 				GC.KeepAlive(this);
 			}
 		}

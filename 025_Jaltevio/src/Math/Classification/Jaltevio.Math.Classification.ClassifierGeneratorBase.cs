@@ -10,9 +10,9 @@ namespace Jaltevio.Math.Classification
 	{
 		#region IDisposable Members
 
-		private void Dispose_FreeProxy()
+		private unsafe void Dispose_FreeProxy()
 		{
-			ProxyHandle.Handle = 0;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 

@@ -45,9 +45,9 @@ namespace Jaltevio.Math.Classification
 
 		#region IDisposable Members
 
-		private void Dispose_FreeProxy()
+		private unsafe void Dispose_FreeProxy()
 		{
-			ProxyHandle.Handle = 0;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 
@@ -55,11 +55,11 @@ namespace Jaltevio.Math.Classification
 		/// Zeroes the handle value through ProxyHandle, which creates the handle if it was never
 		/// created.
 		/// </summary>
-		protected virtual void Dispose(bool disposing)
+		protected virtual unsafe void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
-				ProxyHandle.Handle = 0;
+				ProxyHandle.Handle = null;
 				GC.KeepAlive(this);
 			}
 		}

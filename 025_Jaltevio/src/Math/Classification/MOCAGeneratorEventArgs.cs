@@ -45,7 +45,7 @@ public class MOCAGeneratorEventArgs : EventArgs, IMOCAGeneratorEventArgs, IProxy
 	{
 		// Setting the handle to zero detaches it from the native object. Reading ProxyHandle here
 		// creates a handle first if none exists yet.
-		ProxyHandle.Handle = 0L;
+		ProxyHandle.Handle = null;
 		GC.KeepAlive(this);
 	}
 

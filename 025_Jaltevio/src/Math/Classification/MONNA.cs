@@ -42,7 +42,7 @@ namespace Jaltevio.Math.Classification
 		}
 		private unsafe void ResetHandle()
 		{
-			this.ProxyHandle.Handle = 0L;
+			this.ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 		public MulticlassClassifierBase()
@@ -57,7 +57,7 @@ namespace Jaltevio.Math.Classification
 			{
 				// Reading ProxyHandle here creates a proxy if none existed, so this never hits
 				// null.
-				this.ProxyHandle.Handle = 0L;
+				this.ProxyHandle.Handle = null;
 				GC.KeepAlive(this);
 			}
 		}

@@ -34,9 +34,9 @@ public class ProxyContainerBase2 : IProxyContainer, IDisposable
 		}
 	}
 
-	private void ReleaseProxy()
+	private unsafe void ReleaseProxy()
 	{
-		ProxyHandle.Handle = 0L;
+		ProxyHandle.Handle = null;
 		GC.KeepAlive(this);
 	}
 
@@ -44,13 +44,13 @@ public class ProxyContainerBase2 : IProxyContainer, IDisposable
 	{
 	}
 
-	protected virtual void Dispose(bool disposing)
+	protected virtual unsafe void Dispose(bool disposing)
 	{
 		// Clears the handle only on an explicit dispose. Calling it a second time only sets the
 		// handle to zero again.
 		if (disposing)
 		{
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 	}

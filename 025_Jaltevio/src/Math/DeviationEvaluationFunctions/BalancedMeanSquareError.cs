@@ -46,17 +46,17 @@ public class BalancedMeanSquareError : IBalancedMeanSquareError, IProxyContainer
 
 	private unsafe void ReleaseProxy()
 	{
-		ProxyHandle.Handle = 0L;
+		ProxyHandle.Handle = null;
 		GC.KeepAlive(this);
 	}
 
-	protected virtual void Dispose(bool disposing)
+	protected virtual unsafe void Dispose(bool disposing)
 	{
 		if (disposing)
 		{
 			// Zeroing the handle detaches the native object. It only runs on the explicit disposal
 			// path.
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 	}

@@ -45,16 +45,16 @@ public class ErrorRate : IErrorRate, IProxyContainer, ISerializable, IDisposable
 
 	private unsafe void ReleaseProxy()
 	{
-		ProxyHandle.Handle = 0L;
+		ProxyHandle.Handle = null;
 		GC.KeepAlive(this);
 	}
 
-	protected virtual void Dispose(bool disposing)
+	protected virtual unsafe void Dispose(bool disposing)
 	{
 		if (disposing)
 		{
 			// The handle is zeroed only when the caller disposes the object explicitly.
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 	}

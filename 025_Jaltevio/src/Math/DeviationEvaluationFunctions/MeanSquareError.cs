@@ -45,17 +45,17 @@ public class MeanSquareError : IMeanSquareError, IProxyContainer, ISerializable,
 
 	private unsafe void ReleaseProxy()
 	{
-		ProxyHandle.Handle = 0L;
+		ProxyHandle.Handle = null;
 		GC.KeepAlive(this);
 	}
 
-	protected virtual void Dispose(bool disposing)
+	protected virtual unsafe void Dispose(bool disposing)
 	{
 		if (disposing)
 		{
 			// Zeroing the handle detaches the native object, and repeated calls have no further
 			// effect.
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 	}

@@ -50,7 +50,7 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
 
         private unsafe void DisposeProxy()
         {
-            ProxyHandle.Handle = 0;
+            ProxyHandle.Handle = null;
             GC.KeepAlive(this);
         }
 

@@ -31,16 +31,16 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
 
         private unsafe void DisposeProxy()
         {
-            ProxyHandle.Handle = 0;
+            ProxyHandle.Handle = null;
             GC.KeepAlive(this);
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
         {
             // On the finalizer path (false) nothing is done here.
             if (A_0)
             {
-                ProxyHandle.Handle = 0;
+                ProxyHandle.Handle = null;
                 GC.KeepAlive(this);
             }
         }

@@ -464,13 +464,13 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
             }
         }
 
-        protected virtual void Dispose(bool disposing)
+        protected virtual unsafe void Dispose(bool disposing)
         {
             if (disposing)
             {
                 // Disposing sets the handle to zero rather than disposing it, which ends this
                 // wrapper's link to the native collection.
-                this.ProxyHandle.Handle = 0L;
+                this.ProxyHandle.Handle = null;
             }
         }
 

@@ -106,11 +106,11 @@ namespace Jaltevio.NeuralNetworks.Classification
         /// When disposing is false (the finalizer path), nothing is touched, because other managed
         /// objects may already have been finalized.
         /// </summary>
-        protected virtual void @Dispose([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        protected virtual unsafe void @Dispose([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             if (disposing)
             {
-                ((global::Jaltevio.Interop.Template.ClassifierProxyHandle2)ProxyHandle).Handle = 0L;
+                ((global::Jaltevio.Interop.Template.ClassifierProxyHandle2)ProxyHandle).Handle = null;
                 // Keeps this object reachable until the handle write has finished, so the GC
                 // cannot finalize it partway through.
                 GC.KeepAlive(this);
@@ -135,9 +135,9 @@ namespace Jaltevio.Math.Classification
         /// <summary>
         /// Zeroes the handle through ProxyHandle, so a handle is created first if none exists yet.
         /// </summary>
-        private void ReleaseProxy()
+        private unsafe void ReleaseProxy()
         {
-            ((global::Jaltevio.Interop.Template.ClassifierProxyHandle2)ProxyHandle).Handle = 0L;
+            ((global::Jaltevio.Interop.Template.ClassifierProxyHandle2)ProxyHandle).Handle = null;
             GC.KeepAlive(this);
         }
         /// <summary>

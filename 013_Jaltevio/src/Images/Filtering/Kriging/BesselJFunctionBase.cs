@@ -160,7 +160,7 @@ namespace Jaltevio.Images.Filtering.Kriging
       m_parameterIndexer = new ParameterIndexer(this);
       m_sillIndexer = new SillIndexer(this);
     }
-    private void ResetProxyHandle() { ProxyHandle.Handle = 0L; GC.KeepAlive(this); }
+    private unsafe void ResetProxyHandle() { ProxyHandle.Handle = null; GC.KeepAlive(this); }
 
     /// <summary>
     /// Does nothing here, so a derived class must override it to make ReadXml produce a native

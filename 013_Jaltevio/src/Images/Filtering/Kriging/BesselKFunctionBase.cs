@@ -154,7 +154,7 @@ namespace Jaltevio.Images.Filtering.Kriging
       m_parameterIndexer = new ParameterIndexer(this);
       m_sillIndexer = new SillIndexer(this);
     }
-    private void ResetProxyHandle() { ProxyHandle.Handle = 0L; GC.KeepAlive(this); }
+    private unsafe void ResetProxyHandle() { ProxyHandle.Handle = null; GC.KeepAlive(this); }
 
     /// <summary>
     /// An empty base implementation. Derived types must create the native object here.

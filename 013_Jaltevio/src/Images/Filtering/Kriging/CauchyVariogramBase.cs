@@ -20,7 +20,7 @@ namespace Jaltevio.Images.Filtering.Kriging
         /// </summary>
         private unsafe void DestroyProxy()
         {
-            ProxyHandle.Handle = 0L;
+            ProxyHandle.Handle = null;
             GC.KeepAlive(this);
         }
 

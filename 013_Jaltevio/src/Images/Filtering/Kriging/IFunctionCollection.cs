@@ -583,7 +583,7 @@ namespace Jaltevio.Images.Filtering.Kriging
         {
             // Setting the handle to zero detaches the wrapper from its native object; later calls
             // through GetProxy use that cleared handle.
-            ProxyHandle.Handle = 0;
+            ProxyHandle.Handle = null;
             GC.KeepAlive(this);
         }
         

@@ -293,7 +293,7 @@ namespace Jaltevio.Images.Filtering.Kriging
     /// </summary>
     private unsafe void ClearProxyHandle()
     {
-      this.ProxyHandle.Handle = 0L;
+      this.ProxyHandle.Handle = null;
       global::System.GC.KeepAlive(this);
     }
     

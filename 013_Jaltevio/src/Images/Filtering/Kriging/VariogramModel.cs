@@ -35,7 +35,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 		/// </summary>
 		private unsafe void ClearProxyHandle()
 		{
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 

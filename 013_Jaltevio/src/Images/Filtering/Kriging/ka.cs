@@ -146,10 +146,10 @@ namespace Jaltevio.Images.Filtering.Kriging
 		/// Going through ProxyHandle creates an empty handle first if none exists, so this never
 		/// fails on a missing handle.
 		/// </summary>
-		void ClearProxyHandle()
+		unsafe void ClearProxyHandle()
 		{
 			{
-				ProxyHandle.Handle = 0;
+				ProxyHandle.Handle = null;
 			}
 			
 			GC.KeepAlive( this );

@@ -142,10 +142,10 @@ namespace Jaltevio.Images.Filtering.Kriging
 		/// Uses ProxyHandle, which creates an empty handle if needed, so clearing works even before
 		/// any native object exists.
 		/// </summary>
-		void ClearProxyHandle()
+		unsafe void ClearProxyHandle()
 		{
 			{
-				ProxyHandle.Handle = 0;
+				ProxyHandle.Handle = null;
 			}
 			
 			GC.KeepAlive( this );

@@ -57,7 +57,7 @@ namespace Jaltevio.Images.Color.Segmentation
       {
          // Going through ProxyHandle means disposing a tool that never made a proxy creates one
          // first, then clears it.
-         ProxyHandle.Handle = 0L;
+         ProxyHandle.Handle = null;
          GC.KeepAlive(this);
       }
 

@@ -154,7 +154,7 @@ namespace Jaltevio.Images.Color.Segmentation
     /// <summary>
     /// Setting the handle to zero releases the native object the handle owns.
     /// </summary>
-    private unsafe void KeepAliveRelease() { ProxyHandle.Handle = 0; GC.KeepAlive(this); }
+    private unsafe void KeepAliveRelease() { ProxyHandle.Handle = null; GC.KeepAlive(this); }
     /// <summary>
     /// Releases resources used by the Jaltevio.Images.Color.Segmentation.ColorIntervalThresholdTool instance.
     /// </summary>

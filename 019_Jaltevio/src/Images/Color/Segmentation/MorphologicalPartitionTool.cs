@@ -134,12 +134,12 @@ namespace Jaltevio.Images.Color.Segmentation
 			Jaltevio.Library.Initialize ();
 		}
 ////////////////////////////////////////////////////////////////////////////////
-		private void
+		private unsafe void
 		ReleaseProxy ()
 		{
 			// Goes through the ProxyHandle getter, so disposing a tool that never had a handle
 			// first creates an empty one and then zeroes it.
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive (this);
 		}
 		protected virtual void

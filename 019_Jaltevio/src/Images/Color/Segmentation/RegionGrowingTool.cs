@@ -126,11 +126,11 @@ namespace Jaltevio.Images.Color.Segmentation
 			Jaltevio.Library.Initialize ();
 		}
 ////////////////////////////////////////////////////////////////////////////////
-		private void
+		private unsafe void
 		ReleaseProxy ()
 		{
 			// Through the getter, so an unused tool gets an empty handle that is then zeroed.
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive (this);
 		}
 		protected virtual void
