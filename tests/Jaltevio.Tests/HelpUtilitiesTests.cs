@@ -44,6 +44,18 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void MethodInvokerRunsTheExampleOfAMember()
+		{
+			MethodInvoker invoker = new MethodInvoker(s_assembly);
+			string output = null;
+			invoker.EndInvoke += message => output = message;
+
+			invoker.Invoke("Examples.Tests.HelpSample.Counter", "Add", "System.Int32, System.Int32");
+
+			Assert.Equal("Success: Examples.Tests.HelpSample.Counter.Add(System.Int32, System.Int32)", output);
+		}
+
+		[Fact]
 		public void PresenceCheckerMarksMembersWithAndWithoutTheirExample()
 		{
 			Assembly assembly = Assembly.LoadFrom(s_assembly);
