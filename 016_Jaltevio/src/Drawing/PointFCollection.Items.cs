@@ -76,6 +76,16 @@ namespace Jaltevio.Drawing
 			return m_items.Contains(item);
 		}
 
+		/// <summary>
+		/// A collection holding the same points.
+		/// </summary>
+		public virtual object Clone()
+		{
+			PointFCollection clone = new PointFCollection();
+			clone.m_items.AddRange(m_items);
+			return clone;
+		}
+
 		public virtual void Clear()
 		{
 			Raise(CollectionEventTypeEnum.cetClearing, -1, null, null);

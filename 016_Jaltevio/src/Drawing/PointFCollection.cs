@@ -14,7 +14,7 @@ using Jaltevio.System.Collections.Generic;
 
 namespace Jaltevio.Drawing
 {
-    public partial class PointFCollection : IPointFCollection, ICollectionEvents, ICloneable, IProxyContainer, IDisableEvents
+    public partial class PointFCollection : IPointFCollection, ICollectionEvents, global::System.ICloneable, IProxyContainer, IDisableEvents
     {
         private PointFCollectionHandle m_proxy;
 

@@ -70,6 +70,11 @@ namespace Jaltevio.Geometry.TwoD
 			return m_items.Contains(item);
 		}
 
+		public virtual void CopyTo(Jaltevio.Drawing.IPointFCollection[] array, int index)
+		{
+			m_items.CopyTo(array, index);
+		}
+
 		public virtual void Clear()
 		{
 			Raise(CollectionEventTypeEnum.cetClearing, -1, null, null);

@@ -2,7 +2,6 @@ using Jaltevio.Drawing;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
 using Jaltevio.System;
-using Jaltevio.System.ComponentModel;
 using Jaltevio.System.Serialization.Xml;
 
 namespace Jaltevio.Interop.Template
