@@ -597,6 +597,7 @@ namespace Jaltevio.Interop.Template
         public TextPropertiesHandle()
         {
         }
+        internal unsafe global::Jaltevio.Interop.Template.BufferChunk* Proxy() { return (global::Jaltevio.Interop.Template.BufferChunk*)Handle; }
     }
 }
 namespace Jaltevio.Drawing
@@ -776,6 +777,7 @@ namespace Jaltevio.Interop.Template
         public AxesHandle()
         {
         }
+        internal unsafe global::Jaltevio.Interop.Template.BufferMap* Proxy() { return (global::Jaltevio.Interop.Template.BufferMap*)Handle; }
     }
 }
 namespace Jaltevio.Drawing.ThreeD

@@ -5,6 +5,7 @@ namespace Jaltevio.Drawing
 	/// </summary>
 	public interface IDrawingTool
 	{
+		Jaltevio.Windows.IWindow Window { get; set; }
 		DrawingModeEnum DrawingMode { get; set; }
 		PostDrawingModeEnum PostDrawingMode { get; set; }
 		CoordinatesAlignmentEnum CoordinatesAlignment { get; set; }
