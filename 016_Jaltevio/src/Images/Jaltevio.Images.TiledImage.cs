@@ -12,7 +12,6 @@ using Jaltevio;
 using Jaltevio.Images.Capture;
 using Jaltevio.Images.IO;
 using Jaltevio.Interop;
-using Jaltevio.Interop.Internal;
 using Jaltevio.Interop.Template;
 using Jaltevio.IO;
 using Jaltevio.System;

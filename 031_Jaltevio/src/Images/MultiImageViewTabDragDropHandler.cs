@@ -9,6 +9,7 @@ using Jaltevio.System;
 using Jaltevio.ObjectSets;
 using Jaltevio.Windows;
 using Jaltevio.PointClouds;
+using IViewer = Jaltevio.Images.ThreeD.IViewer;
 
 #endregion
 

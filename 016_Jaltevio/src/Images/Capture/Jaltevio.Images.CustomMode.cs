@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Security;
 using Jaltevio.Interop;
-using Jaltevio.Interop.Internal;
 using Jaltevio.Interop.Template;
 using Jaltevio.System;
 using Jaltevio.System.Template;
