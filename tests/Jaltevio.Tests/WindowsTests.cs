@@ -1,4 +1,5 @@
 using System.Drawing;
+using Jaltevio.Charts;
 using Jaltevio.Windows;
 using Xunit;
 
@@ -41,6 +42,32 @@ namespace Jaltevio.Tests
 			trackBar.CurrentTickPosition = 0;
 			Assert.Equal(0, trackBar.CurrentTickPosition);
 			Assert.Equal(0, scrolls);
+		}
+
+		[Fact]
+		public void ChartSettingsComeFromTheFirstStyleThatSetsThemMainDataDefaultDataThenDefaultMain()
+		{
+			var main = new ChartStyle(ChartTypeEnum.ctLine);
+			var defaultMain = new ChartStyle(ChartTypeEnum.ctLine);
+			var data = new ChartStyle(ChartTypeEnum.ctBar);
+			var defaultData = new ChartStyle(ChartTypeEnum.ctBar);
+			var helper = new ChartStyleHelper(main, defaultMain, data, defaultData);
+
+			Assert.Null(helper.GetPropertyValue("ChartTitle"));
+			defaultMain.ChartTitle = "default main";
+			defaultData.ChartTitle = "default data";
+			Assert.Equal("default data", helper.GetPropertyValue("ChartTitle"));
+			data.ChartTitle = "data";
+			Assert.Equal("data", helper.GetPropertyValue("ChartTitle"));
+			main.ChartTitle = "main";
+			Assert.Equal("main", helper.GetPropertyValue("ChartTitle"));
+
+			// Indexed settings are looked up per series; a missing style level is skipped.
+			defaultMain.SeriesTitle[2] = "series 2";
+			Assert.Equal("series 2", helper.GetPropertyValue("SeriesTitle", 2));
+			Assert.Null(helper.GetPropertyValue("SeriesTitle", 1));
+			helper.Main = null;
+			Assert.Equal("data", helper.GetPropertyValue("ChartTitle"));
 		}
 	}
 }
