@@ -195,7 +195,7 @@ namespace Jaltevio.IO
             {
                 // If the allocation returned null, Bind is skipped and a null proxy is stored in
                 // the handle.
-                proxy = record != null ? ReaderCollection.Bind(record, this, unmanagedObject, 1) : null;
+                proxy = record != null ? (NativeTemplateRecord27*)Module1.ConstructProxy(record, this, unmanagedObject, 1) : null;
                 bound = true;
             }
             finally
@@ -316,7 +316,7 @@ namespace Jaltevio.IO
                 {
                     // Passes the native proxy pointer to the hook; the handle has to be bound
                     // before the first subscription.
-                    ReaderCollection.AddItemAddingHook(this.GetProxy());
+                    Module1.HookItemAdding(this.GetProxy());
                 }
 
 				GC.KeepAlive(this);
@@ -333,7 +333,7 @@ namespace Jaltevio.IO
                 // left in place.
                 if (hasEvents && !this.GetItemAdding())
                 {
-                    ReaderCollection.RemoveItemAddingHook(this.GetProxy());
+                    Module1.UnhookItemAdding(this.GetProxy());
                 }
 
 				GC.KeepAlive(this);
@@ -376,7 +376,7 @@ namespace Jaltevio.IO
 
                 if (!hasEvents)
                 {
-                    ReaderCollection.AddItemAddedHook(this.GetProxy());
+                    Module1.HookItemAdded(this.GetProxy());
                 }
 
                 GC.KeepAlive(this);
@@ -389,7 +389,7 @@ namespace Jaltevio.IO
 
                 if (hasEvents && !this.GetItemAdded())
                 {
-                    ReaderCollection.RemoveItemAddedHook(this.GetProxy());
+                    Module1.UnhookItemAdded(this.GetProxy());
                 }
 
                 GC.KeepAlive(this);
@@ -430,7 +430,7 @@ namespace Jaltevio.IO
 
                 if (!hasEvents)
                 {
-                    ReaderCollection.AddItemChangingHook(this.GetProxy());
+                    Module1.HookItemChanging(this.GetProxy());
                 }
 
                 GC.KeepAlive(this);
@@ -443,7 +443,7 @@ namespace Jaltevio.IO
 
                 if (hasEvents && !this.GetItemChanging())
                 {
-                    ReaderCollection.RemoveItemChangingHook(this.GetProxy());
+                    Module1.UnhookItemChanging(this.GetProxy());
                 }
 
                 GC.KeepAlive(this);
@@ -484,7 +484,7 @@ namespace Jaltevio.IO
 
                 if (!hasEvents)
                 {
-                    ReaderCollection.AddItemChangedHook(this.GetProxy());
+                    Module1.HookItemChanged(this.GetProxy());
                 }
 
                 GC.KeepAlive(this);
@@ -497,7 +497,7 @@ namespace Jaltevio.IO
 
                 if (hasEvents && !this.GetItemChanged())
                 {
-                    ReaderCollection.RemoveItemChangedHook(this.GetProxy());
+                    Module1.UnhookItemChanged(this.GetProxy());
                 }
 
                 GC.KeepAlive(this);
@@ -538,7 +538,7 @@ namespace Jaltevio.IO
 
                 if (!hasEvents)
                 {
-                    ReaderCollection.AddItemRemovingHook(this.GetProxy());
+                    Module1.HookItemRemoving(this.GetProxy());
                 }
 
                 GC.KeepAlive(this);
@@ -551,7 +551,7 @@ namespace Jaltevio.IO
 
                 if (hasEvents && !this.GetItemRemoving())
                 {
-                    ReaderCollection.RemoveItemRemovingHook(this.GetProxy());
+                    Module1.UnhookItemRemoving(this.GetProxy());
                 }
 
                 GC.KeepAlive(this);
@@ -592,7 +592,7 @@ namespace Jaltevio.IO
 
                 if (!hasEvents)
                 {
-                    ReaderCollection.AddItemRemovedHook(this.GetProxy());
+                    Module1.HookItemRemoved(this.GetProxy());
                 }
 
                 GC.KeepAlive(this);
@@ -605,7 +605,7 @@ namespace Jaltevio.IO
 
                 if (hasEvents && !this.GetItemRemoved())
                 {
-                    ReaderCollection.RemoveItemRemovedHook(this.GetProxy());
+                    Module1.UnhookItemRemoved(this.GetProxy());
                 }
 
                 GC.KeepAlive(this);
@@ -646,7 +646,7 @@ namespace Jaltevio.IO
 
                 if (!hasEvents)
                 {
-                    ReaderCollection.AddClearingHook(this.GetProxy());
+                    Module1.HookClearing(this.GetProxy());
                 }
 
                 GC.KeepAlive(this);
@@ -659,7 +659,7 @@ namespace Jaltevio.IO
 
                 if (hasEvents && !this.GetClearing())
                 {
-                    ReaderCollection.RemoveClearingHook(this.GetProxy());
+                    Module1.UnhookClearing(this.GetProxy());
                 }
 
                 GC.KeepAlive(this);
@@ -700,7 +700,7 @@ namespace Jaltevio.IO
 
                 if (!hasEvents)
                 {
-                    ReaderCollection.AddClearedHook(this.GetProxy());
+                    Module1.HookCleared(this.GetProxy());
                 }
 
                 GC.KeepAlive(this);
@@ -713,7 +713,7 @@ namespace Jaltevio.IO
 
                 if (hasEvents && !this.GetCleared())
                 {
-                    ReaderCollection.RemoveClearedHook(this.GetProxy());
+                    Module1.UnhookCleared(this.GetProxy());
                 }
 
 				GC.KeepAlive(this);
