@@ -9,17 +9,11 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Lifetime;
 using System.Security.Permissions;
 using System.Security;
-using Jaltevio.Gis;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
-using Jaltevio.Cil;
 using Jaltevio.Geometry;
 using Jaltevio.Images;
-using Jaltevio.Gdi;
 using Jaltevio;
-using Jaltevio.Linq;
-using Jaltevio.Geometry.Triangular;
-using Jaltevio.Specification;
 
 namespace Jaltevio.NeuralNetworks
 {
