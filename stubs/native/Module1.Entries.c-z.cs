@@ -14,17 +14,17 @@ internal static unsafe partial class Module1
         return (global::Jaltevio_.System.Type*)NativeStandIn.Part(a0, "cerd", (ulong)sizeof(global::Jaltevio_.System.Type));
     }
 
-    internal static void* @new(uint a0)
-    {
-        return (void*)NativeStandIn.Allocate((ulong)a0);
-    }
-
     internal static void* @new(int a0)
     {
         return (void*)NativeStandIn.Allocate((ulong)a0);
     }
 
     internal static void* @new(ulong a0)
+    {
+        return (void*)NativeStandIn.Allocate((ulong)a0);
+    }
+
+    internal static void* @new(uint a0)
     {
         return (void*)NativeStandIn.Allocate((ulong)a0);
     }
@@ -161,9 +161,9 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static dynamic rlx(object a0)
+    internal static global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.ObjectSets.Key, global::Jaltevio.ObjectSets.Key> rlx(object a0)
     {
-        return NativeStandIn.HandBack<object>(a0);
+        return default(global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.ObjectSets.Key, global::Jaltevio.ObjectSets.Key>);
     }
 
     internal static void rns(void* a0)
