@@ -26,7 +26,7 @@ namespace Jaltevio.System
         /// <summary>
         /// Used to wake up and process pending actions.
         /// </summary>
-        Timer m_timer;
+        global::System.Threading.Timer m_timer;
         /// <summary>
         /// Determines whether the manager will suspend all actions or not.
         /// </summary>
@@ -68,7 +68,7 @@ namespace Jaltevio.System
             m_thread.Start();
 
             // The timer is created without a schedule. Suspend and Resume control when it fires.
-            m_timer = new Timer(OnTimer);
+            m_timer = new global::System.Threading.Timer(OnTimer);
         }
 
         /// <summary>

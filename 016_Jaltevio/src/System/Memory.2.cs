@@ -17,7 +17,7 @@ namespace Jaltevio.System
     public Memory(long size, bool preserveContentOnResize)
     {
       m_preserveContentOnResize = preserveContentOnResize;
-      m_address = Marshal.AllocHGlobal(new global::System.IntPtr(Math.Max(size, 1L)));
+      m_address = Marshal.AllocHGlobal(new global::System.IntPtr(global::System.Math.Max(size, 1L)));
       m_size = size;
       m_isOwner = true;
     }
@@ -41,12 +41,12 @@ namespace Jaltevio.System
         }
         if (m_preserveContentOnResize)
         {
-          m_address = Marshal.ReAllocHGlobal(m_address, new global::System.IntPtr(Math.Max(value, 1L)));
+          m_address = Marshal.ReAllocHGlobal(m_address, new global::System.IntPtr(global::System.Math.Max(value, 1L)));
         }
         else
         {
           Marshal.FreeHGlobal(m_address);
-          m_address = Marshal.AllocHGlobal(new global::System.IntPtr(Math.Max(value, 1L)));
+          m_address = Marshal.AllocHGlobal(new global::System.IntPtr(global::System.Math.Max(value, 1L)));
         }
         m_size = value;
       }

@@ -173,14 +173,14 @@ namespace Jaltevio.System.Diagnostic
         public TraceFile()
         {
             InitializeComponent();
-            TraceManager.Tracing += OnTracing;
+            Library.TraceManager.Tracing += OnTracing;
         }
 
         public TraceFile(IContainer container)
         {
             container.Add(this);
             InitializeComponent();
-            TraceManager.Tracing += OnTracing;
+            Library.TraceManager.Tracing += OnTracing;
         }
 
         public new void Dispose()

@@ -4,8 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Management;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Jaltevio.Win32.UI.Shell;
-using Jaltevio.Win32.UI.WindowsAndMessaging;
 using Meta.Numerics.Statistics;
 using System.Drawing.Design;
 using Jaltevio_.System.Template;

@@ -270,7 +270,7 @@ namespace Jaltevio.System.Collections.Generic
 				{
 					if(m_itemChanging != null || m_itemChanged!=null)
 					{
-						args = new CollectionEventArgs(CollectionEventTypeEnum.ItemChanging, key, value, oldItem);
+						args = new CollectionEventArgs(CollectionEventTypeEnum.cetItemChanging, key, value, oldItem);
 					}
 
 					if(this.m_itemChanging!=null)
@@ -291,7 +291,7 @@ namespace Jaltevio.System.Collections.Generic
 
 					if(this.m_itemChanged!=null)
 					{
-						args.EventType = CollectionEventTypeEnum.ItemChanged;
+						args.EventType = CollectionEventTypeEnum.cetItemChanged;
 						this.m_itemChanged.Invoke(new object[] {this, args});
 					}
 				}
@@ -329,7 +329,7 @@ namespace Jaltevio.System.Collections.Generic
 			{
 				if(m_itemAdding != null || m_itemAdded!=null)
 				{
-					args = new CollectionEventArgs(CollectionEventTypeEnum.ItemAdding, key, item);
+					args = new CollectionEventArgs(CollectionEventTypeEnum.cetItemAdding, key, item);
 				}
 
 				if(this.m_itemAdding!=null)
@@ -350,7 +350,7 @@ namespace Jaltevio.System.Collections.Generic
 
 				if(this.m_itemAdded!=null)
 				{
-					args.EventType = CollectionEventTypeEnum.ItemAdded;
+					args.EventType = CollectionEventTypeEnum.cetItemAdded;
 					this.m_itemAdded.Invoke(new object[] {this, args});
 				}
 			}
@@ -380,7 +380,7 @@ namespace Jaltevio.System.Collections.Generic
 			{
 				if(m_itemRemoving != null || m_itemRemoved!=null)
 				{
-					args = new CollectionEventArgs(CollectionEventTypeEnum.ItemRemoving, key, storedValue);
+					args = new CollectionEventArgs(CollectionEventTypeEnum.cetItemRemoving, key, storedValue);
 				}
 
 				if(this.m_itemRemoving!=null)
@@ -404,7 +404,7 @@ namespace Jaltevio.System.Collections.Generic
 
 				if(this.m_itemRemoved!=null)
 				{
-					args.EventType = CollectionEventTypeEnum.ItemRemoved;
+					args.EventType = CollectionEventTypeEnum.cetItemRemoved;
 					m_itemRemoved.Invoke(new object[] {this, args});
 				}
 			}
@@ -434,7 +434,7 @@ namespace Jaltevio.System.Collections.Generic
 			CollectionEventArgs args = null;
 			if(this.m_clearing != null || this.m_cleared!=null)
 			{
-				args = new CollectionEventArgs(CollectionEventTypeEnum.ClearStarting, -1L, null);
+				args = new CollectionEventArgs(CollectionEventTypeEnum.cetClearing, -1L, null);
 			}
 
 			if(this.m_clearing!=null)
@@ -446,7 +446,7 @@ namespace Jaltevio.System.Collections.Generic
 				}
 
 				//should prepare for ending, but clearing still needs to be performed
-				args.EventType = CollectionEventTypeEnum.ClearEnding;
+				args.EventType = CollectionEventTypeEnum.cetClearing2;
 				this.m_clearing.Invoke(new object[] {this, args});
 			}
 
@@ -458,7 +458,7 @@ namespace Jaltevio.System.Collections.Generic
 
 			if(this.m_cleared!=null)
 			{
-				args.EventType = CollectionEventTypeEnum.ClearCompleted;
+				args.EventType = CollectionEventTypeEnum.cetCleared;
 				this.m_cleared.Invoke(new object[] {this, args});
 			}
 		}		
@@ -695,7 +695,7 @@ namespace Jaltevio.System.Collections.Generic
 			{
 				if(r.NodeType != XmlNodeType.EndElement)
 				{
-					Library.ErrorManager.Warn(new Jaltevio.System.Exception(string.Format(Library.LocalizedString("Element of type '{0}' has not been fully read (trailing data found)"), t.FullName)), WarningLevelEnum.Low, Library.LocalizedString("Serialization"));
+					Library.ErrorManager.Warn((IException)new Jaltevio.System.Exception(string.Format(Library.LocalizedString("Element of type '{0}' has not been fully read (trailing data found)"), t.FullName)), WarningLevelEnum.wlHarmless, Library.LocalizedString("Serialization"));
 				}
 				else
 				{

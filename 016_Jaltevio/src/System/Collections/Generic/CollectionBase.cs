@@ -1097,7 +1097,7 @@ namespace Jaltevio.System.Collections.Generic
                         typeName = "";
                     }
 
-                    Library.ErrorManager.Warn(new Exception(String.Format(Library.LocalizedString("Element of type '{0}' has not been fully deserialized (trailing data found)"), new Object[] { (typeName) })), WarningLevelEnum.wlWarning, Library.LocalizedString("Serialization"));
+                    Library.ErrorManager.Warn((IException)new Exception(String.Format(Library.LocalizedString("Element of type '{0}' has not been fully deserialized (trailing data found)"), new Object[] { (typeName) })), WarningLevelEnum.wlMedium, Library.LocalizedString("Serialization"));
                 }
                 else
                 {

@@ -1,0 +1,12 @@
+namespace Jaltevio.System.Collections.Generic
+{
+	public partial class StrongCollection<T_Item>
+	{
+		/// <summary>
+		/// Initializes a new empty instance, which allows an item more than once.
+		/// </summary>
+		public StrongCollection()
+		{
+		}
+	}
+}
