@@ -56,3 +56,13 @@ namespace Jaltevio.Geometry.ThreeD
 	{
 	}
 }
+
+namespace Jaltevio.Geometry.ThreeD
+{
+	/// <summary>
+	/// A 3D shape that can be converted to a bitmap shape.
+	/// </summary>
+	public interface IBitmapShapeConvertible
+	{
+	}
+}

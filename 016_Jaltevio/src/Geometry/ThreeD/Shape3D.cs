@@ -8,7 +8,7 @@ using System.CodeDom.Compiler;
 
 namespace Jaltevio.Geometry.ThreeD
 {
-    public abstract class Shape3D : global::Jaltevio.Geometry.Shape, global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.System.IPropertyChangeEvents, IBitmapShapeConvertible, global::Jaltevio.ObjectSets.IAttributeValue, global::System.IDisposable
+    public abstract class Shape3D : global::Jaltevio.Geometry.ThreeD.Shape, global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.System.IPropertyChangeEvents, IBitmapShapeConvertible, global::Jaltevio.ObjectSets.IAttributeValue, global::System.IDisposable
     {
         /// <summary>
         /// Created lazily by ProxyHandle, which derived classes should go through; GetProxy reads
