@@ -306,7 +306,7 @@ namespace Jaltevio.Geometry.ThreeD
         {
             // Setting the handle to zero is how the wrapper gives up its native object. Reading
             // ProxyHandle may allocate a handle first if none exists yet.
-            ProxyHandle.Handle = 0L;
+            ProxyHandle.Handle = null;
             GC.KeepAlive(this);
         }
 
@@ -339,7 +339,7 @@ namespace Jaltevio.Geometry.ThreeD
         {
             if (disposing)
             {
-                ProxyHandle.Handle = 0L;
+                ProxyHandle.Handle = null;
                 GC.KeepAlive(this);
             }
         }
@@ -363,7 +363,7 @@ namespace Jaltevio.Geometry.ThreeD
     {
         private unsafe void ReleaseProxyHandle()
         {
-            ProxyHandle.Handle = 0L;
+            ProxyHandle.Handle = null;
             GC.KeepAlive(this);
         }
 

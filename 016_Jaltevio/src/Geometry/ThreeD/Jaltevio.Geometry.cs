@@ -287,7 +287,7 @@ namespace Jaltevio.Geometry.ThreeD
         {
             // Zeroing the handle releases the native object. This may allocate a handle first if
             // none existed yet.
-            ProxyHandle.Handle = 0L;
+            ProxyHandle.Handle = null;
             GC.KeepAlive(this);
         }
 
@@ -320,7 +320,7 @@ namespace Jaltevio.Geometry.ThreeD
         {
             if (disposing)
             {
-                ProxyHandle.Handle = 0L;
+                ProxyHandle.Handle = null;
                 GC.KeepAlive(this);
             }
         }
