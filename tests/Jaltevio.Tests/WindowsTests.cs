@@ -69,5 +69,21 @@ namespace Jaltevio.Tests
 			helper.Main = null;
 			Assert.Equal("data", helper.GetPropertyValue("ChartTitle"));
 		}
+
+		[Fact]
+		public void DisabledBitmapIsAWashedOutGreyCopyLeavingTransparentPixelsAndTheSource()
+		{
+			var source = new Bitmap(2, 1, global::System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+			source.SetPixel(0, 0, Color.FromArgb(255, 255, 0, 0));
+			source.SetPixel(1, 0, Color.FromArgb(0, 10, 20, 30));
+
+			Bitmap disabled = Jaltevio.Windows.Helper.Disable(source);
+
+			// Grey 0.299 * 255 for pure red, squeezed into 140..255.
+			Assert.Equal(Color.FromArgb(255, 174, 174, 174), disabled.GetPixel(0, 0));
+			Assert.Equal(Color.FromArgb(0, 10, 20, 30), disabled.GetPixel(1, 0));
+			Assert.Same(source, disabled.Tag);
+			Assert.Equal(Color.FromArgb(255, 255, 0, 0), source.GetPixel(0, 0));
+		}
 	}
 }
