@@ -137,24 +137,32 @@ namespace Jaltevio.Images.IO
         }
 
         /// <summary>
-        /// Reads the file into image with the first reader of its extension. A file no reader
-        /// lists throws.
+        /// Reads the file into image with the first reader of its extension. A bare name is looked
+        /// for in the image folders; a file no reader lists throws.
         /// </summary>
         public virtual void Read(string fileName, IImage image, ConversionOptionsEnum conversionOptions, IExtendedPropertyDictionary extendedProperties)
         {
-            IBitmapReaderCollection readers = Find(fileName, conversionOptions);
+            string path = Globals.FindImageFile(fileName);
+            FirstReader(path).Read(path, image, null, conversionOptions, extendedProperties);
+        }
+
+        /// <summary>
+        /// A new image that the first reader of the file's extension reads.
+        /// </summary>
+        public virtual IImage Read(string fileName, ConversionOptionsEnum conversionOptions, IExtendedPropertyDictionary extendedProperties)
+        {
+            string path = Globals.FindImageFile(fileName);
+            return FirstReader(path).Read(path, conversionOptions, extendedProperties) as IImage;
+        }
+
+        private IBitmapReader FirstReader(string fileName)
+        {
+            IBitmapReaderCollection readers = Find(fileName, ConversionOptionsEnum.Default);
             if (readers.Count == 0)
             {
                 throw new global::System.Exception(string.Format(Library.LocalizedString("No reader found for {0}"), fileName));
             }
-            readers[0].Read(fileName, image, null, conversionOptions, extendedProperties);
-        }
-
-        public virtual IImage Read(string fileName, ConversionOptionsEnum conversionOptions, IExtendedPropertyDictionary extendedProperties)
-        {
-            IImage image = new Image();
-            Read(fileName, image, conversionOptions, extendedProperties);
-            return image;
+            return readers[0];
         }
     }
 }

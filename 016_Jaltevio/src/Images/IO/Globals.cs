@@ -36,6 +36,28 @@ namespace Jaltevio.Images.IO
             }
         }
 
+        /// <summary>
+        /// The path an image file is read from: fileName itself when it exists or is rooted, else
+        /// the first of the image folders that holds it. A bare name found nowhere throws
+        /// FileNotFoundException.
+        /// </summary>
+        internal static string FindImageFile(string fileName)
+        {
+            if (global::System.IO.File.Exists(fileName) || global::System.IO.Path.IsPathRooted(fileName))
+            {
+                return fileName;
+            }
+            foreach (string folder in ImageFolders)
+            {
+                string path = global::System.IO.Path.Combine(folder, fileName);
+                if (global::System.IO.File.Exists(path))
+                {
+                    return path;
+                }
+            }
+            throw new global::System.IO.FileNotFoundException(string.Format(Library.LocalizedString("File not found: {0}"), fileName), fileName);
+        }
+
         private static global::Jaltevio.Images.IO.BitmapReaderCollection m_bitmapReaders;
 
         /// <summary>
