@@ -18,16 +18,6 @@ internal static unsafe partial class Module1
 
 internal static unsafe partial class Module1
 {
-    /// <summary>The arguments of a property change that a native object reports. Module1.9.cs of 016
-    /// holds the project's own copy: drop this one when that file compiles.</summary>
-    internal static Jaltevio.System.IPropertyChangedEventArgs CreatePropertyChangedEventArgs(string propertyName, object previousValue, object data)
-    {
-        return new Jaltevio.System.PropertyChangedEventArgs(propertyName, previousValue, data);
-    }
-}
-
-internal static unsafe partial class Module1
-{
     /// <summary>A native proxy for a managed contour finder (its function pointer is registered with
     /// the converter, so its parameter keeps the managed type); the proxy holds the finder.</summary>
     internal static global::Jaltevio_.Interop.IProxy* ayso(global::Jaltevio.Geometry.TwoD.IContourFinder a0)
@@ -40,53 +30,10 @@ internal static unsafe partial class Module1
 
 internal static unsafe partial class Module1
 {
-    /// <summary>The arguments of a collection event. Module1.9.cs of 016 holds the project's own
-    /// copies: drop these when that file compiles.</summary>
-    internal static Jaltevio.System.Collections.ICollectionEventArgs CreateCollectionEventArgs(Jaltevio.System.Collections.CollectionEventTypeEnum eventType, long index, object item, object previousItem)
+    /// <summary>A range of doubles. Module1.7.cs of 016 holds the project's own copy (it waits on
+    /// Module1.cs and the object-set dictionaries): drop this one when that file compiles.</summary>
+    internal static Jaltevio.Math.IRangeD CreateRangeD(double minimum, double maximum)
     {
-        return new Jaltevio.System.Collections.CollectionEventArgs(eventType, index, item, previousItem);
-    }
-
-    internal static Jaltevio.System.Collections.ICollectionEventArgs CreateCollectionEventArgs(Jaltevio.System.Collections.CollectionEventTypeEnum eventType, long index, object item)
-    {
-        return new Jaltevio.System.Collections.CollectionEventArgs(eventType, index, item);
-    }
-}
-
-internal static unsafe partial class Module1
-{
-    // The managed factories below are the ones of Module1.9.cs of 016, which does not compile yet
-    // (its native vtables are missing from the stand-in): drop them when that file compiles.
-
-    internal static Jaltevio.System.IPropertyChangedEventArgs CreatePropertyChangedEventArgs(string propertyName, Jaltevio.System.IPropertyChangedEventArgs forwardedArgs, object forwardedArgsSender, object data)
-    {
-        return new Jaltevio.System.PropertyChangedEventArgs(propertyName, forwardedArgs, forwardedArgsSender, data);
-    }
-
-    internal static Jaltevio.System.IPropertyChangingEventArgs CreatePropertyChangingEventArgs(string propertyName, object newValue, object data)
-    {
-        return new Jaltevio.System.PropertyChangingEventArgs(propertyName, newValue, data);
-    }
-
-    internal static Jaltevio.System.IPropertyChangingEventArgs CreatePropertyChangingEventArgs(string propertyName, Jaltevio.System.IPropertyChangingEventArgs forwardedArgs, object forwardedArgsSender, object data)
-    {
-        return new Jaltevio.System.PropertyChangingEventArgs(propertyName, forwardedArgs, forwardedArgsSender, data);
-    }
-
-    internal static Jaltevio.System.IExtendedProperty CreateExtendedProperty(Jaltevio.System.LIString name, object value)
-    {
-        return new Jaltevio.System.ExtendedProperty(name, value);
-    }
-
-    internal static Jaltevio.System.IExtendedProperty CreateExtendedProperty(Jaltevio.System.LIString name, object value, Jaltevio.System.ExtendedPropertyFeaturesEnum features)
-    {
-        Jaltevio.System.IExtendedProperty extendedProperty = new Jaltevio.System.ExtendedProperty(name, value);
-        extendedProperty.ExtendedPropertyFeatures = features;
-        return extendedProperty;
-    }
-
-    internal static Jaltevio.System.IStringCollection CreateStringCollection()
-    {
-        return new Jaltevio.System.StringCollection();
+        return new Jaltevio.Math.RangeD(minimum, maximum);
     }
 }

@@ -49,6 +49,13 @@ public partial class Converter
     /// The managed type of a native type: the managed type registered for the native type's name
     /// (without its "class " prefix), or the type of that name; null for a null or unknown type.
     /// </summary>
+    /// <summary>The managed object of an untyped engine value, or null when it has none. The engine
+    /// hands a value back as it was given it, so a managed value is its own object.</summary>
+    internal static object UntypedToManagedOrNull(object value, object conversionType)
+    {
+        return value;
+    }
+
     internal static unsafe Type cerl(Jaltevio_.System.Type* unmanagedType)
     {
         if (unmanagedType == null)

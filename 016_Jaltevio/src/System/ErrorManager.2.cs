@@ -7,6 +7,19 @@ namespace Jaltevio.System
     {
         private IException m_lastException;
 
+        public ErrorManager()
+        {
+        }
+
+        /// <summary>
+        /// Wraps the engine's error manager: the proxy handle holds the native object.
+        /// </summary>
+        internal unsafe ErrorManager(Jaltevio.System.Template.NativeStub26* unmanagedObject)
+        {
+            m_proxy = new Jaltevio.Interop.Template.ErrorManagerHandle();
+            m_proxy.Handle = (Jaltevio_.Interop.IProxy*)unmanagedObject;
+        }
+
         public virtual void Warn(IException exception, WarningLevelEnum level, string category)
         {
             raise_Warning(this, new WarningEventArgs(exception, level, category));

@@ -230,6 +230,16 @@ namespace Jaltevio.System
 		}
 
 		/// <summary>
+		/// The range of values of a numeric type: its minimum and maximum; types with no
+		/// system counterpart (complex) get the range of double.
+		/// </summary>
+		public static IRangeD NumericTypeRange(NumericTypeEnum numericType)
+		{
+			Type type = GetType(numericType) ?? typeof(double);
+			return Module1.CreateRangeD(Convert.ToDouble(type.GetField("MinValue").GetValue(null)), Convert.ToDouble(type.GetField("MaxValue").GetValue(null)));
+		}
+
+		/// <summary>
 		/// Returns the range of the specified numeric object, where the object is
 		/// one of Jaltevio.Math.INumeric.
 		/// </summary>

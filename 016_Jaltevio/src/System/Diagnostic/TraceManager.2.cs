@@ -2,6 +2,19 @@ namespace Jaltevio.System.Diagnostic
 {
     public partial class TraceManager
     {
+        public TraceManager()
+        {
+        }
+
+        /// <summary>
+        /// Wraps the engine's trace manager: the proxy handle holds the native object.
+        /// </summary>
+        internal unsafe TraceManager(Jaltevio.Interop.Template.coc* unmanagedObject)
+        {
+            m_proxy = new Jaltevio.Interop.Template.TraceManagerHandle();
+            m_proxy.Handle = (Jaltevio_.Interop.IProxy*)unmanagedObject;
+        }
+
         /// <summary>
         /// Outputs a trace string with the place it comes from: the Tracing handlers receive it.
         /// </summary>

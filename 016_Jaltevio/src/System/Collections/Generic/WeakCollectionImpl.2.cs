@@ -14,6 +14,11 @@ namespace Jaltevio.System.Collections.Generic
 	{
 		partial class Enumerator: global::System.Collections.Generic.IEnumerator<T_Item>
 		{
+			private WeakCollectionImpl<T_Item> m_collection;
+			private int m_index;
+			private int m_count;
+			private T_Item m_currentItem;
+
 			public Enumerator(WeakCollectionImpl<T_Item> collection)
 			{
 				m_collection = collection;
@@ -45,7 +50,7 @@ namespace Jaltevio.System.Collections.Generic
 				{
 					// Null entries are skipped; if only nulls remain up to m_count, enumeration
 					// ends.
-					while ((m_currentItem = m_collection[ m_index ]) == null)
+					while ((m_currentItem = ((global::System.Collections.Generic.IList<T_Item>)m_collection)[ m_index ]) == null)
 					{
 						if (++m_index >= m_count)
 						{
