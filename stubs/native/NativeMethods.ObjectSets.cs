@@ -2,7 +2,7 @@
 // and detaching hold whether the managed side listens, as the engine would before raising.
 using Jaltevio.Interop.Template;
 
-internal static unsafe class NativeMethods
+internal static unsafe partial class NativeMethods
 {
     internal static void AttachPropertyChanging(TokenChunk* proxy)
     {

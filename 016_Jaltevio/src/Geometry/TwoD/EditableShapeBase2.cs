@@ -258,6 +258,20 @@ namespace Jaltevio.Geometry.TwoD
         public virtual IAttribute Attribute { get; }
         public virtual Key Key { get; }
         /// <summary>
+        /// A copy of this peer with the same values, over the same native object.
+        /// </summary>
+        public virtual object Clone()
+        {
+            return MemberwiseClone();
+        }
+        /// <summary>
+        /// The engine's bitmap form of the shape: its inside too when fill is true, else its outline.
+        /// </summary>
+        public virtual unsafe IBitmapShapeND BitmapShape(bool fill)
+        {
+            return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
+        }
+        /// <summary>
         /// Keeps this object reachable until the native pointer has been read, so it cannot be
         /// collected while the pointer is fetched.
         /// </summary>
@@ -305,13 +319,13 @@ namespace Jaltevio.Geometry.TwoD
         /// Only the disposing path clears the handle. A finalizer call with false leaves it
         /// unchanged.
         /// </summary>
-        protected virtual void Dispose(bool disposing)
+        protected virtual unsafe void Dispose(bool disposing)
         {
             if (disposing)
             {
                 // Setting Handle to zero frees the native proxy through the handle class. Reading
                 // ProxyHandle creates the handle first if it was never made.
-                ProxyHandle.Handle = 0L;
+                ProxyHandle.Handle = null;
                 GC.KeepAlive(this);
             }
         }

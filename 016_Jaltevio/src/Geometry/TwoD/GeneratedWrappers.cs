@@ -565,6 +565,20 @@ namespace Jaltevio.Geometry.TwoD
             get;
         }
         /// <summary>
+        /// A copy of this peer with the same values, over the same native object.
+        /// </summary>
+        public virtual object Clone()
+        {
+            return MemberwiseClone();
+        }
+        /// <summary>
+        /// The engine's bitmap form of the shape: its inside too when fill is true, else its outline.
+        /// </summary>
+        public virtual unsafe IBitmapShapeND BitmapShape(bool fill)
+        {
+            return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
+        }
+        /// <summary>
         /// Returns the raw native pointer. KeepAlive keeps this object alive until the pointer has
         /// been read.
         /// </summary>
@@ -600,7 +614,7 @@ namespace Jaltevio.Geometry.TwoD
 /// </summary>
 private unsafe void ClearProxyHandle()
 		{
-			ProxyHandle.Handle = 0;
+			ProxyHandle.Handle = null;
 			global::System.GC.KeepAlive(this);
 		}
         /// <summary>
@@ -633,7 +647,7 @@ private unsafe void ClearProxyHandle()
             // nothing here.
             if (disposing)
             {
-				ProxyHandle.Handle = 0;
+				ProxyHandle.Handle = null;
 				global::System.GC.KeepAlive(this);
             }
         }
@@ -656,6 +670,8 @@ private unsafe void ClearProxyHandle()
     [Jaltevio.System.PropertyPage("Jaltevio.Drawing.StandardPropertiesView, Jaltevio.UI.1", "SpatialAttribute.General", 1)]
     public partial class PointF : ShapeBase4, IPointF
     {
+        public virtual float X { get; set; }
+        public virtual float Y { get; set; }
         /// <summary>
         /// Converts to string.
         /// </summary>
@@ -1062,6 +1078,20 @@ namespace Jaltevio.Geometry.TwoD
         {
             get;
         }
+        /// <summary>
+        /// A copy of this peer with the same values, over the same native object.
+        /// </summary>
+        public virtual object Clone()
+        {
+            return MemberwiseClone();
+        }
+        /// <summary>
+        /// The engine's bitmap form of the shape: its inside too when fill is true, else its outline.
+        /// </summary>
+        public virtual unsafe IBitmapShapeND BitmapShape(bool fill)
+        {
+            return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
+        }
         internal unsafe Jaltevio.Interop.NativeInteropRecord29* GetProxy()
         {
             Jaltevio.Interop.NativeInteropRecord29* returnValue = m_proxy.Proxy();
@@ -1089,7 +1119,7 @@ namespace Jaltevio.Geometry.TwoD
         }
 private unsafe void ClearProxyHandle()
 		{
-			ProxyHandle.Handle = 0;
+			ProxyHandle.Handle = null;
 			global::System.GC.KeepAlive(this);
 		}
         internal virtual unsafe void OnResizing(NativeHandle63* e)
@@ -1118,7 +1148,7 @@ private unsafe void ClearProxyHandle()
             // The handle is released only when disposing is true.
             if (disposing)
             {
-				ProxyHandle.Handle = 0;
+				ProxyHandle.Handle = null;
 				global::System.GC.KeepAlive(this);
             }
         }

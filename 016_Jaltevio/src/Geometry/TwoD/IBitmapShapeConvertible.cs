@@ -7,6 +7,6 @@ namespace Jaltevio.Geometry.TwoD
     /// </summary>
     public interface IBitmapShapeConvertible
     {
-        IBitmapShapeND BitmapShape([MarshalAs(UnmanagedType.U1)] bool fill);
+        IBitmapShapeND BitmapShape(bool fill);
     }
 }

@@ -447,6 +447,20 @@ namespace Jaltevio.Geometry.TwoD
 			get;
 		}
 		/// <summary>
+		/// A copy of this peer with the same values, over the same native object.
+		/// </summary>
+		public virtual object Clone()
+		{
+			return MemberwiseClone();
+		}
+		/// <summary>
+		/// The engine's bitmap form of the shape: its inside too when fill is true, else its outline.
+		/// </summary>
+		public virtual unsafe IBitmapShapeND BitmapShape(bool fill)
+		{
+			return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
+		}
+		/// <summary>
 		/// Returns the raw native pointer of the proxy. The caller must keep this object alive
 		/// while using that pointer, because it points into memory owned by the handle.
 		/// </summary>
@@ -500,7 +514,7 @@ namespace Jaltevio.Geometry.TwoD
 			if (disposing) {
 				// Goes through ProxyHandle rather than m_proxy, so a handle that was never created
 				// is created and then cleared. This avoids a null dereference.
-				ProxyHandle.Handle = 0L;
+				ProxyHandle.Handle = null;
 				global::System.GC.KeepAlive((object)this);
 			}
 		}
@@ -939,6 +953,20 @@ namespace Jaltevio.Geometry.TwoD
 		{
 			get;
 		}
+		/// <summary>
+		/// A copy of this peer with the same values, over the same native object.
+		/// </summary>
+		public virtual object Clone()
+		{
+			return MemberwiseClone();
+		}
+		/// <summary>
+		/// The engine's bitmap form of the shape: its inside too when fill is true, else its outline.
+		/// </summary>
+		public virtual unsafe IBitmapShapeND BitmapShape(bool fill)
+		{
+			return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
+		}
 		internal unsafe Jaltevio.Interop.NativeInteropRecord26* GetProxy()
 		{
 			Jaltevio.Interop.NativeInteropRecord26* proxy = m_proxy.Proxy();
@@ -979,7 +1007,7 @@ namespace Jaltevio.Geometry.TwoD
 			if (disposing) {
 				// Clearing the handle value detaches the shape from its native object. Using the
 				// shape afterwards operates on a zero handle.
-				ProxyHandle.Handle = 0L;
+				ProxyHandle.Handle = null;
 				global::System.GC.KeepAlive((object)this);
 			}
 		}

@@ -47,5 +47,13 @@ namespace Jaltevio.Geometry.TwoD
 				global::Module1.bsgm(((global::Jaltevio_.Geometry.TwoD.ConnectivityEnumTag)(value)));
 			}
 		}
+		/// <summary>
+		/// The two end points of the line.
+		/// </summary>
+		public override global::Jaltevio.Drawing.IPointFCollection Points
+		{
+			get;
+			set;
+		}
 	}
 }

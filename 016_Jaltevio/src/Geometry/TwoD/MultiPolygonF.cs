@@ -18,6 +18,25 @@ namespace Jaltevio.Geometry.TwoD
 		public partial class MultiPolygonF : PointSetShape, IMultiPolygonF
         {
             IsHoleIndexer m_isHoleIndexer = null;
+            internal unsafe bool GetIsHole(int loopIndex)
+            {
+                return Module1.GetIsHole(GetProxy(), loopIndex);
+            }
+            internal unsafe void SetIsHole(int loopIndex, bool value)
+            {
+                Module1.SetIsHole(GetProxy(), loopIndex, value);
+            }
+            public override AxisEnum Axes { get; }
+            public override IBoxD BoundingBoxND { get; }
+            public override IShapeSet ShapeSet { get; }
+            public override Jaltevio.Drawing.RectangleD BoundingBox { get; }
+            public override Jaltevio.Drawing.RectangleD DataBounds { get; }
+            public override Jaltevio.Drawing.IGraphicPropertiesCollection GraphicPropertiesCollection { get; set; }
+            public override Jaltevio.Drawing.IStandardProperties StandardProperties { get; }
+            public override EditingModeEnum EditingMode { get; set; }
+            public override byte[] Runs { get; }
+            public override IAttribute Attribute { get; }
+            public override Key Key { get; }
             /// <summary>
             /// Indexer that forwards each loop's hole flag to the owning polygon, so callers can
             /// write IsHole[i] without a separate get/set method pair.

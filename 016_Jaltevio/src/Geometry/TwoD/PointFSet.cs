@@ -525,9 +525,9 @@ namespace Jaltevio.Geometry.TwoD
     /// <summary>
     /// Zeroing the handle cuts the link to the native proxy; it runs only on explicit disposal.
     /// </summary>
-    private void ResetProxyHandle()
+    private unsafe void ResetProxyHandle()
 	{
-		ProxyHandle.Handle = 0L;
+		ProxyHandle.Handle = null;
 		GC.KeepAlive(this);
     }
 	

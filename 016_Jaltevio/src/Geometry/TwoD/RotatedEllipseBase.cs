@@ -1,7 +1,6 @@
 using Jaltevio.Drawing;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
-using Jaltevio.Interop.Workarounds.Marshaling;
 using Jaltevio.ObjectSets;
 using Jaltevio.System;
 using Jaltevio.Windows;
@@ -290,9 +289,23 @@ namespace Jaltevio.Geometry.TwoD
         /// </summary>
         private unsafe void ResetProxyHandle()
         {
-            ProxyHandle.Handle = 0L;
+            ProxyHandle.Handle = null;
         }
 
+        /// <summary>
+        /// A copy of this peer with the same values, over the same native object.
+        /// </summary>
+        public virtual object Clone()
+        {
+            return MemberwiseClone();
+        }
+        /// <summary>
+        /// The engine's bitmap form of the shape: its inside too when fill is true, else its outline.
+        /// </summary>
+        public virtual unsafe IBitmapShapeND BitmapShape(bool fill)
+        {
+            return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
+        }
         internal unsafe Jaltevio.Interop.NativeInteropRecord32* GetProxy()
         {
             return m_proxy.Proxy();

@@ -273,6 +273,20 @@ namespace Jaltevio.Geometry.TwoD
             get;
         }
 
+        /// <summary>
+        /// A copy of this peer with the same values, over the same native object.
+        /// </summary>
+        public virtual object Clone()
+        {
+            return MemberwiseClone();
+        }
+        /// <summary>
+        /// The engine's bitmap form of the shape: its inside too when fill is true, else its outline.
+        /// </summary>
+        public virtual unsafe IBitmapShapeND BitmapShape(bool fill)
+        {
+            return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
+        }
         internal unsafe NativeInteropRecord33* GetProxy()
         {
             return m_proxy.Proxy();
@@ -299,9 +313,9 @@ namespace Jaltevio.Geometry.TwoD
         /// <summary>
         /// Zeroes the handle through ProxyHandle, which builds one first if none exists.
         /// </summary>
-        private void ResetProxyHandle()
+        private unsafe void ResetProxyHandle()
         {
-            ProxyHandle.Handle = 0L;
+            ProxyHandle.Handle = null;
         }
 
         /// <summary>

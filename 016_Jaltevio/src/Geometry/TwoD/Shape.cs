@@ -288,6 +288,20 @@ namespace Jaltevio.Geometry.TwoD
     internal Jaltevio.Interop.Template.ShapeProxyHandle4 m_proxy = null;
 	
     /// <summary>
+    /// A copy of this peer with the same values, over the same native object.
+    /// </summary>
+    public virtual object Clone()
+    {
+        return MemberwiseClone();
+    }
+    /// <summary>
+    /// The engine's bitmap form of the shape: its inside too when fill is true, else its outline.
+    /// </summary>
+    public virtual unsafe IBitmapShapeND BitmapShape(bool fill)
+    {
+        return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
+    }
+    /// <summary>
     /// Throws NullReferenceException if ProxyHandle has never been read, because m_proxy is created
     /// lazily there. Every event add and remove goes through this.
     /// </summary>
@@ -343,12 +357,12 @@ namespace Jaltevio.Geometry.TwoD
 		GC.KeepAlive(this);
     }
 	
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		if (disposing)
 		{
 			// Reading ProxyHandle here creates a handle if none exists yet, and then zeroes it.
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
     }

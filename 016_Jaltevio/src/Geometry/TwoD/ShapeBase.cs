@@ -341,6 +341,20 @@ namespace Jaltevio.Geometry.TwoD
 			get;
 		}
 		/// <summary>
+		/// A copy of this peer with the same values, over the same native object.
+		/// </summary>
+		public virtual object Clone()
+		{
+			return MemberwiseClone();
+		}
+		/// <summary>
+		/// The engine's bitmap form of the shape: its inside too when fill is true, else its outline.
+		/// </summary>
+		public virtual unsafe IBitmapShapeND BitmapShape(bool fill)
+		{
+			return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
+		}
+		/// <summary>
 		/// The pointer comes from the field directly; ProxyHandle must have been read first or
 		/// m_proxy is null.
 		/// </summary>

@@ -318,6 +318,20 @@ namespace Jaltevio.Geometry.TwoD
 		}
 
 		/// <summary>
+		/// A copy of this peer with the same values, over the same native object.
+		/// </summary>
+		public virtual object Clone()
+		{
+			return MemberwiseClone();
+		}
+		/// <summary>
+		/// The engine's bitmap form of the shape: its inside too when fill is true, else its outline.
+		/// </summary>
+		public virtual unsafe IBitmapShapeND BitmapShape(bool fill)
+		{
+			return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
+		}
+		/// <summary>
 		/// Reading ProxyHandle first is what creates the handle. Calling this before that
 		/// dereferences a null m_proxy.
 		/// </summary>
@@ -367,7 +381,7 @@ namespace Jaltevio.Geometry.TwoD
 		{
 			if (disposing)
 			{
-				ProxyHandle.Handle = global::System.IntPtr.Zero;
+				ProxyHandle.Handle = null;
 				global::System.GC.KeepAlive(this);
 			}
 		}

@@ -154,6 +154,18 @@ namespace Jaltevio.Geometry.TwoD
         /// are.
         /// </summary>
         private BitmapShape.IsHoleIndexer m_isHoleIndexer;
+        internal unsafe bool GetIsHole(int loopIndex)
+        {
+            return Module1.GetIsHole(GetProxy(), loopIndex);
+        }
+        internal unsafe void SetIsHole(int loopIndex, bool value)
+        {
+            Module1.SetIsHole(GetProxy(), loopIndex, value);
+        }
+        public virtual unsafe Jaltevio.Images.IBitmapAccess BitmapAccess(Jaltevio.Images.IBitmapAccessProperties properties)
+        {
+            return (Jaltevio.Images.IBitmapAccess)Module1.ShapeBitmapAccess(GetProxy(), properties);
+        }
         public virtual Jaltevio.System.Generic.IIndexer<bool, int> IsHole
         {
             get
@@ -494,6 +506,20 @@ namespace Jaltevio.Geometry.TwoD
 		public virtual Jaltevio.ObjectSets.IAttribute Attribute { get; }
 		public virtual Jaltevio.ObjectSets.Key Key { get; }
         /// <summary>
+        /// A copy of this peer with the same values, over the same native object.
+        /// </summary>
+        public virtual object Clone()
+        {
+            return MemberwiseClone();
+        }
+        /// <summary>
+        /// The engine's bitmap form of the shape: its inside too when fill is true, else its outline.
+        /// </summary>
+        public virtual unsafe IBitmapShapeND BitmapShape(bool fill)
+        {
+            return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
+        }
+        /// <summary>
         /// Any caller that dereferences the pointer should keep the shape alive until it is done
         /// with it. The KeepAlive here covers only this method.
         /// </summary>
@@ -524,7 +550,7 @@ namespace Jaltevio.Geometry.TwoD
         /// </summary>
         private unsafe void ReleaseProxy()
         {
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
         }
         /// <summary>
@@ -552,7 +578,7 @@ namespace Jaltevio.Geometry.TwoD
         {
             if (disposing)
             {
-				ProxyHandle.Handle = 0L;
+				ProxyHandle.Handle = null;
 				GC.KeepAlive(this);
             }
         }
@@ -983,6 +1009,20 @@ namespace Jaltevio.Geometry.TwoD
         }
 		public virtual Jaltevio.ObjectSets.IAttribute Attribute { get; }
 		public virtual Jaltevio.ObjectSets.Key Key { get; }
+        /// <summary>
+        /// A copy of this peer with the same values, over the same native object.
+        /// </summary>
+        public virtual object Clone()
+        {
+            return MemberwiseClone();
+        }
+        /// <summary>
+        /// The engine's bitmap form of the shape: its inside too when fill is true, else its outline.
+        /// </summary>
+        public virtual unsafe IBitmapShapeND BitmapShape(bool fill)
+        {
+            return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
+        }
         internal unsafe Jaltevio.Interop.NativeInteropRecord24* GetProxy()
         {
             Jaltevio.Interop.NativeInteropRecord24* result = m_proxy.Proxy();
@@ -1006,7 +1046,7 @@ namespace Jaltevio.Geometry.TwoD
         }
         private unsafe void ReleaseProxy()
         {
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
         }
         internal virtual unsafe void OnResizing(Jaltevio_.System.Template.NativeHandle63* e)
@@ -1029,7 +1069,7 @@ namespace Jaltevio.Geometry.TwoD
         {
             if (disposing)
             {
-				ProxyHandle.Handle = 0L;
+				ProxyHandle.Handle = null;
 				GC.KeepAlive(this);
             }
         }

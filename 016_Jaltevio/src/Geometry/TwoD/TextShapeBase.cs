@@ -159,6 +159,7 @@ namespace Jaltevio.Geometry.TwoD
         public virtual IGraphicPropertiesCollection GraphicPropertiesCollection { get; set; }
         public virtual IStandardProperties StandardProperties { get; }
         public virtual EditingModeEnum EditingMode { get; set; }
+        public virtual string String { get; set; }
         public virtual byte[] Runs { get; }
         private WeakMulticastDelegate m_PropertyChanging;
         private WeakMulticastDelegate GetPropertyChanging()
@@ -242,6 +243,20 @@ namespace Jaltevio.Geometry.TwoD
         public virtual IAttribute Attribute { get; }
         public virtual Key Key { get; }
         /// <summary>
+        /// A copy of this peer with the same values, over the same native object.
+        /// </summary>
+        public virtual object Clone()
+        {
+            return MemberwiseClone();
+        }
+        /// <summary>
+        /// The engine's bitmap form of the shape: its inside too when fill is true, else its outline.
+        /// </summary>
+        public virtual unsafe IBitmapShapeND BitmapShape(bool fill)
+        {
+            return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
+        }
+        /// <summary>
         /// Keeps this object reachable until the native pointer has been read.
         /// </summary>
         internal unsafe NativeInteropRecord34* GetProxy()
@@ -283,13 +298,13 @@ namespace Jaltevio.Geometry.TwoD
         /// <summary>
         /// Only the disposing path clears the handle.
         /// </summary>
-        protected virtual void Dispose(bool disposing)
+        protected virtual unsafe void Dispose(bool disposing)
         {
             if (disposing)
             {
                 // Setting Handle to zero frees the native text proxy. The handle is created first
                 // if it was never made.
-                ProxyHandle.Handle = 0L;
+                ProxyHandle.Handle = null;
                 GC.KeepAlive(this);
             }
         }

@@ -2,7 +2,6 @@ using System.ComponentModel.Design;
 using Jaltevio;
 using Jaltevio.Interop;
 using Jaltevio.System;
-using Jaltevio.System.Drawing;
 using Jaltevio.Drawing;
 using Jaltevio.Geometry;
 using Jaltevio.Geometry.TwoD;
