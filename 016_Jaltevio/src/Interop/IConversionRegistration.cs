@@ -9,7 +9,7 @@ namespace Jaltevio.Interop
 	/// a scanned assembly. A registration may name the interface, the type that creates managed
 	/// objects and the managed implementation, and may add conversion alternatives.
 	/// </summary>
-	public class IConversionRegistration
+	public partial class IConversionRegistration
 	{
 		private Type m_interfaceType;
 		private Type m_creatorType;
