@@ -1,4 +1,4 @@
-// Stand-in of the native engine: the Module1 entry points that the 2D shape wrappers call and that no
+// Stand-in of the native engine: the Module1 entry points that the 2D shape and 3D axis wrappers call and that no
 // other stand-in file defines. Each one hands back what the native object was given; none computes.
 internal static unsafe partial class Module1
 {
@@ -20,5 +20,15 @@ internal static unsafe partial class Module1
     internal static void SetIsHole(void* a0, int a1, bool a2)
     {
         NativeStandIn.Write(a0, "IsHole." + a1, a2);
+    }
+
+    internal static string GetAxisTitle(void* a0)
+    {
+        return NativeStandIn.Read<string>(a0, "Title");
+    }
+
+    internal static void SetAxisTitle(void* a0, string a1)
+    {
+        NativeStandIn.Write(a0, "Title", a1);
     }
 }

@@ -166,6 +166,15 @@ namespace Jaltevio.Drawing.ThreeD
 			}
 		}
 
+		/// <summary>
+		/// The title the native axis shows beside it.
+		/// </summary>
+		public virtual unsafe string Title
+		{
+			get { return Module1.GetAxisTitle(ProxyHandle.Handle); }
+			set { Module1.SetAxisTitle(ProxyHandle.Handle, value); }
+		}
+
 		public override string ToString()
 		{
 			return Title;

@@ -38,9 +38,9 @@ namespace Jaltevio.Geometry.ThreeD
             /// Clears the handle through ProxyHandle, which creates a fresh handle if none was ever
             /// made, so releasing an unused shape is harmless.
             /// </summary>
-            private void ReleaseProxy()
+            private unsafe void ReleaseProxy()
         {
-            ProxyHandle.Handle = 0;
+            ProxyHandle.Handle = null;
             GC.KeepAlive(this);
         }
 }

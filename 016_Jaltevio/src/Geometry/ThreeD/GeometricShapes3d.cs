@@ -322,7 +322,7 @@ namespace Jaltevio.Geometry.ThreeD
 		private unsafe void ReleaseProxyHandle()
 		{
 			// Zeroing the handle detaches this wrapper from its native object.
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 
@@ -352,7 +352,7 @@ namespace Jaltevio.Geometry.ThreeD
 		{
 			if (disposing)
 			{
-				ProxyHandle.Handle = 0L;
+				ProxyHandle.Handle = null;
 				GC.KeepAlive(this);
 			}
 		}
@@ -498,7 +498,7 @@ namespace Jaltevio.Geometry.ThreeD
 	{
 		private unsafe void ReleaseProxyHandle()
 		{
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 

@@ -311,7 +311,7 @@ namespace Jaltevio.Geometry.ThreeD
 
 		private unsafe void ReleaseProxyHandle()
 		{
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 
@@ -341,7 +341,7 @@ namespace Jaltevio.Geometry.ThreeD
 		{
 			if (disposing)
 			{
-				ProxyHandle.Handle = 0L;
+				ProxyHandle.Handle = null;
 				GC.KeepAlive(this);
 			}
 		}
@@ -487,7 +487,7 @@ namespace Jaltevio.Geometry.ThreeD
 	{
 		private unsafe void ReleaseProxyHandle()
 		{
-			ProxyHandle.Handle = 0L;
+			ProxyHandle.Handle = null;
 			GC.KeepAlive(this);
 		}
 

@@ -296,10 +296,10 @@ public abstract class ProxiedShape3D :
         /// <summary>
         /// Clearing the handle only when disposing leaves finalization to the handle itself.
         /// </summary>
-        protected virtual void Dispose( bool disposing)
+        protected virtual unsafe void Dispose( bool disposing)
         {
             if (disposing ) {
-                ProxyHandle.Handle = 0;
+                ProxyHandle.Handle = null;
                 GC.KeepAlive(this);
             }
         }

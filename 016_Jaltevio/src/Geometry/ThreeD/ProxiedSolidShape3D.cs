@@ -296,10 +296,10 @@ public abstract class ProxiedSolidShape3D :
         /// <summary>
         /// Only the managed dispose path clears the handle; the finalizer path leaves it untouched.
         /// </summary>
-        protected virtual void Dispose( bool disposing)
+        protected virtual unsafe void Dispose( bool disposing)
         {
             if (disposing ) {
-                ProxyHandle.Handle = 0;
+                ProxyHandle.Handle = null;
                 GC.KeepAlive(this);
             }
         }

@@ -1,7 +1,9 @@
-// SafeProxyHandle.Proxy() read as the proxy type of the 2D shape wrappers that hold a plain handle.
+// SafeProxyHandle.Proxy() read as the proxy type of the 2D and 3D shape wrappers that hold a plain handle.
 internal unsafe partial struct SafeProxyPointer
 {
 	public static implicit operator void*(SafeProxyPointer p) { return p.m_pointer; }
+	public static implicit operator Jaltevio.Interop.NativeInteropRecord18*(SafeProxyPointer p) { return (Jaltevio.Interop.NativeInteropRecord18*)p.m_pointer; }
+	public static implicit operator Jaltevio.Interop.NativeInteropRecord21*(SafeProxyPointer p) { return (Jaltevio.Interop.NativeInteropRecord21*)p.m_pointer; }
 	public static implicit operator Jaltevio.Interop.NativeInteropRecord24*(SafeProxyPointer p) { return (Jaltevio.Interop.NativeInteropRecord24*)p.m_pointer; }
 	public static implicit operator Jaltevio.Interop.NativeInteropRecord26*(SafeProxyPointer p) { return (Jaltevio.Interop.NativeInteropRecord26*)p.m_pointer; }
 	public static implicit operator Jaltevio.Interop.NativeInteropRecord29*(SafeProxyPointer p) { return (Jaltevio.Interop.NativeInteropRecord29*)p.m_pointer; }
