@@ -89,11 +89,8 @@ namespace Jaltevio
 		{
 			if (Library.m_translator == null)
 			{
-				Library.Initialize();
-			}
-			if (Library.m_translator == null)
-			{
-				// Asked while the module is initializing, before the translator exists.
+				// Asked before the module has started (while it starts, or after its licence was
+				// refused): the text stays as it is.
 				return text;
 			}
 			return Library.m_translator.LocalizedString(text, options);
@@ -118,8 +115,8 @@ namespace Jaltevio
 		}
 
 		/// <summary>
-		/// Creates the managers of the module once and marks it initialized. Errors that do not
-		/// stop the initialization are added to loadExceptions.
+		/// Starts the module once: the engine's licence check first, then the managers. Errors that
+		/// do not stop the initialization are added to loadExceptions.
 		/// </summary>
 		private static void InitializeInternal(List<Exception> loadExceptions)
 		{
@@ -127,6 +124,25 @@ namespace Jaltevio
 			// constructor reached from here) returns at once.
 			int state = Library.Initialized(-1);
 			if (state == 1 || state == 2)
+			{
+				return;
+			}
+			// The engine starts only under a licence whose last valid day has not passed.
+			DateTime validity = Jaltevio.System.Licensing.LicenseInfo.GetValidityMaxDate();
+			if (validity < DateTime.Today)
+			{
+				throw new Exception(String.Format("No valid license: the license of the Library module ended on {0:d}.", validity));
+			}
+			Library.InitializeModules();
+		}
+
+		/// <summary>
+		/// Creates the managers of the module once and marks it initialized: what the
+		/// initialization does once the licence is accepted.
+		/// </summary>
+		internal static void InitializeModules()
+		{
+			if (Library.Initialized(-1) == 2)
 			{
 				return;
 			}

@@ -19,5 +19,21 @@ namespace Jaltevio.Tests
 			strategy.Dispose();
 			Assert.True(strategy.ProxyHandle.IsInvalid);
 		}
+	
+		[Fact]
+		public void InitializeStopsAtTheLicenceCheckWhichRefuses()
+		{
+			Library.Initialized(0);
+			try
+			{
+				var refusal = Assert.ThrowsAny<Exception>(() => Library.Initialize());
+				Assert.Contains("No valid license", refusal.Message);
+				Assert.Equal(0, Library.Initialized(-1));
+			}
+			finally
+			{
+				Library.InitializeModules();
+			}
+		}
 	}
 }
