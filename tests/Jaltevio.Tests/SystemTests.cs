@@ -85,5 +85,22 @@ namespace Jaltevio.Tests
 			Assert.Equal(0, commands.Count);
 			GC.KeepAlive(deny);
 		}
-	}
+
+		[Fact]
+		public void TagsAreFoundAndRemovedByTheirTypeItsBaseClassesAndInterfaces()
+		{
+			var tags = new Tags();
+			var text = "a tag";
+			var list = new global::System.Collections.ArrayList();
+			tags.Add(text);
+			tags.Add(list);
+			Assert.Same(list, tags.Find<global::System.Collections.IList>());
+			Assert.Same(text, tags.Find<string>());
+			Assert.Equal(2, tags.Find(typeof(object)).Count);
+			Assert.Null(tags.Find<global::System.Exception>());
+			Assert.True(tags.Remove(typeof(global::System.Collections.ICollection)));
+			Assert.False(tags.Remove(typeof(global::System.Collections.ICollection)));
+			Assert.Equal(1, tags.Count);
+		}
+}
 }
