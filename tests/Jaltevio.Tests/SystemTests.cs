@@ -102,5 +102,5 @@ namespace Jaltevio.Tests
 			Assert.False(tags.Remove(typeof(global::System.Collections.ICollection)));
 			Assert.Equal(1, tags.Count);
 		}
-}
+	}
 }
