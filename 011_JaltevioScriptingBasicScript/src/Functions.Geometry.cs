@@ -91,7 +91,7 @@ namespace Jaltevio.Scripting.BasicScript
             int coordinatesDim = Check2DOr3DCoordinates(coordinates);
 
             CoordinatesCollection collection = new CoordinatesCollection();
-            AxisEnum axis = (coordinatesDim == 3) ? AxisEnum.AllAxes : AxisEnum.XAxis_YAxis;
+            AxisEnum axis = (coordinatesDim == 3) ? AxisEnum.AllAxes : AxisEnum.XY;
             for (int i = 0, index = 0; i < coordinates.m_sizes[0]; ++i)
             {
                 Coordinates coord = new Coordinates(axis);
@@ -119,7 +119,7 @@ namespace Jaltevio.Scripting.BasicScript
             }
 
             WeightedCoordinatesCollection collection = new WeightedCoordinatesCollection();
-            AxisEnum axis = (coordinatesDim == 3) ? AxisEnum.AllAxes : AxisEnum.XAxis_YAxis;
+            AxisEnum axis = (coordinatesDim == 3) ? AxisEnum.AllAxes : AxisEnum.XY;
             for (int i = 0, index = 0; i < coordinates.m_sizes[0]; ++i)
             {
                 WeightedCoordinates wCoord = new WeightedCoordinates(axis);

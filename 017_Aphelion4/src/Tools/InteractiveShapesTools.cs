@@ -37,8 +37,8 @@ namespace Aphelion4.Tools
 
             // Index 0 is the low-range marker and index 1 the high one. Both start as default
             // x-axis lines and are positioned later.
-            m_profileMarkersShapeSet.Add(new LineF(AxisEnum.axisX)); //low
-            m_profileMarkersShapeSet.Add(new LineF(AxisEnum.axisX)); //high
+            m_profileMarkersShapeSet.Add(new LineF(AxisEnum.X)); //low
+            m_profileMarkersShapeSet.Add(new LineF(AxisEnum.X)); //high
 
             m_profileMarkerMin = m_profileMarkersShapeSet[0] as LineF;
             m_profileMarkerMax = m_profileMarkersShapeSet[1] as LineF;

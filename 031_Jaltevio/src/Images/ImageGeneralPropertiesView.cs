@@ -44,7 +44,7 @@ namespace Jaltevio.Images
         // Resolution entries whose axes differ from the image's axes, ignoring the B axis, get no
         // text (null). The "none" entry is exempt and always gets text, since it stands for "no
         // resolution" rather than a real calibration.
-        if (item != m_resolutionNone && !(image.Size.Axes & ~AxisEnum.BAxis).Equals((item as Resolution).Axes & ~AxisEnum.BAxis)) return null;
+        if (item != m_resolutionNone && !(image.Size.Axes & ~AxisEnum.B).Equals((item as Resolution).Axes & ~AxisEnum.B)) return null;
         return (item as Resolution).ToString("G6", null);
       };
       var res = image.Resolution as Resolution;
@@ -122,7 +122,7 @@ namespace Jaltevio.Images
           size.Y = (int)m_numericUpDownYSize.Value;
           // Z is written only for images that have a Z axis. Otherwise the hidden Z box's value is
           // ignored and the cloned size keeps its own Z.
-          if ((image.Size.Axes & AxisEnum.ZAxis) != 0)
+          if ((image.Size.Axes & AxisEnum.Z) != 0)
           {
             size.Z = (int)m_numericUpDownZSize.Value;
           }
@@ -230,7 +230,7 @@ namespace Jaltevio.Images
       m_textBoxFile.ScrollToCaret();
       m_numericUpDownXSize.Value = image.Size.X.Value;
       m_numericUpDownYSize.Value = image.Size.Y.Value;
-      bool zaxis = (image.Size.Axes & AxisEnum.ZAxis) != 0;
+      bool zaxis = (image.Size.Axes & AxisEnum.Z) != 0;
       m_labelTimes2.Visible = zaxis;
       m_numericUpDownZSize.Visible = zaxis;
       if (zaxis)
@@ -286,7 +286,7 @@ namespace Jaltevio.Images
       var image = m_image.Target as IImage;
       if (image.Size.X != m_numericUpDownXSize.Value) return true;
       if (image.Size.Y != m_numericUpDownYSize.Value) return true;
-      if ((image.Size.Axes & AxisEnum.ZAxis) != 0)
+      if ((image.Size.Axes & AxisEnum.Z) != 0)
       {
         if (image.Size.Z != m_numericUpDownZSize.Value) return true;
       }

@@ -904,7 +904,7 @@ namespace Jaltevio.Microscopy.Emulation
 			internal CVideoCamera(EmulatedSEM owner)
 			{
 				m_owner = owner;
-				CustomMode mode = new CustomMode(new Coordinates(1024, 768, Jaltevio.Geometry.AxisEnum.axXY),
+				CustomMode mode = new CustomMode(new Coordinates(1024, 768, Jaltevio.Geometry.AxisEnum.XY),
 					new UniformFormat(new StorageOrder("XY")), 10,
 					new DeviceControlDictionary());
 				mode.PropertyChanging += OnModePropertyChanging;
@@ -1022,7 +1022,7 @@ namespace Jaltevio.Microscopy.Emulation
 				double dx = m_owner.m_xSign * 0.5 * (double)m_fieldSize0.X.Value * (m_magification0 / m_owner.m_sem.Magnification);
 				double dy = m_owner.m_ySign * 0.5 * (double)m_fieldSize0.Y.Value * (m_magification0 / m_owner.m_sem.Magnification);
 				double[][] pp = new double[][] { new double[] {-dx, -dy, 0, 1}, new double[] {dx, -dy, 0, 1}, new double[] {-dx, dy, 0, 1}, new double[] {dx, dy, 0, 1}};
-				BoxD cbox = new BoxD(double.MaxValue, double.MaxValue, double.MinValue, double.MinValue, Jaltevio.Geometry.AxisEnum.axXY);
+				BoxD cbox = new BoxD(double.MaxValue, double.MaxValue, double.MinValue, double.MinValue, Jaltevio.Geometry.AxisEnum.XY);
 				// The four field corners are mapped into sample pixel coordinates, and their
 				// bounding box is the region read from the tiled image.
 				for (int k = 0; k < 4; k++) {
@@ -1036,8 +1036,8 @@ namespace Jaltevio.Microscopy.Emulation
 				int y = (int)m_owner.m_approximator.IntegralPart(cbox.P1.Y.Value);
 				int x2 = x + (int)m_owner.m_approximator.IntegralPart(cbox.Size.X.Value);
 				int y2 = y + (int)m_owner.m_approximator.IntegralPart(cbox.Size.Y.Value);
-				Box box = new Box(x, y, x2, y2, Jaltevio.Geometry.AxisEnum.axXY);
-				ICoordinates size1 = new Coordinates((int)m_mode.Size.X, (int)m_mode.Size.Y, Jaltevio.Geometry.AxisEnum.axXY);
+				Box box = new Box(x, y, x2, y2, Jaltevio.Geometry.AxisEnum.XY);
+				ICoordinates size1 = new Coordinates((int)m_mode.Size.X, (int)m_mode.Size.Y, Jaltevio.Geometry.AxisEnum.XY);
 				double r0 = (double)size1.X.Value / size1.Y.Value;
 				double r1 = (double)box.Size.X.Value / box.Size.Y.Value;
 				// If the box aspect differs from the mode aspect, one output side is shrunk to
@@ -1072,7 +1072,7 @@ namespace Jaltevio.Microscopy.Emulation
 				// The rotation is the sum of the sample rotation and the stage rotation, applied
 				// about the center of the corner quad. The result is then shifted so corner 0 is
 				// the origin and scaled so corners 0 to 1 and 0 to 2 fill the mode size.
-				IMatrixD m1 = new Rotation(angle, new CoordinatesD((double)((pps[0, 0] + pps[1, 0]) / 2), (double)((pps[0, 1] + pps[2, 1]) / 2), Jaltevio.Geometry.AxisEnum.axXY)).HomogeneousMatrix();
+				IMatrixD m1 = new Rotation(angle, new CoordinatesD((double)((pps[0, 0] + pps[1, 0]) / 2), (double)((pps[0, 1] + pps[2, 1]) / 2), Jaltevio.Geometry.AxisEnum.XY)).HomogeneousMatrix();
 				IMatrixD m2 = MatrixD.Identity(3);
 				m2[2, 0] = -1.0 * pps[0, 0];
 				m2[2, 1] = -1.0 * pps[0, 1];
@@ -1119,13 +1119,13 @@ namespace Jaltevio.Microscopy.Emulation
 						}
 						break;
 				}
-				Resolution res = new Resolution(Jaltevio.Geometry.AxisEnum.axXY);
+				Resolution res = new Resolution(Jaltevio.Geometry.AxisEnum.XY);
 				// Resolution is pixels per stage unit. For example, 1024 * 500 / 0.1024 =
 				// 5,000,000 per mm at magnification 500.
-				res[Jaltevio.Geometry.AxisEnum.axX] = (double)m_mode.Size.X * m_owner.m_sem.Magnification / (double)m_fieldSize0.X.Value;
-				res[Jaltevio.Geometry.AxisEnum.axY] = (double)m_mode.Size.Y * m_owner.m_sem.Magnification / (double)m_fieldSize0.Y.Value;
-				res.Unit[Jaltevio.Geometry.AxisEnum.axX] = m_owner.m_stage.Unit[AxisEnum.axX];
-				res.Unit[Jaltevio.Geometry.AxisEnum.axY] = m_owner.m_stage.Unit[AxisEnum.axY];
+				res[Jaltevio.Geometry.AxisEnum.X] = (double)m_mode.Size.X * m_owner.m_sem.Magnification / (double)m_fieldSize0.X.Value;
+				res[Jaltevio.Geometry.AxisEnum.Y] = (double)m_mode.Size.Y * m_owner.m_sem.Magnification / (double)m_fieldSize0.Y.Value;
+				res.Unit[Jaltevio.Geometry.AxisEnum.X] = m_owner.m_stage.Unit[AxisEnum.aX];
+				res.Unit[Jaltevio.Geometry.AxisEnum.Y] = m_owner.m_stage.Unit[AxisEnum.aY];
 				ExtendedPropertiesHelper.Value[m_image, new LIString("Property.Image.Resolution")] = res;
 				ExtendedPropertiesHelper.SetValue(m_image, new LIString("Property.Image.BandNames"), bandsNames);
 			}
@@ -1223,8 +1223,8 @@ namespace Jaltevio.Microscopy.Emulation
 				// These are the reference values that magnification and pixel size are scaled
 				// from: a 1024x768 frame, its field size in stage units, and the sample's
 				// magnification.
-				m_fieldSize0 = new CoordinatesD(Jaltevio.Geometry.AxisEnum.axXY);
-				m_size0 = new CoordinatesD(1024.0, 768.0, Jaltevio.Geometry.AxisEnum.axXY);
+				m_fieldSize0 = new CoordinatesD(Jaltevio.Geometry.AxisEnum.XY);
+				m_size0 = new CoordinatesD(1024.0, 768.0, Jaltevio.Geometry.AxisEnum.XY);
 				m_fieldSize0.X = 1024 * m_owner.m_stage.m_sample.m_pixelSize[0];
 				m_fieldSize0.Y = 768 * m_owner.m_stage.m_sample.m_pixelSize[1];
 				m_magification0 = m_owner.m_stage.m_sample.m_magnification;

@@ -532,7 +532,7 @@ namespace Jaltevio.Microscopy.Emulation
         /// </summary>
         private void ReadXml()
         {
-            m_axes = AxisEnum.axX  | AxisEnum.axY | AxisEnum.axZ | AxisEnum.axR;
+            m_axes = AxisEnum.aX  | AxisEnum.aY | AxisEnum.aZ | AxisEnum.aR;
 
             //load units
             m_unit = Measurements.Globals.Units["mm"];

@@ -266,7 +266,7 @@ namespace Jaltevio.Charts.Interactor
                 {
                     // Argument order is Near, Upper, Far, Lower, so P1 becomes the upper-left
                     // corner and P2 the lower-right corner.
-                    m_selectedRegions.Add(new BoxD(m_selectZone.NearExtent, m_selectZone.UpperExtent, m_selectZone.FarExtent, m_selectZone.LowerExtent, AxisEnum.ZAxis));
+                    m_selectedRegions.Add(new BoxD(m_selectZone.NearExtent, m_selectZone.UpperExtent, m_selectZone.FarExtent, m_selectZone.LowerExtent, AxisEnum.Z));
                     m_regionZones.Add(m_selectZone);
                     m_duringSelection = false;
                 }

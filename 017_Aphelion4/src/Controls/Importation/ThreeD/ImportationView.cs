@@ -520,7 +520,7 @@ namespace Aphelion4.Controls.Importation.ThreeD
 		private void SetShapeSet(int xStart, int yStart, long xWidth, long yWidth)
 		{
 			m_subVolumeShape.Clear();
-			m_subVolumeShape.Add(new Jaltevio.Geometry.TwoD.RectangleF(xStart, yStart, xWidth, yWidth, Jaltevio.Geometry.AxisEnum.XYAxes));
+			m_subVolumeShape.Add(new Jaltevio.Geometry.TwoD.RectangleF(xStart, yStart, xWidth, yWidth, Jaltevio.Geometry.AxisEnum.XY));
 		}
 
 		/// <summary>
@@ -743,7 +743,7 @@ namespace Aphelion4.Controls.Importation.ThreeD
                         {
                             // The two up-downs are packed into one XY coordinate as the
                             // translation range passed to Register.
-                            Jaltevio.Geometry.CoordinatesD translationRange = new Jaltevio.Geometry.CoordinatesD((double)m_UpDownTransMin.Value, (double)m_upDownTransMax.Value, Jaltevio.Geometry.AxisEnum.XYAxes);
+                            Jaltevio.Geometry.CoordinatesD translationRange = new Jaltevio.Geometry.CoordinatesD((double)m_UpDownTransMin.Value, (double)m_upDownTransMax.Value, Jaltevio.Geometry.AxisEnum.XY);
                             double minCorrelationToRegister = (double)m_upDownMinCorr.Value;
 
                             try
@@ -884,7 +884,7 @@ namespace Aphelion4.Controls.Importation.ThreeD
                     Image probeimg = new Image(m_files[0]);
                     IFormat format = new Jaltevio.Images.UniformFormat( new Jaltevio.Images.StorageOrder("XYZ") );
                     format.NumericType = probeimg.Format.NumericType;
-                    image = new Image(new Coordinates(width, length, height, AxisEnum.XYZAxes), format);
+                    image = new Image(new Coordinates(width, length, height, AxisEnum.XYZ), format);
 
                     // zEnd is exclusive: Maximum + 1 with a sub-volume, otherwise the file count.
                     int zStart = m_checkBoxSubVolume.Checked ? (int)m_rangeBarZ.Value.Minimum : 0;
@@ -923,17 +923,17 @@ namespace Aphelion4.Controls.Importation.ThreeD
                                 double factorY = 1.0 / (double)m_upDownYSampling.Value;
 
                                 Jaltevio.Images.Geometry.Functions.Scale(imageSlice, imageSlice,
-                                    new CoordinatesD(factorX, factorY, Jaltevio.Geometry.AxisEnum.XYAxes),
+                                    new CoordinatesD(factorX, factorY, Jaltevio.Geometry.AxisEnum.XY),
                                     InterpolationTypeEnum.Linear);
 
-                                Jaltevio.Images.Utility.Functions.CopySlice(imageSlice, image, AxisEnum.ZAxis, copyIndex);
+                                Jaltevio.Images.Utility.Functions.CopySlice(imageSlice, image, AxisEnum.Z, copyIndex);
                                 copyIndex++;
                             }
                         }
                         else
                         {
                             // Without sampling, output slice 0 corresponds to zStart.
-                            Jaltevio.Images.Utility.Functions.CopySlice(imageSlice, image, AxisEnum.ZAxis, i - zStart);
+                            Jaltevio.Images.Utility.Functions.CopySlice(imageSlice, image, AxisEnum.Z, i - zStart);
                         }
                     }
 
