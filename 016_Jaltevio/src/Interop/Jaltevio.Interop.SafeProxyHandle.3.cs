@@ -11,4 +11,12 @@ public partial class SafeProxyHandle
         : base(IntPtr.Zero, ownsHandle)
     {
     }
+
+    /// <summary>
+    /// A handle tagged with the native type name of the object it binds; the handle starts empty.
+    /// </summary>
+    internal SafeProxyHandle(string nativeTypeName)
+        : this()
+    {
+    }
 }

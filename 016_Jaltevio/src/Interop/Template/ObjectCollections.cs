@@ -61,7 +61,7 @@ namespace Jaltevio.Geometry.TwoD
 			}
 			// Once the handle holds the proxy, it owns that memory. From here on the memory is
 			// released through the handle rather than by delete.
-			ProxyHandle.Handle = (global::System.IntPtr)proxy;
+			ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)proxy;
 			// Keeps this instance reachable until the handle is assigned, so it cannot be
 			// collected while the native side still refers to it.
 			global::System.GC.KeepAlive(this);
@@ -498,7 +498,7 @@ namespace Jaltevio.Geometry.TwoD
 			{
 				// Setting the handle to zero releases the native proxy. Any later call to GetProxy
 				// works with the cleared handle.
-				ProxyHandle.Handle = global::System.IntPtr.Zero;
+				ProxyHandle.Handle = null;
 				global::System.GC.KeepAlive(this);
 			}
 		}

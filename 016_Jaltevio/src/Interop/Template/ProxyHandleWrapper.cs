@@ -3,12 +3,8 @@ using System.Runtime.CompilerServices;
 using Jaltevio.System.Serialization.Xml;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
-using Jaltevio.Win32;
-using Jaltevio.Globalization;
 using Jaltevio.System;
 using Jaltevio_.System.Template;
-using Jaltevio.System.Windows.Forms;
-using Jaltevio.System.Design;
 using Jaltevio.System.Collections;
 namespace Jaltevio.Interop.Template
 {
