@@ -1,4 +1,4 @@
-// Stand-in of the native engine: the Module1 entry points that the 2D shape and 3D axis wrappers call and that no
+// Stand-in of the native engine: the Module1 entry points that the 2D shape, 3D axis, structuring element and matrix wrappers call and that no
 // other stand-in file defines. Each one hands back what the native object was given; none computes.
 internal static unsafe partial class Module1
 {
@@ -30,5 +30,10 @@ internal static unsafe partial class Module1
     internal static void SetAxisTitle(void* a0, string a1)
     {
         NativeStandIn.Write(a0, "Title", a1);
+    }
+
+    internal static global::Jaltevio.Images.IImageCollection CreateImageCollection()
+    {
+        return new global::Jaltevio.Images.ImageCollection();
     }
 }
