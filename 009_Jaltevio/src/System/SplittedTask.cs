@@ -22,7 +22,7 @@ namespace Jaltevio.System
         private bool m_useThreads;
         private AtomicTask m_currentTask;
         private DateTime m_startTime;
-        private Timer m_timer = new Timer ();
+        private global::System.Windows.Forms.Timer m_timer = new global::System.Windows.Forms.Timer ();
         private bool m_running;
         private bool m_skipTicks;
         private WeakMulticastDelegate m_started;
