@@ -36,6 +36,14 @@ namespace Jaltevio.Geometry
 			set { m_p2 = value; }
 		}
 
+		/// <summary>
+		/// The extent of the box on each axis: P2 - P1.
+		/// </summary>
+		public virtual ICoordinatesD Size
+		{
+			get { return CoordinatesD.Subtract(m_p2, m_p1); }
+		}
+
 		public virtual object Clone()
 		{
 			return new BoxD(new CoordinatesD(m_p1), new CoordinatesD(m_p2));

@@ -101,6 +101,35 @@ namespace Jaltevio.Geometry
 			set { m_b = Set(AxisEnum.B, value, m_b); }
 		}
 
+		/// <summary>
+		/// The value of the index-th axis held, counting X, Y, Z, T, B in this order.
+		/// </summary>
+		public virtual double this[int index]
+		{
+			get
+			{
+				switch (NthAxis(m_axes, index))
+				{
+					case AxisEnum.X: return m_x;
+					case AxisEnum.Y: return m_y;
+					case AxisEnum.Z: return m_z;
+					case AxisEnum.T: return m_t;
+					default: return m_b;
+				}
+			}
+			set
+			{
+				switch (NthAxis(m_axes, index))
+				{
+					case AxisEnum.X: m_x = value; break;
+					case AxisEnum.Y: m_y = value; break;
+					case AxisEnum.Z: m_z = value; break;
+					case AxisEnum.T: m_t = value; break;
+					default: m_b = value; break;
+				}
+			}
+		}
+
 		private double? Get(AxisEnum axis, double value)
 		{
 			return (m_axes & axis) != 0 ? value : (double?)null;

@@ -7,5 +7,6 @@ namespace Jaltevio.Geometry
 	{
 		ICoordinatesD P1 { get; set; }
 		ICoordinatesD P2 { get; set; }
+		ICoordinatesD Size { get; }
 	}
 }

@@ -33,6 +33,7 @@ namespace Jaltevio.Geometry
 	{
 		AxisEnum Axes { get; set; }
 		int AxisCount { get; }
+		double this[int index] { get; set; }
 		double? X { get; set; }
 		double? Y { get; set; }
 		double? Z { get; set; }
