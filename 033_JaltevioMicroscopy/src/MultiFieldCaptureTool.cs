@@ -642,7 +642,7 @@ namespace Jaltevio.Microscopy
 
       public override void Abort()
       {
-        Library.ErrorManager.Warn(new Jaltevio.System.Exception(string.Format(Library.LocalizedString("ds.Timeout delay reached in MoveTo({0}). Using current position."), m_field.Position.ToString())), Jaltevio.System.WarningLevelEnum.wlMedium, Library.LocalizedString("Warning.Category.Stage"));
+        Library.ErrorManager.Warn((Jaltevio.System.IException)new Jaltevio.System.Exception(string.Format(Library.LocalizedString("ds.Timeout delay reached in MoveTo({0}). Using current position."), m_field.Position.ToString())), Jaltevio.System.WarningLevelEnum.wlMedium, Library.LocalizedString("Warning.Category.Stage"));
         // After a timeout the task goes on from wherever the stage is, as if it had arrived; the
         // null arguments are not read by the handler.
         OnStagePositionChanged(null, null);
