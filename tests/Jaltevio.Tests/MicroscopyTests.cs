@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Jaltevio.Microscopy;
+using Jaltevio.Microscopy.FocusMethods;
+using Jaltevio.System;
+using Xunit;
+
+namespace Jaltevio.Tests
+{
+	public class MicroscopyTests
+	{
+		// A device holding one stage that goes where it is sent (the stage controllers are devices
+		// that can't be had here).
+		class Facets : List<IDeviceFacet>, IDeviceFacetCollection
+		{
+			public T Find<T>() { return this.OfType<T>().FirstOrDefault(); }
+			public IDeviceFacet Find(Type capabilityType) { return this.FirstOrDefault(capabilityType.IsInstanceOfType); }
+		}
+
+		class StageDevice : IDevice, IStage
+		{
+			readonly Facets m_facets = new Facets();
+			IReadOnlyPosition m_position = new Position(0.0, 0.0, 0.0);
+			public StageDevice() { m_facets.Add(this); }
+			public LIString Name { get; set; }
+			public LIString DriverName { get; set; }
+			public string UniqueID { get; set; }
+			public int Index { get; set; }
+			public IDeviceFacetCollection Facets { get { return m_facets; } }
+			public bool Open { get; set; }
+			public IDevice Device { get { return this; } }
+			public void Initialize() { }
+			public void Calibrate() { }
+			public void Reset() { }
+			public AxisEnum Axes { get { return m_position.Axes; } }
+			public Jaltevio.System.Generic.IIndexer<Jaltevio.Measurements.IUnit, AxisEnum> Unit { get { return null; } }
+			public IReadOnlyPosition Position { get { return m_position; } }
+			public IReadOnlyPosition HardwareMinPosition { get { return null; } }
+			public IReadOnlyPosition HardwareMaxPosition { get { return null; } }
+			public void Move(IReadOnlyPosition delta) { }
+			public void MoveTo(IReadOnlyPosition position) { m_position = position; }
+			public bool JoystickEnabled { get; set; }
+			public int AxisSign(AxisEnum axis) { return 1; }
+			public event PositionChangeEventHandler PositionChanging { add { } remove { } }
+			public event PositionChangeEventHandler PositionChanged { add { } remove { } }
+		}
+
+		[Fact]
+		public void TriangulationSendsTheStageToTheHeightOfTheSamplePlane()
+		{
+			var device = new StageDevice();
+			var field = new Field(new Position(2.0, 3.0), null);
+			IPosition focused = new Triangulation().Focus(field, device, new Position(0.0, 0.0, 4.0), new double[] { 0.5, 0.25, 10.0 });
+
+			Assert.Equal(11.75, focused.Z);
+			Assert.Equal(11.75, device.Position.Z);
+			Assert.Equal(2.0, device.Position.X);
+
+			// With no plane, the height carries over from the previous field.
+			focused = new Triangulation().Focus(new Field(new Position(5.0, 1.0), null), device, new Position(0.0, 0.0, 4.0), null);
+			Assert.Equal(4.0, focused.Z);
+		}
+	}
+}
