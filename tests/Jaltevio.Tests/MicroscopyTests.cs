@@ -47,6 +47,25 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void EquidistantFieldsOfARegionAreVisitedInSnakeOrder()
+		{
+			var tool = new MultiFieldCaptureTool();
+			tool.Device = new StageDevice();
+			var region = new Region(new Jaltevio.Geometry.TwoD.RectangleF(0f, 0f, 10f, 4f));
+			tool.Regions.Add(region);
+			var fieldSize = new Jaltevio.Geometry.CoordinatesD(2.0, 1.0, Jaltevio.Geometry.AxisEnum.X | Jaltevio.Geometry.AxisEnum.Y);
+
+			// (10 + 0.5) / (2 + 0.5) gives 4 columns, (4 + 0.5) / (1 + 0.5) gives 3 rows.
+			var fields = new Jaltevio.Microscopy.RegionSamplers.Equidistant(0.5, 0.5).Fields(region, fieldSize);
+			Assert.Equal(12, fields.Count);
+			Assert.Equal(new double?[] { 1.0, 0.5, 2.0 }, new[] { fields[0].Position.X, fields[0].Position.Y, fields[4].Position.Y });
+
+			var sorted = new Jaltevio.Microscopy.ScanningOrders.Snake().Sort(fields);
+			Assert.Equal(new int?[] { 0, 1, 2, 3, 3, 2, 1, 0, 0, 1, 2, 3 }, sorted.Select(f => f.Column).ToArray());
+			Assert.Equal(Enumerable.Range(0, 12).Select(i => (int?)i), sorted.Select(f => f.Index));
+		}
+
+		[Fact]
 		public void TriangulationSendsTheStageToTheHeightOfTheSamplePlane()
 		{
 			var device = new StageDevice();
