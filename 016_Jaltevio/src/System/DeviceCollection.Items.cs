@@ -1,0 +1,114 @@
+namespace Jaltevio.System
+{
+	using global::System.Collections.Generic;
+	using Jaltevio.System.Collections;
+
+	/// <summary>
+	/// The devices known to the program. Every change marks the collection dirty, so open enumerators
+	/// fail on their next move, and is told through the collection events.
+	/// </summary>
+	public partial class DeviceCollection
+	{
+		private readonly List<IDevice> m_items = new List<IDevice>();
+
+		public DeviceCollection()
+		{
+		}
+
+		public virtual int Count
+		{
+			get { return m_items.Count; }
+		}
+
+		public virtual IDevice this[int index]
+		{
+			get { return m_items[index]; }
+			set
+			{
+				IDevice previous = m_items[index];
+				Raise(CollectionEventTypeEnum.cetItemChanging, index, value, previous);
+				m_items[index] = value;
+				m_dirty = true;
+				Raise(CollectionEventTypeEnum.cetItemChanged, index, value, previous);
+			}
+		}
+
+		/// <summary>
+		/// The first device of that name; null when none has it.
+		/// </summary>
+		public virtual IDevice this[global::System.String name]
+		{
+			get { return m_items.Find(device => device.Name != null && device.Name.Value == name); }
+		}
+
+		public virtual IDevice this[LIString name]
+		{
+			get { return this[name.Value]; }
+		}
+
+		public virtual void Add(IDevice item)
+		{
+			Insert(m_items.Count, item);
+		}
+
+		public virtual void Insert(int index, IDevice item)
+		{
+			Raise(CollectionEventTypeEnum.cetItemAdding, index, item, null);
+			m_items.Insert(index, item);
+			m_dirty = true;
+			Raise(CollectionEventTypeEnum.cetItemAdded, index, item, null);
+		}
+
+		public virtual bool Remove(IDevice item)
+		{
+			int index = m_items.IndexOf(item);
+			if (index < 0)
+				return false;
+			RemoveAt(index);
+			return true;
+		}
+
+		public virtual void RemoveAt(int index)
+		{
+			IDevice item = m_items[index];
+			Raise(CollectionEventTypeEnum.cetItemRemoving, index, item, null);
+			m_items.RemoveAt(index);
+			m_dirty = true;
+			Raise(CollectionEventTypeEnum.cetItemRemoved, index, item, null);
+		}
+
+		public virtual int IndexOf(IDevice item)
+		{
+			return m_items.IndexOf(item);
+		}
+
+		public virtual bool Contains(IDevice item)
+		{
+			return m_items.Contains(item);
+		}
+
+		public virtual void Clear()
+		{
+			Raise(CollectionEventTypeEnum.cetClearing, -1, null, null);
+			m_items.Clear();
+			m_dirty = true;
+			Raise(CollectionEventTypeEnum.cetCleared, -1, null, null);
+		}
+
+		private void Raise(CollectionEventTypeEnum eventType, long index, object item, object previousItem)
+		{
+			CollectionEventArgs e = new CollectionEventArgs(eventType, index, item, previousItem);
+			switch (eventType)
+			{
+				case CollectionEventTypeEnum.cetItemAdding: raise_ItemAdding(this, e); break;
+				case CollectionEventTypeEnum.cetItemAdded: raise_ItemAdded(this, e); break;
+				case CollectionEventTypeEnum.cetItemChanging: raise_ItemChanging(this, e); break;
+				case CollectionEventTypeEnum.cetItemChanged: raise_ItemChanged(this, e); break;
+				case CollectionEventTypeEnum.cetItemRemoving: raise_ItemRemoving(this, e); break;
+				case CollectionEventTypeEnum.cetItemRemoved: raise_ItemRemoved(this, e); break;
+				case CollectionEventTypeEnum.cetClearing: raise_Clearing(this, e); break;
+				case CollectionEventTypeEnum.cetCleared: raise_Cleared(this, e); break;
+			}
+		}
+	}
+}
