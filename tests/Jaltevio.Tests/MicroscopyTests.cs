@@ -66,6 +66,36 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void CompositeMicroscopeTakesItsStageFromTheDeviceNamedInItsFile()
+		{
+			var stage = new StageDevice();
+			var facets = new DeviceFacetCollection();
+			facets.Add(stage);
+			var stageDevice = new Device(new LIString("Tests"), new LIString("Test Stage"), "", facets);
+			Globals.Devices.Add(stageDevice);
+			string fileName = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), "Composite Test.xml");
+			try
+			{
+				global::System.IO.File.WriteAllText(fileName,
+					"<Device><Drivers></Drivers><DeviceFacets><Stage DeviceName=\"Test Stage\"></Stage></DeviceFacets></Device>");
+				var microscope = new CompositeMicroscope(fileName);
+				Assert.Equal("Composite Test", microscope.Name.Value);
+				Assert.Same(stage, microscope.Facets.Find<IStage>());
+
+				// A device name that no device has stops the reading.
+				global::System.IO.File.WriteAllText(fileName,
+					"<Device><Drivers></Drivers><DeviceFacets><Stage DeviceName=\"Other Stage\"></Stage></DeviceFacets></Device>");
+				var error = Assert.ThrowsAny<global::System.Exception>(() => new CompositeMicroscope(fileName));
+				Assert.Contains("Other Stage", error.Message);
+			}
+			finally
+			{
+				Globals.Devices.Remove(stageDevice);
+				global::System.IO.File.Delete(fileName);
+			}
+		}
+
+		[Fact]
 		public void TriangulationSendsTheStageToTheHeightOfTheSamplePlane()
 		{
 			var device = new StageDevice();
