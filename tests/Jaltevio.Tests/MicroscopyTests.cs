@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Jaltevio.Microscopy;
+using Jaltevio.Microscopy.FocusMethods;
+using Jaltevio.System;
+using Xunit;
+
+namespace Jaltevio.Tests
+{
+	public class MicroscopyTests
+	{
+		// A device holding one stage that goes where it is sent (the stage controllers are devices
+		// that can't be had here).
+		class Facets : List<IDeviceFacet>, IDeviceFacetCollection
+		{
+			public T Find<T>() { return this.OfType<T>().FirstOrDefault(); }
+			public IDeviceFacet Find(Type capabilityType) { return this.FirstOrDefault(capabilityType.IsInstanceOfType); }
+		}
+
+		class StageDevice : IDevice, IStage
+		{
+			readonly Facets m_facets = new Facets();
+			IReadOnlyPosition m_position = new Position(0.0, 0.0, 0.0);
+			public StageDevice() { m_facets.Add(this); }
+			public LIString Name { get; set; }
+			public LIString DriverName { get; set; }
+			public string UniqueID { get; set; }
+			public int Index { get; set; }
+			public IDeviceFacetCollection Facets { get { return m_facets; } }
+			public bool Open { get; set; }
+			public IDevice Device { get { return this; } }
+			public void Initialize() { }
+			public void Calibrate() { }
+			public void Reset() { }
+			public AxisEnum Axes { get { return m_position.Axes; } }
+			public Jaltevio.System.Generic.IIndexer<Jaltevio.Measurements.IUnit, AxisEnum> Unit { get { return null; } }
+			public IReadOnlyPosition Position { get { return m_position; } }
+			public IReadOnlyPosition HardwareMinPosition { get { return null; } }
+			public IReadOnlyPosition HardwareMaxPosition { get { return null; } }
+			public void Move(IReadOnlyPosition delta) { }
+			public void MoveTo(IReadOnlyPosition position) { m_position = position; }
+			public bool JoystickEnabled { get; set; }
+			public int AxisSign(AxisEnum axis) { return 1; }
+			public event PositionChangeEventHandler PositionChanging { add { } remove { } }
+			public event PositionChangeEventHandler PositionChanged { add { } remove { } }
+		}
+
+		[Fact]
+		public void EquidistantFieldsOfARegionAreVisitedInSnakeOrder()
+		{
+			var tool = new MultiFieldCaptureTool();
+			tool.Device = new StageDevice();
+			var region = new Region(new Jaltevio.Geometry.TwoD.RectangleF(0f, 0f, 10f, 4f));
+			tool.Regions.Add(region);
+			var fieldSize = new Jaltevio.Geometry.CoordinatesD(2.0, 1.0, Jaltevio.Geometry.AxisEnum.X | Jaltevio.Geometry.AxisEnum.Y);
+
+			// (10 + 0.5) / (2 + 0.5) gives 4 columns, (4 + 0.5) / (1 + 0.5) gives 3 rows.
+			var fields = new Jaltevio.Microscopy.RegionSamplers.Equidistant(0.5, 0.5).Fields(region, fieldSize);
+			Assert.Equal(12, fields.Count);
+			Assert.Equal(new double?[] { 1.0, 0.5, 2.0 }, new[] { fields[0].Position.X, fields[0].Position.Y, fields[4].Position.Y });
+
+			var sorted = new Jaltevio.Microscopy.ScanningOrders.Snake().Sort(fields);
+			Assert.Equal(new int?[] { 0, 1, 2, 3, 3, 2, 1, 0, 0, 1, 2, 3 }, sorted.Select(f => f.Column).ToArray());
+			Assert.Equal(Enumerable.Range(0, 12).Select(i => (int?)i), sorted.Select(f => f.Index));
+		}
+
+		[Fact]
+		public void CompositeMicroscopeTakesItsStageFromTheDeviceNamedInItsFile()
+		{
+			var stage = new StageDevice();
+			var facets = new DeviceFacetCollection();
+			facets.Add(stage);
+			var stageDevice = new Device(new LIString("Tests"), new LIString("Test Stage"), "", facets);
+			Globals.Devices.Add(stageDevice);
+			string fileName = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), "Composite Test.xml");
+			try
+			{
+				global::System.IO.File.WriteAllText(fileName,
+					"<Device><Drivers></Drivers><DeviceFacets><Stage DeviceName=\"Test Stage\"></Stage></DeviceFacets></Device>");
+				var microscope = new CompositeMicroscope(fileName);
+				Assert.Equal("Composite Test", microscope.Name.Value);
+				Assert.Same(stage, microscope.Facets.Find<IStage>());
+
+				// A device name that no device has stops the reading.
+				global::System.IO.File.WriteAllText(fileName,
+					"<Device><Drivers></Drivers><DeviceFacets><Stage DeviceName=\"Other Stage\"></Stage></DeviceFacets></Device>");
+				var error = Assert.ThrowsAny<global::System.Exception>(() => new CompositeMicroscope(fileName));
+				Assert.Contains("Other Stage", error.Message);
+			}
+			finally
+			{
+				Globals.Devices.Remove(stageDevice);
+				global::System.IO.File.Delete(fileName);
+			}
+		}
+
+		[Fact]
+		public void TriangulationSendsTheStageToTheHeightOfTheSamplePlane()
+		{
+			var device = new StageDevice();
+			var field = new Field(new Position(2.0, 3.0), null);
+			IPosition focused = new Triangulation().Focus(field, device, new Position(0.0, 0.0, 4.0), new double[] { 0.5, 0.25, 10.0 });
+
+			Assert.Equal(11.75, focused.Z);
+			Assert.Equal(11.75, device.Position.Z);
+			Assert.Equal(2.0, device.Position.X);
+
+			// With no plane, the height carries over from the previous field.
+			focused = new Triangulation().Focus(new Field(new Position(5.0, 1.0), null), device, new Position(0.0, 0.0, 4.0), null);
+			Assert.Equal(4.0, focused.Z);
+		}
+	}
+}
