@@ -31,9 +31,4 @@ internal static unsafe partial class Module1
     {
         NativeStandIn.Write(a0, "Title", a1);
     }
-
-    internal static global::Jaltevio.Images.IImageCollection CreateImageCollection()
-    {
-        return new global::Jaltevio.Images.ImageCollection();
-    }
 }

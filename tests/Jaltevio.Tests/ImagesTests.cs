@@ -6,6 +6,7 @@ using Jaltevio.Images.IO;
 using Jaltevio.IO;
 using Jaltevio.System;
 using Xunit;
+using File = System.IO.File;
 
 namespace Jaltevio.Tests
 {
