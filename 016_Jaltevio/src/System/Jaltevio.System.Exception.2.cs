@@ -25,6 +25,18 @@ public partial class Exception
         CreateInternal(exception.Message, 0);
     }
 
+    /// <summary>
+    /// An exception raised at a place the caller names: the function, file and line are kept as given.
+    /// </summary>
+    public Exception(string text, string functionName, string fileName, int lineNumber)
+        : base(text)
+    {
+        m_text = text;
+        m_functionName = functionName;
+        m_fileName = fileName;
+        m_lineNumber = lineNumber;
+    }
+
     public virtual string Text
     {
         get

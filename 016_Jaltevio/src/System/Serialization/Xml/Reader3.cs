@@ -45,6 +45,25 @@ namespace Jaltevio.System.Serialization.Xml
             return flag;
         }
 
+        /// <summary>
+        /// The file can be read when its extension is one of this reader's (or the caller knows it is)
+        /// and it exists; otherwise exception tells why.
+        /// </summary>
+        private bool CanRead(string fileName, ref Jaltevio.IO.ConversionOptionsEnum conversionOptions, ref IException exception, bool extensionMatches)
+        {
+            if (!extensionMatches)
+            {
+                exception = new Exception(string.Format(Library.LocalizedString("The extension of {0} is not one of the XML serialized file reader"), fileName));
+                return false;
+            }
+            if (!global::System.IO.File.Exists(fileName))
+            {
+                exception = new Exception(string.Format(Library.LocalizedString("File {0} not found"), fileName));
+                return false;
+            }
+            return true;
+        }
+
         private void Read(string fileName, ref object target, [MarshalAs(UnmanagedType.U1)] bool internalCall)
         {
             Jaltevio.IO.ConversionOptionsEnum conversionOptions = Jaltevio.IO.ConversionOptionsEnum.NoConversion;
