@@ -1225,9 +1225,16 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static global::Jaltevio.ObjectSets.Key axwv(object a0)
+    /// <summary>The engine's value-to-managed conversion, one name for every value type it converts
+    /// (keys, rationals, pairs, points): a value hands back itself, a native block what it was given.</summary>
+    internal static dynamic axwv(object a0)
     {
-        return default(global::Jaltevio.ObjectSets.Key);
+        return a0;
+    }
+
+    internal static dynamic axwv(void* a0)
+    {
+        return NativeStandIn.Read<object>(a0, "axwv");
     }
 
     internal static global::Jaltevio.Interop.Template.NativeBlock04* aycs(void* a0, object a1, void* a2, bool a3, int a4)

@@ -3421,9 +3421,9 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void* bpot(void* a0)
+    internal static sbyte* bpot(void* a0)
     {
-        return (void*)NativeStandIn.Part(a0, "bpot", 8);
+        return (sbyte*)NativeStandIn.Part(a0, "bpot", 8);
     }
 
     internal static void* bpot(object a0)
@@ -3696,14 +3696,14 @@ internal static unsafe partial class Module1
         return (global::Jaltevio_.Drawing.Template.FloatRecord16*)NativeStandIn.Part(a0, "bpua", (ulong)sizeof(global::Jaltevio_.Drawing.Template.FloatRecord16));
     }
 
-    internal static void* bpub(void* a0)
+    internal static int* bpub(void* a0)
     {
-        return (void*)NativeStandIn.Part(a0, "bpub", 8);
+        return (int*)NativeStandIn.Part(a0, "bpub", 8);
     }
 
-    internal static void* bpuc(void* a0)
+    internal static double* bpuc(void* a0)
     {
-        return (void*)NativeStandIn.Part(a0, "bpuc", 8);
+        return (double*)NativeStandIn.Part(a0, "bpuc", 8);
     }
 
     internal static global::Jaltevio_.Drawing.Template.FloatRecord16* bpud(void* a0)
@@ -3711,14 +3711,14 @@ internal static unsafe partial class Module1
         return (global::Jaltevio_.Drawing.Template.FloatRecord16*)NativeStandIn.Part(a0, "bpud", (ulong)sizeof(global::Jaltevio_.Drawing.Template.FloatRecord16));
     }
 
-    internal static dynamic bpue(void* a0)
+    internal static void* bpue(void* a0)
     {
-        return null;
+        return (void*)NativeStandIn.Part(a0, "bpue", 8);
     }
 
-    internal static void* bpuf(void* a0)
+    internal static double* bpuf(void* a0)
     {
-        return (void*)NativeStandIn.Part(a0, "bpuf", 8);
+        return (double*)NativeStandIn.Part(a0, "bpuf", 8);
     }
 
     internal static global::boost.tuples.bmb* bpuh(void* a0, ulong a1)
@@ -3889,9 +3889,9 @@ internal static unsafe partial class Module1
         return (void*)NativeStandIn.Part(a0, "bpyo", 8);
     }
 
-    internal static void* bpyq(void* a0, ulong a1)
+    internal static global::NativeLayouts.xb* bpyq(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "bpyq", 8);
+        return (global::NativeLayouts.xb*)NativeStandIn.Part(a0, "bpyq", 8);
     }
 
     internal static void* bpyr(void* a0)
@@ -3904,9 +3904,9 @@ internal static unsafe partial class Module1
         return (void*)NativeStandIn.Part(a0, "bpzb", 8);
     }
 
-    internal static void* bpze(void* a0, ulong a1)
+    internal static global::Jaltevio_.System.Type* bpze(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "bpze", 8);
+        return (global::Jaltevio_.System.Type*)NativeStandIn.Part(a0, "bpze", 8);
     }
 
     internal static void* bpzf(void* a0)
@@ -3914,9 +3914,9 @@ internal static unsafe partial class Module1
         return (void*)NativeStandIn.Part(a0, "bpzf", 8);
     }
 
-    internal static void* bpzn(void* a0, ulong a1)
+    internal static long* bpzn(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "bpzn", 8);
+        return (long*)NativeStandIn.Part(a0, "bpzn", 8);
     }
 
     internal static int bpzo(void* a0)
@@ -3937,9 +3937,9 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void* bqao(void* a0, ulong a1)
+    internal static float* bqao(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "bqao", 8);
+        return (float*)NativeStandIn.Part(a0, "bqao", 8);
     }
 
     internal static void* bqap(void* a0)
@@ -3952,9 +3952,9 @@ internal static unsafe partial class Module1
         return (void*)NativeStandIn.Part(a0, "bqay", 8);
     }
 
-    internal static void* bqaz(void* a0, ulong a1)
+    internal static double* bqaz(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "bqaz", 8);
+        return (double*)NativeStandIn.Part(a0, "bqaz", 8);
     }
 
     internal static void bqbn(void* a0)
@@ -4872,9 +4872,9 @@ internal static unsafe partial class Module1
         return default(long);
     }
 
-    internal static void* bubu(void* a0, ulong a1)
+    internal static long* bubu(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "bubu", 8);
+        return (long*)NativeStandIn.Part(a0, "bubu", 8);
     }
 
     internal static long bubv(void* a0)
@@ -4882,9 +4882,9 @@ internal static unsafe partial class Module1
         return default(long);
     }
 
-    internal static void* bucc(void* a0, ulong a1)
+    internal static global::Jaltevio_.ObjectSets.Key* bucc(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "bucc", 8);
+        return (global::Jaltevio_.ObjectSets.Key*)NativeStandIn.Part(a0, "bucc", 8);
     }
 
     internal static long bucd(void* a0)
@@ -4912,9 +4912,9 @@ internal static unsafe partial class Module1
         return default(long);
     }
 
-    internal static void* buco(void* a0, ulong a1)
+    internal static ulong* buco(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "buco", 8);
+        return (ulong*)NativeStandIn.Part(a0, "buco", 8);
     }
 
     internal static long bucp(void* a0)
@@ -4922,9 +4922,9 @@ internal static unsafe partial class Module1
         return default(long);
     }
 
-    internal static void* bucs(void* a0, ulong a1)
+    internal static int* bucs(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "bucs", 8);
+        return (int*)NativeStandIn.Part(a0, "bucs", 8);
     }
 
     internal static long buct(void* a0)
@@ -4932,9 +4932,9 @@ internal static unsafe partial class Module1
         return default(long);
     }
 
-    internal static void* bucw(void* a0, ulong a1)
+    internal static ushort* bucw(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "bucw", 8);
+        return (ushort*)NativeStandIn.Part(a0, "bucw", 8);
     }
 
     internal static long bucx(void* a0)
@@ -4942,9 +4942,9 @@ internal static unsafe partial class Module1
         return default(long);
     }
 
-    internal static void* buda(void* a0, ulong a1)
+    internal static short* buda(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "buda", 8);
+        return (short*)NativeStandIn.Part(a0, "buda", 8);
     }
 
     internal static long budb(void* a0)
@@ -4952,9 +4952,9 @@ internal static unsafe partial class Module1
         return default(long);
     }
 
-    internal static void* bude(void* a0, ulong a1)
+    internal static sbyte* bude(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "bude", 8);
+        return (sbyte*)NativeStandIn.Part(a0, "bude", 8);
     }
 
     internal static long budf(void* a0)
@@ -4972,9 +4972,9 @@ internal static unsafe partial class Module1
         return default(long);
     }
 
-    internal static void* budn(void* a0, ulong a1)
+    internal static uint* budn(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "budn", 8);
+        return (uint*)NativeStandIn.Part(a0, "budn", 8);
     }
 
     internal static long bueb(void* a0)

@@ -1521,9 +1521,9 @@ internal static unsafe partial class Module1
         return default(float);
     }
 
-    internal static dynamic GetRowAt(void* a0, ulong a1)
+    internal static global::Jaltevio.Interop.Template.NativeBlock37* GetRowAt(void* a0, ulong a1)
     {
-        return null;
+        return (global::Jaltevio.Interop.Template.NativeBlock37*)NativeStandIn.Part(a0, "GetRowAt", 8);
     }
 
     internal static int GetRowCount(void* a0)
