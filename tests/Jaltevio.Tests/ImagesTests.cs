@@ -64,9 +64,12 @@ namespace Jaltevio.Tests
 			string path = Path.Combine(m_second, "Pads.tif");
 			File.WriteAllBytes(path, new byte[] { 0 });
 
-			Jaltevio.Images.IO.Globals.BitmapReaders.Read("Pads.tif", ConversionOptionsEnum.Default, null);
+			Image image = new Image();
+			image.Read("Pads.tif");
 
 			Assert.Equal(path, m_reader.FileName);
+			Assert.Equal(path, image.FileName);
+			Assert.True(image.Saved);
 		}
 
 		[Fact]
