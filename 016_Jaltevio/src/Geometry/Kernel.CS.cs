@@ -13,7 +13,7 @@ namespace Jaltevio.Geometry
     /// Wrapper around a native kernel proxy that also serves a fixed thumbnail preview shared by
     /// every instance.
     /// </summary>
-    public class Kernel : Interop.IProxyContainer, IKernel, IExtendedPropertiesContainer, IPropertyChangeEvents, Jaltevio.System.Serialization.Binary.ISerializable, IThumbnailsProvider, global::System.IDisposable
+    public partial class Kernel : Interop.IProxyContainer, IKernel, IExtendedPropertiesContainer, IPropertyChangeEvents, Jaltevio.System.Serialization.Binary.ISerializable, IThumbnailsProvider, global::System.IDisposable
     {
 
         private Interop.Template.KernelProxyHandle m_proxy ;
@@ -130,7 +130,7 @@ namespace Jaltevio.Geometry
             }
         }
 
-        [System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.Browsable(false)]
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         [ReadOnly(true)]
         public virtual Interop.SafeProxyHandle ProxyHandle {
@@ -142,7 +142,7 @@ namespace Jaltevio.Geometry
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        [System.ComponentModel.Browsable(false)]
+        [global::System.ComponentModel.Browsable(false)]
         public virtual Jaltevio.System.ILIStringCollection ThumbnailNames {
             get {
                 

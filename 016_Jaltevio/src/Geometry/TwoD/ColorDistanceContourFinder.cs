@@ -15,7 +15,7 @@ namespace Jaltevio.Geometry.TwoD
 	/// </summary>
 	[Export(typeof(IContourFinder))]
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public class ColorDistanceContourFinder : global::Jaltevio.Interop.IProxyContainer, IContourFinder, global::Jaltevio.System.IExtendedPropertiesContainer, global::System.IDisposable
+	public partial class ColorDistanceContourFinder : global::Jaltevio.Interop.IProxyContainer, IContourFinder, global::Jaltevio.System.IExtendedPropertiesContainer, global::System.IDisposable
 	{
 		internal global::Jaltevio.Interop.Template.ColorDistanceContourFinderProxyHandle m_proxy;
 

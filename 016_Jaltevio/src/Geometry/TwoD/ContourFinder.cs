@@ -13,7 +13,7 @@ namespace Jaltevio.Geometry.TwoD
 	/// Not exported to MEF, unlike the concrete finders, yet it shares their proxy handle and block
 	/// types.
 	/// </summary>
-	public class ContourFinder : global::Jaltevio.Interop.IProxyContainer, IContourFinder, global::Jaltevio.System.IExtendedPropertiesContainer, global::System.IDisposable
+	public partial class ContourFinder : global::Jaltevio.Interop.IProxyContainer, IContourFinder, global::Jaltevio.System.IExtendedPropertiesContainer, global::System.IDisposable
 	{
 		internal global::Jaltevio.Interop.Template.ColorDistanceContourFinderProxyHandle m_proxy;
 

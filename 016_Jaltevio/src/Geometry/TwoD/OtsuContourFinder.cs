@@ -15,7 +15,7 @@ namespace Jaltevio.Geometry.TwoD
 	/// </summary>
 	[Export(typeof(IContourFinder))]
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public class OtsuContourFinder : global::Jaltevio.Interop.IProxyContainer, IOtsuContourFinder, global::Jaltevio.System.IExtendedPropertiesContainer, global::System.IDisposable
+	public partial class OtsuContourFinder : global::Jaltevio.Interop.IProxyContainer, IOtsuContourFinder, global::Jaltevio.System.IExtendedPropertiesContainer, global::System.IDisposable
 	{
 		internal global::Jaltevio.Interop.Template.OtsuContourFinderProxyHandle m_proxy;
 

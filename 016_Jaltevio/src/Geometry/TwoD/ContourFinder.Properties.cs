@@ -1,0 +1,22 @@
+namespace Jaltevio.Geometry.TwoD
+{
+	using Jaltevio.System;
+
+	/// <summary>
+	/// The extended properties.
+	/// </summary>
+	public partial class ContourFinder
+	{
+		private ExtendedPropertyDictionary m_extendedProperties = new ExtendedPropertyDictionary();
+
+		public virtual IExtendedPropertyDictionary ExtendedProperties
+		{
+			get { return m_extendedProperties; }
+		}
+
+		public virtual bool ExtendedPropertyExists(LIString name)
+		{
+			return m_extendedProperties.ContainsKey(name);
+		}
+	}
+}
