@@ -746,7 +746,7 @@ namespace Jaltevio.Geometry
 
             foreach (ICoordinates val in (global::System.Collections.Generic.IEnumerable<ICoordinates>)this)
             {
-                Helper.Write(w, val, ItemName, (IFormatProvider)null);
+                Jaltevio.System.Serialization.Xml.Helper.Write(w, val, ItemName, (IFormatProvider)null);
             }
             // The full end tag is always written, so an empty collection appears as an open and
             // close pair and never as a self-closing element.
@@ -783,7 +783,7 @@ namespace Jaltevio.Geometry
                             // separate from the one read before it.
                             item = new Coordinates(AxisEnum.X);
                         }
-                        Helper.Read(r, ref item, ItemName, (IFormatProvider)null);
+                        Jaltevio.System.Serialization.Xml.Helper.Read(r, ref item, ItemName, (IFormatProvider)null);
                     }
                     // Items are added in document order. Add may raise the ItemAdding and
                     // ItemAdded events for each one.

@@ -629,7 +629,7 @@ namespace Jaltevio.Geometry
                 while (enumerator1.MoveNext())
                 {
                     ICoordinatesD item = enumerator1.Current;
-                    Helper.Write(w,item,ItemName,(IFormatProvider)null);
+                    Jaltevio.System.Serialization.Xml.Helper.Write(w,item,ItemName,(IFormatProvider)null);
                 }
             }
             finally
@@ -661,7 +661,7 @@ namespace Jaltevio.Geometry
                     // A fresh item is needed on each pass because Helper.Read fills it by
                     // reference, and Add then stores that instance.
                     tmp = new CoordinatesD(default(AxisEnum)) ;
-                    Helper.Read(r,ref tmp,ItemName,(IFormatProvider)null);
+                    Jaltevio.System.Serialization.Xml.Helper.Read(r,ref tmp,ItemName,(IFormatProvider)null);
                     Add(tmp);
                 } while (r.NodeType != global::System.Xml.XmlNodeType.EndElement);
             }

@@ -751,7 +751,7 @@ namespace Jaltevio.Geometry
         {
           var a = h.Current;
           // A null format provider leaves number formatting to Helper.
-          Helper.Write(w, a, this.ItemName, (IFormatProvider) null);
+          Jaltevio.System.Serialization.Xml.Helper.Write(w, a, this.ItemName, (IFormatProvider) null);
         }
       }
       finally
@@ -784,7 +784,7 @@ namespace Jaltevio.Geometry
         {
           // Each item starts as a fresh object for Helper.Read to fill.
           a = new CoordinatesF(AxisEnum.X);
-          Helper.Read(r, ref a, this.ItemName, (IFormatProvider) null);
+          Jaltevio.System.Serialization.Xml.Helper.Read(r, ref a, this.ItemName, (IFormatProvider) null);
           this.Add(a);
         }
         while (r.NodeType != XmlNodeType.EndElement);
