@@ -274,7 +274,7 @@ namespace Jaltevio.Geometry
                         // native side raises nothing for a set nobody listens to.
                         if (count == false)
                         {
-                            Template.ShapeSet.Event.Shape_Set_add_ItemAdding((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_add_ItemAdding((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -301,7 +301,7 @@ namespace Jaltevio.Geometry
                         // several, leaves it hooked.
                         if (count == expectedBefore && ((Boolean)GetItemAdding()) == expectedAfter)
                         {
-                            Template.ShapeSet.Event.Shape_Set_remove_ItemAdding((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_remove_ItemAdding((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -370,7 +370,7 @@ namespace Jaltevio.Geometry
                         GetItemAdded().Add(value);
                         if (count == false)
                         {
-                            Template.ShapeSet.Event.Shape_Set_add_ItemAdded((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_add_ItemAdded((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -391,7 +391,7 @@ namespace Jaltevio.Geometry
                         GetItemAdded().Remove(value);
                         if (count == expectedBefore && ((Boolean)GetItemAdded()) == expectedAfter)
                         {
-                            Template.ShapeSet.Event.Shape_Set_remove_ItemAdded((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_remove_ItemAdded((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -457,7 +457,7 @@ namespace Jaltevio.Geometry
                         GetItemChanging().Add(value);
                         if (count == false)
                         {
-                            Template.ShapeSet.Event.Shape_Set_add_ItemChanging((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_add_ItemChanging((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -478,7 +478,7 @@ namespace Jaltevio.Geometry
                         GetItemChanging().Remove(value);
                         if (count == expectedBefore && ((Boolean)GetItemChanging()) == expectedAfter)
                         {
-                            Template.ShapeSet.Event.Shape_Set_remove_ItemChanging((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_remove_ItemChanging((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -544,7 +544,7 @@ namespace Jaltevio.Geometry
                         GetItemChanged().Add(value);
                         if (count == false)
                         {
-                            Template.ShapeSet.Event.Shape_Set_add_ItemChanged((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_add_ItemChanged((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -565,7 +565,7 @@ namespace Jaltevio.Geometry
                         GetItemChanged().Remove(value);
                         if (count == expectedBefore && ((Boolean)GetItemChanged()) == expectedAfter)
                         {
-                            Template.ShapeSet.Event.Shape_Set_remove_ItemChanged((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_remove_ItemChanged((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -631,7 +631,7 @@ namespace Jaltevio.Geometry
                         GetItemRemoving().Add(value);
                         if (count == false)
                         {
-                            Template.ShapeSet.Event.Shape_Set_add_ItemRemoving((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_add_ItemRemoving((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -652,7 +652,7 @@ namespace Jaltevio.Geometry
                         GetItemRemoving().Remove(value);
                         if (count == expectedBefore && ((Boolean)GetItemRemoving()) == expectedAfter)
                         {
-                            Template.ShapeSet.Event.Shape_Set_remove_ItemRemoving((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_remove_ItemRemoving((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -718,7 +718,7 @@ namespace Jaltevio.Geometry
                         GetItemRemoved().Add(value);
                         if (count == false)
                         {
-                            Template.ShapeSet.Event.Shape_Set_add_ItemRemoved((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_add_ItemRemoved((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -739,7 +739,7 @@ namespace Jaltevio.Geometry
                         GetItemRemoved().Remove(value);
                         if (count == expectedBefore && ((Boolean)GetItemRemoved()) == expectedAfter)
                         {
-                            Template.ShapeSet.Event.Shape_Set_remove_ItemRemoved((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_remove_ItemRemoved((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -812,7 +812,7 @@ namespace Jaltevio.Geometry
                         GetClearing().Add(value);
                         if (count == false)
                         {
-                            Template.ShapeSet.Event.Shape_Set_add_Clearing((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_add_Clearing((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -833,7 +833,7 @@ namespace Jaltevio.Geometry
                         GetClearing().Remove(value);
                         if (count == expectedBefore && ((Boolean)GetClearing()) == expectedAfter)
                         {
-                            Template.ShapeSet.Event.Shape_Set_remove_Clearing((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_remove_Clearing((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -899,7 +899,7 @@ namespace Jaltevio.Geometry
                         GetCleared().Add(value);
                         if (count == false)
                         {
-                            Template.ShapeSet.Event.Shape_Set_add_Cleared((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_add_Cleared((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -920,7 +920,7 @@ namespace Jaltevio.Geometry
                         GetCleared().Remove(value);
                         if (count == expectedBefore && ((Boolean)GetCleared()) == expectedAfter)
                         {
-                            Template.ShapeSet.Event.Shape_Set_remove_Cleared((NativeTemplateRecord18*)GetProxy());
+                            Module1.Shape_Set_remove_Cleared((NativeTemplateRecord18*)GetProxy());
                         }
                     }
                 }
@@ -996,7 +996,7 @@ namespace Jaltevio.Geometry
                             // Property-change events hook through the interface-level native entry
                             // with a different record type than the collection events, but follow
                             // the same first-on, last-off rule.
-                            Jaltevio.Geometry.Template.IShapeSet.Event.IShapeSet_add_PropertyChanging((NativeTemplateRecord04*)GetProxy());
+                            Module1.IShapeSet_add_PropertyChanging((NativeTemplateRecord04*)GetProxy());
                         }
                     }
                 }
@@ -1017,7 +1017,7 @@ namespace Jaltevio.Geometry
                         GetPropertyChanging().Remove(value);
                         if (count == expectedBefore && ((Boolean)GetPropertyChanging()) == expectedAfter)
                         {
-                            Jaltevio.Geometry.Template.IShapeSet.Event.IShapeSet_remove_PropertyChanging((NativeTemplateRecord04*)GetProxy());
+                            Module1.IShapeSet_remove_PropertyChanging((NativeTemplateRecord04*)GetProxy());
                         }
                     }
                 }
@@ -1083,7 +1083,7 @@ namespace Jaltevio.Geometry
                         GetPropertyChanged().Add(value);
                         if (count == false)
                         {
-                            Jaltevio.Geometry.Template.IShapeSet.Event.IShapeSet_add_PropertyChanged((NativeTemplateRecord04*)GetProxy());
+                            Module1.IShapeSet_add_PropertyChanged((NativeTemplateRecord04*)GetProxy());
                         }
                     }
                 }
@@ -1104,7 +1104,7 @@ namespace Jaltevio.Geometry
                         GetPropertyChanged().Remove(value);
                         if (count == expectedBefore && ((Boolean)GetPropertyChanged()) == expectedAfter)
                         {
-                            Jaltevio.Geometry.Template.IShapeSet.Event.IShapeSet_remove_PropertyChanged((NativeTemplateRecord04*)GetProxy());
+                            Module1.IShapeSet_remove_PropertyChanged((NativeTemplateRecord04*)GetProxy());
                         }
                     }
                 }
@@ -1194,7 +1194,7 @@ namespace Jaltevio.Geometry
         {
             // Zeroing the handle is how the native object is released, and leaves later native
             // calls through this set with a null proxy.
-            this.ProxyHandle.Handle = 0;
+            this.ProxyHandle.Handle = null;
             GC.KeepAlive(this);
         }
 
@@ -1242,7 +1242,7 @@ namespace Jaltevio.Geometry
                         {
                             // Redraw notifications use the drawable-level native hook and take the
                             // proxy pointer without a cast.
-                            Jaltevio.Drawing.DrawableClass.Template.IDrawable.Event.Drawable_add_Invalidated(GetProxy());
+                            Module1.Drawable_add_Invalidated(GetProxy());
                         }
                     }
                 }
@@ -1263,7 +1263,7 @@ namespace Jaltevio.Geometry
                         GetInvalidated().Remove(value);
                         if (count == expectedBefore && ((Boolean)GetInvalidated()) == expectedAfter)
                         {
-                            Jaltevio.Drawing.DrawableClass.Template.IDrawable.Event.Drawable_remove_Invalidated(GetProxy());
+                            Module1.Drawable_remove_Invalidated(GetProxy());
                         }
                     }
                 }
@@ -1333,7 +1333,7 @@ namespace Jaltevio.Geometry
                         if (memory != (NativeBlock852*)IntPtr.Zero)
                         {
                             argc = 1;
-                            result = Jaltevio.Geometry.Template.IShapeSet.Event.IShapeSet_ctor_0(memory, this, unmanagedObject, argc);
+                            result = Module1.IShapeSet_ctor_0(memory, this, unmanagedObject, argc);
                             completed = true;
                         }
                         else
