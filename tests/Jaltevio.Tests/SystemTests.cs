@@ -102,5 +102,54 @@ namespace Jaltevio.Tests
 			Assert.False(tags.Remove(typeof(global::System.Collections.ICollection)));
 			Assert.Equal(1, tags.Count);
 		}
+	
+
+		[Fact]
+		public void AMatrixWrittenByTheBinaryWriterIsReadBackIntoTheMatrixGiven()
+		{
+			var matrix = new Jaltevio.Math.MatrixD(2, 1, new double[] { 1.5, -2 });
+			using (var writer = new Jaltevio.System.Serialization.Binary.Writer(true))
+			{
+				writer.Write("matrix");
+				writer.Write(matrix);
+				using (var reader = new Jaltevio.System.Serialization.Binary.Reader(writer.Data))
+				{
+					object name = null;
+					object read = new Jaltevio.Math.MatrixD(1, 1, new double[] { 0 });
+					reader.Read(ref name);
+					reader.Read(ref read);
+					Assert.Equal("matrix", name);
+					Assert.Equal(-2.0, ((Jaltevio.Math.MatrixD)read)[1, 0]);
+				}
+			}
+		}
+
+		[Fact]
+		public void ASavedBinaryFileKeepsItsFormatAndAValueTheWriterCannotWriteIsSkippedOnlyWhenAsked()
+		{
+			string path = global::System.IO.Path.GetTempFileName();
+			try
+			{
+				using (var writer = new Jaltevio.System.Serialization.Binary.Writer(true))
+				{
+					Assert.ThrowsAny<global::System.Exception>(() => writer.Write(new object()));
+					Assert.False(writer.Write(new object(), true));
+					writer.Write(new[] { 3, 4 });
+					writer.Save(path);
+				}
+				using (var reader = new Jaltevio.System.Serialization.Binary.Reader(path))
+				{
+					object values = null;
+					reader.Read(ref values);
+					Assert.True(reader.IsInt64Bits);
+					Assert.True(reader.Version >= 4200);
+					Assert.Equal(new[] { 3, 4 }, values);
+				}
+			}
+			finally
+			{
+				global::System.IO.File.Delete(path);
+			}
+		}
 	}
 }
