@@ -20,5 +20,38 @@ namespace Jaltevio.IO
                 Module1.bplu(value);
             }
         }
+
+        private static global::Jaltevio.IO.ReaderCollection m_readers;
+        private static global::Jaltevio.IO.WriterCollection m_writers;
+
+        /// <summary>
+        /// The readers, in order of preference.
+        /// </summary>
+        public static global::Jaltevio.IO.IReaderCollection Readers
+        {
+            get
+            {
+                if (m_readers == null)
+                {
+                    m_readers = new global::Jaltevio.IO.ReaderCollection();
+                }
+                return m_readers;
+            }
+        }
+
+        /// <summary>
+        /// The writers, in order of preference.
+        /// </summary>
+        public static global::Jaltevio.IO.IWriterCollection Writers
+        {
+            get
+            {
+                if (m_writers == null)
+                {
+                    m_writers = new global::Jaltevio.IO.WriterCollection();
+                }
+                return m_writers;
+            }
+        }
     }
 }

@@ -8,5 +8,10 @@ namespace Jaltevio.IO
     /// </summary>
     public interface IReaderCollection : IList<IReader>, ICollectionEvents
     {
+        bool CanRead(string fileName, ref ConversionOptionsEnum conversionOptions, out Jaltevio.System.IException exception);
+
+        object Read(string fileName, ConversionOptionsEnum conversionOptions);
+
+        void Read(string fileName, object target, ConversionOptionsEnum conversionOptions);
     }
 }

@@ -8,5 +8,8 @@ namespace Jaltevio.IO
     /// </summary>
     public interface IWriterCollection : IList<IWriter>, ICollectionEvents
     {
+        IWriter FindFirst(string extension, bool caseSensitive);
+
+        void Write(string fileName, object source, ConversionOptionsEnum conversionOptions);
     }
 }

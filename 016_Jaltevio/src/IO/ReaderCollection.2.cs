@@ -123,5 +123,66 @@ namespace Jaltevio.IO
             raise_Cleared(this, e);
         }
 
+        /// <summary>
+        /// The first reader listing the file's extension, or null.
+        /// </summary>
+        private IReader FindFirst(string fileName)
+        {
+            string extension = global::System.IO.Path.GetExtension(fileName).TrimStart('.');
+            foreach (IReader reader in m_items)
+            {
+                foreach (string readerExtension in reader.Extensions)
+                {
+                    if (string.Equals(readerExtension.TrimStart('.'), extension, StringComparison.OrdinalIgnoreCase))
+                    {
+                        return reader;
+                    }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A file can be read when it exists and a reader lists its extension; otherwise exception
+        /// tells why.
+        /// </summary>
+        public virtual bool CanRead(string fileName, ref ConversionOptionsEnum conversionOptions, out Jaltevio.System.IException exception)
+        {
+            exception = null;
+            if (FindFirst(fileName) == null)
+            {
+                exception = new Jaltevio.System.Exception(String.Format(Library.LocalizedString("No reader found for {0}"), fileName));
+                return false;
+            }
+            if (!global::System.IO.File.Exists(fileName))
+            {
+                exception = new Jaltevio.System.Exception(String.Format(Library.LocalizedString("File {0} not found"), fileName));
+                return false;
+            }
+            return true;
+        }
+
+        private IReader Reader(string fileName)
+        {
+            IReader reader = FindFirst(fileName);
+            if (reader == null)
+            {
+                throw new global::System.Exception(String.Format(Library.LocalizedString("No reader found for {0}"), fileName));
+            }
+            return reader;
+        }
+
+        /// <summary>
+        /// Reads the file with the first reader of its extension.
+        /// </summary>
+        public virtual object Read(string fileName, ConversionOptionsEnum conversionOptions)
+        {
+            return Reader(fileName).Read(fileName, conversionOptions);
+        }
+
+        public virtual void Read(string fileName, object target, ConversionOptionsEnum conversionOptions)
+        {
+            Reader(fileName).Read(fileName, target, conversionOptions);
+        }
     }
 }

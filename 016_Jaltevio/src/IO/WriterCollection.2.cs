@@ -123,5 +123,37 @@ namespace Jaltevio.IO
             raise_Cleared(this, e);
         }
 
+        /// <summary>
+        /// The first writer listing the extension (given with or without its dot), or null.
+        /// </summary>
+        public virtual IWriter FindFirst(string extension, bool caseSensitive)
+        {
+            string wanted = extension.TrimStart('.');
+            StringComparison comparison = caseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+            foreach (IWriter writer in m_items)
+            {
+                foreach (string writerExtension in writer.Extensions)
+                {
+                    if (string.Equals(writerExtension.TrimStart('.'), wanted, comparison))
+                    {
+                        return writer;
+                    }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Writes source with the first writer of the file's extension.
+        /// </summary>
+        public virtual void Write(string fileName, object source, ConversionOptionsEnum conversionOptions)
+        {
+            IWriter writer = FindFirst(global::System.IO.Path.GetExtension(fileName), false);
+            if (writer == null)
+            {
+                throw new global::System.Exception(String.Format(Library.LocalizedString("No writer found for {0}"), fileName));
+            }
+            writer.Write(fileName, source, conversionOptions);
+        }
     }
 }
