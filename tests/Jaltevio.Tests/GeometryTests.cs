@@ -3,6 +3,7 @@ using Jaltevio.Drawing;
 using Jaltevio.Geometry;
 using Jaltevio.Geometry.TwoD;
 using Jaltevio.Math;
+using Jaltevio.Math.Classification.FuzzyLogic;
 using Xunit;
 
 namespace Jaltevio.Tests
@@ -69,6 +70,32 @@ namespace Jaltevio.Tests
 			Assert.Null(offset.Z);
 			ICoordinates pixels = CoordinatesD.ToCoordinates(offset, RoundingMethodEnum.rmFloor);
 			Assert.Equal(new long?[] { 3, 4 }, new[] { pixels.X, pixels.Y });
+		}
+
+		[Fact]
+		public void AFuzzyClassifierTakesTheClassWhoseRangesHoldTheInputAndFallsOffOutsideThem()
+		{
+			// One variable: class 0 learnt from 0 and 2, class 1 from 10 and 12; one standard deviation (sqrt 2) of fuzziness.
+			double[][][] learning = { new[] { new[] { 0.0 }, new[] { 2.0 } }, new[] { new[] { 10.0 }, new[] { 12.0 } } };
+			double[][][] test = { new[] { new[] { 1.0 } }, new[] { new[] { 20.0 } } };
+			VariableTypeEnum[][] types = { new[] { VariableTypeEnum.vtTrapezoidal }, new[] { VariableTypeEnum.vtTrapezoidal } };
+			double[][] fuzzyFactors = { new[] { 1.0 }, new[] { 1.0 } };
+			ClassifierGenerator generator = new ClassifierGenerator();
+			generator.AutoWeights = false;
+			double evaluation;
+
+			IClassifier classifier = generator.Classifier(learning, test, types, fuzzyFactors, 0.6, out evaluation);
+
+			Assert.Equal(0.5, evaluation);
+			Assert.Equal(new[] { 0.0, 2.0 }, new[] { classifier.VariableRange[0, 0].Minimum, classifier.VariableRange[0, 0].Maximum });
+			double confidence;
+			Assert.Equal(1, classifier.Classify(new[] { 11.0 }, out confidence));
+			Assert.Equal(1.0, confidence);
+			Assert.Equal(-1, classifier.Classify(new[] { 2.0 + global::System.Math.Sqrt(2) / 2 }, out confidence));
+			Assert.Equal(0.5, confidence, 9);
+			classifier.VariableType[1, 0] = VariableTypeEnum.vtShoulderRight;
+			Assert.Equal(new[] { 1, -1 }, classifier.Classify(new[] { new[] { 20.0 }, new[] { 5.0 } }, out double[] levels));
+			Assert.Equal(new[] { 1.0, 0.0 }, levels);
 		}
 	}
 }
