@@ -29,6 +29,11 @@ namespace Jaltevio.Drawing
 		/// The properties of the given kind, or null when the collection has none.
 		/// </summary>
 		IGraphicProperties Find(global::System.Type type);
+
+		/// <summary>
+		/// The properties of kind T, or null when the collection has none.
+		/// </summary>
+		T Find<T>();
 	}
 
 	public interface IStandardProperties : IGraphicProperties

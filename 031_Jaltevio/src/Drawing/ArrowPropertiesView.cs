@@ -5,6 +5,7 @@ using Jaltevio.Drawing;
 using Jaltevio.System;
 using Jaltevio.Images;
 using Jaltevio.Geometry;
+using PropertyChangedEventHandler = Jaltevio.System.PropertyChangedEventHandler;
 
 namespace Jaltevio.Drawing
 {

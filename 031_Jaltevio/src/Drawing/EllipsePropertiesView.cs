@@ -9,6 +9,8 @@ using Jaltevio.System;
 
 namespace Jaltevio.Drawing
 {
+    using Math = global::System.Math;
+
     /// <summary>
     /// Encapsulates drawing properties of an ellipse.
     /// </summary>

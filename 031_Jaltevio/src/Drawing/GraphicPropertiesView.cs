@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using Jaltevio.System;
+using PropertyChangedEventHandler = Jaltevio.System.PropertyChangedEventHandler;
 
 namespace Jaltevio.Drawing
 {

@@ -61,6 +61,11 @@ namespace Jaltevio.Geometry.TwoD
 {
 	public interface IEllipseF : IEditableShape, ISizeable
 	{
+		/// <summary>
+		/// The angles, in radians, an elliptical arc starts and ends at; null for a whole ellipse.
+		/// </summary>
+		double? StartAngle { get; set; }
+		double? EndAngle { get; set; }
 	}
 
 	public interface IRotatedEllipseF : IEditableShape, ISizeable
