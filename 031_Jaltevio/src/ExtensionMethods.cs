@@ -22,6 +22,20 @@ namespace Jaltevio
 {
 	public static class ExtensionMethods
 	{
+		#region String extensions
+
+		public static string LocalizedString(this string text)
+		{
+			return Jaltevio.Library.LocalizedString(text);
+		}
+
+		public static string LocalizedString(this string text, TranslationOptionsEnum options)
+		{
+			return Jaltevio.Library.LocalizedString(text, options);
+		}
+
+		#endregion
+
 		#region Control extensions
 
 		private static LIString m_namePropertyName = new LIString("Property.Object.Name");

@@ -9,6 +9,22 @@ using System.Windows.Forms;
 namespace Crownwood.DotNetMagic.Common
 {
     public enum VisualStyle { IDE, Plain, Office2003, IDE2005, Office2007Blue, Office2007Silver, Office2007Black, MediaPlayerBlue }
+
+    /// <summary>Points and sizes to and from text, as "x,y" and "width,height" in invariant digits.</summary>
+    public static class ConversionHelper
+    {
+        public static string PointToString(Point p) { return string.Format(global::System.Globalization.CultureInfo.InvariantCulture, "{0},{1}", p.X, p.Y); }
+        public static string SizeToString(Size sz) { return string.Format(global::System.Globalization.CultureInfo.InvariantCulture, "{0},{1}", sz.Width, sz.Height); }
+        public static Point StringToPoint(string s) { int[] v = Pair(s); return new Point(v[0], v[1]); }
+        public static Size StringToSize(string s) { int[] v = Pair(s); return new Size(v[0], v[1]); }
+
+        private static int[] Pair(string s)
+        {
+            string[] parts = s.Split(',');
+            if (parts.Length != 2) throw new FormatException(s);
+            return new[] { int.Parse(parts[0].Trim(), global::System.Globalization.CultureInfo.InvariantCulture), int.Parse(parts[1].Trim(), global::System.Globalization.CultureInfo.InvariantCulture) };
+        }
+    }
 }
 
 namespace Crownwood.DotNetMagic.Docking

@@ -274,8 +274,7 @@ namespace Jaltevio.Commands
                     if (string.IsNullOrEmpty(text))
                     {
                         text = Jaltevio.Library.LocalizedString(m_fullName, 
-                            Jaltevio.System.Localization.TranslationOptionsEnum.translateSimpleFirst
-                            | Jaltevio.System.Localization.TranslationOptionsEnum.removeTextAfterLastPipe);
+                            Jaltevio.System.Localization.TranslationOptionsEnum.toNoDefault);
                     }
                     if (string.IsNullOrEmpty(text))
                     {
@@ -867,7 +866,7 @@ namespace Jaltevio.Commands
                 node = node.Children[name];
                 if (node == null)
                 {
-                    throw new Exception(string.Format(Jaltevio.Library.LocalizedString("CommandCenter.Node '{0}' was not found"), nodeName));
+                    throw new global::System.Exception(string.Format(Jaltevio.Library.LocalizedString("CommandCenter.Node '{0}' was not found"), nodeName));
                 }
             }
             return node;
@@ -1173,7 +1172,7 @@ namespace Jaltevio.Commands
         {
             // The commands are removed only after a clear that has completed. Any other Clearing
             // notification is ignored.
-            if (e.EventType == CollectionEventTypeEnum.clearCalled) // Don't call this unless the clear was completely successful.
+            if (e.EventType == CollectionEventTypeEnum.cetClearing) // Don't call this unless the clear was completely successful.
             {
                 foreach (var command in sender as ICommandCollection)
                 {
@@ -1200,7 +1199,7 @@ namespace Jaltevio.Commands
             {
                 // The index is -1 because the event reports the node itself, not a position in a
                 // collection.
-                m_nodeAdded?.Invoke(this, new CollectionEventArgs(CollectionEventTypeEnum.itemAdded, -1, node));
+                m_nodeAdded?.Invoke(this, new CollectionEventArgs(CollectionEventTypeEnum.cetItemAdded, -1, node));
             }
         }
 
@@ -1210,7 +1209,7 @@ namespace Jaltevio.Commands
         /// <param name="node">The node to be given in the event args</param>
         internal void OnNodeRemoved(Node node)
         {
-            m_nodeRemoved?.Invoke(this, new CollectionEventArgs(CollectionEventTypeEnum.itemRemoved, -1, node));
+            m_nodeRemoved?.Invoke(this, new CollectionEventArgs(CollectionEventTypeEnum.cetItemRemoved, -1, node));
         }
     }
 }

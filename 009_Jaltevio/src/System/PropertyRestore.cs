@@ -147,7 +147,7 @@ namespace Jaltevio.System
             }
         }
 
-        void IDisposable.Dispose()
+        public void Dispose()
         {
             if (m_unused)
             {

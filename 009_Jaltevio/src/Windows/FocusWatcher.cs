@@ -164,7 +164,7 @@ namespace Jaltevio.Windows {
     private static bool IsExcludedType(Control control){
 			Type type = control.GetType();
 			foreach (Type t in m_lowLevelTypes) {
-				if (Helper.IsDerivedFrom(type, t)) {
+				if (Jaltevio.System.Helper.IsDerivedFrom(type, t)) {
 					return true;
 				}
 			}

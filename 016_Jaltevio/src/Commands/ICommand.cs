@@ -44,5 +44,10 @@ namespace Jaltevio.Commands
 		event ExecutionEventHandler Executing;
 
 		void Execute();
+
+		/// <summary>
+		/// Executes with the arguments of the input event that started the command, and its sender.
+		/// </summary>
+		void Execute(object args, object argsSender);
 	}
 }

@@ -78,7 +78,7 @@ namespace Jaltevio.Scripting
         m_new = new Command( new LIString( commandPrefix + ".New" ) );
         m_load = new Command( new LIString( commandPrefix + ".Load" ) );
         m_save = new Command( new LIString( commandPrefix + ".Save" ),
-          new InputEvent( new InputState( Keys.Control ), true, KeyEventTypeEnum.KeyDown, Keys.S ) );
+          new InputEvent( new InputState( Keys.Control ), true, KeyEventTypeEnum.ketDown, Keys.S ) );
         m_saveAs = new Command( new LIString( commandPrefix + ".SaveAs" ) );
 
         m_cut = new Command( new LIString( commandPrefix + ".Cut" ),
@@ -387,7 +387,7 @@ namespace Jaltevio.Scripting
 
       // The text is loaded again with the system ANSI code page after Open, so the buffer matches
       // what ReadFileContent later compares against when checking for disk changes.
-      m_codeEditorControl.Document.Text = File.ReadAllText( fileName, Encoding.Default );
+      m_codeEditorControl.Document.Text = global::System.IO.File.ReadAllText( fileName, Encoding.Default );
       FileName = fileName;
       SuggestedFileName = fileName;
       // Saved is set last so the title loses any trailing '*' and Save is disabled after the text
@@ -529,7 +529,7 @@ namespace Jaltevio.Scripting
 
       // Modifiers are read from the control's current state, not from e, so the event is built
       // with the same InputState form used for the Ctrl+S binding in CommandCollection.
-      InputEvent newEvent = new InputEvent( new InputState( ModifierKeys ), false, KeyEventTypeEnum.KeyDown, e.KeyCode );
+      InputEvent newEvent = new InputEvent( new InputState( ModifierKeys ), false, KeyEventTypeEnum.ketDown, e.KeyCode );
 
       // Execute is only called when at least one command is bound to this key combination, so
       // unbound keys pass straight to the base handler.
@@ -837,9 +837,9 @@ namespace Jaltevio.Scripting
     {
       try
       {
-        return File.ReadAllText( m_fileName, Encoding.Default );
+        return global::System.IO.File.ReadAllText( m_fileName, Encoding.Default );
       }
-      catch ( Exception )
+      catch ( global::System.Exception )
       {
       }
 
@@ -858,7 +858,7 @@ namespace Jaltevio.Scripting
       // is treated as "no change" so the user is not prompted.
       if ( fileContent != null && fileContent != m_codeEditorControl.Document.Text )
       {
-        if ( MessageBox.Show( string.Format( Library.LocalizedString( "EditorView.FileModified" ), m_fileName ), Helper.AssemblyProduct, MessageBoxButtons.YesNo ) == DialogResult.Yes )
+        if ( MessageBox.Show( string.Format( Library.LocalizedString( "EditorView.FileModified" ), m_fileName ), Jaltevio.System.Helper.AssemblyProduct, MessageBoxButtons.YesNo ) == DialogResult.Yes )
         {
           // The file is read a second time rather than reusing fileContent, so the text loaded is
           // whatever is on disk after the user answers; it may differ from the text that was

@@ -201,9 +201,9 @@ namespace Jaltevio.System
 			int decimalPlaces = dotIndex == -1 ? 0 : text.Substring(dotIndex + 1).Length;
 
 			if (m_maxDecimalPlaces >= 0)
-				decimalPlaces = Math.Min(decimalPlaces, m_maxDecimalPlaces);
+				decimalPlaces = global::System.Math.Min(decimalPlaces, m_maxDecimalPlaces);
 
-			decimalPlaces = Math.Max(decimalPlaces, m_minDecimalPlaces);
+			decimalPlaces = global::System.Math.Max(decimalPlaces, m_minDecimalPlaces);
 
 			if (decimalPlaces == DecimalPlaces)
 				return;

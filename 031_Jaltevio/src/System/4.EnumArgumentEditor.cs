@@ -39,7 +39,7 @@ namespace Jaltevio.System
 			{
 				// Looks up "<full type name>.<member>". When no translation exists, it falls back
 				// to the member name with the type's prefix removed.
-				string result = Library.LocalizedString(String.Format("{0}.{1}", m_value.GetType().FullName, m_value.ToString()), Localization.TranslationOptionsEnum.toReturnNullIfMissing);
+				string result = Library.LocalizedString(String.Format("{0}.{1}", m_value.GetType().FullName, m_value.ToString()), Localization.TranslationOptionsEnum.toNoDefault);
 
 				if (null == result)
 				{

@@ -50,7 +50,7 @@ namespace Jaltevio.System
 			{
 				if (m_allowedValues != null && !m_allowedValues.Contains(Convert.ToInt32(item))) return null;
 
-				string itemString = (item.GetType().FullName + "." + item.ToString()).LocalizedString(TranslationOptionsEnum.GlobalEnglish);
+				string itemString = (item.GetType().FullName + "." + item.ToString()).LocalizedString(TranslationOptionsEnum.toNoDefault);
 				if (itemString == null)
 				{
 					itemString = item.ToString();

@@ -238,7 +238,7 @@ namespace Jaltevio.System
 
         private void OnCollectionChanged(object sender, ICollectionEventArgs e)
         {
-            if (e.EventType == CollectionEventTypeEnum.ItemAdded)
+            if (e.EventType == CollectionEventTypeEnum.cetItemAdded)
             {
                 // Adding an item that is already selected removes it from the collection straight
                 // away. That removal raises ItemRemoved and marks the control dirty again.
@@ -250,7 +250,7 @@ namespace Jaltevio.System
 
         private void OnSelectionChanged(object sender, ICollectionEventArgs e)
         {
-            if (e.EventType == CollectionEventTypeEnum.ItemAdded)
+            if (e.EventType == CollectionEventTypeEnum.cetItemAdded)
             {
                 RemoveDuplicate((LIString)e.Item);
             }

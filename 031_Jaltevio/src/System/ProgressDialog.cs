@@ -154,7 +154,7 @@ namespace Jaltevio.System
 			}
 
 			if (progress > 0)
-				m_progressBar.Maximum = (int)Math.Min(int.MaxValue / 2, m_progressBar.Value/progress);
+				m_progressBar.Maximum = (int)global::System.Math.Min(int.MaxValue / 2, m_progressBar.Value/progress);
 
 			// Pumps pending messages so the bar repaints and Cancel clicks are handled during the
 			// progress callback.

@@ -517,8 +517,8 @@ namespace Jaltevio.System
           // Steps back from Maximum by a whole number of ticks, rounded up, so the grid lines up
           // with Maximum. Example: range 0..1 with frequency 0.3 starts at -0.2, which lies left
           // of the control.
-          firstSmallTickValue=m_maximum-m_smallTickFrequency*m_approximator.Round(valueRange/m_smallTickFrequency, RoundingMethodEnum.rmUp);
-          firstLargeTickValue=m_maximum-m_largeTickFrequency*m_approximator.Round(valueRange/m_largeTickFrequency, RoundingMethodEnum.rmUp);
+          firstSmallTickValue=m_maximum-m_smallTickFrequency*m_approximator.Round(valueRange/m_smallTickFrequency, RoundingMethodEnum.rmCeil);
+          firstLargeTickValue=m_maximum-m_largeTickFrequency*m_approximator.Round(valueRange/m_largeTickFrequency, RoundingMethodEnum.rmCeil);
           break;
         case TickAlignmentEnum.taMultiples:
           // Starts at a multiple of the frequency. Example: Minimum 0.25 and frequency 0.1 start

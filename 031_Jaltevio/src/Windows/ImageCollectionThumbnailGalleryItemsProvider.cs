@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using Jaltevio.Images;
 using Jaltevio.System;
+using static Jaltevio.Windows.ThumbnailGalleryView;
 
 namespace Jaltevio.Windows
 {

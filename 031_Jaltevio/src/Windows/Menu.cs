@@ -51,7 +51,7 @@ namespace Jaltevio.Windows
       {
         foreach (var item in template.Items)
         {
-          if ((item.NodeOptions & CommandCenter.NodeOptions.HasWildcardName) != 0)
+          if ((item.NodeOptions & CommandCenter.NodeOptionsEnum.noRegex) != 0)
           {
             m_hasRegex = true;
             break;
@@ -145,7 +145,7 @@ namespace Jaltevio.Windows
           
           // An item is hidden only when it is disabled and flagged AllwaysAvailable; any other
           // node stays shown, greyed out if disabled.
-          toolStripItem.Available = node.Enabled || (node.NodeOptions & CommandCenter.NodeOptions.AllwaysAvailable) == 0;
+          toolStripItem.Available = node.Enabled || (node.NodeOptions & CommandCenter.NodeOptionsEnum.noHideDisabled) == 0;
           
           // An explicit tooltip turns off the automatic one. Otherwise the menu-wide AutoToolTip
           // setting applies.
@@ -169,7 +169,7 @@ namespace Jaltevio.Windows
         
         // Sorted insertion uses culture-sensitive CompareTo before the first larger text. Items
         // with equal text keep their order of arrival.
-        if ((node.Parent.NodeOptions & CommandCenter.NodeOptions.SortAlphabetically) != 0)
+        if ((node.Parent.NodeOptions & CommandCenter.NodeOptionsEnum.noSorted) != 0)
         {
           int i = 0;
           for (; i < toolStripItems.Count; i++)
@@ -196,7 +196,7 @@ namespace Jaltevio.Windows
             {
               var item = (toolStripItems[i].Tag as CommandCenter.Node).Tags.Find<CommandCenter.Template.Item>();
               
-              if (item != null && (item.NodeOptions & CommandCenter.NodeOptions.HasWildcardName) != 0)
+              if (item != null && (item.NodeOptions & CommandCenter.NodeOptionsEnum.noRegex) != 0)
               {
                 if (new Regex(item.Name.Replace("*", ".*")).IsMatch(node.Name))
                   break;
@@ -261,7 +261,7 @@ namespace Jaltevio.Windows
 
       switch (e.PropertyName)
       {
-        case "Enabled":  toolStripItem.Enabled = node.Enabled; toolStripItem.Available = node.Enabled || (node.NodeOptions & CommandCenter.NodeOptions.AllwaysAvailable) == 0; ShowHideSeparators(ToolStripItems(node.Parent)); break;
+        case "Enabled":  toolStripItem.Enabled = node.Enabled; toolStripItem.Available = node.Enabled || (node.NodeOptions & CommandCenter.NodeOptionsEnum.noHideDisabled) == 0; ShowHideSeparators(ToolStripItems(node.Parent)); break;
         case "Checked":  Toolbar.UpdateChecked(toolStripItem, node); break;
         case "Bitmap":   toolStripItem.Image = node.Bitmap; break;
         case "Text":     toolStripItem.Text = node.Text; break;

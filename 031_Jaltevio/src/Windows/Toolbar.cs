@@ -157,7 +157,7 @@ public class Toolbar : ToolStripEx, ICommandCenter
 					}
 					// A disabled item stays visible unless the node asks to be hidden when
 					// disabled.
-					toolStripItem.Available = node.Enabled || (node.NodeOptions & NodeOptionsEnum.HiddenWhenDisabled) == 0;
+					toolStripItem.Available = node.Enabled || (node.NodeOptions & CommandCenter.NodeOptionsEnum.noHideDisabled) == 0;
 					toolStripItem.DisplayStyle = m_displayStyle;
 					toolStripItem.TextImageRelation = m_textImageRelation;
 					toolStripItem.Enabled = node.Enabled;
@@ -421,7 +421,7 @@ public class Toolbar : ToolStripEx, ICommandCenter
 					toolStripItem.OwnerItem.Image = node.Enabled ? node.Bitmap : Helper.Disable(node.Bitmap);
 				}
 			}
-			toolStripItem.Available = node.Enabled || (node.NodeOptions & NodeOptionsEnum.HiddenWhenDisabled) == 0;
+			toolStripItem.Available = node.Enabled || (node.NodeOptions & CommandCenter.NodeOptionsEnum.noHideDisabled) == 0;
 			break;
 		case "Checked":
 			UpdateChecked(toolStripItem, node);

@@ -62,7 +62,7 @@ namespace Jaltevio.Core.Two
 
             // InternalTerminate removes this same instance, so the field must keep its reference
             // until then.
-            Globals.ThumbnailsGenerators.Add(m_defaultThumbnailsGenerator);
+            IO.Preview.Globals.ThumbnailsGenerators.Add(m_defaultThumbnailsGenerator);
 
             // string conversion handling
             System.StringConversionHelper.RegisterToString(
@@ -182,7 +182,7 @@ namespace Jaltevio.Core.Two
         {
             Jaltevio.Library.Translator.TranslationRequested -= OnTranslationRequested;
 
-            Globals.ThumbnailsGenerators.Remove(m_defaultThumbnailsGenerator);
+            IO.Preview.Globals.ThumbnailsGenerators.Remove(m_defaultThumbnailsGenerator);
         }
 
         /// <summary>

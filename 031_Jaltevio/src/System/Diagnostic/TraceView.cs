@@ -95,7 +95,7 @@ namespace Jaltevio.System.Diagnostic
 			ExtendedPropertiesHelper.Name[this]=new LIString("Object.Name.TraceView");
 
 			// Subscribes to the static TraceManager event for every view created.
-			TraceManager.Tracing+=new TracingEventHandler(OnTracing);
+			Jaltevio.Library.TraceManager.Tracing+=new TracingEventHandler(OnTracing);
 		}
 
 		private void OnTracing(object sender, ITracingEventArgs e)

@@ -205,7 +205,7 @@ namespace Jaltevio.System.Functions
                      }
                      catch
                      {
-                        ErrorManager.Warn(new global::System.Exception(string.Format(LocalizedString("DefaultValue for argument #{0} of method {1} is invalid"), index, m_methodInfo)), WarningLevelEnum.Warning, "Reflection");
+                        Jaltevio.Library.ErrorManager.Warn(new global::System.Exception(string.Format(LocalizedString("DefaultValue for argument #{0} of method {1} is invalid"), index, m_methodInfo)), WarningLevelEnum.wlMedium, "Reflection");
                         return null;
                      }
                   }
@@ -222,7 +222,7 @@ namespace Jaltevio.System.Functions
                }
                catch (Exception ex)
                {
-                  ErrorManager.Warn(new global::System.Exception(string.Format(LocalizedString("DefaultValue instanciation for argument #{0} of method {1} failed ({2})"), index, m_methodInfo, ex.Message)), WarningLevelEnum.Warning, "Reflection");
+                  Jaltevio.Library.ErrorManager.Warn(new global::System.Exception(string.Format(LocalizedString("DefaultValue instanciation for argument #{0} of method {1} failed ({2})"), index, m_methodInfo, ex.Message)), WarningLevelEnum.wlMedium, "Reflection");
                   return null;
                }
             }
@@ -327,7 +327,7 @@ namespace Jaltevio.System.Functions
             if (m_rulesMethod == null) return true;
             // The rules method must be static and take a single RuleTypeEnum argument. If it
             // returns something that is not an IRuleCollection, validation passes.
-            Rules.IRuleCollection rc = m_rulesMethod.Invoke(null, new object[] { RuleTypeEnum.Validation }) as Rules.IRuleCollection;
+            Rules.IRuleCollection rc = m_rulesMethod.Invoke(null, new object[] { RuleTypeEnum.rtPreExecution }) as Rules.IRuleCollection;
             if (rc != null)
             {
                return rc.Apply(args, ref errors, true);
@@ -358,10 +358,10 @@ namespace Jaltevio.System.Functions
                // Lookup order is a method-specific key ("ParameterName.Method.param") first, then
                // a shared key ("ParameterName.param"), then the generated name. Missing keys
                // return empty and raise no warning.
-               m_parameterNames[i] = LocalizedString("ParameterName." + method.Name + "." + info.Name, Localization.TranslationOptionsEnum.SharedCategory | Localization.TranslationOptionsEnum.ReturnEmptyIfKeyNotFound | Localization.TranslationOptionsEnum.NoWarningIfKeyNotFound);
+               m_parameterNames[i] = LocalizedString("ParameterName." + method.Name + "." + info.Name, Localization.TranslationOptionsEnum.toSearchAll | Localization.TranslationOptionsEnum.toNoDefault | Localization.TranslationOptionsEnum.toNoWarning);
                if (string.IsNullOrEmpty(m_parameterNames[i]))
                {
-                  m_parameterNames[i] = LocalizedString("ParameterName." + info.Name, Localization.TranslationOptionsEnum.SharedCategory | Localization.TranslationOptionsEnum.ReturnEmptyIfKeyNotFound | Localization.TranslationOptionsEnum.NoWarningIfKeyNotFound);
+                  m_parameterNames[i] = LocalizedString("ParameterName." + info.Name, Localization.TranslationOptionsEnum.toSearchAll | Localization.TranslationOptionsEnum.toNoDefault | Localization.TranslationOptionsEnum.toNoWarning);
                }
                if (string.IsNullOrEmpty(m_parameterNames[i]))
                {
@@ -397,7 +397,7 @@ namespace Jaltevio.System.Functions
                   // per-argument attribute below.
                   if (CheckIndex(index, false) < 0)
                   {
-                     ErrorManager.Warn(new global::System.Exception(string.Format(LocalizedString("Index is out of range: {0} (method '{1}')"), index, this)), WarningLevelEnum.Warning, "Reflection");
+                     Jaltevio.Library.ErrorManager.Warn(new global::System.Exception(string.Format(LocalizedString("Index is out of range: {0} (method '{1}')"), index, this)), WarningLevelEnum.wlMedium, "Reflection");
                   }
                   else m_defaultValueAttributes[index] = attribute;
                }
@@ -412,7 +412,7 @@ namespace Jaltevio.System.Functions
                   int index = attribute.ArgumentIndex;
                   if (CheckIndex(index, false) < 0)
                   {
-                     ErrorManager.Warn(new global::System.Exception(string.Format(LocalizedString("Index is out of range: {0} (method '{1}')"), index, this)), WarningLevelEnum.Warning, "Reflection");
+                     Jaltevio.Library.ErrorManager.Warn(new global::System.Exception(string.Format(LocalizedString("Index is out of range: {0} (method '{1}')"), index, this)), WarningLevelEnum.wlMedium, "Reflection");
                   }
                   else m_recordBefore[index] = true;
                }
@@ -431,7 +431,7 @@ namespace Jaltevio.System.Functions
                   {
                      if (CheckIndex(index, false) < 0)
                      {
-                        ErrorManager.Warn(new global::System.Exception(string.Format(LocalizedString("Index is out of range: {0} (method '{1}')"), index, this)), WarningLevelEnum.Warning, "Reflection");
+                        Jaltevio.Library.ErrorManager.Warn(new global::System.Exception(string.Format(LocalizedString("Index is out of range: {0} (method '{1}')"), index, this)), WarningLevelEnum.wlMedium, "Reflection");
                      }
                      else m_nullValueAllowed[index] = true;
                   }
@@ -447,7 +447,7 @@ namespace Jaltevio.System.Functions
                   int index = attribute.ArgumentIndex;
                   if (CheckIndex(index, false) < 0)
                   {
-                     ErrorManager.Warn(new global::System.Exception(string.Format(LocalizedString("Index is out of range: {0} (method '{1}')"), index, this)), WarningLevelEnum.Warning, "Reflection");
+                     Jaltevio.Library.ErrorManager.Warn(new global::System.Exception(string.Format(LocalizedString("Index is out of range: {0} (method '{1}')"), index, this)), WarningLevelEnum.wlMedium, "Reflection");
                   }
                   else m_argumentEditorAttributes[index] = attribute;
                }
@@ -465,7 +465,7 @@ namespace Jaltevio.System.Functions
                   m_rulesMethod = method.DeclaringType.GetMethod(m, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
                   if (m_rulesMethod == null)
                   {
-                     ErrorManager.Warn(new global::System.Exception(string.Format(LocalizedString("Method not found: {0}"), string.Format("{0}.{1}", method.DeclaringType.FullName, m))), WarningLevelEnum.Warning, "Reflection");
+                     Jaltevio.Library.ErrorManager.Warn(new global::System.Exception(string.Format(LocalizedString("Method not found: {0}"), string.Format("{0}.{1}", method.DeclaringType.FullName, m))), WarningLevelEnum.wlMedium, "Reflection");
                   }
                }
             }
@@ -880,11 +880,11 @@ namespace Jaltevio.System.Functions
       {
          Method m = e.Item as Method;
          // If the selected item is removed or reloaded, update the selection.
-         if (e.EventType == CollectionEventTypeEnum.ItemRemoved && m == m_selectedMethod)
+         if (e.EventType == CollectionEventTypeEnum.cetItemRemoved && m == m_selectedMethod)
          {
             SelectedMethod = null;
          }
-         else if (e.EventType == CollectionEventTypeEnum.ItemChanged && (e.PreviousItem as Method) == m_selectedMethod)
+         else if (e.EventType == CollectionEventTypeEnum.cetItemChanged && (e.PreviousItem as Method) == m_selectedMethod)
          {
             SelectedMethod = m;
          }
@@ -1570,7 +1570,7 @@ namespace Jaltevio.System.Functions
 
       private static string LocalizedGroupName(string groupName)
       {
-         string ret = LocalizedString(groupName, Localization.TranslationOptionsEnum.SharedCategory | Localization.TranslationOptionsEnum.ReturnEmptyIfKeyNotFound);
+         string ret = LocalizedString(groupName, Localization.TranslationOptionsEnum.toSearchAll | Localization.TranslationOptionsEnum.toNoDefault);
          // Falls back to the raw group name when no translation exists.
          return string.IsNullOrEmpty(ret) ? groupName : ret;
       }

@@ -178,7 +178,7 @@ namespace Jaltevio.System.Functions
 
             // Height follows the content plus 5 px, up to the cap. With 20 px lines, content 140
             // px high gives min(145, 100) = 100, and the vertical scrollbar handles the rest.
-            Height = Math.Min(e.NewRectangle.Height + 5, m_maximumHeight);
+            Height = global::System.Math.Min(e.NewRectangle.Height + 5, m_maximumHeight);
         }
 
         protected override void OnDoubleClick(EventArgs e)

@@ -16,7 +16,6 @@ using Jaltevio.Images.Geometry;
 using Jaltevio.Images.Segmentation;
 using Jaltevio.Images.Reconstruction;
 using Jaltevio.ObjectSets.Skeletons;
-using Jaltevio.ObjectSets.Bitmaps;
 using Jaltevio.Images.Capture;
 using Jaltevio.Measurements;
 using Jaltevio.System.Functions;
@@ -26,7 +25,6 @@ using Jaltevio.System.Collections.Generic;
 using Jaltevio.System.Localization;
 
 using FunctionMethod = Jaltevio.System.Functions.FunctionView.Method;
-using FunctionOverGroup = Jaltevio.System.Functions.FunctionView.OverGroup;
 
 namespace Jaltevio.UI.One
 {

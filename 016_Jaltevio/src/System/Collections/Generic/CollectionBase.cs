@@ -1033,7 +1033,7 @@ namespace Jaltevio.System.Collections.Generic
             return RetVal;
         }
 
-        protected virtual void Compress()
+        public virtual void Compress()
         {
         }
 

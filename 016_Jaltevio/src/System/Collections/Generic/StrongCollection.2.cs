@@ -8,5 +8,14 @@ namespace Jaltevio.System.Collections.Generic
 		public StrongCollection()
 		{
 		}
+
+		/// <summary>
+		/// Initializes a new empty instance; allowMultipleInsertion says whether an item may be held
+		/// more than once.
+		/// </summary>
+		public StrongCollection(bool allowMultipleInsertion)
+			: base(allowMultipleInsertion)
+		{
+		}
 	}
 }

@@ -35,7 +35,7 @@ namespace Jaltevio.System.Collections.Generic
 		/// Delegates to the weak implementation, which drops slots whose targets have been
 		/// collected.
 		/// </summary>
-		protected override void Compress()
+		public override void Compress()
 		{
 			((WeakCollectionImpl<T_Item>)m_collection).Compress();
 			// Keeps this instance reachable until the inner collection has finished compressing.
