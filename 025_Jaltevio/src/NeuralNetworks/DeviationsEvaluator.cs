@@ -11,7 +11,7 @@ namespace Jaltevio.NeuralNetworks;
 /// The deviation evaluator. Unlike the measure classes, it disposes its handle instead of setting
 /// the handle to zero.
 /// </summary>
-public class DeviationsEvaluator : IDeviationsEvaluator, IProxyContainer, IDisposable
+public partial class DeviationsEvaluator : IDeviationsEvaluator, IProxyContainer, IDisposable
 {
 	private DeviationsEvaluatorProxy m_proxy;
 

@@ -47,7 +47,7 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
 	/// <summary>
 	/// The termination conditions of a back-propagation engine.
 	/// </summary>
-	public interface ITerminationConditionCollection
+	public interface ITerminationConditionCollection : global::System.Collections.Generic.IList<ITerminationCondition>
 	{
 	}
 }

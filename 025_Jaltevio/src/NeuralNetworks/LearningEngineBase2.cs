@@ -10,7 +10,7 @@ namespace Jaltevio.NeuralNetworks
     /// Same event and settings surface as ManagedLearningEngineBase, but built on StorerProxyBase
     /// instead of ProxyContainerBase.
     /// </summary>
-    public abstract class LearningEngineBase2 : StorerProxyBase, ILearningEngine
+    public abstract partial class LearningEngineBase2 : StorerProxyBase, ILearningEngine
     {
         private EpochCompletedEventHandler m_epochCompleted;
 

@@ -10,7 +10,7 @@ namespace Jaltevio.NeuralNetworks
     /// Base for learning engines whose native handle lives in a ProxyContainerBase; it holds the
     /// epoch events and the shared training settings.
     /// </summary>
-    public abstract class ManagedLearningEngineBase : ProxyContainerBase, ILearningEngine
+    public abstract partial class ManagedLearningEngineBase : ProxyContainerBase, ILearningEngine
     {
         private EpochCompletedEventHandler m_epochCompleted;
 

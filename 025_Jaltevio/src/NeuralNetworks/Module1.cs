@@ -451,7 +451,7 @@ namespace Jaltevio.NeuralNetworks
 		}
 	}
 
-	public abstract class InitializerBase : Jaltevio.Interop.IProxyContainer, IInitializer, IDisposable
+	public abstract partial class InitializerBase : Jaltevio.Interop.IProxyContainer, IInitializer, IDisposable
 	{
 		internal Jaltevio.Interop.Template.InitializerProxyHandle m_proxy;
 
@@ -493,7 +493,7 @@ namespace Jaltevio.NeuralNetworks
 		}
 	}
 
-	public class RandomInitializer : InitializerBase, IRandomInitializer, Jaltevio.System.Serialization.Binary.ISerializable
+	public partial class RandomInitializer : InitializerBase, IRandomInitializer, Jaltevio.System.Serialization.Binary.ISerializable
 	{
 		/// <summary>
 		/// One shared instance; every DefaultValuesClass reads and writes the same native defaults,
@@ -629,7 +629,7 @@ namespace Jaltevio.NeuralNetworks
 		}
 	}
 
-	public abstract class LearningEngineBase : ProxyContainerBase, ILearningEngine
+	public abstract partial class LearningEngineBase : ProxyContainerBase, ILearningEngine
 	{
 		public virtual INeuralNetwork NeuralNetwork { get; set; }
 

@@ -17,7 +17,7 @@ using Jaltevio;
 
 namespace Jaltevio.NeuralNetworks
 {
-public class EpochCompletedEventArgs : EventArgs, IProxyContainer, IEpochCompletedEventArgs, IDisposable
+public partial class EpochCompletedEventArgs : EventArgs, IProxyContainer, IEpochCompletedEventArgs, IDisposable
 {
     private EpochCompletedEventArgsHandle m_proxy;
 
@@ -65,7 +65,7 @@ public class EpochCompletedEventArgs : EventArgs, IProxyContainer, IEpochComplet
     }
 }
 
-public class LearningEngineViewer : IProxyContainer, ILearningEngineViewer, IDisposable
+public partial class LearningEngineViewer : IProxyContainer, ILearningEngineViewer, IDisposable
 {
     public class ColorIndexer : IColorIndexer
     {

@@ -10,7 +10,7 @@ namespace Jaltevio.Math.Classification
 	/// <summary>
 	/// Managed owner of a native base proxy; the handle is created lazily and freed on Dispose.
 	/// </summary>
-	public class Base : IProxyContainer, IBase, ISerializable, IDisposable
+	public partial class Base : IProxyContainer, IBase, ISerializable, IDisposable
 	{
 		/// <summary>
 		/// Process-wide defaults kept in native code; every instance reads and writes the same

@@ -13,7 +13,7 @@ namespace Jaltevio.Math.Classification
 	/// <summary>
 	/// Base for classifiers whose native object is reached through a lazily created handle.
 	/// </summary>
-	public abstract class ClassifierBase2 : Jaltevio.Interop.IProxyContainer, IClassifier, IDisposable
+	public abstract partial class ClassifierBase2 : Jaltevio.Interop.IProxyContainer, IClassifier, IDisposable
 	{
 		internal Jaltevio.Interop.Template.ClassifierBaseProxy m_proxy;
 		public virtual int InputCount { get; set; }

@@ -10,7 +10,7 @@ namespace Jaltevio.Math.Classification;
 /// Base class for feature selectors. It stores the selection settings and raises four feature
 /// events that are called through the internal On methods.
 /// </summary>
-public abstract class FeatureSelectorBase : ProxyContainerBase2, IFeatureSelector
+public abstract partial class FeatureSelectorBase : ProxyContainerBase2, IFeatureSelector
 {
 	public virtual bool FeatureSelectionEnabled
 	{

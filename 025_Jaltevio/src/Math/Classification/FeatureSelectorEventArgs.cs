@@ -10,7 +10,7 @@ namespace Jaltevio.Math.Classification
 	/// Event data wrapping a native feature-selector proxy; disposing clears the handle value
 	/// instead of disposing the handle object.
 	/// </summary>
-	public class FeatureSelectorEventArgs : EventArgs, IFeatureSelectorEventArgs, IProxyContainer, IDisposable
+	public partial class FeatureSelectorEventArgs : EventArgs, IFeatureSelectorEventArgs, IProxyContainer, IDisposable
 	{
 		private Jaltevio.Interop.Template.FeatureSelectorProxyHandle m_proxy;
 

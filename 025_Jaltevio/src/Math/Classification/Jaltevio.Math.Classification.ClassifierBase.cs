@@ -7,7 +7,7 @@ namespace Jaltevio.Math.Classification
 	/// Abstract classifier base holding a lazily created proxy handle; its properties are plain
 	/// auto-properties with no validation.
 	/// </summary>
-	public abstract class ClassifierBase : IProxyContainer, IClassifier, IDisposable
+	public abstract partial class ClassifierBase : IProxyContainer, IClassifier, IDisposable
 	{
 		#region Private Data
 

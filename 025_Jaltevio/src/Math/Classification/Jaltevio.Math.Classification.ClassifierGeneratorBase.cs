@@ -6,7 +6,7 @@ namespace Jaltevio.Math.Classification
 	/// <summary>
 	/// Generator base whose Dispose clears the handle before delegating to the base.
 	/// </summary>
-	public abstract class ClassifierGeneratorBase : ProxyContainerBase, IClassifierGenerator
+	public abstract partial class ClassifierGeneratorBase : ProxyContainerBase, IClassifierGenerator
 	{
 		#region IDisposable Members
 

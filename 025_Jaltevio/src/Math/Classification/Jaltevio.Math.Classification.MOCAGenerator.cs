@@ -7,7 +7,7 @@ namespace Jaltevio.Math.Classification
 	/// <summary>
 	/// Combining generator with process-wide defaults held natively.
 	/// </summary>
-	public class MOCAGenerator : MocaGeneratorBase, IMOCAGenerator, ISerializable
+	public partial class MOCAGenerator : MocaGeneratorBase, IMOCAGenerator, ISerializable
 	{
 		#region DefaultValuesClass
 		

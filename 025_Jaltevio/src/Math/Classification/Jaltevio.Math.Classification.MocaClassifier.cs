@@ -6,7 +6,7 @@ namespace Jaltevio.Math.Classification
 	/// Multi-class classifier combining inner classifiers; the indexers are exposed as read-only
 	/// properties.
 	/// </summary>
-	public abstract class MocaClassifier : ClassifierBase, IMOCA
+	public abstract partial class MocaClassifier : ClassifierBase, IMOCA
 	{
 		#region ClassifierIndexer
 

@@ -9,7 +9,7 @@ namespace Jaltevio.Math.Classification;
 /// Event data for a generator event; it owns one lazily created proxy handle and clears that handle
 /// when it is disposed.
 /// </summary>
-public class MOCAGeneratorEventArgs : EventArgs, IMOCAGeneratorEventArgs, IProxyContainer, IDisposable
+public partial class MOCAGeneratorEventArgs : EventArgs, IMOCAGeneratorEventArgs, IProxyContainer, IDisposable
 {
 	private GeneratorProxyHandle2 m_proxy;
 

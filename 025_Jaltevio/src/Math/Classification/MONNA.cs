@@ -14,7 +14,7 @@ namespace Jaltevio.Math.Classification
 	/// <summary>
 	/// Same handle pattern as ClassifierBase2, with its own proxy type for multiclass objects.
 	/// </summary>
-	public abstract class MulticlassClassifierBase : Jaltevio.Interop.IProxyContainer, IClassifier, IDisposable
+	public abstract partial class MulticlassClassifierBase : Jaltevio.Interop.IProxyContainer, IClassifier, IDisposable
 	{
 		internal Jaltevio.Interop.Template.MulticlassClassifierProxy m_proxy;
 		public virtual int InputCount { get; set; }
@@ -75,7 +75,7 @@ namespace Jaltevio.Math.Classification
 	/// <summary>
 	/// Combines pairwise binary classifiers, each stored under a class pair key.
 	/// </summary>
-	public abstract class MulticlassClassifier : MulticlassClassifierBase, IMOCA
+	public abstract partial class MulticlassClassifier : MulticlassClassifierBase, IMOCA
 	{
 		public virtual BinaryClassifierCombinationMethodEnum BinaryClassifierCombinationMethod { get; set; }
 

@@ -10,7 +10,7 @@ namespace Jaltevio.Math.Classification;
 /// A floating forward selector. Its static DefaultValues object reads and writes the shared
 /// defaults held by the native engine.
 /// </summary>
-public class SFFSFeatureSelector : FeatureSelectorBase, ISFFSFeatureSelector, ISerializable
+public partial class SFFSFeatureSelector : FeatureSelectorBase, ISFFSFeatureSelector, ISerializable
 {
 	public unsafe static DefaultValuesClass DefaultValues => m_defaultValues;
 

@@ -21,7 +21,7 @@ namespace Jaltevio.NeuralNetworks.ActivationFunctions
 	/// <summary>
 	/// Managed owner of one native activation object; the native pointer lives in m_proxy.
 	/// </summary>
-	public class Sigmoid : Jaltevio.Interop.IProxyContainer, ISigmoid, Jaltevio.System.Serialization.Binary.ISerializable, IDisposable
+	public partial class Sigmoid : Jaltevio.Interop.IProxyContainer, ISigmoid, Jaltevio.System.Serialization.Binary.ISerializable, IDisposable
 	{
 		private Jaltevio.Interop.Template.SigmoidProxy m_proxy;
 		internal unsafe Jaltevio.Interop.Template.SigmoidNative* GetProxy()

@@ -21,7 +21,7 @@ namespace Jaltevio.NeuralNetworks.ActivationFunctions
 	/// <summary>
 	/// Managed owner of one native activation object; the native pointer lives in m_proxy.
 	/// </summary>
-	public class Threshold : Jaltevio.Interop.IProxyContainer, IThreshold, Jaltevio.System.Serialization.Binary.ISerializable, IDisposable
+	public partial class Threshold : Jaltevio.Interop.IProxyContainer, IThreshold, Jaltevio.System.Serialization.Binary.ISerializable, IDisposable
 	{
 		private Jaltevio.Interop.Template.ThresholdProxy m_proxy;
 		internal unsafe Jaltevio.Interop.Template.ThresholdNative* GetProxy()

@@ -9,7 +9,7 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
     /// <summary>
     /// Wraps native event arguments; the handle is owned here and released on Dispose.
     /// </summary>
-    public class TerminationConditionEventArgs : EventArgs, IProxyContainer, ITerminationConditionEventArgs, IDisposable
+    public partial class TerminationConditionEventArgs : EventArgs, IProxyContainer, ITerminationConditionEventArgs, IDisposable
     {
         private EventArgsProxy m_proxy;
 

@@ -16,7 +16,7 @@ namespace Jaltevio.Images.Color.Segmentation
    /// <summary>
    /// A visual tool for determining a cut-off distance value for the RGB Image color segmentation algorithms.
    /// </summary>
-   public class ColorDistanceThresholdTool : IProxyContainer, IColorDistanceThresholdTool, IPropertyChangeEvents, ICommandContainer, IUndoableActionProvider, IDisposable
+   public partial class ColorDistanceThresholdTool : IProxyContainer, IColorDistanceThresholdTool, IPropertyChangeEvents, ICommandContainer, IUndoableActionProvider, IDisposable
    {
       /// <summary>
       /// Runs once before any instance or static member is used, so the native library is ready

@@ -10,7 +10,7 @@ namespace Jaltevio.NeuralNetworks.BackPropagation.TerminationConditions
     /// <summary>
     /// Stop condition that caps the total number of training epochs, backed by a native object.
     /// </summary>
-    public class MaxEpochCount : IProxyContainer, IMaxEpochCount, ISerializable, IDisposable
+    public partial class MaxEpochCount : IProxyContainer, IMaxEpochCount, ISerializable, IDisposable
     {
         /// <summary>
         /// One shared instance; the values behind it are process-wide defaults held by the native

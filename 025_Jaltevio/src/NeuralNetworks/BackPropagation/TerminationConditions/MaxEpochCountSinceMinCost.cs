@@ -11,7 +11,7 @@ namespace Jaltevio.NeuralNetworks.BackPropagation.TerminationConditions
     /// Stop condition on the number of epochs since the lowest cost seen, backed by a native
     /// object.
     /// </summary>
-    public class MaxEpochCountSinceMinCost : IProxyContainer, IMaxEpochCountSinceMinCost, ISerializable, IDisposable
+    public partial class MaxEpochCountSinceMinCost : IProxyContainer, IMaxEpochCountSinceMinCost, ISerializable, IDisposable
     {
         /// <summary>
         /// A single shared instance for the class; the defaults themselves live in the native

@@ -11,7 +11,7 @@ namespace Jaltevio.NeuralNetworks.BackPropagation.TerminationConditions
     /// Stop condition on how many epochs of rising cost may pass, counted in blocks, backed by a
     /// native object.
     /// </summary>
-    public class MaxEpochOfIncreasingCost : IProxyContainer, IMaxEpochOfIncreasingCost, ISerializable, IDisposable
+    public partial class MaxEpochOfIncreasingCost : IProxyContainer, IMaxEpochOfIncreasingCost, ISerializable, IDisposable
     {
         /// <summary>
         /// A single shared instance; the values behind it are process-wide native defaults.

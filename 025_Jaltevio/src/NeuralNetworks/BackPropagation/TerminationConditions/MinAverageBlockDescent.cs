@@ -11,7 +11,7 @@ namespace Jaltevio.NeuralNetworks.BackPropagation.TerminationConditions
     /// Stop condition on a minimum average drop in cost across blocks of epochs, backed by a native
     /// object.
     /// </summary>
-    public class MinAverageBlockDescent : IProxyContainer, IMinAverageBlockDescent, ISerializable, IDisposable
+    public partial class MinAverageBlockDescent : IProxyContainer, IMinAverageBlockDescent, ISerializable, IDisposable
     {
         /// <summary>
         /// A single shared instance; every value behind it is a global default kept in the native

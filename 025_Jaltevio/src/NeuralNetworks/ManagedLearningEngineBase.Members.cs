@@ -1,0 +1,20 @@
+// The members of ManagedLearningEngineBase that reach its native object, one entry point of the engine each.
+using System;
+
+namespace Jaltevio.NeuralNetworks
+{
+	public unsafe partial class ManagedLearningEngineBase
+	{
+		public virtual void Learn(global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.System.Collections.Generic.Pair<double[], double[][]>, int>[] samples1, global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.System.Collections.Generic.Pair<double[], double[][]>, int>[] samples2)
+		{
+			global::Module1.ManagedLearningEngineBaseLearn(ProxyHandle.Handle, samples1, samples2);
+			GC.KeepAlive(this);
+		}
+
+		public virtual void Learn(global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.System.Collections.Generic.Pair<double[], int[]>, int>[] samples1, global::Jaltevio.System.Collections.Generic.Pair<global::Jaltevio.System.Collections.Generic.Pair<double[], int[]>, int>[] samples2)
+		{
+			global::Module1.ManagedLearningEngineBaseLearn(ProxyHandle.Handle, samples1, samples2);
+			GC.KeepAlive(this);
+		}
+	}
+}
