@@ -33,11 +33,6 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static global::Jaltevio.Images.Filtering.Kriging.IFunctionCollection ModelGetFunctions(void* proxy)
-    {
-        return NativeStandIn.Read<global::Jaltevio.Images.Filtering.Kriging.IFunctionCollection>(proxy, "Model.Functions");
-    }
-
     internal static bool ModelGetIsAnisotropic(void* proxy)
     {
         return NativeStandIn.Read<bool>(proxy, "Model.IsAnisotropic");
@@ -46,11 +41,6 @@ internal static unsafe partial class Module1
     internal static void ModelSetIsAnisotropic(void* proxy, bool value)
     {
         NativeStandIn.Write(proxy, "Model.IsAnisotropic", value);
-    }
-
-    internal static global::Jaltevio.Geometry.ICoordinates ModelGetKernelSize(void* proxy)
-    {
-        return NativeStandIn.Read<global::Jaltevio.Geometry.ICoordinates>(proxy, "Model.KernelSize");
     }
 
     internal static void ModelSetKernelSize(void* proxy, global::Jaltevio.Geometry.ICoordinates value)
@@ -81,16 +71,6 @@ internal static unsafe partial class Module1
     internal static void ModelSetVariableCount(void* proxy, int value)
     {
         NativeStandIn.Write(proxy, "Model.VariableCount", value);
-    }
-
-    internal static global::Jaltevio.System.IExtendedPropertyDictionary ModelGetExtendedProperties(void* proxy)
-    {
-        return NativeStandIn.Read<global::Jaltevio.System.IExtendedPropertyDictionary>(proxy, "Model.ExtendedProperties");
-    }
-
-    internal static bool ModelExtendedPropertyExists(void* proxy, global::Jaltevio.System.LIString name)
-    {
-        return NativeStandIn.HandBack<bool>(name);
     }
 
     internal static global::Jaltevio.Commands.ICommandCollection ColorDistanceThresholdToolGetCommands(void* proxy)
@@ -266,10 +246,6 @@ internal static unsafe partial class Module1
     internal static global::Jaltevio.Geometry.ICoordinatesCollection ColorIntervalThresholdToolGetSeeds(void* proxy)
     {
         return NativeStandIn.Read<global::Jaltevio.Geometry.ICoordinatesCollection>(proxy, "ColorIntervalThresholdTool.Seeds");
-    }
-
-    internal static void ColorIntervalThresholdToolSetTolerance(void* proxy, double[] @value)
-    {
     }
 
     internal static global::Jaltevio.Images.Color.IColorSpace ColorIntervalThresholdToolGetColorSpace(void* proxy)
@@ -2196,6 +2172,20 @@ internal static unsafe partial class Module1
         return NativeStandIn.Read<int>(proxy, "VariogramCount");
     }
 
+    /// <summary>A variogram function of the given type (FunctionTypeEnum) holding variogramCount variograms.</summary>
+    internal static void* KrigingFunctionNew(ushort functionType, int variogramCount)
+    {
+        void* function = NativeStandIn.Allocate(16);
+        NativeStandIn.Write(function, "FunctionType", functionType);
+        NativeStandIn.Write(function, "VariogramCount", variogramCount);
+        return function;
+    }
+
+    internal static void* KrigingModelNew()
+    {
+        return NativeStandIn.Allocate(16);
+    }
+
     /// <summary>The items of a native collection, held in the order given.</summary>
     private static global::System.Collections.Generic.List<object> AddonItems(void* proxy)
     {
@@ -2206,5 +2196,72 @@ internal static unsafe partial class Module1
             NativeStandIn.Write(proxy, "Items", items);
         }
         return items;
+    }
+
+    internal static double ColorIntervalThresholdToolGetTolerance(void* proxy, int band)
+    {
+        return NativeStandIn.Read<double>(proxy, "Tolerance_" + band);
+    }
+
+    internal static void ColorIntervalThresholdToolSetTolerance(void* proxy, int band, double value)
+    {
+        NativeStandIn.Write(proxy, "Tolerance_" + band, value);
+    }
+
+    /// <summary>The function collection of a kriging model: made with the model, then the same.</summary>
+    internal static global::Jaltevio.Images.Filtering.Kriging.IFunctionCollection ModelGetFunctions(void* proxy)
+    {
+        var functions = NativeStandIn.Read<global::Jaltevio.Images.Filtering.Kriging.FunctionCollection>(proxy, "Model.Functions");
+        if (functions == null)
+        {
+            functions = new global::Jaltevio.Images.Filtering.Kriging.FunctionCollection();
+            functions.ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)NativeStandIn.Allocate(16);
+            NativeStandIn.Write(proxy, "Model.Functions", functions);
+        }
+        return functions;
+    }
+
+    /// <summary>The kernel size of a kriging model (two axes): made with the model, then the same.</summary>
+    internal static global::Jaltevio.Geometry.ICoordinates ModelGetKernelSize(void* proxy)
+    {
+        var size = NativeStandIn.Read<global::Jaltevio.Geometry.ICoordinates>(proxy, "Model.KernelSize");
+        if (size == null)
+        {
+            size = new global::Jaltevio.Geometry.Coordinates(0, 0);
+            NativeStandIn.Write(proxy, "Model.KernelSize", size);
+        }
+        return size;
+    }
+
+    /// <summary>The tolerances of all bands at once, each held as the band's own.</summary>
+    internal static void ColorIntervalThresholdToolSetTolerance(void* proxy, double[] value)
+    {
+        for (int band = 0; band < value.Length; band++)
+        {
+            ColorIntervalThresholdToolSetTolerance(proxy, band, value[band]);
+        }
+    }
+
+    /// <summary>The extended properties of a kriging model: made with the model, then the same.</summary>
+    internal static global::Jaltevio.System.IExtendedPropertyDictionary ModelGetExtendedProperties(void* proxy)
+    {
+        var properties = NativeStandIn.Read<global::Jaltevio.System.IExtendedPropertyDictionary>(proxy, "Model.ExtendedProperties");
+        if (properties == null)
+        {
+            properties = new global::Jaltevio.System.ExtendedPropertyDictionary();
+            NativeStandIn.Write(proxy, "Model.ExtendedProperties", properties);
+        }
+        return properties;
+    }
+
+    internal static bool ModelExtendedPropertyExists(void* proxy, global::Jaltevio.System.LIString name)
+    {
+        return ModelGetExtendedProperties(proxy).ContainsKey(name);
+    }
+
+    /// <summary>A colour segmentation tool of the engine.</summary>
+    internal static void* SegmentationToolNew()
+    {
+        return NativeStandIn.Allocate(16);
     }
 }

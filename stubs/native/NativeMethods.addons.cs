@@ -1,6 +1,7 @@
-// Stand-in of the native engine's entry points of the back-propagation termination conditions
-// (NativeMethods): attaching and detaching a collection event hold whether the managed side listens;
-// the default values of the conditions are held as they are set.
+// Stand-in of the native engine's entry points (NativeMethods) of the add-ons: the back-propagation
+// termination conditions, the colour segmentation tools, the kriging model and the multi-focus
+// options. Attaching and detaching an event hold whether the managed side listens; the default
+// values of the conditions and the converted options are held as they are given.
 using Jaltevio.Interop.Template;
 
 internal static unsafe partial class NativeMethods
@@ -167,5 +168,117 @@ internal static unsafe partial class NativeMethods
     internal static void SetDefaultMinAverageBlockDescentBlockSize(uint value)
     {
         s_defaultMinAverageBlockDescentBlockSize = value;
+    }
+
+    internal static void RegionGrowingTool_EnablePropertyChanging(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanging", true);
+    }
+
+    internal static void RegionGrowingTool_DisablePropertyChanging(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanging", false);
+    }
+
+    internal static void RegionGrowingTool_EnablePropertyChanged(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanged", true);
+    }
+
+    internal static void RegionGrowingTool_DisablePropertyChanged(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanged", false);
+    }
+
+    internal static void MorphologicalPartitionTool_EnablePropertyChanging(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanging", true);
+    }
+
+    internal static void MorphologicalPartitionTool_DisablePropertyChanging(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanging", false);
+    }
+
+    internal static void MorphologicalPartitionTool_EnablePropertyChanged(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanged", true);
+    }
+
+    internal static void MorphologicalPartitionTool_DisablePropertyChanged(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanged", false);
+    }
+
+    internal static void enabler_PropertyChanging(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanging", true);
+    }
+
+    internal static void disabler_PropertyChanging(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanging", false);
+    }
+
+    internal static void ConnectPropertyChanging(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanging", true);
+    }
+
+    internal static void DisconnectPropertyChanging(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanging", false);
+    }
+
+    internal static void enabler_PropertyChanged(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanged", true);
+    }
+
+    internal static void disabler_PropertyChanged(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanged", false);
+    }
+
+    internal static void ConnectPropertyChanged(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanged", true);
+    }
+
+    internal static void DisconnectPropertyChanged(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanged", false);
+    }
+
+    /// <summary>The managed options a native value of the engine holds.</summary>
+    internal static object MultiFocusFromResiduesOptionsToManaged(global::Jaltevio_.System.Any* value)
+    {
+        return NativeStandIn.Read<object>(value, "managed");
+    }
+
+    internal static global::Jaltevio_.System.Any* MultiFocusFromResiduesOptionsToNative(global::Jaltevio_.System.Any* value, object options)
+    {
+        NativeStandIn.Write(value, "managed", options);
+        return value;
+    }
+
+    internal static void AttachPropertyChanging(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanging", true);
+    }
+
+    internal static void DetachPropertyChanging(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanging", false);
+    }
+
+    internal static void AttachPropertyChanged(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanged", true);
+    }
+
+    internal static void DetachPropertyChanged(void* proxy)
+    {
+        NativeStandIn.Write(proxy, "PropertyChanged", false);
     }
 }

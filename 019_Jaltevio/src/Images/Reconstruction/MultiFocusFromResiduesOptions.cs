@@ -127,7 +127,7 @@ namespace Jaltevio.Images.Reconstruction
 						ScaleWeights [i] = 1.0;
 				}
 				break;
-			case ScaleWeightingTypeEnum.swtScaleProportionnalWeighting:
+			case ScaleWeightingTypeEnum.swtLinearScaleWeighting:
 				{
 					ScaleWeights = new double [m_scaleCount];
 					for (int i = 0; i < m_scaleCount; ++i)

@@ -117,7 +117,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             // model.
             if (!CanRead(fileName, ref conversionOptions, ref exception, true))
             {
-                throw exception;
+                throw (global::System.Exception) exception;
             }
             model = new Model();
             string fileVersion = ReadString(fileName, "Version", "Version", null);

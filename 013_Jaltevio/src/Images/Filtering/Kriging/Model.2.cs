@@ -58,7 +58,7 @@ namespace Jaltevio.Images.Filtering.Kriging
                 anisotropy = Anisotropy;
                 w.WriteElementString("Anisotropy", anisotropy.ToString("R", global::System.Globalization.CultureInfo.InvariantCulture));
 
-               Helper.Write(w, KernelSize, "KernelSize", global::System.Globalization.CultureInfo.InvariantCulture);
+               Jaltevio.System.Serialization.Xml.Helper.Write(w, KernelSize, "KernelSize", global::System.Globalization.CultureInfo.InvariantCulture);
 
                 Functions.WriteXml(w);
 
@@ -89,7 +89,7 @@ namespace Jaltevio.Images.Filtering.Kriging
                 // Helper.Read may replace the local through ref, but only the KernelSize object is
                 // passed in; nothing writes the local back to the property.
                 ICoordinates kernels = KernelSize;
-                Helper.Read(r, ref kernels, "KernelSize", global::System.Globalization.CultureInfo.InvariantCulture);
+                Jaltevio.System.Serialization.Xml.Helper.Read(r, ref kernels, "KernelSize", global::System.Globalization.CultureInfo.InvariantCulture);
 
                 Functions.ReadXml(r);
 

@@ -386,7 +386,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 }
 namespace Jaltevio.Images.Filtering.Kriging.Functions
 {
-	public unsafe class Linear : Jaltevio.Images.Filtering.Kriging.VariogramBase
+	public unsafe partial class Linear : Jaltevio.Images.Filtering.Kriging.VariogramBase
 	{
 		internal Linear( Jaltevio.System.Template.CppBlockS* unmanagedObject ) : base( unmanagedObject )
 		{}

@@ -374,7 +374,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 }
 namespace Jaltevio.Images.Filtering.Kriging.Functions
 {
-	public unsafe class Nugget : Jaltevio.Images.Filtering.Kriging.ModelBase
+	public unsafe partial class Nugget : Jaltevio.Images.Filtering.Kriging.ModelBase
 	{
 		/// <summary>
 		/// A throw from ReadXml disposes the partial object before leaving the constructor, so no

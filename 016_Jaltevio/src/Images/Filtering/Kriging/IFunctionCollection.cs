@@ -6,7 +6,7 @@ namespace Jaltevio.Images.Filtering.Kriging
     /// The functions of a kriging model.
     /// </summary>
     [DefaultMember("Item")]
-    public interface IFunctionCollection : global::System.Collections.Generic.IList<IFunction>
+    public interface IFunctionCollection : global::System.Collections.Generic.IList<IFunction>, Jaltevio.System.Serialization.Xml.ISerializable
     {
     }
 }

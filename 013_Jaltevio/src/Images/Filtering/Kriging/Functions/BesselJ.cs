@@ -7,7 +7,7 @@ using T = Jaltevio.System.Template;
 
 namespace Jaltevio.Images.Filtering.Kriging.Functions
 {
-  public unsafe class BesselJ : BesselJFunctionBase
+  public unsafe partial class BesselJ : BesselJFunctionBase
   {
     internal BesselJ(T.CppBlockS* unmanagedObject) : base(unmanagedObject) { }
     /// <summary>

@@ -7,7 +7,7 @@ using T = Jaltevio.System.Template;
 
 namespace Jaltevio.Images.Filtering.Kriging.Functions
 {
-  public unsafe class BesselK : BesselKFunctionBase
+  public unsafe partial class BesselK : BesselKFunctionBase
   {
     internal BesselK(T.CppBlockS* unmanagedObject) : base(unmanagedObject) { }
     /// <summary>

@@ -5,7 +5,7 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
     /// <summary>
     /// Cauchy kriging function object
     /// </summary>
-    public class Cauchy : CauchyVariogramBase
+    public partial class Cauchy : CauchyVariogramBase
     {
         #region Dispose
 

@@ -5,7 +5,7 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
     /// <summary>
     /// Cubic kriging function object
     /// </summary>
-    public class Cubic : CubicVariogramBase
+    public partial class Cubic : CubicVariogramBase
     {
         #region Dispose
 

@@ -5,7 +5,7 @@ using System.Xml;
 
 namespace Jaltevio.Images.Filtering.Kriging.Functions
 {
-	public class Exponential : VariogramModel
+	public partial class Exponential : VariogramModel
 	{
 		internal unsafe Exponential(Jaltevio.System.Template.CppBlockS* unmanagedObject)
 			: base(unmanagedObject)

@@ -5,7 +5,7 @@ using System.Xml;
 
 namespace Jaltevio.Images.Filtering.Kriging.Functions
 {
-	public class Gaussian : VariogramModelCore
+	public partial class Gaussian : VariogramModelCore
 	{
 		internal unsafe Gaussian(Jaltevio.System.Template.CppBlockS* unmanagedObject)
 			: base(unmanagedObject)

@@ -12,7 +12,7 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
   /// <summary>
   /// Sinus cardinal model; state and serialization come from the base class.
   /// </summary>
-  public class SinusCardinal : Jaltevio.Images.Filtering.Kriging.KrigingVariogramBase
+  public partial class SinusCardinal : Jaltevio.Images.Filtering.Kriging.KrigingVariogramBase
   {
     internal unsafe SinusCardinal(Jaltevio.System.Template.CppBlockS* unmanagedObject) : base(unmanagedObject)
     {

@@ -12,7 +12,7 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
   /// <summary>
   /// Spherical model; state and serialization come from the base class.
   /// </summary>
-  public class Spherical : Jaltevio.Images.Filtering.Kriging.KrigingVariogramModelBase
+  public partial class Spherical : Jaltevio.Images.Filtering.Kriging.KrigingVariogramModelBase
   {
     internal unsafe Spherical(Jaltevio.System.Template.CppBlockS* unmanagedObject) : base(unmanagedObject)
     {

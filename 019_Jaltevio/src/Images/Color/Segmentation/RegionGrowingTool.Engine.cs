@@ -1,0 +1,14 @@
+// A RegionGrowingTool made with its native tool.
+using System;
+
+namespace Jaltevio.Images.Color.Segmentation
+{
+	public unsafe partial class RegionGrowingTool
+	{
+		public RegionGrowingTool()
+		{
+			ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)global::Module1.SegmentationToolNew();
+			GC.KeepAlive(this);
+		}
+	}
+}
