@@ -9,10 +9,10 @@ namespace Jaltevio.System
 		private LIString m_driverName;
 		private global::System.String m_uniqueID;
 		private global::System.Int32 m_index;
-		private readonly DeviceFacetCollection m_facets;
+		private readonly IDeviceFacetCollection m_facets;
 		private readonly ExtendedPropertyDictionary m_extendedProperties = new ExtendedPropertyDictionary();
 
-		public Device(LIString driverName, LIString name, global::System.String uniqueID, DeviceFacetCollection facets)
+		public Device(LIString driverName, LIString name, global::System.String uniqueID, IDeviceFacetCollection facets)
 		{
 			m_driverName = driverName;
 			m_name = name;

@@ -32,7 +32,7 @@ namespace Jaltevio.System
                 if (value < range.Minimum)
                 {
                     this.Value = range.Minimum;
-                    Library.ErrorManager.Warn(new Exception(Library.ExceptionHandler.GetExceptionMessage(ex)), WarningLevelEnum.Warning, Library.LocalizedString("Drivers"));
+                    Library.ErrorManager.Warn((IException)new Exception(Library.ExceptionHandler.GetExceptionMessage(ex)), WarningLevelEnum.wlMedium, Library.LocalizedString("Drivers"));
                     GC.KeepAlive(this);
                     return false;
                 }
@@ -41,7 +41,7 @@ namespace Jaltevio.System
                     if (value > range.Maximum)
                     {
                         this.Value = range.Maximum;
-                        Library.ErrorManager.Warn(new Exception(Library.ExceptionHandler.GetExceptionMessage(ex)), WarningLevelEnum.Warning, Library.LocalizedString("Drivers"));
+                        Library.ErrorManager.Warn((IException)new Exception(Library.ExceptionHandler.GetExceptionMessage(ex)), WarningLevelEnum.wlMedium, Library.LocalizedString("Drivers"));
                         GC.KeepAlive(this);
                         return false;
                     }

@@ -304,8 +304,8 @@ namespace Jaltevio.Microscopy.Emulation {
       m_x = new ScalarDeviceControl(
         new LIString("X", false),
         m_stage.Position.X.Value,
-        DeviceControlFeaturesEnum.Read | DeviceControlFeaturesEnum.Write,
-        DeviceControlStateEnum.Normal,
+        DeviceControlFeaturesEnum.dcfRead | DeviceControlFeaturesEnum.dcfWrite,
+        DeviceControlStateEnum.dcsNone,
         new RangeD(
           m_stage.MinPosition.X.Value,
           m_stage.MaxPosition.X.Value
@@ -316,8 +316,8 @@ namespace Jaltevio.Microscopy.Emulation {
       m_y = new ScalarDeviceControl(
         new LIString("Y", false),
         m_stage.Position.Y.Value,
-        DeviceControlFeaturesEnum.Read | DeviceControlFeaturesEnum.Write,
-        DeviceControlStateEnum.Normal,
+        DeviceControlFeaturesEnum.dcfRead | DeviceControlFeaturesEnum.dcfWrite,
+        DeviceControlStateEnum.dcsNone,
         new RangeD(
           m_stage.MinPosition.Y.Value,
           m_stage.MaxPosition.Y.Value
@@ -328,8 +328,8 @@ namespace Jaltevio.Microscopy.Emulation {
       m_z = new ScalarDeviceControl(
         new LIString("Z", false),
         m_stage.Position.Z.Value,
-        DeviceControlFeaturesEnum.Read | DeviceControlFeaturesEnum.Write,
-        DeviceControlStateEnum.Normal,
+        DeviceControlFeaturesEnum.dcfRead | DeviceControlFeaturesEnum.dcfWrite,
+        DeviceControlStateEnum.dcsNone,
         new RangeD(
           m_stage.MinPosition.Z.Value,
           m_stage.MaxPosition.Z.Value
@@ -340,15 +340,15 @@ namespace Jaltevio.Microscopy.Emulation {
       m_magnification = new ScalarDeviceControl(
         new LIString("Magnification", false),
         microscope.Magnification,
-        DeviceControlFeaturesEnum.Read | DeviceControlFeaturesEnum.Write,
-        DeviceControlStateEnum.Normal
+        DeviceControlFeaturesEnum.dcfRead | DeviceControlFeaturesEnum.dcfWrite,
+        DeviceControlStateEnum.dcsNone
       );
 
       m_exposure = new ScalarDeviceControl(
         new LIString("Exposure", false), 
         1d,
-        DeviceControlFeaturesEnum.Read | DeviceControlFeaturesEnum.Write,
-        DeviceControlStateEnum.Normal,
+        DeviceControlFeaturesEnum.dcfRead | DeviceControlFeaturesEnum.dcfWrite,
+        DeviceControlStateEnum.dcsNone,
         new RangeD(
           1,
           1000
@@ -359,8 +359,8 @@ namespace Jaltevio.Microscopy.Emulation {
       m_gain = new ScalarDeviceControl(
         new LIString("Gain", false), 
         0d,
-        DeviceControlFeaturesEnum.Read | DeviceControlFeaturesEnum.Write,
-        DeviceControlStateEnum.Normal,
+        DeviceControlFeaturesEnum.dcfRead | DeviceControlFeaturesEnum.dcfWrite,
+        DeviceControlStateEnum.dcsNone,
         new RangeD(
           0,
           10

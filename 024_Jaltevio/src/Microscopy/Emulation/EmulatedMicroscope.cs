@@ -1,4 +1,5 @@
 using System;
+using Exception = global::System.Exception;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
@@ -6,10 +7,10 @@ using System.Xml.Schema;
 using System.Collections.Generic;
 using System.Globalization;
 
-using Jaltevio.GL;
+//using Jaltevio.GL;
 using Jaltevio.Images;
 using Jaltevio.Images.Capture;
-using Jaltevio.Images.Processing;
+//using Jaltevio.Images.Processing;
 using Jaltevio.IO;
 using Jaltevio.System;
 using Jaltevio.System.Collections.Generic;
@@ -18,7 +19,7 @@ using Jaltevio.Interop;
 
 namespace Jaltevio.Microscopy.Emulation
 {	// class
-	public class EmulatedMicroscope : IMicroscope
+	public class EmulatedMicroscope : IMicroscope, IPropertyChangeEvents
 	{	// interface
 
 		// statics
@@ -31,9 +32,9 @@ namespace Jaltevio.Microscopy.Emulation
 	
 		// data members
 		DeviceControlDictionary m_controls = new DeviceControlDictionary();
-		ScalarDeviceControl m_magnification = new ScalarDeviceControl(new LIString("Microscope.Magnification"), 10.0, DeviceControlFeaturesEnum.CanGetValue|DeviceControlFeaturesEnum.CanSetValue);
-		ScalarDeviceControl m_pixelSize = new ScalarDeviceControl(new LIString("Microscope.PixelSize"), 10.0, DeviceControlFeaturesEnum.CanGetValue|DeviceControlFeaturesEnum.CanSetValue);
-		ScalarDeviceControl m_multiplier = new ScalarDeviceControl(new LIString("Microscope.Multiplier"), 1.0, DeviceControlFeaturesEnum.CanGetValue|DeviceControlFeaturesEnum.CanSetValue);
+		ScalarDeviceControl m_magnification = new ScalarDeviceControl(new LIString("Microscope.Magnification"), 10.0, DeviceControlFeaturesEnum.dcfRead|DeviceControlFeaturesEnum.dcfWrite);
+		ScalarDeviceControl m_pixelSize = new ScalarDeviceControl(new LIString("Microscope.PixelSize"), 10.0, DeviceControlFeaturesEnum.dcfRead|DeviceControlFeaturesEnum.dcfWrite);
+		ScalarDeviceControl m_multiplier = new ScalarDeviceControl(new LIString("Microscope.Multiplier"), 1.0, DeviceControlFeaturesEnum.dcfRead|DeviceControlFeaturesEnum.dcfWrite);
 		StrongCollection<Magnification> m_magnifications = new StrongCollection<Magnification>();
 		StrongCollection<Magnification> m_mixedMagnifications = new StrongCollection<Magnification>();
 
@@ -51,10 +52,10 @@ namespace Jaltevio.Microscopy.Emulation
 			m_controls.Add(m_magnification);
 			m_controls.Add(m_pixelSize);
 			m_controls.Add(m_multiplier);
-			m_controls.Add(new DeviceControl(m_magnificationsPropertyName, m_magnifications, DeviceControlFeaturesEnum.CanGetValue|DeviceControlFeaturesEnum.CanSetValue));
-			m_controls.Add(new DeviceControl(m_mixedMagnificationsPropertyName, m_mixedMagnifications, DeviceControlFeaturesEnum.CanGetValue|DeviceControlFeaturesEnum.CanSetValue));
-			m_controls.Add(new DeviceControl(m_multipliersPropertyName, new double[0], DeviceControlFeaturesEnum.CanGetValue|DeviceControlFeaturesEnum.CanSetValue));
-			m_controls.Add(new DeviceControl(m_referenceMultiplierPropertyName, 1.0, DeviceControlFeaturesEnum.CanGetValue|DeviceControlFeaturesEnum.CanSetValue));
+			m_controls.Add(new DeviceControl(m_magnificationsPropertyName, m_magnifications, DeviceControlFeaturesEnum.dcfRead|DeviceControlFeaturesEnum.dcfWrite));
+			m_controls.Add(new DeviceControl(m_mixedMagnificationsPropertyName, m_mixedMagnifications, DeviceControlFeaturesEnum.dcfRead|DeviceControlFeaturesEnum.dcfWrite));
+			m_controls.Add(new DeviceControl(m_multipliersPropertyName, new double[0], DeviceControlFeaturesEnum.dcfRead|DeviceControlFeaturesEnum.dcfWrite));
+			m_controls.Add(new DeviceControl(m_referenceMultiplierPropertyName, 1.0, DeviceControlFeaturesEnum.dcfRead|DeviceControlFeaturesEnum.dcfWrite));
 		}
 
 		// object handle
@@ -185,7 +186,7 @@ namespace Jaltevio.Microscopy.Emulation
 			// that supplies them, so they are added once and updated afterwards.
 			if (!m_controls.ContainsKey(m_referenceMagnificationPropertyName))
 			{
-				m_controls.Add(new DeviceControl(m_referenceMagnificationPropertyName, refMag, DeviceControlFeaturesEnum.CanGetValue | DeviceControlFeaturesEnum.CanSetValue));
+				m_controls.Add(new DeviceControl(m_referenceMagnificationPropertyName, refMag, DeviceControlFeaturesEnum.dcfRead | DeviceControlFeaturesEnum.dcfWrite));
 			}
 			else
 			{
@@ -219,7 +220,7 @@ namespace Jaltevio.Microscopy.Emulation
 				double pixelSize = Double.Parse(xmlReader.ReadElementString("ReferencePixelSize"), NumberFormatInfo.InvariantInfo);
 				if (!m_controls.ContainsKey(m_referencePixelSizePropertyName))
 				{
-					m_controls.Add(new DeviceControl(m_referencePixelSizePropertyName, pixelSize, DeviceControlFeaturesEnum.CanGetValue|DeviceControlFeaturesEnum.CanSetValue));
+					m_controls.Add(new DeviceControl(m_referencePixelSizePropertyName, pixelSize, DeviceControlFeaturesEnum.dcfRead|DeviceControlFeaturesEnum.dcfWrite));
 				}
 				else
 				{

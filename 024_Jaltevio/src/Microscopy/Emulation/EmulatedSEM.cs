@@ -289,7 +289,7 @@ namespace Jaltevio.Microscopy.Emulation
 				for (int i = 1; i <= 64; i *= 2)
 				{
 					AxisEnum axis = (AxisEnum)i;
-					if ((axis & position.Axes) == AxisEnum.axNo) continue;
+					if ((axis & position.Axes) == 0) continue;
 					if ((axis & m_lockedAxes) != 0) continue;
 					// A move becomes one position per 100 ms interval. For example, 10 mm at speed
 					// 2 takes 5 s, which gives 5000 / 100 = 50 steps. Step j lands at start +
@@ -320,7 +320,7 @@ namespace Jaltevio.Microscopy.Emulation
 					for (int j = 1; j <= 64; j *= 2)
 					{
 						AxisEnum axis = (AxisEnum)j;
-						if ((axis & position.Axes) == AxisEnum.axNo) continue;
+						if ((axis & position.Axes) == 0) continue;
 						if ((axis & m_lockedAxes) != 0) continue;
 						// Once an axis has used up its own steps, it stays at its final value
 						// while slower axes finish.
@@ -379,8 +379,8 @@ namespace Jaltevio.Microscopy.Emulation
 			{
 				get
 				{ 
-					return ExtendedStageFeatureEnum.LockedAxes |
-					       ExtendedStageFeatureEnum.Speed; 					       
+					return ExtendedStageFeatureEnum.esfLockAxes |
+					       ExtendedStageFeatureEnum.esfSpeed; 					       
 				}
 			}
 
@@ -563,7 +563,7 @@ namespace Jaltevio.Microscopy.Emulation
 				for (int i = 1; i <= 64; i *= 2)
 				{
 					AxisEnum axis = (AxisEnum)i;
-					if (((axis & axes) == AxisEnum.axNo) || ((axis & position.Axes) == AxisEnum.axNo)) continue;
+					if (((axis & axes) == 0) || ((axis & position.Axes) == 0)) continue;
 					m_actualPosition[axis] = position[axis] + (m_random.NextDouble() * 2.0 - 1.0) * m_accuracy[axis];
 				}
 			}
@@ -828,18 +828,18 @@ namespace Jaltevio.Microscopy.Emulation
 			internal CSEM(EmulatedSEM owner)
 			{
 				m_owner = owner;
-				m_controls.Add(new ScalarDeviceControl(m_magnificationControlName, 1E2, DeviceControlFeaturesEnum.Auto | DeviceControlFeaturesEnum.ReadWrite,
-					DeviceControlStateEnum.None, new RangeD(2E1, 5E3), 10));
-				m_controls.Add(new ScalarDeviceControl(m_workingDistanceControlName, 1e1, DeviceControlFeaturesEnum.Auto | DeviceControlFeaturesEnum.ReadWrite,
-					DeviceControlStateEnum.None, new RangeD(0.0, 1e2), 0.1));
-				m_controls.Add(new ScalarDeviceControl(m_hysteresisControlName, 0.0, DeviceControlFeaturesEnum.OnOffButton,
-					DeviceControlStateEnum.None));
-				m_controls.Add(new DeviceControl(m_detectorTypeControlName, DetectorTypeEnum.dtINLENS, DeviceControlFeaturesEnum.Auto | DeviceControlFeaturesEnum.ReadWrite,
-					DeviceControlStateEnum.None));
-				m_controls.Add(new ScalarDeviceControl(m_pixelSizeControlName, new double[] {1e0, 1e0}, DeviceControlFeaturesEnum.ReadOnly,
-					DeviceControlStateEnum.None));
-				m_controls.Add(new DeviceControl(m_imageSizeControlName, ImageSizeEnum.is1024x768, DeviceControlFeaturesEnum.Auto | DeviceControlFeaturesEnum.ReadWrite,
-					DeviceControlStateEnum.None));
+				m_controls.Add(new ScalarDeviceControl(m_magnificationControlName, 1E2, DeviceControlFeaturesEnum.dcfAutoMode | DeviceControlFeaturesEnum.dcfReadWrite,
+					DeviceControlStateEnum.dcsNone, new RangeD(2E1, 5E3), 10));
+				m_controls.Add(new ScalarDeviceControl(m_workingDistanceControlName, 1e1, DeviceControlFeaturesEnum.dcfAutoMode | DeviceControlFeaturesEnum.dcfReadWrite,
+					DeviceControlStateEnum.dcsNone, new RangeD(0.0, 1e2), 0.1));
+				m_controls.Add(new ScalarDeviceControl(m_hysteresisControlName, 0.0, DeviceControlFeaturesEnum.dcfOnOff,
+					DeviceControlStateEnum.dcsNone));
+				m_controls.Add(new DeviceControl(m_detectorTypeControlName, DetectorTypeEnum.dtINLENS, DeviceControlFeaturesEnum.dcfAutoMode | DeviceControlFeaturesEnum.dcfReadWrite,
+					DeviceControlStateEnum.dcsNone));
+				m_controls.Add(new ScalarDeviceControl(m_pixelSizeControlName, new double[] {1e0, 1e0}, DeviceControlFeaturesEnum.dcfRead,
+					DeviceControlStateEnum.dcsNone));
+				m_controls.Add(new DeviceControl(m_imageSizeControlName, ImageSizeEnum.is1024x768, DeviceControlFeaturesEnum.dcfAutoMode | DeviceControlFeaturesEnum.dcfReadWrite,
+					DeviceControlStateEnum.dcsNone));
 				(m_controls as IPropertyChangeEvents).PropertyChanged += OnControlsPropertyChanged;
 			}
 			

@@ -1,4 +1,5 @@
 using System;
+using Exception = global::System.Exception;
 
 using System.Threading;
 using System.Xml;
@@ -13,6 +14,7 @@ using Jaltevio.Interop;
 
 namespace Jaltevio.Microscopy.Emulation
 {
+    using Math = global::System.Math;
     public class EmulatedStage : IStageEx
     {
         public event PropertyChangedEventHandler PropertyChanged;
@@ -34,7 +36,7 @@ namespace Jaltevio.Microscopy.Emulation
 
             m_controls.Add(new DeviceControl(m_positionChangedDelayControlName, 0,
                 DeviceControlFeaturesEnum.dcfRead | DeviceControlFeaturesEnum.dcfWrite,
-                DeviceControlStateEnum.dcsNormal));
+                DeviceControlStateEnum.dcsNone));
         }
 
         bool m_open = false;
@@ -319,8 +321,7 @@ namespace Jaltevio.Microscopy.Emulation
 		{
 			get
 			{
-				return ExtendedStageFeatureEnum.WaitMoveEndEnabled |
-                    ExtendedStageFeatureEnum.EventBeforeMove;
+				return ExtendedStageFeatureEnum.esfWaitMoveEnd;
             }
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using Exception = global::System.Exception;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -6,6 +7,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Xml;
 using Jaltevio.Measurements;
+using Globals = Jaltevio.Measurements.Globals;
 using Jaltevio.System;
 using Jaltevio.System.Xml;
 using Jaltevio.Microscopy;
@@ -367,13 +369,13 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
             {
                 if (args2.PropertyName == "State")
                 {
-                    if ((sender2.State & DeviceControlStateEnum.Checked) == DeviceControlStateEnum.Checked)
+                    if ((sender2.State & DeviceControlStateEnum.dcsOn) == DeviceControlStateEnum.dcsOn)
                     {
                         // The stop command is sent before the control is unchecked, so unchecking
                         // it here raises another State change; that change finds the flag clear
                         // and does nothing.
                         TangoAPI.LSX_StopAxes(m_LSID);
-                        sender2.State &= ~DeviceControlStateEnum.Checked; //Uncheck the control
+                        sender2.State &= ~DeviceControlStateEnum.dcsOn; //Uncheck the control
                     }
                 }
             }
@@ -482,9 +484,9 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
             // A change to any axis resends all four accelerations; axes without a value are sent
             // as 0.
             CheckTangoCommand("LSX_SetAccel failed.", TangoAPI.LSX_SetAccel(m_LSID,
-                GetDoubleOr0FromNullable(m_acceleration[AxisEnum.X]),
-                GetDoubleOr0FromNullable(m_acceleration[AxisEnum.Y]),
-                GetDoubleOr0FromNullable(m_acceleration[AxisEnum.Z]),
+                GetDoubleOr0FromNullable(m_acceleration[AxisEnum.aX]),
+                GetDoubleOr0FromNullable(m_acceleration[AxisEnum.aY]),
+                GetDoubleOr0FromNullable(m_acceleration[AxisEnum.aZ]),
                 GetDoubleOr0FromNullable(m_acceleration[m_axisAux])));
         }
 
@@ -493,9 +495,9 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
         {
             // As with acceleration, one axis change resends all four speeds, with unset axes as 0.
             CheckTangoCommand("LSX_SetVel failed.", TangoAPI.LSX_SetVel(m_LSID,
-                GetDoubleOr0FromNullable(m_speed[AxisEnum.X]),
-                GetDoubleOr0FromNullable(m_speed[AxisEnum.Y]),
-                GetDoubleOr0FromNullable(m_speed[AxisEnum.Z]),
+                GetDoubleOr0FromNullable(m_speed[AxisEnum.aX]),
+                GetDoubleOr0FromNullable(m_speed[AxisEnum.aY]),
+                GetDoubleOr0FromNullable(m_speed[AxisEnum.aZ]),
                 GetDoubleOr0FromNullable(m_speed[m_axisAux])));
         }
 
@@ -504,11 +506,11 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
             // The hardware mask is the inverse of the locked set: bit 1=X, 2=Y, 4=Z, 8=auxiliary,
             // set when the axis stays active. Example: axes X|Y|Z, lock Z gives 1+2=3.
             int LockedAxes = 0;
-            if ((m_axes & AxisEnum.X) != 0 && ((value & AxisEnum.X) == 0))
+            if ((m_axes & AxisEnum.aX) != 0 && ((value & AxisEnum.aX) == 0))
                 LockedAxes += 1;
-            if ((m_axes & AxisEnum.Y) != 0 && ((value & AxisEnum.Y) == 0))
+            if ((m_axes & AxisEnum.aY) != 0 && ((value & AxisEnum.aY) == 0))
                 LockedAxes += 2;
-            if ((m_axes & AxisEnum.Z) != 0 && ((value & AxisEnum.Z) == 0))
+            if ((m_axes & AxisEnum.aZ) != 0 && ((value & AxisEnum.aZ) == 0))
                 LockedAxes += 4;
             if ((m_axes & m_axisAux) != 0 && ((value & m_axisAux) == 0))
                 LockedAxes += 8;
@@ -587,7 +589,7 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
             //warn if a timeout occured
             if (sw.Elapsed.TotalSeconds > m_timeout)
             {
-                Library.ErrorManager.Warn(new Exception(Library.LocalizedString("Timeout expired in MoveTo")), WarningLevelEnum.Minor);
+                Library.ErrorManager.Warn(new Exception(Library.LocalizedString("Timeout expired in MoveTo")), WarningLevelEnum.wlHarmless);
             }
         }
 
@@ -608,7 +610,7 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
 
             CheckTangoCommand("LSX_GetPos failed.", TangoAPI.LSX_GetPos(m_LSID, out PosX, out PosY, out PosZ, out PosM));
 
-            if ((m_axes & AxisEnum.X) != 0)
+            if ((m_axes & AxisEnum.aX) != 0)
             {
                 // An exact double comparison is used: any reported change, however small, counts
                 // as a change and raises an event.
@@ -619,7 +621,7 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
                 }
             }
 
-            if ((m_axes & AxisEnum.Y) != 0)
+            if ((m_axes & AxisEnum.aY) != 0)
             {
                 if (m_position.Y.Value != PosY)
                 {
@@ -628,7 +630,7 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
                 }
             }
 
-            if ((m_axes & AxisEnum.Z) != 0)
+            if ((m_axes & AxisEnum.aZ) != 0)
             {
                 if (m_position.Z.Value != PosZ)
                 {
@@ -666,7 +668,7 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
 
             double mini = 0;
             double maxi = 0;
-            if ((m_axes & AxisEnum.X) != 0)
+            if ((m_axes & AxisEnum.aX) != 0)
             {
                 // Hardware axis numbers are 1=X, 2=Y, 3=Z, 4=auxiliary, the same numbering
                 // SetLimit uses.
@@ -674,13 +676,13 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
                 m_hardwareMinPosition.X = m_minPosition.X = mini;
                 m_hardwareMaxPosition.X = m_maxPosition.X = maxi;
             }
-            if ((m_axes & AxisEnum.Y) != 0)
+            if ((m_axes & AxisEnum.aY) != 0)
             {
                 CheckTangoCommand("LSX_GetLimit failed.", TangoAPI.LSX_GetLimit(m_LSID, 2, out mini, out maxi));
                 m_hardwareMinPosition.Y = m_minPosition.Y = mini;
                 m_hardwareMaxPosition.Y = m_maxPosition.Y = maxi;
             }
-            if ((m_axes & AxisEnum.Z) != 0)
+            if ((m_axes & AxisEnum.aZ) != 0)
             {
                 CheckTangoCommand("LSX_GetLimit failed.", TangoAPI.LSX_GetLimit(m_LSID, 3, out mini, out maxi));
                 m_hardwareMinPosition.Z = m_minPosition.Z = mini;
@@ -889,9 +891,9 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
         int GetAxesBitArray(AxisEnum axes)
         {
             // Example: X|Y plus the auxiliary axis gives 1+2+8=11.
-            return ((axes & AxisEnum.X) == 0 ? 0 : 1) +
-                ((axes & AxisEnum.Y) == 0 ? 0 : 2) +
-                ((axes & AxisEnum.Z) == 0 ? 0 : 4) +
+            return ((axes & AxisEnum.aX) == 0 ? 0 : 1) +
+                ((axes & AxisEnum.aY) == 0 ? 0 : 2) +
+                ((axes & AxisEnum.aZ) == 0 ? 0 : 4) +
                 ((axes & m_axisAux) == 0 ? 0 : 8);
         }
         #endregion

@@ -1,10 +1,12 @@
 using System;
+using Exception = global::System.Exception;
 using System.Globalization;
 using System.Xml;
 using Jaltevio.System;
 using Jaltevio.System.Generic;
 using Jaltevio.System.Xml;
 using Jaltevio.Measurements;
+using Globals = Jaltevio.Measurements.Globals;
 
 namespace Jaltevio.Microscopy.Marzhauser.Tango
 {
@@ -101,52 +103,52 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
             CheckOpen();
 
             CheckTangoCommand("LSX_SetPitch failed.", TangoAPI.LSX_SetPitch(m_LSID
-                , GetDoubleOr0FromNullable(m_pitch[AxisEnum.X]), GetDoubleOr0FromNullable(m_pitch[AxisEnum.Y])
-                , GetDoubleOr0FromNullable(m_pitch[AxisEnum.Z]), GetDoubleOr0FromNullable(m_pitch[m_axisAux])));
+                , GetDoubleOr0FromNullable(m_pitch[AxisEnum.aX]), GetDoubleOr0FromNullable(m_pitch[AxisEnum.aY])
+                , GetDoubleOr0FromNullable(m_pitch[AxisEnum.aZ]), GetDoubleOr0FromNullable(m_pitch[m_axisAux])));
 
             CheckTangoCommand("LSX_SetGear failed.", TangoAPI.LSX_SetGear(m_LSID
-                , GetDoubleOr0FromNullable(m_gear[AxisEnum.X]), GetDoubleOr0FromNullable(m_gear[AxisEnum.Y])
-                , GetDoubleOr0FromNullable(m_gear[AxisEnum.Z]), GetDoubleOr0FromNullable(m_gear[m_axisAux])));
+                , GetDoubleOr0FromNullable(m_gear[AxisEnum.aX]), GetDoubleOr0FromNullable(m_gear[AxisEnum.aY])
+                , GetDoubleOr0FromNullable(m_gear[AxisEnum.aZ]), GetDoubleOr0FromNullable(m_gear[m_axisAux])));
 
             CheckTangoCommand("LSX_SetDimensions failed.", TangoAPI.LSX_SetDimensions(m_LSID
-                , GetTangoUnit(m_unitIndexer[AxisEnum.X]), GetTangoUnit(m_unitIndexer[AxisEnum.Y])
-                , GetTangoUnit(m_unitIndexer[AxisEnum.Z]), GetTangoUnit(m_unitIndexer[m_axisAux])));
+                , GetTangoUnit(m_unitIndexer[AxisEnum.aX]), GetTangoUnit(m_unitIndexer[AxisEnum.aY])
+                , GetTangoUnit(m_unitIndexer[AxisEnum.aZ]), GetTangoUnit(m_unitIndexer[m_axisAux])));
 
             CheckTangoCommand("LSX_SetActiveAxes failed.", TangoAPI.LSX_SetActiveAxes(m_LSID, GetAxesBitArray(m_axes)));
 
             CheckTangoCommand("LSX_SetAxisDirection failed.", TangoAPI.LSX_SetAxisDirection(m_LSID
-                , GetIntOr0FromNullable(m_axisDirection[AxisEnum.X]), GetIntOr0FromNullable(m_axisDirection[AxisEnum.Y])
-                , GetIntOr0FromNullable(m_axisDirection[AxisEnum.Z]), GetIntOr0FromNullable(m_axisDirection[m_axisAux])));
+                , GetIntOr0FromNullable(m_axisDirection[AxisEnum.aX]), GetIntOr0FromNullable(m_axisDirection[AxisEnum.aY])
+                , GetIntOr0FromNullable(m_axisDirection[AxisEnum.aZ]), GetIntOr0FromNullable(m_axisDirection[m_axisAux])));
 
             CheckTangoCommand("LSX_SetSwitchActive failed.", TangoAPI.LSX_SetSwitchActive(m_LSID
-                , GetIntOr0FromNullable(m_switchActive[AxisEnum.X]), GetIntOr0FromNullable(m_switchActive[AxisEnum.Y])
-                , GetIntOr0FromNullable(m_switchActive[AxisEnum.Z]), GetIntOr0FromNullable(m_switchActive[m_axisAux])));
+                , GetIntOr0FromNullable(m_switchActive[AxisEnum.aX]), GetIntOr0FromNullable(m_switchActive[AxisEnum.aY])
+                , GetIntOr0FromNullable(m_switchActive[AxisEnum.aZ]), GetIntOr0FromNullable(m_switchActive[m_axisAux])));
 
             CheckTangoCommand("LSX_SetSwitchPolarity failed.", TangoAPI.LSX_SetSwitchPolarity(m_LSID
-                , GetIntOr0FromNullable(m_switchPolarity[AxisEnum.X]), GetIntOr0FromNullable(m_switchPolarity[AxisEnum.Y])
-                , GetIntOr0FromNullable(m_switchPolarity[AxisEnum.Z]), GetIntOr0FromNullable(m_switchPolarity[m_axisAux])));
+                , GetIntOr0FromNullable(m_switchPolarity[AxisEnum.aX]), GetIntOr0FromNullable(m_switchPolarity[AxisEnum.aY])
+                , GetIntOr0FromNullable(m_switchPolarity[AxisEnum.aZ]), GetIntOr0FromNullable(m_switchPolarity[m_axisAux])));
 
             CheckTangoCommand("LSX_SetMotorCurrent failed.", TangoAPI.LSX_SetMotorCurrent(m_LSID
-                , GetDoubleOr0FromNullable(m_motorCurrent[AxisEnum.X]), GetDoubleOr0FromNullable(m_motorCurrent[AxisEnum.Y])
-                , GetDoubleOr0FromNullable(m_motorCurrent[AxisEnum.Z]), GetDoubleOr0FromNullable(m_motorCurrent[m_axisAux])));
+                , GetDoubleOr0FromNullable(m_motorCurrent[AxisEnum.aX]), GetDoubleOr0FromNullable(m_motorCurrent[AxisEnum.aY])
+                , GetDoubleOr0FromNullable(m_motorCurrent[AxisEnum.aZ]), GetDoubleOr0FromNullable(m_motorCurrent[m_axisAux])));
 
             CheckTangoCommand("LSX_SetReduction failed.", TangoAPI.LSX_SetReduction(m_LSID
-                , GetDoubleOr0FromNullable(m_reduction[AxisEnum.X]), GetDoubleOr0FromNullable(m_reduction[AxisEnum.Y])
-                , GetDoubleOr0FromNullable(m_reduction[AxisEnum.Z]), GetDoubleOr0FromNullable(m_reduction[m_axisAux])));
+                , GetDoubleOr0FromNullable(m_reduction[AxisEnum.aX]), GetDoubleOr0FromNullable(m_reduction[AxisEnum.aY])
+                , GetDoubleOr0FromNullable(m_reduction[AxisEnum.aZ]), GetDoubleOr0FromNullable(m_reduction[m_axisAux])));
 
             CheckTangoCommand("LSX_SetPowerAmplifier failed.", TangoAPI.LSX_SetPowerAmplifier(m_LSID, m_powerAmplifiers));
 
             CheckTangoCommand("LSX_SetAccel failed.", TangoAPI.LSX_SetAccel(m_LSID
-                , GetDoubleOr0FromNullable(m_acceleration[AxisEnum.X]), GetDoubleOr0FromNullable(m_acceleration[AxisEnum.Y])
-                , GetDoubleOr0FromNullable(m_acceleration[AxisEnum.Z]), GetDoubleOr0FromNullable(m_acceleration[m_axisAux])));
+                , GetDoubleOr0FromNullable(m_acceleration[AxisEnum.aX]), GetDoubleOr0FromNullable(m_acceleration[AxisEnum.aY])
+                , GetDoubleOr0FromNullable(m_acceleration[AxisEnum.aZ]), GetDoubleOr0FromNullable(m_acceleration[m_axisAux])));
 
             CheckTangoCommand("LSX_SetVel failed.", TangoAPI.LSX_SetVel(m_LSID
-                , GetDoubleOr0FromNullable(m_speed[AxisEnum.X]), GetDoubleOr0FromNullable(m_speed[AxisEnum.Y])
-                , GetDoubleOr0FromNullable(m_speed[AxisEnum.Z]), GetDoubleOr0FromNullable(m_speed[m_axisAux])));
+                , GetDoubleOr0FromNullable(m_speed[AxisEnum.aX]), GetDoubleOr0FromNullable(m_speed[AxisEnum.aY])
+                , GetDoubleOr0FromNullable(m_speed[AxisEnum.aZ]), GetDoubleOr0FromNullable(m_speed[m_axisAux])));
 
             CheckTangoCommand("LSX_SetJoystickDir failed.", TangoAPI.LSX_SetJoystickDir(m_LSID
-                , GetIntOr0FromNullable(m_joystickDir[AxisEnum.X]), GetIntOr0FromNullable(m_joystickDir[AxisEnum.Y])
-                , GetIntOr0FromNullable(m_joystickDir[AxisEnum.Z]), GetIntOr0FromNullable(m_joystickDir[m_axisAux])));
+                , GetIntOr0FromNullable(m_joystickDir[AxisEnum.aX]), GetIntOr0FromNullable(m_joystickDir[AxisEnum.aY])
+                , GetIntOr0FromNullable(m_joystickDir[AxisEnum.aZ]), GetIntOr0FromNullable(m_joystickDir[m_axisAux])));
 
             // Limits are read after the units are set and before m_initialized, so the XML limits
             // apply in the configured units.
@@ -172,12 +174,12 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
             int axes = 0;
 
             //Set side for calibration (left/right)
-            if (m_calibrate[AxisEnum.X].HasValue)
+            if (m_calibrate[AxisEnum.aX].HasValue)
             {
                 // The calibrate flag is 0 or 1, so this builds a mask with bit 1=X, 2=Y, 4=Z,
                 // 8=auxiliary.
-                axes = axes + (int)m_calibrate[AxisEnum.X];
-                if ((int)m_calibrate[AxisEnum.X] == 0)
+                axes = axes + (int)m_calibrate[AxisEnum.aX];
+                if ((int)m_calibrate[AxisEnum.aX] == 0)
                 {
                     // Axes that are not calibrated get a wide ±1000 window, so moving the other
                     // axes is not stopped by old limits.
@@ -185,20 +187,20 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
                 }
             }
 
-            if (m_calibrate[AxisEnum.Y].HasValue)
+            if (m_calibrate[AxisEnum.aY].HasValue)
             {
-                axes = axes + (int)m_calibrate[AxisEnum.Y] * 2;
-                if ((int)m_calibrate[AxisEnum.Y] == 0)
+                axes = axes + (int)m_calibrate[AxisEnum.aY] * 2;
+                if ((int)m_calibrate[AxisEnum.aY] == 0)
                 {
                     CheckTangoCommand("LSX_SetLimit failed.", TangoAPI.LSX_SetLimit(m_LSID, 2, -1000, 1000));
                 }
 
             }
 
-            if (m_calibrate[AxisEnum.Z].HasValue)
+            if (m_calibrate[AxisEnum.aZ].HasValue)
             {
-                axes = axes + (int)m_calibrate[AxisEnum.Z] * 4;
-                if ((int)m_calibrate[AxisEnum.Z] == 0)
+                axes = axes + (int)m_calibrate[AxisEnum.aZ] * 4;
+                if ((int)m_calibrate[AxisEnum.aZ] == 0)
                 {
                     CheckTangoCommand("LSX_SetLimit failed.", TangoAPI.LSX_SetLimit(m_LSID, 3, -1000, 1000));
                 }
@@ -238,8 +240,8 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
 
             //Set back to original value:
             CheckTangoCommand("LSX_SetDimensions failed.", TangoAPI.LSX_SetDimensions(m_LSID
-                , GetTangoUnit(m_unitIndexer[AxisEnum.X]), GetTangoUnit(m_unitIndexer[AxisEnum.Y])
-                , GetTangoUnit(m_unitIndexer[AxisEnum.Z]), GetTangoUnit(m_unitIndexer[m_axisAux])));
+                , GetTangoUnit(m_unitIndexer[AxisEnum.aX]), GetTangoUnit(m_unitIndexer[AxisEnum.aY])
+                , GetTangoUnit(m_unitIndexer[AxisEnum.aZ]), GetTangoUnit(m_unitIndexer[m_axisAux])));
 
             //Read min and max:
             GetStageLimits();
@@ -330,7 +332,7 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
             // Axes left out of the loop keep their current value, so only the axes reported by
             // Axes are shifted.
             IPosition newpos = new Position(Position);
-            for (int i = 1; i <= (int)AxisEnum.M; i = i * 2)
+            for (int i = 1; i <= (int)AxisEnum.aM; i = i * 2)
             {
                 AxisEnum axis = (AxisEnum)i;
                 if ((axis & Axes) != 0)
@@ -354,7 +356,7 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
             m_doJog = false;
             if (m_jogEnabled)
             {
-                for (int i = 1; i <= (int)AxisEnum.M; i = i * 2)
+                for (int i = 1; i <= (int)AxisEnum.aM; i = i * 2)
                 {
                     AxisEnum axis = (AxisEnum)i;
                     if ((m_axes & axis) != 0)
@@ -385,9 +387,9 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
             double CoordZ = 0;
             double CoordM = 0;
 
-            SetAndCheckCoordinate(ref CoordX, AxisEnum.X, m_targetPosition as IPosition, compensateJog);
-            SetAndCheckCoordinate(ref CoordY, AxisEnum.Y, m_targetPosition as IPosition, compensateJog);
-            SetAndCheckCoordinate(ref CoordZ, AxisEnum.Z, m_targetPosition as IPosition, compensateJog);
+            SetAndCheckCoordinate(ref CoordX, AxisEnum.aX, m_targetPosition as IPosition, compensateJog);
+            SetAndCheckCoordinate(ref CoordY, AxisEnum.aY, m_targetPosition as IPosition, compensateJog);
+            SetAndCheckCoordinate(ref CoordZ, AxisEnum.aZ, m_targetPosition as IPosition, compensateJog);
             SetAndCheckCoordinate(ref CoordM, m_axisAux, m_targetPosition as IPosition, compensateJog);
 
             // Now compensate for jog...
@@ -420,9 +422,9 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
                 //Do we have a jog position?
                 if (m_doJog)
                 {
-                    SetAndCheckCoordinate(ref CoordX, AxisEnum.X, m_targetPosition as IPosition, compensateJog);
-                    SetAndCheckCoordinate(ref CoordY, AxisEnum.Y, m_targetPosition as IPosition, compensateJog);
-                    SetAndCheckCoordinate(ref CoordZ, AxisEnum.Z, m_targetPosition as IPosition, compensateJog);
+                    SetAndCheckCoordinate(ref CoordX, AxisEnum.aX, m_targetPosition as IPosition, compensateJog);
+                    SetAndCheckCoordinate(ref CoordY, AxisEnum.aY, m_targetPosition as IPosition, compensateJog);
+                    SetAndCheckCoordinate(ref CoordZ, AxisEnum.aZ, m_targetPosition as IPosition, compensateJog);
                     SetAndCheckCoordinate(ref CoordM, m_axisAux, m_targetPosition as IPosition, compensateJog);
 
                     // Second leg: the final positive approach to the clamped target.
@@ -482,8 +484,8 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
         {
             get
             {
-                return ExtendedStageFeatureEnum.MinMaxContinuous | ExtendedStageFeatureEnum.HardwareMinMaxContinuous | ExtendedStageFeatureEnum.MinMaxSetable
-                     | ExtendedStageFeatureEnum.CalibrationSupported | ExtendedStageFeatureEnum.Reset | ExtendedStageFeatureEnum.Jog;
+                return ExtendedStageFeatureEnum.esfUserLimits
+                     | ExtendedStageFeatureEnum.esfJog;
             }
         }
 
@@ -557,12 +559,12 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
 
                 // The controller returns the active axes; a configured axis whose bit is clear
                 // counts as locked.
-                if ((m_axes & AxisEnum.X) != 0 && ((axesToMove & 1) == 0))
-                    lockedAxes |= AxisEnum.X;
-                if ((m_axes & AxisEnum.Y) != 0 && ((axesToMove & 2) == 0))
-                    lockedAxes |= AxisEnum.Y;
-                if ((m_axes & AxisEnum.Z) != 0 && ((axesToMove & 4) == 0))
-                    lockedAxes |= AxisEnum.Z;
+                if ((m_axes & AxisEnum.aX) != 0 && ((axesToMove & 1) == 0))
+                    lockedAxes |= AxisEnum.aX;
+                if ((m_axes & AxisEnum.aY) != 0 && ((axesToMove & 2) == 0))
+                    lockedAxes |= AxisEnum.aY;
+                if ((m_axes & AxisEnum.aZ) != 0 && ((axesToMove & 4) == 0))
+                    lockedAxes |= AxisEnum.aZ;
                 if ((m_axes & m_axisAux) != 0 && ((axesToMove & 8) == 0))
                     lockedAxes |= m_axisAux;
 
@@ -632,7 +634,7 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
 
             // ReadOuterXml has moved the original reader past the element, so reading continues
             // from a new reader over the saved text.
-            xmlReader = Helper.GetXmlReader(xmlReader, xml);
+            xmlReader = Jaltevio.System.Xml.Helper.GetXmlReader(xmlReader, xml);
 
             xmlReader.ReadStartElement("Tango");
             m_portName = xmlReader.ReadElementString("Port");
@@ -648,43 +650,43 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
             {
                 if (AxisIn[j] == "X")
                 {
-                    m_axes = m_axes | AxisEnum.X;
-                    m_axesArray[j] = AxisEnum.X;
+                    m_axes = m_axes | AxisEnum.aX;
+                    m_axesArray[j] = AxisEnum.aX;
                 }
                 if (AxisIn[j] == "Y")
                 {
-                    m_axes = m_axes | AxisEnum.Y;
-                    m_axesArray[j] = AxisEnum.Y;
+                    m_axes = m_axes | AxisEnum.aY;
+                    m_axesArray[j] = AxisEnum.aY;
                 }
                 if (AxisIn[j] == "Z")
                 {
-                    m_axes = m_axes | AxisEnum.Z;
-                    m_axesArray[j] = AxisEnum.Z;
+                    m_axes = m_axes | AxisEnum.aZ;
+                    m_axesArray[j] = AxisEnum.aZ;
                 }
                 // Each of M, R, TX and TY is taken as the auxiliary axis; if several are listed,
                 // the last one wins.
                 if (AxisIn[j] == "M")
                 {
-                    m_axes = m_axes | AxisEnum.M;
-                    m_axesArray[j] = AxisEnum.M;
+                    m_axes = m_axes | AxisEnum.aM;
+                    m_axesArray[j] = AxisEnum.aM;
                     m_axisAux = m_axesArray[j];
                 }
                 if (AxisIn[j] == "R")
                 {
-                    m_axes = m_axes | AxisEnum.R;
-                    m_axesArray[j] = AxisEnum.R;
+                    m_axes = m_axes | AxisEnum.aR;
+                    m_axesArray[j] = AxisEnum.aR;
                     m_axisAux = m_axesArray[j];
                 }
                 if (AxisIn[j] == "TX")
                 {
-                    m_axes = m_axes | AxisEnum.TX;
-                    m_axesArray[j] = AxisEnum.TX;
+                    m_axes = m_axes | AxisEnum.aTX;
+                    m_axesArray[j] = AxisEnum.aTX;
                     m_axisAux = m_axesArray[j];
                 }
                 if (AxisIn[j] == "TY")
                 {
-                    m_axes = m_axes | AxisEnum.TY;
-                    m_axesArray[j] = AxisEnum.TY;
+                    m_axes = m_axes | AxisEnum.aTY;
+                    m_axesArray[j] = AxisEnum.aTY;
                     m_axisAux = m_axesArray[j];
                 }
             }
@@ -770,8 +772,8 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
 
             m_controls = new DeviceControlDictionary();
             // Stop is a checkable control: checking it stops all axes and the handler unchecks it.
-            m_controls.Add(new DeviceControl(m_stopMoveControlName, 0.0, DeviceControlFeaturesEnum.Checkable, DeviceControlStateEnum.Normal));
-            m_controls.Add(new DeviceControl(m_positionChangedDelayControlName, 0, DeviceControlFeaturesEnum.Numerical, DeviceControlStateEnum.Normal));
+            m_controls.Add(new DeviceControl(m_stopMoveControlName, 0.0, DeviceControlFeaturesEnum.dcfOnOff, DeviceControlStateEnum.dcsNone));
+            m_controls.Add(new DeviceControl(m_positionChangedDelayControlName, 0, DeviceControlFeaturesEnum.dcfReadWrite, DeviceControlStateEnum.dcsNone));
             m_controls.PropertyChanged += OnControlsPropertyChanged;
 
             xmlReader.ReadEndElement(); //Tango

@@ -1,4 +1,5 @@
 using System;
+using Exception = global::System.Exception;
 
 using Jaltevio.Microscopy;
 using Jaltevio.Measurements;

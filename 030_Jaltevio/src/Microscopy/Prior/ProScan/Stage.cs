@@ -1,4 +1,5 @@
 using System;
+using Exception = global::System.Exception;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
@@ -7,10 +8,11 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
-using Jaltevio.Description;
+//using Jaltevio.Description;
 using Jaltevio.Interop;
 using static Jaltevio.Library;
 using Jaltevio.Measurements;
+using Globals = Jaltevio.Measurements.Globals;
 using Jaltevio.Microscopy;
 using Jaltevio.System;
 using Jaltevio.System.Generic;
@@ -216,14 +218,14 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 
 		void OnAcceleration_PropertyChanged(object sender, IPropertyChangedEventArgs e)
 		{
-			m_xyStage.MaxAcceleration = GetDoubleOr0FromNullable(m_acceleration[AxisEnum.X]);
-			m_zStage.MaxAcceleration = GetDoubleOr0FromNullable(m_acceleration[AxisEnum.Z]);
+			m_xyStage.MaxAcceleration = GetDoubleOr0FromNullable(m_acceleration[AxisEnum.aX]);
+			m_zStage.MaxAcceleration = GetDoubleOr0FromNullable(m_acceleration[AxisEnum.aZ]);
 		}
 
 		void OnSpeed_PropertyChanged(object sender, IPropertyChangedEventArgs e)
 		{
-			m_xyStage.MaxSpeed = GetDoubleOr0FromNullable(m_speed[AxisEnum.X]);
-			m_zStage.MaxSpeed = GetDoubleOr0FromNullable(m_speed[AxisEnum.Z]);
+			m_xyStage.MaxSpeed = GetDoubleOr0FromNullable(m_speed[AxisEnum.aX]);
+			m_zStage.MaxSpeed = GetDoubleOr0FromNullable(m_speed[AxisEnum.aZ]);
 		}
 
 		public void ReadXml(XmlReader xmlReader)
@@ -233,7 +235,7 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 			string outerXml = xmlReader.ReadOuterXml();
 			m_xml.LoadXml(outerXml);
 
-			xmlReader = Helper.GetXmlReader(outerXml);
+			xmlReader = Jaltevio.System.Xml.Helper.GetXmlReader(outerXml);
 			xmlReader.ReadStartElement("ProScan");
 
 			m_port = xmlReader.ReadElementContentAsInt("Port", String.Empty);
@@ -245,43 +247,43 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 			{
 				if (axes[x] == "X")
 				{
-					m_axes |= AxisEnum.X;
-					m_axesArray[x] = AxisEnum.X;
+					m_axes |= AxisEnum.aX;
+					m_axesArray[x] = AxisEnum.aX;
 				}
 				if (axes[x] == "Y")
 				{
-					m_axes |= AxisEnum.Y;
-					m_axesArray[x] = AxisEnum.Y;
+					m_axes |= AxisEnum.aY;
+					m_axesArray[x] = AxisEnum.aY;
 				}
 				if (axes[x] == "Z")
 				{
-					m_axes |= AxisEnum.Z;
-					m_axesArray[x] = AxisEnum.Z;
+					m_axes |= AxisEnum.aZ;
+					m_axesArray[x] = AxisEnum.aZ;
 				}
 				if (axes[x] == "M")
 				{
-					m_axes |= AxisEnum.D;
-					m_axesArray[x] = AxisEnum.D;
+					m_axes |= AxisEnum.aM;
+					m_axesArray[x] = AxisEnum.aM;
 					// Only one auxiliary axis is tracked. If several are listed, the last one
 					// wins.
 					m_axisAux = m_axesArray[x];
 				}
 				if (axes[x] == "R")
 				{
-					m_axes |= AxisEnum.A;
-					m_axesArray[x] = AxisEnum.A;
+					m_axes |= AxisEnum.aR;
+					m_axesArray[x] = AxisEnum.aR;
 					m_axisAux = m_axesArray[x];
 				}
 				if (axes[x] == "TX")
 				{
-					m_axes |= AxisEnum.B;
-					m_axesArray[x] = AxisEnum.B;
+					m_axes |= AxisEnum.aTX;
+					m_axesArray[x] = AxisEnum.aTX;
 					m_axisAux = m_axesArray[x];
 				}
 				if (axes[x] == "TY")
 				{
-					m_axes |= AxisEnum.C;
-					m_axesArray[x] = AxisEnum.C;
+					m_axes |= AxisEnum.aTY;
+					m_axesArray[x] = AxisEnum.aTY;
 					m_axisAux = m_axesArray[x];
 				}
 			}
@@ -350,7 +352,7 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 			m_speed.PropertyChanged += OnSpeed_PropertyChanged;
 
 			m_controls = new DeviceControlDictionary();
-			m_controls.Add(new DeviceControl(m_stopMoveControlName, 0.0, DeviceControlFeaturesEnum.ControlInvocable, DeviceControlStateEnum.Idle));
+			m_controls.Add(new DeviceControl(m_stopMoveControlName, 0.0, DeviceControlFeaturesEnum.dcfOnePushMode, DeviceControlStateEnum.dcsNone));
 			m_controls.PropertyChanged += OnControlsPropertyChanged;
 
 			xmlReader.ReadEndElement();
@@ -403,12 +405,12 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 			IPropertyChangedEventArgs propertyChanged = e.ForwardedArgs as IPropertyChangedEventArgs;
 			if (control.Name == m_stopMoveControlName &&
 				propertyChanged.PropertyName == "State" &&
-				control.State.HasFlag(DeviceControlStateEnum.ControlInvoked))
+				control.State.HasFlag(DeviceControlStateEnum.dcsOnePush))
 			{
 				m_scan.InterruptAllMotion();
 				// The invoked flag is cleared after interrupting motion, so the control can be
 				// invoked again.
-				control.State &= ~DeviceControlStateEnum.ControlInvoked;
+				control.State &= ~DeviceControlStateEnum.dcsOnePush;
 			}
 		}
 
@@ -473,19 +475,19 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 			// turned back on.
 			JoystickEnabled = false;
 
-			m_xyStage.XHostDirection = (short) GetIntOr0FromNullable(m_axisDirection[AxisEnum.X]);
-			m_xyStage.YHostDirection = (short) GetIntOr0FromNullable(m_axisDirection[AxisEnum.Y]);
-			m_zStage.HostDirection = (short) GetIntOr0FromNullable(m_axisDirection[AxisEnum.Z]);
+			m_xyStage.XHostDirection = (short) GetIntOr0FromNullable(m_axisDirection[AxisEnum.aX]);
+			m_xyStage.YHostDirection = (short) GetIntOr0FromNullable(m_axisDirection[AxisEnum.aY]);
+			m_zStage.HostDirection = (short) GetIntOr0FromNullable(m_axisDirection[AxisEnum.aZ]);
 
-			m_xyStage.RunningCurrent = GetDoubleOr0FromNullable(m_motorCurrent[AxisEnum.X]);
-			m_zStage.RunningCurrent = GetDoubleOr0FromNullable(m_motorCurrent[AxisEnum.Z]);
-			m_xyStage.MaxAcceleration = GetDoubleOr0FromNullable(m_acceleration[AxisEnum.X]);
-			m_zStage.MaxAcceleration = GetDoubleOr0FromNullable(m_acceleration[AxisEnum.Z]);
-			m_xyStage.MaxSpeed = GetDoubleOr0FromNullable(m_speed[AxisEnum.X]);
-			m_zStage.MaxSpeed = GetDoubleOr0FromNullable(m_speed[AxisEnum.Z]);
-			m_xyStage.XJoystickDirection = (short) GetIntOr0FromNullable(m_joystickDir[AxisEnum.X]);
-			m_xyStage.YJoystickDirection = (short) GetIntOr0FromNullable(m_joystickDir[AxisEnum.Y]);
-			m_zStage.JoystickDirection = (short) GetIntOr0FromNullable(m_joystickDir[AxisEnum.Z]);
+			m_xyStage.RunningCurrent = GetDoubleOr0FromNullable(m_motorCurrent[AxisEnum.aX]);
+			m_zStage.RunningCurrent = GetDoubleOr0FromNullable(m_motorCurrent[AxisEnum.aZ]);
+			m_xyStage.MaxAcceleration = GetDoubleOr0FromNullable(m_acceleration[AxisEnum.aX]);
+			m_zStage.MaxAcceleration = GetDoubleOr0FromNullable(m_acceleration[AxisEnum.aZ]);
+			m_xyStage.MaxSpeed = GetDoubleOr0FromNullable(m_speed[AxisEnum.aX]);
+			m_zStage.MaxSpeed = GetDoubleOr0FromNullable(m_speed[AxisEnum.aZ]);
+			m_xyStage.XJoystickDirection = (short) GetIntOr0FromNullable(m_joystickDir[AxisEnum.aX]);
+			m_xyStage.YJoystickDirection = (short) GetIntOr0FromNullable(m_joystickDir[AxisEnum.aY]);
+			m_zStage.JoystickDirection = (short) GetIntOr0FromNullable(m_joystickDir[AxisEnum.aZ]);
 			JoystickEnabled = true;
 
 			// Polling starts only after the controller is configured.
@@ -590,7 +592,7 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 			IPosition newPosition = new Position(Position);
 
 			// This walks the single-bit axis flags 1, 2, 4, ... up to D.
-			for (int j = 1; j <= (int)AxisEnum.D; j *= 2)
+			for (int j = 1; j <= (int)AxisEnum.aM; j *= 2)
 			{
 				AxisEnum axis = (AxisEnum) j;
 				if ((int) (Axes & axis) != 0)
@@ -613,7 +615,7 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 
 			if (m_jogEnabled)
 			{
-				for (int j = 1; j <= (int)AxisEnum.D; j *= 2)
+				for (int j = 1; j <= (int)AxisEnum.aM; j *= 2)
 				{
 					AxisEnum axis = (AxisEnum)j;
 					if ((int)(m_axes & axis) != 0)
@@ -644,9 +646,9 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 			double target_z = 0;
 			double target_aux = 0;
 
-			SetAndCheckCoordinate(ref target_x, AxisEnum.X, m_targetPosition as IPosition, jogOffset);
-			SetAndCheckCoordinate(ref target_y, AxisEnum.Y, m_targetPosition as IPosition, jogOffset);
-			SetAndCheckCoordinate(ref target_z, AxisEnum.Z, m_targetPosition as IPosition, jogOffset);
+			SetAndCheckCoordinate(ref target_x, AxisEnum.aX, m_targetPosition as IPosition, jogOffset);
+			SetAndCheckCoordinate(ref target_y, AxisEnum.aY, m_targetPosition as IPosition, jogOffset);
+			SetAndCheckCoordinate(ref target_z, AxisEnum.aZ, m_targetPosition as IPosition, jogOffset);
 			SetAndCheckCoordinate(ref target_aux, m_axisAux, m_targetPosition as IPosition, jogOffset);
 
 			// The offset is reset to zero so the second leg lands exactly on the target.
@@ -682,10 +684,10 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 
 				if (m_doJog)
 				{
-					SetAndCheckCoordinate(ref target_x, AxisEnum.X, m_targetPosition as IPosition, jogOffset);
-					SetAndCheckCoordinate(ref target_y, AxisEnum.Y, m_targetPosition as IPosition, jogOffset);
+					SetAndCheckCoordinate(ref target_x, AxisEnum.aX, m_targetPosition as IPosition, jogOffset);
+					SetAndCheckCoordinate(ref target_y, AxisEnum.aY, m_targetPosition as IPosition, jogOffset);
 					// Z on the second leg is target minus offset, with no limit clamping.
-					target_z = m_targetPosition[AxisEnum.Z].Value - jogOffset[AxisEnum.Z].Value;
+					target_z = m_targetPosition[AxisEnum.aZ].Value - jogOffset[AxisEnum.aZ].Value;
 					SetAndCheckCoordinate(ref target_aux, m_axisAux, m_targetPosition as IPosition, jogOffset);
 
 					CheckProScanCommand(
@@ -741,7 +743,7 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 		{
 			get
 			{
-				return ExtendedStageFeatureEnum.AsyncService | ExtendedStageFeatureEnum.Info | ExtendedStageFeatureEnum.AxisSelection | ExtendedStageFeatureEnum.LimitChange;
+				return ExtendedStageFeatureEnum.esfLockAxes | ExtendedStageFeatureEnum.esfUserLimits;
 			}
 		}
 
@@ -800,17 +802,17 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 				CheckInitialized();
 
 				AxisEnum result = 0;
-				if (m_axes.HasFlag(AxisEnum.X) && m_encoder.XEnable == 0)
+				if (m_axes.HasFlag(AxisEnum.aX) && m_encoder.XEnable == 0)
 				{
-					result |= AxisEnum.X;
+					result |= AxisEnum.aX;
 				}
-				if (m_axes.HasFlag(AxisEnum.Y) && m_encoder.YEnable == 0)
+				if (m_axes.HasFlag(AxisEnum.aY) && m_encoder.YEnable == 0)
 				{
-					result |= AxisEnum.Y;
+					result |= AxisEnum.aY;
 				}
-				if (m_axes.HasFlag(AxisEnum.Z) && m_encoder.ZEnable == 0)
+				if (m_axes.HasFlag(AxisEnum.aZ) && m_encoder.ZEnable == 0)
 				{
-					result |= AxisEnum.Z;
+					result |= AxisEnum.aZ;
 				}
 				return result;
 			}
@@ -826,9 +828,9 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 		{
 			// An encoder is enabled (1) only for axes that exist and are not in the locked set.
 			// Locked axes read back as having encoder 0.
-			m_encoder.XEnable = (((int) m_axes & (int) AxisEnum.X) != 0 && ((int) value & (int) AxisEnum.X) == 0) ? 1 : 0;
-			m_encoder.YEnable = (((int) m_axes & (int) AxisEnum.Y) != 0 && ((int) value & (int) AxisEnum.Y) == 0) ? 1 : 0;
-			m_encoder.ZEnable = (((int) m_axes & (int) AxisEnum.Z) != 0 && ((int) value & (int) AxisEnum.Z) == 0) ? 1 : 0;
+			m_encoder.XEnable = (((int) m_axes & (int) AxisEnum.aX) != 0 && ((int) value & (int) AxisEnum.aX) == 0) ? 1 : 0;
+			m_encoder.YEnable = (((int) m_axes & (int) AxisEnum.aY) != 0 && ((int) value & (int) AxisEnum.aY) == 0) ? 1 : 0;
+			m_encoder.ZEnable = (((int) m_axes & (int) AxisEnum.aZ) != 0 && ((int) value & (int) AxisEnum.aZ) == 0) ? 1 : 0;
 		}
 
 		public IPosition Accuracy
@@ -930,7 +932,7 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 			// A timeout only raises a warning. The caller continues as if the move had ended.
 			if (sw.Elapsed.TotalSeconds > m_timeout)
 			{
-				ErrorManager.Warn(new Exception(LocalizedString("Timeout expired in MoveTo")), WarningLevelEnum.High);
+				Library.ErrorManager.Warn(new Exception(LocalizedString("Timeout expired in MoveTo")), WarningLevelEnum.wlSerious);
 			}
 		}
 
@@ -944,19 +946,19 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 			y = m_xyStage.YPosition;
 			z = m_zStage.Position;
 
-			if ((m_axes & AxisEnum.X) != 0 && m_position.X.Value != x)
+			if ((m_axes & AxisEnum.aX) != 0 && m_position.X.Value != x)
 			{
 				stageMoved = true;
 				m_position.X = x;
 			}
 
-			if ((m_axes & AxisEnum.Y) != 0 && m_position.Y.Value != y)
+			if ((m_axes & AxisEnum.aY) != 0 && m_position.Y.Value != y)
 			{
 				stageMoved = true;
 				m_position.Y = y;
 			}
 
-			if ((m_axes & AxisEnum.Z) != 0 && m_position.Z.Value != z)
+			if ((m_axes & AxisEnum.aZ) != 0 && m_position.Z.Value != z)
 			{
 				stageMoved = true;
 				m_position.Z = z;
@@ -1211,9 +1213,9 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 		/// </summary>
 		int GetAxesBitArray(AxisEnum axes)
 		{
-			int result =	((axes & AxisEnum.X) != 0 ? 1 : 0) +
-							((axes & AxisEnum.Y) != 0 ? 2 : 0) +
-							((axes & AxisEnum.Z) != 0 ? 4 : 0) +
+			int result =	((axes & AxisEnum.aX) != 0 ? 1 : 0) +
+							((axes & AxisEnum.aY) != 0 ? 2 : 0) +
+							((axes & AxisEnum.aZ) != 0 ? 4 : 0) +
 							((axes & m_axisAux) != 0 ? 8 : 0);
 
 			return result;
