@@ -110,5 +110,55 @@ namespace Jaltevio.Tests
 			focused = new Triangulation().Focus(new Field(new Position(5.0, 1.0), null), device, new Position(0.0, 0.0, 4.0), null);
 			Assert.Equal(4.0, focused.Z);
 		}
+
+		static string WriteControls(DeviceControlDictionary controls)
+		{
+			var text = new global::System.Text.StringBuilder();
+			using (var w = global::System.Xml.XmlWriter.Create(text, new global::System.Xml.XmlWriterSettings { OmitXmlDeclaration = true }))
+			{
+				controls.WriteXml(w);
+			}
+			return text.ToString();
+		}
+
+		static void ReadControls(DeviceControlDictionary controls, string xml)
+		{
+			using (var r = global::System.Xml.XmlReader.Create(new global::System.IO.StringReader(xml)))
+			{
+				r.MoveToContent();
+				controls.ReadXml(r);
+			}
+		}
+
+		[Fact]
+		public void DeviceControlsSavedToXmlAreReadBackIntoTheSameControls()
+		{
+			var controls = new DeviceControlDictionary();
+			var exposure = new ScalarDeviceControl(new LIString("Exposure", false), 1.0, DeviceControlFeaturesEnum.dcfReadWrite, DeviceControlStateEnum.dcsNone, new Jaltevio.Math.RangeD(1, 1000), 1);
+			var gain = new ScalarDeviceControl(new LIString("Gain", false), 0.0, DeviceControlFeaturesEnum.dcfReadWrite | DeviceControlFeaturesEnum.dcfAutoMode);
+			var pixelSize = new DeviceControl(new LIString("PixelSize", false), 2.0, DeviceControlFeaturesEnum.dcfRead);
+			controls.Add(exposure);
+			controls.Add(gain);
+			controls.Add(pixelSize);
+			exposure.Value = 250.0;
+			gain.State = DeviceControlStateEnum.dcsAuto;
+
+			string xml = WriteControls(controls);
+			// A control the device does not let write is left out of the file.
+			Assert.DoesNotContain("PixelSize", xml);
+
+			exposure.Value = 1.0;
+			gain.State = DeviceControlStateEnum.dcsNone;
+			ReadControls(controls, xml);
+			Assert.Equal(250.0, exposure.Value);
+			Assert.Equal(DeviceControlStateEnum.dcsAuto, gain.State);
+			Assert.Same(exposure, controls["Exposure"]);
+
+			// A control of the same name but of another type stops the reading.
+			var others = new DeviceControlDictionary();
+			others.Add(new DeviceControl(new LIString("Exposure", false), 1.0, DeviceControlFeaturesEnum.dcfReadWrite));
+			var error = Assert.ThrowsAny<global::System.Exception>(() => ReadControls(others, xml));
+			Assert.Contains("type mismatch", error.Message);
+		}
 	}
 }
