@@ -7,7 +7,7 @@ namespace Jaltevio.Measurements
 	/// <summary>
 	/// Measurements module
 	/// </summary>
-	public class Globals
+	public partial class Globals
 	{
 		private static IUnit m_angleDisplayUnit;
 

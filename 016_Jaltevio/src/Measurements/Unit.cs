@@ -4,6 +4,7 @@ namespace Jaltevio.Measurements
     using Jaltevio.Interop.Template;
     using Jaltevio.System;
     using global::System;
+    using Exception = global::System.Exception;
     using global::System.ComponentModel;
     using global::System.Diagnostics;
     using global::System.Runtime.CompilerServices;
