@@ -28,6 +28,10 @@ using LIString = Jaltevio.System.LIString;
 using WeakReference = System.WeakReference;
 using ILibrary = Jaltevio.System.ILibrary;
 using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
+using Exception = System.Exception;
+using Object = System.Object;
+using File = System.IO.File;
+using ICloneable = System.ICloneable;
 
 namespace Aphelion4
 {
@@ -271,8 +275,8 @@ namespace Aphelion4
 				Add(m_openClassifierBuilder);
 				Add(m_open3DMovieGenerator);
 				Add(m_incrustCalibrationBarInNewImage);
-                m_saveWindowAsImage.InputEvents.Add(new InputEvent(new InputState(Keys.Control|Keys.Alt), false, KeyEventTypeEnum.KeyDown, Keys.S));
-                m_saveWindowAsActualSizeImage.InputEvents.Add(new InputEvent(new InputState(Keys.Shift|Keys.Control), false, KeyEventTypeEnum.KeyDown, Keys.S));
+                m_saveWindowAsImage.InputEvents.Add(new InputEvent(new InputState(Keys.Control|Keys.Alt), false, KeyEventTypeEnum.ketDown, Keys.S));
+                m_saveWindowAsActualSizeImage.InputEvents.Add(new InputEvent(new InputState(Keys.Shift|Keys.Control), false, KeyEventTypeEnum.ketDown, Keys.S));
                 m_exit.Enabled= true;
 				m_copyWindowToClipboard.Enabled= true;
 				m_saveWindowAsImage.Enabled= true;
@@ -295,7 +299,7 @@ namespace Aphelion4
             #region Exit
             Command m_exit= new Command
             (
-                "Command.Aphelion4.Application.Exit",
+                new LIString("Command.Aphelion4.Application.Exit"),
                 new InputEvent("Menu.Application.File.Exit")
             );
 			public Command Exit
@@ -309,7 +313,7 @@ namespace Aphelion4
 			#region CopyWindowToClipboard
 			Command m_copyWindowToClipboard= new Command
 			(
-				"Command.Aphelion4.Application.CopyWindowToClipboard",
+				new LIString("Command.Aphelion4.Application.CopyWindowToClipboard"),
 				new InputEvent("Menu.Application.Window.Copy To Clipboard")
 			);
 			public Command CopyWindowToClipboard
@@ -323,7 +327,7 @@ namespace Aphelion4
 			#region SaveWindowAsImage
 			Command m_saveWindowAsImage= new Command
 			(
-				"Command.Aphelion4.Application.SaveWindowAsImage",
+				new LIString("Command.Aphelion4.Application.SaveWindowAsImage"),
 				new InputEvent("Menu.Application.Window.Save As Image")
 			);
 			public Command SaveWindowAsImage
@@ -337,7 +341,7 @@ namespace Aphelion4
 			#region SaveWindowAsActualSizeImage
 			Command m_saveWindowAsActualSizeImage= new Command
 			(
-				"Command.Aphelion4.Application.SaveWindowAsActualSizeImage",
+				new LIString("Command.Aphelion4.Application.SaveWindowAsActualSizeImage"),
 				new InputEvent("Menu.Application.Window.Save As Actual Size Image")
 			);
 			public Command SaveWindowAsActualSizeImage
@@ -351,7 +355,7 @@ namespace Aphelion4
             #region CopyWindowToNewImage
             Command m_copyWindowToNewImage = new Command
             (
-                "Command.Aphelion4.Application.CopyWindowToNewImage",
+                new LIString("Command.Aphelion4.Application.CopyWindowToNewImage"),
                 new InputEvent("Menu.Application.Window.Copy to new Image")
             );
 			public Command CopyWindowToNewImage
@@ -365,7 +369,7 @@ namespace Aphelion4
 			#region CopyWindowToNewActualSizeImage
 			Command m_copyWindowToNewActualSizeImage= new Command
 			(
-				"Command.Aphelion4.Application.CopyWindowToNewActualSizeImage",
+				new LIString("Command.Aphelion4.Application.CopyWindowToNewActualSizeImage"),
 				new InputEvent("Menu.Application.Window.Copy to new Image (actual size)")
 			);
 			public Command CopyWindowToNewActualSizeImage
@@ -379,7 +383,7 @@ namespace Aphelion4
             #region RestoreDefaultLayout
             Command m_restoreDefaultLayout= new Command
 			(
-				"Command.Aphelion4.Application.RestoreDefaultLayout",
+				new LIString("Command.Aphelion4.Application.RestoreDefaultLayout"),
 				new InputEvent("Menu.Application.Window.Restore Default Layout")
 			);
 			public Command RestoreDefaultLayout
@@ -393,7 +397,7 @@ namespace Aphelion4
 			#region About
 			Command m_about= new Command
 			(
-				"Command.Aphelion4.Application.About",
+				new LIString("Command.Aphelion4.Application.About"),
 				new InputEvent("Menu.Application.Help.About")
 			);
 			public Command About
@@ -407,7 +411,7 @@ namespace Aphelion4
 			#region HelpContents
 			Command m_helpContents= new Command
 			(
-				"Command.Aphelion4.Application.HelpContents",
+				new LIString("Command.Aphelion4.Application.HelpContents"),
 				new InputEvent("Menu.Application.Help.Aphelion Help")
 			);
 			public Command HelpContents
@@ -421,7 +425,7 @@ namespace Aphelion4
 			#region SDKHelp
 			Command m_sDKHelp= new Command
 			(
-				"Command.Aphelion4.Application.SDKHelp",
+				new LIString("Command.Aphelion4.Application.SDKHelp"),
 				new InputEvent("Menu.Application.Help.SDK Help")
 			);
 			public Command SDKHelp
@@ -435,7 +439,7 @@ namespace Aphelion4
 			#region BasicScriptHelp
 			Command m_basicScriptHelp= new Command
 			(
-				"Command.Aphelion4.Application.BasicScriptHelp",
+				new LIString("Command.Aphelion4.Application.BasicScriptHelp"),
 				new InputEvent("Menu.Application.Help.BasicScript Help")
 			);
 			public Command BasicScriptHelp
@@ -449,7 +453,7 @@ namespace Aphelion4
 			#region VideoTutorials
 			Command m_videoTutorials= new Command
 			(
-				"Command.Aphelion4.Application.VideoTutorials",
+				new LIString("Command.Aphelion4.Application.VideoTutorials"),
 				new InputEvent("Menu.Application.Help.Online Video Tutorials")
 			);
 			public Command VideoTutorials
@@ -463,7 +467,7 @@ namespace Aphelion4
 			#region Histogram
 			Command m_histogram= new Command
 			(
-				"Command.Aphelion4.Application.Histogram",
+				new LIString("Command.Aphelion4.Application.Histogram"),
 				new InputEvent("Menu.TwoDImageViewContextMenu.Histogram"),
 				new InputEvent("Menu.ImageGallery.Histogram")
 			);
@@ -478,7 +482,7 @@ namespace Aphelion4
 			#region Statistics
 			Command m_statistics= new Command
 			(
-				"Command.Aphelion4.Application.Statistics",
+				new LIString("Command.Aphelion4.Application.Statistics"),
 				new InputEvent("Menu.TwoDImageViewContextMenu.Statistics"),
 				new InputEvent("Menu.ImageGallery.Statistics")
 			);
@@ -493,7 +497,7 @@ namespace Aphelion4
 			#region ShowImageViewProperties
 			Command m_showImageViewProperties= new Command
 			(
-				"Command.Aphelion4.Application.ShowImageViewProperties",
+				new LIString("Command.Aphelion4.Application.ShowImageViewProperties"),
 				new InputEvent("Menu.TwoDImageViewContextMenu.Properties"),
 				new InputEvent("Menu.ThreeDImageViewContextMenu.Properties")
 			);
@@ -508,7 +512,7 @@ namespace Aphelion4
 			#region BrightnessContrast
 			Command m_brightnessContrast= new Command
 			(
-				"Command.Aphelion4.Application.BrightnessContrast",
+				new LIString("Command.Aphelion4.Application.BrightnessContrast"),
 				new InputEvent("Menu.Application.Image.Brightness / Contrast"),
 				new InputEvent("Toolbar.Main.BrightnessContrast")
 			);
@@ -523,7 +527,7 @@ namespace Aphelion4
 			#region PasteAsImage
 			Command m_pasteAsImage= new Command
 			(
-				"Command.Aphelion4.Application.PasteAsImage",
+				new LIString("Command.Aphelion4.Application.PasteAsImage"),
 				new InputEvent("Menu.Application.Edit.Paste As.Image")
 			);
 			public Command PasteAsImage
@@ -537,7 +541,7 @@ namespace Aphelion4
 			#region CopyROIToNewImage
 			Command m_copyROIToNewImage= new Command
 			(
-				"Command.Aphelion4.Application.CopyROIToNewImage",
+				new LIString("Command.Aphelion4.Application.CopyROIToNewImage"),
 				new InputEvent("Menu.TwoDImageViewContextMenu.Copy ROI(s) To New Image(s)")
 			);
 			public Command CopyROIToNewImage
@@ -551,7 +555,7 @@ namespace Aphelion4
 			#region CopyBandToNewImage
 			Command m_copyBandToNewImage= new Command
 			(
-				"Command.Aphelion4.Application.CopyBandToNewImage",
+				new LIString("Command.Aphelion4.Application.CopyBandToNewImage"),
 				new InputEvent("Menu.TwoDImageViewContextMenu.Copy Band To New Image")
 			);
 			public Command CopyBandToNewImage
@@ -565,7 +569,7 @@ namespace Aphelion4
             #region ConvertToNewObjectSet
             Command m_convertToNewObjectSet= new Command
 			(
-				"Command.Aphelion4.Application.ConvertToNewObjectSet",
+				new LIString("Command.Aphelion4.Application.ConvertToNewObjectSet"),
 				new InputEvent("Menu.TwoDImageViewContextMenu.Convert To New ObjectSet")
 			);
 			public Command ConvertToNewObjectSet
@@ -589,7 +593,7 @@ namespace Aphelion4
             #region OpenClassifierBuilder
             Command m_openClassifierBuilder= new Command
 			(
-				"Command.Aphelion4.Application.OpenClassifierBuilder",
+				new LIString("Command.Aphelion4.Application.OpenClassifierBuilder"),
 				new InputEvent("Menu.Application.Tools.ClassifierBuilder")
 			);
 			public Command OpenClassifierBuilder
@@ -603,7 +607,7 @@ namespace Aphelion4
 			#region Open3DMovieGenerator
 			Command m_open3DMovieGenerator= new Command
 			(
-				"Command.Aphelion4.Application.3DMovieGenerator",
+				new LIString("Command.Aphelion4.Application.3DMovieGenerator"),
 				new InputEvent("Menu.Application.Tools.3DMovieGenerator")
 			);
 			public Command Open3DMovieGenerator
@@ -617,7 +621,7 @@ namespace Aphelion4
             #region IncrustCalibrationBarInNewImage
             Command m_incrustCalibrationBarInNewImage= new Command
 			(
-				"Command.Aphelion4.Application.IncrustCalibrationBarInNewImage",
+				new LIString("Command.Aphelion4.Application.IncrustCalibrationBarInNewImage"),
 				new InputEvent("Menu.TwoDImageViewContextMenu.Incrust Calibration Bar in New Image")
 			);
 			public Command IncrustCalibrationBarInNewImage
@@ -1117,7 +1121,7 @@ namespace Aphelion4
         {
             // The handler acts only in the After phase, and then walks the sender to unregister
             // each command.
-            if (e.EventType==CollectionEventTypeEnum.After)
+            if (e.EventType==CollectionEventTypeEnum.cetClearing2)
             {
                 foreach (ICommand cmd in sender as ICommandCollection)
                 {
@@ -1188,7 +1192,7 @@ namespace Aphelion4
         }
         private static string GetShortcutKey(InputEvent ie)
         {
-            if (ie.EventType!=InputEventTypeEnum.KeyUp && ie.EventType!=InputEventTypeEnum.KeyDown && ie.EventType!=InputEventTypeEnum.KeyPress)
+            if (ie.EventType!=InputEventTypeEnum.ietKeyUp && ie.EventType!=InputEventTypeEnum.ietKeyDown && ie.EventType!=InputEventTypeEnum.ietKeyPress)
             {
                 return null;
             }
@@ -1283,7 +1287,7 @@ namespace Aphelion4
         {
             // The handler acts only in the Before phase, because the events must still be in the
             // collection to work out which keys to remove.
-            if (e.EventType==CollectionEventTypeEnum.Before)
+            if (e.EventType==CollectionEventTypeEnum.cetClearing)
             {
                 InputEventCollection inputEvents= (InputEventCollection)sender;
                 ICommand command= m_inputEventsToCommandMap[inputEvents.ProxyHandle.GetHandle()];
@@ -1533,8 +1537,8 @@ namespace Aphelion4
 			Jaltevio.System.Clipboard.Changed+= OnClipboardChanged;
 			Settings.ObjectSets.PropertyChanged+= OnObjectSetsSettingsPropertyChanged;
 			#region Drawing
-			m_drawingTool.Commands.DeleteSelection.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.KeyDown, Keys.Delete));
-			m_drawingTool.Commands.DeleteSelection.InputEvents.Add(new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.KeyDown, Keys.X));
+			m_drawingTool.Commands.DeleteSelection.InputEvents.Add(new InputEvent(new InputState(), true, KeyEventTypeEnum.ketDown, Keys.Delete));
+			m_drawingTool.Commands.DeleteSelection.InputEvents.Add(new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.ketDown, Keys.X));
 			#endregion
 			#region NoShortcutsTypes
 			NoShortcutsTypes.Add(typeof(System.Windows.Forms.TextBox));
@@ -1834,7 +1838,7 @@ namespace Aphelion4
 					{
 						shapeSet.Add(shape);
 					}
-					Jaltevio.Images.Utility.Functions.SubCopy(image, ref copies, shapeSet, true, new Jaltevio.Images.Padding(PaddingTypeEnum.Constant, 0));
+					Jaltevio.Images.Utility.Functions.SubCopy(image, ref copies, shapeSet, true, new Jaltevio.Images.Padding(PaddingTypeEnum.ptConstant, 0));
 				}
 				else
 				{
@@ -1878,7 +1882,7 @@ namespace Aphelion4
 			if (GetAttributeAndImageSize((sender as ICommand).Tag as WeakReference[], ref attribute, ref size))
 			{
 				Jaltevio.Images.Image image= new Jaltevio.Images.Image(size);
-				image.SetCategory(PredefinedImageCategoryEnum.Binary, false);
+				image.SetCategory(PredefinedImageCategoryEnum.picBinary, false);
 				Jaltevio.ObjectSets.Utility.Functions.ToImage((IAttribute)attribute, image, 1);
 				Images.Add(image);
 			}
@@ -1890,7 +1894,7 @@ namespace Aphelion4
 			if (GetAttributeAndImageSize((sender as ICommand).Tag as WeakReference[], ref attribute, ref size))
 			{
 				Jaltevio.Images.Image image= new Jaltevio.Images.Image(size);
-				image.SetCategory(PredefinedImageCategoryEnum.Label, false);
+				image.SetCategory(PredefinedImageCategoryEnum.picLabel, false);
 				int count= attribute.ObjectSet.Objects.Count;
 				// The pixel type is chosen to hold the largest key, and is never smaller than what
 				// 255 needs. For example, a last key of 1000 needs a type wider than one byte.
@@ -2050,7 +2054,7 @@ namespace Aphelion4
 			ISaveableCollection saveables= new SaveableCollection();
 			saveables.Add(image);
 			// The last save folder is remembered only when the save succeeds.
-			if (Project.Save(ref saveables, false, false, false)==SaveDialogResultEnum.OK)
+			if (Project.Save(ref saveables, false, false, false)==SaveDialogResultEnum.sdrSave)
 			{
 				Settings.Files.LastSaveFolder= Path.GetDirectoryName(image.FileName);
 			}

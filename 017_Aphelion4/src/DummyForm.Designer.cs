@@ -34,7 +34,7 @@ namespace Aphelion4
 			// imageView1
 			// 
 			this.imageView1.BackColor = System.Drawing.Color.Black;
-			this.imageView1.HScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.HIDDEN;
+			this.imageView1.HScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
 			this.imageView1.Location = new System.Drawing.Point(12, 12);
 			this.imageView1.Name = "imageView1";
 			this.imageView1.Palette = null;
@@ -43,7 +43,7 @@ namespace Aphelion4
 			this.imageView1.TabIndex = 0;
 			this.imageView1.Text = "imageView1";
 			this.imageView1.UseImageBoundsOnly = false;
-			this.imageView1.VScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.HIDDEN;
+			this.imageView1.VScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
 			this.imageView1.ZoomRectangleAlignment = Jaltevio.Drawing.AlignmentEnum.BOTTOMLEFT;
 			// 
 			// DummyForm

@@ -18,6 +18,8 @@ using Aphelion4;
 using Microsoft.CSharp;
 using System.CodeDom;
 using System.CodeDom.Compiler;
+using File = System.IO.File;
+using DirectoryInfo = System.IO.DirectoryInfo;
 
 namespace Aphelion4
 {
@@ -28,7 +30,7 @@ namespace Aphelion4
         public static IReaderCollection Readers(Type type)
         {
             ReaderCollection readers = new ReaderCollection();
-            foreach (IReader reader in Globals.Readers)
+            foreach (IReader reader in Jaltevio.IO.Globals.Readers)
             {
                 if (type == reader.Type)
                     readers.Add(reader);
@@ -39,7 +41,7 @@ namespace Aphelion4
         public static IWriterCollection Writers(Type type)
         {
             WriterCollection writers = new WriterCollection();
-            foreach (IWriter writer in Globals.Writers)
+            foreach (IWriter writer in Jaltevio.IO.Globals.Writers)
             {
                 if (type == writer.Type)
                     writers.Add(writer);

@@ -173,7 +173,7 @@ namespace Aphelion4
 
             // default chart data
             m_defaultChartData = new Jaltevio.Measurements.Profile(10, Jaltevio.Geometry.AxisEnum.X | Jaltevio.Geometry.AxisEnum.Y);
-            Jaltevio.Charts.ChartStyle chartStyle = new Jaltevio.Charts.ChartStyle(Jaltevio.Charts.ChartTypeEnum.Line);
+            Jaltevio.Charts.ChartStyle chartStyle = new Jaltevio.Charts.ChartStyle(Jaltevio.Charts.ChartTypeEnum.ctLine);
             chartStyle.ChartTitle = Jaltevio.Library.LocalizedString("No data to display");
             chartStyle.SeriesTitle[0] = "";
             chartStyle.SeriesTitle[1] = "";
@@ -502,7 +502,7 @@ namespace Aphelion4
 
                 Jaltevio.IO.SaveDialogResultEnum saveDialogResult = Application.Project.Save(true, true, true);
 
-                if (saveDialogResult == Jaltevio.IO.SaveDialogResultEnum.Cancel)
+                if (saveDialogResult == Jaltevio.IO.SaveDialogResultEnum.sdrCancel)
                 {
                     e.Cancel = true;
                     Program.m_restart = false;
@@ -1410,7 +1410,7 @@ namespace Aphelion4
             Jaltevio.Images.MultiImageView.Item multiImageViewItem = null;
             switch (e.EventType)
             {
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemAdded:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemAdded:
                     {
                         Jaltevio.Images.IImage image = e.Item as Jaltevio.Images.IImage;
                         (image as Jaltevio.IO.ISaveable).MustBeSaved = true;
@@ -1476,7 +1476,7 @@ namespace Aphelion4
 
                         break;
                     }
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemRemoved:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemRemoved:
                     {
                         Jaltevio.Images.IImage image = e.Item as Jaltevio.Images.IImage;
                         // The view is closed along with a 2D image, but not with a 3D one.
@@ -1486,7 +1486,7 @@ namespace Aphelion4
 
                         break;
                     }
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.Clearing:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetClearing:
                     {
                         using (new Jaltevio.System.SuspendUpdateRestorer(Application.MainForm.MultiImageViewTab))
                         {
@@ -1514,7 +1514,7 @@ namespace Aphelion4
         {
             switch (e.EventType)
             {
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemAdded:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemAdded:
                     {
                         Jaltevio.ObjectSets.ObjectSet objectSet = e.Item as Jaltevio.ObjectSets.ObjectSet;
                         objectSet.MustBeSaved = true;
@@ -1523,7 +1523,7 @@ namespace Aphelion4
 
                         break;
                     }
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemRemoved:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemRemoved:
                     {
                         Jaltevio.ObjectSets.ObjectSet objectSet = e.Item as Jaltevio.ObjectSets.ObjectSet;
                         // Views that show the removed object set's attributes drop them, so no
@@ -1533,7 +1533,7 @@ namespace Aphelion4
                         UpdateMaxIndex(objectSet);
                         break;
                     }
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.Clearing:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetClearing:
                     {
                         foreach (Jaltevio.ObjectSets.ObjectSet objectSet in Application.Project.ObjectSets)
                         {
@@ -1555,7 +1555,7 @@ namespace Aphelion4
         {
             switch (e.EventType)
             {
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemAdded:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemAdded:
                     {
                         Jaltevio.PointClouds.PointCloud pointCloud = e.Item as Jaltevio.PointClouds.PointCloud;
                         pointCloud.MustBeSaved = true;
@@ -1563,7 +1563,7 @@ namespace Aphelion4
                         HandleEvents(pointCloud, true);
                         break;
                     }
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemRemoved:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemRemoved:
                     {
                         Jaltevio.PointClouds.PointCloud pointCloud = e.Item as Jaltevio.PointClouds.PointCloud;
                         m_multiImageViewTab.Remove(e.Item, false); // removal from the viewables
@@ -1571,7 +1571,7 @@ namespace Aphelion4
                         UpdateMaxIndex(pointCloud);
                         break;
                     }
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.Clearing:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetClearing:
                     {
                         foreach (Jaltevio.PointClouds.IPointCloud pointCloud in Application.Project.PointClouds)
                         {
@@ -1706,7 +1706,7 @@ namespace Aphelion4
             Jaltevio.IO.ISaveableCollection saveableCollection = Jaltevio.IO.SaveablesWatcher.GetSaveables(window as System.Windows.Forms.Control, true, true);
             Jaltevio.IO.SaveDialogResultEnum saveDialogResult = Application.Project.Save(ref saveableCollection, true, true, true);
 
-            if (saveDialogResult == Jaltevio.IO.SaveDialogResultEnum.Cancel)
+            if (saveDialogResult == Jaltevio.IO.SaveDialogResultEnum.sdrCancel)
             {
                 e.Cancel = true;
             }

@@ -14,6 +14,7 @@ using Jaltevio.System;
 using Aphelion4.Settings;
 using Aphelion4.Administration;
 using static Jaltevio.Library;
+using Exception = System.Exception;
 
 
 namespace Aphelion4 {
@@ -56,7 +57,7 @@ namespace Aphelion4 {
 
 			try {
 
-				Translator.TranslationRequested += OnTranslationRequested;
+				Library.Translator.TranslationRequested += OnTranslationRequested;
 				using (new PropertyRestore(typeof(AdministrationTool), "m_logged", true)) {
 
 					// Any failure in this block, including a missing file or a missing
@@ -160,7 +161,7 @@ namespace Aphelion4 {
 
 				m_startupForm.AfterInitialize();
 
-				ErrorManager.Warning += OnWarning;
+				Library.ErrorManager.Warning += OnWarning;
 
 				// Log file
 				m_logFile = new TraceFile();
@@ -310,10 +311,10 @@ namespace Aphelion4 {
 
 			// The event level is shifted down by one for TraceManager, so a level of 2 is traced
 			// at 1.
-			TraceManager.Trace(ExceptionHandler.GetExceptionMessage(ex), (int)e.Level - 1, e.Category);
+			Library.TraceManager.Trace(ExceptionHandler.GetExceptionMessage(ex), (int)e.Level - 1, e.Category);
 
 			if (ex.StackTrace != null)
-				TraceManager.Trace(ex.StackTrace, (int)e.Level - 1, e.Category);
+				Library.TraceManager.Trace(ex.StackTrace, (int)e.Level - 1, e.Category);
 		}
 
 

@@ -75,7 +75,7 @@ namespace Aphelion4.Activities
 			m_drawingTool.ShapeSetAutoSelect = true;
 			m_drawingTool.RotationMode = RotationModeEnum.rmAlways;
 			m_drawingTool.RotationCenterMode = RotationCenterModeEnum.rcmShapeCenter;
-			m_drawingTool.Commands.DeleteSelection.InputEvents.Add(new InputEvent(new InputState(), false, KeyEventTypeEnum.kevtDown, Keys.Delete));
+			m_drawingTool.Commands.DeleteSelection.InputEvents.Add(new InputEvent(new InputState(), false, KeyEventTypeEnum.ketDown, Keys.Delete));
 			// remove drawing mode text from the toolbar
 			((Toolbar)m_drawingToolbar).Items.Remove(((Toolbar)m_drawingToolbar).CommandCenter.GetNode("DrawingModeText").Tags.Find<ToolStripItem>());
 			// Drops the item at position 2 of m_measurementToolbar, before any commands are added
@@ -533,14 +533,14 @@ namespace Aphelion4.Activities
 			IObjectSet objectSet = e.Item is IAttribute ? (e.Item as IAttribute).ObjectSet : null;
 
 
-			if(e.EventType == CollectionEventTypeEnum.cetRemoved)
+			if(e.EventType == CollectionEventTypeEnum.cetItemRemoved)
 			{
 				if(objectSet == m_automaticObjectSetView.Data)
 					OnCurrentAutomaticObjectSetChanged(objectSet, null);
 				else if(objectSet == m_interactiveObjectSetView.Data)
 					OnCurrentInteractiveObjectSetChanged(objectSet, null);
 			}
-			else if(e.EventType == CollectionEventTypeEnum.cetAdded)
+			else if(e.EventType == CollectionEventTypeEnum.cetItemAdded)
 			{
 				if(objectSet == null)
 					return;

@@ -9,6 +9,7 @@ using Jaltevio.System;
 using Jaltevio.System.Collections;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.Windows;
+using Image = System.Drawing.Image;
 
 namespace Aphelion4.Activities
 {
@@ -457,7 +458,7 @@ namespace Aphelion4.Activities
 				{
                     CurrentMultiImageViewItem = null;
 				}
-				else if(e.EventType == CollectionEventTypeEnum.cetItemCleared)
+				else if(e.EventType == CollectionEventTypeEnum.cetCleared)
 				{
                     CurrentMultiImageViewItem = Application.MainForm.CurrentMultiImageViewItem;
 				}

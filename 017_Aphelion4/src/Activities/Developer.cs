@@ -30,6 +30,7 @@ using Jaltevio.System.Functions;
 using Jaltevio.Windows;
 using IImageView = Jaltevio.Images.IImageView;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
+using Exception = System.Exception;
 
 namespace Aphelion4.Activities
 {
@@ -245,7 +246,7 @@ namespace Aphelion4.Activities
         {
             Application.DrawingTool.FirstShapeSetAutoSelect = false;
             Application.DrawingTool.DrawingMode = DrawingModeEnum.dmSelect;
-            Application.DrawingTool.PostDrawingMode = PostDrawingModeEnum.None;
+            Application.DrawingTool.PostDrawingMode = PostDrawingModeEnum.pdmNone;
             Application.DrawingTool.UseShadow = false;
             Application.DrawingTool.ShapeSetsAutoFill = true;
             Application.DrawingTool.OnTheFlySelectionEnabled = true;
@@ -284,7 +285,7 @@ namespace Aphelion4.Activities
 
             {
                 Jaltevio.Charts.Interactor.HistogramInteractor interactor = m_chartView.Interactors[typeof(Jaltevio.Measurements.Histogram)] as Jaltevio.Charts.Interactor.HistogramInteractor;
-                interactor.ActiveInteractions = Jaltevio.Charts.Interactor.InteractionTypeEnum.Select | Jaltevio.Charts.Interactor.InteractionTypeEnum.Pan;
+                interactor.ActiveInteractions = Jaltevio.Charts.Interactor.InteractionTypeEnum.itSelection | Jaltevio.Charts.Interactor.InteractionTypeEnum.Pan;
 
                 Jaltevio.Math.IRangeDCollection selectedRanges = interactor.SelectedRanges;
                 (selectedRanges as Jaltevio.System.Collections.ICollectionEvents).ItemAdded += new Jaltevio.System.Collections.CollectionEventHandler(OnHistogramSelectionItemAdded);
@@ -292,14 +293,14 @@ namespace Aphelion4.Activities
                 interactor.SelectedRangeResized += new Jaltevio.Charts.Interactor.OneAxisInteractor.SelectedRangeResizedHandler(OnHistogramSelectedRangeResized);
 
                 Jaltevio.Charts.Interactor.ScatterDataInteractor interactor2 = m_chartView.Interactors[typeof(Jaltevio.Measurements.ScatterData2D)] as Jaltevio.Charts.Interactor.ScatterDataInteractor;
-                interactor2.ActiveInteractions = Jaltevio.Charts.Interactor.InteractionTypeEnum.Pan | Jaltevio.Charts.Interactor.InteractionTypeEnum.Zoom;
+                interactor2.ActiveInteractions = Jaltevio.Charts.Interactor.InteractionTypeEnum.Pan | Jaltevio.Charts.Interactor.InteractionTypeEnum.itZoom;
 
                 IBoxDCollection selectedRegions = interactor2.SelectedRegions;
                 (selectedRegions as Jaltevio.System.Collections.ICollectionEvents).ItemAdded += new Jaltevio.System.Collections.CollectionEventHandler(OnScatterDataItemAdded);
                 (selectedRegions as Jaltevio.System.Collections.ICollectionEvents).ItemRemoved += new Jaltevio.System.Collections.CollectionEventHandler(OnScatterDataItemRemoved);
                 interactor2.SelectedRegionResized += new Jaltevio.Charts.Interactor.ScatterDataInteractor.SelectedRegionResizedHandler(OnScatterDataSelectedRegionResized);
 
-                m_chartView.Interactors[typeof(Profile)].ActiveInteractions = Jaltevio.Charts.Interactor.InteractionTypeEnum.Pan | Jaltevio.Charts.Interactor.InteractionTypeEnum.Zoom;
+                m_chartView.Interactors[typeof(Profile)].ActiveInteractions = Jaltevio.Charts.Interactor.InteractionTypeEnum.Pan | Jaltevio.Charts.Interactor.InteractionTypeEnum.itZoom;
             }
 
             object lastImmediateWindow = null;
@@ -888,7 +889,7 @@ namespace Aphelion4.Activities
                 e.Object = FindMatchingDebuggerView("Jaltevio.Scripting.BasicScript.DebuggerView");
                 if (e.Object is Jaltevio.IO.ISaveable && !(e.Object as Jaltevio.IO.ISaveable).Saved)
                 {
-                    if (new Application().PromptSave(e.Object as Jaltevio.IO.ISaveable, true) == Jaltevio.System.YesNoCancelEnum.yesncCancel)
+                    if (new Application().PromptSave(e.Object as Jaltevio.IO.ISaveable, true) == Jaltevio.System.YesNoCancelEnum.Cancel)
                     {
                         e.Cancelled = true;
                     }
@@ -920,7 +921,7 @@ namespace Aphelion4.Activities
                     if (ctrl is Jaltevio.IO.ISaveable && !(ctrl as Jaltevio.IO.ISaveable).Saved)
                     {
                         // Cancelling the save prompt leaves the existing debugger untouched.
-                        if (new Application().PromptSave(ctrl as Jaltevio.IO.ISaveable, true) == Jaltevio.System.YesNoCancelEnum.yesncCancel)
+                        if (new Application().PromptSave(ctrl as Jaltevio.IO.ISaveable, true) == Jaltevio.System.YesNoCancelEnum.Cancel)
                         {
                             return;
                         }
@@ -1684,7 +1685,7 @@ namespace Aphelion4.Activities
 
             Jaltevio.Charts.Interactor.HistogramInteractor histogramInteractor =
                 m_chartView.Interactors[typeof(Jaltevio.Measurements.Histogram)] as Jaltevio.Charts.Interactor.HistogramInteractor;
-            histogramInteractor.ActiveInteractions = Jaltevio.Charts.Interactor.InteractionTypeEnum.Select | Jaltevio.Charts.Interactor.InteractionTypeEnum.Pan;
+            histogramInteractor.ActiveInteractions = Jaltevio.Charts.Interactor.InteractionTypeEnum.itSelection | Jaltevio.Charts.Interactor.InteractionTypeEnum.Pan;
 
             if (tag is WeakReference && (tag as WeakReference).Target is IObjectSet)
             {
@@ -1702,7 +1703,7 @@ namespace Aphelion4.Activities
 
                         // Charts from an object set view switch the histogram to pan and zoom;
                         // every other chart keeps select and pan, as set just above.
-                        histogramInteractor.ActiveInteractions = Jaltevio.Charts.Interactor.InteractionTypeEnum.Pan | Jaltevio.Charts.Interactor.InteractionTypeEnum.Zoom;
+                        histogramInteractor.ActiveInteractions = Jaltevio.Charts.Interactor.InteractionTypeEnum.Pan | Jaltevio.Charts.Interactor.InteractionTypeEnum.itZoom;
                         break;
                     }
                 }
@@ -2121,7 +2122,7 @@ namespace Aphelion4.Activities
         #region OnProjectChanged
         protected override void OnObjectSetsChanged(object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
         {
-            if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.itmRemoved)
+            if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemRemoved)
             {
                 IObjectSet os = e.Item as IObjectSet;
 

@@ -60,7 +60,7 @@ namespace Aphelion4.Activities
 
             // Settings hold a ConnectivityEnum, but the tool takes a neighbourhood graph. Any
             // value other than Eight maps to Four.
-            m_bieTool.ConnectivityGraph = (Application.Settings.Editing.Connectivity == Jaltevio.Geometry.TwoD.ConnectivityEnum.Eight ? PredefinedNgbGraphEnum.Eight : PredefinedNgbGraphEnum.Four);
+            m_bieTool.ConnectivityGraph = (Application.Settings.Editing.Connectivity == Jaltevio.Geometry.TwoD.ConnectivityEnum.cnEightAdjacency ? PredefinedNgbGraphEnum.Square8 : PredefinedNgbGraphEnum.Square4);
             m_bieTool.Opacity = Application.Settings.Editing.Opacity;
             m_bieTool.Color = Application.Settings.Editing.Color;
             // Settings and tool are linked in both directions. m_skipPropertyChangedEvent stops an
@@ -324,7 +324,7 @@ namespace Aphelion4.Activities
 
                 if (binaryImage != null)
                 {
-                    binaryImage.SetCategory(PredefinedImageCategoryEnum.Binary);
+                    binaryImage.SetCategory(PredefinedImageCategoryEnum.picBinary);
                     // The mask must start empty before the attribute is drawn into it. Pixels
                     // written with value 1 then show exactly the objects being edited.
                     binaryImage.Clear();
@@ -483,7 +483,7 @@ namespace Aphelion4.Activities
             if (e.Item is ISpatialAttribute)
             {
                 // Added item
-                if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.ItemAdded)
+                if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemAdded)
                 {
                     // We only support bitmap data at the moment (rather than smooth or jagged)
                     if ((e.Item as ISpatialAttribute).DataType != typeof(IBitmapShape))
@@ -525,7 +525,7 @@ namespace Aphelion4.Activities
                     }
                 }
                 // Deleted object
-                else if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.ItemRemoved)
+                else if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemRemoved)
                 {
                     // Only removal of the attribute being edited matters. The skip flag hides the
                     // data changes that the detach itself causes, and editing then moves on to the
@@ -580,7 +580,7 @@ namespace Aphelion4.Activities
             using (new PropertyRestore(this, "m_skipPropertyChangedEvent", true))
             {
                 if (e.PropertyName == "Connectivity")
-                    m_bieTool.ConnectivityGraph = (Application.Settings.Editing.Connectivity == Jaltevio.Geometry.TwoD.ConnectivityEnum.Eight ? PredefinedNgbGraphEnum.Eight : PredefinedNgbGraphEnum.Four);
+                    m_bieTool.ConnectivityGraph = (Application.Settings.Editing.Connectivity == Jaltevio.Geometry.TwoD.ConnectivityEnum.cnEightAdjacency ? PredefinedNgbGraphEnum.Square8 : PredefinedNgbGraphEnum.Square4);
                 else if (e.PropertyName == "Opacity")
                     m_bieTool.Opacity = Application.Settings.Editing.Opacity;
                 else if (e.PropertyName == "Color")

@@ -16,6 +16,7 @@ namespace Aphelion4.Activities
 
 	using Aphelion4.Tools;
 	using Aphelion4.Controls;
+	using Helper = Aphelion4.Helper;
 
 	public class ObjectExtraction : Activity
 	{

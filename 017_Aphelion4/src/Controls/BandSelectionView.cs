@@ -169,7 +169,7 @@ namespace Aphelion4.Controls
             var symbols = new List<KeyValuePair<string, IColorSpace>>();
             // Only three-band spaces are listed, since the panel offers exactly three band
             // buttons.
-            foreach (var cs in Globals.ColorSpaces.Values)
+            foreach (var cs in Jaltevio.Images.Color.Globals.ColorSpaces.Values)
             { if (cs.BandCount == 3 && cs.Symbol != "BGR") symbols.Add(new KeyValuePair<string, IColorSpace>(cs.Symbol, cs)); }
 
             // Bind it to the combo box's data source
@@ -180,7 +180,7 @@ namespace Aphelion4.Controls
             colorSpaceComboBox.DisplayMember = "Key";
 
             // And select RGB for the color space as default
-            colorSpaceComboBox.SelectedValue = Globals.ColorSpaces["RGB"];
+            colorSpaceComboBox.SelectedValue = Jaltevio.Images.Color.Globals.ColorSpaces["RGB"];
 
             // Make sure things are initialized correctly.
             UpdateControls();

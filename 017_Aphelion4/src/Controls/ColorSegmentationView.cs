@@ -32,7 +32,7 @@ namespace Aphelion4.Controls
 
 			List<KeyValuePair<string, IColorSpace>> cInstances = new List<KeyValuePair<string, IColorSpace>>();
 			// Only three-band colour spaces are offered, and BGR is left out of the list.
-			foreach (IColorSpace instance in Globals.ColorSpaces.Values)
+			foreach (IColorSpace instance in Jaltevio.Images.Color.Globals.ColorSpaces.Values)
 				if (instance.BandCount == 3 && instance.Symbol != "BGR") 
 					cInstances.Add(new KeyValuePair<string, IColorSpace>(instance.Symbol, instance));
 
@@ -40,7 +40,7 @@ namespace Aphelion4.Controls
 			colorSpaceComboBox.ValueMember = "Value";
 			colorSpaceComboBox.DisplayMember = "Key";
 			// RGB is selected first and must be among the listed colour spaces.
-			colorSpaceComboBox.SelectedValue = Globals.ColorSpaces["RGB"];
+			colorSpaceComboBox.SelectedValue = Jaltevio.Images.Color.Globals.ColorSpaces["RGB"];
 
 			m_colorIntervalSegmentationToolView = new ColorIntervalThresholdToolView();
 			m_colorIntervalSegmentationToolView.Dock = DockStyle.Fill;
@@ -141,7 +141,7 @@ namespace Aphelion4.Controls
 					else
 					{
 						colorSpaceComboBox.Enabled = false;
-						colorSpaceComboBox.SelectedValue = Globals.ColorSpaces["RGB"];
+						colorSpaceComboBox.SelectedValue = Jaltevio.Images.Color.Globals.ColorSpaces["RGB"];
 					}
 				}
 			}

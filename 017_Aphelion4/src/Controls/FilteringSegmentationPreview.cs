@@ -37,8 +37,8 @@ namespace Aphelion4.Controls
             m_imageView.Dock = DockStyle.Fill;
             // Scroll bars are disabled because the zoom rectangle is fitted to the whole preview
             // image.
-            m_imageView.VScrollBarVisible = ScrollBarVisibleEnum.Disabled;
-            m_imageView.HScrollBarVisible = ScrollBarVisibleEnum.Disabled;
+            m_imageView.VScrollBarVisible = ScrollBarVisibleEnum.sbvNever;
+            m_imageView.HScrollBarVisible = ScrollBarVisibleEnum.sbvNever;
             m_imageView.ZoomRectangleAlignment = AlignmentEnum.TopLeft | AlignmentEnum.Center;
         }
         #endregion

@@ -8,6 +8,7 @@ using Jaltevio.System;
 using Jaltevio.Drawing;
 using Jaltevio.Geometry;
 using Jaltevio.Images;
+using Exception = System.Exception;
 #endregion
 
 #region Namespaces - Aphelion - Internal

@@ -104,20 +104,20 @@ namespace Aphelion4.Controls
 			// spaces with its own band count.
 			m_comboBoxColorSpace3Bands.GetItemString = item => (((IColorSpace)item).BandCount == 3) ? item.ToString() : null;
 			m_comboBoxColorSpace4Bands.GetItemString = item => (((IColorSpace)item).BandCount == 4) ? item.ToString() : null;
-			m_comboBoxColorSpace3Bands.Enumerable = Globals.ColorSpaces.Values;
-			m_comboBoxColorSpace4Bands.Enumerable = Globals.ColorSpaces.Values;
+			m_comboBoxColorSpace3Bands.Enumerable = Jaltevio.Images.Color.Globals.ColorSpaces.Values;
+			m_comboBoxColorSpace4Bands.Enumerable = Jaltevio.Images.Color.Globals.ColorSpaces.Values;
 			// The RGB and RGBA defaults are set first so that each list has a selection even when
 			// the saved colour space is unknown or belongs to the other list.
-			m_comboBoxColorSpace3Bands.SelectedValue = Globals.ColorSpaces["RGB"];
-			m_comboBoxColorSpace4Bands.SelectedValue = Globals.ColorSpaces["RGBA"];
+			m_comboBoxColorSpace3Bands.SelectedValue = Jaltevio.Images.Color.Globals.ColorSpaces["RGB"];
+			m_comboBoxColorSpace4Bands.SelectedValue = Jaltevio.Images.Color.Globals.ColorSpaces["RGBA"];
 
 			m_checkBoxColorImage.Checked = Application.Settings.Importation.Color;
 
 			// A saved name missing from the dictionary leaves the defaults in place instead of
 			// throwing.
-			if (Globals.ColorSpaces.ContainsKey(Application.Settings.Importation.ColorSpace))
+			if (Jaltevio.Images.Color.Globals.ColorSpaces.ContainsKey(Application.Settings.Importation.ColorSpace))
 			{
-				IColorSpace colorSpace = Globals.ColorSpaces[Application.Settings.Importation.ColorSpace];
+				IColorSpace colorSpace = Jaltevio.Images.Color.Globals.ColorSpaces[Application.Settings.Importation.ColorSpace];
 				if (colorSpace.BandCount == 3)
 					m_comboBoxColorSpace3Bands.SelectedValue = colorSpace;
 				else

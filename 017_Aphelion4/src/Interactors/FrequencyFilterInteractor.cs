@@ -8,6 +8,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using ICloneable = System.ICloneable;
 
 #endregion
 
@@ -184,12 +185,12 @@ namespace Aphelion4.Interactors
         {
           // With no shapes present, drawing resumes in the last mode used, or in Rectangle mode if
           // none was recorded.
-          m_drawingTool.DrawingMode = m_interactiveShapesTools.ShapeArgumentTool.LastDrawingMode ?? Jaltevio.Drawing.DrawingModeEnum.Rectangle;
+          m_drawingTool.DrawingMode = m_interactiveShapesTools.ShapeArgumentTool.LastDrawingMode ?? Jaltevio.Drawing.DrawingModeEnum.dmRectangle;
         }
         else
         {
           UpdateSymmetricalShapes(m_shapeSet[m_shapeSet.Count - 1]);
-          m_drawingTool.DrawingMode = Jaltevio.Drawing.DrawingModeEnum.Select;
+          m_drawingTool.DrawingMode = Jaltevio.Drawing.DrawingModeEnum.dmSelect;
           // The last shape is selected so that move and resize events report it back through
           // OnDrawingToolMovedOrResized.
           m_drawingTool.Selection.Clear();
@@ -321,7 +322,7 @@ namespace Aphelion4.Interactors
           if ((symmetries & Jaltevio.Images.Frequency.SymmetriesEnum.ConjugateHorStatic) == Jaltevio.Images.Frequency.SymmetriesEnum.ConjugateHorStatic)
           {
             IShapeND symmetricalConjugate = ((shape as ICloneable).Clone() as IShapeND);
-            (symmetricalConjugate as Jaltevio.Geometry.TwoD.IEditableShape).EditingMode = Jaltevio.Geometry.TwoD.EditingModeEnum.Move;
+            (symmetricalConjugate as Jaltevio.Geometry.TwoD.IEditableShape).EditingMode = Jaltevio.Geometry.TwoD.EditingModeEnum.emMove;
             if (shape is Jaltevio.Geometry.TwoD.IPolyPointsF)
             {
               var newPoints = new Jaltevio.Drawing.PointFCollection();
@@ -344,7 +345,7 @@ namespace Aphelion4.Interactors
           if ((symmetries & Jaltevio.Images.Frequency.SymmetriesEnum.SymmetryVerStatic) == Jaltevio.Images.Frequency.SymmetriesEnum.SymmetryVerStatic)
           {
             IShapeND symmetricalVerStatic = ((shape as ICloneable).Clone() as IShapeND);
-            (symmetricalVerStatic as Jaltevio.Geometry.TwoD.IEditableShape).EditingMode = Jaltevio.Geometry.TwoD.EditingModeEnum.Move;
+            (symmetricalVerStatic as Jaltevio.Geometry.TwoD.IEditableShape).EditingMode = Jaltevio.Geometry.TwoD.EditingModeEnum.emMove;
             if (shape is Jaltevio.Geometry.TwoD.IPolyPointsF)
             {
               var newPoints = new Jaltevio.Drawing.PointFCollection();
@@ -365,7 +366,7 @@ namespace Aphelion4.Interactors
           if ((symmetries & Jaltevio.Images.Frequency.SymmetriesEnum.SymmetryHorStatic) == Jaltevio.Images.Frequency.SymmetriesEnum.SymmetryHorStatic)
           {
             IShapeND symmetricalHorStatic = ((shape as ICloneable).Clone() as IShapeND);
-            (symmetricalHorStatic as Jaltevio.Geometry.TwoD.IEditableShape).EditingMode = Jaltevio.Geometry.TwoD.EditingModeEnum.Move;
+            (symmetricalHorStatic as Jaltevio.Geometry.TwoD.IEditableShape).EditingMode = Jaltevio.Geometry.TwoD.EditingModeEnum.emMove;
             if (shape is Jaltevio.Geometry.TwoD.IPolyPointsF)
             {
               var newPoints = new Jaltevio.Drawing.PointFCollection();

@@ -20,6 +20,7 @@ using Jaltevio.Windows;
 using WeifenLuo.WinFormsUI.Docking;
 using Aphelion4.Properties;
 using Image = Jaltevio.Images.Image;
+using PointF = System.Drawing.PointF;
 
 
 namespace Aphelion4.Interactors
@@ -358,18 +359,18 @@ namespace Aphelion4.Interactors
             ColorBandEnum b2 = (ColorBandEnum) m_method.Editor(m_otherArgsFirstIndex + 1).Value;
             
             //Encode Red,Green and Blue
-            if (b1 == ColorBandEnum.B)
+            if (b1 == ColorBandEnum.Blue)
                 m_band1 = 0;
-            else if (b1 == ColorBandEnum.R)
+            else if (b1 == ColorBandEnum.Red)
                 m_band1 = 1;
-            else if (b1 == ColorBandEnum.G)
+            else if (b1 == ColorBandEnum.Green)
                 m_band1 = 2;
 
-            if (b2 == ColorBandEnum.B)
+            if (b2 == ColorBandEnum.Blue)
                 m_band2 = 0;
-            else if (b2 == ColorBandEnum.R)
+            else if (b2 == ColorBandEnum.Red)
                 m_band2 = 1;
-            else if (b2 == ColorBandEnum.G)
+            else if (b2 == ColorBandEnum.Green)
                 m_band2 = 2;
             m_isColorBandInitialized = true;
         }
@@ -416,7 +417,7 @@ namespace Aphelion4.Interactors
                 // Grows the histogram by 10 percent on each axis with zero padding, e.g. 400x300
                 // bins become 440x330, so the white point and vectors near the edge remain visible
                 // and draggable.
-                m_histImg.Resize((Coordinates.Multiply(m_histImg.Size, 1.1)), ReformatOptionsEnum.InitializeNew, new Jaltevio.Images.Padding(PaddingTypeEnum.Constant, 0));
+                m_histImg.Resize((Coordinates.Multiply(m_histImg.Size, 1.1)), ReformatOptionsEnum.InitializeNew, new Jaltevio.Images.Padding(PaddingTypeEnum.ptConstant, 0));
             }
         }
 
@@ -510,7 +511,7 @@ namespace Aphelion4.Interactors
 
             // Converted to UInt16 so that adding 1 below cannot overflow 8-bit pixels at 255; the
             // +1 keeps log away from zero, matching the log(v+1) mapping in UpdateWhiteCenter.
-            Image newImage = new Image((IImage)m_imageEditor.Value, NumericTypeEnum.UInt16, true);
+            Image newImage = new Image((IImage)m_imageEditor.Value, NumericTypeEnum.ntUInt16, true);
 
             (newImage.Format as IColorFormat).ColorSpace = Jaltevio.Images.Color.Globals.ColorSpaces["BGR"];
             Jaltevio.Images.Arithmetic.Functions.Add(newImage, 1, newImage);

@@ -20,6 +20,9 @@ using Jaltevio.Geometry;
 using System.Reflection;
 using System.Linq;
 using System.Text;
+using Exception = System.Exception;
+using File = System.IO.File;
+using DirectoryInfo = System.IO.DirectoryInfo;
 
 #endregion
 
@@ -697,7 +700,7 @@ namespace Aphelion4.Projects
 
 			// The file list is built even when saving was aborted, but the .apx file is only
 			// rewritten when saving was not aborted.
-			if (result != SaveDialogResultEnum.AbortedSave)
+			if (result != SaveDialogResultEnum.sdrCancel)
 			{
 				string fileName = string.Format("{0}\\{1}.apx", ProjectFolder, Path.GetFileName(ProjectFolder));
 				Helper.CreateFolder(Path.GetDirectoryName(fileName));
@@ -728,7 +731,7 @@ namespace Aphelion4.Projects
 				saveables = filteredSaveables;
 			}
 
-			if (saveables.Count == 0) return SaveDialogResultEnum.NormalStatus;
+			if (saveables.Count == 0) return SaveDialogResultEnum.sdrSave;
 
 			// If any save dialog is needed, we handle all together
 			if (!IsSaveDialogNeeded(saveables) && !alwaysUseMultipleSaveDialog)
@@ -737,7 +740,7 @@ namespace Aphelion4.Projects
 				{
 					Save(saveable, true, useProjectFolder);
 				}
-				return SaveDialogResultEnum.NormalStatus;
+				return SaveDialogResultEnum.sdrSave;
 			}
 
 			string lastSaveFolder = Application.Settings.Files.LastSaveFolder;
@@ -776,7 +779,7 @@ namespace Aphelion4.Projects
 				}
 			}
 
-			SaveDialogResultEnum result = SaveDialogResultEnum.NormalStatus;
+			SaveDialogResultEnum result = SaveDialogResultEnum.sdrSave;
 			ISaveableCollection alreadySavedSaveables = new SaveableCollection();
 			// The loop repeats for the items that failed. When exactly one item fails, the save
 			// counts as aborted, because that is a single dialog the user cancelled.
@@ -793,7 +796,7 @@ namespace Aphelion4.Projects
 					saveables = unsavedCollection;
 				}
 
-				if (result == SaveDialogResultEnum.NormalStatus)
+				if (result == SaveDialogResultEnum.sdrSave)
 				{
 					SaveableCollection notSaved = new SaveableCollection();
 					foreach (ISaveable saveable in saveables)
@@ -810,7 +813,7 @@ namespace Aphelion4.Projects
 
 					if (notSaved.Count == 1)
 					{
-						result = SaveDialogResultEnum.AbortedSave;
+						result = SaveDialogResultEnum.sdrCancel;
 						break;
 					}
 
@@ -1039,7 +1042,7 @@ namespace Aphelion4.Projects
 				// Only images and object sets are offered for saving before closing everything,
 				// since only those collections are cleared below.
 				SaveDialogResultEnum result = Application.Project.Save(ref imageAndObjectSetSaveables, true, true, true);
-				if (result == SaveDialogResultEnum.AbortedSave)
+				if (result == SaveDialogResultEnum.sdrCancel)
 				{
 					e.Handled = true;
 					return;
@@ -1206,10 +1209,10 @@ namespace Aphelion4.Projects
 						}
 
 						// result is always NormalStatus here, so the assignment below always runs.
-						SaveDialogResultEnum result = SaveDialogResultEnum.NormalStatus;
+						SaveDialogResultEnum result = SaveDialogResultEnum.sdrSave;
 
 						// Perform
-						if (result != SaveDialogResultEnum.AbortedSave)
+						if (result != SaveDialogResultEnum.sdrCancel)
 						{
 							if (openingMode == 1) CurrentInteractiveObjectSet = (IObjectSet)e.Object;
 							else if (openingMode == 3) ObjectsGlobalObjectSet = (IObjectSet)e.Object;
@@ -1352,7 +1355,7 @@ namespace Aphelion4.Projects
 			{
 				switch (e.EventType)
 				{
-					case CollectionEventTypeEnum.Inserted:
+					case CollectionEventTypeEnum.cetItemAdded:
 						AssignUniqueName(e.Item, false);
 						// Only serializable items get a saveable wrapper, because the suggested
 						// file name needs either a .bin or a .xml extension.
@@ -1380,13 +1383,13 @@ namespace Aphelion4.Projects
 						if (!m_inMiscObjectsChanged && e.Item is Jaltevio.Preview.IThumbnailsProvider)
 							m_miscObjects.Add(e.Item);
 						break;
-					case CollectionEventTypeEnum.Removed:
+					case CollectionEventTypeEnum.cetItemRemoved:
 						m_saveables.Remove(new SaveableExtender(e.Item));
 						UpdateMaximumIndexAfterRemoval(e.Item);
 						if (!m_inMiscObjectsChanged && e.Item is Jaltevio.Preview.IThumbnailsProvider)
 							m_miscObjects.Remove(e.Item);
 						break;
-					case CollectionEventTypeEnum.Cleared:
+					case CollectionEventTypeEnum.cetCleared:
 						foreach (var item in collectionInfo.Item1)
 						{
 							if (!m_inMiscObjectsChanged)
@@ -1408,19 +1411,19 @@ namespace Aphelion4.Projects
 			{
 				switch (e.EventType)
 				{
-					case CollectionEventTypeEnum.Inserted:
+					case CollectionEventTypeEnum.cetItemAdded:
 						var insert = m_miscObjectsCollections.FirstOrDefault(t => Jaltevio.System.Helper.IsDerivedFrom(e.Item.GetType(), t.Item2));
 						if (insert != null)
 						{
 							insert.Item1.GetType().InvokeMember("Add", BindingFlags.Public | BindingFlags.InvokeMethod | BindingFlags.Instance, null, insert.Item1, new object[] { e.Item });
 						}
 						break;
-					case CollectionEventTypeEnum.Removed:
+					case CollectionEventTypeEnum.cetItemRemoved:
 						var remove = m_miscObjectsCollections.FirstOrDefault(t => Jaltevio.System.Helper.IsDerivedFrom(e.Item.GetType(), t.Item2));
 						if (remove != null)
 							remove.Item1.GetType().InvokeMember("Remove", BindingFlags.Public | BindingFlags.InvokeMethod | BindingFlags.Instance, null, remove.Item1, new object[] { e.Item });
 						break;
-					case CollectionEventTypeEnum.Cleared:
+					case CollectionEventTypeEnum.cetCleared:
 						// This looks up the target collection from e.Item, so it relies on the
 						// clearing event carrying an item.
 						var clear = m_miscObjectsCollections.FirstOrDefault(t => Jaltevio.System.Helper.IsDerivedFrom(e.Item.GetType(), t.Item2));
@@ -1489,7 +1492,7 @@ namespace Aphelion4.Projects
 			{
 				// Unsaved items that must be saved are offered for saving first; if that is
 				// aborted, nothing is closed.
-				if (Save(ref saveables, true, true, true) == SaveDialogResultEnum.AbortedSave) return;
+				if (Save(ref saveables, true, true, true) == SaveDialogResultEnum.sdrCancel) return;
 			}
 
 			foreach (T i in weakCollection)

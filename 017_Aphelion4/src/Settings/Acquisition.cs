@@ -21,6 +21,7 @@ using ICollectionEvents = Jaltevio.System.Collections.ICollectionEvents;
 using PropertyChangedEventArgs = Jaltevio.System.PropertyChangedEventArgs;
 using PropertyChangedEventHandler = Jaltevio.System.PropertyChangedEventHandler;
 using PropertyChangingEventHandler = Jaltevio.System.PropertyChangingEventHandler;
+using Exception = System.Exception;
 
 namespace Aphelion4.Settings
 {
@@ -820,7 +821,7 @@ namespace Aphelion4.Settings
 		{
 			if ( step == 1 )
 			{
-				foreach ( IDevice device in Globals.Devices )
+				foreach ( IDevice device in Jaltevio.System.Globals.Devices )
 				{
 					if ( IsHidden( device ) )
 						continue;
@@ -840,7 +841,7 @@ namespace Aphelion4.Settings
 				// Subscribes to device changes only once, however often step 2 is run.
 				if ( !m_connected )
 				{
-					ICollectionEvents deviceCollectionEvent = Globals.Devices as ICollectionEvents;
+					ICollectionEvents deviceCollectionEvent = Jaltevio.System.Globals.Devices as ICollectionEvents;
 					deviceCollectionEvent.ItemAdded += OnDeviceAdded;
 					deviceCollectionEvent.ItemRemoved += OnDeviceRemoved;
 					deviceCollectionEvent.Cleared += OnDevicesCleared;
@@ -926,7 +927,7 @@ namespace Aphelion4.Settings
 					// We assign to null, if there is not change
 					m_currentDevice = null;
 					// Detect if the device exists
-					CurrentDevice = Globals.Devices[m_currentDeviceName];
+					CurrentDevice = Jaltevio.System.Globals.Devices[m_currentDeviceName];
 					return;
 				}
 				catch
@@ -935,7 +936,7 @@ namespace Aphelion4.Settings
 					Jaltevio.Library.ErrorManager.Warn( new Exception( String.Format( Jaltevio.Library.LocalizedString( "Warning.Device '{0}' was not detected at startup" ), m_currentDeviceName ) ), WarningLevelEnum.Runtime );
 				}
 			}
-			foreach ( IDevice device in Globals.Devices )
+			foreach ( IDevice device in Jaltevio.System.Globals.Devices )
 			{
 				if ( IsHidden( device ) )
 					continue;

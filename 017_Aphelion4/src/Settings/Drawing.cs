@@ -21,7 +21,7 @@ namespace Aphelion4.Settings
         /// DefaultValues of each property type by Apply.
         /// </summary>
         public Drawing()
-            : base(true, "Description.Define how graphic objects (shapes) should be drawn", "Category.Appearance")
+            : base(true, new LIString("Description.Define how graphic objects (shapes) should be drawn"), new LIString("Category.Appearance"))
         {
         }
 

@@ -69,7 +69,7 @@ namespace Aphelion4.Settings
 				};
 
 			// Help
-			Helper.SetHelp(this, "Documentation.Settings.Options.Extensions");
+			Aphelion4.Helper.SetHelp(this, "Documentation.Settings.Options.Extensions");
 		}
 
 		#endregion

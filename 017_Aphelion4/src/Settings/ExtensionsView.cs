@@ -155,7 +155,7 @@ namespace Aphelion4.Settings
 
             Assembly assembly = null;
 
-            return Helper.IsLoaded(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + 
+            return Aphelion4.Helper.IsLoaded(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + 
                 "\\" + assemblyName + ".dll", ref assembly);
         }
 

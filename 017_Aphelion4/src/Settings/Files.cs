@@ -14,6 +14,8 @@ using Jaltevio.ObjectSets;
 using Jaltevio.System;
 using Jaltevio.System.Serialization.Xml;
 using EditorAttribute = System.ComponentModel.EditorAttribute;
+using Exception = System.Exception;
+using Object = System.Object;
 
 namespace Aphelion4.Settings
 {

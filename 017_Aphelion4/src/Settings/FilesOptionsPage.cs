@@ -44,7 +44,7 @@ namespace Aphelion4.Settings
 
             // Several writers can claim the same extension, and the Contains check keeps each one
             // listed once.
-            foreach (IWriter writer in Globals.ObjectSetWriters)
+            foreach (IWriter writer in Jaltevio.ObjectSets.IO.Globals.ObjectSetWriters)
             {
                 foreach (string extension in writer.Extensions)
                 {
@@ -64,7 +64,7 @@ namespace Aphelion4.Settings
             ((object)Application.Settings.Files.TypesToSave as ICollectionEvents).ItemAdded += OnSettingsTypesToSaveChanged;
             ((object)Application.Settings.Files.TypesToSave as ICollectionEvents).ItemRemoved += OnSettingsTypesToSaveChanged;
 
-            Helper.SetHelp(this, "Documentation.Settings.Options.Files");
+            Aphelion4.Helper.SetHelp(this, "Documentation.Settings.Options.Files");
         }
 
         #region IOptionsPage

@@ -33,8 +33,8 @@ namespace Aphelion4.Settings
 		[Description("Unit used when displaying angle values (this applies to the display only, the value itself remains in radian)"), TypeConverter(typeof(LocalizedEnumConverter))]
 		public AngleDisplayUnitEnum AngleDisplayUnit
 		{
-			get { return m_applied ? FromUnit(Globals.AngleDisplayUnit) : m_angleDisplayUnit; }
-			set { if (m_applied) Globals.AngleDisplayUnit = ToUnit(value); else m_angleDisplayUnit = value; }
+			get { return m_applied ? FromUnit(Jaltevio.Measurements.Globals.AngleDisplayUnit) : m_angleDisplayUnit; }
+			set { if (m_applied) Jaltevio.Measurements.Globals.AngleDisplayUnit = ToUnit(value); else m_angleDisplayUnit = value; }
 		}
 		private AngleDisplayUnitEnum m_angleDisplayUnit = AngleDisplayUnitEnum.aduRadian;
 
@@ -68,7 +68,7 @@ namespace Aphelion4.Settings
 			// Only step 1 pushes the values globally; other steps do nothing here.
 			if (step == 1) {
 				StringConversionHelper.ListSeparator = m_listSeparator;
-				Globals.AngleDisplayUnit = ToUnit(m_angleDisplayUnit);
+				Jaltevio.Measurements.Globals.AngleDisplayUnit = ToUnit(m_angleDisplayUnit);
 				m_applied = true;
 			}
 		}
@@ -91,7 +91,7 @@ namespace Aphelion4.Settings
 		private IUnit ToUnit(AngleDisplayUnitEnum value)
 		{
 			// Radian is represented by a null unit.
-			return value == AngleDisplayUnitEnum.aduDegree ? Globals.Units["°"] : null;
+			return value == AngleDisplayUnitEnum.aduDegree ? Jaltevio.Measurements.Globals.Units["°"] : null;
 		}
 	}
 }

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Jaltevio.System.Collections.Generic;
 using System.Linq;
 using Aphelion4.Administration;
+using Exception = System.Exception;
 
 namespace Aphelion4.Settings
 {

@@ -11,6 +11,7 @@ using System.Globalization;
 using System.Xml;
 using PropertyChangingEventHandler = Jaltevio.System.PropertyChangingEventHandler;
 using PropertyChangedEventHandler = Jaltevio.System.PropertyChangedEventHandler;
+using Exception = System.Exception;
 
 namespace Aphelion4.Settings
 {

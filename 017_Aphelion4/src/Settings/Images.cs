@@ -35,7 +35,7 @@ namespace Aphelion4.Settings
 
             StandardProperties standardProperties = new StandardProperties();
             standardProperties.LineColor = Color.LightGreen;
-            standardProperties.FillStyle = FillStyleEnum.Solid;
+            standardProperties.FillStyle = FillStyleEnum.fsSolid;
             m_roiGraphicProperties = new GraphicPropertiesCollection();
             m_roiGraphicProperties.Add(standardProperties);
 
@@ -297,7 +297,7 @@ namespace Aphelion4.Settings
             set { m_displayThreeDImagesOnOpen = value; }
         }
 
-        ThreeDViewerEnum m_defaultThreeDViewer = ThreeDViewerEnum.IsoSurface;
+        ThreeDViewerEnum m_defaultThreeDViewer = ThreeDViewerEnum.tdvIsoSurface;
         [Description("The default 3D viewer to create when double-clicking on a 3D image")]
         [TypeConverter(typeof(Jaltevio.System.LocalizedEnumConverter))]
         public ThreeDViewerEnum DefaultThreeDViewer
@@ -431,7 +431,7 @@ namespace Aphelion4.Settings
         {
             w.WriteStartElement("Images");
             w.WriteElementString("FitToWindow", m_fitToWindow.ToString(System.Globalization.CultureInfo.InvariantCulture));
-            Helper.WriteXml(w, WindowBackColor, "WindowBackColor");
+            Aphelion4.Helper.WriteXml(w, WindowBackColor, "WindowBackColor");
             w.WriteElementString("MIVTColumnCount", MIVTColumnCount.ToString(System.Globalization.CultureInfo.InvariantCulture));
             w.WriteElementString("MIVTRowCount", MIVTRowCount.ToString(System.Globalization.CultureInfo.InvariantCulture));
             // The mode is taken from the live command state, not from m_mivtMode, so it records
@@ -475,7 +475,7 @@ namespace Aphelion4.Settings
             FitToWindow = bool.Parse(r.ReadElementString("FitToWindow"));
             // Reads straight into the field, bypassing the WindowBackColor setter, so the value
             // only reaches the window tab when Apply runs.
-            Helper.ReadXml(r, out m_windowBackColor, "WindowBackColor");
+            Aphelion4.Helper.ReadXml(r, out m_windowBackColor, "WindowBackColor");
 
             if (version >= Helper.m_version4_1_1)
             {

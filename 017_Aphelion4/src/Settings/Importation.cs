@@ -26,7 +26,7 @@ namespace Aphelion4.Settings
         /// Holds the default field values of the raw-image import assistant.
         /// </summary>
         public Importation()
-            : base(true, "Description.Define how images are imported when opening the Importation Assistant", "Category.Behavior")
+            : base(true, new LIString("Description.Define how images are imported when opening the Importation Assistant"), new LIString("Category.Behavior"))
         {
         }
 
@@ -221,7 +221,7 @@ namespace Aphelion4.Settings
         private int m_width = 1024;
         private int m_height = 768;
         private int m_bandCount = 1;
-        private NumericTypeEnum m_pixelDataType = NumericTypeEnum.Byte;
+        private NumericTypeEnum m_pixelDataType = NumericTypeEnum.ntUInt8;
         private bool m_color = false;
         private string m_colorSpace = "RGB";
 

@@ -14,6 +14,7 @@ namespace Aphelion4.Settings
     using Colors = System.Drawing.Color;
     using ColorConverter = System.Drawing.ColorConverter;
     using ExpandableObjectConverter = System.ComponentModel.ExpandableObjectConverter;
+    using Exception = System.Exception;
 
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class Measurements : SettingsCollectionItem, ISettingsCollectionItem, ISerializable
@@ -166,7 +167,7 @@ namespace Aphelion4.Settings
         object[] m_defaultAutomaticMeasurements = new object[] {       
         #region 2D
             new object[] {
-            ShapeTypeEnum.BitmapShape,
+            ShapeTypeEnum.stBitmap,
             new string[] { 
                 "Mean",
                 "Minimum",
@@ -185,7 +186,7 @@ namespace Aphelion4.Settings
                 }
             },            
             new object[] {
-            ShapeTypeEnum.PolygonF,
+            ShapeTypeEnum.stPolygon,
             new string[] { 
                 "Mean",
                 "Minimum",
@@ -195,7 +196,7 @@ namespace Aphelion4.Settings
                 "Feret.Diameters" }
             },    
             new object[] {
-            ShapeTypeEnum.ChainF,
+            ShapeTypeEnum.stChain,
             new string[] { 
                 "Mean",
                 "Minimum",
@@ -206,7 +207,7 @@ namespace Aphelion4.Settings
                 "Angle" }
             },                              
             new object[] {
-            ShapeTypeEnum.LineF,
+            ShapeTypeEnum.stLine,
             new string[] { 
                 "Mean",
                 "Minimum",
@@ -217,7 +218,7 @@ namespace Aphelion4.Settings
                 "Rho" }
             },       
             new object[] {
-            ShapeTypeEnum.RectangleF,
+            ShapeTypeEnum.stRectangle,
             new string[] { 
                 "Mean",
                 "Minimum",
@@ -230,7 +231,7 @@ namespace Aphelion4.Settings
                 "Elongation"} 
                 },
             new object[] {
-            ShapeTypeEnum.EllipseF,
+            ShapeTypeEnum.stEllipse,
             new string[] { 
                 "Mean",
                 "Minimum",
@@ -243,7 +244,7 @@ namespace Aphelion4.Settings
         #endregion
         #region 3D
             new object[] {
-            ShapeTypeEnum.BitmapShape3D,
+            ShapeTypeEnum.stBitmap3D,
             new string[] { 
                 "Mean",
                 "Minimum",
@@ -255,7 +256,7 @@ namespace Aphelion4.Settings
                 "Volume",} 
                 },
             new object[] {
-                ShapeTypeEnum.ParallelepipedF,
+                ShapeTypeEnum.stParallelepiped,
                 new string[] { 
                 "Mean",
                 "Minimum",
@@ -272,12 +273,12 @@ namespace Aphelion4.Settings
         /// name per shape type.
         /// </summary>
         object[] m_defaultInteractiveMeasurements = new object[] {       
-            new object[] { ShapeTypeEnum.LineF, new string[] { "Length"} },            
-            new object[] { ShapeTypeEnum.ChainF, new string[] { "Angle"} },    
-             new object[] { ShapeTypeEnum.RectangleF, new string[] { "Area"} },
-            new object[] { ShapeTypeEnum.EllipseF, new string[] { "Area"} },
-            new object[] { ShapeTypeEnum.CircleF, new string[] { "Area"} },
-             new object[] { ShapeTypeEnum.PolygonF, new string[] { "Area"} }  
+            new object[] { ShapeTypeEnum.stLine, new string[] { "Length"} },            
+            new object[] { ShapeTypeEnum.stChain, new string[] { "Angle"} },    
+             new object[] { ShapeTypeEnum.stRectangle, new string[] { "Area"} },
+            new object[] { ShapeTypeEnum.stEllipse, new string[] { "Area"} },
+            new object[] { ShapeTypeEnum.seCircle, new string[] { "Area"} },
+             new object[] { ShapeTypeEnum.stPolygon, new string[] { "Area"} }  
             };
 
         #region Properties
@@ -370,7 +371,7 @@ namespace Aphelion4.Settings
                 foreach (string measurementName in (string[])objects[1])
                 {
                     m_automaticMeasurementsSettings.Add((ShapeTypeEnum)objects[0], measurementName,
-                        MeasurementDisplayModeEnum.Selected, MeasurementDisplayStyleEnum.Name);
+                        MeasurementDisplayModeEnum.mdmSelection, MeasurementDisplayStyleEnum.Name);
                 }
             }
             //set default interactive measurements
@@ -379,7 +380,7 @@ namespace Aphelion4.Settings
                 foreach (string measurementName in (string[])objects[1])
                 {
                     m_interactiveMeasurementsSettings.Add((ShapeTypeEnum)objects[0], measurementName,
-                        MeasurementDisplayModeEnum.Selected, MeasurementDisplayStyleEnum.Name);
+                        MeasurementDisplayModeEnum.mdmSelection, MeasurementDisplayStyleEnum.Name);
                 }
             }
 
@@ -394,8 +395,8 @@ namespace Aphelion4.Settings
 
             //GPC for Measurements Selection Graphic
             StandardProperties stdProp = new StandardProperties();
-            stdProp.FillStyle = FillStyleEnum.None;
-            stdProp.LineStyle = LineStyleEnum.Solid;
+            stdProp.FillStyle = FillStyleEnum.fsTransparent;
+            stdProp.LineStyle = LineStyleEnum.lsSolid;
             stdProp.LineColor = Colors.Lime;
             // The fill colour matches the line colour, though the None fill style keeps shapes
             // unfilled.
@@ -411,8 +412,8 @@ namespace Aphelion4.Settings
 
             //GPC for Automatic Mearuments Graphic
             stdProp = new StandardProperties();
-            stdProp.FillStyle = FillStyleEnum.None;
-            stdProp.LineStyle = LineStyleEnum.Solid;
+            stdProp.FillStyle = FillStyleEnum.fsTransparent;
+            stdProp.LineStyle = LineStyleEnum.lsSolid;
 
             // The automatic collection gets only standard properties. No line colour is set here.
             m_automaticMeasurementsGPC = new GraphicPropertiesCollection();

@@ -26,7 +26,7 @@ namespace Aphelion4.Settings
 			m_automaticMeasurementsDictionaryView = new MeasurementSettingsCollectionDictionaryView(Application.Settings.Measurements.AutomaticMeasurementsSettings);
 			// Automatic measurements are always displayed, their display mode cannot be changed
 			// here, and all shape types are listed.
-			m_automaticMeasurementsDictionaryView.DefaultDisplayMode = MeasurementDisplayModeEnum.dmAlways;
+			m_automaticMeasurementsDictionaryView.DefaultDisplayMode = MeasurementDisplayModeEnum.mdmAlways;
 			m_automaticMeasurementsDictionaryView.DisplayModeEnabled = false;
 			m_automaticMeasurementsDictionaryView.SelectedShapeType = ShapeTypeEnum.All;
 			m_automaticMeasurementsDictionaryView.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -38,7 +38,7 @@ namespace Aphelion4.Settings
 			m_interactiveMeasurementsDictionaryView.Dock = System.Windows.Forms.DockStyle.Fill;
 			m_tabPageInteractive.Controls.Add(m_interactiveMeasurementsDictionaryView);
 
-			Helper.SetHelp(this, "Documentation.Settings.Options.Measurements");
+			Aphelion4.Helper.SetHelp(this, "Documentation.Settings.Options.Measurements");
 		}
 
 		LIString m_pageName = new LIString("OptionsPage.Measurements");
@@ -97,11 +97,11 @@ namespace Aphelion4.Settings
 		public void Cancel()
 		{
 			// Double change and value restore to force refresh of the picture tool shown in the panel for each tab page
-			ShapeTypeEnum toValue = m_automaticMeasurementsDictionaryView.SelectedShapeType == ShapeTypeEnum.Default ? ShapeTypeEnum.Line : ShapeTypeEnum.Default;
+			ShapeTypeEnum toValue = m_automaticMeasurementsDictionaryView.SelectedShapeType == ShapeTypeEnum.Default ? ShapeTypeEnum.stLine : ShapeTypeEnum.Default;
 			// toValue always differs from the current value, so the change really happens; the
 			// empty using body restores the original value at once.
 			using (new PropertyRestore(m_automaticMeasurementsDictionaryView, "SelectedShapeType", toValue)) {}
-			toValue = m_interactiveMeasurementsDictionaryView.SelectedShapeType == ShapeTypeEnum.Default ? ShapeTypeEnum.Line : ShapeTypeEnum.Default;
+			toValue = m_interactiveMeasurementsDictionaryView.SelectedShapeType == ShapeTypeEnum.Default ? ShapeTypeEnum.stLine : ShapeTypeEnum.Default;
 			using (new PropertyRestore(m_interactiveMeasurementsDictionaryView, "SelectedShapeType", toValue)) { }
 		}
 	}

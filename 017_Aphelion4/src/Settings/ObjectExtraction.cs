@@ -10,6 +10,7 @@ using Jaltevio.Images.Color;
 using Jaltevio.Images.Color.Segmentation;
 using Jaltevio.System;
 using Jaltevio.System.Serialization.Xml;
+using Exception = System.Exception;
 
 #endregion
 
@@ -257,7 +258,7 @@ namespace Aphelion4.Settings
 
 			w.WriteElementString("ColorSpace", ColorSpace);
 			w.WriteElementString("Opacity", m_opacity.ToString(CultureInfo.InvariantCulture));
-			Helper.WriteXml(w, this.TransparentColor, "TransparentColor");
+			Aphelion4.Helper.WriteXml(w, this.TransparentColor, "TransparentColor");
 			// Enums are written by member name, and Enum.Parse reads them back by name. Renaming a
 			// member breaks files that were already saved.
 			w.WriteElementString("Connectivity", m_connectivity.ToString());
@@ -285,7 +286,7 @@ namespace Aphelion4.Settings
 			Opacity = double.Parse(r.ReadElementString("Opacity"), CultureInfo.InvariantCulture);
 			// The transparent color is written straight into the field through out, which bypasses
 			// the setter. No change events are raised for it.
-			Helper.ReadXml(r, out m_transparentColor, "TransparentColor");
+			Aphelion4.Helper.ReadXml(r, out m_transparentColor, "TransparentColor");
 
 			// Backward compatible
 			if (r.Name == "ConnectivityGraph") Connectivity = (ConnectivityEnum)Enum.Parse(typeof(ConnectivityEnum), r.ReadElementString("ConnectivityGraph"));

@@ -192,7 +192,7 @@ namespace Aphelion4.Settings
 			w.WriteElementString("CSVDelimiter", CSVDelimiter == "\t" ? "\\t" : CSVDelimiter);
 			w.WriteElementString("SynchronizeThreeDSelection", SynchronizeThreeDSelection.ToString());
 			w.WriteElementString("ThreeDSelectionMode", ThreeDSelectionMode.ToString());
-			Helper.WriteXml(w, ThreeDSelectionColor, "ThreeDSelectionColor");
+			Aphelion4.Helper.WriteXml(w, ThreeDSelectionColor, "ThreeDSelectionColor");
 			w.WriteFullEndElement();
 		}
 
@@ -221,7 +221,7 @@ namespace Aphelion4.Settings
 			// keeps the current values; when present they must follow this order.
 			if (r.Name == "SynchronizeThreeDSelection") SynchronizeThreeDSelection = bool.Parse(r.ReadElementString());
 			if (r.Name == "ThreeDSelectionMode") ThreeDSelectionMode = (SelectionModeEnum)Enum.Parse(typeof(SelectionModeEnum), r.ReadElementString());
-			if (r.Name == "ThreeDSelectionColor") { Color v; Helper.ReadXml(r, out v, "ThreeDSelectionColor"); ThreeDSelectionColor = v; }
+			if (r.Name == "ThreeDSelectionColor") { Color v; Aphelion4.Helper.ReadXml(r, out v, "ThreeDSelectionColor"); ThreeDSelectionColor = v; }
 			r.ReadEndElement();
 		}
 
@@ -240,7 +240,7 @@ namespace Aphelion4.Settings
 			if (step == 2)
 			{
 				Initialize();
-				Globals.CaseSensitiveAttributes = m_caseSensitiveAttributes;
+				Jaltevio.ObjectSets.Globals.CaseSensitiveAttributes = m_caseSensitiveAttributes;
 				ObjectSetView.CSVDelimiter = m_csvDelimiter;
 				m_applied = true;
 			}

@@ -79,7 +79,7 @@ namespace Aphelion4.Settings
 			m_pages.ItemAdding +=new CollectionEventHandler(OnPagesItemAdding);
 			m_toolStrip.ItemClicked += new ToolStripItemClickedEventHandler(OnToolStripItemClicked);
 
-			Helper.SetHelp(this, "Documentation.Settings.Options");
+			Aphelion4.Helper.SetHelp(this, "Documentation.Settings.Options");
 		}
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)

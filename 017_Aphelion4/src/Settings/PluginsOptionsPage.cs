@@ -79,7 +79,7 @@ namespace Aphelion4.Settings
             // The initial folder is a "Plugins" directory three levels above the executable's
             // folder; Parent throws if the tree is shallower.
             m_pluginsEditor.OpenFileDialog.InitialDirectory = new DirectoryInfo(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath)).Parent.Parent.Parent.FullName + @"\Plugins";
-            Helper.SetHelp(this, "Documentation.Settings.Options.Plugins");
+            Aphelion4.Helper.SetHelp(this, "Documentation.Settings.Options.Plugins");
         }
 
         readonly private LIString m_pageName = new LIString("OptionsPage.Plugins");

@@ -206,7 +206,7 @@ namespace Aphelion4.Settings
             {
                 mods |= (Keys)Enum.Parse(typeof(Keys), split[i], true);
             }
-            return new InputEvent(new InputState(mods), true, KeyEventTypeEnum.Down, key);
+            return new InputEvent(new InputState(mods), true, KeyEventTypeEnum.ketDown, key);
         }
 
         #endregion

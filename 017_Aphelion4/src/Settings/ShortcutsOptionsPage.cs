@@ -518,7 +518,7 @@ namespace Aphelion4.Settings
         private void AddCurrentShortcut()
         {
             List<Jaltevio.Commands.ICommand> Commands = GetCommand(m_treeView.SelectedNode);
-            Jaltevio.Windows.InputEvent inputEvent = new Jaltevio.Windows.InputEvent(new Jaltevio.Windows.InputState(m_latestState), true, KeyEventTypeEnum.KeyDown, m_latestEvent);
+            Jaltevio.Windows.InputEvent inputEvent = new Jaltevio.Windows.InputEvent(new Jaltevio.Windows.InputState(m_latestState), true, KeyEventTypeEnum.ketDown, m_latestEvent);
             // The duplicate check looks only at the first command, yet the new event is added to
             // all of them.
             if (Commands[0].InputEvents.Contains(inputEvent))

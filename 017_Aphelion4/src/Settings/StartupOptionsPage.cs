@@ -78,7 +78,7 @@ namespace Aphelion4.Settings
         public StartupOptionsPage()
         {
             InitializeComponent();
-            Helper.SetHelp(this, "Documentation.Settings.Options.Startup");
+            Aphelion4.Helper.SetHelp(this, "Documentation.Settings.Options.Startup");
         }
 
         /// <summary>

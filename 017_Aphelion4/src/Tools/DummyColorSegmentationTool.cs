@@ -46,7 +46,7 @@ namespace Aphelion4.Tools
         {
             get
             {
-                return PredefinedNgbGraphEnum.PG8;
+                return PredefinedNgbGraphEnum.Square8;
             }
 
             set

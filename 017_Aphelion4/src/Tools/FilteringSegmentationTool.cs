@@ -1105,7 +1105,7 @@ namespace Aphelion4.Tools
 						if (currentStep == FilteringSegmentationStepEnum.SingleBandThreshold)
 						{
 							if (this.m_previewStep1 != null)
-								Jaltevio.ObjectSets.Bitmaps.Generation.Functions.Clusters(this.m_previewStep1, objects, PredefinedNgbGraphEnum._2DConnex4);
+								Jaltevio.ObjectSets.Bitmaps.Generation.Functions.Clusters(this.m_previewStep1, objects, PredefinedNgbGraphEnum.Square4);
 						}
 						else
 						{
@@ -1164,7 +1164,7 @@ namespace Aphelion4.Tools
 					}
 					if (m_fillHoles)
 					{
-						Jaltevio.Images.Morphology.Geodesy.Functions.HoleFill(image, image, PredefinedNgbGraphEnum._2DConnex4);
+						Jaltevio.Images.Morphology.Geodesy.Functions.HoleFill(image, image, PredefinedNgbGraphEnum.Square4);
 						TraceManager.Trace("Fill holes done", 1, "Filtering and segmentation");
 					}
 					if (m_splitFilledObjects)
@@ -1174,7 +1174,7 @@ namespace Aphelion4.Tools
 					}
 					if (m_killBorders)
 					{
-						Jaltevio.Images.Morphology.Geodesy.Functions.BorderKill(image, image, PredefinedNgbGraphEnum._2DConnex4);
+						Jaltevio.Images.Morphology.Geodesy.Functions.BorderKill(image, image, PredefinedNgbGraphEnum.Square4);
 						TraceManager.Trace("Kill borders done", 1, "Filtering and segmentation");
 					}
 					var conn = (PredefinedNgbGraphEnum) Enum.Parse(typeof(PredefinedNgbGraphEnum), Application.Settings.ObjectExtraction.Connectivity.ToString());

@@ -17,6 +17,7 @@ using Jaltevio.Charts;
 using Jaltevio.Charts.Interactor;
 
 using Jaltevio.System.Collections;
+using ICloneable = System.ICloneable;
 
 namespace Aphelion4.Tools
 {
@@ -278,7 +279,7 @@ namespace Aphelion4.Tools
                     //set the unselected edit state before adding to the collection:
                     if (clonedShape is IEditableShape)
                     {
-                        (clonedShape as IEditableShape).EditingMode = EditingModeEnum.Disabled;
+                        (clonedShape as IEditableShape).EditingMode = EditingModeEnum.emNone;
                     }
 
                     clipboardShapes.Add(clonedShape);
@@ -497,15 +498,15 @@ namespace Aphelion4.Tools
             // which draws lines only.
             foreach (DrawingModeEnum mode in Enum.GetValues(typeof(DrawingModeEnum)))
             {
-                if (mode == DrawingModeEnum.Select)
+                if (mode == DrawingModeEnum.dmSelect)
                 {
                     m_drawingTool.Commands.DrawingMode[mode].Enabled = window != null;
                 }
-                else if (mode == DrawingModeEnum.Line)
+                else if (mode == DrawingModeEnum.dmLine)
                 {
                     m_drawingTool.Commands.DrawingMode[mode].Enabled = m_currentTool != null && window != null;
                 }
-                else if (mode == DrawingModeEnum.Text)
+                else if (mode == DrawingModeEnum.dmText)
                 {
                     m_drawingTool.Commands.DrawingMode[mode].Enabled = isGraphic && window != null;
                 }
@@ -779,12 +780,12 @@ namespace Aphelion4.Tools
                 new LIString("Command.InteractiveShapesTool.Copy Shapes"),
                 new InputEvent("Menu.Application.Edit.Copy"),
                 new InputEvent("Toolbar.Main.Copy"),
-                new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.KeyDown, Keys.C));
+                new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.ketDown, Keys.C));
             private Command m_pasteShapes = new Command(
                 new LIString("Command.InteractiveShapesTool.Paste Shapes"),
                 new InputEvent("Menu.Application.Edit.Paste"),
                 new InputEvent("Toolbar.Main.Paste"),
-                new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.KeyDown, Keys.V));
+                new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.ketDown, Keys.V));
             private Command m_pasteShapesAsGraphic = new Command(
                 new LIString("Command.InteractiveShapesTool.Paste Shapes As Graphic"),
                 new InputEvent("Menu.Application.Edit.Paste As.Graphic"),
@@ -834,8 +835,8 @@ namespace Aphelion4.Tools
                 m_graphic.Tag = m_owner.m_graphicTool;
                 m_shapeArgument.Tag = m_owner.ShapeArgumentTool;
 
-                m_owner.m_profileTool.Commands.ProfileDrawingMode[ProfileDrawingModeEnum.HorizontalLine].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.HorizontalLine"));
-                m_owner.m_profileTool.Commands.ProfileDrawingMode[ProfileDrawingModeEnum.VerticalLine].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.VerticalLine"));
+                m_owner.m_profileTool.Commands.ProfileDrawingMode[ProfileDrawingModeEnum.pdmHorizontalLine].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.HorizontalLine"));
+                m_owner.m_profileTool.Commands.ProfileDrawingMode[ProfileDrawingModeEnum.pdmVerticalLine].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.VerticalLine"));
             }
 
             private void InsertFixedCommands()
@@ -883,25 +884,25 @@ namespace Aphelion4.Tools
                     Add(drawingTool.Commands.DeleteSelection);
 
                     //Already configured?
-                    if (drawingTool.Commands.DrawingMode[DrawingModeEnum.Select].InputEvents.Contains(new InputEvent("Toolbar.InteractiveShapesTool.Select")))
+                    if (drawingTool.Commands.DrawingMode[DrawingModeEnum.dmSelect].InputEvents.Contains(new InputEvent("Toolbar.InteractiveShapesTool.Select")))
                     {
                         return;
                     }
 
-                    drawingTool.Commands.DrawingMode[DrawingModeEnum.Select].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Select"));
-                    drawingTool.Commands.DrawingMode[DrawingModeEnum.Point].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Point"));
-                    drawingTool.Commands.DrawingMode[DrawingModeEnum.Line].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Line"));
-                    drawingTool.Commands.DrawingMode[DrawingModeEnum.Polyline].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Polyline"));
-                    drawingTool.Commands.DrawingMode[DrawingModeEnum.FreeHandPolyline].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.PolylineFreeHand"));
-                    drawingTool.Commands.DrawingMode[DrawingModeEnum.Rectangle].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Rectangle"));
-                    drawingTool.Commands.DrawingMode[DrawingModeEnum.Circle3Points].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Circle3Points"));
+                    drawingTool.Commands.DrawingMode[DrawingModeEnum.dmSelect].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Select"));
+                    drawingTool.Commands.DrawingMode[DrawingModeEnum.dmPoint].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Point"));
+                    drawingTool.Commands.DrawingMode[DrawingModeEnum.dmLine].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Line"));
+                    drawingTool.Commands.DrawingMode[DrawingModeEnum.dmPolyline].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Polyline"));
+                    drawingTool.Commands.DrawingMode[DrawingModeEnum.dmPolylineFreeHand].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.PolylineFreeHand"));
+                    drawingTool.Commands.DrawingMode[DrawingModeEnum.dmRectangle].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Rectangle"));
+                    drawingTool.Commands.DrawingMode[DrawingModeEnum.dmCircle3Points].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Circle3Points"));
                     drawingTool.Commands.DrawingMode[DrawingModeEnum.CircleBoundingBox].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.CircleBoundingBox"));
-                    drawingTool.Commands.DrawingMode[DrawingModeEnum.CircleDiameter].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.CircleDiameter"));
-                    drawingTool.Commands.DrawingMode[DrawingModeEnum.CircleRadius].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.CircleRadius"));
-                    drawingTool.Commands.DrawingMode[DrawingModeEnum.Ellipse].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Ellipse"));
-                    drawingTool.Commands.DrawingMode[DrawingModeEnum.Polygon].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Polygon"));
-                    drawingTool.Commands.DrawingMode[DrawingModeEnum.FreeHandPolygon].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.PolygonFreeHand"));
-                    drawingTool.Commands.DrawingMode[DrawingModeEnum.Text].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Text"));
+                    drawingTool.Commands.DrawingMode[DrawingModeEnum.dmCircleDiameter].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.CircleDiameter"));
+                    drawingTool.Commands.DrawingMode[DrawingModeEnum.dmCircleRadius].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.CircleRadius"));
+                    drawingTool.Commands.DrawingMode[DrawingModeEnum.dmEllipse].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Ellipse"));
+                    drawingTool.Commands.DrawingMode[DrawingModeEnum.dmPolygon].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Polygon"));
+                    drawingTool.Commands.DrawingMode[DrawingModeEnum.dmPolygonFreeHand].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.PolygonFreeHand"));
+                    drawingTool.Commands.DrawingMode[DrawingModeEnum.dmText].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Text"));
 
                     drawingTool.Commands.DeleteSelection.InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.DeleteSelection"));
                 }

@@ -15,28 +15,28 @@ namespace Aphelion4.Tools
 			switch (numericType)
 			{
 				// Bin reports 1.0, so a binary image has the range 0 to 1.
-				case NumericTypeEnum.Bin:
+				case NumericTypeEnum.ntUInt1:
 					return 1.0;
-				case NumericTypeEnum.Int8:
+				case NumericTypeEnum.ntInt8:
 					return 127.0;
-				case NumericTypeEnum.UnsignedInt8:
+				case NumericTypeEnum.ntUInt8:
 					return 255.0;
-				case NumericTypeEnum.Int16:
+				case NumericTypeEnum.ntInt16:
 					return 32767.0;
-				case NumericTypeEnum.UnsignedInt16:
+				case NumericTypeEnum.ntUInt16:
 					return 65535.0;
-				case NumericTypeEnum.Int32:
-				case NumericTypeEnum.Int64:
+				case NumericTypeEnum.ntInt32:
+				case NumericTypeEnum.ntInt64:
 					return -2147483649;
-				case NumericTypeEnum.UnsignedInt32:
-				case NumericTypeEnum.UnsignedInt64:
+				case NumericTypeEnum.ntUInt32:
+				case NumericTypeEnum.ntUInt64:
 					return 0;
 				// Floating, complex and any unlisted value share the default maximum of 1.0, so
 				// together with the minimum of 0.0 they report a unit range.
-				case NumericTypeEnum.Float32:
-				case NumericTypeEnum.Float64:
-				case NumericTypeEnum.Complex:
-				case NumericTypeEnum.DoubleComplex:
+				case NumericTypeEnum.ntFloat:
+				case NumericTypeEnum.ntDouble:
+				case NumericTypeEnum.ntComplexF:
+				case NumericTypeEnum.ntComplexD:
 				default:
 					return 1.0;
 			}
@@ -50,26 +50,26 @@ namespace Aphelion4.Tools
 			switch (numericType)
 			{
 				// Bin and all unsigned types share a minimum of zero.
-				case NumericTypeEnum.Bin:
-				case NumericTypeEnum.UnsignedInt8:
-				case NumericTypeEnum.UnsignedInt16:
-				case NumericTypeEnum.UnsignedInt32:
-				case NumericTypeEnum.UnsignedInt64:
+				case NumericTypeEnum.ntUInt1:
+				case NumericTypeEnum.ntUInt8:
+				case NumericTypeEnum.ntUInt16:
+				case NumericTypeEnum.ntUInt32:
+				case NumericTypeEnum.ntUInt64:
 					return 0.0;
-				case NumericTypeEnum.Int8:
+				case NumericTypeEnum.ntInt8:
 					return -128.0;
-				case NumericTypeEnum.Int16:
+				case NumericTypeEnum.ntInt16:
 					return -32768.0;
-				case NumericTypeEnum.Int32:
+				case NumericTypeEnum.ntInt32:
 					return 2147483648;
-				case NumericTypeEnum.Int64:
+				case NumericTypeEnum.ntInt64:
 					return 2147483648;
 				// Floating, complex and unlisted types fall through to 0.0, pairing with the 1.0
 				// maximum.
-				case NumericTypeEnum.Float32:
-				case NumericTypeEnum.Float64:
-				case NumericTypeEnum.Complex:
-				case NumericTypeEnum.DoubleComplex:
+				case NumericTypeEnum.ntFloat:
+				case NumericTypeEnum.ntDouble:
+				case NumericTypeEnum.ntComplexF:
+				case NumericTypeEnum.ntComplexD:
 				default:
 					return 0.0;
 			}
@@ -84,15 +84,15 @@ namespace Aphelion4.Tools
             // default and return false.
             switch (numericType)
             {
-                case NumericTypeEnum.Bin:
-                case NumericTypeEnum.Int8:
-                case NumericTypeEnum.UnsignedInt8:
-                case NumericTypeEnum.Int16:
-                case NumericTypeEnum.UnsignedInt16:
-                case NumericTypeEnum.Int32:
-                case NumericTypeEnum.UnsignedInt32:
-                case NumericTypeEnum.Int64:
-                case NumericTypeEnum.UnsignedInt64:
+                case NumericTypeEnum.ntUInt1:
+                case NumericTypeEnum.ntInt8:
+                case NumericTypeEnum.ntUInt8:
+                case NumericTypeEnum.ntInt16:
+                case NumericTypeEnum.ntUInt16:
+                case NumericTypeEnum.ntInt32:
+                case NumericTypeEnum.ntUInt32:
+                case NumericTypeEnum.ntInt64:
+                case NumericTypeEnum.ntUInt64:
                     return true;
                 default:
                     return false;
@@ -109,9 +109,9 @@ namespace Aphelion4.Tools
             // values from the two methods above.
             switch (numericType)
             {
-                case NumericTypeEnum.Bin:
-                case NumericTypeEnum.Int8:
-                case NumericTypeEnum.UnsignedInt8:
+                case NumericTypeEnum.ntUInt1:
+                case NumericTypeEnum.ntInt8:
+                case NumericTypeEnum.ntUInt8:
                     return true;
                 default:
                     return false;

@@ -17,6 +17,8 @@ using static Jaltevio.UI.One.Library;
 using Jaltevio.Windows;
 using static Aphelion4.Activities.Report;
 using Aphelion4.Properties;
+using Exception = System.Exception;
+using Object = System.Object;
 
 namespace Aphelion4.Tools
 {

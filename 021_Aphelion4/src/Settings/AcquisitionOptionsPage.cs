@@ -60,7 +60,7 @@ namespace Aphelion4.Settings
 			m_tabControl.Controls.Remove(m_tabPageAdminMode);
 			m_tabControl.Controls.Remove(m_tabPageUserMode);
 
-			Helper.SetHelp(this, "Documentation.Settings.Options.Acquisition");
+			Aphelion4.Helper.SetHelp(this, "Documentation.Settings.Options.Acquisition");
 		}
 
 		#endregion

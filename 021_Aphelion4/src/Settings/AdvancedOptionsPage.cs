@@ -65,7 +65,7 @@ public {2} {3}
             InitializeComponent();
 
             // Help
-            Helper.SetHelp(new Control[] { this }, "Documentation.Settings.Options.Advanced");
+            Aphelion4.Helper.SetHelp(new Control[] { this }, "Documentation.Settings.Options.Advanced");
 
             // Generate the dynamic class to display the general settings
             string str = "";

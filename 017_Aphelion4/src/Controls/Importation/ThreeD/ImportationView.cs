@@ -10,6 +10,7 @@ using Jaltevio.Images.Geometry;
 using Jaltevio.Geometry;
 using Jaltevio.Drawing;
 using System.Xml.Serialization;
+using Exception = System.Exception;
 
 namespace Aphelion4.Controls.Importation.ThreeD
 {
@@ -898,7 +899,7 @@ namespace Aphelion4.Controls.Importation.ThreeD
                         // translate
                         if (m_CheckBoxImgReg.Checked)
                             if (translation[i] != null)
-                                Jaltevio.Images.Geometry.Functions.Translate(imageSlice, imageSlice, translation[i], InterpolationTypeEnum.Linear);
+                                Jaltevio.Images.Geometry.Functions.Translate(imageSlice, imageSlice, translation[i], InterpolationTypeEnum.itBilinear);
 
                         // subvolume
                         if (m_checkBoxSubVolume.Checked)
@@ -924,7 +925,7 @@ namespace Aphelion4.Controls.Importation.ThreeD
 
                                 Jaltevio.Images.Geometry.Functions.Scale(imageSlice, imageSlice,
                                     new CoordinatesD(factorX, factorY, Jaltevio.Geometry.AxisEnum.XY),
-                                    InterpolationTypeEnum.Linear);
+                                    InterpolationTypeEnum.itBilinear);
 
                                 Jaltevio.Images.Utility.Functions.CopySlice(imageSlice, image, AxisEnum.Z, copyIndex);
                                 copyIndex++;

@@ -141,7 +141,7 @@ namespace Aphelion4.Controls.Importation.ThreeD
             //Initialize drawing tools & link zoom tool
             m_firstTool = new Jaltevio.Drawing.DrawingTool
             {
-                DrawingMode = Jaltevio.Drawing.DrawingModeEnum.DrawPoint,
+                DrawingMode = Jaltevio.Drawing.DrawingModeEnum.dmPoint,
                 Window = m_firstImgView,
                 
                 CurrentShapeSet = new Jaltevio.Geometry.ShapeSet()
@@ -153,7 +153,7 @@ namespace Aphelion4.Controls.Importation.ThreeD
 
             m_secondTool = new Jaltevio.Drawing.DrawingTool
             {
-                DrawingMode = Jaltevio.Drawing.DrawingModeEnum.DrawPoint,
+                DrawingMode = Jaltevio.Drawing.DrawingModeEnum.dmPoint,
                 Window = m_secondImgView,
                 CurrentShapeSet = new Jaltevio.Geometry.ShapeSet()
             };

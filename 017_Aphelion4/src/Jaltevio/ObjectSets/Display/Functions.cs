@@ -23,7 +23,7 @@ namespace Jaltevio.ObjectSets.Display
 		[OverloadsDescription("Draw an attribute")]
 		[AttributeAttribute(0, Spatial = true)]
 		[DefaultValue(2, KnownColor.Yellow)]
-		[DefaultValue(3, FillStyleEnum.Solid)]
+		[DefaultValue(3, FillStyleEnum.fsSolid)]
 		[DefaultValue(4, HatchStyleEnum.Gradient)]
 		[DefaultValue(5, 0)]
 		public static void Draw(IAttribute inAttribute, IImage inIm, KnownColor lineColor, FillStyleEnum fillStyle, HatchStyleEnum hatchStyle, int lineWidth = 0)
@@ -34,7 +34,7 @@ namespace Jaltevio.ObjectSets.Display
 		[Description("Draw an attribute in a named color using default hatch style")]
 		[AttributeAttribute(0, Spatial = true)]
 		[DefaultValue(2, KnownColor.Yellow)]
-		[DefaultValue(3, FillStyleEnum.Solid)]
+		[DefaultValue(3, FillStyleEnum.fsSolid)]
 		public static void Draw(IAttribute inAttribute, IImage inIm, KnownColor lineColor, FillStyleEnum fillStyle)
 		{
 			Draw(inAttribute, inIm, lineColor, fillStyle, HatchStyleEnum.Gradient, 0);
@@ -45,12 +45,12 @@ namespace Jaltevio.ObjectSets.Display
 		[DefaultValue(2, KnownColor.Yellow)]
 		public static void Draw(IAttribute inAttribute, IImage inIm, KnownColor lineColor)
 		{
-			Draw(inAttribute, inIm, lineColor, FillStyleEnum.Solid);
+			Draw(inAttribute, inIm, lineColor, FillStyleEnum.fsSolid);
 		}
 
 		[Description("Draw an attribute")]
 		[AttributeAttribute(0, Spatial = true)]
-		[DefaultValue(3, FillStyleEnum.Solid)]
+		[DefaultValue(3, FillStyleEnum.fsSolid)]
 		[DefaultValue(4, HatchStyleEnum.Gradient)]
 		[DefaultValue(5, 0)]
 		public static void Draw(IAttribute inAttribute, IImage inIm, Color lineColor, FillStyleEnum fillStyle, HatchStyleEnum hatchStyle, int lineWidth = 0)
@@ -79,7 +79,7 @@ namespace Jaltevio.ObjectSets.Display
 
 		[Description("Draw an attribute using default hatch style")]
 		[AttributeAttribute(0, Spatial = true)]
-		[DefaultValue(3, FillStyleEnum.Solid)]
+		[DefaultValue(3, FillStyleEnum.fsSolid)]
 		public static void Draw(IAttribute inAttribute, IImage inIm, Color lineColor, FillStyleEnum fillStyle)
 		{
 			Draw(inAttribute, inIm, lineColor, fillStyle, HatchStyleEnum.Gradient, 0);
@@ -89,7 +89,7 @@ namespace Jaltevio.ObjectSets.Display
 		[Description("Draw an attribute using default fill and hatch style")]
 		public static void Draw(IAttribute inAttribute, IImage inIm, Color lineColor)
 		{
-			Draw(inAttribute, inIm, lineColor, FillStyleEnum.Solid);
+			Draw(inAttribute, inIm, lineColor, FillStyleEnum.fsSolid);
 		}
 
 		/// <summary>
@@ -100,7 +100,7 @@ namespace Jaltevio.ObjectSets.Display
 		[AttributeAttribute(0, Spatial = true)]
 		[AttributeAttribute(2, Scalar = true)]
 		[DefaultValue(3, 1)]
-		[DefaultValue(4, FillStyleEnum.Solid)]
+		[DefaultValue(4, FillStyleEnum.fsSolid)]
 		[DefaultValue(5, HatchStyleEnum.Gradient)]
 		public static void Draw(IAttribute inAttribute, IImage inIm, IAttribute colorAttribute, int lineWidth, FillStyleEnum fillStyle, HatchStyleEnum hatchStyle, bool useLabelPalette = false)
 		{
