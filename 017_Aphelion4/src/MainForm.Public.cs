@@ -427,7 +427,7 @@ namespace Aphelion4
             // The name must be set before the DockHandler is built, because the handler copies
             // control.Name as its persist string.
             control.Name = persistentName;
-            dockContent.DockHandler = new DockHandler(dockContent, control);
+            dockContent.DockHandler.GetPersistStringCallback = new DockHandler(dockContent, control).GetPersistStringCallback;
             dockContent.Name = control.Name + " (DockContent embedder)";
             dockContent.TabText = control.Text;
             dockContent.Controls.Add(control);
@@ -452,7 +452,7 @@ namespace Aphelion4
                 return null;
             WeifenLuo.WinFormsUI.Docking.DockContent dockContent = new WeifenLuo.WinFormsUI.Docking.DockContent();
             control.Name = persistentName;
-            dockContent.DockHandler = new DockHandler(dockContent, control);
+            dockContent.DockHandler.GetPersistStringCallback = new DockHandler(dockContent, control).GetPersistStringCallback;
             dockContent.Name = control.Name + " (DockContent embedder)";
             dockContent.TabText = control.Text;
             dockContent.Controls.Add(control);

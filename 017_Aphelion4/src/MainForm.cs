@@ -399,7 +399,7 @@ namespace Aphelion4
             }
             else
             {
-                CurrentMultiImageViewItem = m_multiImageViewTab[0].get_Cell(0, 0);
+                CurrentMultiImageViewItem = m_multiImageViewTab[0][0, 0];
             }
 
             // If settings did not restore an activity, the first one allowed for the current
@@ -597,7 +597,6 @@ namespace Aphelion4
                 m_dockPanel.DockLeftPortion = 55;
                 m_dockPanel.DockRightPortion = 360;
                 m_dockPanel.DockBottomPortion = 150 + 7;
-                m_dockPanel.ShowToolWindowIcon = false;
 
                 WeifenLuo.WinFormsUI.Docking.DockContent dockContentTaskView = DockControl(m_activityToolboxView, null, "ActivityToolboxView");
                 dockContentTaskView.TabText = Jaltevio.Library.LocalizedString("Tasks");
@@ -776,7 +775,7 @@ namespace Aphelion4
             HandleEvents(m_multiImageViewTab.Selection, true);
             // The first cell exists before the Items handler is attached, so its events are wired
             // here.
-            HandleEvents(m_multiImageViewTab[0].get_Cell(0, 0), true);
+            HandleEvents(m_multiImageViewTab[0][0, 0], true);
 
             Application.CaptureTool.PropertyChanged += OnCaptureToolPropertyChanged;
             Application.CaptureTool.RequestNewWindow += OnCaptureToolRequestNewWindow;
@@ -1627,7 +1626,7 @@ namespace Aphelion4
 
             using (new Jaltevio.System.PropertyRestore(m_multiImageViewTab, "AutoSelect", false))
             {
-                CurrentMultiImageViewItem = m_multiImageViewTab.CurrentMultiImageView.get_Cell(0, 0);
+                CurrentMultiImageViewItem = m_multiImageViewTab.CurrentMultiImageView[0, 0];
             }
         }
 

@@ -116,7 +116,7 @@ namespace Aphelion4.Activities
                 m_videoCameraMonitorView.Device = device;
 
                 // get names of pinned controls and apply them to the view
-                Settings.Acquisition.DeviceSettings deviceSettings = Application.Settings.Acquisition.GetSettings(device);
+                Aphelion4.Settings.Acquisition.DeviceSettings deviceSettings = Application.Settings.Acquisition.GetSettings(device);
                 // The pinned control names come from per-device settings, so switching devices
                 // also swaps which controls the monitor view shows.
                 m_videoCameraMonitorView.StandardControlNames = deviceSettings.UserStandardControlNames;

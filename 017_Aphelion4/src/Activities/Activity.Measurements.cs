@@ -18,6 +18,7 @@ using Jaltevio.Geometry;
 using Jaltevio.Geometry.TwoD;
 using Jaltevio.Charts.Interactor;
 using Jaltevio.IO;
+using Library = Jaltevio.Library;
 
 namespace Aphelion4.Activities
 {

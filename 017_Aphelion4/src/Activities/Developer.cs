@@ -801,7 +801,7 @@ namespace Aphelion4.Activities
                         Application.Project.OpenFile(filename);
                         break;
                     case "Copy Path To Clipboard":
-                        Clipboard.SetText(filename);
+                        System.Windows.Forms.Clipboard.SetText(filename);
                         break;
                 }
                 if (newException != null)
@@ -847,7 +847,7 @@ namespace Aphelion4.Activities
                         Application.Project.OpenFile(shortcut.FileName);
                         break;
                     case "Copy Path To Clipboard":
-                        Clipboard.SetText(shortcut.FileName);
+                        System.Windows.Forms.Clipboard.SetText(shortcut.FileName);
                         break;
                     case "Remove macro":
                         // Removing a shortcut also drops its Run command from the activity's
@@ -1120,7 +1120,7 @@ namespace Aphelion4.Activities
 
                         if (imported)
                         {
-                            if ((image.Size.Axes & Axis.XYZ) == Axis.XYZ)
+                            if ((image.Size.Axes & AxisEnum.XYZ) == AxisEnum.XYZ)
                             {
                                 // The 3D display question is asked once; the answer is kept in the
                                 // settings.

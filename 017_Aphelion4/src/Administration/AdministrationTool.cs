@@ -229,7 +229,7 @@ public class AdministrationTool : ICommandContainer, IPropertyChangeEvents
             string text = "";
             foreach (ISettingsCollectionItem item in items)
             {
-                text += $"\t{Library.LocalizedString(((object)item).GetType().FullName, Jaltevio.System.Localization.TranslationOptionsEnum.FilesAndNamespaces)}\n";
+                text += $"\t{Library.LocalizedString(((object)item).GetType().FullName, Jaltevio.System.Localization.TranslationOptionsEnum.toSearchAll)}\n";
             }
             DialogResult dialogResult = MessageBox.Show(string.Format(Library.LocalizedString("AdministrationTool.ds.The following administrator settings have changed:\n{0}\nIf you don't save them, former settings will be loaded next time you start Aphelion.\nDo you want to save administrator settings now?"), text), Library.LocalizedString("AdministrationTool.Save administrator settings"), buttons, MessageBoxIcon.Asterisk);
             if (dialogResult == DialogResult.Yes)

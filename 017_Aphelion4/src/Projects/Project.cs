@@ -37,13 +37,13 @@ namespace Aphelion4.Projects
 
 		public class CommandCollection : Jaltevio.Commands.CommandCollection
 		{
-			private ICommand m_openFile = new Command(new LIString("Command.Aphelion4.Project.OpenFile"), new InputEvent("Menu.Application.File.Open"), new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.Key, Keys.O));
+			private ICommand m_openFile = new Command(new LIString("Command.Aphelion4.Project.OpenFile"), new InputEvent("Menu.Application.File.Open"), new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.ketDown, Keys.O));
 			private ICommand m_importFile = new Command(new LIString("Command.Aphelion4.Project.ImportFile"), new InputEvent("Menu.Application.File.Import"));
 			private ICommand m_closeFile = new Command(new LIString("Command.Aphelion4.Project.CloseFile"), new InputEvent("Menu.Application.Window.Close"));
 			private ICommand m_closeAll = new Command(new LIString("Command.Aphelion4.Project.CloseAll"), new InputEvent("Menu.Application.Window.Close All"));
-			private ICommand m_save = new Command(new LIString("Command.Aphelion4.Project.Save"), new InputEvent("Menu.Application.File.Save"), new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.Key, Keys.S));
+			private ICommand m_save = new Command(new LIString("Command.Aphelion4.Project.Save"), new InputEvent("Menu.Application.File.Save"), new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.ketDown, Keys.S));
 			private ICommand m_saveAs = new Command(new LIString("Command.Aphelion4.Project.SaveAs"), new InputEvent("Menu.Application.File.Save As"));
-			private ICommand m_saveAll = new Command(new LIString("Command.Aphelion4.Project.Save All"), new InputEvent("Menu.Application.File.Save All"), new InputEvent(new InputState(Keys.Control | Keys.Shift), true, KeyEventTypeEnum.Key, Keys.S));
+			private ICommand m_saveAll = new Command(new LIString("Command.Aphelion4.Project.Save All"), new InputEvent("Menu.Application.File.Save All"), new InputEvent(new InputState(Keys.Control | Keys.Shift), true, KeyEventTypeEnum.ketDown, Keys.S));
 			private ICommand m_closeImage = new Command(new LIString("Command.Aphelion4.Project.RemoveImage"), new InputEvent("Menu.ImageGallery.Close"));
 			private ICommand m_closeObjectSet = new Command(new LIString("Command.Aphelion4.Project.RemoveObjectSet"), new InputEvent("Menu.ObjectSetGallery.Close"));
 			private ICommand m_closePointCloud = new Command(new LIString("Command.Aphelion4.Project.RemovePointCloud"), new InputEvent("Menu.PointCloudGallery.Close"));

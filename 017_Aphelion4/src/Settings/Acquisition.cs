@@ -933,7 +933,7 @@ namespace Aphelion4.Settings
 				catch
 				{
 					// Warning - Device not found
-					Jaltevio.Library.ErrorManager.Warn( new Exception( String.Format( Jaltevio.Library.LocalizedString( "Warning.Device '{0}' was not detected at startup" ), m_currentDeviceName ) ), WarningLevelEnum.Runtime );
+					Jaltevio.Library.ErrorManager.Warn( new Exception( String.Format( Jaltevio.Library.LocalizedString( "Warning.Device '{0}' was not detected at startup" ), m_currentDeviceName ) ), WarningLevelEnum.wlMedium );
 				}
 			}
 			foreach ( IDevice device in Jaltevio.System.Globals.Devices )

@@ -21,7 +21,7 @@ namespace Aphelion4.Settings
         /// DefaultValues of each property type by Apply.
         /// </summary>
         public Drawing()
-            : base(true, new LIString("Description.Define how graphic objects (shapes) should be drawn"), new LIString("Category.Appearance"))
+            : base(true, new Jaltevio.System.LIString("Description.Define how graphic objects (shapes) should be drawn"), new Jaltevio.System.LIString("Category.Appearance"))
         {
         }
 

@@ -241,7 +241,7 @@ namespace Aphelion4.Settings
 			m_partitionMaximumRegionCount = Math.Max(1, value);
 
 			// Update all PartitionToolView instances
-			var objectExtraction = Application.Activities.Find<Activities.ObjectExtraction>();
+			var objectExtraction = Application.Activities.Find<Aphelion4.Activities.ObjectExtraction>();
 			if (objectExtraction != null)
 			{
 				objectExtraction.FilteringSegmentationOptionsView.ColorSegmentationView.MorphologicalPartitionToolView.MaximumRegionCount = m_partitionMaximumRegionCount;
@@ -314,7 +314,7 @@ namespace Aphelion4.Settings
 			if (step == 2)
 			{
 				// PartitionMaximumRegionCount
-				var objectExtraction = Application.Activities.Find<Activities.ObjectExtraction>();
+				var objectExtraction = Application.Activities.Find<Aphelion4.Activities.ObjectExtraction>();
 				if (objectExtraction != null) objectExtraction.FilteringSegmentationOptionsView.ColorSegmentationView.MorphologicalPartitionToolView.MaximumRegionCount = m_partitionMaximumRegionCount;
 			}
 		}

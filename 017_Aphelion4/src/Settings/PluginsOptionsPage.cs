@@ -46,7 +46,7 @@ namespace Aphelion4.Settings
             // A copy of the starting list, so Apply can diff it against the edited list.
             m_initialPluginNames = m_pluginNames.ToList();
             m_pluginsEditor.FileNames = m_pluginNames;
-            m_pluginsEditor.OpenFileDialog.Filter = Library.LocalizedString("Settings.Plugins.ds.DLLs and scripts (*.dll,*.cs,*.vb,*.py)|*.dll;*.cs;*.vb;*.py");
+            m_pluginsEditor.OpenFileDialog.Filter = Jaltevio.Library.LocalizedString("Settings.Plugins.ds.DLLs and scripts (*.dll,*.cs,*.vb,*.py)|*.dll;*.cs;*.vb;*.py");
             this.Enabled = m_administratorMode;
         }
 

@@ -94,7 +94,7 @@ namespace Aphelion4.Settings
 
             // The file version is only known once the identification item has been read, so items
             // before it see the previous version.
-            if (item.GetType().Equals(typeof(Settings.Identification)))
+            if (item.GetType().Equals(typeof(Identification)))
             {
                 //Save the version of the settings file in this instance
                 m_version = ((XmlTextReader)r).Version;

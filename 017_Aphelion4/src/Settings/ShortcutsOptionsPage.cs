@@ -285,7 +285,7 @@ namespace Aphelion4.Settings
 
         private List<Jaltevio.Commands.ICommand> GetCommand(TreeNode node)
         {
-            Dictionary<string, List<Jaltevio.Commands.ICommand>> dict = Application.Settings.Shortcuts.CommandsDictionary;
+            Jaltevio.System.Collections.Generic.Dictionary<string, List<Jaltevio.Commands.ICommand>> dict = Application.Settings.Shortcuts.CommandsDictionary;
             List<Jaltevio.Commands.ICommand> commands;
             // When the tag is not in the dictionary the result is null.
             dict.TryGetValue(node.Tag.ToString(), out commands);

@@ -1,5 +1,4 @@
 using static Jaltevio.Commands.CommandCenter;
-using static Jaltevio.Library;
 using Jaltevio.System;
 using static Jaltevio.UI.One.Library;
 using Jaltevio.Windows;

@@ -22,7 +22,7 @@ namespace Aphelion4.Toolbars
 		{
 			public DefaultTemplate() :
 				base(new LIString("Toolbar.ReportTool"),
-					new Item("GenerateReport", new LocalizedString("Toolbar.ReportTool.Generate Report"), Resources.document))
+					new Item("GenerateReport", LocalizedString("Toolbar.ReportTool.Generate Report"), Resources.document, null))
 			{ }
 		}
 	}

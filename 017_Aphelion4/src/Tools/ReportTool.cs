@@ -19,6 +19,8 @@ using static Aphelion4.Activities.Report;
 using Aphelion4.Properties;
 using Exception = System.Exception;
 using Object = System.Object;
+using Bitmap = System.Drawing.Bitmap;
+using Clipboard = System.Windows.Forms.Clipboard;
 
 namespace Aphelion4.Tools
 {

@@ -15,6 +15,7 @@ using Jaltevio.System.Collections;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.Windows;
 using IDataObject = System.Windows.Forms.IDataObject;
+using AxisEnum = Jaltevio.Geometry.AxisEnum;
 
 namespace Aphelion4.Activities.Settings
 {
@@ -331,7 +332,7 @@ namespace Aphelion4.Activities.Settings
 				else
 				{
 					// image resolution command
-					if(image != null && rulerCommand.m_resolution != null && ((image.Size.Axes & ~(Axes.X | Axes.Y)) != (rulerCommand.m_resolution.Axes & ~(Axes.X | Axes.Y))))
+					if(image != null && rulerCommand.m_resolution != null && ((image.Size.Axes & ~(AxisEnum.X | AxisEnum.Y)) != (rulerCommand.m_resolution.Axes & ~(AxisEnum.X | AxisEnum.Y))))
 					{
 						// compatible image and resolution axes: C, T, Z
 						enabled = false;
