@@ -1,43 +1,68 @@
-using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Xml.XPath;
+using Aphelion4.Settings;
 using Xunit;
 
 namespace Jaltevio.Tests
 {
 	public class MainProgramTests
 	{
-		static readonly string Bin = Path.GetDirectoryName(typeof(Aphelion4.Settings.XmlTextReader).Assembly.Location);
+		static readonly string Bin = Path.GetDirectoryName(typeof(XmlTextReader).Assembly.Location);
 
-		/// <summary>
-		/// Program.Main reads the Plugins section of the default settings file that ships beside the
-		/// program, through its own reader, and loads each library listed (Plugins.ReadXml's loop): every
-		/// plug-in of the program is listed, and each is a managed assembly in bin/.
-		/// </summary>
-		[Fact]
-		public void TheShippedSettingsFileListsEveryPlugInAsAnAssemblyBesideTheProgram()
+		static XmlTextReader Section(string path, bool isDefault)
 		{
 			XPathNavigator navigator = new XPathDocument(Path.Combine(Bin, "Aphelion4.config")).CreateNavigator();
-			Assert.NotNull(navigator.SelectSingleNode("/Settings/Item/Identification"));
-			Assert.NotNull(navigator.SelectSingleNode("/Settings/Item/Diagnostics"));
+			return new XmlTextReader(navigator.SelectSingleNode(path).ReadSubtree(), isDefault);
+		}
 
-			var reader = new Aphelion4.Settings.XmlTextReader(navigator.SelectSingleNode("/Settings/Item/Plugins").ReadSubtree(), true);
-			Assert.True(reader.IsDefaultSettings);
-			var libraries = new List<string>();
-			reader.ReadStartElement("Plugins");
-			reader.ReadStartElement("Libraries");
-			while (reader.Name == "Library")
-				libraries.Add(reader.ReadElementString());
-			reader.ReadEndElement();
-			reader.ReadEndElement();
+		/// <summary>
+		/// Program.Main's steps behind the licence check, as far as they compile: the Plugins section of
+		/// the default settings file that ships beside the program is read into the Plugins settings,
+		/// and each library listed is loaded as Library.LoadLibrary does (Assembly.LoadFrom, then each
+		/// ILibrary type created and initialized).
+		/// </summary>
+		[Fact]
+		public void TheProgramReadsThePlugInsOfItsSettingsFileAndLoadsEachLibrary()
+		{
+			Assert.NotNull(Section("/Settings/Item/Identification", true));
+			Assert.NotNull(Section("/Settings/Item/Diagnostics", true));
+
+			var plugins = new Plugins();
+			plugins.ReadXml(Section("/Settings/Item/Plugins", true));
 
 			Assert.Equal(new[] { "Jaltevio.MultiFieldCapture", "Jaltevio.Driver.Tango", "Jaltevio.Driver.EmulatedMicroscope",
 				"Jaltevio.Driver.Prior.ProScan", "Jaltevio.Classification.RandomForest", "Jaltevio.ObjectSets.Classification",
 				"Jaltevio.Scripting.BasicScript", "Jaltevio.Scripting.CSharp", "Jaltevio.Scripting.Python" },
-				libraries.ConvertAll(Path.GetFileNameWithoutExtension));
-			foreach (string library in libraries)
-				Assert.Equal(Path.GetFileNameWithoutExtension(library), AssemblyName.GetAssemblyName(Path.Combine(Bin, library)).Name);
+				plugins.LibrariesAsArray.Select(Path.GetFileNameWithoutExtension));
+			foreach (string library in plugins.LibrariesAsArray)
+			{
+				string path = Path.Combine(Bin, library);
+				Library.LoadLibrary(path);
+				Assert.Contains(global::System.AppDomain.CurrentDomain.GetAssemblies(), a => a.GetName().Name == Path.GetFileNameWithoutExtension(library));
+			}
+		}
+
+		/// <summary>
+		/// The plug-in list is taken from the default settings only: a user settings file, or a read the
+		/// program asked to skip (as Program.Main does after filling both settings), passes over the
+		/// section and keeps the list; the skip holds for one read.
+		/// </summary>
+		[Fact]
+		public void ThePlugInListIsReadFromTheDefaultSettingsOnlyAndASkipHoldsForOneRead()
+		{
+			var plugins = new Plugins();
+			plugins.ReadXml(Section("/Settings/Item/Plugins", false));
+			Assert.Empty(plugins.Libraries);
+
+			plugins.m_skipReadXml = true;
+			plugins.ReadXml(Section("/Settings/Item/Plugins", true));
+			Assert.Empty(plugins.Libraries);
+			Assert.False(plugins.m_skipReadXml);
+
+			plugins.ReadXml(Section("/Settings/Item/Plugins", true));
+			Assert.Equal(9, plugins.Libraries.Count);
 		}
 	}
 }
