@@ -16,6 +16,14 @@ namespace Jaltevio.Classification.RandomForest
 		static internal LocalSettings LocalSettings { get { return m_localSettings; } }
 
 		/// <summary>
+		/// Returns the localized version of the text specified, through the core library's translator.
+		/// </summary>
+		internal static string LocalizedString(string text)
+		{
+			return Jaltevio.Library.LocalizedString(text);
+		}
+
+		/// <summary>
 		/// Initialize this library. This function must be called before any method from this library is called.
 		/// </summary>
 		public static void Initialize()

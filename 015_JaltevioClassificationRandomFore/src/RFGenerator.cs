@@ -7,6 +7,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.Threading;
 using Jaltevio.System;
+using Exception = System.Exception;
 
 namespace Jaltevio.Classification.RandomForest
 {

@@ -64,7 +64,7 @@ namespace Jaltevio.Classification.RandomForest
             this.numericUpDownTreeCount.Minimum = new decimal(new int[] { 50, 0, 0, 0 });
             this.numericUpDownTreeCount.Name = "numericUpDownTreeCount";
             this.numericUpDownTreeCount.Value = new decimal(new int[] { 50, 0, 0, 0 });
-            this.numericUpDownTreeCount.ValueChanged += new System.EventHandler(this.numericUpDownTreeCount_ValueChanged);
+            this.numericUpDownTreeCount.ValueChanged += new global::System.EventHandler(this.numericUpDownTreeCount_ValueChanged);
             // 
             // numericUpDownRandomSeed
             // 
@@ -74,7 +74,7 @@ namespace Jaltevio.Classification.RandomForest
             this.numericUpDownRandomSeed.Font = null;
             this.numericUpDownRandomSeed.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
             this.numericUpDownRandomSeed.Name = "numericUpDownRandomSeed";
-            this.numericUpDownRandomSeed.ValueChanged += new System.EventHandler(this.numericUpDownRandomSeed_ValueChanged);
+            this.numericUpDownRandomSeed.ValueChanged += new global::System.EventHandler(this.numericUpDownRandomSeed_ValueChanged);
             // 
             // checkBoxRandomSeed
             // 
@@ -85,7 +85,7 @@ namespace Jaltevio.Classification.RandomForest
             this.checkBoxRandomSeed.Font = null;
             this.checkBoxRandomSeed.Name = "checkBoxRandomSeed";
             this.checkBoxRandomSeed.UseVisualStyleBackColor = true;
-            this.checkBoxRandomSeed.CheckedChanged += new System.EventHandler(this.checkBoxRandomSeed_CheckedChanged);
+            this.checkBoxRandomSeed.CheckedChanged += new global::System.EventHandler(this.checkBoxRandomSeed_CheckedChanged);
             // 
             // panelInstallR
             // 
@@ -108,7 +108,7 @@ namespace Jaltevio.Classification.RandomForest
             this.buttonInstallR.Font = null;
             this.buttonInstallR.Name = "buttonInstallR";
             this.buttonInstallR.UseVisualStyleBackColor = true;
-            this.buttonInstallR.Click += new System.EventHandler(this.buttonInstallR_Click);
+            this.buttonInstallR.Click += new global::System.EventHandler(this.buttonInstallR_Click);
             // 
             // pictureBoxInstallR
             // 

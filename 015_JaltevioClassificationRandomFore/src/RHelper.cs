@@ -26,7 +26,7 @@ namespace Jaltevio.Classification.RandomForest {
             try {
 				// GetDirectoryName throws on a malformed stored path; failure just leaves the
 				// dialog's default folder.
-				ofd.InitialDirectory = System.IO.Path.GetDirectoryName(Library.LocalSettings.RtermPath);
+				ofd.InitialDirectory = global::System.IO.Path.GetDirectoryName(Library.LocalSettings.RtermPath);
 			} catch {
 			}
 			
@@ -50,7 +50,7 @@ namespace Jaltevio.Classification.RandomForest {
 		}
 
 		private static bool CheckRTermPathValid(string pathToRterm) {
-			return System.IO.File.Exists(pathToRterm);
+			return global::System.IO.File.Exists(pathToRterm);
 		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using Jaltevio.System;
+using Exception = System.Exception;
 using Jaltevio.Interop;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.System.Serialization.Binary;

@@ -16,7 +16,7 @@ namespace Jaltevio.ObjectSets.Classification
   /// </summary>
   internal class AttributeCollection : StrongCollection<Attribute>
   {
-    private Dictionary<LIString, Attribute> m_dictionary = new Dictionary<LIString, Attribute>();
+    private global::System.Collections.Generic.Dictionary<LIString, Attribute> m_dictionary = new global::System.Collections.Generic.Dictionary<LIString, Attribute>();
     private LIStringCollection m_names = new LIStringCollection();
 
     public AttributeCollection ()
