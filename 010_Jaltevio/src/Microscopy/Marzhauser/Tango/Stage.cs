@@ -9,6 +9,7 @@ using System.Xml;
 using Jaltevio.Measurements;
 using Globals = Jaltevio.Measurements.Globals;
 using Jaltevio.System;
+using Timer = System.Windows.Forms.Timer;
 using Jaltevio.System.Xml;
 using Jaltevio.Microscopy;
 using Jaltevio.Interop;
