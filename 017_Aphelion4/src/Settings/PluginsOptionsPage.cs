@@ -46,7 +46,7 @@ namespace Aphelion4.Settings
             // A copy of the starting list, so Apply can diff it against the edited list.
             m_initialPluginNames = m_pluginNames.ToList();
             m_pluginsEditor.FileNames = m_pluginNames;
-            m_pluginsEditor.OpenFileDialog.Filter = Library.LocalizedString("Settings.Plugins.ds.DLLs and scripts (*.dll,*.cs,*.vb,*.py)|*.dll;*.cs;*.vb;*.py");
+            m_pluginsEditor.OpenFileDialog.Filter = Jaltevio.Library.LocalizedString("Settings.Plugins.ds.DLLs and scripts (*.dll,*.cs,*.vb,*.py)|*.dll;*.cs;*.vb;*.py");
             this.Enabled = m_administratorMode;
         }
 
@@ -79,7 +79,7 @@ namespace Aphelion4.Settings
             // The initial folder is a "Plugins" directory three levels above the executable's
             // folder; Parent throws if the tree is shallower.
             m_pluginsEditor.OpenFileDialog.InitialDirectory = new DirectoryInfo(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath)).Parent.Parent.Parent.FullName + @"\Plugins";
-            Helper.SetHelp(this, "Documentation.Settings.Options.Plugins");
+            Aphelion4.Helper.SetHelp(this, "Documentation.Settings.Options.Plugins");
         }
 
         readonly private LIString m_pageName = new LIString("OptionsPage.Plugins");
