@@ -4,7 +4,10 @@ using Jaltevio.Geometry;
 using Jaltevio.Images;
 using Jaltevio.Images.IO;
 using Jaltevio.IO;
+using Jaltevio.Measurements;
 using Jaltevio.System;
+using System.Text;
+using System.Xml;
 using Xunit;
 using File = System.IO.File;
 
@@ -92,6 +95,74 @@ namespace Jaltevio.Tests
 			Assert.Same(m_reader, Jaltevio.Images.IO.Globals.BitmapReaders.FindFirst(".TIF", false));
 			Assert.Null(Jaltevio.Images.IO.Globals.BitmapReaders.FindFirst("TIF", true));
 			Assert.Throws<global::System.Exception>(() => Jaltevio.Images.IO.Globals.BitmapReaders.Read("Ceramic.png", ConversionOptionsEnum.Default, null));
+		}
+	}
+
+	public class MeasurementsTests : IDisposable
+	{
+		private static readonly Type Shape = typeof(Jaltevio.Geometry.TwoD.IShape);
+
+		public MeasurementsTests()
+		{
+			Jaltevio.Measurements.Globals.Measurements.Add(Shape, new Measurement(new LIString("Area"), typeof(float), null));
+			Jaltevio.Measurements.Globals.Measurements.Add(Shape, new Measurement(new LIString("Perimeter"), typeof(float), null));
+		}
+
+		public void Dispose()
+		{
+			Jaltevio.Measurements.Globals.Measurements.Remove(Shape);
+		}
+
+		[Fact]
+		public void MeasurementsAskedByNameAreTheProgramsOwnAndSurviveTheSettingsFile()
+		{
+			MeasurementsDictionary asked = new MeasurementsDictionary();
+			asked.Add(Shape, "Perimeter");
+			asked.Add(Shape, new LIString("Area"));
+
+			StringBuilder xml = new StringBuilder();
+			using (XmlWriter writer = XmlWriter.Create(xml))
+			{
+				asked.WriteXml(writer);
+			}
+			MeasurementsDictionary read = new MeasurementsDictionary();
+			using (XmlReader reader = XmlReader.Create(new StringReader(xml.ToString())))
+			{
+				reader.MoveToContent();
+				read.ReadXml(reader);
+			}
+
+			Assert.Equal(new[] { Shape }, read.Keys);
+			Assert.Equal(new[] { "Perimeter", "Area" }, new[] { read[Shape][0].Name.Value, read[Shape][1].Name.Value });
+			IMeasurement area = read.Find(Shape, "Area");
+			Assert.Equal(typeof(float), area.ValueType);
+			Assert.NotSame(Jaltevio.Measurements.Globals.Measurements.Find(Shape, "Area"), area);
+		}
+
+		[Fact]
+		public void AMeasurementNoMeasurerGivesIsRefused()
+		{
+			MeasurementsDictionary asked = new MeasurementsDictionary();
+
+			Assert.Throws<global::System.Exception>(() => asked.Add(Shape, "Roundness"));
+			Assert.Throws<global::System.Exception>(() => asked.Add(typeof(Jaltevio.Geometry.TwoD.ILineF), "Area"));
+			Assert.Equal(0, asked.Count);
+		}
+
+		[Fact]
+		public void UnitsConvertThroughTheirBaseUnitsAndOnlyBetweenCompatibleOnes()
+		{
+			IUnitCollection units = Jaltevio.Measurements.Globals.Units;
+			Unit mil = new Unit("mil", new LIString("Unit.mil"));
+			mil.Multiplier = 25.4E-6;
+			mil.Factors.Add(units["m"]);
+
+			Assert.Equal(2.5, units["µm"].Convert(2500, units["mm"]), 9);
+			Assert.Equal(0.0254, mil.Convert(1, units["mm"]), 9);
+			Assert.Equal(global::System.Math.PI, units["°"].Convert(180, units["rad"]), 9);
+			Assert.Equal("m", mil.SIExpression);
+			Assert.False(units["mm"].IsCompatible(units["rad"]));
+			Assert.Throws<global::System.Exception>(() => units["mm"].Convert(1, units["px"]));
 		}
 	}
 }

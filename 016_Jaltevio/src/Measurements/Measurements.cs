@@ -14,6 +14,7 @@ using Jaltevio_.System;
 using Jaltevio_.System.Collections;
 using System.Security.Permissions;
 using System.ComponentModel;
+using Type = System.Type;
 
 namespace Jaltevio.Measurements
 {
@@ -867,7 +868,7 @@ namespace Jaltevio.Measurements
 			
 			// Runs once before any instance or static member is used, so the native library is set
 			// up before the first proxy is built.
-			Jaltevio.Interop.Library.Initialize();
+			Jaltevio.Library.Initialize();
 		}
 
 		
@@ -973,7 +974,7 @@ namespace Jaltevio.Measurements
 namespace Jaltevio.Measurements
 {
 	
-	public class Measurer : Jaltevio.Interop.IProxyContainer,  IMeasurer,  Jaltevio.System.IExtendedPropertiesContainer,  IDisposable
+	public partial class Measurer : Jaltevio.Interop.IProxyContainer,  IMeasurer,  Jaltevio.System.IExtendedPropertiesContainer,  IDisposable
 	{
 		private Jaltevio.Interop.Template.MeasurerHandle m_proxy;
 
@@ -1086,6 +1087,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class MeasurerHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock23* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock23*)Handle; }
 		public MeasurerHandle()
 			: base()
 		{

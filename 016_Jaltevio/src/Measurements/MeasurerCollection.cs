@@ -157,7 +157,7 @@ namespace Jaltevio.Measurements
 
 		static MeasurerCollection()
 		{
-			Jaltevio.Interop.Library.Initialize();
+			Jaltevio.Library.Initialize();
 		}
 
 		internal unsafe MeasurerCollection(Jaltevio_.System.Template.UnmanagedMeasurer* unmanagedObject)

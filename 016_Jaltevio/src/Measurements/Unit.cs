@@ -8,6 +8,7 @@ namespace Jaltevio.Measurements
     using global::System.Diagnostics;
     using global::System.Runtime.CompilerServices;
     using global::System.Runtime.InteropServices;
+    using Exception = global::System.Exception;
 
     public partial class Unit : IProxyContainer, IUnit, IDisposable
     {
