@@ -5,6 +5,7 @@ using Jaltevio.Images;
 using Jaltevio.Images.IO;
 using Jaltevio.IO;
 using Jaltevio.Measurements;
+using Jaltevio.ObjectSets;
 using Jaltevio.System;
 using System.Text;
 using System.Xml;
@@ -163,6 +164,49 @@ namespace Jaltevio.Tests
 			Assert.Equal("m", mil.SIExpression);
 			Assert.False(units["mm"].IsCompatible(units["rad"]));
 			Assert.Throws<global::System.Exception>(() => units["mm"].Convert(1, units["px"]));
+		}
+	}
+
+	public class ObjectSetsTests
+	{
+		[Fact]
+		public void AnObjectSetHoldsAValueAnObjectAndAttributeAndDropsThemWithTheObject()
+		{
+			ObjectSet objectSet = new ObjectSet();
+			IAttribute area = objectSet.Attributes.Add(typeof(float), "Area");
+			Key first = objectSet.Objects.Add();
+			Key second = objectSet.Objects.Add();
+
+			objectSet[new LIString("Area"), first] = 2.5f;
+			objectSet[new LIString("Area"), second] = 4f;
+			objectSet.Objects.Remove(first);
+
+			Assert.Equal(new[] { 0L, 1L }, new[] { first.Value, second.Value });
+			Assert.Null(area[first]);
+			Assert.Equal(4f, objectSet[new LIString("Area"), second]);
+			Assert.Throws<global::System.Exception>(() => objectSet[new LIString("Area"), first]);
+			Assert.Throws<global::System.Exception>(() => objectSet[new LIString("Perimeter"), second]);
+		}
+
+		[Fact]
+		public void AttributeNamesAreUniqueWithoutCaseUnlessCaseSensitiveAttributesIsSet()
+		{
+			ObjectSet objectSet = new ObjectSet();
+			objectSet.Attributes.Add(typeof(float), "Area");
+
+			Assert.Throws<global::System.Exception>(() => objectSet.Attributes.Add(typeof(int), "AREA"));
+			Assert.Same(objectSet.Attributes["Area"], objectSet.Attributes["area"]);
+			Jaltevio.ObjectSets.Globals.CaseSensitiveAttributes = true;
+			try
+			{
+				objectSet.Attributes.Add(typeof(int), "AREA");
+				Assert.Equal(2, objectSet.Attributes.Count);
+				Assert.Null(objectSet.Attributes["area"]);
+			}
+			finally
+			{
+				Jaltevio.ObjectSets.Globals.CaseSensitiveAttributes = false;
+			}
 		}
 	}
 }

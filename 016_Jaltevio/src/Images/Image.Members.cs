@@ -38,6 +38,30 @@ namespace Jaltevio.Images
             global::System.GC.KeepAlive(this);
         }
 
+        /// <summary>
+        /// An image over the .NET bitmap, of its size.
+        /// </summary>
+        public Image(global::System.Drawing.Bitmap bitmap)
+            : this()
+        {
+            SetBitmap(new Bitmap(bitmap));
+        }
+
+        /// <summary>
+        /// The .NET bitmap the image was made from, or a new one of the image's size.
+        /// </summary>
+        public virtual void ToBitmap(out global::System.Drawing.Bitmap bitmap)
+        {
+            Bitmap data = m_bitmap as Bitmap;
+            if (data != null && data.DotNetBitmap != null)
+            {
+                bitmap = data.DotNetBitmap;
+                return;
+            }
+            ICoordinates size = this.Size;
+            bitmap = new global::System.Drawing.Bitmap((int)size[0].Value, (int)size[1].Value);
+        }
+
         public virtual ICoordinates Size
         {
             get

@@ -3,24 +3,29 @@ namespace Jaltevio.Measurements
     using Jaltevio.System;
     using global::System;
     using global::System.Collections.Generic;
+    using global::System.Linq;
 
     /// <summary>
-    /// The part of Unit that the engine held: a unit is its multiplier times the product of its
-    /// factors over the product of its divisors; a unit with neither is a base unit of its own.
+    /// A unit of measure: a symbol and a name, and what it is made of. A unit with no factors and
+    /// no divisors is a base unit; any other is its multiplier times the product of its factors
+    /// over the product of its divisors (a mil is 25.4E-6 times m). Two units are compatible when
+    /// they come down to the same base units, and a value converts between them by the ratio of
+    /// their SI multipliers.
     /// </summary>
     public partial class Unit
     {
         private string m_symbol;
         private LIString m_name;
         private double m_multiplier = 1.0;
-        private IUnitCollection m_factors;
-        private IUnitCollection m_divisors;
+        private UnitCollection m_factors = new UnitCollection();
+        private UnitCollection m_divisors = new UnitCollection();
 
-        public unsafe Unit(string symbol, LIString name)
-            : this((Jaltevio_.System.Template.NativeUnit*)null)
+        public Unit(string symbol, LIString name)
         {
             m_symbol = symbol;
             m_name = name;
+            // The handle is made at once: subscribing to the unit's events goes through it.
+            GC.KeepAlive(ProxyHandle);
         }
 
         public virtual string Symbol
@@ -33,105 +38,69 @@ namespace Jaltevio.Measurements
             get { return m_name; }
         }
 
-        public virtual double Multiplier
-        {
-            get { return m_multiplier; }
-            set { m_multiplier = value; }
-        }
-
         public virtual IUnitCollection Factors
         {
-            get
-            {
-                if (m_factors == null)
-                {
-                    m_factors = new UnitCollection();
-                }
-                return m_factors;
-            }
+            get { return m_factors; }
         }
 
         public virtual IUnitCollection Divisors
         {
+            get { return m_divisors; }
+        }
+
+        public virtual double Multiplier
+        {
             get
             {
-                if (m_divisors == null)
+                return m_multiplier;
+            }
+            set
+            {
+                if (value == m_multiplier)
                 {
-                    m_divisors = new UnitCollection();
+                    return;
                 }
-                return m_divisors;
+                PropertyChangingEventArgs changing = new PropertyChangingEventArgs("Multiplier", -1, value, null);
+                raise_PropertyChanging(this, changing);
+                if (changing.AllowChange == false)
+                {
+                    throw new global::System.Exception(string.Format(Library.LocalizedString("Property modification denied: {0}"), changing.DenialDescription));
+                }
+                double previous = m_multiplier;
+                m_multiplier = value;
+                raise_PropertyChanged(this, new PropertyChangedEventArgs("Multiplier", previous));
             }
         }
 
-        private bool IsBase
-        {
-            get { return Factors.Count == 0 && Divisors.Count == 0; }
-        }
-
         /// <summary>
-        /// The base units this unit multiplies by, each factor's base factors and each divisor's
-        /// base divisors.
+        /// The base units the unit comes down to above the fraction bar.
         /// </summary>
         public virtual IUnitCollection SIFactors
         {
-            get
-            {
-                IUnitCollection result = new UnitCollection();
-                if (IsBase)
-                {
-                    result.Add(this);
-                    return result;
-                }
-                foreach (IUnit factor in Factors)
-                {
-                    AddAll(result, factor.SIFactors);
-                }
-                foreach (IUnit divisor in Divisors)
-                {
-                    AddAll(result, divisor.SIDivisors);
-                }
-                return result;
-            }
-        }
-
-        public virtual IUnitCollection SIDivisors
-        {
-            get
-            {
-                IUnitCollection result = new UnitCollection();
-                if (IsBase)
-                {
-                    return result;
-                }
-                foreach (IUnit factor in Factors)
-                {
-                    AddAll(result, factor.SIDivisors);
-                }
-                foreach (IUnit divisor in Divisors)
-                {
-                    AddAll(result, divisor.SIFactors);
-                }
-                return result;
-            }
+            get { return Reduce(true); }
         }
 
         /// <summary>
-        /// The multiplier to the base units: 1E-3 for a millimetre given as 1E-3 times a metre.
+        /// The base units the unit comes down to under the fraction bar.
+        /// </summary>
+        public virtual IUnitCollection SIDivisors
+        {
+            get { return Reduce(false); }
+        }
+
+        /// <summary>
+        /// The value of one unit in its base units: for mm, 0.001.
         /// </summary>
         public virtual double SIMultiplier
         {
             get
             {
-                if (IsBase)
-                {
-                    return m_multiplier;
-                }
                 double multiplier = m_multiplier;
-                foreach (IUnit factor in Factors)
+                foreach (IUnit factor in m_factors)
                 {
                     multiplier *= factor.SIMultiplier;
                 }
-                foreach (IUnit divisor in Divisors)
+                foreach (IUnit divisor in m_divisors)
                 {
                     multiplier /= divisor.SIMultiplier;
                 }
@@ -140,84 +109,92 @@ namespace Jaltevio.Measurements
         }
 
         /// <summary>
-        /// The base unit symbols, factors joined by "*" and divisors after a "/".
+        /// The base units written out, factors then divisors after a slash: "m", "m/s".
         /// </summary>
         public virtual string SIExpression
         {
             get
             {
-                string expression = string.Join("*", Symbols(SIFactors).ToArray());
-                List<string> divisors = Symbols(SIDivisors);
-                if (divisors.Count > 0)
+                string factors = string.Join("*", SIFactors.Select(u => u.Symbol).OrderBy(s => s, StringComparer.Ordinal));
+                string divisors = string.Join("*", SIDivisors.Select(u => u.Symbol).OrderBy(s => s, StringComparer.Ordinal));
+                if (divisors.Length == 0)
                 {
-                    expression += "/" + string.Join("*", divisors.ToArray());
+                    return factors;
                 }
-                return expression;
+                return (factors.Length == 0 ? "1" : factors) + "/" + divisors;
             }
         }
 
-        /// <summary>
-        /// Units are compatible when they reduce to the same base units.
-        /// </summary>
-        public virtual bool IsCompatible(IUnit targetUnit)
-        {
-            return targetUnit != null && Same(Symbols(SIFactors), Symbols(targetUnit.SIFactors)) && Same(Symbols(SIDivisors), Symbols(targetUnit.SIDivisors));
-        }
-
-        /// <summary>
-        /// The value in this unit given in targetUnit; incompatible units throw.
-        /// </summary>
         public virtual double Convert(double value, IUnit targetUnit)
         {
             if (!IsCompatible(targetUnit))
             {
-                throw new global::System.Exception(string.Format(Library.LocalizedString("Units {0} and {1} cannot be converted"), this.Name, targetUnit == null ? null : targetUnit.Name));
+                throw new global::System.Exception(string.Format(Library.LocalizedString("Unit {0} cannot be converted to {1}"), m_symbol, targetUnit == null ? "" : targetUnit.Symbol));
             }
             return value * SIMultiplier / targetUnit.SIMultiplier;
+        }
+
+        public virtual bool IsCompatible(IUnit targetUnit)
+        {
+            return targetUnit != null && SIExpression == targetUnit.SIExpression;
         }
 
         public virtual object Clone()
         {
             Unit clone = new Unit(m_symbol, m_name);
             clone.m_multiplier = m_multiplier;
-            AddAll(clone.Factors, Factors);
-            AddAll(clone.Divisors, Divisors);
+            foreach (IUnit factor in m_factors)
+            {
+                clone.m_factors.Add(factor);
+            }
+            foreach (IUnit divisor in m_divisors)
+            {
+                clone.m_divisors.Add(divisor);
+            }
             return clone;
         }
 
-        private static void AddAll(IUnitCollection target, IUnitCollection units)
+        /// <summary>
+        /// The base units above (or under) the fraction bar, each one taken out on both sides
+        /// where it stands on both.
+        /// </summary>
+        private IUnitCollection Reduce(bool above)
         {
-            foreach (IUnit unit in units)
+            List<IUnit> factors = new List<IUnit>();
+            List<IUnit> divisors = new List<IUnit>();
+            Expand(this, factors, divisors);
+            foreach (IUnit factor in factors.ToArray())
             {
-                target.Add(unit);
-            }
-        }
-
-        private static List<string> Symbols(IUnitCollection units)
-        {
-            List<string> symbols = new List<string>();
-            foreach (IUnit unit in units)
-            {
-                symbols.Add(unit.Symbol);
-            }
-            symbols.Sort(StringComparer.Ordinal);
-            return symbols;
-        }
-
-        private static bool Same(List<string> first, List<string> second)
-        {
-            if (first.Count != second.Count)
-            {
-                return false;
-            }
-            for (int i = 0; i < first.Count; i++)
-            {
-                if (first[i] != second[i])
+                int index = divisors.FindIndex(d => (object)d == (object)factor);
+                if (index >= 0)
                 {
-                    return false;
+                    divisors.RemoveAt(index);
+                    factors.Remove(factor);
                 }
             }
-            return true;
+            UnitCollection result = new UnitCollection();
+            foreach (IUnit unit in above ? factors : divisors)
+            {
+                result.Add(unit);
+            }
+            return result;
+        }
+
+        private static void Expand(IUnit unit, List<IUnit> factors, List<IUnit> divisors)
+        {
+            if (unit.Factors.Count == 0 && unit.Divisors.Count == 0)
+            {
+                factors.Add(unit);
+                return;
+            }
+            foreach (IUnit factor in unit.Factors)
+            {
+                Expand(factor, factors, divisors);
+            }
+            foreach (IUnit divisor in unit.Divisors)
+            {
+                Expand(divisor, divisors, factors);
+            }
         }
     }
 }

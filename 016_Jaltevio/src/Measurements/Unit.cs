@@ -4,11 +4,11 @@ namespace Jaltevio.Measurements
     using Jaltevio.Interop.Template;
     using Jaltevio.System;
     using global::System;
+    using Exception = global::System.Exception;
     using global::System.ComponentModel;
     using global::System.Diagnostics;
     using global::System.Runtime.CompilerServices;
     using global::System.Runtime.InteropServices;
-    using Exception = global::System.Exception;
 
     public partial class Unit : IProxyContainer, IUnit, IDisposable
     {

@@ -1,26 +1,26 @@
-using System;
-using System.Collections.Generic;
-
-using Jaltevio.System;
-using Jaltevio.System.Collections;
-
 namespace Jaltevio.Measurements
 {
+    using Jaltevio.System;
+    using Jaltevio.System.Collections;
+    using global::System;
+    using global::System.Collections.Generic;
+
     /// <summary>
-    /// The list of a unit collection that the engine held: the items are held here, each change
-    /// raising the collection's "ing" event (a handler may deny it by clearing AllowChange) and
-    /// then its "ed" event.
+    /// A list of units, found by position, by symbol or by name: each change raises the
+    /// collection's "ing" event (a handler may deny it by clearing AllowChange) and then its "ed"
+    /// event, and stops the enumerations under way.
     /// </summary>
     public partial class UnitCollection
     {
         private List<IUnit> m_items = new List<IUnit>();
 
         /// <summary>
-        /// Creates an empty unit collection.
+        /// Creates an empty collection.
         /// </summary>
-        public unsafe UnitCollection()
-            : this((Jaltevio_.System.Template.NativeUnitCollection*)null)
+        public UnitCollection()
         {
+            // The handle is made at once: subscribing to the collection's events goes through it.
+            GC.KeepAlive(ProxyHandle);
         }
 
         public virtual int Count
@@ -36,13 +36,8 @@ namespace Jaltevio.Measurements
             }
             set
             {
-                IUnit previous = m_items[index];
-                CollectionEventArgs e = new CollectionEventArgs(CollectionEventTypeEnum.cetItemChanging, (long)index, value, previous);
-                raise_ItemChanging(this, e);
-                if (e.AllowChange == false)
-                {
-                    throw new global::System.Exception(String.Format(Library.LocalizedString("Collection item modification denied: {0}"), e.DenialDescription));
-                }
+                CollectionEventArgs e = new CollectionEventArgs(CollectionEventTypeEnum.cetItemChanging, (long)index, value, m_items[index]);
+                Raise(e, raise_ItemChanging, "Collection item modification denied: {0}");
                 m_items[index] = value;
                 m_dirty = true;
                 e.EventType = CollectionEventTypeEnum.cetItemChanged;
@@ -50,14 +45,33 @@ namespace Jaltevio.Measurements
             }
         }
 
-        public virtual int IndexOf(IUnit item)
+        /// <summary>
+        /// The unit of the symbol given ("mm"); an unknown symbol is an error.
+        /// </summary>
+        public virtual IUnit this[string symbol]
         {
-            return m_items.IndexOf(item);
+            get
+            {
+                IUnit unit = m_items.Find(u => u.Symbol == symbol);
+                if (unit == null)
+                {
+                    throw new KeyNotFoundException(string.Format(Library.LocalizedString("Unit '{0}' not found"), symbol));
+                }
+                return unit;
+            }
         }
 
-        public virtual bool Contains(IUnit item)
+        public virtual IUnit this[LIString name]
         {
-            return m_items.Contains(item);
+            get
+            {
+                IUnit unit = m_items.Find(u => Equals(u.Name, name));
+                if (unit == null)
+                {
+                    throw new KeyNotFoundException(string.Format(Library.LocalizedString("Unit '{0}' not found"), name));
+                }
+                return unit;
+            }
         }
 
         public virtual void Add(IUnit item)
@@ -68,20 +82,26 @@ namespace Jaltevio.Measurements
         public virtual void Insert(int index, IUnit item)
         {
             CollectionEventArgs e = new CollectionEventArgs(CollectionEventTypeEnum.cetItemAdding, (long)index, item);
-            raise_ItemAdding(this, e);
-            if (e.AllowChange == false)
-            {
-                throw new global::System.Exception(String.Format(Library.LocalizedString("Collection item insertion denied: {0}"), e.DenialDescription));
-            }
+            Raise(e, raise_ItemAdding, "Collection item insertion denied: {0}");
             m_items.Insert(index, item);
             m_dirty = true;
             e.EventType = CollectionEventTypeEnum.cetItemAdded;
             raise_ItemAdded(this, e);
         }
 
+        public virtual void RemoveAt(int index)
+        {
+            CollectionEventArgs e = new CollectionEventArgs(CollectionEventTypeEnum.cetItemRemoving, (long)index, m_items[index]);
+            Raise(e, raise_ItemRemoving, "Collection item removal denied: {0}");
+            m_items.RemoveAt(index);
+            m_dirty = true;
+            e.EventType = CollectionEventTypeEnum.cetItemRemoved;
+            raise_ItemRemoved(this, e);
+        }
+
         public virtual bool Remove(IUnit item)
         {
-            int index = m_items.IndexOf(item);
+            int index = IndexOf(item);
             if (index < 0)
             {
                 return false;
@@ -90,72 +110,35 @@ namespace Jaltevio.Measurements
             return true;
         }
 
-        public virtual void RemoveAt(int index)
-        {
-            IUnit item = m_items[index];
-            CollectionEventArgs e = new CollectionEventArgs(CollectionEventTypeEnum.cetItemRemoving, (long)index, item);
-            raise_ItemRemoving(this, e);
-            if (e.AllowChange == false)
-            {
-                throw new global::System.Exception(String.Format(Library.LocalizedString("Collection item removal denied: {0}"), e.DenialDescription));
-            }
-            m_items.RemoveAt(index);
-            m_dirty = true;
-            e.EventType = CollectionEventTypeEnum.cetItemRemoved;
-            raise_ItemRemoved(this, e);
-        }
-
         public virtual void Clear()
         {
-            if (m_items.Count == 0)
-            {
-                return;
-            }
             CollectionEventArgs e = new CollectionEventArgs(CollectionEventTypeEnum.cetClearing);
-            raise_Clearing(this, e);
-            if (e.AllowChange == false)
-            {
-                throw new global::System.Exception(String.Format(Library.LocalizedString("Collection clearing denied: {0}"), e.DenialDescription));
-            }
+            Raise(e, raise_Clearing, "Collection clearing denied: {0}");
             m_items.Clear();
             m_dirty = true;
             e.EventType = CollectionEventTypeEnum.cetCleared;
             raise_Cleared(this, e);
         }
 
-        /// <summary>
-        /// The unit of that name, or null.
-        /// </summary>
-        public virtual IUnit this[LIString name]
+        public virtual bool Contains(IUnit item)
         {
-            get
-            {
-                foreach (IUnit unit in m_items)
-                {
-                    if (name.Equals(unit.Name))
-                    {
-                        return unit;
-                    }
-                }
-                return null;
-            }
+            return IndexOf(item) >= 0;
         }
 
         /// <summary>
-        /// The unit of that symbol, or null.
+        /// The position of the very unit given (not of an equal one).
         /// </summary>
-        public virtual IUnit this[string symbol]
+        public virtual int IndexOf(IUnit item)
         {
-            get
+            return m_items.FindIndex(u => (object)u == (object)item);
+        }
+
+        private void Raise(CollectionEventArgs e, Action<object, ICollectionEventArgs> raise, string denial)
+        {
+            raise(this, e);
+            if (e.AllowChange == false)
             {
-                foreach (IUnit unit in m_items)
-                {
-                    if (unit.Symbol == symbol)
-                    {
-                        return unit;
-                    }
-                }
-                return null;
+                throw new global::System.Exception(string.Format(Library.LocalizedString(denial), e.DenialDescription));
             }
         }
     }
