@@ -1090,6 +1090,7 @@ namespace Jaltevio.Interop.Template
 {
 	internal class PaletteHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeInteropRecord11* Proxy() { return (global::Jaltevio.Interop.Template.NativeInteropRecord11*)Handle; }
 		public PaletteHandle()
 		{
 		}
