@@ -97,5 +97,68 @@ namespace Jaltevio.Tests
 			Assert.Equal(new[] { 1, -1 }, classifier.Classify(new[] { new[] { 20.0 }, new[] { 5.0 } }, out double[] levels));
 			Assert.Equal(new[] { 1.0, 0.0 }, levels);
 		}
+
+		[Fact]
+		public void AShapeSetOwnsItsShapesBoundsThemAndStopsOpenEnumerationsOnAChange()
+		{
+			ShapeSet set = new ShapeSet();
+			RectangleF first = new RectangleF(10, 20, 4, 6);
+			RectangleF second = new RectangleF(-2, 8, 3, 30);
+			int added = 0;
+			set.ItemAdded += (sender, e) => added++;
+			set.Add(first);
+			set.Add(second);
+
+			Assert.Equal(2, added);
+			Assert.Same(set, first.ShapeSet);
+			RectangleD bounds = set.DataBounds;
+			Assert.Equal(new[] { -2.0, 6.0, 12.0, 24.0 }, new[] { bounds.Left, bounds.Top, bounds.Width, bounds.Height });
+			IEnumerator<IShapeND> items = set.GetEnumerator();
+			Assert.True(items.MoveNext());
+			set.Remove(first);
+			Assert.Null(first.ShapeSet);
+			Assert.Throws<global::System.InvalidOperationException>(() => items.MoveNext());
+			set.DisableEvents = true;
+			set.Add(first);
+			Assert.Equal(2, added);
+		}
+
+		[Fact]
+		public void AShapesGraphicPropertiesShowItsSetsUntilItOverridesOne()
+		{
+			// As the arrow panel of a shape does: its own properties, else those of its shape set.
+			ShapeSet set = new ShapeSet();
+			set.GraphicPropertiesCollection = new GraphicPropertiesCollection();
+			ArrowProperties setArrows = new ArrowProperties();
+			setArrows.StartSize = 5;
+			set.GraphicPropertiesCollection.Add(setArrows);
+			RectangleF rectangle = new RectangleF(0, 0, 10, 10);
+			set.Add(rectangle);
+			ArrowPropertiesView view = new ArrowPropertiesView(rectangle);
+
+			IArrowProperties shown = view.GetProperties();
+			Assert.Equal(5f, shown.StartSize);
+			shown.EndSize = 2;
+			Assert.Null(shown.StartSize);
+			Assert.Equal(2f, shown.EndSize);
+			Assert.Null(set.GraphicPropertiesCollection.Find<ITextProperties>());
+		}
+
+		[Fact]
+		public void APaletteChartsOneSeriesABandOverItsEntries()
+		{
+			Palette palette = new Palette(3);
+			palette[1] = global::System.Drawing.Color.FromArgb(255, 200, 100, 50);
+			palette.Colors = new[] { palette[0], palette[1], palette[2], global::System.Drawing.Color.White };
+
+			Assert.Equal(4, palette.SeriesCount);
+			Assert.Equal(new[] { 0.0, 200.0, 0.0, 255.0 }, palette.Series[1]);
+			Assert.Equal(new[] { 0.0, 1.0, 2.0, 3.0 }, palette.XSeries[1]);
+			Assert.Equal(new[] { 0.0, 3.0 }, new[] { palette.XBounds[0].Minimum, palette.XBounds[0].Maximum });
+			Assert.Equal(255.0, palette.Bounds[3].Maximum);
+			Palette clone = (Palette)palette.Clone();
+			clone[1] = global::System.Drawing.Color.Black;
+			Assert.Equal(50, palette[1].B);
+		}
 	}
 }

@@ -5,9 +5,10 @@ namespace Jaltevio.Drawing
 	/// <summary>
 	/// How the ends of lines are drawn as arrows.
 	/// Each value set on the object itself has its bit in OverriddenProperties; a null value
-	/// clears the bit, so the value comes from the parent properties again.
+	/// clears the bit, so the value comes from the parent properties again. Each change is told
+	/// before and after through the property change events.
 	/// </summary>
-	public class ArrowProperties : IArrowProperties, global::System.ICloneable
+	public class ArrowProperties : IArrowProperties, Jaltevio.System.IPropertyChangeEvents, global::System.ICloneable
 	{
 		private uint m_overriddenProperties;
 		private ArrowStyleEnum? m_startStyle;
@@ -25,77 +26,64 @@ namespace Jaltevio.Drawing
 		public virtual ArrowStyleEnum? StartStyle
 		{
 			get { return m_startStyle; }
-			set
-			{
-				m_startStyle = value;
-				Override(1u << 0, value.HasValue);
-			}
+			set { Set(ref m_startStyle, value, 1u << 0, "StartStyle"); }
 		}
 
 		public virtual ArrowStyleEnum? EndStyle
 		{
 			get { return m_endStyle; }
-			set
-			{
-				m_endStyle = value;
-				Override(1u << 1, value.HasValue);
-			}
+			set { Set(ref m_endStyle, value, 1u << 1, "EndStyle"); }
 		}
 
 		public virtual float? StartSize
 		{
 			get { return m_startSize; }
-			set
-			{
-				m_startSize = value;
-				Override(1u << 2, value.HasValue);
-			}
+			set { Set(ref m_startSize, value, 1u << 2, "StartSize"); }
 		}
 
 		public virtual float? EndSize
 		{
 			get { return m_endSize; }
-			set
-			{
-				m_endSize = value;
-				Override(1u << 3, value.HasValue);
-			}
+			set { Set(ref m_endSize, value, 1u << 3, "EndSize"); }
 		}
 
 		public virtual bool? ProportionalSize
 		{
 			get { return m_proportionalSize; }
-			set
-			{
-				m_proportionalSize = value;
-				Override(1u << 4, value.HasValue);
-			}
+			set { Set(ref m_proportionalSize, value, 1u << 4, "ProportionalSize"); }
 		}
 
 		public virtual float? Proportion
 		{
 			get { return m_proportion; }
-			set
-			{
-				m_proportion = value;
-				Override(1u << 5, value.HasValue);
-			}
+			set { Set(ref m_proportion, value, 1u << 5, "Proportion"); }
 		}
 
 		public virtual bool? AutoScale
 		{
 			get { return m_autoScale; }
-			set
-			{
-				m_autoScale = value;
-				Override(1u << 6, value.HasValue);
-			}
+			set { Set(ref m_autoScale, value, 1u << 6, "AutoScale"); }
 		}
 
 		public virtual uint OverriddenProperties
 		{
 			get { return m_overriddenProperties; }
 			set { m_overriddenProperties = value; }
+		}
+
+		public event Jaltevio.System.PropertyChangingEventHandler PropertyChanging;
+
+		public event Jaltevio.System.PropertyChangedEventHandler PropertyChanged;
+
+		private void Set<T>(ref T? field, T? value, uint bit, string propertyName) where T : struct
+		{
+			T? previous = field;
+			if (PropertyChanging != null)
+				PropertyChanging(this, new Jaltevio.System.PropertyChangingEventArgs(propertyName, value));
+			field = value;
+			Override(bit, value.HasValue);
+			if (PropertyChanged != null)
+				PropertyChanged(this, new Jaltevio.System.PropertyChangedEventArgs(propertyName, previous));
 		}
 
 		private void Override(uint bit, bool overridden)

@@ -94,7 +94,8 @@ namespace Jaltevio.Drawing
 			}
 		}
 
-		public GraphicPropertiesCollection()
+		public unsafe GraphicPropertiesCollection()
+			: this((Jaltevio.System.Template.NativeStub61*)null)
 		{
 		}
 

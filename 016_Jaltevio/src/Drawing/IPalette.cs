@@ -5,5 +5,13 @@ namespace Jaltevio.Drawing
     /// </summary>
     public interface IPalette
     {
+        int Size { get; }
+
+        global::System.Drawing.Color this[int index] { get; set; }
+
+        /// <summary>
+        /// A copy of the entries; setting it replaces them all.
+        /// </summary>
+        global::System.Drawing.Color[] Colors { get; set; }
     }
 }

@@ -12,7 +12,8 @@ namespace Jaltevio.Geometry
 		private readonly List<IShapeND> m_items = new List<IShapeND>();
 		private bool m_disableEvents;
 
-		public ShapeCollection()
+		public unsafe ShapeCollection()
+			: this((Jaltevio_.System.Template.NativeHandle27*)null)
 		{
 		}
 

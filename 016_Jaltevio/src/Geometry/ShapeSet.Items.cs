@@ -18,11 +18,17 @@ namespace Jaltevio.Geometry
 		private IStandardProperties m_standardProperties;
 		private bool m_disableEvents;
 
-		public ShapeSet()
+		/// <summary>
+		/// A new set, made through the wrapper constructor so that its native proxy is there for
+		/// the event hooks.
+		/// </summary>
+		public unsafe ShapeSet()
+			: this((Jaltevio_.System.Template.NativeHandle29*)null)
 		{
 		}
 
 		public ShapeSet(IShapeND shape)
+			: this()
 		{
 			m_items.Add(shape);
 		}

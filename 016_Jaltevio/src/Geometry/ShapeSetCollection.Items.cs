@@ -11,7 +11,8 @@ namespace Jaltevio.Geometry
 	{
 		private readonly List<IShapeSet> m_items = new List<IShapeSet>();
 
-		public ShapeSetCollection()
+		public unsafe ShapeSetCollection()
+			: this((global::Jaltevio_.System.Template.NativeHandle31*)null)
 		{
 		}
 
