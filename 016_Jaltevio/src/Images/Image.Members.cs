@@ -38,6 +38,15 @@ namespace Jaltevio.Images
             global::System.GC.KeepAlive(this);
         }
 
+        /// <summary>
+        /// An image holding the pixels of a .NET bitmap.
+        /// </summary>
+        public Image(global::System.Drawing.Bitmap bitmap)
+            : this()
+        {
+            SetBitmap(new Bitmap(bitmap));
+        }
+
         public virtual ICoordinates Size
         {
             get

@@ -31,5 +31,17 @@ namespace Jaltevio.Images
         /// </summary>
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) { if (disposing) { ProxyHandle.Handle = null; GC.KeepAlive(this); } }
         public void Dispose() { Dispose(true); GC.SuppressFinalize(this); GC.KeepAlive(this); }
+
+        private bool m_separateBands;
+
+        /// <summary>
+        /// The range of the data, as each kind of estimator finds it.
+        /// </summary>
+        public abstract Jaltevio.Math.IIntervalD GetRange(object data);
+
+        /// <summary>
+        /// When set, each band gets a range of its own.
+        /// </summary>
+        public virtual bool SeparateBands { get { return m_separateBands; } set { m_separateBands = value; } }
     }
 }

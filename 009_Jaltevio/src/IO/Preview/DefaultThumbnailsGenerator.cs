@@ -46,7 +46,7 @@ namespace Jaltevio.IO.Preview
 				// Sizes pair with preview names by index; when there are fewer sizes, the last
 				// size is used.
 				Size previewSize = sizes[Math.Min(previewIndex, sizes.Count-1)];
-				Bitmap bmp = null;
+				global::System.Drawing.Bitmap bmp = null;
 				IImage image = null;
 
 				if (Directory.Exists(fileName))
@@ -84,7 +84,7 @@ namespace Jaltevio.IO.Preview
 						newWidth = newHeight*ratio;
 					}
 
-					image = new Jaltevio.Images.Image(new Bitmap(bmp, (int)newWidth, (int)newHeight));
+					image = new Jaltevio.Images.Image(new global::System.Drawing.Bitmap(bmp, (int)newWidth, (int)newHeight));
 				}
 				else
 				{
