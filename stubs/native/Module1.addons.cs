@@ -2264,4 +2264,21 @@ internal static unsafe partial class Module1
     {
         return NativeStandIn.Allocate(16);
     }
+
+    // The interface tables of the neural network and classification proxies (025 Module1.cs):
+    // one block each, made once and then the same.
+    internal static void* feq => NativeStandIn.Part(null, "feq", 8);
+    internal static void* fze => NativeStandIn.Part(null, "fze", 8);
+    internal static void* gjs => NativeStandIn.Part(null, "gjs", 8);
+    internal static void* gwu => NativeStandIn.Part(null, "gwu", 8);
+    internal static void* hic => NativeStandIn.Part(null, "hic", 8);
+    internal static void* hul => NativeStandIn.Part(null, "hul", 8);
+    internal static void* ido => NativeStandIn.Part(null, "ido", 8);
+    internal static void* ilq => NativeStandIn.Part(null, "ilq", 8);
+    internal static void* itq => NativeStandIn.Part(null, "itq", 8);
+    internal static void* jbp => NativeStandIn.Part(null, "jbp", 8);
+    internal static void* jrx => NativeStandIn.Part(null, "jrx", 8);
+    internal static void* kor => NativeStandIn.Part(null, "kor", 8);
+    internal static void* lns => NativeStandIn.Part(null, "lns", 8);
+    internal static void* mvp => NativeStandIn.Part(null, "mvp", 8);
 }

@@ -3,7 +3,6 @@ using Jaltevio.Images.Reconstruction;
 using Jaltevio.Interop;
 using Jaltevio.System;
 using Jaltevio.System.Collections.Generic;
-using Jaltevio.System.Description;
 using Jaltevio.System.Functions;
 using Jaltevio.System.Functions.Rules;
 using System.ComponentModel;

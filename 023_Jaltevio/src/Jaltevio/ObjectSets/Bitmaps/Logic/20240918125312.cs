@@ -70,8 +70,10 @@ namespace Jaltevio.ObjectSets.Skeletons
 
 		public Jaltevio.Geometry.PredefinedNgbGraphEnum Graph
 		{
-			// Graph has no getter outside this class; it is set here or in the constructor and
-			// read only through ToString.
+			get
+			{
+				return m_graph;
+			}
 			set
 			{
 				m_graph = value;
