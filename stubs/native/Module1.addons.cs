@@ -2281,4 +2281,10 @@ internal static unsafe partial class Module1
     internal static void* kor => NativeStandIn.Part(null, "kor", 8);
     internal static void* lns => NativeStandIn.Part(null, "lns", 8);
     internal static void* mvp => NativeStandIn.Part(null, "mvp", 8);
+
+    /// <summary>A native object of the add-ons' wrappers (a network, a neuron, a function...).</summary>
+    internal static void* AddonsNativeObjectNew()
+    {
+        return NativeStandIn.Allocate(16);
+    }
 }

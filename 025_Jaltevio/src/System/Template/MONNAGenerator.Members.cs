@@ -5,6 +5,15 @@ namespace Jaltevio.NeuralNetworks.Classification
 {
 	public unsafe partial class MONNAGenerator
 	{
+		/// <summary>
+		/// Made with its native object, which its members then reach.
+		/// </summary>
+		public MONNAGenerator()
+		{
+			ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)global::Module1.AddonsNativeObjectNew();
+			GC.KeepAlive(this);
+		}
+
 		public virtual void Read(global::Jaltevio.System.Serialization.Binary.IReader reader)
 		{
 			global::Module1.MONNAGeneratorRead(ProxyHandle.Handle, reader);
