@@ -160,5 +160,102 @@ namespace Jaltevio.Tests
 			var error = Assert.ThrowsAny<global::System.Exception>(() => ReadControls(others, xml));
 			Assert.Contains("type mismatch", error.Message);
 		}
+
+		/// <summary>
+		/// A device facet made behind its licence check: the constructor runs up to the check, which
+		/// refuses, and what the constructor does after the check is left to the test.
+		/// </summary>
+		static T BehindTheLicenceCheck<T>()
+		{
+			var facet = (T)global::System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(T));
+			var refusal = Assert.Throws<global::System.Reflection.TargetInvocationException>(() => typeof(T).GetConstructor(Type.EmptyTypes).Invoke(facet, null));
+			Assert.Contains("License failure", refusal.InnerException.Message);
+			return facet;
+		}
+
+		static void ReadSettings(Jaltevio.System.Serialization.Xml.ISerializable facet, string xml)
+		{
+			using (var r = new global::System.Xml.XmlTextReader(new global::System.IO.StringReader(xml)))
+			{
+				r.WhitespaceHandling = global::System.Xml.WhitespaceHandling.None;
+				r.Read();
+				r.MoveToContent();
+				facet.ReadXml(r);
+			}
+		}
+
+		static string TangoAxis(string axis)
+		{
+			return "<Axis" + axis + "><Pitch>1</Pitch><Gear>1</Gear><Unit>mm</Unit><Direction>0</Direction><SwitchActive>0</SwitchActive>"
+				+ "<SwitchPolarity>0</SwitchPolarity><MotorCurrent>1</MotorCurrent><Reduction>0.5</Reduction><Acceleration>1</Acceleration>"
+				+ "<Speed>10</Speed><JoyStickDir>0</JoyStickDir><Calibrate>false</Calibrate><BacklashCompensation>0</BacklashCompensation>"
+				+ "<Sign>1</Sign><Minimum>-50</Minimum><Maximum>50</Maximum></Axis" + axis + ">";
+		}
+
+		[Fact]
+		public void TangoStageMovesToAPositionAndReportsIt()
+		{
+			var stage = BehindTheLicenceCheck<Jaltevio.Microscopy.Marzhauser.Tango.Stage>();
+			Jaltevio.Microscopy.Marzhauser.Tango.TangoAPI.InitializeTranslations();
+			ReadSettings(stage, "<Tango><Port>COM1</Port><BaudRate>57600</BaudRate><ShowProtocolWindow>false</ShowProtocolWindow><Axes>X|Y|Z</Axes>"
+				+ TangoAxis("X") + TangoAxis("Y") + TangoAxis("Z")
+				+ "<PowerAmplifiers>1</PowerAmplifiers><RefreshIntervalInMs>100</RefreshIntervalInMs><TimeOutInS>5</TimeOutInS><JogEnabled>false</JogEnabled></Tango>");
+			stage.Open = true;
+			try
+			{
+				stage.Initialize();
+				stage.WaitMoveEnd = true;
+				stage.MoveTo(new Position(12.5, -3.0, 1.25));
+
+				Assert.Equal(new double?[] { 12.5, -3.0, 1.25 }, new[] { stage.Position.X, stage.Position.Y, stage.Position.Z });
+				Assert.Equal(AxisEnum.aX | AxisEnum.aY | AxisEnum.aZ, stage.Axes);
+			}
+			finally
+			{
+				stage.Open = false;
+			}
+		}
+
+		static string ProScanAxis(string axis)
+		{
+			return "<Axis" + axis + "><Pitch>1</Pitch><Gear>1</Gear><Unit>mm</Unit><Direction>0</Direction><SwitchActive>0</SwitchActive>"
+				+ "<SwitchPolarity>0</SwitchPolarity><MotorCurrent>1</MotorCurrent><Reduction>1</Reduction><Acceleration>1</Acceleration>"
+				+ "<Speed>10</Speed><JoyStickDir>0</JoyStickDir><Calibrate>false</Calibrate><BacklashCompensation>0</BacklashCompensation>"
+				+ "<Minimum>-50</Minimum><Maximum>50</Maximum></Axis" + axis + ">";
+		}
+
+		[Fact]
+		public void ProScanStageMovesToAPositionAndReportsIt()
+		{
+			var stage = BehindTheLicenceCheck<Jaltevio.Microscopy.Prior.ProScan.Stage>();
+			// After the check, the constructor makes the controller's interface classes.
+			var flags = global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic;
+			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_scan", flags).SetValue(stage, new PRIORLib.ScanClass());
+			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_xyStage", flags).SetValue(stage, new PRIORLib.StageClass());
+			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_zStage", flags).SetValue(stage, new PRIORLib.ZClass());
+			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_encoder", flags).SetValue(stage, new PRIORLib.EncodersClass());
+			ReadSettings(stage, "<ProScan><Port>1</Port><ShowProtocolWindow>false</ShowProtocolWindow><Axes>X|Y|Z</Axes>"
+				+ ProScanAxis("X") + ProScanAxis("Y") + ProScanAxis("Z")
+				+ "<PowerAmplifiers>1</PowerAmplifiers><RefreshIntervalInMs>100</RefreshIntervalInMs><TimeOutInS>5</TimeOutInS></ProScan>");
+			stage.Open = true;
+			try
+			{
+				stage.Initialize();
+				// Calibrating sets the stage's limits, the configured ones in place of the end stops.
+				stage.Calibrate();
+				stage.WaitMoveEnd = true;
+				stage.MoveTo(new Position(12.5, -3.0, 1.25));
+
+				Assert.Equal(new double?[] { 12.5, -3.0, 1.25 }, new[] { stage.Position.X, stage.Position.Y, stage.Position.Z });
+
+				// A target beyond a limit stops at the limit.
+				stage.MoveTo(new Position(80.0, -3.0, 1.25));
+				Assert.Equal(50.0, stage.Position.X);
+			}
+			finally
+			{
+				stage.Open = false;
+			}
+		}
 	}
 }
