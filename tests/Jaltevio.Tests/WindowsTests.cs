@@ -1,5 +1,8 @@
 using System.Drawing;
+using System.Windows.Forms;
 using Jaltevio.Charts;
+using Jaltevio.System;
+using Jaltevio.System.Functions;
 using Jaltevio.Windows;
 using Xunit;
 
@@ -84,6 +87,56 @@ namespace Jaltevio.Tests
 			Assert.Equal(Color.FromArgb(0, 10, 20, 30), disabled.GetPixel(1, 0));
 			Assert.Same(source, disabled.Tag);
 			Assert.Equal(Color.FromArgb(255, 255, 0, 0), source.GetPixel(0, 0));
+		}
+
+		[Fact]
+		public void TraceViewInAFormListsEveryTracedMessage()
+		{
+			using (var form = new Form())
+			{
+				var view = new Jaltevio.System.Diagnostic.TraceView { Dock = DockStyle.Fill };
+				form.Controls.Add(view);
+				form.Show();
+
+				Library.TraceManager.Trace("first message", 1, "Tests");
+				Library.TraceManager.Trace("second message", 2, "Tests");
+				Application.DoEvents();
+
+				var list = (ListBox)view.Controls[0];
+				Assert.Equal(new object[] { "first message", "second message" }, new global::System.Collections.ArrayList(list.Items).ToArray());
+			}
+		}
+
+		[Fact]
+		public void FunctionsOfAGroupGetAnEditorByArgumentTypeAndThoseWithoutOneAreLeftOut()
+		{
+			Assert.False(FunctionView.Functions.ContainsKey("Tests.Windows.Open"));
+			FunctionView.Method method = FunctionView.Functions["Tests.Windows.Smooth"][0];
+
+			Assert.IsType<NumberArgumentEditor>(method.Editor(0));
+			Assert.IsType<EnumArgumentEditor>(method.Editor(1));
+			Assert.IsType<FlagsEnumArgumentEditor>(method.Editor(2));
+			Assert.IsType<OutputArgumentEditor>(method.Editor(3));
+			// Without a translation the label is made from the parameter's name.
+			Assert.Equal(new[] { "Kernel Size", "Mode", "Parts", "Result" }, method.ParameterNames);
+		}
+	}
+
+	[Group("Tests.Windows")]
+	public static class WindowsTestFunctions
+	{
+		public enum Mode { Fast, Exact }
+
+		[global::System.Flags]
+		public enum Parts { None = 0, Left = 1, Right = 2 }
+
+		public static void Smooth(int kernelSize, Mode mode, Parts parts, out double result)
+		{
+			result = kernelSize;
+		}
+
+		public static void Open(global::System.Uri address)
+		{
 		}
 	}
 }

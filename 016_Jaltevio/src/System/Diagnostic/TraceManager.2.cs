@@ -4,6 +4,8 @@ namespace Jaltevio.System.Diagnostic
     {
         public TraceManager()
         {
+            // The handle is made now, so subscribing reaches the engine through an empty proxy.
+            global::Jaltevio.Interop.SafeProxyHandle handle = this.ProxyHandle;
         }
 
         /// <summary>
