@@ -1,0 +1,19 @@
+// Stand-in of the native engine: members that 016's Module1.6.cs calls in forms the engine's other
+// files do not define (the object vector of another native layout). It does what the project's own
+// overloads in Module1.7.cs do for their layouts.
+using System;
+using System.Runtime.InteropServices;
+
+internal static unsafe partial class Module1
+{
+    /// <summary>The managed objects of a native object vector, each through Converter.ToManaged.</summary>
+    internal static object[] ToManagedArray(global::NativeLayouts.agu* unmanagedArray)
+    {
+        object[] array = new object[GetObjectCount(unmanagedArray)];
+        for (long index = array.Length - 1; index >= 0; index--)
+        {
+            array[index] = global::Jaltevio.Interop.Converter.ToManaged(GetObjectAt(unmanagedArray, (ulong)index));
+        }
+        return array;
+    }
+}
