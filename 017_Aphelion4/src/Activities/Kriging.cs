@@ -136,7 +136,7 @@ namespace Aphelion4.Activities
   
     private void OnModelStepViewPropertyChanged(object sender, IPropertyChangedEventArgs e)
     {
-      if (e.PropertyName == nameof(Controls.ModelStepView.Model))
+      if (e.PropertyName == nameof(ModelStepView.Model))
       {
         // The handler is moved from the previous model to the new one, so edits to a replaced
         // model no longer redraw the charts.
@@ -180,7 +180,7 @@ namespace Aphelion4.Activities
     
     private void OnVariogramStepViewPropertyChanged(object sender, IPropertyChangedEventArgs e)
     {
-      if (e.PropertyName == nameof(Controls.VariogramStepView.Variograms))
+      if (e.PropertyName == nameof(VariogramStepView.Variograms))
       {
         m_chartGallery.Controls.Clear();
 
@@ -229,7 +229,7 @@ namespace Aphelion4.Activities
         // The gallery panel is brought to the front so the new charts are seen.
         Application.MainForm.ActivatePanel(m_chartGallery);
       }
-      else if (e.PropertyName == nameof(Controls.VariogramStepView.SelectedVariogramIndex))
+      else if (e.PropertyName == nameof(VariogramStepView.SelectedVariogramIndex))
         UpdateCutLevelSeries((int)e.PreviousValue);
     }
 

@@ -53,7 +53,7 @@ namespace Aphelion4.Toolbars
 					new Item("Profile",                 ResourceManager.GetObject("Profile") as System.Drawing.Bitmap),
 					new Item("Histogram",               ResourceManager.GetObject("Histogram") as System.Drawing.Bitmap),
 					new Item("ROI",                     ResourceManager.GetObject("ROI") as System.Drawing.Bitmap),
-					new Item("ShapeArgument",           ResourceManager.GetObject("ShapeArgumentTool") as System.Drawing.Bitmap, NodeOptionsEnum.WithOptions))
+					new Item("ShapeArgument",           ResourceManager.GetObject("ShapeArgumentTool") as System.Drawing.Bitmap, NodeOptionsEnum.noNone))
 			{ }
 		}
 	}

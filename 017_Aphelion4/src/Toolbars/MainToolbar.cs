@@ -21,7 +21,7 @@ namespace Aphelion4.Toolbars
 		{
 			public DefaultTemplate() :
 				base(new LIString("Toolbar.Main"),
-					new Item("Open",               ResourceManager.GetObject("Object_ReadFromFile") as System.Drawing.Bitmap, NodeOptionsEnum.HasArrow),
+					new Item("Open",               ResourceManager.GetObject("Object_ReadFromFile") as System.Drawing.Bitmap, NodeOptionsEnum.noNone),
 					new Item("Save",               ResourceManager.GetObject("Object_Save")         as System.Drawing.Bitmap),
 					new Item("Save All",           ResourceManager.GetObject("Object_SaveAll")      as System.Drawing.Bitmap),
 					new Item("Separator1", "-"),

@@ -444,7 +444,7 @@ namespace Aphelion4.Tools
 			}
 			catch (Exception ex)
 			{
-				ExceptionHandler.HandleException(ex);
+				Jaltevio.Library.ExceptionHandler.HandleException(ex);
 			}
 		}
 
