@@ -1,4 +1,3 @@
-using Jaltevio.UI;
 using System;
 using System.Collections.Generic;
 using System.Data;

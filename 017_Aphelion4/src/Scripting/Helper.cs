@@ -3,7 +3,6 @@ namespace Aphelion4.Scripting
     using System;
     using System.IO;
     using System.Windows.Forms;
-    using Jaltevio.Core;
     using Jaltevio.System;
     using Jaltevio.Commands;
     using Jaltevio.Scripting.CSharp;

@@ -6,11 +6,9 @@ using System.Runtime.CompilerServices;
 
 using Jaltevio.System;
 using Jaltevio.System.Collections.Generic;
-using Jaltevio.System.Drawing;
 using Jaltevio.System.Serialization.Xml;
 using Jaltevio.IO;
 using Jaltevio.Windows;
-using Jaltevio.UI;
 
 using Aphelion4.Scripting;
 using PropertyChangingEventHandler = Jaltevio.System.PropertyChangingEventHandler;

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 
-using Jaltevio.UI;
 using Jaltevio.System;
 using Jaltevio.IO;
 using Jaltevio.System.Collections.Generic;

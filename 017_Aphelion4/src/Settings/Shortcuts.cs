@@ -9,7 +9,6 @@ using System.Xml;
 
 using Jaltevio.Images;
 using Jaltevio.System;
-using Jaltevio.System.Drawing;
 using Jaltevio.System.Serialization;
 using Jaltevio.System.Serialization.Xml;
 using Jaltevio.IO;
@@ -17,7 +16,6 @@ using Jaltevio.IO;
 using AP4 = Aphelion4;
 
 using Jaltevio.Windows;
-using Jaltevio.UI;
 
 namespace Aphelion4.Settings
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Jaltevio.ObjectSets;
-using Jaltevio.UI;
 using Jaltevio.IO;
 using Jaltevio;
 using Jaltevio.System;
