@@ -10,7 +10,7 @@ namespace Aphelion4.Tools
 		/// <summary>
 		/// Get the maximum value for a numeric type
 		/// </summary>
-		public static double GetTypeMaximumValue(NumericTypeEnum numericType)
+		public static double GetTypeMaximumValue(this NumericTypeEnum numericType)
 		{
 			switch (numericType)
 			{
@@ -45,7 +45,7 @@ namespace Aphelion4.Tools
 		/// <summary>
 		/// Get the minimum value for a numeric type
 		/// </summary>
-		public static double GetTypeMinimumValue(NumericTypeEnum numericType)
+		public static double GetTypeMinimumValue(this NumericTypeEnum numericType)
 		{
 			switch (numericType)
 			{
@@ -78,7 +78,7 @@ namespace Aphelion4.Tools
         /// <summary>
         /// Validates that a numeric type is an integer
         /// </summary>
-        public static bool IsTypeInteger(NumericTypeEnum numericType)
+        public static bool IsTypeInteger(this NumericTypeEnum numericType)
         {
             // Bin counts as an integer type; floating, complex and any unlisted value fall to the
             // default and return false.
@@ -102,7 +102,7 @@ namespace Aphelion4.Tools
         /// <summary>
         /// Retrieves if the bounds used on a numeric type are valid.
         /// </summary>
-        public static bool AreNumericBoundsUsable(NumericTypeEnum numericType)
+        public static bool AreNumericBoundsUsable(this NumericTypeEnum numericType)
         {
             // Only Bin, Int8 and UnsignedInt8 report true; every other type, including Int16 and
             // UnsignedInt16, returns false, so callers should check this before relying on the
