@@ -7,6 +7,7 @@ using Jaltevio.IO;
 using Jaltevio.Images;
 using Jaltevio.ObjectSets;
 using Jaltevio.Measurements;
+using Exception = System.Exception;
 
 namespace Jaltevio.ObjectSets.Classification
 {
@@ -192,7 +193,7 @@ namespace Jaltevio.ObjectSets.Classification
       {
         if (!availableAttributes.Contains (name))
         {
-          throw new Exception (string.Format (Library.LocalizedString ("CB.Attribute '{0}' is required but not present in the ObjectSet '{1}'"),
+          throw new Exception (string.Format (Jaltevio.Library.LocalizedString ("CB.Attribute '{0}' is required but not present in the ObjectSet '{1}'"),
             name.LocalizedString, file.FileName));
         }
         m_attributes.Add (availableAttributes[name]);
@@ -386,7 +387,7 @@ namespace Jaltevio.ObjectSets.Classification
       m_imageProperties = new ExtendedPropertyCollection ();
       foreach (LIString measurementName in m_measurements[index])
       {
-        IMeasurement measurement = Measurements.Globals.Measurements.Find (typeof (Jaltevio.Geometry.TwoD.IShape), measurementName);
+        IMeasurement measurement = Jaltevio.Measurements.Globals.Measurements.Find (typeof (Jaltevio.Geometry.TwoD.IShape), measurementName);
         if (measurement != null)
         {
           m_measurementsDictionaries[index].Add (typeof (Jaltevio.Geometry.TwoD.IShape), measurement);
@@ -440,7 +441,7 @@ namespace Jaltevio.ObjectSets.Classification
       {
         if (native)
         {
-          Library.LoadLibrary (fileName);
+          Jaltevio.Library.LoadLibrary (fileName);
         }
         else
         {
@@ -451,7 +452,7 @@ namespace Jaltevio.ObjectSets.Classification
       {
         if (native)
         {
-          Library.LoadLibrary (folder + "\\" + fileName);
+          Jaltevio.Library.LoadLibrary (folder + "\\" + fileName);
         }
         else
         {

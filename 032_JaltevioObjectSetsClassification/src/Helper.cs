@@ -98,7 +98,7 @@ namespace Jaltevio.ObjectSets.Classification
 			for (int i = 0; i < probabilitiesArray[cl].Length; ++i)
 			{
 				if (i != cl)
-					score = Math.Min(score, probabilitiesArray[cl][i]);
+					score = global::System.Math.Min(score, probabilitiesArray[cl][i]);
 			}
 			return score;
 		}
