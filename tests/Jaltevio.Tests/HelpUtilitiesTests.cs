@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using Jaltevio.HelpUtilities;
 using Jaltevio.HelpUtilities.Checkers;
@@ -68,6 +70,24 @@ namespace Jaltevio.Tests
 			Assert.Equal(1, status.Full);
 			Assert.Equal(1, status.None);
 			Assert.Equal("Partial", checker.TreeView.Nodes.Find("EN.Jaltevio.Tests.HelpSample.Counter", true)[0].Tag);
+		}
+
+		[Fact]
+		public void GeneratorWritesTheSkeletonsOfTheMembersWithoutExample()
+		{
+			Assembly assembly = Assembly.LoadFrom(s_assembly);
+			ExamplePresenceChecker checker = new ExamplePresenceChecker();
+			checker.Verify(assembly, assembly, @"^Jaltevio\.Tests\.HelpSample\.", "Jaltevio", "Examples",
+				"EN", "Sample", true, null, null, true);
+			string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + "/";
+
+			new ExampleGeneratorInvoker(s_assembly, root).Invoke(checker.TreeView.Nodes[0]);
+
+			string skeleton = File.ReadAllText(Directory.GetFiles(root, "Counter.cs", SearchOption.AllDirectories).Single());
+			Assert.Contains("namespace Examples.Tests.HelpSample", skeleton);
+			Assert.Contains("public static void Sub(System.Int32 @aParam1, System.Int32 @bParam2)", skeleton);
+			Assert.DoesNotContain("Add(", skeleton);
+			Directory.Delete(root, true);
 		}
 	}
 }

@@ -49,6 +49,44 @@ namespace Jaltevio.HelpUtilities.Invokers
         }
 
         /// <summary>
+        /// Generates the example skeletons of the members under a tree node that have no full
+        /// example yet.
+        /// </summary>
+        public void Invoke(object treeNode)
+        {
+            TreeNode tn = treeNode as TreeNode;
+            if (tn == null)
+                throw new NotSupportedException(string.Format("Invoke only support {0} treeNode ({1})", typeof(TreeNode).ToString(), treeNode.GetType().ToString()));
+
+            if (tn.Nodes.Count == 0) //Leaf node
+            {
+                if ((tn.Tag as string) != "Full")
+                {
+                    // As in DocumentationGeneratorInvoker: the root node name is stripped, then
+                    // the overload's rank, the method name and the "Methods" node above it.
+                    string name = tn.TreeView.Nodes[0].Name + ".";
+
+                    string signature = tn.Text.Replace("(", "").Replace(")", "");
+                    string className = tn.Name;
+                    className = className.Replace(name, "");
+                    className = className.Substring(0, className.LastIndexOf("."));
+                    string methodName = className.Substring(className.LastIndexOf(".") + 1);
+                    className = className.Replace("." + methodName, "");
+                    className = className.Substring(0, className.LastIndexOf("."));
+
+                    Invoke(className, methodName, signature);
+                }
+            }
+            else //Parent node
+            {
+                foreach (TreeNode node in tn.Nodes)
+                {
+                    Invoke(node);
+                }
+            }
+        }
+
+        /// <summary>
         /// Invoke Method
         /// </summary>
         /// <param name="className">Class Full Name</param>
