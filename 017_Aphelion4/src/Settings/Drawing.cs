@@ -21,7 +21,7 @@ namespace Aphelion4.Settings
         /// DefaultValues of each property type by Apply.
         /// </summary>
         public Drawing()
-            : base(true, "Description.Define how graphic objects (shapes) should be drawn", "Category.Appearance")
+            : base(true, new Jaltevio.System.LIString("Description.Define how graphic objects (shapes) should be drawn"), new Jaltevio.System.LIString("Category.Appearance"))
         {
         }
 

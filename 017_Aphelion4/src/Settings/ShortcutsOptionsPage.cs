@@ -285,7 +285,7 @@ namespace Aphelion4.Settings
 
         private List<Jaltevio.Commands.ICommand> GetCommand(TreeNode node)
         {
-            Dictionary<string, List<Jaltevio.Commands.ICommand>> dict = Application.Settings.Shortcuts.CommandsDictionary;
+            Jaltevio.System.Collections.Generic.Dictionary<string, List<Jaltevio.Commands.ICommand>> dict = Application.Settings.Shortcuts.CommandsDictionary;
             List<Jaltevio.Commands.ICommand> commands;
             // When the tag is not in the dictionary the result is null.
             dict.TryGetValue(node.Tag.ToString(), out commands);
@@ -518,7 +518,7 @@ namespace Aphelion4.Settings
         private void AddCurrentShortcut()
         {
             List<Jaltevio.Commands.ICommand> Commands = GetCommand(m_treeView.SelectedNode);
-            Jaltevio.Windows.InputEvent inputEvent = new Jaltevio.Windows.InputEvent(new Jaltevio.Windows.InputState(m_latestState), true, KeyEventTypeEnum.KeyDown, m_latestEvent);
+            Jaltevio.Windows.InputEvent inputEvent = new Jaltevio.Windows.InputEvent(new Jaltevio.Windows.InputState(m_latestState), true, KeyEventTypeEnum.ketDown, m_latestEvent);
             // The duplicate check looks only at the first command, yet the new event is added to
             // all of them.
             if (Commands[0].InputEvents.Contains(inputEvent))
