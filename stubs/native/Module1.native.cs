@@ -1,11 +1,20 @@
 // Stand-in of the native engine: members that 016's Module1.6.cs calls in forms the engine's other
-// files do not define (the object vector of another native layout). It does what the project's own
-// overloads in Module1.7.cs do for their layouts.
+// files do not define (the object vector of another native layout), and Jaltevio.Core.cs's
+// GetHandleTarget(ReservedStamp*) while that file is pending (drop this copy when it compiles).
+// They do what the project's own overloads in Module1.7.cs do for their layouts.
 using System;
 using System.Runtime.InteropServices;
 
 internal static unsafe partial class Module1
 {
+    /// <summary>The object that the GC handle stored in the slot's first 8 bytes refers to.</summary>
+    internal static object GetHandleTarget(ReservedStamp* slot)
+    {
+        IntPtr pointer = new IntPtr(*(long*)slot);
+        GCHandle gcHandle = (GCHandle)pointer;
+        return gcHandle.Target;
+    }
+
     /// <summary>The managed objects of a native object vector, each through Converter.ToManaged.</summary>
     internal static object[] ToManagedArray(global::NativeLayouts.agu* unmanagedArray)
     {

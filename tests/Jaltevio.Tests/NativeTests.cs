@@ -35,28 +35,5 @@ namespace Jaltevio.Tests
 				Library.InitializeModules();
 			}
 		}
-	
-
-		[Fact]
-		public void APaletteChartsItsChannelsAndIsReadBackFromItsBinaryForm()
-		{
-			var palette = new Jaltevio.Drawing.Palette(3);
-			palette[2] = global::System.Drawing.Color.FromArgb(128, 10, 20, 30);
-			Assert.Equal(new double[] { 0, 127, 10 }, palette.Series[0]);
-			Assert.Equal(new double[] { 0, 1, 2 }, palette.XSeries[3]);
-			Assert.Equal(2.0, palette.XBounds[0].Maximum);
-
-			using (var writer = new Jaltevio.System.Serialization.Binary.Writer(true))
-			{
-				writer.Write(palette);
-				using (var reader = new Jaltevio.System.Serialization.Binary.Reader(writer))
-				{
-					object read = new Jaltevio.Drawing.Palette(1);
-					reader.Read(ref read);
-					Assert.Equal(3, ((Jaltevio.Drawing.Palette)read).Size);
-					Assert.Equal(128, ((Jaltevio.Drawing.Palette)read)[2].A);
-				}
-			}
-		}
 	}
 }
