@@ -151,6 +151,44 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void ResolutionsReadBackFromTheirFileKeepTheirBaseAndScaleItsValues()
+		{
+			IUnit micrometre = Jaltevio.Measurements.Globals.Units["µm"];
+			Resolution objective = new Resolution(Jaltevio.Geometry.AxisEnum.XY);
+			objective[Jaltevio.Geometry.AxisEnum.X] = 2;
+			objective[Jaltevio.Geometry.AxisEnum.Y] = 2;
+			objective.Unit[Jaltevio.Geometry.AxisEnum.X] = micrometre;
+			objective.Unit[Jaltevio.Geometry.AxisEnum.Y] = micrometre;
+			ExtendedPropertiesHelper.Name[objective] = new LIString("10x", false);
+			Resolution zoomed = new Resolution();
+			zoomed.BaseResolution = objective;
+			zoomed.MultiplierFactor = 1.5;
+			ExtendedPropertiesHelper.Name[zoomed] = new LIString("15x", false);
+			ResolutionCollection resolutions = new ResolutionCollection();
+			resolutions.Add(objective);
+			resolutions.Add(zoomed);
+
+			StringBuilder xml = new StringBuilder();
+			using (XmlWriter writer = XmlWriter.Create(xml))
+			{
+				resolutions.WriteXml(writer);
+			}
+			ResolutionCollection read = new ResolutionCollection();
+			using (XmlReader reader = XmlReader.Create(new StringReader(xml.ToString())))
+			{
+				reader.MoveToContent();
+				read.ReadXml(reader);
+			}
+
+			Assert.Equal(2, read.Count);
+			Assert.Same(read[0], read[1].BaseResolution);
+			Assert.True(read[1].IsMultipleOf(read[0]));
+			Assert.False(read[0].IsMultipleOf(read[1]));
+			Assert.Equal(3.0, read[1][Jaltevio.Geometry.AxisEnum.Y], 9);
+			Assert.Same(micrometre, read[1].Unit[Jaltevio.Geometry.AxisEnum.X]);
+		}
+
+		[Fact]
 		public void UnitsConvertThroughTheirBaseUnitsAndOnlyBetweenCompatibleOnes()
 		{
 			IUnitCollection units = Jaltevio.Measurements.Globals.Units;

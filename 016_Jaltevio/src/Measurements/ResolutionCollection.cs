@@ -13,6 +13,7 @@ using Jaltevio.System.Collections;
 using Jaltevio.System.Xml;
 using Jaltevio.Interop;
 using Jaltevio.Interop.Template;
+using Helper = Jaltevio.System.Xml.Helper;
 namespace Jaltevio.Measurements
 {
   public partial class ResolutionCollection : IResolutionCollection, Jaltevio.System.Collections.ICollectionEvents, Jaltevio.System.Serialization.Xml.ISerializable, Jaltevio.Interop.IProxyContainer, global::System.IDisposable
