@@ -6,6 +6,7 @@ using Jaltevio.Images.IO;
 using Jaltevio.IO;
 using Jaltevio.Measurements;
 using Jaltevio.ObjectSets;
+using Jaltevio.PointClouds;
 using Jaltevio.System;
 using System.Text;
 using System.Xml;
@@ -244,6 +245,52 @@ namespace Jaltevio.Tests
 			finally
 			{
 				Jaltevio.ObjectSets.Globals.CaseSensitiveAttributes = false;
+			}
+		}
+	}
+
+	public class PointCloudsTests
+	{
+		/// <summary>A reader of .xyz files giving the cloud it reads into the points it was made with.</summary>
+		private class PointsReader : IReader
+		{
+			private readonly PointXYZI[] m_points;
+			private readonly IStringCollection m_extensions = new StringCollection();
+
+			public PointsReader(params PointXYZI[] points) { m_points = points; m_extensions.Add("xyz"); }
+
+			public string Description { get { return "Points reader"; } }
+			public Type Type { get { return typeof(IPointCloud); } }
+			public IStringCollection Extensions { get { return m_extensions; } }
+			public IWriter Writer { get; set; }
+			public object Read(string fileName) { return null; }
+			public object Read(string fileName, ConversionOptionsEnum conversionOptions) { return null; }
+			public object Read(string fileName, ConversionOptionsEnum conversionOptions, IExtendedPropertyDictionary extendedProperties) { return null; }
+			public void Read(string fileName, object target) { ((IPointCloud)target).Points = m_points; }
+			public void Read(string fileName, object target, ConversionOptionsEnum conversionOptions) { Read(fileName, target); }
+		}
+
+		[Fact]
+		public void APointCloudReadByTheReaderOfItsExtensionIsBoundedByItsPoints()
+		{
+			PointsReader reader = new PointsReader(new PointXYZI(1, 5, -2, 0.5), new PointXYZI(-3, 2, 4, 1), new PointXYZI(0, 7, 1));
+			Jaltevio.IO.Globals.Readers.Add(reader);
+			try
+			{
+				PointCloud cloud = new PointCloud();
+				cloud.Read("scan.xyz");
+				Jaltevio.Geometry.IBoxD bounds = cloud.Bounds;
+
+				Assert.Equal(3L, cloud.Count);
+				Assert.Equal("scan.xyz", cloud.FileName);
+				Assert.Equal(new double[] { -3, 2, -2 }, new[] { bounds.P1[0], bounds.P1[1], bounds.P1[2] });
+				Assert.Equal(new double[] { 1, 7, 4 }, new[] { bounds.P2[0], bounds.P2[1], bounds.P2[2] });
+				Assert.Null(new PointCloud().Bounds);
+				Assert.Throws<global::System.Exception>(() => new PointCloud().Read("scan.ply"));
+			}
+			finally
+			{
+				Jaltevio.IO.Globals.Readers.Remove(reader);
 			}
 		}
 	}

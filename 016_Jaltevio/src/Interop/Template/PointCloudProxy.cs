@@ -5,4 +5,5 @@ namespace Jaltevio.Interop.Template;
 /// </summary>
 internal class PointCloudProxy : SafeProxyHandle
 {
+    internal unsafe LayerDescriptor* Proxy() { return (LayerDescriptor*)Handle; }
 }

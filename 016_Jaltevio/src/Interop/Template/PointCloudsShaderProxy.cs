@@ -5,4 +5,5 @@ namespace Jaltevio.Interop.Template;
 /// </summary>
 internal class PointCloudsShaderProxy : SafeProxyHandle
 {
+    internal unsafe TokenEntry* Proxy() { return (TokenEntry*)Handle; }
 }
