@@ -6,6 +6,7 @@ using Jaltevio.Images.IO;
 using Jaltevio.IO;
 using Jaltevio.Measurements;
 using Jaltevio.ObjectSets;
+using Jaltevio.PointClouds;
 using Jaltevio.System;
 using System.Text;
 using System.Xml;
@@ -151,6 +152,44 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void ResolutionsReadBackFromTheirFileKeepTheirBaseAndScaleItsValues()
+		{
+			IUnit micrometre = Jaltevio.Measurements.Globals.Units["µm"];
+			Resolution objective = new Resolution(Jaltevio.Geometry.AxisEnum.XY);
+			objective[Jaltevio.Geometry.AxisEnum.X] = 2;
+			objective[Jaltevio.Geometry.AxisEnum.Y] = 2;
+			objective.Unit[Jaltevio.Geometry.AxisEnum.X] = micrometre;
+			objective.Unit[Jaltevio.Geometry.AxisEnum.Y] = micrometre;
+			ExtendedPropertiesHelper.Name[objective] = new LIString("10x", false);
+			Resolution zoomed = new Resolution();
+			zoomed.BaseResolution = objective;
+			zoomed.MultiplierFactor = 1.5;
+			ExtendedPropertiesHelper.Name[zoomed] = new LIString("15x", false);
+			ResolutionCollection resolutions = new ResolutionCollection();
+			resolutions.Add(objective);
+			resolutions.Add(zoomed);
+
+			StringBuilder xml = new StringBuilder();
+			using (XmlWriter writer = XmlWriter.Create(xml))
+			{
+				resolutions.WriteXml(writer);
+			}
+			ResolutionCollection read = new ResolutionCollection();
+			using (XmlReader reader = XmlReader.Create(new StringReader(xml.ToString())))
+			{
+				reader.MoveToContent();
+				read.ReadXml(reader);
+			}
+
+			Assert.Equal(2, read.Count);
+			Assert.Same(read[0], read[1].BaseResolution);
+			Assert.True(read[1].IsMultipleOf(read[0]));
+			Assert.False(read[0].IsMultipleOf(read[1]));
+			Assert.Equal(3.0, read[1][Jaltevio.Geometry.AxisEnum.Y], 9);
+			Assert.Same(micrometre, read[1].Unit[Jaltevio.Geometry.AxisEnum.X]);
+		}
+
+		[Fact]
 		public void UnitsConvertThroughTheirBaseUnitsAndOnlyBetweenCompatibleOnes()
 		{
 			IUnitCollection units = Jaltevio.Measurements.Globals.Units;
@@ -206,6 +245,52 @@ namespace Jaltevio.Tests
 			finally
 			{
 				Jaltevio.ObjectSets.Globals.CaseSensitiveAttributes = false;
+			}
+		}
+	}
+
+	public class PointCloudsTests
+	{
+		/// <summary>A reader of .xyz files giving the cloud it reads into the points it was made with.</summary>
+		private class PointsReader : IReader
+		{
+			private readonly PointXYZI[] m_points;
+			private readonly IStringCollection m_extensions = new StringCollection();
+
+			public PointsReader(params PointXYZI[] points) { m_points = points; m_extensions.Add("xyz"); }
+
+			public string Description { get { return "Points reader"; } }
+			public Type Type { get { return typeof(IPointCloud); } }
+			public IStringCollection Extensions { get { return m_extensions; } }
+			public IWriter Writer { get; set; }
+			public object Read(string fileName) { return null; }
+			public object Read(string fileName, ConversionOptionsEnum conversionOptions) { return null; }
+			public object Read(string fileName, ConversionOptionsEnum conversionOptions, IExtendedPropertyDictionary extendedProperties) { return null; }
+			public void Read(string fileName, object target) { ((IPointCloud)target).Points = m_points; }
+			public void Read(string fileName, object target, ConversionOptionsEnum conversionOptions) { Read(fileName, target); }
+		}
+
+		[Fact]
+		public void APointCloudReadByTheReaderOfItsExtensionIsBoundedByItsPoints()
+		{
+			PointsReader reader = new PointsReader(new PointXYZI(1, 5, -2, 0.5), new PointXYZI(-3, 2, 4, 1), new PointXYZI(0, 7, 1));
+			Jaltevio.IO.Globals.Readers.Add(reader);
+			try
+			{
+				PointCloud cloud = new PointCloud();
+				cloud.Read("scan.xyz");
+				Jaltevio.Geometry.IBoxD bounds = cloud.Bounds;
+
+				Assert.Equal(3L, cloud.Count);
+				Assert.Equal("scan.xyz", cloud.FileName);
+				Assert.Equal(new double[] { -3, 2, -2 }, new[] { bounds.P1[0], bounds.P1[1], bounds.P1[2] });
+				Assert.Equal(new double[] { 1, 7, 4 }, new[] { bounds.P2[0], bounds.P2[1], bounds.P2[2] });
+				Assert.Null(new PointCloud().Bounds);
+				Assert.Throws<global::System.Exception>(() => new PointCloud().Read("scan.ply"));
+			}
+			finally
+			{
+				Jaltevio.IO.Globals.Readers.Remove(reader);
 			}
 		}
 	}
