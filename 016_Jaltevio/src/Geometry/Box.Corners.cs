@@ -35,5 +35,16 @@ namespace Jaltevio.Geometry
 			get { return m_p2; }
 			set { m_p2 = value; }
 		}
+
+		public virtual ICoordinates Size
+		{
+			get
+			{
+				ICoordinates size = new Coordinates(m_p1.Axes);
+				for (int index = 0; index < size.AxisCount; ++index)
+					size[index] = m_p2[index] - m_p1[index];
+				return size;
+			}
+		}
 	}
 }

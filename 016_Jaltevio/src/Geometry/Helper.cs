@@ -4,9 +4,9 @@ using Jaltevio.System;
 namespace Jaltevio.Geometry
 {
     /// <summary>
-    /// Empty class with no members; it exposes nothing.
+    /// Geometry helpers (Helper.Dimensions.cs: the spatial dimension of a size or position).
     /// </summary>
-    public class Helper
+    public static partial class Helper
     {
     }
 }

@@ -5,5 +5,14 @@ namespace Jaltevio.Geometry
     /// </summary>
     public interface IKernel
     {
+        /// <summary>
+        /// The box the weights cover: P1 is the first position, P2 the one past the last.
+        /// </summary>
+        IBox Bounds { get; }
+
+        /// <summary>
+        /// The weight at a position of the box.
+        /// </summary>
+        double this[ICoordinates position] { get; set; }
     }
 }

@@ -22,6 +22,11 @@ namespace Jaltevio.Geometry
 	{
 		ICoordinates P1 { get; set; }
 		ICoordinates P2 { get; set; }
+
+		/// <summary>
+		/// P2 less P1 on each axis.
+		/// </summary>
+		ICoordinates Size { get; }
 	}
 
 	public interface IBoxF

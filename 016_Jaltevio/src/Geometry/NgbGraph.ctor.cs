@@ -12,7 +12,7 @@ namespace Jaltevio.Geometry
 	{
 		static NgbGraph()
 		{
-			Jaltevio.Geometry.Library.Initialize();
+			Jaltevio.Library.Initialize();
 		}
 
 		/// <summary>

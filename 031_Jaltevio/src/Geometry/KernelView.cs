@@ -79,7 +79,7 @@ namespace Jaltevio.Geometry
             // for example, 3 columns give 3 * (35 + 6) + 6 = 129 pixels.
             Size = new Size(col * (m_valueWidth + 2 * m_margin) + 2 * m_margin, row * (m_valueHeight + 2 * m_margin) + 2 * m_margin);
 
-            m_tableLayoutPanel.Size = new System.Drawing.Size(
+            m_tableLayoutPanel.Size = new global::System.Drawing.Size(
                     col * (m_valueWidth + 2 * m_margin) + 2 * m_margin,
                     row * (m_valueHeight + 2 * m_margin) + 2 * m_margin
                     );
@@ -113,7 +113,7 @@ namespace Jaltevio.Geometry
                 for (int c = 0; c < col; c++)
                 {
                     TextBox tb = new TextBox();
-                    tb.Size = new System.Drawing.Size(m_valueWidth, m_valueHeight);
+                    tb.Size = new global::System.Drawing.Size(m_valueWidth, m_valueHeight);
                     m_tableLayoutPanel.Controls.Add(tb, c, r);
                     // The tag is the row-major index of the cell, which the double-click handler
                     // turns back into column and row.
@@ -298,7 +298,7 @@ namespace Jaltevio.Geometry
                 for (int c = 0; c < nCol; c++)
                 {
                     // The weights are stored row by row, in the same order as the tags.
-                    weights[i++] = double.Parse(tbl.GetControlFromPosition(c, r).Text, System.Globalization.NumberFormatInfo.InvariantInfo);
+                    weights[i++] = double.Parse(tbl.GetControlFromPosition(c, r).Text, global::System.Globalization.NumberFormatInfo.InvariantInfo);
                 }
             }
             int xOrigin = m_origin[0];
