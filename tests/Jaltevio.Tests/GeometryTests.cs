@@ -160,5 +160,25 @@ namespace Jaltevio.Tests
 			clone[1] = global::System.Drawing.Color.Black;
 			Assert.Equal(50, palette[1].B);
 		}
+
+		[Fact]
+		public void AKernelFromTheEditorGridHasItsOriginAtZeroAndItsWeightsRowByRow()
+		{
+			// Two rows of three weights, origin on the middle cell of the first row.
+			KernelView view = new KernelView(2, 3, 1, 0);
+			for (int row = 0; row < 2; row++)
+				for (int column = 0; column < 3; column++)
+					view.SetWeight(column, row, 10 * row + column);
+
+			Kernel kernel = view.GetKernel();
+
+			Assert.Equal(new long?[] { -1, 0, 2, 2 }, new[] { kernel.Bounds.P1.X, kernel.Bounds.P1.Y, kernel.Bounds.P2.X, kernel.Bounds.P2.Y });
+			Assert.Equal(new long?[] { 3, 2 }, new[] { kernel.Bounds.Size.X, kernel.Bounds.Size.Y });
+			Assert.Equal(12.0, kernel[new Coordinates(1, 1)]);
+			Assert.Equal(0.0, kernel[new Coordinates(-1, 0)]);
+			Assert.True(view.IsEqualToKernel(kernel));
+			kernel[new Coordinates(0, 1)] = 5;
+			Assert.False(view.IsEqualToKernel(kernel));
+		}
 	}
 }
