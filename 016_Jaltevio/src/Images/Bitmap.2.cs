@@ -36,6 +36,14 @@ namespace Jaltevio.Images
 			}
 		}
 
+		internal global::System.Drawing.Bitmap DotNetBitmap
+		{
+			get
+			{
+				return m_dotNetBitmap;
+			}
+		}
+
 		public virtual IMemory Memory
 		{
 			get
