@@ -27,15 +27,6 @@ internal static unsafe partial class Module1
         return (global::Jaltevio_.Interop.IProxy*)block;
     }
 }
-internal static unsafe partial class Module1
-{
-    /// <summary>A range of doubles. Module1.7.cs of 016 holds the project's own copy (it waits on
-    /// the object-set dictionaries): drop this one when that file compiles.</summary>
-    internal static Jaltevio.Math.IRangeD CreateRangeD(double minimum, double maximum)
-    {
-        return new Jaltevio.Math.RangeD(minimum, maximum);
-    }
-}
 
 internal static partial class Module1
 {
