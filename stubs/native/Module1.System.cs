@@ -27,6 +27,7 @@ internal static unsafe partial class Module1
         return (global::Jaltevio_.Interop.IProxy*)block;
     }
 }
+
 internal static partial class Module1
 {
     /// <summary>
