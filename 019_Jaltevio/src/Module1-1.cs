@@ -1069,7 +1069,7 @@ partial class Module1
 		bool flag4 = agdw(umValue);
 		opticalFlowMatchingOptions.PartialAffine = flag4;
 		bool flag5 = agdv(umValue);
-		opticalFlowMatchingOptions.Scale = flag5;
+		opticalFlowMatchingOptions.Scale = Convert.ToSingle(flag5);
 		return opticalFlowMatchingOptions;
 	}
 	internal static unsafe void @delete(void* _Where, void* placement, d.__clr_placement_new_t placement2)

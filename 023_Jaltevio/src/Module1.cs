@@ -798,12 +798,12 @@ internal partial class Module1 {
   /// <param name="innerException">The initial exception that caused the module load exception handler to fail.</param>
   /// <param name="nestedException">The exception that was nested.</param>
   internal static void ThrowNestedModuleLoadException(System.Exception innerException, System.Exception nestedException) {
-    throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+    throw new c.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
   }
   /// <summary>
   /// Always throws, carrying errorMessage as given.
   /// </summary>
   internal static void ThrowModuleLoadException(string errorMessage) {
-    throw new b.ModuleLoadException(errorMessage);
+    throw new c.ModuleLoadException(errorMessage);
   }
 }
