@@ -22,5 +22,35 @@ namespace Jaltevio.Measurements
 				m_angleDisplayUnit = value;
 			}
 		}
+
+		private static IMeasurementsDictionary m_measurements;
+		private static IMeasurerCollection m_measurers;
+
+		/// <summary>
+		/// The measurements that the program's measurers give, by the type of data measured.
+		/// </summary>
+		public static IMeasurementsDictionary Measurements
+		{
+			get
+			{
+				if (m_measurements == null)
+				{
+					m_measurements = new MeasurementsDictionary();
+				}
+				return m_measurements;
+			}
+		}
+
+		public static IMeasurerCollection Measurers
+		{
+			get
+			{
+				if (m_measurers == null)
+				{
+					m_measurers = new MeasurerCollection();
+				}
+				return m_measurers;
+			}
+		}
 	}
 }
