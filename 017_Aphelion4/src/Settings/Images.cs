@@ -637,7 +637,7 @@ namespace Aphelion4.Settings
             {
                 if (bitmapWriter is IJPEGWriter)
                 {
-                    (bitmapWriter as JPEGWriter).Quality = m_jpegQuality;
+                    (bitmapWriter as IJPEGWriter).Quality = m_jpegQuality;
                 }
             }
         }

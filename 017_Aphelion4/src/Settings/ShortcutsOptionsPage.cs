@@ -155,7 +155,7 @@ namespace Aphelion4.Settings
                             bool mouseOnly = (shortcutOnly) ? true : false;
                             foreach (var input in command.InputEvents)
                             {
-                                if (input.EventType != InputEventTypeEnum.Container)
+                                if (input.EventType != InputEventTypeEnum.ietKeyword)
                                 {
                                     if (input.EventType.ToString().Contains("Mouse"))
                                     {
@@ -263,7 +263,7 @@ namespace Aphelion4.Settings
             {
                 foreach (InputEvent evt in cmd.InputEvents)
                 {
-                    if (evt.EventType != InputEventTypeEnum.Container)
+                    if (evt.EventType != InputEventTypeEnum.ietKeyword)
                     {
                         string Shortcut = KeysToString(evt.Key, evt.State.SpecialKeys);
                         this.cmb_short.Items.Add(Shortcut);

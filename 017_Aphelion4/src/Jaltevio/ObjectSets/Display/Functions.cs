@@ -122,7 +122,7 @@ namespace Jaltevio.ObjectSets.Display
 			{
 				IDrawable graphic = a[key] as IDrawable;
 				double color = 0;
-				if (graphic != null && c.GetValue(key, ref color))
+				if (graphic != null && c.GetValue(key, out color))
 				{
 					// Label-palette mode folds every non-zero value into 1..63 and keeps 0 apart,
 					// e.g. 64 gives 1 and 65 gives 2; otherwise the integer is read as packed

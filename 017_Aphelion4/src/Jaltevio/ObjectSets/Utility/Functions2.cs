@@ -45,7 +45,7 @@ namespace Jaltevio.ObjectSets.Utility
 					float[] vect = null;
 					foreach (Key key in inAttribute.ObjectSet.Objects.Keys)
 					{
-						a.GetValue(key, ref vect);
+						a.GetValue(key, out vect);
 						// Index -1 stores the vector length; any other index must be in range for
 						// every object, or the loop throws part way.
 						outAttribute[key] = index == -1 ? vect.Length : vect[index];
@@ -57,7 +57,7 @@ namespace Jaltevio.ObjectSets.Utility
 					Key[] vect = null;
 					foreach (Key key in inAttribute.ObjectSet.Objects.Keys)
 					{
-						a.GetValue(key, ref vect);
+						a.GetValue(key, out vect);
 						outAttribute[key] = index == -1 ? (float)vect.Length : (float)vect[index].Value;
 					}
 				}
