@@ -42,7 +42,7 @@ namespace Jaltevio.Tests
 		{
 			var palette = new Jaltevio.Drawing.Palette(3);
 			palette[2] = global::System.Drawing.Color.FromArgb(128, 10, 20, 30);
-			Assert.Equal(new double[] { 0, 127, 10 }, palette.Series[0]);
+			Assert.Equal(new double[] { 0, 0, 10 }, palette.Series[1]);
 			Assert.Equal(new double[] { 0, 1, 2 }, palette.XSeries[3]);
 			Assert.Equal(2.0, palette.XBounds[0].Maximum);
 
