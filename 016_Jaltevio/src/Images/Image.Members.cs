@@ -39,6 +39,30 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
+        /// An image read from the file; a bare name is looked for in the image folders.
+        /// </summary>
+        public Image(string fileName)
+            : this()
+        {
+            Read(fileName);
+        }
+
+        /// <summary>
+        /// An empty image of that size.
+        /// </summary>
+        public Image(ICoordinates size)
+            : this()
+        {
+            Reformat(null, size, ReformatOptionsEnum.roClearContent, null);
+        }
+
+        public Image(ICoordinates size, IFormat format)
+            : this()
+        {
+            Reformat(format, size, ReformatOptionsEnum.roClearContent, null);
+        }
+
+        /// <summary>
         /// An image over the .NET bitmap, of its size.
         /// </summary>
         public Image(global::System.Drawing.Bitmap bitmap)

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+
+using Jaltevio.System;
+using Jaltevio.System.Collections;
+
+namespace Jaltevio.ObjectSets
+{
+    /// <summary>
+    /// The list of a key collection (a selection of an object set's objects) that the engine held:
+    /// the keys are held here, each change raising the collection's "ing" event (a handler may deny
+    /// it by clearing AllowChange) and then its "ed" event.
+    /// </summary>
+    public partial class KeyCollection
+    {
+        private List<Key> m_items = new List<Key>();
+
+        private IObjectSet m_owner;
+        private bool m_disableEvents;
+
+        /// <summary>
+        /// Creates an empty collection of keys of the owner's objects.
+        /// </summary>
+        public unsafe KeyCollection(IObjectSet owner)
+            : this((Jaltevio_.System.Template.UnmanagedCollection*)null)
+        {
+            m_owner = owner;
+        }
+
+        public virtual IObjectSet Owner
+        {
+            get { return m_owner; }
+        }
+
+        public virtual bool DisableEvents
+        {
+            get { return m_disableEvents; }
+            set { m_disableEvents = value; }
+        }
+
+        public virtual int Count
+        {
+            get { return m_items.Count; }
+        }
+
+        public virtual Key this[int index]
+        {
+            get
+            {
+                return m_items[index];
+            }
+            set
+            {
+                Key previous = m_items[index];
+                CollectionEventArgs e = new CollectionEventArgs(CollectionEventTypeEnum.cetItemChanging, (long)index, value, previous);
+                raise_ItemChanging(this, e);
+                if (e.AllowChange == false)
+                {
+                    throw new global::System.Exception(String.Format(Library.LocalizedString("Collection item modification denied: {0}"), e.DenialDescription));
+                }
+                m_items[index] = value;
+                m_dirty = true;
+                e.EventType = CollectionEventTypeEnum.cetItemChanged;
+                raise_ItemChanged(this, e);
+            }
+        }
+
+        public virtual int IndexOf(Key item)
+        {
+            return m_items.IndexOf(item);
+        }
+
+        public virtual bool Contains(Key item)
+        {
+            return m_items.Contains(item);
+        }
+
+        public virtual void Add(Key item)
+        {
+            Insert(m_items.Count, item);
+        }
+
+        public virtual void Insert(int index, Key item)
+        {
+            CollectionEventArgs e = new CollectionEventArgs(CollectionEventTypeEnum.cetItemAdding, (long)index, item);
+            raise_ItemAdding(this, e);
+            if (e.AllowChange == false)
+            {
+                throw new global::System.Exception(String.Format(Library.LocalizedString("Collection item insertion denied: {0}"), e.DenialDescription));
+            }
+            m_items.Insert(index, item);
+            m_dirty = true;
+            e.EventType = CollectionEventTypeEnum.cetItemAdded;
+            raise_ItemAdded(this, e);
+        }
+
+        public virtual bool Remove(Key item)
+        {
+            int index = m_items.IndexOf(item);
+            if (index < 0)
+            {
+                return false;
+            }
+            RemoveAt(index);
+            return true;
+        }
+
+        public virtual void RemoveAt(int index)
+        {
+            Key item = m_items[index];
+            CollectionEventArgs e = new CollectionEventArgs(CollectionEventTypeEnum.cetItemRemoving, (long)index, item);
+            raise_ItemRemoving(this, e);
+            if (e.AllowChange == false)
+            {
+                throw new global::System.Exception(String.Format(Library.LocalizedString("Collection item removal denied: {0}"), e.DenialDescription));
+            }
+            m_items.RemoveAt(index);
+            m_dirty = true;
+            e.EventType = CollectionEventTypeEnum.cetItemRemoved;
+            raise_ItemRemoved(this, e);
+        }
+
+        public virtual void Clear()
+        {
+            if (m_items.Count == 0)
+            {
+                return;
+            }
+            CollectionEventArgs e = new CollectionEventArgs(CollectionEventTypeEnum.cetClearing);
+            raise_Clearing(this, e);
+            if (e.AllowChange == false)
+            {
+                throw new global::System.Exception(String.Format(Library.LocalizedString("Collection clearing denied: {0}"), e.DenialDescription));
+            }
+            m_items.Clear();
+            m_dirty = true;
+            e.EventType = CollectionEventTypeEnum.cetCleared;
+            raise_Cleared(this, e);
+        }
+    }
+}
