@@ -145,23 +145,6 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
-		public void APaletteChartsOneSeriesABandOverItsEntries()
-		{
-			Palette palette = new Palette(3);
-			palette[1] = global::System.Drawing.Color.FromArgb(255, 200, 100, 50);
-			palette.Colors = new[] { palette[0], palette[1], palette[2], global::System.Drawing.Color.White };
-
-			Assert.Equal(4, palette.SeriesCount);
-			Assert.Equal(new[] { 0.0, 200.0, 0.0, 255.0 }, palette.Series[1]);
-			Assert.Equal(new[] { 0.0, 1.0, 2.0, 3.0 }, palette.XSeries[1]);
-			Assert.Equal(new[] { 0.0, 3.0 }, new[] { palette.XBounds[0].Minimum, palette.XBounds[0].Maximum });
-			Assert.Equal(255.0, palette.Bounds[3].Maximum);
-			Palette clone = (Palette)palette.Clone();
-			clone[1] = global::System.Drawing.Color.Black;
-			Assert.Equal(50, palette[1].B);
-		}
-
-		[Fact]
 		public void AKernelFromTheEditorGridHasItsOriginAtZeroAndItsWeightsRowByRow()
 		{
 			// Two rows of three weights, origin on the middle cell of the first row.

@@ -62,8 +62,17 @@ namespace Jaltevio.Geometry
 	{
 	}
 
+	/// <summary>
+	/// A rotation about a center: one angle in a plane, or elevation, azimuth and roll in space
+	/// (radians).
+	/// </summary>
 	public interface IRotation
 	{
+		double Theta { get; set; }
+		double Elevation { get; set; }
+		double Azimuth { get; set; }
+		double Roll { get; set; }
+		ICoordinatesD Center { get; set; }
 	}
 
 	public interface IChainSimplifier

@@ -8,13 +8,13 @@ namespace Jaltevio.Geometry
 	using Jaltevio.Interop;
 	using Jaltevio.Interop.Template;
 
-	public partial class NeighborLut
+	public partial class NgbLUT
 	{
 		/// <summary>
 		/// Builds the native table inside a 160-byte block. If construction throws, the block is
 		/// freed and the exception is rethrown. A null allocation leaves the handle null.
 		/// </summary>
-		internal unsafe NeighborLut(NativeHandle38* unmanagedObject)
+		internal unsafe NgbLUT(NativeHandle38* unmanagedObject)
 		{
 			TableHeader* p = (TableHeader*)Module1.@new(160ul);
 			TableHeader* q = null;

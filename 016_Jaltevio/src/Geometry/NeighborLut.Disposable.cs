@@ -6,7 +6,7 @@ namespace Jaltevio.Geometry
 	using Jaltevio.Interop;
 	using Jaltevio.Interop.Template;
 
-	public partial class NeighborLut
+	public partial class NgbLUT
 	{
 		/// <summary>
 		/// Clearing the handle releases the native table. When disposing is false, nothing is done.

@@ -7,7 +7,7 @@ namespace Jaltevio.Geometry
 	using Jaltevio.Interop;
 	using Jaltevio.Interop.Template;
 
-	public partial class NeighborLut
+	public partial class NgbLUT
 	{
 		private WeakMulticastDelegate m_PropertyChanging;
 

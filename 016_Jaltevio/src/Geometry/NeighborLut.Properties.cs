@@ -5,7 +5,7 @@ namespace Jaltevio.Geometry
 	/// <summary>
 	/// The extended properties.
 	/// </summary>
-	public partial class NeighborLut
+	public partial class NgbLUT
 	{
 		private ExtendedPropertyDictionary m_extendedProperties = new ExtendedPropertyDictionary();
 

@@ -10,7 +10,7 @@ namespace Jaltevio.Geometry
 	using Jaltevio.Interop;
 	using Jaltevio.Interop.Template;
 
-	public partial class NeighborLut :
+	public partial class NgbLUT :
 		Jaltevio.Interop.IProxyContainer
 	, INgbLUT
 	, Jaltevio.System.IPropertyChangeEvents

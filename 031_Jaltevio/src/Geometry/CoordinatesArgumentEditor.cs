@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using Jaltevio.System;
 using Jaltevio.System.Functions;
+using Functions = Jaltevio.System.Functions;
 
 namespace Jaltevio.Geometry
 {

@@ -6,6 +6,7 @@ using System.Drawing;
 
 using Jaltevio.System;
 using Jaltevio.System.Functions;
+using Functions = Jaltevio.System.Functions;
 using Jaltevio.Images;
 
 namespace Jaltevio.Geometry

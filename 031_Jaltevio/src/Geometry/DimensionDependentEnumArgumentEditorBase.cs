@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using Jaltevio.System;
 using Jaltevio.System.Functions;
+using Functions = Jaltevio.System.Functions;
 using Jaltevio.Images;
 
 namespace Jaltevio.Geometry
@@ -34,17 +35,17 @@ namespace Jaltevio.Geometry
         for (int i = 0; i < method.Parameters.Length; i++)
         {
           Type type = method.Parameters[i].ParameterType;
-          if (Helper.IsDerivedFrom(type, typeof(IImage)))
+          if (Jaltevio.System.Helper.IsDerivedFrom(type, typeof(IImage)))
           {
             index = i;
             break;
           }
-          if (Helper.IsDerivedFrom(type, typeof(ObjectSets.IAttribute)))
+          if (Jaltevio.System.Helper.IsDerivedFrom(type, typeof(ObjectSets.IAttribute)))
           {
             index = i;
             break;
           }
-          if (Helper.IsDerivedFrom(type, typeof(ObjectSets.IObjectSet)))
+          if (Jaltevio.System.Helper.IsDerivedFrom(type, typeof(ObjectSets.IObjectSet)))
           {
             index = i;
             break;

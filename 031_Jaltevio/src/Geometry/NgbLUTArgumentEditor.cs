@@ -76,17 +76,17 @@ namespace Jaltevio.Geometry
                 for (int i = 0; i < method.Parameters.Length; i++)
                 {
                     Type t = method.Parameters[i].ParameterType;
-                    if (Helper.IsDerivedFrom(t, typeof(Jaltevio.Images.IImage)))
+                    if (Jaltevio.System.Helper.IsDerivedFrom(t, typeof(Jaltevio.Images.IImage)))
                     {
                         axesProviderArgIndex = i;
                         break;
                     }
-                    if (Helper.IsDerivedFrom(t, typeof(Jaltevio.ObjectSets.IAttribute)))
+                    if (Jaltevio.System.Helper.IsDerivedFrom(t, typeof(Jaltevio.ObjectSets.IAttribute)))
                     {
                         axesProviderArgIndex = i;
                         break;
                     }
-                    if (Helper.IsDerivedFrom(t, typeof(Jaltevio.ObjectSets.IObjectSet)))
+                    if (Jaltevio.System.Helper.IsDerivedFrom(t, typeof(Jaltevio.ObjectSets.IObjectSet)))
                     {
                         axesProviderArgIndex = i;
                         break;

@@ -6,6 +6,8 @@ using Jaltevio.System.Functions;
 
 namespace Jaltevio.Geometry
 {
+	using Math = global::System.Math;
+
 	#region RotationArgumentEditor
 	/// <summary>
 	/// Rotation argument editor.

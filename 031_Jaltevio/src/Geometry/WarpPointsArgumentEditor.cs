@@ -286,7 +286,7 @@ namespace Jaltevio.Geometry
 				// Raising ItemChanged makes the combo box redraw the edited pair's text. The flag
 				// stays set so the selection handler does not reload the spin boxes while they are
 				// being edited.
-				m_value.raise_ItemChanged(null, new CollectionEventArgs(CollectionEventTypeEnum.Modified, idx, m_value[idx]));
+				m_value.raise_ItemChanged(null, new CollectionEventArgs(CollectionEventTypeEnum.cetItemChanged, idx, m_value[idx]));
 			}
 		}
 
