@@ -1,5 +1,4 @@
 using Jaltevio.Images;
-using Jaltevio.Images.Measurements;
 using Jaltevio.System;
 using Jaltevio.System.Functions;
 using System;
