@@ -108,6 +108,43 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void ImageViewInAFormPaintsItsViewersInTheWindow()
+		{
+			using (var form = new Form { Size = new Size(300, 200) })
+			{
+				var view = new Jaltevio.Images.ImageView { Dock = DockStyle.Fill };
+				var viewer = new RecordingViewable();
+				view.Data.Add(viewer);
+				form.Controls.Add(view);
+				form.Show();
+				view.Refresh();
+				Application.DoEvents();
+
+				Assert.Same(view, viewer.PaintedWindow);
+				Assert.Equal(new[] { (IViewable)viewer }, view.Viewables());
+			}
+		}
+
+		private class RecordingViewable : IViewable
+		{
+			public IWindow PaintedWindow;
+
+			public Jaltevio.Drawing.RectangleD DataBounds
+			{
+				get { return new Jaltevio.Drawing.RectangleD(0, 0, 40, 30); }
+			}
+
+			public object Tag { get; set; }
+
+			public event Jaltevio.Windows.InvalidateEventHandler Invalidated;
+
+			public void Paint(IWindow window, Rectangle rectangle, ref IException exception)
+			{
+				PaintedWindow = window;
+			}
+		}
+
+		[Fact]
 		public void FunctionsOfAGroupGetAnEditorByArgumentTypeAndThoseWithoutOneAreLeftOut()
 		{
 			Assert.False(FunctionView.Functions.ContainsKey("Tests.Windows.Open"));

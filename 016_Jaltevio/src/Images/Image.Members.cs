@@ -48,6 +48,21 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
+        /// A copy of the image: its size, format, resolution, pixels, palette and values.
+        /// </summary>
+        public Image(IImage image)
+            : this()
+        {
+            Image source = (Image)image;
+            m_size = source.m_size;
+            m_format = source.m_format;
+            m_resolution = source.m_resolution;
+            m_bitmap = source.m_bitmap;
+            m_palette = source.m_palette;
+            m_values = new Dictionary<string, object>(source.m_values);
+        }
+
+        /// <summary>
         /// The .NET bitmap the image was made from, or a new one of the image's size.
         /// </summary>
         public virtual void ToBitmap(out global::System.Drawing.Bitmap bitmap)

@@ -24,8 +24,8 @@ namespace Jaltevio.Images
 		private ImageViewProxyHandle m_proxy;
 		private Jaltevio.IO.SaveableCollection m_saveables;
 		private Cursor m_savedCursor;
-		private unsafe Jaltevio.Windows.IMouseEvents* m_mouseEvents;
-		private unsafe Jaltevio.Windows.IKeyEvents* m_keyEvents;
+		private unsafe Jaltevio_.Windows.IMouseEvents* m_mouseEvents;
+		private unsafe Jaltevio_.Windows.IKeyEvents* m_keyEvents;
 		private MouseArgsHandle m_mouseArgs;
 		private KeyArgsHandle m_keyArgs;
 		private Jaltevio.System.WeakMulticastDelegate m_PropertyChanging;

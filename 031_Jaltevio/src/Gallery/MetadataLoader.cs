@@ -170,9 +170,9 @@ namespace Jaltevio.Gallery
                 missingMetadata.m_properties[m_titlePropertyName].Value == null &&
                 image != null)
             {
-                if (!string.IsNullOrEmpty(image.FileName))
+                if (!string.IsNullOrEmpty(((Jaltevio.IO.ISaveable)image).FileName))
                 {
-                    FileInfo fileInfo = new FileInfo(image.FileName);
+                    FileInfo fileInfo = new FileInfo(((Jaltevio.IO.ISaveable)image).FileName);
                     // The title is the file name without its extension, e.g. "C:\img\scan01.tif"
                     // gives "scan01".
                     missingMetadata.m_properties[m_titlePropertyName] =
@@ -180,9 +180,9 @@ namespace Jaltevio.Gallery
                         fileInfo.Name.Substring(0, fileInfo.Name.Length -
                         fileInfo.Extension.Length));
                 }
-                else if (!string.IsNullOrEmpty(image.SuggestedFileName))
+                else if (!string.IsNullOrEmpty(((Jaltevio.IO.ISaveable)image).SuggestedFileName))
                 {
-                    FileInfo fileInfo = new FileInfo(image.SuggestedFileName);
+                    FileInfo fileInfo = new FileInfo(((Jaltevio.IO.ISaveable)image).SuggestedFileName);
                     missingMetadata.m_properties[m_titlePropertyName] =
                         new ExtendedProperty(m_titlePropertyName,
                         fileInfo.Name.Substring(0, fileInfo.Name.Length -

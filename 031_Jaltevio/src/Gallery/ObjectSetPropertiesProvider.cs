@@ -72,9 +72,9 @@ namespace Jaltevio.Gallery
                         MetadataLoader.m_titlePropertyName,
                         ((ObjectSet)m_objectSet).Name.LocalizedString));
                 }
-                else if (!string.IsNullOrEmpty(m_objectSet.FileName))
+                else if (!string.IsNullOrEmpty(((Jaltevio.IO.ISaveable)m_objectSet).FileName))
                 {
-                    FileInfo fileInfo = new FileInfo(m_objectSet.FileName);
+                    FileInfo fileInfo = new FileInfo(((Jaltevio.IO.ISaveable)m_objectSet).FileName);
                     // The title is the file name without its extension, e.g. "parts.objs" gives
                     // "parts".
                     res.Add(new ExtendedProperty(
@@ -82,10 +82,10 @@ namespace Jaltevio.Gallery
                         fileInfo.Name.Substring(0, fileInfo.Name.Length -
                         fileInfo.Extension.Length)));
                 }
-                else if (!string.IsNullOrEmpty(m_objectSet.SuggestedFileName))
+                else if (!string.IsNullOrEmpty(((Jaltevio.IO.ISaveable)m_objectSet).SuggestedFileName))
                 {
                     FileInfo fileInfo = new FileInfo(
-                        m_objectSet.SuggestedFileName);
+                        ((Jaltevio.IO.ISaveable)m_objectSet).SuggestedFileName);
                     res.Add(new ExtendedProperty(
                         MetadataLoader.m_titlePropertyName,
                         fileInfo.Name.Substring(0, fileInfo.Name.Length -

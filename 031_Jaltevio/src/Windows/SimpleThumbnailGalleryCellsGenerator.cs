@@ -122,7 +122,7 @@ namespace Jaltevio.Windows
                 Bitmap bitmap = (m_bitmap.Target as Bitmap);
                 if (bitmap == null)
                 {
-                    ((Jaltevio.Images.Image)m_thumbnail).ToBitmap(ref bitmap);
+                    ((Jaltevio.Images.Image)m_thumbnail).ToBitmap(out bitmap);
                     m_bitmap.Target = bitmap;
                 }
                 e.Graphics.DrawImage(bitmap, new Point(0, 0));
