@@ -2215,7 +2215,6 @@ internal static unsafe partial class Module1
         if (functions == null)
         {
             functions = new global::Jaltevio.Images.Filtering.Kriging.FunctionCollection();
-            functions.ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)NativeStandIn.Allocate(16);
             NativeStandIn.Write(proxy, "Model.Functions", functions);
         }
         return functions;

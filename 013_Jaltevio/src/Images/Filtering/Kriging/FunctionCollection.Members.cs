@@ -6,6 +6,15 @@ namespace Jaltevio.Images.Filtering.Kriging
 {
 	public unsafe partial class FunctionCollection
 	{
+		/// <summary>
+		/// Made with its native collection, empty.
+		/// </summary>
+		public FunctionCollection()
+		{
+			ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)global::Module1.AddonsNativeObjectNew();
+			GC.KeepAlive(this);
+		}
+
 		public virtual int Count
 		{
 			get
