@@ -173,7 +173,7 @@ namespace Aphelion4
 
             // default chart data
             m_defaultChartData = new Jaltevio.Measurements.Profile(10, Jaltevio.Geometry.AxisEnum.X | Jaltevio.Geometry.AxisEnum.Y);
-            Jaltevio.Charts.ChartStyle chartStyle = new Jaltevio.Charts.ChartStyle(Jaltevio.Charts.ChartTypeEnum.Line);
+            Jaltevio.Charts.ChartStyle chartStyle = new Jaltevio.Charts.ChartStyle(Jaltevio.Charts.ChartTypeEnum.ctLine);
             chartStyle.ChartTitle = Jaltevio.Library.LocalizedString("No data to display");
             chartStyle.SeriesTitle[0] = "";
             chartStyle.SeriesTitle[1] = "";
@@ -399,7 +399,7 @@ namespace Aphelion4
             }
             else
             {
-                CurrentMultiImageViewItem = m_multiImageViewTab[0].get_Cell(0, 0);
+                CurrentMultiImageViewItem = m_multiImageViewTab[0][0, 0];
             }
 
             // If settings did not restore an activity, the first one allowed for the current
@@ -502,7 +502,7 @@ namespace Aphelion4
 
                 Jaltevio.IO.SaveDialogResultEnum saveDialogResult = Application.Project.Save(true, true, true);
 
-                if (saveDialogResult == Jaltevio.IO.SaveDialogResultEnum.Cancel)
+                if (saveDialogResult == Jaltevio.IO.SaveDialogResultEnum.sdrCancel)
                 {
                     e.Cancel = true;
                     Program.m_restart = false;
@@ -597,7 +597,6 @@ namespace Aphelion4
                 m_dockPanel.DockLeftPortion = 55;
                 m_dockPanel.DockRightPortion = 360;
                 m_dockPanel.DockBottomPortion = 150 + 7;
-                m_dockPanel.ShowToolWindowIcon = false;
 
                 WeifenLuo.WinFormsUI.Docking.DockContent dockContentTaskView = DockControl(m_activityToolboxView, null, "ActivityToolboxView");
                 dockContentTaskView.TabText = Jaltevio.Library.LocalizedString("Tasks");
@@ -776,7 +775,7 @@ namespace Aphelion4
             HandleEvents(m_multiImageViewTab.Selection, true);
             // The first cell exists before the Items handler is attached, so its events are wired
             // here.
-            HandleEvents(m_multiImageViewTab[0].get_Cell(0, 0), true);
+            HandleEvents(m_multiImageViewTab[0][0, 0], true);
 
             Application.CaptureTool.PropertyChanged += OnCaptureToolPropertyChanged;
             Application.CaptureTool.RequestNewWindow += OnCaptureToolRequestNewWindow;
@@ -1410,7 +1409,7 @@ namespace Aphelion4
             Jaltevio.Images.MultiImageView.Item multiImageViewItem = null;
             switch (e.EventType)
             {
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemAdded:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemAdded:
                     {
                         Jaltevio.Images.IImage image = e.Item as Jaltevio.Images.IImage;
                         (image as Jaltevio.IO.ISaveable).MustBeSaved = true;
@@ -1476,7 +1475,7 @@ namespace Aphelion4
 
                         break;
                     }
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemRemoved:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemRemoved:
                     {
                         Jaltevio.Images.IImage image = e.Item as Jaltevio.Images.IImage;
                         // The view is closed along with a 2D image, but not with a 3D one.
@@ -1486,7 +1485,7 @@ namespace Aphelion4
 
                         break;
                     }
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.Clearing:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetClearing:
                     {
                         using (new Jaltevio.System.SuspendUpdateRestorer(Application.MainForm.MultiImageViewTab))
                         {
@@ -1514,7 +1513,7 @@ namespace Aphelion4
         {
             switch (e.EventType)
             {
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemAdded:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemAdded:
                     {
                         Jaltevio.ObjectSets.ObjectSet objectSet = e.Item as Jaltevio.ObjectSets.ObjectSet;
                         objectSet.MustBeSaved = true;
@@ -1523,7 +1522,7 @@ namespace Aphelion4
 
                         break;
                     }
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemRemoved:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemRemoved:
                     {
                         Jaltevio.ObjectSets.ObjectSet objectSet = e.Item as Jaltevio.ObjectSets.ObjectSet;
                         // Views that show the removed object set's attributes drop them, so no
@@ -1533,7 +1532,7 @@ namespace Aphelion4
                         UpdateMaxIndex(objectSet);
                         break;
                     }
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.Clearing:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetClearing:
                     {
                         foreach (Jaltevio.ObjectSets.ObjectSet objectSet in Application.Project.ObjectSets)
                         {
@@ -1555,7 +1554,7 @@ namespace Aphelion4
         {
             switch (e.EventType)
             {
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemAdded:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemAdded:
                     {
                         Jaltevio.PointClouds.PointCloud pointCloud = e.Item as Jaltevio.PointClouds.PointCloud;
                         pointCloud.MustBeSaved = true;
@@ -1563,7 +1562,7 @@ namespace Aphelion4
                         HandleEvents(pointCloud, true);
                         break;
                     }
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemRemoved:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemRemoved:
                     {
                         Jaltevio.PointClouds.PointCloud pointCloud = e.Item as Jaltevio.PointClouds.PointCloud;
                         m_multiImageViewTab.Remove(e.Item, false); // removal from the viewables
@@ -1571,7 +1570,7 @@ namespace Aphelion4
                         UpdateMaxIndex(pointCloud);
                         break;
                     }
-                case Jaltevio.System.Collections.CollectionEventTypeEnum.Clearing:
+                case Jaltevio.System.Collections.CollectionEventTypeEnum.cetClearing:
                     {
                         foreach (Jaltevio.PointClouds.IPointCloud pointCloud in Application.Project.PointClouds)
                         {
@@ -1627,7 +1626,7 @@ namespace Aphelion4
 
             using (new Jaltevio.System.PropertyRestore(m_multiImageViewTab, "AutoSelect", false))
             {
-                CurrentMultiImageViewItem = m_multiImageViewTab.CurrentMultiImageView.get_Cell(0, 0);
+                CurrentMultiImageViewItem = m_multiImageViewTab.CurrentMultiImageView[0, 0];
             }
         }
 
@@ -1706,7 +1705,7 @@ namespace Aphelion4
             Jaltevio.IO.ISaveableCollection saveableCollection = Jaltevio.IO.SaveablesWatcher.GetSaveables(window as System.Windows.Forms.Control, true, true);
             Jaltevio.IO.SaveDialogResultEnum saveDialogResult = Application.Project.Save(ref saveableCollection, true, true, true);
 
-            if (saveDialogResult == Jaltevio.IO.SaveDialogResultEnum.Cancel)
+            if (saveDialogResult == Jaltevio.IO.SaveDialogResultEnum.sdrCancel)
             {
                 e.Cancel = true;
             }
