@@ -257,5 +257,17 @@ namespace Jaltevio.Tests
 				stage.Open = false;
 			}
 		}
+
+		[Fact]
+		public void StageDriversAreLoadedButAddNoDeviceWhileTheirLicenceIsRefused()
+		{
+			string folder = global::System.IO.Path.GetDirectoryName(typeof(MicroscopyTests).Assembly.Location);
+			int devices = Globals.Devices.Count;
+
+			Library.LoadLibrary(global::System.IO.Path.Combine(folder, "Jaltevio.Driver.Tango.dll"));
+			Library.LoadLibrary(global::System.IO.Path.Combine(folder, "Jaltevio.Driver.Prior.ProScan.dll"));
+
+			Assert.Equal(devices, Globals.Devices.Count);
+		}
 	}
 }
