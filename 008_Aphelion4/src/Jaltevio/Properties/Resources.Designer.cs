@@ -132,10 +132,10 @@ namespace Jaltevio.Properties
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap microscope48 {
+        internal static global::System.Drawing.Bitmap microscope48 {
             get {
                 object obj = ResourceManager.GetObject("microscope48", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((global::System.Drawing.Bitmap)(obj));
             }
         }
         
