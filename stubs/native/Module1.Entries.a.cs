@@ -155,9 +155,9 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void* aexs(void* a0, ulong a1)
+    internal static long* aexs(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "aexs", 8);
+        return (long*)NativeStandIn.Part(a0, "aexs", 8);
     }
 
     internal static int aext(void* a0)
@@ -563,9 +563,9 @@ internal static unsafe partial class Module1
         return default(int);
     }
 
-    internal static dynamic afhk(void* a0, ulong a1)
+    internal static global::Jaltevio.Interop.Template.NativeBlock37* afhk(void* a0, ulong a1)
     {
-        return null;
+        return (global::Jaltevio.Interop.Template.NativeBlock37*)NativeStandIn.Part(a0, "afhk", (ulong)sizeof(global::Jaltevio.Interop.Template.NativeBlock37));
     }
 
     internal static void afib(void* a0)
@@ -1204,9 +1204,9 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static void* algk(void* a0, ulong a1)
+    internal static double* algk(void* a0, ulong a1)
     {
-        return (void*)NativeStandIn.Part(a0, "algk", 8);
+        return (double*)NativeStandIn.Part(a0, "algk", 8);
     }
 
     internal static void ands(void* a0, void* a1)

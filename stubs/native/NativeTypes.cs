@@ -3404,17 +3404,11 @@ namespace Jaltevio_.Math.Classification
     public enum BinaryClassifierCombinationMethodEnumTag
     {
     }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public partial struct FeatureSelectorEventTypeEnum
+    public enum FeatureSelectorEventTypeEnum : byte
     {
-        private byte m_value;
     }
-    [StructLayout(LayoutKind.Sequential, Size = 1)]
-    [NativeCppClass]
-    public partial struct MOCAGeneratorEventTypeEnum
+    public enum MOCAGeneratorEventTypeEnum : byte
     {
-        private byte m_value;
     }
 }
 
