@@ -294,4 +294,28 @@ namespace Jaltevio.Tests
 			}
 		}
 	}
+
+	public class FormatsTests
+	{
+		[Fact]
+		public void AnImageTakesTheBytesOfItsPixelsAndBordersInItsNumericType()
+		{
+			UniformFormat format = new UniformFormat(new StorageOrder("BXY"));
+			Jaltevio.Geometry.Coordinates size = new Jaltevio.Geometry.Coordinates(10, 4);
+			Image image = new Image(size, format);
+
+			Assert.Equal(40L, image.Format.ByteSize(image.Size));
+			format.NumericType = NumericTypeEnum.ntInt16;
+			Assert.Equal(80L, format.ByteSize(size));
+			format.NumericType = NumericTypeEnum.ntUInt1;
+			Assert.Equal(5L, format.ByteSize(size));
+			format.NumericType = NumericTypeEnum.ntComplexD;
+			format.LowBorderSize = new Jaltevio.Geometry.Coordinates(1, 1);
+			format.HighBorderSize = new Jaltevio.Geometry.Coordinates(1, 1);
+			Assert.Equal(12L * 6 * 16, format.ByteSize(size));
+			Assert.Equal(2, format.StorageOrder.AxisIndex(Jaltevio.Geometry.AxisEnum.Y));
+			Assert.Equal(Jaltevio.Geometry.AxisEnum.B, format.StorageOrder.Axis(0));
+			Assert.Equal(-1, format.StorageOrder.AxisIndex(Jaltevio.Geometry.AxisEnum.Z));
+		}
+	}
 }

@@ -17,7 +17,7 @@ namespace Jaltevio.Images
 	/// Wraps a native format through a 160-byte proxy and forwards property change subscriptions to
 	/// it.
 	/// </summary>
-	public class UniformFormat : IProxyContainer, IUniformFormat, IFormat, IPropertyChangeEvents, ICloneable, IDisposable
+	public partial class UniformFormat : IProxyContainer, IUniformFormat, IFormat, IPropertyChangeEvents, ICloneable, IDisposable
 	{
 		private UniformFormatHandle m_proxy;
 
