@@ -145,20 +145,23 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
-		public void APaletteChartsOneSeriesABandOverItsEntries()
+		public void AKernelFromTheEditorGridHasItsOriginAtZeroAndItsWeightsRowByRow()
 		{
-			Palette palette = new Palette(3);
-			palette[1] = global::System.Drawing.Color.FromArgb(255, 200, 100, 50);
-			palette.Colors = new[] { palette[0], palette[1], palette[2], global::System.Drawing.Color.White };
+			// Two rows of three weights, origin on the middle cell of the first row.
+			KernelView view = new KernelView(2, 3, 1, 0);
+			for (int row = 0; row < 2; row++)
+				for (int column = 0; column < 3; column++)
+					view.SetWeight(column, row, 10 * row + column);
 
-			Assert.Equal(4, palette.SeriesCount);
-			Assert.Equal(new[] { 0.0, 200.0, 0.0, 255.0 }, palette.Series[1]);
-			Assert.Equal(new[] { 0.0, 1.0, 2.0, 3.0 }, palette.XSeries[1]);
-			Assert.Equal(new[] { 0.0, 3.0 }, new[] { palette.XBounds[0].Minimum, palette.XBounds[0].Maximum });
-			Assert.Equal(255.0, palette.Bounds[3].Maximum);
-			Palette clone = (Palette)palette.Clone();
-			clone[1] = global::System.Drawing.Color.Black;
-			Assert.Equal(50, palette[1].B);
+			Kernel kernel = view.GetKernel();
+
+			Assert.Equal(new long?[] { -1, 0, 2, 2 }, new[] { kernel.Bounds.P1.X, kernel.Bounds.P1.Y, kernel.Bounds.P2.X, kernel.Bounds.P2.Y });
+			Assert.Equal(new long?[] { 3, 2 }, new[] { kernel.Bounds.Size.X, kernel.Bounds.Size.Y });
+			Assert.Equal(12.0, kernel[new Coordinates(1, 1)]);
+			Assert.Equal(0.0, kernel[new Coordinates(-1, 0)]);
+			Assert.True(view.IsEqualToKernel(kernel));
+			kernel[new Coordinates(0, 1)] = 5;
+			Assert.False(view.IsEqualToKernel(kernel));
 		}
 	}
 }
