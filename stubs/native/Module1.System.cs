@@ -28,7 +28,6 @@ internal static unsafe partial class Module1
     }
 }
 
-
 internal static partial class Module1
 {
     /// <summary>

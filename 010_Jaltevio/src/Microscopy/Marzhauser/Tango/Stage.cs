@@ -156,7 +156,7 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
         /// <summary>
         /// Timer for Position update
         /// </summary>
-        private Timer m_timer;
+        private global::System.Windows.Forms.Timer m_timer;
 
         /// <summary>
         /// Units
