@@ -1446,9 +1446,9 @@ internal static unsafe partial class Module1
         return default(int);
     }
 
-    internal static global::NativeLayouts.NativeBlock58* GetNativeItem(void* a0, ulong a1)
+    internal static global::NativeLayouts.NativeBlock42* GetNativeItem(void* a0, ulong a1)
     {
-        return (global::NativeLayouts.NativeBlock58*)a0;
+        return (global::NativeLayouts.NativeBlock42*)NativeStandIn.Part(a0, "GetNativeItem", 8);
     }
 
     internal static int GetNativeMillisecond(void* a0)

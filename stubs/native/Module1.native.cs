@@ -25,4 +25,11 @@ internal static unsafe partial class Module1
         }
         return array;
     }
+
+    /// <summary>One inner int vector of Module1.5.cs's nested converter: the conversion that
+    /// Module1.6.cs holds as IntArrayFromNativeArray.</summary>
+    internal static int[] ToManagedIntArray(global::NativeLayouts.NativeBlock42* unmanagedArray)
+    {
+        return IntArrayFromNativeArray(unmanagedArray);
+    }
 }
