@@ -8,7 +8,6 @@ using Jaltevio.Windows;
 using Jaltevio.ObjectSets;
 using Jaltevio.Images;
 using Jaltevio.IO;
-using Jaltevio.UI;
 
 namespace Jaltevio.IO
 {

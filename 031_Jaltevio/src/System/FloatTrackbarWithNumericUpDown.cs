@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Jaltevio.UI;
 
 namespace Jaltevio.System
 {
@@ -240,8 +239,8 @@ namespace Jaltevio.System
             m_numericUpDown.Maximum = decimal.MaxValue;
 
             // Sorting swaps reversed bounds, e.g. Set(5, 1, v) becomes a range of 1 to 5.
-            var lowerBound = Math.Min(minimum, maximum);
-            maximum = Math.Max(minimum, maximum);
+            var lowerBound = global::System.Math.Min(minimum, maximum);
+            maximum = global::System.Math.Max(minimum, maximum);
             minimum = lowerBound;
           
             m_floatTrackbar.Set(minimum, maximum, value);
