@@ -15,6 +15,7 @@ using Jaltevio.System.Functions;
 using Jaltevio.UI.One;
 using Jaltevio.Windows;
 using Jaltevio.Commands;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 
 namespace Jaltevio.Scripting.CSharp
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using Jaltevio.System;
 using System.Diagnostics;
-using Jaltevio.UI;
 using System.Drawing;
 using System.Globalization;
 using System.CodeDom;
@@ -12,13 +11,11 @@ using Microsoft.CSharp;
 using System.CodeDom.Compiler;
 using Jaltevio.Windows;
 using System.IO;
-using Jaltevio.Diagnostic;
 using static Jaltevio.Library;
 using Jaltevio.Geometry;
 using Jaltevio.System.Collections.Generic;
 using static Jaltevio.ExtensionMethods;
 using Jaltevio.ObjectSets;
-using Jaltevio.Windows.Controls;
 using Jaltevio.Math;
 using Jaltevio.Geometry.TwoD;
 
@@ -27,8 +24,8 @@ namespace Jaltevio.Scripting.CSharp
 	[FunctionsClass]
 	public class Library : ILibrary
 	{
-		public static Dictionary<string, TextConverter> m_textConvertersDictionary = new Dictionary<string, TextConverter>();
-		static Dictionary<string, bool> m_assembliesToIgnore = new Dictionary<string, bool>();
+		public static global::System.Collections.Generic.Dictionary<string, TextConverter> m_textConvertersDictionary = new global::System.Collections.Generic.Dictionary<string, TextConverter>();
+		static global::System.Collections.Generic.Dictionary<string, bool> m_assembliesToIgnore = new global::System.Collections.Generic.Dictionary<string, bool>();
 
 		static Library()
 		{

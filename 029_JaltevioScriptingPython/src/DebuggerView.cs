@@ -10,6 +10,7 @@ using System.Reflection.Emit;
 using System.Windows.Forms;
 
 using Python.Runtime;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 
 namespace Jaltevio.Scripting.Python
 {

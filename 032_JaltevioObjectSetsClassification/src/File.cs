@@ -183,7 +183,7 @@ namespace Jaltevio.ObjectSets.Classification
         string name = string.IsNullOrEmpty (img.Name.LocalizedString) ? string.Format ("Image #{0}", i + 1) : img.Name.LocalizedString;
         // An image without a band axis counts as one entry with band index -1; otherwise each band
         // is a separate entry, so ImageCount can exceed the number of images.
-        if ((img.Size.Axes & ArrayAxes.B) == 0)
+        if ((img.Size.Axes & Jaltevio.Geometry.AxisEnum.B) == 0)
         {
           m_imageDescriptors.Add (m_imageCount, new ImageDescriptor (img, -1, name));
           m_imageCount++;
@@ -199,7 +199,7 @@ namespace Jaltevio.ObjectSets.Classification
           {
             for (int j = 0; j < img.Size.B.Value; j++)
             {
-              bandNames[j] = new LIString (string.Format (Library.LocalizedString ("Band {0}"), j + 1));
+              bandNames[j] = new LIString (string.Format (Jaltevio.Library.LocalizedString ("Band {0}"), j + 1));
             }
           }
 

@@ -12,7 +12,7 @@ namespace Jaltevio.ObjectSets.Classification
 		/// </summary>
 		static Library()
 		{
-			Globals.Readers.Add(new ClassifierReader());
+			Jaltevio.IO.Globals.Readers.Add(new ClassifierReader());
 		}
 
 		#region ILibrary Members
