@@ -39,12 +39,51 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
+        /// An image read from the file; a bare name is looked for in the image folders.
+        /// </summary>
+        public Image(string fileName)
+            : this()
+        {
+            Read(fileName);
+        }
+
+        /// <summary>
+        /// An empty image of that size.
+        /// </summary>
+        public Image(ICoordinates size)
+            : this()
+        {
+            Reformat(null, size, ReformatOptionsEnum.roClearContent, null);
+        }
+
+        public Image(ICoordinates size, IFormat format)
+            : this()
+        {
+            Reformat(format, size, ReformatOptionsEnum.roClearContent, null);
+        }
+
+        /// <summary>
         /// An image over the .NET bitmap, of its size.
         /// </summary>
         public Image(global::System.Drawing.Bitmap bitmap)
             : this()
         {
             SetBitmap(new Bitmap(bitmap));
+        }
+
+        /// <summary>
+        /// A copy of the image: its size, format, resolution, pixels, palette and values.
+        /// </summary>
+        public Image(IImage image)
+            : this()
+        {
+            Image source = (Image)image;
+            m_size = source.m_size;
+            m_format = source.m_format;
+            m_resolution = source.m_resolution;
+            m_bitmap = source.m_bitmap;
+            m_palette = source.m_palette;
+            m_values = new Dictionary<string, object>(source.m_values);
         }
 
         /// <summary>
