@@ -163,5 +163,60 @@ namespace Jaltevio.Tests
 			kernel[new Coordinates(0, 1)] = 5;
 			Assert.False(view.IsEqualToKernel(kernel));
 		}
+
+		[Fact]
+		public void ARectangleDrawnThroughTheModeCommandsGoesToTheCurrentSetAndIsSelected()
+		{
+			DrawingTool tool = new DrawingTool();
+			ShapeSet set = new ShapeSet();
+			tool.ShapeSets.Add(set);
+			tool.CurrentShapeSet = set;
+			tool.PostDrawingMode = PostDrawingModeEnum.pdmSelect;
+			int drawn = 0;
+			tool.Drawn += (sender, e) => drawn++;
+
+			tool.Commands.DrawingMode[DrawingModeEnum.dmRectangle].Execute();
+			Assert.Equal(DrawingModeEnum.dmRectangle, tool.DrawingMode);
+			Assert.True(tool.Commands.DrawingMode[DrawingModeEnum.dmRectangle].Checked);
+			tool.Commands.BeginDrawing[DrawingModeEnum.dmRectangle].Execute(new global::System.Drawing.PointF(10, 20), null);
+			tool.Commands.AddPoint.Execute(new global::System.Drawing.PointF(30, 50), null);
+			tool.Commands.EndDrawing[DrawingModeEnum.dmRectangle].Execute();
+
+			RectangleF rectangle = Assert.IsType<RectangleF>(Assert.Single(set));
+			Assert.Equal(new[] { 10f, 20f, 30f, 50f }, new[] { rectangle.Left, rectangle.Top, rectangle.Right, rectangle.Bottom });
+			Assert.Equal(1, drawn);
+			Assert.Same(rectangle, Assert.Single(tool.Selection));
+			Assert.Equal(DrawingModeEnum.dmSelect, tool.DrawingMode);
+			Assert.True(tool.Commands.DrawingMode[DrawingModeEnum.dmSelect].Checked);
+			Assert.False(tool.Commands.DrawingMode[DrawingModeEnum.dmRectangle].Checked);
+		}
+
+		[Fact]
+		public void AnEmptyDrawnShapeIsDiscardedAndDeletingTheSelectionTakesItsShapesOutOfTheSet()
+		{
+			DrawingTool tool = new DrawingTool();
+			ShapeSet set = new ShapeSet();
+			tool.ShapeSets.Add(set);
+			tool.PostDrawingMode = PostDrawingModeEnum.pdmSelect;
+			int drawn = 0;
+			tool.Drawn += (sender, e) => drawn++;
+
+			// No current set: the first of the tool's sets is drawn in.
+			tool.Commands.BeginDrawing[DrawingModeEnum.dmRectangle].Execute(new global::System.Drawing.PointF(5, 5), null);
+			Assert.Same(set, tool.CurrentShapeSet);
+			tool.Commands.EndDrawing[DrawingModeEnum.dmRectangle].Execute();
+			Assert.Empty(set);
+			Assert.Equal(0, drawn);
+
+			IShapeND kept = new RectangleF(0, 0, 4, 4);
+			IShapeND deleted = new RectangleF(1, 1, 2, 2);
+			set.Add(kept);
+			set.Add(deleted);
+			tool.Selection.Add(deleted);
+			tool.Commands.DeleteSelection.Execute();
+
+			Assert.Same(kept, Assert.Single(set));
+			Assert.Empty(tool.Selection);
+		}
 	}
 }

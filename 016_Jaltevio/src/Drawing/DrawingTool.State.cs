@@ -4,7 +4,7 @@ namespace Jaltevio.Drawing
 
 	/// <summary>
 	/// What the drawing tool works on and how: its window, its mode, the shape sets it draws in,
-	/// the set it draws in now and the shapes selected.
+	/// the set it draws in now and the shapes selected. A change is told through PropertyChanged.
 	/// </summary>
 	public partial class DrawingTool
 	{
@@ -22,25 +22,25 @@ namespace Jaltevio.Drawing
 		public virtual Jaltevio.Windows.IWindow Window
 		{
 			get { return m_window; }
-			set { m_window = value; }
+			set { SetValue("Window", ref m_window, value); }
 		}
 
 		public virtual DrawingModeEnum DrawingMode
 		{
 			get { return m_drawingMode; }
-			set { m_drawingMode = value; }
+			set { SetValue("DrawingMode", ref m_drawingMode, value); }
 		}
 
 		public virtual PostDrawingModeEnum PostDrawingMode
 		{
 			get { return m_postDrawingMode; }
-			set { m_postDrawingMode = value; }
+			set { SetValue("PostDrawingMode", ref m_postDrawingMode, value); }
 		}
 
 		public virtual CoordinatesAlignmentEnum CoordinatesAlignment
 		{
 			get { return m_coordinatesAlignment; }
-			set { m_coordinatesAlignment = value; }
+			set { SetValue("CoordinatesAlignment", ref m_coordinatesAlignment, value); }
 		}
 
 		public virtual IShapeSetCollection ShapeSets
@@ -60,7 +60,7 @@ namespace Jaltevio.Drawing
 				if (m_currentShapeSet == value)
 					return;
 				m_selection.Clear();
-				m_currentShapeSet = value;
+				SetValue("CurrentShapeSet", ref m_currentShapeSet, value);
 			}
 		}
 
@@ -72,19 +72,19 @@ namespace Jaltevio.Drawing
 		public virtual bool MultipleSelectionEnabled
 		{
 			get { return m_multipleSelectionEnabled; }
-			set { m_multipleSelectionEnabled = value; }
+			set { SetValue("MultipleSelectionEnabled", ref m_multipleSelectionEnabled, value); }
 		}
 
 		public virtual bool AllowMove
 		{
 			get { return m_allowMove; }
-			set { m_allowMove = value; }
+			set { SetValue("AllowMove", ref m_allowMove, value); }
 		}
 
 		public virtual bool AllowResize
 		{
 			get { return m_allowResize; }
-			set { m_allowResize = value; }
+			set { SetValue("AllowResize", ref m_allowResize, value); }
 		}
 	}
 }

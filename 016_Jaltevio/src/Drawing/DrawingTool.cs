@@ -11,7 +11,7 @@ namespace Jaltevio.Drawing
   using Jaltevio.System.Collections;
   using Jaltevio.System.Generic;
 
-  using Library = Jaltevio.System.Library;
+  using Library = Jaltevio.Library;
 
   [Jaltevio.Commands.ExcludeFromShortcuts(
     new string[]

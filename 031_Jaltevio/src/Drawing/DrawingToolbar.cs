@@ -1,7 +1,7 @@
 using System.Linq;
-using Jaltevio.Library;
+using static Jaltevio.Library;
 using Jaltevio.Properties;
-using Jaltevio.Commands.CommandCenter;
+using static Jaltevio.Commands.CommandCenter;
 using Jaltevio.Windows;
 using Jaltevio.System;
 

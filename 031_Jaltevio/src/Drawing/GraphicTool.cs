@@ -8,15 +8,15 @@ using System.Collections;
 
 using Jaltevio.Images;
 
-using Jaltevio.Tools;
 using Jaltevio.Drawing;
 
 using Jaltevio.System;
 using Jaltevio.System.Collections;
+using PropertyChangingEventHandler = Jaltevio.System.PropertyChangingEventHandler;
+using PropertyChangedEventHandler = Jaltevio.System.PropertyChangedEventHandler;
 
 using Jaltevio.Geometry;
 
-using Jaltevio.Presentation;
 
 
 namespace Jaltevio.Drawing

@@ -6,6 +6,7 @@ using System.Drawing;
 using Jaltevio.System;
 using Jaltevio.Commands;
 using Jaltevio.Windows;
+using NumericUpDownEx = Jaltevio.Windows.NumericUpDownEx;
 using Jaltevio.Geometry;
 using Jaltevio.Geometry.TwoD;
 

@@ -30,6 +30,7 @@ namespace Jaltevio.Interop.Template
 
 	internal class CommandCollectionHandle2 : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord08* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord08*)Handle; }
 		public CommandCollectionHandle2()
 		{
 		}
