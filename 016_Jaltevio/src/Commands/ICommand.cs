@@ -43,6 +43,8 @@ namespace Jaltevio.Commands
 
 		event ExecutionEventHandler Executing;
 
+		event ExecutionEventHandler Executed;
+
 		void Execute();
 
 		/// <summary>

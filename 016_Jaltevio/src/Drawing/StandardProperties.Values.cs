@@ -21,8 +21,23 @@ namespace Jaltevio.Drawing
 		private RasterOpEnum? m_rasterOp;
 		private bool? m_visible;
 
+		private static StandardProperties s_defaultValues;
+
 		public StandardProperties()
 		{
+		}
+
+		/// <summary>
+		/// The standard properties a drawing has when neither its shapes nor its set give their own.
+		/// </summary>
+		public static StandardProperties DefaultValues
+		{
+			get
+			{
+				if (s_defaultValues == null)
+					s_defaultValues = new StandardProperties();
+				return s_defaultValues;
+			}
 		}
 
 		public virtual Color? BackColor

@@ -13,8 +13,23 @@ namespace Jaltevio.Drawing
 		private bool? m_autoScale;
 		private Font m_font;
 
+		private static TextProperties s_defaultValues;
+
 		public TextProperties()
 		{
+		}
+
+		/// <summary>
+		/// The text properties a drawing has when neither its shapes nor its set give their own.
+		/// </summary>
+		public static TextProperties DefaultValues
+		{
+			get
+			{
+				if (s_defaultValues == null)
+					s_defaultValues = new TextProperties();
+				return s_defaultValues;
+			}
 		}
 
 		public virtual bool? AutoScale

@@ -94,7 +94,7 @@ namespace Jaltevio.Drawing
   /// <summary>
   /// Base class for Interactive tools
   /// </summary>
-  public abstract class InteractiveShapesToolBase : Component, IInteractiveShapesTool
+  public abstract class InteractiveShapesToolBase : Component, IInteractiveShapesTool, IPropertyChangeEvents
   {
     /// <summary>
     /// Creates a tool
@@ -506,7 +506,7 @@ namespace Jaltevio.Drawing
       IExtendedProperty ep = ExtendedPropertiesHelper.Find(m_image.Target, ShapeSetPropertyName());
       if (ep != null)
       {
-        ep.ExtendedPropertyFeatures = (m_shapeSet as ICollection<IShapeND>).Count > 0 ? ExtendedPropertyFeaturesEnum.DisplayInForm : ExtendedPropertyFeaturesEnum.None;
+        ep.ExtendedPropertyFeatures = (m_shapeSet as ICollection<IShapeND>).Count > 0 ? ExtendedPropertyFeaturesEnum.epfVisible : ExtendedPropertyFeaturesEnum.epfNone;
       }
       OnShapeSetChanged(sender, e);
     }

@@ -12,6 +12,8 @@ using Jaltevio.Geometry.TwoD;
 
 namespace Jaltevio.Drawing
 {
+    using Math = global::System.Math;
+
     public class PromptTextDialog : Form
     {
         #region Public properties

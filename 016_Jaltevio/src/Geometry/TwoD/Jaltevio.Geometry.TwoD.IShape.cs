@@ -54,6 +54,14 @@ namespace Jaltevio.Geometry.TwoD
 	/// </summary>
 	public interface IText : IEditableShape
 	{
+		string String { get; set; }
+
+		Jaltevio.Drawing.AlignmentEnum Alignment { get; set; }
+
+		/// <summary>
+		/// The angle the text is turned by, in radians.
+		/// </summary>
+		double Angle { get; set; }
 	}
 }
 
