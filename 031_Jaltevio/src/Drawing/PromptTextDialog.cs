@@ -6,11 +6,14 @@ using System.Drawing;
 using Jaltevio.System;
 using Jaltevio.Commands;
 using Jaltevio.Windows;
+using NumericUpDownEx = Jaltevio.Windows.NumericUpDownEx;
 using Jaltevio.Geometry;
 using Jaltevio.Geometry.TwoD;
 
 namespace Jaltevio.Drawing
 {
+    using Math = global::System.Math;
+
     public class PromptTextDialog : Form
     {
         #region Public properties
