@@ -1054,7 +1054,7 @@ internal partial class Module1
 	
 	internal unsafe static void* GetCastTableFhw(global::Jaltevio.Interop.Template.NativeBlock103* block)
 	{
-		return agng;
+		return CastTableNativeBlock103;
 	}
 	
 	/// <summary>

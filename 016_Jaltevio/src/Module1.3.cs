@@ -263,7 +263,7 @@ internal partial class Module1
 
 	internal unsafe static void* GetTypeId(NativeBlock18* a)
 	{
-		return rlx;
+		return TypeIdNativeBlock18;
 	}
 
 	internal static ColorBandEnumTag ToTag(ColorBandEnum value)
@@ -346,7 +346,7 @@ internal partial class Module1
 
 	internal unsafe static void* GetTypeId(NativeBlock212* a)
 	{
-		return sdf;
+		return TypeIdNativeBlock212;
 	}
 
 	internal unsafe static void Destroy(BufferState* a)

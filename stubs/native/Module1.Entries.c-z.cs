@@ -9,9 +9,9 @@ internal static unsafe partial class Module1
     {
     }
 
-    internal static global::Jaltevio_.System.Type* cerd(void* a0, ulong a1)
+    internal static global::Jaltevio_.System.LIString* cerd(void* a0, ulong a1)
     {
-        return (global::Jaltevio_.System.Type*)NativeStandIn.Part(a0, "cerd", (ulong)sizeof(global::Jaltevio_.System.Type));
+        return (global::Jaltevio_.System.LIString*)NativeStandIn.Part(a0, "cerd", (ulong)sizeof(global::Jaltevio_.System.LIString));
     }
 
     internal static void* @new(int a0)

@@ -27,15 +27,3 @@ internal static unsafe partial class Module1
         return (global::Jaltevio_.Interop.IProxy*)block;
     }
 }
-
-internal static partial class Module1
-{
-    /// <summary>
-    /// Jaltevio.Core.cs's CreateImageCollection (that file is pending: its native names are missing);
-    /// drop this copy when it compiles. Each call makes a new, separate collection.
-    /// </summary>
-    internal static global::Jaltevio.Images.IImageCollection CreateImageCollection()
-    {
-        return new global::Jaltevio.Images.ImageCollection();
-    }
-}

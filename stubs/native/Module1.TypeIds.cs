@@ -2,6 +2,9 @@
 // cast-target hooks of 016's Module1*.cs hand back. Each is one block, made once and then the same.
 internal static unsafe partial class Module1
 {
+    internal static void* CastTableNativeBlock103 => NativeStandIn.Part(null, "CastTableNativeBlock103", 8);
+    internal static void* TypeIdNativeBlock18 => NativeStandIn.Part(null, "TypeIdNativeBlock18", 8);
+    internal static void* TypeIdNativeBlock212 => NativeStandIn.Part(null, "TypeIdNativeBlock212", 8);
     internal static void* TypeIdNativeBlock101 => NativeStandIn.Part(null, "TypeIdNativeBlock101", 8);
     internal static void* TypeIdNativeBlock104 => NativeStandIn.Part(null, "TypeIdNativeBlock104", 8);
     internal static void* TypeIdNativeBlock105 => NativeStandIn.Part(null, "TypeIdNativeBlock105", 8);
@@ -71,4 +74,54 @@ internal static unsafe partial class Module1
     internal static void* xjf => NativeStandIn.Part(null, "xjf", 8);
     internal static void* xqk => NativeStandIn.Part(null, "xqk", 8);
     internal static void* xxo => NativeStandIn.Part(null, "xxo", 8);
+    internal static void* acnf => NativeStandIn.Part(null, "acnf", 8);
+    internal static void* acpx => NativeStandIn.Part(null, "acpx", 8);
+    internal static void* actw => NativeStandIn.Part(null, "actw", 8);
+    internal static void* acxw => NativeStandIn.Part(null, "acxw", 8);
+    internal static void* addq => NativeStandIn.Part(null, "addq", 8);
+    internal static void* adjl => NativeStandIn.Part(null, "adjl", 8);
+    internal static void* adpj => NativeStandIn.Part(null, "adpj", 8);
+    internal static void* adty => NativeStandIn.Part(null, "adty", 8);
+    internal static void* adwv => NativeStandIn.Part(null, "adwv", 8);
+    internal static void* adzg => NativeStandIn.Part(null, "adzg", 8);
+    internal static void* aecr => NativeStandIn.Part(null, "aecr", 8);
+    internal static void* aefr => NativeStandIn.Part(null, "aefr", 8);
+    internal static void* aekd => NativeStandIn.Part(null, "aekd", 8);
+    internal static void* aeoa => NativeStandIn.Part(null, "aeoa", 8);
+    internal static void* aeqb => NativeStandIn.Part(null, "aeqb", 8);
+    internal static void* aete => NativeStandIn.Part(null, "aete", 8);
+    internal static void* aezo => NativeStandIn.Part(null, "aezo", 8);
+    internal static void* aezr => NativeStandIn.Part(null, "aezr", 8);
+    internal static void* afhm => NativeStandIn.Part(null, "afhm", 8);
+    internal static void* afns => NativeStandIn.Part(null, "afns", 8);
+    internal static void* aftx => NativeStandIn.Part(null, "aftx", 8);
+    internal static void* afty => NativeStandIn.Part(null, "afty", 8);
+    internal static void* aftz => NativeStandIn.Part(null, "aftz", 8);
+    internal static void* afua => NativeStandIn.Part(null, "afua", 8);
+    internal static void* agdk => NativeStandIn.Part(null, "agdk", 8);
+    internal static void* agiy => NativeStandIn.Part(null, "agiy", 8);
+    internal static void* agiz => NativeStandIn.Part(null, "agiz", 8);
+    internal static void* agrj => NativeStandIn.Part(null, "agrj", 8);
+    internal static void* agvg => NativeStandIn.Part(null, "agvg", 8);
+    internal static void* pes => NativeStandIn.Part(null, "pes", 8);
+    internal static void* pja => NativeStandIn.Part(null, "pja", 8);
+    internal static void* pmr => NativeStandIn.Part(null, "pmr", 8);
+    internal static void* pqr => NativeStandIn.Part(null, "pqr", 8);
+    internal static void* pvf => NativeStandIn.Part(null, "pvf", 8);
+    internal static void* qax => NativeStandIn.Part(null, "qax", 8);
+    internal static void* qgs => NativeStandIn.Part(null, "qgs", 8);
+    internal static void* qkt => NativeStandIn.Part(null, "qkt", 8);
+    internal static void* qmu => NativeStandIn.Part(null, "qmu", 8);
+    internal static void* qqh => NativeStandIn.Part(null, "qqh", 8);
+    internal static void* qut => NativeStandIn.Part(null, "qut", 8);
+    internal static void* rbk => NativeStandIn.Part(null, "rbk", 8);
+    internal static void* rbr => NativeStandIn.Part(null, "rbr", 8);
+    internal static void* rst => NativeStandIn.Part(null, "rst", 8);
+    internal static void* ryb => NativeStandIn.Part(null, "ryb", 8);
+    internal static void* sip => NativeStandIn.Part(null, "sip", 8);
+    internal static void* smm => NativeStandIn.Part(null, "smm", 8);
+    internal static void* srr => NativeStandIn.Part(null, "srr", 8);
+    internal static void* swt => NativeStandIn.Part(null, "swt", 8);
+    internal static void* tbv => NativeStandIn.Part(null, "tbv", 8);
+    internal static void* tgr => NativeStandIn.Part(null, "tgr", 8);
 }

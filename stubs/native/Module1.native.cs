@@ -6,15 +6,6 @@ using System.Runtime.InteropServices;
 
 internal static unsafe partial class Module1
 {
-    /// <summary>The object that the GC handle stored in the slot's first 8 bytes refers to.
-    /// Jaltevio.Core.cs of 016 holds the project's own copy (pending): drop this one when it compiles.</summary>
-    internal static object GetHandleTarget(ReservedStamp* slot)
-    {
-        IntPtr pointer = new IntPtr(*(long*)slot);
-        GCHandle gcHandle = (GCHandle)pointer;
-        return gcHandle.Target;
-    }
-
     /// <summary>The managed objects of a native object vector, each through Converter.ToManaged.</summary>
     internal static object[] ToManagedArray(global::NativeLayouts.agu* unmanagedArray)
     {
