@@ -30,7 +30,7 @@ namespace Pads
                 ObjectSet pads = new ObjectSet();
                 Jaltevio.Images.Segmentation.Functions.Threshold(m_imageInput, imagePads, new IntervalD(128, 255));
                 Jaltevio.ObjectSets.Bitmaps.Generation.Functions.Clusters(imagePads, pads,
-                    PredefinedNgbGraphEnum.SquareGraph8Connexity);
+                    PredefinedNgbGraphEnum.Square8);
 
                 m_imageView.Data.Add(pads.Attributes["BITMAP"]);
                 m_richTextBoxComment.Text = string.Format("{0} pads detected", pads.Keys.Length);

@@ -32,9 +32,9 @@ namespace Pads
                 // Lowercasing lets the replace match whatever the executable name's case. For
                 // example, c:\src\pads\bin\release\pads.exe gives
                 // c:\src\pads\bin\release\..\..\..\Images, which is c:\src\Images.
-                var url = Application.ExecutablePath.ToLower().Replace("pads.exe",@"..\..\..\Images");
+                var url = global::System.Windows.Forms.Application.ExecutablePath.ToLower().Replace("pads.exe",@"..\..\..\Images");
                 // Registered before Read, which gets only a bare file name.
-                Globals.ImageFolders.Add(url);
+                Jaltevio.Images.IO.Globals.ImageFolders.Add(url);
                 m_imageInput = new Jaltevio.Images.Image();
                 m_imageInput.Read("Pads.tif");
                 m_imageInput.Resolution = null;
@@ -45,7 +45,7 @@ namespace Pads
             catch (Exception ex)
             {
                 ExceptionHandler.HandleException(ex);
-                Application.Exit();
+                global::System.Windows.Forms.Application.Exit();
             }
 
         }

@@ -36,7 +36,7 @@ namespace Clocks
 
                 ObjectSet clocks = new ObjectSet();
                 Jaltevio.ObjectSets.Bitmaps.Generation.Functions.Clusters(imageDials, clocks,
-                    PredefinedNgbGraphEnum.SquareGraph8Connexity);
+                    PredefinedNgbGraphEnum.Square8);
                 m_imageView.Data[0] = m_imageInput;
                 m_imageView.Data.Add(clocks.Attributes["BITMAP"]);
                 ShowText(string.Format("{0} clocks detected", clocks.Keys.Length), 0);
@@ -55,7 +55,7 @@ namespace Clocks
         {
             m_richTextBoxComment.Text = text;
             // Repaints before the pause, so the step shows while the thread waits.
-            Application.DoEvents();
+            global::System.Windows.Forms.Application.DoEvents();
             Thread.Sleep(time);
         }
     }

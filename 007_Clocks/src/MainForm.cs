@@ -35,7 +35,7 @@ namespace Clocks
                 // The path is lowercased because Replace is case-sensitive; a renamed executable
                 // leaves the path unchanged. For example, c:\demo\clocks\bin\debug\clocks.exe
                 // becomes c:\demo\clocks\bin\debug\..\..\..\Images, which is c:\demo\Images.
-                string strImageFolder = Application.ExecutablePath.ToLower().Replace("clocks.exe", @"..\..\..\Images");
+                string strImageFolder = global::System.Windows.Forms.Application.ExecutablePath.ToLower().Replace("clocks.exe", @"..\..\..\Images");
 
                 Jaltevio.Images.IO.Globals.ImageFolders.Add(strImageFolder);
 
@@ -50,7 +50,7 @@ namespace Clocks
             catch (Exception err)
             {
                 ExceptionHandler.HandleException(err);
-                Application.Exit();
+                global::System.Windows.Forms.Application.Exit();
             }
         }
 

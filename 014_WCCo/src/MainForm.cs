@@ -145,9 +145,9 @@ namespace WCCo
                     double[] volume = new double[1];
                     Jaltevio.Images.Measurements.Functions.Volume(imageTemp, ref volume);
                     Jaltevio.Images.Segmentation.Functions.Clusters(imageTemp, imageClusters,
-                        PredefinedNgbGraphEnum.SquareGraph8Connexity);
+                        PredefinedNgbGraphEnum.Square8);
                     Jaltevio.ObjectSets.Bitmaps.Generation.Functions.Clusters(imageTemp, objSetWC,
-                        PredefinedNgbGraphEnum.SquareGraph8Connexity);
+                        PredefinedNgbGraphEnum.Square8);
                     m_imageView1.Data[0] = m_imageInput;
                     // Shows the Co clusters as an overlay on the original image. It is removed
                     // again in step 3.
@@ -250,8 +250,8 @@ namespace WCCo
                     ShowText("Split overlapping grains", waitingTime);
 
                     // Step 17: Measurements
-                    Jaltevio.Images.Segmentation.Functions.Clusters(imgMergeEdges, imageClusters, PredefinedNgbGraphEnum.SquareGraph8Connexity);
-                    Jaltevio.ObjectSets.Bitmaps.Generation.Functions.Clusters(imgMergeEdges, obObjectSetSplitConvexWC, PredefinedNgbGraphEnum.SquareGraph8Connexity);
+                    Jaltevio.Images.Segmentation.Functions.Clusters(imgMergeEdges, imageClusters, PredefinedNgbGraphEnum.Square8);
+                    Jaltevio.ObjectSets.Bitmaps.Generation.Functions.Clusters(imgMergeEdges, obObjectSetSplitConvexWC, PredefinedNgbGraphEnum.Square8);
                     m_imageView1.Data[0] = m_imageInput;
                     m_imageView1.Data.Add(obObjectSetSplitConvexWC.Attributes["BITMAP"]);
                     (objSetWC.Attributes["BITMAP"] as IDrawable).StandardProperties.LineColor = System.Drawing.Color.Yellow;
