@@ -29,6 +29,10 @@ namespace Jaltevio.Drawing
     private ScrollToSelectionModeEnum m_scrollToSelectionMode = ScrollToSelectionModeEnum.DisplayComplete;
     private RotationModeEnum m_rotationMode = RotationModeEnum.rmAlways;
     private RotationCenterModeEnum m_rotationCenterMode = RotationCenterModeEnum.rcmShapeCenter;
+    private SelectionModeEnum m_selectionMode = SelectionModeEnum.smEverything;
+    private bool m_mixedSelectionEnabled;
+    private bool m_overrideProperties;
+    private float m_polygonQuality = 100.0f;
     private global::System.Drawing.PointF m_currentPosition;
     private IShapeND m_drawnShape;
     private DrawingModeEnum m_drawnMode = DrawingModeEnum.dmNone;
@@ -147,6 +151,42 @@ namespace Jaltevio.Drawing
     {
       get { return m_rotationCenterMode; }
       set { SetValue("RotationCenterMode", ref m_rotationCenterMode, value); }
+    }
+
+    /// <summary>
+    /// Which shapes a press or a selection rectangle may select.
+    /// </summary>
+    public virtual SelectionModeEnum SelectionMode
+    {
+      get { return m_selectionMode; }
+      set { SetValue("SelectionMode", ref m_selectionMode, value); }
+    }
+
+    /// <summary>
+    /// Whether shapes of several shape sets may be selected together.
+    /// </summary>
+    public virtual bool MixedSelectionEnabled
+    {
+      get { return m_mixedSelectionEnabled; }
+      set { SetValue("MixedSelectionEnabled", ref m_mixedSelectionEnabled, value); }
+    }
+
+    /// <summary>
+    /// Whether a drawn shape gets graphic properties of its own instead of following its set's.
+    /// </summary>
+    public virtual bool OverrideProperties
+    {
+      get { return m_overrideProperties; }
+      set { SetValue("OverrideProperties", ref m_overrideProperties, value); }
+    }
+
+    /// <summary>
+    /// How closely, in percent, free-hand and assisted polygons keep the points drawn.
+    /// </summary>
+    public virtual float PolygonQuality
+    {
+      get { return m_polygonQuality; }
+      set { SetValue("PolygonQuality", ref m_polygonQuality, value); }
     }
 
     /// <summary>
@@ -624,6 +664,15 @@ namespace Jaltevio.Drawing
         raise_Cleared(this, e);
       }
     }
+  }
+
+  /// <summary>
+  /// How the drawing tool selects shapes.
+  /// </summary>
+  public enum SelectionModeEnum
+  {
+    smEverything,
+    smListMode,
   }
 
   /// <summary>

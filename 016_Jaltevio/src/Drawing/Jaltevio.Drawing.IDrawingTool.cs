@@ -29,6 +29,7 @@ namespace Jaltevio.Drawing
 	{
 		caStandard,
 		caFree,
+		caImage,
 	}
 
 	/// <summary>
@@ -72,5 +73,6 @@ namespace Jaltevio.Drawing
 		pdmSelect,
 		pdmDraw,
 		pdmSelectThenDraw,
+		pdmKeepSelection,
 	}
 }
