@@ -14,7 +14,7 @@ using System.IO;
 using System.Linq;
 using Jaltevio.Classification;
 using Jaltevio.ClassifierBuilder.Properties;
-using Jaltevio.UI;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
 
 namespace Jaltevio.ClassifierBuilder
 {

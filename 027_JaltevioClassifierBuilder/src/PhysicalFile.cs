@@ -15,7 +15,6 @@ using Jaltevio.System;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.System.Drawing;
 using Jaltevio.System.Serialization.Xml;
-using Jaltevio.UI;
 
 namespace Jaltevio.ClassifierBuilder
 {
@@ -66,7 +65,7 @@ namespace Jaltevio.ClassifierBuilder
         /// Maps each class name to the keys of the objects in that class; the bool values are not
         /// read when counting or iterating keys.
         /// </summary>
-        private Dictionary<string, SortedList<Key, bool>> m_indices = new Dictionary<string, SortedList<Key, bool>>();
+        private global::System.Collections.Generic.Dictionary<string, SortedList<Key, bool>> m_indices = new global::System.Collections.Generic.Dictionary<string, SortedList<Key, bool>>();
         private string m_fileName;
         private ObjectSet m_objectSet;
         private IAttribute m_classNameAttribute;
@@ -95,7 +94,7 @@ namespace Jaltevio.ClassifierBuilder
         /// Keyed by a running image number from 0 to ImageCount - 1; a negative Index in a
         /// descriptor means the whole image is used rather than one band.
         /// </summary>
-        private Dictionary<int, ImageDescriptor> m_imageDescriptors = new Dictionary<int, ImageDescriptor>();
+        private global::System.Collections.Generic.Dictionary<int, ImageDescriptor> m_imageDescriptors = new global::System.Collections.Generic.Dictionary<int, ImageDescriptor>();
         private int m_imageCount = 0;
 
         private bool? m_clearClassAttribute = false;

@@ -9,7 +9,7 @@ using System.Diagnostics;
 using System.Xml.XPath;
 using System.Xml;
 
-using Library = Jaltevio.System.Library;
+using Library = Jaltevio.Library;
 
 namespace Jaltevio.ClassifierBuilder
 {
