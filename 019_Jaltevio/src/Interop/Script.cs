@@ -89,7 +89,7 @@ namespace Jaltevio.Images.Arithmetic
 	/// </summary>
 	[Jaltevio.System.Functions.GroupAttribute("Images.Arithmetic")]
 	[Jaltevio.Scripting.BasicScript.FunctionsClassAttribute("Aph4Img")]
-	public class Functions
+	public partial class Functions
 	{
     }
 }
@@ -147,7 +147,7 @@ namespace Jaltevio.Images.Geometry
 {
     [Jaltevio.Scripting.BasicScript.FunctionsClassAttribute("Aph4Img")]
     [Jaltevio.System.Functions.GroupAttribute("Images.Geometry")]
-    public class Functions
+    public partial class Functions
     {
     }
 }

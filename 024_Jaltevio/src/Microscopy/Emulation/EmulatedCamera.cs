@@ -16,11 +16,11 @@ using Jaltevio.Math;
 using Jaltevio.Geometry;
 using Jaltevio.Geometry.TwoD;
 using static Jaltevio.Library;
-using Jaltevio.IO.Xml;
 using Jaltevio.ObjectSets;
 using Jaltevio.ObjectSets.Utility;
 using Jaltevio.System;
 using Jaltevio.System.Collections.Generic;
+using Timer = System.Windows.Forms.Timer;
 
 namespace Jaltevio.Microscopy.Emulation {
 

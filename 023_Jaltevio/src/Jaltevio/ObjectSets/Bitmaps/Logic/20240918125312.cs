@@ -37,7 +37,7 @@ namespace Jaltevio.ObjectSets.Utility
 {
 	[Jaltevio.System.Functions.Group("ObjectSets.Utility")]
 	[Jaltevio.Scripting.BasicScript.FunctionsClass("Aph4Obj")]
-	public class Functions
+	public partial class Functions
 	{
 	}
 }
