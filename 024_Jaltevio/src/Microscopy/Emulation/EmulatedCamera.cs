@@ -21,8 +21,10 @@ using Jaltevio.ObjectSets.Utility;
 using Jaltevio.System;
 using Jaltevio.System.Collections.Generic;
 using Timer = System.Windows.Forms.Timer;
+using Exception = System.Exception;
 
 namespace Jaltevio.Microscopy.Emulation {
+  using AxisEnum = Jaltevio.Geometry.AxisEnum;
 
   public class EmulatedCamera : IVideoCamera, IImager, IDeviceFacet, IImageSource, IProxyContainer, Jaltevio.System.Serialization.Xml.ISerializable, IPropertyChangeEvents {
     #region Private members
@@ -914,7 +916,7 @@ namespace Jaltevio.Microscopy.Emulation {
             // The extension is compared in lower case, so ".VAI" also goes through the generic
             // reader.
             if (global::System.IO.Path.GetExtension(m_virtualImageFileName.ToLower()) == ".vai") {
-              m_tiledImage = Globals.Readers.Read(m_virtualImageFileName, ConversionOptionsEnum.Disk) as TiledImage;
+              m_tiledImage = Jaltevio.IO.Globals.Readers.Read(m_virtualImageFileName, ConversionOptionsEnum.Disk) as TiledImage;
             }
             else {
               m_tiledImage = new TiledImage(m_virtualImageFileName, true);
