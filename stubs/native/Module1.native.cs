@@ -6,15 +6,6 @@ using System.Runtime.InteropServices;
 
 internal static unsafe partial class Module1
 {
-    /// <summary>The object that the GC handle stored in the slot's first 8 bytes refers to.
-    /// Jaltevio.Core.cs of 016 holds the project's own copy (pending): drop this one when it compiles.</summary>
-    internal static object GetHandleTarget(ReservedStamp* slot)
-    {
-        IntPtr pointer = new IntPtr(*(long*)slot);
-        GCHandle gcHandle = (GCHandle)pointer;
-        return gcHandle.Target;
-    }
-
     /// <summary>The managed objects of a native object vector, each through Converter.ToManaged.</summary>
     internal static object[] ToManagedArray(global::NativeLayouts.agu* unmanagedArray)
     {
@@ -24,5 +15,12 @@ internal static unsafe partial class Module1
             array[index] = global::Jaltevio.Interop.Converter.ToManaged(GetObjectAt(unmanagedArray, (ulong)index));
         }
         return array;
+    }
+
+    /// <summary>One inner int vector of Module1.5.cs's nested converter: the conversion that
+    /// Module1.6.cs holds as IntArrayFromNativeArray.</summary>
+    internal static int[] ToManagedIntArray(global::NativeLayouts.NativeBlock42* unmanagedArray)
+    {
+        return IntArrayFromNativeArray(unmanagedArray);
     }
 }
