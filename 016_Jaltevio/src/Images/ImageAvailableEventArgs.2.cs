@@ -7,6 +7,15 @@ namespace Jaltevio.Images
     {
         private IImage m_image;
 
+        /// <summary>
+        /// Arguments passing on an image that a managed source made.
+        /// </summary>
+        public ImageAvailableEventArgs(IImage image)
+            : this((global::Jaltevio.Interop.Template.NativeCell24*)null)
+        {
+            m_image = image;
+        }
+
         public virtual IImage Image
         {
             get

@@ -267,7 +267,7 @@ namespace Jaltevio.Microscopy.Emulation {
                 m_virtualImage.m_imageSize[0],
                 m_virtualImage.m_imageSize[1],
                 3,
-                AxisEnum.XY | AxisEnum.C
+                AxisEnum.XY | AxisEnum.B
                 ),
             format,
             5,
@@ -632,7 +632,7 @@ namespace Jaltevio.Microscopy.Emulation {
               (long)size.Y / 2f
           );
           m_text = (m_os.Attributes["Text"][new Key(1)] as Text);
-          m_text.Alignment = Drawing.AlignmentEnum.CenterMiddle;
+          m_text.Alignment = Drawing.AlignmentEnum.aCenterX | Drawing.AlignmentEnum.aCenterY;
         }
 
         // Without a slide, the frame shows the stage position as text and is redrawn on every
@@ -707,8 +707,8 @@ namespace Jaltevio.Microscopy.Emulation {
             m_image,
             rotatedImage,
             transf,
-            InterpolationTypeEnum.Linear,
-            new Jaltevio.Images.Padding(PaddingTypeEnum.Black),
+            InterpolationTypeEnum.itBilinear,
+            new Jaltevio.Images.Padding(PaddingTypeEnum.ptConstant, 0),
             false
         );
 
@@ -730,8 +730,8 @@ namespace Jaltevio.Microscopy.Emulation {
       // at reference 10x and current 20x gives 4 px/unit.
       resolution[AxisEnum.X] = m_virtualImage.m_resolution[0] * Magnification / m_magification0;
       resolution[AxisEnum.Y] = m_virtualImage.m_resolution[1] * Magnification / m_magification0;
-      resolution.Unit[AxisEnum.X] = m_stage.Unit[AxisEnum.X];
-      resolution.Unit[AxisEnum.Y] = m_stage.Unit[AxisEnum.Y];
+      resolution.Unit[AxisEnum.X] = m_stage.Unit[Microscopy.AxisEnum.aX];
+      resolution.Unit[AxisEnum.Y] = m_stage.Unit[Microscopy.AxisEnum.aY];
 
       ExtendedPropertiesHelper.Value[m_image, new LIString("Property.Image.Resolution")] = resolution;
     }
