@@ -21,8 +21,10 @@ using Jaltevio.ObjectSets.Utility;
 using Jaltevio.System;
 using Jaltevio.System.Collections.Generic;
 using Timer = System.Windows.Forms.Timer;
+using Exception = System.Exception;
 
 namespace Jaltevio.Microscopy.Emulation {
+  using AxisEnum = Jaltevio.Geometry.AxisEnum;
 
   public class EmulatedCamera : IVideoCamera, IImager, IDeviceFacet, IImageSource, IProxyContainer, Jaltevio.System.Serialization.Xml.ISerializable, IPropertyChangeEvents {
     #region Private members
@@ -265,7 +267,7 @@ namespace Jaltevio.Microscopy.Emulation {
                 m_virtualImage.m_imageSize[0],
                 m_virtualImage.m_imageSize[1],
                 3,
-                AxisEnum.XY | AxisEnum.C
+                AxisEnum.XY | AxisEnum.B
                 ),
             format,
             5,
@@ -630,7 +632,7 @@ namespace Jaltevio.Microscopy.Emulation {
               (long)size.Y / 2f
           );
           m_text = (m_os.Attributes["Text"][new Key(1)] as Text);
-          m_text.Alignment = Drawing.AlignmentEnum.CenterMiddle;
+          m_text.Alignment = Drawing.AlignmentEnum.aCenterX | Drawing.AlignmentEnum.aCenterY;
         }
 
         // Without a slide, the frame shows the stage position as text and is redrawn on every
@@ -705,8 +707,8 @@ namespace Jaltevio.Microscopy.Emulation {
             m_image,
             rotatedImage,
             transf,
-            InterpolationTypeEnum.Linear,
-            new Jaltevio.Images.Padding(PaddingTypeEnum.Black),
+            InterpolationTypeEnum.itBilinear,
+            new Jaltevio.Images.Padding(PaddingTypeEnum.ptConstant, 0),
             false
         );
 
@@ -728,8 +730,8 @@ namespace Jaltevio.Microscopy.Emulation {
       // at reference 10x and current 20x gives 4 px/unit.
       resolution[AxisEnum.X] = m_virtualImage.m_resolution[0] * Magnification / m_magification0;
       resolution[AxisEnum.Y] = m_virtualImage.m_resolution[1] * Magnification / m_magification0;
-      resolution.Unit[AxisEnum.X] = m_stage.Unit[AxisEnum.X];
-      resolution.Unit[AxisEnum.Y] = m_stage.Unit[AxisEnum.Y];
+      resolution.Unit[AxisEnum.X] = m_stage.Unit[Microscopy.AxisEnum.aX];
+      resolution.Unit[AxisEnum.Y] = m_stage.Unit[Microscopy.AxisEnum.aY];
 
       ExtendedPropertiesHelper.Value[m_image, new LIString("Property.Image.Resolution")] = resolution;
     }
@@ -914,7 +916,7 @@ namespace Jaltevio.Microscopy.Emulation {
             // The extension is compared in lower case, so ".VAI" also goes through the generic
             // reader.
             if (global::System.IO.Path.GetExtension(m_virtualImageFileName.ToLower()) == ".vai") {
-              m_tiledImage = Globals.Readers.Read(m_virtualImageFileName, ConversionOptionsEnum.Disk) as TiledImage;
+              m_tiledImage = Jaltevio.IO.Globals.Readers.Read(m_virtualImageFileName, ConversionOptionsEnum.Disk) as TiledImage;
             }
             else {
               m_tiledImage = new TiledImage(m_virtualImageFileName, true);
