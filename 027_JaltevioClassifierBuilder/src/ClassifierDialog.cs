@@ -19,6 +19,7 @@ using Node = Crownwood.DotNetMagic.Controls.Node;
 using CheckState = Crownwood.DotNetMagic.Controls.CheckState;
 using TabControl = System.Windows.Forms.TabControl;
 using AttributeCollection = Jaltevio.ObjectSets.Classification.AttributeCollection;
+using Attribute = Jaltevio.ObjectSets.Classification.Attribute;
 using Exception = System.Exception;
 using IClassifier = Jaltevio.Math.Classification.FuzzyLogic.IClassifier;
 using TabPage = System.Windows.Forms.TabPage;

@@ -66,7 +66,7 @@ namespace Jaltevio.ClassifierBuilder
         public FuzzyLogicClassifierView()
         {
             InitializeComponent();
-            Type.Items.AddRange( FromEnum( VariableTypeEnum.Trapezoidal ), FromEnum( VariableTypeEnum.ShoulderLeft ), FromEnum( VariableTypeEnum.ShoulderRight ), FromEnum( VariableTypeEnum.ShoulderBoth ) );
+            Type.Items.AddRange( FromEnum( VariableTypeEnum.vtTrapezoidal ), FromEnum( VariableTypeEnum.vtShoulderLeft ), FromEnum( VariableTypeEnum.vtShoulderRight ), FromEnum( VariableTypeEnum.vtShoulderBoth ) );
         }
 
         /// <summary>
@@ -122,10 +122,10 @@ namespace Jaltevio.ClassifierBuilder
         {
             switch ( variableType )
             {
-                case VariableTypeEnum.ShoulderLeft: return Library.LocalizedString( "CB.Shoulder Left" );
-                case VariableTypeEnum.ShoulderRight: return Library.LocalizedString( "CB.Shoulder Right" );
-                case VariableTypeEnum.ShoulderBoth: return Library.LocalizedString( "CB.Shoulder Both" );
-                case VariableTypeEnum.Trapezoidal: return Library.LocalizedString( "CB.Trapezoidal" );
+                case VariableTypeEnum.vtShoulderLeft: return Library.LocalizedString( "CB.Shoulder Left" );
+                case VariableTypeEnum.vtShoulderRight: return Library.LocalizedString( "CB.Shoulder Right" );
+                case VariableTypeEnum.vtShoulderBoth: return Library.LocalizedString( "CB.Shoulder Both" );
+                case VariableTypeEnum.vtTrapezoidal: return Library.LocalizedString( "CB.Trapezoidal" );
             }
             return null;
         }
@@ -136,10 +136,10 @@ namespace Jaltevio.ClassifierBuilder
         /// </summary>
         private VariableTypeEnum ToEnum( string variableTypeName )
         {
-            if ( variableTypeName == Library.LocalizedString( "CB.Shoulder Left" ) ) return VariableTypeEnum.ShoulderLeft;
-            if ( variableTypeName == Library.LocalizedString( "CB.Shoulder Right" ) ) return VariableTypeEnum.ShoulderRight;
-            if ( variableTypeName == Library.LocalizedString( "CB.Shoulder Both" ) ) return VariableTypeEnum.ShoulderBoth;
-            return VariableTypeEnum.Trapezoidal;
+            if ( variableTypeName == Library.LocalizedString( "CB.Shoulder Left" ) ) return VariableTypeEnum.vtShoulderLeft;
+            if ( variableTypeName == Library.LocalizedString( "CB.Shoulder Right" ) ) return VariableTypeEnum.vtShoulderRight;
+            if ( variableTypeName == Library.LocalizedString( "CB.Shoulder Both" ) ) return VariableTypeEnum.vtShoulderBoth;
+            return VariableTypeEnum.vtTrapezoidal;
         }
 
         /// <summary> 

@@ -12,6 +12,7 @@ using Jaltevio.IO;
 using Jaltevio.System.Drawing;
 using Jaltevio.ObjectSets.Classification;
 using C1.Win.C1Chart;
+using Attribute = Jaltevio.ObjectSets.Classification.Attribute;
 
 namespace Jaltevio.ClassifierBuilder
 {
@@ -33,7 +34,7 @@ namespace Jaltevio.ClassifierBuilder
 				// Pure black gives brightness 0, and 0/0 then yields NaN, which fails the test
 				// below, so black is skipped rather than throwing.
 				int brightness = (color.R + color.G + color.B) / 3;
-				int minColor = Math.Min(Math.Min(color.R, color.G), color.B);
+				int minColor = global::System.Math.Min(global::System.Math.Min(color.R, color.G), color.B);
 				// Saturation here is 1 - min/mean, e.g. (255, 0, 0) has mean 85 and min 0, giving
 				// 1.0 and passing; any grey gives 0.
 				double saturation = 1.0 - (double)minColor / (double)brightness;
@@ -207,7 +208,7 @@ namespace Jaltevio.ClassifierBuilder
 			{
 				if (j == cl)
 					continue;
-				score = Math.Min(score, probabilitiesArray[cl][j]);
+				score = global::System.Math.Min(score, probabilitiesArray[cl][j]);
 			}
 			return score;
 		}

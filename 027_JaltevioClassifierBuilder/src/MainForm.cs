@@ -15,6 +15,8 @@ using System.Linq;
 using Jaltevio.Classification;
 using Jaltevio.ClassifierBuilder.Properties;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
+using Exception = System.Exception;
+using Bitmap = System.Drawing.Bitmap;
 
 namespace Jaltevio.ClassifierBuilder
 {
@@ -1058,7 +1060,7 @@ namespace Jaltevio.ClassifierBuilder
 		private void OnReduceROIToolStripMenuItemClick(object sender, EventArgs e)
 		{
 			// The ROI margin changes in steps of 5 pixels and never drops below 0.
-			Application.m_roiMargin = Math.Max(0, Application.m_roiMargin - 5);
+			Application.m_roiMargin = global::System.Math.Max(0, Application.m_roiMargin - 5);
 			RefreshTab();
 		}
 		#endregion

@@ -25,6 +25,8 @@ using Jaltevio.Images;
 using Jaltevio.ObjectSets;
 using Jaltevio.System.Serialization.Binary;
 using Jaltevio.ObjectSets.Classification;
+using Attribute = Jaltevio.ObjectSets.Classification.Attribute;
+using Exception = System.Exception;
 
 namespace Jaltevio.ClassifierBuilder
 {
@@ -764,8 +766,8 @@ namespace Jaltevio.ClassifierBuilder
         }
 
         IMeasurer measurer = measurement.Measurer;
-        if (!((ICollection<IMeasurer>)m_measurers[index]).Contains(measurer))
-          ((ICollection<IMeasurer>)m_measurers[index]).Add(measurer);
+        if (!((global::System.Collections.Generic.ICollection<IMeasurer>)m_measurers[index]).Contains(measurer))
+          ((global::System.Collections.Generic.ICollection<IMeasurer>)m_measurers[index]).Add(measurer);
       }
     }
 
