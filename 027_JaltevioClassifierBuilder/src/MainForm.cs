@@ -100,13 +100,13 @@ namespace Jaltevio.ClassifierBuilder
             m_imageView = new ImageView();
             m_imageView.BackColor = SystemColors.ControlDark;
             resources.ApplyResources(m_imageView, "m_imageView");
-            m_imageView.HScrollBarVisible = ScrollBarVisibleEnum.Never;
+            m_imageView.HScrollBarVisible = ScrollBarVisibleEnum.sbvNever;
             m_imageView.ImageToScreenMap = null;
             m_imageView.Name = "m_imageView";
             m_imageView.Palette = null;
             m_imageView.RangeEstimator = null;
             m_imageView.UseImageBoundsOnly = false;
-            m_imageView.VScrollBarVisible = ScrollBarVisibleEnum.Never;
+            m_imageView.VScrollBarVisible = ScrollBarVisibleEnum.sbvNever;
             m_imageView.ZoomRectangleAlignment = AlignmentEnum.All;
             m_imageView.Dock = DockStyle.Fill;
             //
@@ -2398,7 +2398,7 @@ namespace Jaltevio.ClassifierBuilder
 							imageView = new ImageView();
 
 							Application.MainForm.m_imageViews.Add(imageView);
-							imageView.HScrollBarVisible = imageView.VScrollBarVisible = ScrollBarVisibleEnum.Always;
+							imageView.HScrollBarVisible = imageView.VScrollBarVisible = ScrollBarVisibleEnum.sbvAlways;
 							imageView.MouseClick += OnImageViewClick;
 							imageView.ContextMenuStrip = Application.MainForm.m_contextMenuStrip;
 						}
