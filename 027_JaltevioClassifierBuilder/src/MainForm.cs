@@ -15,6 +15,8 @@ using System.Linq;
 using Jaltevio.Classification;
 using Jaltevio.ClassifierBuilder.Properties;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
+using Exception = System.Exception;
+using Bitmap = System.Drawing.Bitmap;
 
 namespace Jaltevio.ClassifierBuilder
 {
@@ -98,13 +100,13 @@ namespace Jaltevio.ClassifierBuilder
             m_imageView = new ImageView();
             m_imageView.BackColor = SystemColors.ControlDark;
             resources.ApplyResources(m_imageView, "m_imageView");
-            m_imageView.HScrollBarVisible = ScrollBarVisibleEnum.Never;
+            m_imageView.HScrollBarVisible = ScrollBarVisibleEnum.sbvNever;
             m_imageView.ImageToScreenMap = null;
             m_imageView.Name = "m_imageView";
             m_imageView.Palette = null;
             m_imageView.RangeEstimator = null;
             m_imageView.UseImageBoundsOnly = false;
-            m_imageView.VScrollBarVisible = ScrollBarVisibleEnum.Never;
+            m_imageView.VScrollBarVisible = ScrollBarVisibleEnum.sbvNever;
             m_imageView.ZoomRectangleAlignment = AlignmentEnum.All;
             m_imageView.Dock = DockStyle.Fill;
             //
@@ -1058,7 +1060,7 @@ namespace Jaltevio.ClassifierBuilder
 		private void OnReduceROIToolStripMenuItemClick(object sender, EventArgs e)
 		{
 			// The ROI margin changes in steps of 5 pixels and never drops below 0.
-			Application.m_roiMargin = Math.Max(0, Application.m_roiMargin - 5);
+			Application.m_roiMargin = global::System.Math.Max(0, Application.m_roiMargin - 5);
 			RefreshTab();
 		}
 		#endregion
@@ -2396,7 +2398,7 @@ namespace Jaltevio.ClassifierBuilder
 							imageView = new ImageView();
 
 							Application.MainForm.m_imageViews.Add(imageView);
-							imageView.HScrollBarVisible = imageView.VScrollBarVisible = ScrollBarVisibleEnum.Always;
+							imageView.HScrollBarVisible = imageView.VScrollBarVisible = ScrollBarVisibleEnum.sbvAlways;
 							imageView.MouseClick += OnImageViewClick;
 							imageView.ContextMenuStrip = Application.MainForm.m_contextMenuStrip;
 						}
