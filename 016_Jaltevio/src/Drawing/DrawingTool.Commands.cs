@@ -371,6 +371,7 @@ namespace Jaltevio.Drawing
     {
       private readonly List<ICommand> m_items = new List<ICommand>();
       private readonly Dictionary<DrawingModeEnum, Command> m_drawingModes = new Dictionary<DrawingModeEnum, Command>();
+      private readonly List<ExecutionEventHandler> m_handlers = new List<ExecutionEventHandler>();
       private readonly Dictionary<PostDrawingModeEnum, Command> m_postDrawingModes = new Dictionary<PostDrawingModeEnum, Command>();
       private readonly Dictionary<EditingModeEnum, Command> m_editingModes = new Dictionary<EditingModeEnum, Command>();
       private readonly Dictionary<DrawingModeEnum, Command> m_beginDrawings = new Dictionary<DrawingModeEnum, Command>();
@@ -520,7 +521,11 @@ namespace Jaltevio.Drawing
           : new Command(new LIString("Command.DrawingTool." + name, true), new InputEvent("Toolbar.DrawingTool." + toolbarItem));
         command.Enabled = true;
         if (onExecuting != null)
+        {
+          // A command holds its handlers weakly: the collection keeps these closures alive.
+          m_handlers.Add(onExecuting);
           command.Executing += onExecuting;
+        }
         m_items.Add(command);
         return command;
       }
