@@ -30,6 +30,7 @@ namespace Jaltevio.Images
         private string m_suggestedFileName;
         private bool m_saved;
         private bool m_mustBeSaved;
+        private PredefinedImageCategoryEnum m_category;
 
         public Image()
         {
@@ -167,6 +168,14 @@ namespace Jaltevio.Images
             {
                 m_values[location.ToString()] = value;
             }
+        }
+
+        /// <summary>
+        /// Marks the image as of that category (binary, grey, label, color...).
+        /// </summary>
+        public virtual void SetCategory(PredefinedImageCategoryEnum category)
+        {
+            m_category = category;
         }
 
         public virtual void SetBitmap(IBitmap data, DataOptionsEnum dataOptions)

@@ -314,8 +314,8 @@ namespace Jaltevio.Images.Utility
 					imageView2.Height = (int)imageView.Viewables()[0].DataBounds.Height;
 					// Scroll bars are hidden so they take no client space; otherwise the client
 					// area would be smaller than the data and the capture would be cut short.
-					imageView2.HScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.Never;
-					imageView2.VScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.Never;
+					imageView2.HScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
+					imageView2.VScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
 
 					Jaltevio.Windows.IViewable b;
 
@@ -381,23 +381,23 @@ namespace Jaltevio.Images.Utility
 			// Names are matched exactly and case-sensitively; any name not in the list, including
 			// null, raises "Invalid type".
 			if (typeName == "UnsignedInt8")
-				image.Format.NumericType = NumericTypeEnum.UnsignedInt8;
+				image.Format.NumericType = NumericTypeEnum.ntUInt8;
 			else if (typeName == "UnsignedInt16")
-				image.Format.NumericType = NumericTypeEnum.UnsignedInt16;
+				image.Format.NumericType = NumericTypeEnum.ntUInt16;
 			else if (typeName == "UnsignedInt32")
-				image.Format.NumericType = NumericTypeEnum.UnsignedInt32;
+				image.Format.NumericType = NumericTypeEnum.ntUInt32;
 			else if (typeName == "SignedInt8")
-				image.Format.NumericType = NumericTypeEnum.SignedInt8;
+				image.Format.NumericType = NumericTypeEnum.ntInt8;
 			else if (typeName == "SignedInt16")
-				image.Format.NumericType = NumericTypeEnum.SignedInt16;
+				image.Format.NumericType = NumericTypeEnum.ntInt16;
 			else if (typeName == "SignedInt32")
-				image.Format.NumericType = NumericTypeEnum.SignedInt32;
+				image.Format.NumericType = NumericTypeEnum.ntInt32;
 			else if (typeName == "Float32")
-				image.Format.NumericType = NumericTypeEnum.Float32;
+				image.Format.NumericType = NumericTypeEnum.ntFloat;
 			else if (typeName == "Float64")
-				image.Format.NumericType = NumericTypeEnum.Float64;
+				image.Format.NumericType = NumericTypeEnum.ntDouble;
 			else if (typeName == "Complex32")
-				image.Format.NumericType = NumericTypeEnum.Complex32;
+				image.Format.NumericType = NumericTypeEnum.ntComplexF;
 			else
 				throw new global::System.Exception(Jaltevio.Library.LocalizedString("Invalid type"));
 		}
@@ -426,19 +426,19 @@ namespace Jaltevio.Images.Utility
             // such inputs fail with a null reference instead of the "Invalid class" error. Names
             // are compared case-sensitively.
             if (category == "Grey")
-                (inIm as Jaltevio.Images.Image).SetCategory(Jaltevio.Images.PredefinedImageCategoryEnum.Grey);
+                (inIm as Jaltevio.Images.Image).SetCategory(Jaltevio.Images.PredefinedImageCategoryEnum.picGrey);
             else if (category == "Binary")
-                (inIm as Jaltevio.Images.Image).SetCategory(Jaltevio.Images.PredefinedImageCategoryEnum.Binary);
+                (inIm as Jaltevio.Images.Image).SetCategory(Jaltevio.Images.PredefinedImageCategoryEnum.picBinary);
             else if (category == "Label")
-                (inIm as Jaltevio.Images.Image).SetCategory(Jaltevio.Images.PredefinedImageCategoryEnum.Label);
+                (inIm as Jaltevio.Images.Image).SetCategory(Jaltevio.Images.PredefinedImageCategoryEnum.picLabel);
             else if (category == "Color")
-                (inIm as Jaltevio.Images.Image).SetCategory(Jaltevio.Images.PredefinedImageCategoryEnum.Color);
+                (inIm as Jaltevio.Images.Image).SetCategory(Jaltevio.Images.PredefinedImageCategoryEnum.picColor);
             else if (category == "Edge")
-                (inIm as Jaltevio.Images.Image).SetCategory(Jaltevio.Images.PredefinedImageCategoryEnum.Edge);
+                (inIm as Jaltevio.Images.Image).SetCategory(Jaltevio.Images.PredefinedImageCategoryEnum.picEdge);
             else if (category == "Complex")
-                (inIm as Jaltevio.Images.Image).SetCategory(Jaltevio.Images.PredefinedImageCategoryEnum.Complex);
+                (inIm as Jaltevio.Images.Image).SetCategory(Jaltevio.Images.PredefinedImageCategoryEnum.picComplex);
             else if (category == "Frequency")
-                (inIm as Jaltevio.Images.Image).SetCategory(Jaltevio.Images.PredefinedImageCategoryEnum.Frequency);
+                (inIm as Jaltevio.Images.Image).SetCategory(Jaltevio.Images.PredefinedImageCategoryEnum.picFrequency);
             else
                 throw new global::System.Exception(Jaltevio.Library.LocalizedString("Invalid class"));
         }

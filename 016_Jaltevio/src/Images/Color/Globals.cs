@@ -1,9 +1,13 @@
 namespace Jaltevio.Images.Color
 {
     /// <summary>
-    /// Empty class with no members.
+    /// The colour globals: the colour spaces the engine knows, by symbol.
     /// </summary>
     public class Globals
     {
+        public static IColorSpaceDictionary ColorSpaces
+        {
+            get { return Module1.ColorSpaces(); }
+        }
     }
 }
