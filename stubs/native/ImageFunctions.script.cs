@@ -16,6 +16,21 @@ namespace Jaltevio.Images.Utility
             foreach (ICoordinates location in Jaltevio.Images.Geometry.Functions.Locations(inIm.Size))
                 outIm[location] = inIm[location];
         }
+
+        /// <summary>
+        /// outIm takes inIm's size and, at each location, band number band of inIm's value (a
+        /// value that is not an array of bands is taken whole).
+        /// </summary>
+        public static void ExtractBand(IImage inIm, IImage outIm, int band)
+        {
+            outIm.Reformat(null, inIm.Size, ReformatOptionsEnum.roClearContent, null);
+            foreach (ICoordinates location in Jaltevio.Images.Geometry.Functions.Locations(inIm.Size))
+            {
+                object value = inIm[location];
+                global::System.Array bands = value as global::System.Array;
+                outIm[location] = bands != null ? bands.GetValue(band) : value;
+            }
+        }
     }
 }
 
