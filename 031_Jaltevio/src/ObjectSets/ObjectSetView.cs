@@ -22,7 +22,6 @@ namespace Jaltevio.ObjectSets
     using Jaltevio.System.Collections.Generic;
     using Jaltevio.Windows;
     using C1.Win.C1FlexGrid;
-    using Excel;
     using PropertyChangedEventHandler = Jaltevio.System.PropertyChangedEventHandler;
     using PropertyChangingEventHandler = Jaltevio.System.PropertyChangingEventHandler;
     using KeyEventArgs = global::System.Windows.Forms.KeyEventArgs;
@@ -830,7 +829,7 @@ namespace Jaltevio.ObjectSets
                 m_comparer = !ascendant ? m_descendantComparer : m_ascendantComparer;
             }
 
-            public int Compare(Object row1, Object row2)
+            public int Compare(object row1, object row2)
             {
                 // The same row compares equal to itself without reading cells. The null-comparer
                 // branch cannot be reached, because the constructor always assigns one of the two

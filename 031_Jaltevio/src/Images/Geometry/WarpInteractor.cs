@@ -11,7 +11,7 @@ using Jaltevio.System;
 using Jaltevio.System.Collections;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.System.Functions;
-using Jaltevio.System.Functions.FunctionView;
+using static Jaltevio.System.Functions.FunctionView;
 using PointF = Jaltevio.Geometry.TwoD.PointF;
 
 namespace Jaltevio.Images.Geometry

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Jaltevio.System.Functions;
-using Jaltevio.System.Functions.FunctionView;
+using static Jaltevio.System.Functions.FunctionView;
 using Jaltevio.System;
 
 namespace Jaltevio.Images.Reconstruction
