@@ -125,6 +125,28 @@ namespace Jaltevio.Tests
 			}
 		}
 
+		[Fact]
+		public void ZoomingCommandsStepTheViewsFactorAboutItsCenter()
+		{
+			var view = new Jaltevio.Images.ImageView { ClientSize = new Size(200, 100) };
+			view.SetDataBounds(new Jaltevio.Drawing.RectangleD(0, 0, 400, 200));
+			var tool = new ZoomingTool { Window = view };
+
+			tool.Commands.FitToWindow.Execute();
+			Assert.Equal(0.5, view.ZoomFactor.Width, 6);
+
+			// Smart factors step to the whole powers of the multiplier, about the same center.
+			tool.Multiplier = 2.0;
+			tool.Commands.IncreaseFactor.Execute();
+			Assert.Equal(1.0, view.ZoomFactor.Width, 6);
+			Assert.Equal(100.0, view.ZoomRectangle.Left, 6);
+			Assert.Equal(50.0, view.ZoomRectangle.Top, 6);
+
+			tool.Factor = 0.7;
+			tool.Commands.DecreaseFactor.Execute();
+			Assert.Equal(0.5, view.ZoomFactor.Width, 6);
+		}
+
 		private class RecordingViewable : IViewable
 		{
 			public IWindow PaintedWindow;

@@ -6,5 +6,6 @@ namespace Jaltevio.Interop.Template
 {
 	internal class CommandCollectionProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.PageInfo* Proxy() { return (global::Jaltevio.Interop.Template.PageInfo*)Handle; }
 	}
 }

@@ -6,6 +6,6 @@ namespace Jaltevio.Interop.Template
 {
 	internal class ZoomingToolProxyHandle : SafeProxyHandle
 	{
-	    internal unsafe global::Jaltevio.Interop.Template.PageInfo* Proxy() { return (global::Jaltevio.Interop.Template.PageInfo*)Handle; }
+	    internal unsafe global::Jaltevio.Interop.Template.RouteChunk* Proxy() { return (global::Jaltevio.Interop.Template.RouteChunk*)Handle; }
 	}
 }
