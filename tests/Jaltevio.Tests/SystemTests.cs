@@ -87,6 +87,21 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void AnEnumeratorOfACompositeControlVisitsOnlyTheChannelsItHadWhenMade()
+		{
+			var control = new CompositeDeviceControl();
+			var red = new ExtendedProperty(new LIString("Red"), 1);
+			var green = new ExtendedProperty(new LIString("Green"), 2);
+			control.PropertyBag.Add(red);
+			var enumerator = control.GetEnumerator();
+			control.PropertyBag.Add(green);
+			Assert.True(enumerator.MoveNext());
+			Assert.Same(red, enumerator.Current);
+			Assert.False(enumerator.MoveNext());
+			Assert.Equal(new IExtendedProperty[] { red, green }, control);
+		}
+
+		[Fact]
 		public void TagsAreFoundAndRemovedByTheirTypeItsBaseClassesAndInterfaces()
 		{
 			var tags = new Tags();

@@ -32,16 +32,19 @@ namespace Jaltevio.System.Collections
         WeakMulticastDelegate m_Cleared;
 
         // collection members
-        virtual public int Count { get; }
+        virtual public int Count => PropertyBag.Count;
+
+        // The items of the collection.
+        internal readonly ExtendedPropertyCollection PropertyBag = new ExtendedPropertyCollection();
 
         virtual public IExtendedProperty this[int index]
         {
             get
             {
-                var value = PropertyBag.GetProperty(index);
+                var value = PropertyBag[index];
                 return value;
             }
-            set => PropertyBag.SetProperty(index, value);
+            set => PropertyBag[index] = value;
         }
 
         #region IEnumerable
@@ -298,9 +301,9 @@ namespace Jaltevio.System.Collections
         /// <summary>
         /// Zeroes the proxy handle so later native calls through it see no live pointer.
         /// </summary>
-        private void UpdateCPtrHandle()
+        private unsafe void UpdateCPtrHandle()
         {
-            ProxyHandle.Handle = 0;
+            ProxyHandle.Handle = null;
             GC.KeepAlive(this);
         }
 
