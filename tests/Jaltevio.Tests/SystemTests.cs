@@ -101,6 +101,34 @@ namespace Jaltevio.Tests
 			Assert.Equal(new IExtendedProperty[] { red, green }, control);
 		}
 
+		class CheckedRule : Jaltevio.System.Functions.Rules.IRule
+		{
+			public bool Passes;
+			public string Error;
+			public bool Apply(object[] args, ref Jaltevio.System.Collections.Generic.Pair<int, string>[] errors)
+			{
+				var error = new Jaltevio.System.Collections.Generic.Pair<int, string>();
+				error.First = args.Length;
+				error.Second = Error;
+				errors = Passes ? new Jaltevio.System.Collections.Generic.Pair<int, string>[0] : new[] { error };
+				return Passes;
+			}
+		}
+
+		[Fact]
+		public unsafe void ARuleCollectionStopsAtTheFirstFailingRuleUnlessAllAreChecked()
+		{
+			var rules = new Jaltevio.System.Functions.Rules.RuleCollection((Jaltevio.Interop.Template.NativeRuleCollectionObject*)null);
+			rules.Add(new CheckedRule { Passes = true });
+			rules.Add(new CheckedRule { Error = "too small" });
+			rules.Add(new CheckedRule { Error = "too large" });
+			Jaltevio.System.Collections.Generic.Pair<int, string>[] errors = null;
+			Assert.False(rules.Apply(new object[] { 1 }, ref errors));
+			Assert.Equal(new[] { "too small" }, Array.ConvertAll(errors, e => e.Second));
+			Assert.False(rules.Apply(new object[] { 1 }, ref errors, true));
+			Assert.Equal(new[] { "too small", "too large" }, Array.ConvertAll(errors, e => e.Second));
+		}
+
 		[Fact]
 		public void TagsAreFoundAndRemovedByTheirTypeItsBaseClassesAndInterfaces()
 		{

@@ -11,6 +11,7 @@ using Jaltevio.System.Collections;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.System.Functions.Rules;
 using Jaltevio.System.Template;
+using Object = global::System.Object;
 
 namespace Jaltevio.System.Functions.Rules
 {
@@ -20,7 +21,7 @@ namespace Jaltevio.System.Functions.Rules
     /// Managed wrapper over a native rule object; its native proxy is held through ProxyHandle and
     /// is bound to this instance at construction.
     /// </summary>
-    public class Rule : IProxyContainer, IRule, IDisposable
+    public partial class Rule : IProxyContainer, IRule, IDisposable
     {
         #region Private
 

@@ -14,6 +14,7 @@ using Jaltevio.System.Collections;
 using Jaltevio.System.Collections.Generic;
 using Jaltevio.System.Functions.Rules;
 using Jaltevio.System.Template;
+using Object = global::System.Object;
 
 
 namespace Jaltevio.System.Functions.Rules
