@@ -11,7 +11,7 @@ using Jaltevio.System.Template;
 
 namespace Jaltevio.Images
 {
-	public class TileUpdater : IProxyContainer, ITileUpdater, IDisposable
+	public partial class TileUpdater : IProxyContainer, ITileUpdater, IDisposable
 	{
 		private TileUpdaterHandle m_proxy;
 

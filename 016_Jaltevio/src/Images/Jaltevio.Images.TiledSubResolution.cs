@@ -11,7 +11,7 @@ using Jaltevio.System.Template;
 
 namespace Jaltevio.Images
 {
-	public class TiledSubResolution : IProxyContainer, ITiledSubResolution, IDisposable
+	public partial class TiledSubResolution : IProxyContainer, ITiledSubResolution, IDisposable
 	{
 		private TiledSubResolutionHandle m_proxy;
 

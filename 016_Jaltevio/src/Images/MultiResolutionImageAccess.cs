@@ -10,7 +10,7 @@ namespace Jaltevio.Images
     /// Wrapper for multi-resolution image access; it forwards ImageReady subscriptions to the
     /// native object.
     /// </summary>
-    public class MultiResolutionImageAccess : Jaltevio.Interop.IProxyContainer, IMultiResolutionImageAccess, IDisposable
+    public partial class MultiResolutionImageAccess : Jaltevio.Interop.IProxyContainer, IMultiResolutionImageAccess, IDisposable
     {
         private MultiResolutionImageAccessHandle m_proxy;
         private Jaltevio.System.WeakMulticastDelegate m_ImageReady;

@@ -9,7 +9,7 @@ namespace Jaltevio.Images
     /// <summary>
     /// Wrapper over the native settings of multi-resolution image access.
     /// </summary>
-    public class MultiResolutionImageAccessProperties : Jaltevio.Interop.IProxyContainer, IMultiResolutionImageAccessProperties, IDisposable
+    public partial class MultiResolutionImageAccessProperties : Jaltevio.Interop.IProxyContainer, IMultiResolutionImageAccessProperties, IDisposable
     {
         private MultiResolutionImageAccessPropertiesHandle m_proxy;
         internal unsafe Jaltevio.Interop.Template.NativeBlock115* GetProxy() { NativeBlock115* proxy = m_proxy.Proxy(); GC.KeepAlive(this); return proxy; }

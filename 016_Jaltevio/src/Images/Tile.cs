@@ -9,7 +9,7 @@ namespace Jaltevio.Images
     /// <summary>
     /// Wrapper for an image tile that also acts as an extended properties container.
     /// </summary>
-    public class Tile : Jaltevio.Interop.IProxyContainer, ITile, Jaltevio.System.IExtendedPropertiesContainer, IDisposable
+    public partial class Tile : Jaltevio.Interop.IProxyContainer, ITile, Jaltevio.System.IExtendedPropertiesContainer, IDisposable
     {
         private TileHandle m_proxy;
         internal unsafe Jaltevio.Interop.Template.NativeBlock082* GetProxy() { NativeBlock082* proxy = m_proxy.Proxy(); GC.KeepAlive(this); return proxy; }

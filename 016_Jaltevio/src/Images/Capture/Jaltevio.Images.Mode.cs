@@ -16,7 +16,7 @@ namespace Jaltevio.Images.Capture
 	/// Wraps a native capture mode through a 160-byte proxy. It forwards property change
 	/// subscriptions and exposes a localised name.
 	/// </summary>
-	public class Mode : IProxyContainer, IMode, IExtendedPropertiesContainer, IPropertyChangeEvents, IDisposable
+	public partial class Mode : IProxyContainer, IMode, IExtendedPropertiesContainer, IPropertyChangeEvents, IDisposable
 	{
 		private ModeHandle m_proxy;
 

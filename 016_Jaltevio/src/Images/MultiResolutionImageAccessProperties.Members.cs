@@ -1,0 +1,48 @@
+using System;
+using Jaltevio.Geometry;
+
+namespace Jaltevio.Images
+{
+	/// <summary>
+	/// The members of MultiResolutionImageAccessProperties that the engine's side of the class
+	/// held: the region to access and the size to give it.
+	/// </summary>
+	public partial class MultiResolutionImageAccessProperties
+	{
+		private IBox m_region;
+		private ICoordinates m_size;
+
+		public MultiResolutionImageAccessProperties(IBox region, ICoordinates size)
+		{
+			Jaltevio.Interop.SafeProxyHandle handle = ProxyHandle;
+			m_region = region;
+			m_size = size;
+			GC.KeepAlive(this);
+		}
+
+		public virtual IBox Region
+		{
+			get { return m_region; }
+		}
+
+		public virtual ICoordinates Size
+		{
+			get { return m_size; }
+		}
+
+		public virtual bool GenerateIntermediateImages
+		{
+			get { return false; }
+		}
+
+		public virtual int Interval
+		{
+			get { return 0; }
+		}
+
+		public virtual bool UseThread
+		{
+			get { return false; }
+		}
+	}
+}
