@@ -147,6 +147,26 @@ namespace Jaltevio.Tests
 			Assert.Equal(0.5, view.ZoomFactor.Width, 6);
 		}
 
+		[Fact]
+		public void ZoomingRectangleShowsTheCornersGivenAndAnEmptyOneIsLeft()
+		{
+			var view = new Jaltevio.Images.ImageView { ClientSize = new Size(200, 100) };
+			view.SetDataBounds(new Jaltevio.Drawing.RectangleD(0, 0, 400, 200));
+			var tool = new ZoomingTool { Window = view };
+			tool.FitToWindow();
+
+			// A mouse event gives a window point: (100, 50) is the data point (200, 100) at factor 0.5.
+			tool.Commands.SetTopLeft.Execute(new Jaltevio.Drawing.PointD(300, 150), null);
+			tool.Commands.SetBottomRight.Execute(new global::System.Windows.Forms.MouseEventArgs(MouseButtons.Left, 1, 100, 50, 0), view);
+			tool.Commands.ApplyRectangle.Execute();
+			Assert.Equal(2.0, view.ZoomFactor.Width, 6);
+			Assert.Equal(200.0, view.ZoomRectangle.Left, 6);
+
+			tool.Commands.SetTopLeft.Execute(new Jaltevio.Drawing.PointD(10, 10), null);
+			tool.Commands.ApplyRectangle.Execute();
+			Assert.Equal(2.0, view.ZoomFactor.Width, 6);
+		}
+
 		private class RecordingViewable : IViewable
 		{
 			public IWindow PaintedWindow;
