@@ -1,0 +1,73 @@
+using System;
+using Jaltevio.Images.Capture;
+using Jaltevio.Microscopy;
+using Jaltevio.Microscopy.Emulation;
+using Jaltevio.System;
+using Xunit;
+
+namespace Jaltevio.Tests
+{
+	public class EmulatedMicroscopeTests
+	{
+		static void ReadSettings(Action<global::System.Xml.XmlReader> readXml, string xml)
+		{
+			using (var r = new global::System.Xml.XmlTextReader(new global::System.IO.StringReader(xml)))
+			{
+				r.WhitespaceHandling = global::System.Xml.WhitespaceHandling.None;
+				r.Read();
+				r.MoveToContent();
+				readXml(r);
+			}
+		}
+
+		/// <summary>
+		/// The emulated optical microscope opened as its settings give it: a 10x objective, a camera
+		/// without a slide, whose frames show the stage position.
+		/// </summary>
+		static IDevice OpenedMicroscope()
+		{
+			IDevice device = new EmulatedOpticalMicroscope();
+			var microscope = device.Facets.Find<IMicroscope>();
+			var camera = device.Facets.Find<IVideoCamera>();
+			var stage = device.Facets.Find<IStage>();
+			ReadSettings(((EmulatedMicroscope)microscope).ReadXml, "<EmulatedMicroscope><Magnifications><Magnification Name=\"10x\" Factor=\"10\" /></Magnifications>"
+				+ "<ReferenceMagnification>10x</ReferenceMagnification><ReferencePixelSize>0.001</ReferencePixelSize></EmulatedMicroscope>");
+			ReadSettings(((EmulatedCamera)camera).ReadXml, "<EmulatedCamera><VirtualImage></VirtualImage><Unit>mm</Unit><PixelSize>0.001</PixelSize>"
+				+ "<ImageWidth>64</ImageWidth><ImageHeight>48</ImageHeight></EmulatedCamera>");
+			((IDeviceFacet)microscope).Open = true;
+			((IDeviceFacet)stage).Open = true;
+			((IDeviceFacet)camera).Open = true;
+			stage.Initialize();
+			return device;
+		}
+
+		[Fact]
+		public void EmulatedStageMovesToAPositionAndReportsIt()
+		{
+			IDevice device = OpenedMicroscope();
+			var stage = device.Facets.Find<IStage>();
+			var camera = device.Facets.Find<IVideoCamera>();
+
+			stage.MoveTo(new Position(0, 0, 12.5));
+
+			Assert.Equal(12.5, stage.Position.Z);
+			// The camera's Z control follows the stage.
+			Assert.Equal(12.5, (double)((IDeviceControl)camera.Mode.Controls[new LIString("Z", false)]).Value);
+
+			// A target beyond a bound stops at the bound.
+			stage.MoveTo(new Position(0, 0, 250.0));
+			Assert.Equal(100.0, stage.Position.Z);
+		}
+
+		[Fact]
+		public void EmulatedMicroscopeLibraryAddsEachFacetAsADevice()
+		{
+			string folder = global::System.IO.Path.GetDirectoryName(typeof(EmulatedMicroscopeTests).Assembly.Location);
+			int devices = Globals.Devices.Count;
+
+			Library.LoadLibrary(global::System.IO.Path.Combine(folder, "Jaltevio.Driver.EmulatedMicroscope.dll"));
+
+			Assert.Equal(devices + 3, Globals.Devices.Count);
+		}
+	}
+}
