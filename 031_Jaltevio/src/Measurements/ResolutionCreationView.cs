@@ -1,6 +1,7 @@
 #region Using directives
 
 using System;
+using Exception = System.Exception;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Jaltevio.Geometry;

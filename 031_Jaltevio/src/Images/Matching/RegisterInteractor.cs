@@ -1,6 +1,7 @@
 using Jaltevio.System;
 using Jaltevio.System.Functions;
 using System;
+using Exception = System.Exception;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
