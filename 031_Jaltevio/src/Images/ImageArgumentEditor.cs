@@ -115,7 +115,7 @@ namespace Jaltevio.Images
 			{
 				// "outIm" counts as output; a name shorter than three characters does not.
 				string name = (method.Parameters[argIndex].Name);
-				m_isOutput = name.Substring(0, Math.Min(3, name.Length)) == "out";
+				m_isOutput = name.Substring(0, global::System.Math.Min(3, name.Length)) == "out";
 			}
 
 			if (m_isOutput)
