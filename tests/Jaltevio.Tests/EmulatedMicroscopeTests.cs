@@ -69,5 +69,20 @@ namespace Jaltevio.Tests
 
 			Assert.Equal(devices + 3, Globals.Devices.Count);
 		}
+
+		[Fact]
+		public void CameraFramesHaveTheModeSizeAndAreMadeAgainAfterAMove()
+		{
+			IDevice device = OpenedMicroscope();
+			var camera = device.Facets.Find<IVideoCamera>();
+			var stage = device.Facets.Find<IStage>();
+
+			var frame = camera.Snap();
+			Assert.Equal(new long?[] { 64, 48 }, new[] { frame.Size.X, frame.Size.Y });
+			Assert.Same(frame, camera.Snap());
+
+			stage.MoveTo(new Position(0, 0, 5.0));
+			Assert.NotSame(frame, camera.Snap());
+		}
 	}
 }
