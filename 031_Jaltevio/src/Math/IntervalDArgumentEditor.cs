@@ -183,7 +183,7 @@ namespace Jaltevio.Math
 		{
 			m_comboBoxBand.Items.Clear();
 			// This relies on the integer numeric types being declared before Float.
-			m_rangeTrackbar.IsInteger = (int)format.NumericType < (int)NumericType.Float;
+			m_rangeTrackbar.IsInteger = (int)format.NumericType < (int)NumericTypeEnum.ntFloat;
 
 			if (bandCount == 1)
 			{

@@ -13,6 +13,7 @@ using Jaltevio.System.Collections.Generic;
 using Jaltevio.System.Functions;
 using static Jaltevio.System.Functions.FunctionView;
 using PointF = Jaltevio.Geometry.TwoD.PointF;
+using Exception = System.Exception;
 
 namespace Jaltevio.Images.Geometry
 {
@@ -112,13 +113,13 @@ namespace Jaltevio.Images.Geometry
 
 			// Both point sets are shown in the viewers view but kept out of the title bar.
 			ExtendedPropertiesHelper.SetValue(m_inputPoints, m_showInViewersViewPropertyName, true,
-				ExtendedPropertyFeaturesEnum.None);
+				ExtendedPropertyFeaturesEnum.epfNone);
 			ExtendedPropertiesHelper.SetValue(m_inputPoints, m_showInTitleBarPropertyName, false,
-				ExtendedPropertyFeaturesEnum.None);			
+				ExtendedPropertyFeaturesEnum.epfNone);			
 			ExtendedPropertiesHelper.SetValue(m_refPoints, m_showInViewersViewPropertyName, true,
-				ExtendedPropertyFeaturesEnum.None);
+				ExtendedPropertyFeaturesEnum.epfNone);
 			ExtendedPropertiesHelper.SetValue(m_refPoints, m_showInTitleBarPropertyName, false,
-				ExtendedPropertyFeaturesEnum.None);					
+				ExtendedPropertyFeaturesEnum.epfNone);					
 									 
 			// Only when this check passes are the fields set and the handlers subscribed.
 			// Otherwise the control is built with no method attached.

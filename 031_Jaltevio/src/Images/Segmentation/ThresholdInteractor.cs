@@ -15,9 +15,12 @@ using Point = System.Drawing.Point;
 using Rectangle = System.Drawing.Rectangle;
 using Size = System.Drawing.Size;
 using SizeF = System.Drawing.SizeF;
+using Exception = System.Exception;
 
 namespace Jaltevio.Images.Segmentation
 {
+    using Bitmap = global::System.Drawing.Bitmap;
+    using Color = global::System.Drawing.Color;
     /// <summary>
     /// Preview helper for a threshold method: while active, it swaps the image view's palette,
     /// screen map and range estimator, and tints values inside one or two intervals. The swapped
@@ -207,7 +210,7 @@ namespace Jaltevio.Images.Segmentation
         private void OnImageEditorValueChanged(object sender, EventArgs e)
         {
             // Preview is offered only for images laid out as Columns_Rows.
-            m_checkBoxPreview.Visible = m_imageEditor.Value != null && (m_imageEditor.Value as Jaltevio.Images.Image).Size.Axes == AxisEnum.Columns_Rows;
+            m_checkBoxPreview.Visible = m_imageEditor.Value != null && (m_imageEditor.Value as Jaltevio.Images.Image).Size.Axes == AxisEnum.XY;
             if (m_active)
                 SetCurrentImage(m_imageEditor.Value as Jaltevio.Images.Image);
         }
@@ -249,11 +252,11 @@ namespace Jaltevio.Images.Segmentation
 
             // A 2x1 image in the source numeric type holds the interval ends, so they are mapped
             // to screen values exactly as pixels are.
-            Jaltevio.Images.IImage min = new Jaltevio.Images.Image(new Coordinates(2, 1, AxisEnum.Columns_Rows));
+            Jaltevio.Images.IImage min = new Jaltevio.Images.Image(new Coordinates(2, 1, AxisEnum.XY));
 
             // Adjust threshold value to 'image' numeric type.
             min.Format.NumericType = image.Format.NumericType;
-            Type valueType = min[0, 0].GetType();
+            Type valueType = min[new Coordinates(0, 0)].GetType();
             IRangeD typeRange = System.Helper.NumericTypeRange(min.Format.NumericType);
 
             // A multiband viewer uses the threshold of its displayed band.
@@ -266,19 +269,19 @@ namespace Jaltevio.Images.Segmentation
             // Ends outside the type's range are clamped, so ChangeType does not overflow. For
             // example, a byte image with range [-10, 300] becomes [0, 255].
             if (interval.Range[band].Minimum < typeRange.Minimum)
-                min[0, 0] = Convert.ChangeType(typeRange.Minimum, valueType);
+                min[new Coordinates(0, 0)] = Convert.ChangeType(typeRange.Minimum, valueType);
             else
-                min[0, 0] = Convert.ChangeType(Clip(interval.Range[band].Minimum, typeRange), valueType);
+                min[new Coordinates(0, 0)] = Convert.ChangeType(Clip(interval.Range[band].Minimum, typeRange), valueType);
 
             if (interval.Range[band].Maximum > typeRange.Maximum)
-                min[1, 0] = Convert.ChangeType(typeRange.Maximum, valueType);
+                min[new Coordinates(1, 0)] = Convert.ChangeType(typeRange.Maximum, valueType);
             else
-                min[1, 0] = Convert.ChangeType(Clip(interval.Range[band].Maximum, typeRange), valueType);
+                min[new Coordinates(1, 0)] = Convert.ChangeType(Clip(interval.Range[band].Maximum, typeRange), valueType);
 
             Jaltevio.Images.IImage screenMin = ImageToScreenMap(imageView, viewer).Map(min);
             // Mapped screen values are expected in 0..255 to index the 256-entry palette.
-            uint minX = Convert.ToUInt32(screenMin[0, 0]); 
-            uint maxX = Convert.ToUInt32(screenMin[1, 0]); 
+            uint minX = Convert.ToUInt32(screenMin[new Coordinates(0, 0)]); 
+            uint maxX = Convert.ToUInt32(screenMin[new Coordinates(1, 0)]); 
 
             Palette palette = new Palette(256);
             for (int i = 0; i < 256; ++i)
@@ -321,41 +324,41 @@ namespace Jaltevio.Images.Segmentation
             IntervalD i1 = m_interval1Editor.Value as IntervalD;
             IntervalD i2 = m_interval2Editor.Value as IntervalD;
 
-            Jaltevio.Images.IImage min = new Jaltevio.Images.Image(new Coordinates(2, 1, AxisEnum.Columns_Rows));
+            Jaltevio.Images.IImage min = new Jaltevio.Images.Image(new Coordinates(2, 1, AxisEnum.XY));
 
             // Adjust threshold value to 'image' numeric type.
             min.Format.NumericType = image.Format.NumericType;
-            Type valueType = min[0, 0].GetType();
+            Type valueType = min[new Coordinates(0, 0)].GetType();
             IRangeD typeRange = System.Helper.NumericTypeRange(min.Format.NumericType);
 
             // Only band 0 is used here, and only the type bounds are clamped.
             if (i1.Range[0].Minimum < typeRange.Minimum)
-                min[0, 0] = Convert.ChangeType(typeRange.Minimum, valueType);
+                min[new Coordinates(0, 0)] = Convert.ChangeType(typeRange.Minimum, valueType);
             else
-                min[0, 0] = Convert.ChangeType(i1.Range[0].Minimum, valueType);
+                min[new Coordinates(0, 0)] = Convert.ChangeType(i1.Range[0].Minimum, valueType);
 
             if (i1.Range[0].Maximum > typeRange.Maximum)
-                min[1, 0] = Convert.ChangeType(typeRange.Maximum, valueType);
+                min[new Coordinates(1, 0)] = Convert.ChangeType(typeRange.Maximum, valueType);
             else
-                min[1, 0] = Convert.ChangeType(i1.Range[0].Maximum, valueType);
+                min[new Coordinates(1, 0)] = Convert.ChangeType(i1.Range[0].Maximum, valueType);
 
             Jaltevio.Images.IImage scrmin = ImageToScreenMap(imageView, viewer).Map(min);
-            uint v1min = Convert.ToUInt32(scrmin[0, 0]);
-            uint v1max = Convert.ToUInt32(scrmin[1, 0]);
+            uint v1min = Convert.ToUInt32(scrmin[new Coordinates(0, 0)]);
+            uint v1max = Convert.ToUInt32(scrmin[new Coordinates(1, 0)]);
 
             if (i2.Range[0].Minimum < typeRange.Minimum)
-                min[0, 0] = Convert.ChangeType(typeRange.Minimum, valueType);
+                min[new Coordinates(0, 0)] = Convert.ChangeType(typeRange.Minimum, valueType);
             else
-                min[0, 0] = Convert.ChangeType(i2.Range[0].Minimum, valueType);
+                min[new Coordinates(0, 0)] = Convert.ChangeType(i2.Range[0].Minimum, valueType);
 
             if (i2.Range[0].Maximum > typeRange.Maximum)
-                min[1, 0] = Convert.ChangeType(typeRange.Maximum, valueType);
+                min[new Coordinates(1, 0)] = Convert.ChangeType(typeRange.Maximum, valueType);
             else
-                min[1, 0] = Convert.ChangeType(i2.Range[0].Maximum, valueType);
+                min[new Coordinates(1, 0)] = Convert.ChangeType(i2.Range[0].Maximum, valueType);
 
             scrmin = ImageToScreenMap(imageView, viewer).Map(min);
-            uint v2min = Convert.ToUInt32(scrmin[0, 0]);
-            uint v2max = Convert.ToUInt32(scrmin[1, 0]);
+            uint v2min = Convert.ToUInt32(scrmin[new Coordinates(0, 0)]);
+            uint v2max = Convert.ToUInt32(scrmin[new Coordinates(1, 0)]);
 
             // The digit comments give the order of the four ends: 1 and 2 are the first interval's
             // min and max, 3 and 4 the second's. Green marks the first interval only, red the

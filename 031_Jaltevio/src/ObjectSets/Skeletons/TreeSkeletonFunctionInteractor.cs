@@ -17,8 +17,8 @@ namespace Jaltevio.ObjectSets.Skeletons {
 			m_method = method;
 			m_argIndex = argIndex;
 			
-			// Defaults to a 2D 8-neighbour graph with filter size 5 and no tip aspect.
-			method.Editor(argIndex).Value = new TreeSkeletonOptions(PredefinedNgbGraphEnum.Square8, 5d, TipAspectEnum.None);
+			// Defaults to a 2D 8-neighbour graph with filter size 5 and the edge tip aspect.
+			method.Editor(argIndex).Value = new TreeSkeletonOptions(PredefinedNgbGraphEnum.Square8, 5d, TipAspectEnum.taEdge);
 			
 			method.Interactors.Add(this);
 			

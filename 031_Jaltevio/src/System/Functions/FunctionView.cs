@@ -693,7 +693,7 @@ namespace Jaltevio.System.Functions
          /// Searches for all overloads with parameter types that match the provided types (in the same order as in the array).
          /// If the Type is set to null, the parameter is not checked.
          ///</summary>
-         public Method[] Find(Type[] argTypes)
+         public Method[] Find(params Type[] argTypes)
          {
             List<Method> list = new List<Method>();
             foreach (Method method in this)

@@ -111,7 +111,7 @@ namespace Jaltevio.UI.One
 		/// <returns>The localized string.</returns>
 		public static string LocalizedString(string text)
 		{
-			TranslationOptionsEnum options = TranslationOptionsEnum.Locale;
+			TranslationOptionsEnum options = TranslationOptionsEnum.toForceEnglishTranslation;
 			return LocalizedString(text, options);
 		}
 
@@ -124,20 +124,20 @@ namespace Jaltevio.UI.One
 		public static string LocalizedString(string text, TranslationOptionsEnum options)
 		{
 			// Text that needs no translation returns unchanged and skips the resource lookup.
-			if (Jaltevio.Library.Translator.IsTranslationNeeded(text, options) == TranslationStateEnum.NoTranslation) return text;
+			if (Jaltevio.Library.Translator.IsTranslationNeeded(text, options) == 0) return text;
 
-			bool tagged = (options & TranslationOptionsEnum.Tagged) != 0;
-			bool translate = (options & TranslationOptionsEnum.Locale) != 0;
+			bool tagged = (options & TranslationOptionsEnum.toNoDefault) != 0;
+			bool translate = (options & TranslationOptionsEnum.toForceEnglishTranslation) != 0;
 
 			string localized = ResourceManager.GetString(text);
 			// The library's own resources take precedence; the global translator is tried only
-			// when Locale is requested.
+			// when toForceEnglishTranslation is requested.
 			if (localized == null && translate)
 			{
 				localized = Jaltevio.Library.Translator.LocalizedString(text, options);
 			}
 
-			// With Tagged, a failed lookup returns null instead of the input, so callers can tell
+			// With toNoDefault, a failed lookup returns null instead of the input, so callers can tell
 			// that nothing was found.
 			return (localized != null)
 				? localized
@@ -201,8 +201,8 @@ namespace Jaltevio.UI.One
 			}
 			else
 			{
-				string keyword = Jaltevio.Library.LocalizedString(topic, TranslationOptionsEnum.Tagged | TranslationOptionsEnum.Locale | TranslationOptionsEnum.DeepChildren | TranslationOptionsEnum.HiddenInvariants);
-				// Tagged makes an untranslatable topic yield null, so unknown topics leave the
+				string keyword = Jaltevio.Library.LocalizedString(topic, TranslationOptionsEnum.toNoDefault | TranslationOptionsEnum.toForceEnglishTranslation | TranslationOptionsEnum.toSearchAll | TranslationOptionsEnum.toNoWarning);
+				// toNoDefault makes an untranslatable topic yield null, so unknown topics leave the
 				// control's help untouched.
 				if (string.IsNullOrEmpty(keyword)) return;
 
@@ -243,7 +243,7 @@ namespace Jaltevio.UI.One
 
 		private static void OnApplicationInitialized(object sender, EventArgs e)
 		{
-			ApplicationScriptable scriptableApp = Jaltevio.Library.ScriptableApplication;
+			Jaltevio.Scripting.IScriptableApplication scriptableApp = Jaltevio.Library.ScriptableApplication;
 			if (scriptableApp != null)
 			{
 				// Each block attaches an interactor only when the function is registered; the
@@ -278,7 +278,7 @@ namespace Jaltevio.UI.One
 				}
 				if (FunctionView.Functions.ContainsKey("Images.Reconstruction.MultiFocus")) // Interaction for CompositeImageOperation (Jaltevio.Images)
 				{
-					FunctionMethod[] methods = FunctionView.Functions["Images.Reconstruction.MultiFocus"].Find(null, null, typeof(Object));
+					FunctionMethod[] methods = FunctionView.Functions["Images.Reconstruction.MultiFocus"].Find(null, null, typeof(object));
 					foreach (FunctionMethod method in methods)
 					{
 						MultiFocusInteractor interactor = new MultiFocusInteractor(method, 2);
