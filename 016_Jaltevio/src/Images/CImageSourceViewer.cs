@@ -370,6 +370,7 @@ namespace Jaltevio.Images {
 
 namespace Jaltevio.Interop.Template {
   internal class ImageToScreenMapHandle : SafeProxyHandle {
+      internal unsafe global::Jaltevio.Interop.Template.RecordLayout* Proxy() { return (global::Jaltevio.Interop.Template.RecordLayout*)Handle; }
   }
 }
 
@@ -377,7 +378,7 @@ namespace Jaltevio.Images {
   /// <summary>
   /// Defines a linear mapping of pixel values to screen values.
   /// </summary>
-  public unsafe class LinearImageToScreenMap : ImageToScreenMap {
+  public unsafe partial class LinearImageToScreenMap : ImageToScreenMap {
     /// <summary>
     /// Wraps an existing native linear map. The final true argument to CreateImageToScreenMapProxy
     /// is passed the same way by all four map types.
@@ -414,7 +415,7 @@ namespace Jaltevio.Images {
   /// <summary>
   /// Defines a logarithmic mapping of pixel values to screen values.
   /// </summary>
-  public unsafe class LogImageToScreenMap : ImageToScreenMap {
+  public unsafe partial class LogImageToScreenMap : ImageToScreenMap {
     /// <summary>
     /// Same construction sequence as the linear map. The two blocks must stay in step if the block
     /// size or the flags change.
@@ -479,7 +480,7 @@ namespace Jaltevio.Images {
   /// <summary>
   /// Defines a modulo mapping of pixel values to screen values.
   /// </summary>
-  public unsafe class ModuloImageToScreenMap : ImageToScreenMap {
+  public unsafe partial class ModuloImageToScreenMap : ImageToScreenMap {
     /// <summary>
     /// Same sequence. A failure in any step leaves the handle cleared.
     /// </summary>

@@ -5,6 +5,23 @@ namespace Jaltevio.Images
 {
     public class StandardRangeEstimator : RangeEstimator
     {
+        public StandardRangeEstimator()
+        {
+        }
+
+        /// <summary>
+        /// The range of the image's values, band by band; null for data that is not an image.
+        /// </summary>
+        public override Jaltevio.Math.IIntervalD GetRange(object data)
+        {
+            IImage image = data as IImage;
+            if (image == null || image.Size == null)
+                return null;
+            Jaltevio.Math.IIntervalD range;
+            Jaltevio.Images.Measurements.Functions.Range(image, out range);
+            return range;
+        }
+
         /// <summary>
         /// Builds the native proxy; any failure disposes the partly built wrapper before
         /// rethrowing.

@@ -84,11 +84,11 @@ namespace Jaltevio.Images {
         /// </summary>
         public NewImageOptionsDialog() {
             InitializeComponent();
-            // Other gets a null display string from this delegate, in contrast to the localized
-            // text looked up for every other member.
-            m_comboBoxPixelDataType.GetItemString = item => ((NumericTypeEnum)item) == NumericTypeEnum.Other ? null : Library.LocalizedString(string.Format("{0}.{1}", typeof(NumericTypeEnum).FullName, item.ToString()));
+            // The unnamed type 0 (no numeric type) gets a null display string from this delegate, in
+            // contrast to the localized text looked up for every other member.
+            m_comboBoxPixelDataType.GetItemString = item => ((NumericTypeEnum)item) == 0 ? null : Library.LocalizedString(string.Format("{0}.{1}", typeof(NumericTypeEnum).FullName, item.ToString()));
             m_comboBoxPixelDataType.Type = typeof(NumericTypeEnum);
-            m_comboBoxPixelDataType.SelectedValue = NumericTypeEnum.Double;
+            m_comboBoxPixelDataType.SelectedValue = NumericTypeEnum.ntDouble;
             // Building a 1x1x1 XYZ image is a probe: if it throws, 3D is left disallowed and the
             // 3D radio button stays disabled.
             try {
