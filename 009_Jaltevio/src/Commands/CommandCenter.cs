@@ -615,6 +615,12 @@ namespace Jaltevio.Commands
             /// noRegex is only stored here and not read in this file.
             /// </summary>
             noRegex = 0x10,
+            /// <summary>
+            /// The debugger toolbar's marks: its Run item triggers the tool state, its stepping
+            /// items change it. Only stored, like noRegex.
+            /// </summary>
+            TRIGGER_TOOLSTATE = 0x20,
+            CHANGE_TOOL_STATE = 0x40,
         }
 
         /// <summary>

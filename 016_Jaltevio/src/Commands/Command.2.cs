@@ -15,6 +15,7 @@ namespace Jaltevio.Commands
     bool m_enabled;
     bool m_checked;
     bool m_toggle;
+    bool m_exclusive;
     object m_tag;
     object m_collection;
     InputEventCollection m_inputEvents;
@@ -99,6 +100,22 @@ namespace Jaltevio.Commands
       set
       {
         m_toggle = value;
+      }
+    }
+
+    /// <summary>
+    /// An exclusive command, once executed by an input event, keeps the commands after it on the
+    /// same event from running.
+    /// </summary>
+    public virtual bool Exclusive
+    {
+      get
+      {
+        return m_exclusive;
+      }
+      set
+      {
+        m_exclusive = value;
       }
     }
 

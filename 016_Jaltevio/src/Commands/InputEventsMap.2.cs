@@ -71,7 +71,8 @@ namespace Jaltevio.Commands
         }
 
         /// <summary>
-        /// Executes the commands the input event makes active, with the input event as argument.
+        /// Executes the commands the input event makes active, with the input event as argument;
+        /// an exclusive command is the last to run.
         /// </summary>
         public virtual void Execute(InputEvent inputEvent)
         {
@@ -81,6 +82,7 @@ namespace Jaltevio.Commands
                 if (managedCommand != null)
                 {
                     managedCommand.Execute(inputEvent);
+                    if (managedCommand.Exclusive) break;
                 }
                 else
                 {

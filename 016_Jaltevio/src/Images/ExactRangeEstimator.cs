@@ -5,6 +5,24 @@ namespace Jaltevio.Images
 {
     public class ExactRangeEstimator : RangeEstimator
     {
+        public ExactRangeEstimator()
+        {
+        }
+
+        /// <summary>
+        /// The smallest and largest value of the image, band by band; null for data that is not an
+        /// image.
+        /// </summary>
+        public override Jaltevio.Math.IIntervalD GetRange(object data)
+        {
+            IImage image = data as IImage;
+            if (image == null || image.Size == null)
+                return null;
+            Jaltevio.Math.IIntervalD range;
+            Jaltevio.Images.Measurements.Functions.Range(image, out range);
+            return range;
+        }
+
         /// <summary>
         /// Creates the proxy through the shared estimator ctor; a failure disposes this wrapper and
         /// rethrows.

@@ -5,6 +5,26 @@ namespace Jaltevio.Images
 {
     public class ManualRangeEstimator : RangeEstimator, IManualRangeEstimator
     {
+        private Jaltevio.Math.IIntervalD m_range;
+
+        /// <summary>
+        /// An estimator that gives the range it is made with, whatever the data.
+        /// </summary>
+        public ManualRangeEstimator(Jaltevio.Math.IIntervalD range)
+        {
+            m_range = range;
+        }
+
+        public virtual Jaltevio.Math.IIntervalD Range
+        {
+            get { return m_range; }
+        }
+
+        public override Jaltevio.Math.IIntervalD GetRange(object data)
+        {
+            return m_range;
+        }
+
         /// <summary>
         /// Same sequence as the other estimators; additionally exposes IManualRangeEstimator.
         /// </summary>

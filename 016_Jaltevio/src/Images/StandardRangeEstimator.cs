@@ -10,7 +10,8 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
-        /// The range of the image's values, band by band; null for data that is not an image.
+        /// The range of the image's values, band by band (the stand-in knows no other rule than the
+        /// exact one); null for data that is not an image.
         /// </summary>
         public override Jaltevio.Math.IIntervalD GetRange(object data)
         {

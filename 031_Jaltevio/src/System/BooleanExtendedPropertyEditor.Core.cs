@@ -83,12 +83,12 @@ namespace Jaltevio.System
 
 					// Without the OnOff feature the command is marked checked so RefreshControl
 					// leaves the radios enabled.
-					if ((m_control.Features & DeviceControlFeaturesEnum.OnOff) == DeviceControlFeaturesEnum.OnOff)
+					if ((m_control.Features & DeviceControlFeaturesEnum.dcfOnOff) == DeviceControlFeaturesEnum.dcfOnOff)
 					{
 						m_commands.OnOff.Enabled = true;
 
 						menuStrip.Items[0].Visible = true;
-						m_commands.OnOff.Checked = (m_control.State & DeviceControlStateEnum.On) != 0;
+						m_commands.OnOff.Checked = (m_control.State & DeviceControlStateEnum.dcsOn) != 0;
 
 						featured = true;
 					}
@@ -100,7 +100,7 @@ namespace Jaltevio.System
 						m_commands.OnOff.Checked = true;
 					}
 					
-					if ((m_control.Features & DeviceControlFeaturesEnum.OnePush) != 0)
+					if ((m_control.Features & DeviceControlFeaturesEnum.dcfOnePushMode) != 0)
 					{
 						m_commands.OnePush.Enabled = true;
 
@@ -162,9 +162,9 @@ namespace Jaltevio.System
 			{
 				// m_control is assumed non-null here; a "State" change from a property that is not
 				// an IDeviceControl would throw.
-				if ((m_control.Features & DeviceControlFeaturesEnum.OnOff) != 0)
+				if ((m_control.Features & DeviceControlFeaturesEnum.dcfOnOff) != 0)
 				{
-					m_commands.OnOff.Checked = (m_control.State & DeviceControlStateEnum.On) != 0;
+					m_commands.OnOff.Checked = (m_control.State & DeviceControlStateEnum.dcsOn) != 0;
 				}
 
 				RefreshControl();
@@ -302,12 +302,12 @@ namespace Jaltevio.System
 
 			if (m_commands.OnOff.Checked)
 			{
-				m_control.State |= DeviceControlStateEnum.On;
+				m_control.State |= DeviceControlStateEnum.dcsOn;
 			}
 			else
 			{
 				// Clears only the On flag and keeps the other state bits.
-				m_control.State &= (DeviceControlStateEnum)~DeviceControlStateEnum.On;
+				m_control.State &= (DeviceControlStateEnum)~DeviceControlStateEnum.dcsOn;
 			}
 
 			RefreshControl();
@@ -319,7 +319,7 @@ namespace Jaltevio.System
 				return;
 
 			// Only sets the OnePush flag; it is never cleared here.
-			m_control.State |= DeviceControlStateEnum.OnePush;
+			m_control.State |= DeviceControlStateEnum.dcsOnePush;
 		}
 	
 		private void RefreshControl()

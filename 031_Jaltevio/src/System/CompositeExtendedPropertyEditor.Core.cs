@@ -85,12 +85,12 @@ namespace Jaltevio.System
 
 					// Without the OnOff feature the command is forced checked so RefreshControl
 					// treats the control as on.
-					if ((m_compositeControl.Features & DeviceControlFeaturesEnum.OnOff) == DeviceControlFeaturesEnum.OnOff)
+					if ((m_compositeControl.Features & DeviceControlFeaturesEnum.dcfOnOff) == DeviceControlFeaturesEnum.dcfOnOff)
 					{
 						m_commands.OnOff.Enabled = true;
 						
 						menuStrip.Items[0].Visible = true;
-						m_commands.OnOff.Checked = (m_compositeControl.State & DeviceControlStateEnum.On) != 0;
+						m_commands.OnOff.Checked = (m_compositeControl.State & DeviceControlStateEnum.dcsOn) != 0;
 						
 						featured = true;
 					}
@@ -102,16 +102,16 @@ namespace Jaltevio.System
 						menuStrip.Items[0].Visible = false;
 					}
 
-					if ((m_compositeControl.Features & (DeviceControlFeaturesEnum.Manual | DeviceControlFeaturesEnum.Auto)) != 0)
+					if ((m_compositeControl.Features & (DeviceControlFeaturesEnum.dcfManualMode | DeviceControlFeaturesEnum.dcfAutoMode)) != 0)
 					{
 						menuStrip.Items[1].Visible = true;
 
 						// Auto can be toggled only when the control supports both Manual and Auto;
 						// with just one, the item shows but is disabled.
-						m_commands.Auto.Enabled = (m_compositeControl.Features & DeviceControlFeaturesEnum.Manual) == DeviceControlFeaturesEnum.Manual & (m_compositeControl.Features & DeviceControlFeaturesEnum.Auto) == DeviceControlFeaturesEnum.Auto;
-						// The Auto command is checked when the Manual state bit is set, and OnAuto
+						m_commands.Auto.Enabled = (m_compositeControl.Features & DeviceControlFeaturesEnum.dcfManualMode) == DeviceControlFeaturesEnum.dcfManualMode & (m_compositeControl.Features & DeviceControlFeaturesEnum.dcfAutoMode) == DeviceControlFeaturesEnum.dcfAutoMode;
+						// The Auto command is checked when the Auto state bit is set, and OnAuto
 						// writes it back the same way.
-						m_commands.Auto.Checked = (m_compositeControl.State & DeviceControlStateEnum.Manual) != 0;
+						m_commands.Auto.Checked = (m_compositeControl.State & DeviceControlStateEnum.dcsAuto) != 0;
 
 						featured = true;
 					}
@@ -122,7 +122,7 @@ namespace Jaltevio.System
 						menuStrip.Items[1].Visible = false;
 					}
 
-					if ((m_compositeControl.Features & DeviceControlFeaturesEnum.OnePush) != 0)
+					if ((m_compositeControl.Features & DeviceControlFeaturesEnum.dcfOnePushMode) != 0)
 					{
 						m_commands.OnePush.Enabled = true;
 						
@@ -231,16 +231,16 @@ namespace Jaltevio.System
 			{
 				// m_compositeControl is assumed non-null here; a "State" change from a plain
 				// composite property would throw.
-				if ((m_compositeControl.Features & DeviceControlFeaturesEnum.OnOff) != 0)
+				if ((m_compositeControl.Features & DeviceControlFeaturesEnum.dcfOnOff) != 0)
 				{
-					m_commands.OnOff.Checked = (m_compositeControl.State & DeviceControlStateEnum.On) != 0;
+					m_commands.OnOff.Checked = (m_compositeControl.State & DeviceControlStateEnum.dcsOn) != 0;
 				}
 
 				// Auto is synced only when both Manual and Auto are supported, matching how
 				// SetExtendedProperty enables it.
-				if ((m_compositeControl.Features & DeviceControlFeaturesEnum.Auto) != 0 && (m_compositeControl.Features & DeviceControlFeaturesEnum.Manual) != 0)
+				if ((m_compositeControl.Features & DeviceControlFeaturesEnum.dcfAutoMode) != 0 && (m_compositeControl.Features & DeviceControlFeaturesEnum.dcfManualMode) != 0)
 				{
-					m_commands.Auto.Checked = (m_compositeControl.State & DeviceControlStateEnum.Manual) != 0;
+					m_commands.Auto.Checked = (m_compositeControl.State & DeviceControlStateEnum.dcsAuto) != 0;
 				}
 
 				RefreshControl();
@@ -261,7 +261,7 @@ namespace Jaltevio.System
 				return;
 			
 			// Only sets the OnePush flag; it is never cleared here.
-			m_compositeControl.State |= DeviceControlStateEnum.OnePush;
+			m_compositeControl.State |= DeviceControlStateEnum.dcsOnePush;
 		}
 	
 		private void OnOnOff (object sender, Jaltevio.Commands.IExecutionEventArgs e)
@@ -273,12 +273,12 @@ namespace Jaltevio.System
 
 			if (m_commands.OnOff.Checked)
 			{
-				m_compositeControl.State |= DeviceControlStateEnum.On;
+				m_compositeControl.State |= DeviceControlStateEnum.dcsOn;
 			}
 			else
 			{
 				// Clears only the On flag and keeps the other state bits.
-				m_compositeControl.State &= (DeviceControlStateEnum)~DeviceControlStateEnum.On;
+				m_compositeControl.State &= (DeviceControlStateEnum)~DeviceControlStateEnum.dcsOn;
 			}
 			
 			RefreshControl();
@@ -293,13 +293,13 @@ namespace Jaltevio.System
 
 			if (m_commands.Auto.Checked)
 			{
-				// Checked Auto sets the Manual bit, the same mapping SetExtendedProperty reads
+				// Checked Auto sets the Auto bit, the same mapping SetExtendedProperty reads
 				// back.
-				m_compositeControl.State |= DeviceControlStateEnum.Manual;
+				m_compositeControl.State |= DeviceControlStateEnum.dcsAuto;
 			}
 			else
 			{
-				m_compositeControl.State &= (DeviceControlStateEnum)~DeviceControlStateEnum.Manual;
+				m_compositeControl.State &= (DeviceControlStateEnum)~DeviceControlStateEnum.dcsAuto;
 			}
 			
 			RefreshControl();
@@ -360,12 +360,12 @@ namespace Jaltevio.System
 
 			if (m_commands.OnOff.Checked)
 			{
-				if ((m_compositeControl.Features & (DeviceControlFeaturesEnum.Manual | DeviceControlFeaturesEnum.Auto)) != 0)
+				if ((m_compositeControl.Features & (DeviceControlFeaturesEnum.dcfManualMode | DeviceControlFeaturesEnum.dcfAutoMode)) != 0)
 				{
-					m_commands.Auto.Enabled = (m_compositeControl.Features & DeviceControlFeaturesEnum.Manual) == DeviceControlFeaturesEnum.Manual & (m_compositeControl.Features & DeviceControlFeaturesEnum.Auto) == DeviceControlFeaturesEnum.Auto;
+					m_commands.Auto.Enabled = (m_compositeControl.Features & DeviceControlFeaturesEnum.dcfManualMode) == DeviceControlFeaturesEnum.dcfManualMode & (m_compositeControl.Features & DeviceControlFeaturesEnum.dcfAutoMode) == DeviceControlFeaturesEnum.dcfAutoMode;
 				}
 
-				if ((m_compositeControl.Features & DeviceControlFeaturesEnum.OnePush) != 0)
+				if ((m_compositeControl.Features & DeviceControlFeaturesEnum.dcfOnePushMode) != 0)
 				{
 					m_commands.OnePush.Enabled = true;
 				}

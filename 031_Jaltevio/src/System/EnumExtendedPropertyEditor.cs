@@ -7,7 +7,7 @@ namespace Jaltevio.System
 
   /// <summary>
   /// Editor for an enumerated extended property: the combo writes the property, property changes
-  /// update the combo, and a hover menu toggles the On state or sets Active for a one-push
+  /// update the combo, and a hover menu toggles the On state or sets OnePush for a one-push
   /// adjustment.
   /// </summary>
   public class EnumExtendedPropertyEditor : UserControl, IExtendedPropertyEditor, IPropertyChangeEvents
@@ -164,8 +164,8 @@ namespace Jaltevio.System
       }
       else if (e.PropertyName == "State") {
         // The On state drives the OnOff check only when the control supports OnOff.
-        if ((m_enumControl.Features & DeviceControlFeaturesEnum.OnOff) != 0) {
-          m_commands.OnOff.Checked = ((m_enumControl.State & DeviceControlStateEnum.On) != 0);
+        if ((m_enumControl.Features & DeviceControlFeaturesEnum.dcfOnOff) != 0) {
+          m_commands.OnOff.Checked = ((m_enumControl.State & DeviceControlStateEnum.dcsOn) != 0);
         }
         RefreshControl();
       }
@@ -207,12 +207,12 @@ namespace Jaltevio.System
             Enabled = Enabled && m_enumControl.Enabled;
 
             ContextMenuStrip mu = (ContextMenuStrip)m_menu.MenuObject;
-            if ((m_enumControl.Features & DeviceControlFeaturesEnum.OnOff) == DeviceControlFeaturesEnum.OnOff) {
+            if ((m_enumControl.Features & DeviceControlFeaturesEnum.dcfOnOff) == DeviceControlFeaturesEnum.dcfOnOff) {
               m_commands.OnOff.Enabled = true;
               // Menu items are matched by position: index 0 is OnOff, index 1 is OnePush, as in
               // the default template.
               mu.Items[0].Visible = true;
-              m_commands.OnOff.Checked = (m_enumControl.State & DeviceControlStateEnum.On) != 0;
+              m_commands.OnOff.Checked = (m_enumControl.State & DeviceControlStateEnum.dcsOn) != 0;
               findArgument = true;
             }
             else {
@@ -223,7 +223,7 @@ namespace Jaltevio.System
               mu.Items[0].Visible = false;
             }
 
-            if ((m_enumControl.Features & DeviceControlFeaturesEnum.OnePush) == DeviceControlFeaturesEnum.OnePush) {
+            if ((m_enumControl.Features & DeviceControlFeaturesEnum.dcfOnePushMode) == DeviceControlFeaturesEnum.dcfOnePushMode) {
               m_commands.OnePush.Enabled = true;
               mu.Items[1].Visible = true;
               findArgument = true;
@@ -306,8 +306,8 @@ namespace Jaltevio.System
     private void OnOnePush(object sender, IExecutionEventArgs e)
     {
       if (m_enumControl == null) return;
-      // Sets Active without clearing other state bits to start a single automatic adjustment.
-      m_enumControl.State |= DeviceControlStateEnum.Active;
+      // Sets OnePush without clearing other state bits to start a single automatic adjustment.
+      m_enumControl.State |= DeviceControlStateEnum.dcsOnePush;
     }
 
     private void OnOnOff(object sender, IExecutionEventArgs e)
@@ -316,10 +316,10 @@ namespace Jaltevio.System
       // The check is toggled here and its new state is written to the control.
       m_commands.OnOff.Checked = !m_commands.OnOff.Checked;
       if (m_commands.OnOff.Checked) {
-        m_enumControl.State |= DeviceControlStateEnum.On;
+        m_enumControl.State |= DeviceControlStateEnum.dcsOn;
       }
       else {
-        m_enumControl.State &= ~DeviceControlStateEnum.On;
+        m_enumControl.State &= ~DeviceControlStateEnum.dcsOn;
       }
       RefreshControl();
     }
@@ -331,7 +331,7 @@ namespace Jaltevio.System
       if (m_commands.OnOff.Checked) {
         m_combo.Enabled = true;
         // OnePush is re-enabled only when the control supports it.
-        if ((m_enumControl.Features & DeviceControlFeaturesEnum.OnePush) == DeviceControlFeaturesEnum.OnePush) m_commands.OnePush.Enabled = true;
+        if ((m_enumControl.Features & DeviceControlFeaturesEnum.dcfOnePushMode) == DeviceControlFeaturesEnum.dcfOnePushMode) m_commands.OnePush.Enabled = true;
       }
       else {
         m_combo.Enabled = false;

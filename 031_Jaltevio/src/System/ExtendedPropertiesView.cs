@@ -292,7 +292,7 @@ namespace Jaltevio.System
 				IExtendedProperty ep = DataGetControl(name) as IExtendedProperty;
 				if(ep == null) continue;
 				// Check if control is visible
-                if((ep.ExtendedPropertyFeatures & ExtendedPropertyFeature.Visible) == 0) continue;
+                if((ep.ExtendedPropertyFeatures & ExtendedPropertyFeaturesEnum.epfVisible) == 0) continue;
 				// Generate label and editor and add to grid
 				names_added.Add(name);
 				if(ep != null) (ep as IPropertyChangeEvents).PropertyChanged += new PropertyChangedEventHandler(OnExtendedPropertyPropertyChanged);

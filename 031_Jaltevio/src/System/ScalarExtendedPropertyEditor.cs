@@ -119,11 +119,11 @@ namespace Jaltevio.System
                         // DefaultTemplate.
                         ContextMenuStrip menu = m_menu.MenuObject as ContextMenuStrip;
 
-                        if ((m_scalarControl.Features & DeviceControlFeaturesEnum.OnOff) == DeviceControlFeaturesEnum.OnOff)
+                        if ((m_scalarControl.Features & DeviceControlFeaturesEnum.dcfOnOff) == DeviceControlFeaturesEnum.dcfOnOff)
                         {
                             m_commands.OnOff.Enabled = true;
                             menu.Items[0].Visible = true;
-                            m_commands.OnOff.Checked = (m_scalarControl.State & DeviceControlStateEnum.OnOff) != 0;
+                            m_commands.OnOff.Checked = (m_scalarControl.State & DeviceControlStateEnum.dcsOn) != 0;
                             showControl = true;
                         }
                         else
@@ -135,11 +135,11 @@ namespace Jaltevio.System
                             menu.Items[0].Visible = false;
                         }
 
-                        if ((m_scalarControl.Features & DeviceControlFeaturesEnum.Auto) != 0)
+                        if ((m_scalarControl.Features & DeviceControlFeaturesEnum.dcfAutoMode) != 0)
                         {
                             menu.Items[1].Visible = true;
-                            m_commands.Auto.Enabled = ((m_scalarControl.Features & DeviceControlFeaturesEnum.AutoEnabled) != 0);
-                            m_commands.Auto.Checked = (m_scalarControl.State & DeviceControlStateEnum.Auto) != 0;
+                            m_commands.Auto.Enabled = ((m_scalarControl.Features & DeviceControlFeaturesEnum.dcfManualMode) != 0);
+                            m_commands.Auto.Checked = (m_scalarControl.State & DeviceControlStateEnum.dcsAuto) != 0;
                             showControl = true;
                         }
                         else
@@ -148,7 +148,7 @@ namespace Jaltevio.System
                             menu.Items[1].Visible = false;
                         }
 
-                        if ((m_scalarControl.Features & DeviceControlFeaturesEnum.OnePush) != 0)
+                        if ((m_scalarControl.Features & DeviceControlFeaturesEnum.dcfOnePushMode) != 0)
                         {
                             m_commands.OnePush.Enabled = true;
                             menu.Items[2].Visible = true;
@@ -160,7 +160,7 @@ namespace Jaltevio.System
                             menu.Items[2].Visible = false;
                         }
 
-                        if ((m_scalarControl.Features & DeviceControlFeaturesEnum.UseRelativeValues) != 0)
+                        if ((m_scalarControl.Features & DeviceControlFeaturesEnum.dcfUseRelativeValues) != 0)
                         {
                             m_commands.UseRelativeValues.Enabled = true;
                             menu.Items[3].Visible = true;
@@ -264,16 +264,16 @@ namespace Jaltevio.System
             {
                 // State changes update only the checks for features the device offers. Auto is
                 // updated only when it is also enabled.
-                if ((m_scalarControl.Features & DeviceControlFeaturesEnum.OnOff) != 0)
+                if ((m_scalarControl.Features & DeviceControlFeaturesEnum.dcfOnOff) != 0)
                 {
                     m_commands.OnOff.Checked =
-                        (m_scalarControl.State & DeviceControlStateEnum.OnOff) != 0;
+                        (m_scalarControl.State & DeviceControlStateEnum.dcsOn) != 0;
                 }
-                if ((m_scalarControl.Features & DeviceControlFeaturesEnum.Auto) != 0 &&
-                    (m_scalarControl.Features & DeviceControlFeaturesEnum.AutoEnabled) != 0)
+                if ((m_scalarControl.Features & DeviceControlFeaturesEnum.dcfAutoMode) != 0 &&
+                    (m_scalarControl.Features & DeviceControlFeaturesEnum.dcfManualMode) != 0)
                 {
                     m_commands.Auto.Checked =
-                        (m_scalarControl.State & DeviceControlStateEnum.Auto) != 0;
+                        (m_scalarControl.State & DeviceControlStateEnum.dcsAuto) != 0;
                 }
                 RefreshControl();
             }
@@ -370,7 +370,7 @@ namespace Jaltevio.System
         {
             ContextMenuStrip menu = m_menu.MenuObject as ContextMenuStrip;
             // The menu stays open while the pointer moves from the icon into the menu itself.
-            if (!menu.RectangleToScreen(menu.ClientRectangle).Contains(C1.Control.MousePosition))
+            if (!menu.RectangleToScreen(menu.ClientRectangle).Contains(global::System.Windows.Forms.Control.MousePosition))
             {
                 menu.Hide(); 
             }
@@ -390,11 +390,11 @@ namespace Jaltevio.System
             m_commands.UseRelativeValues.Checked = !m_commands.UseRelativeValues.Checked;
             if (m_commands.UseRelativeValues.Checked)
             {
-                m_scalarControl.State |= DeviceControlStateEnum.UseRelativeValues;
+                m_scalarControl.State |= DeviceControlStateEnum.dcsUseRelativeValues;
             }
             else
             {
-                m_scalarControl.State &= ~DeviceControlStateEnum.UseRelativeValues;
+                m_scalarControl.State &= ~DeviceControlStateEnum.dcsUseRelativeValues;
             }
 
             RefreshControl();
@@ -404,7 +404,7 @@ namespace Jaltevio.System
         {
             if (m_scalarControl == null) return;
 
-            m_scalarControl.State |= DeviceControlStateEnum.OnePush;
+            m_scalarControl.State |= DeviceControlStateEnum.dcsOnePush;
         }
 
         private void OnOnOff(object sender, Jaltevio.Commands.IExecutionEventArgs e)
@@ -414,11 +414,11 @@ namespace Jaltevio.System
             m_commands.OnOff.Checked = !m_commands.OnOff.Checked;
             if (m_commands.OnOff.Checked)
             {
-                m_scalarControl.State |= DeviceControlStateEnum.OnOff;
+                m_scalarControl.State |= DeviceControlStateEnum.dcsOn;
             }
             else
             {
-                m_scalarControl.State &= ~DeviceControlStateEnum.OnOff;
+                m_scalarControl.State &= ~DeviceControlStateEnum.dcsOn;
             }
 
             RefreshControl();
@@ -431,11 +431,11 @@ namespace Jaltevio.System
             m_commands.Auto.Checked = !m_commands.Auto.Checked;
             if (m_commands.Auto.Checked)
             {
-                m_scalarControl.State |= DeviceControlStateEnum.Auto;
+                m_scalarControl.State |= DeviceControlStateEnum.dcsAuto;
             }
             else
             {
-                m_scalarControl.State &= ~DeviceControlStateEnum.Auto;
+                m_scalarControl.State &= ~DeviceControlStateEnum.dcsAuto;
             }
 
             RefreshControl();
@@ -532,8 +532,8 @@ namespace Jaltevio.System
             else
             {
                 int dp1 = CountDecimalPlaces(prop.Increment);
-                int dp2 = CountZeros(prop.ScalarValue / Math.Pow(10, m_significantDigits - 1));
-                return Math.Max(dp1, dp2);
+                int dp2 = CountZeros(prop.ScalarValue / global::System.Math.Pow(10, m_significantDigits - 1));
+                return global::System.Math.Max(dp1, dp2);
             }
         }
 
@@ -544,7 +544,7 @@ namespace Jaltevio.System
         /// </summary>
         private int CountZeros(double value)
         {
-            double val = Math.Abs(value);
+            double val = global::System.Math.Abs(value);
             string scalarstr = val.ToString("F10",null).Replace(".", "");
             // The separator can be '.' or ',' depending on the current culture, because formatting
             // uses a null provider.
@@ -627,13 +627,13 @@ namespace Jaltevio.System
             // on, manual input is available only when Auto is not checked.
             if (m_commands.OnOff.Checked)
             {
-                if ((m_scalarControl.Features & DeviceControlFeaturesEnum.Auto) != 0)
+                if ((m_scalarControl.Features & DeviceControlFeaturesEnum.dcfAutoMode) != 0)
                 {
                     m_commands.Auto.Enabled =
-                        (m_scalarControl.Features & DeviceControlFeaturesEnum.Auto) == DeviceControlFeaturesEnum.Auto &
-                        (m_scalarControl.Features & DeviceControlFeaturesEnum.AutoEnabled) == DeviceControlFeaturesEnum.AutoEnabled;
+                        (m_scalarControl.Features & DeviceControlFeaturesEnum.dcfAutoMode) == DeviceControlFeaturesEnum.dcfAutoMode &
+                        (m_scalarControl.Features & DeviceControlFeaturesEnum.dcfManualMode) == DeviceControlFeaturesEnum.dcfManualMode;
                 }
-                if ((m_scalarControl.Features & DeviceControlFeaturesEnum.OnePush) != 0)
+                if ((m_scalarControl.Features & DeviceControlFeaturesEnum.dcfOnePushMode) != 0)
                 {
                     m_commands.OnePush.Enabled = true;
                 }

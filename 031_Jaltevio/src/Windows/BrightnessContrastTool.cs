@@ -13,6 +13,7 @@ using Jaltevio.UI.One;
 namespace Jaltevio.Windows
 {
     using Math = global::System.Math;
+    using Bitmap = global::System.Drawing.Bitmap;
 
     public class BrightnessContrastTool : ICommandContainer
     {
@@ -423,7 +424,7 @@ namespace Jaltevio.Windows
             {
                 return GetDataRange(ImageViewer.Data, ref isInteger);
             }
-            else return Helper.NumericTypeRange(NumericTypeEnum.Double);
+            else return Jaltevio.System.Helper.NumericTypeRange(NumericTypeEnum.ntDouble);
         }
 
         IRangeD GetDataRange(object data, ref bool isInteger)
@@ -432,9 +433,9 @@ namespace Jaltevio.Windows
             NumericTypeEnum t = (data as IImage).Format.NumericType;
             // Formats up to Double use their full type range. Only formats after Double measure
             // the actual data.
-            if (t <= NumericTypeEnum.Double)
-                return Helper.NumericTypeRange(t);
-            isInteger &= t < NumericTypeEnum.Complex;
+            if (t <= NumericTypeEnum.ntDouble)
+                return Jaltevio.System.Helper.NumericTypeRange(t);
+            isInteger &= t < NumericTypeEnum.ntComplexF;
             IRangeD rangeD = m_exactRangeEstimator.GetRange(data)[0];
             double m = (rangeD.Maximum + rangeD.Minimum) / 2;
             double d = (rangeD.Maximum - rangeD.Minimum) / 2;

@@ -48,7 +48,7 @@ public class ValuePickingTool : Component, ICommandContainer, IPropertyChangeEve
 	WeakMulticastDelegate m_valuePicked;
 
 	WindowCollection m_windows = new WindowCollection();
-	ICoordinatesD m_dataCoordinates = new CoordinatesD(AxisEnum.All);
+	ICoordinatesD m_dataCoordinates = new CoordinatesD(AxisEnum.XYZT | AxisEnum.B);
 
 	public ValuePickingTool()
 	{
