@@ -12,6 +12,10 @@ namespace Jaltevio.System
         dcsNonBlockingSet = 16,
         dcsAuto = 32,
         dcsOnePush = 128,
-        dcsUseRelativeValues = 256
+        dcsUseRelativeValues = 256,
+        /// <summary>
+        /// The control holds no value yet; it has no feature bit.
+        /// </summary>
+        dcsNoValue = 512
     }
 }

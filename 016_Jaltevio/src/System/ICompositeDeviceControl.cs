@@ -6,5 +6,10 @@ namespace Jaltevio.System
     public interface ICompositeDeviceControl : IDeviceControl, ICompositeExtendedProperty
     {
         int Count { get; }
+
+        /// <summary>
+        /// The channel at that position.
+        /// </summary>
+        IExtendedProperty this[int index] { get; }
     }
 }

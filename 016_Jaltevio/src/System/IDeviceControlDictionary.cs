@@ -4,7 +4,7 @@ using Jaltevio.System.Collections.Generic;
 
 namespace Jaltevio.System
 {
-    public interface IDeviceControlDictionary : IDictionary<LIString, IDeviceControl>
+    public interface IDeviceControlDictionary : IDictionary<LIString, IDeviceControl>, Jaltevio.System.Collections.ICloneable
     {
         /// <summary>
         /// "new" hides the base key indexer with an integer position lookup.

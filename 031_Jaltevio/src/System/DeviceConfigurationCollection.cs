@@ -115,7 +115,7 @@ namespace Jaltevio.System
 			{
 				r.MoveToContent();
 
-				m_name = Helper.ReadAttributeLIString(r, "Name");
+				m_name = Xml.Helper.ReadAttributeLIString(r, "Name");
 			}
 		}
 
@@ -148,7 +148,7 @@ namespace Jaltevio.System
 		{
 			w.WriteStartElement(itemName);
 
-			if (m_name != null && !string.IsNullOrEmpty(m_name.Value)) Helper.WriteAttributeLIString(w, "Name", m_name);
+			if (m_name != null && !string.IsNullOrEmpty(m_name.Value)) Xml.Helper.WriteAttributeLIString(w, "Name", m_name);
 
 			if (m_mode != null) w.WriteAttributeString("Mode", m_mode.Name().Value);
 			if (m_mode is ICustomMode)
@@ -166,7 +166,7 @@ namespace Jaltevio.System
 		/// </summary>
 		public void ReadXml(XmlReader r)
 		{
-			m_name = Helper.ReadAttributeLIString(r, "Name");
+			m_name = Xml.Helper.ReadAttributeLIString(r, "Name");
 
 			string modeName = r.GetAttribute("Mode");
 			string resolutionName = r.GetAttribute("Resolution");
@@ -375,7 +375,7 @@ namespace Jaltevio.System
 									}
 								}
 							}
-							else if (m_controls[key].State != DeviceControlStateEnum.NoValue && !m_controls[key].Value.Equals(m_initialState[key].Value))
+							else if (m_controls[key].State != DeviceControlStateEnum.dcsNoValue && !m_controls[key].Value.Equals(m_initialState[key].Value))
 							{
 								modified = true;
 							}
