@@ -82,14 +82,14 @@ namespace Jaltevio.Measurements
     /// </summary>
     internal unsafe ScatterData2D(Jaltevio_.System.Template.NativeBlock15* unmanagedObject)
       {
-        Jaltevio.Interop.Template.NativeBlock28* num = (Jaltevio.Interop.Template.NativeBlock28*)(IntPtr)global::Jaltevio.Measurements.Module1.@new(96UL);
+        Jaltevio.Interop.Template.NativeBlock28* num = (Jaltevio.Interop.Template.NativeBlock28*)(IntPtr)global::Module1.@new(96UL);
         bool flag = false;
         Jaltevio.Interop.Template.NativeBlock28* proxy;
         try
         {
           if (num != null)
           {
-            proxy = (Jaltevio.Interop.Template.NativeBlock28*)global::Jaltevio.Measurements.Module1.balo(num, (object)this, unmanagedObject, true, 1);
+            proxy = (Jaltevio.Interop.Template.NativeBlock28*)global::Module1.balo(num, (object)this, unmanagedObject, true, 1);
             flag = true;
           }
           else
@@ -101,7 +101,7 @@ namespace Jaltevio.Measurements
         finally
         {
           if (!flag)
-            global::Jaltevio.Measurements.Module1.delete((void*)num, 96UL);
+            global::Module1.delete((void*)num, 96UL);
         }
         this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
         // Indexers are created after the handle is set, because each one forwards straight to

@@ -57,6 +57,10 @@ namespace Jaltevio.ObjectSets
 			{
 				return ExtendedPropertyExists(m_namePropertyName) ? ExtendedProperties[m_namePropertyName].Value as LIString : null;
 			}
+			set
+			{
+				ExtendedPropertiesHelper.SetName(this, value);
+			}
 		}
 
 		/// <summary>

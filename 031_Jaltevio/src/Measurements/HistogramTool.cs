@@ -110,7 +110,7 @@ namespace Jaltevio.Measurements
                 {
                     using (new PropertyRestore(image, "Saved"))
                     {
-                        Images.Measurements.Functions.Histogram(image, out histogram);
+                        Images.Measurements.Functions.Histogram(image, ref histogram);
                     }
                 }
 

@@ -212,7 +212,7 @@ namespace Jaltevio.ObjectSets
             string argName = method.Parameters[argIndex].Name;
             // An argument counts as output when its name starts with "out": "outMask" does, "ou"
             // does not.
-            m_isOutput = argName.Substring(0, Math.Min(3, argName.Length)) == "out";
+            m_isOutput = argName.Substring(0, global::System.Math.Min(3, argName.Length)) == "out";
 
             attributes = m_method.MethodInfo.GetCustomAttributes(typeof(AttributeAttribute), false);
 
@@ -242,7 +242,7 @@ namespace Jaltevio.ObjectSets
                 {
                     string name = method.Parameters[i].Name;
                     Type type = method.Parameters[i].ParameterType;
-                    if ((type == typeof(IImage) || type == typeof(IAttribute)) && name.Substring(0, Math.Min(2, name.Length)) == "in")
+                    if ((type == typeof(IImage) || type == typeof(IAttribute)) && name.Substring(0, global::System.Math.Min(2, name.Length)) == "in")
                     {
                         m_typeProviderIndex = i;
                     }
@@ -302,7 +302,7 @@ namespace Jaltevio.ObjectSets
             {
                 // An image provider maps to the 3D bitmap shape when its size is
                 // three-dimensional, otherwise to the 2D one.
-                m_typeProviderDataType = Helper.SpatialDimension((value as IImage).Size) == 3 ? typeof(Geometry.ThreeD.IBitmapShape) : typeof(Geometry.TwoD.IBitmapShape);
+                m_typeProviderDataType = Jaltevio.Geometry.Helper.SpatialDimension((value as IImage).Size) == 3 ? typeof(Geometry.ThreeD.IBitmapShape) : typeof(Geometry.TwoD.IBitmapShape);
             }
             else if (value is IAttribute)
             {
@@ -320,7 +320,7 @@ namespace Jaltevio.ObjectSets
             object value = (sender as IArgumentEditor).Value;
             if (value is IImage)
             {
-                m_dimension = Helper.SpatialDimension((value as IImage).Size);
+                m_dimension = Jaltevio.Geometry.Helper.SpatialDimension((value as IImage).Size);
             }
             else if (value is ISpatialAttribute)
             {
@@ -627,7 +627,7 @@ namespace Jaltevio.ObjectSets
             this.m_comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.m_comboBox.FormattingEnabled = true;
             this.m_comboBox.Location = new Point(0, 0);
-            this.m_comboBox.Margin = new Padding(0);
+            this.m_comboBox.Margin = new global::System.Windows.Forms.Padding(0);
             this.m_comboBox.Name = "m_comboBoxObjectSet";
             this.m_comboBox.Size = new Size(193, 21);
             this.m_comboBox.TabIndex = 0;

@@ -59,7 +59,7 @@ namespace Jaltevio.ObjectSets {
         string name = method.Parameters[argIndex].Name;
         // Fallback rule: a parameter named with the prefix "out", such as "outSet", is an output;
         // names shorter than three characters are compared whole.
-        m_isOutput = name.Substring(0, Math.Min(3, name.Length)) == "out";
+        m_isOutput = name.Substring(0, global::System.Math.Min(3, name.Length)) == "out";
       }
 
       if(m_isOutput) {

@@ -108,7 +108,7 @@ namespace Jaltevio.ObjectSets
     ResolutionCollection m_resolutions;
     Resolution m_resolutionNone;
 
-    Dictionary<LIString, IResolution> m_modifiedResolutions = new Dictionary<LIString, IResolution>();
+    System.Collections.Generic.Dictionary<LIString, IResolution> m_modifiedResolutions = new System.Collections.Generic.Dictionary<LIString, IResolution>();
 
     LIString m_selectedAttribute;
 

@@ -71,7 +71,7 @@ namespace Jaltevio.ObjectSets {
       m_textBoxName.Text = name != null ? name.LocalizedString : "";
       m_textBoxFile.Text = (objectSet as Jaltevio.IO.ISaveable).FileName;
       // Caret goes to the end so that long paths show their file name part.
-      m_textBoxFile.SelectionStart = Math.Max(0, m_textBoxFile.Text.Length - 1);
+      m_textBoxFile.SelectionStart = global::System.Math.Max(0, m_textBoxFile.Text.Length - 1);
       m_textBoxFile.ScrollToCaret();
       m_textBoxObjectCount.Text = objectSet.Objects.Count.ToString();
     }

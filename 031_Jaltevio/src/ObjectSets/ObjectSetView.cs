@@ -1069,7 +1069,7 @@ namespace Jaltevio.ObjectSets
             {
                 UpdateTrailingRows();
             }
-            catch (Exception ex)
+            catch (global::System.Exception ex)
             {
                 Library.ExceptionHandler.HandleException(ex);
             }
@@ -1344,7 +1344,7 @@ namespace Jaltevio.ObjectSets
                     }
                 }
             }
-            catch (Exception ex)
+            catch (global::System.Exception ex)
             {
                 Library.ExceptionHandler.HandleException(ex);
             }
@@ -1674,7 +1674,7 @@ namespace Jaltevio.ObjectSets
                         {
                             Process.Start(outputPath);
                         }
-                        catch (Exception ex)
+                        catch (global::System.Exception ex)
                         {
                             MessageBox.Show("Could not open file \"" + outputPath + "\":\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
@@ -1751,7 +1751,7 @@ namespace Jaltevio.ObjectSets
                     }
                 }
 
-                using (StreamWriter sw = File.CreateText(outputPath))
+                using (StreamWriter sw = global::System.IO.File.CreateText(outputPath))
                 {
                     // cols is column-major: each entry holds one exported column's cells, header
                     // first. col ends one past the number of cells gathered, so rowCount - 1
@@ -1790,7 +1790,7 @@ namespace Jaltevio.ObjectSets
                         {
                             Process.Start(outputPath);
                         }
-                        catch (Exception ex)
+                        catch (global::System.Exception ex)
                         {
                             MessageBox.Show("Could not open file \"" + outputPath + "\":\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
@@ -2036,7 +2036,7 @@ namespace Jaltevio.ObjectSets
 
             // A copy is iterated because removing an attribute triggers OnAttributeRemoved, which
             // removes it from m_selectedAttributes.
-            WeakCollection<IAttribute> hiddenCopy = ((ICloneable)m_selectedAttributes).Clone() as WeakCollection<IAttribute>;
+            WeakCollection<IAttribute> hiddenCopy = ((global::System.ICloneable)m_selectedAttributes).Clone() as WeakCollection<IAttribute>;
             foreach (IAttribute attribute in hiddenCopy)
             {
                 // Read-only attributes are skipped silently, and the data is marked unsaved only
@@ -2113,7 +2113,7 @@ namespace Jaltevio.ObjectSets
 
             // A copy is iterated because hiding a column deselects its attribute, which changes
             // m_selectedAttributes during the loop.
-            WeakCollection<IAttribute> hiddenCopy = ((ICloneable)m_selectedAttributes).Clone() as WeakCollection<IAttribute>;
+            WeakCollection<IAttribute> hiddenCopy = ((global::System.ICloneable)m_selectedAttributes).Clone() as WeakCollection<IAttribute>;
             foreach (IAttribute attribute in hiddenCopy)
             {
                 m_hiddenAttributes.Add(attribute.Name);
@@ -2202,7 +2202,7 @@ namespace Jaltevio.ObjectSets
             }
 
             IScatterData2D scattata = new ScatterData2D(new[] { dataPairs });
-            IChartStyle style = (ScatterData2D.DefaultChartStyle as ICloneable).Clone() as IChartStyle;
+            IChartStyle style = (ScatterData2D.DefaultChartStyle as global::System.ICloneable).Clone() as IChartStyle;
             style.XSeriesTitle[0] = this.ColumnCaption(attrib_X);
             style.SeriesTitle[0] = this.ColumnCaption(attrib_Y);
             style.ChartTitle = this.ColumnCaption(attrib_Y) + " / " + this.ColumnCaption(attrib_X);
@@ -3205,7 +3205,7 @@ namespace Jaltevio.ObjectSets
         {
             // Each expanded attribute is collapsed before the collection is cleared, while the
             // names can still be listed.
-            if (e.EventType != CollectionEventTypeEnum.Clear) return;
+            if (e.EventType != CollectionEventTypeEnum.cetClearing) return;
 
             using (new PropertyRestore(m_c1FlexGrid, "Redraw", false))
             {

@@ -1,4 +1,4 @@
-using Jaltevio.Commands.CommandCenter;
+using static Jaltevio.Commands.CommandCenter;
 using Jaltevio.Properties;
 using Jaltevio.Windows;
 

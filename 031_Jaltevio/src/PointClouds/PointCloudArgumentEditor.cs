@@ -113,7 +113,7 @@ namespace Jaltevio.PointClouds
 				string name = (method.Parameters[argIndex].Name);
 				// Math.Min keeps Substring from throwing on names shorter than three characters.
 				// "outCloud" gives "out" and counts as output, while "ou" gives "ou" and does not.
-				m_isOutput = name.Substring(0, Math.Min(3, name.Length)) == "out";
+				m_isOutput = name.Substring(0, global::System.Math.Min(3, name.Length)) == "out";
 			}
 
 			if (m_isOutput)
