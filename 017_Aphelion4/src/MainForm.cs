@@ -580,6 +580,7 @@ namespace Aphelion4
 			}
 
 			m_dockPanel = new WeifenLuo.WinFormsUI.Docking.DockPanel();
+            m_dockPanel.Theme = new WeifenLuo.WinFormsUI.Docking.PlainTheme();
             // This runs after m_dockPanel is replaced, so the subscription goes to the new panel.
             Application.MainForm.DockPanel.ActiveContentChanged += OnDockPanelActiveContentChanged;
 

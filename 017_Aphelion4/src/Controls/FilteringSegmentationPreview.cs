@@ -1,4 +1,5 @@
 using System;
+using Jaltevio.System;
 using System.Windows.Forms;
 using Jaltevio.Drawing;
 using Jaltevio.Images;
