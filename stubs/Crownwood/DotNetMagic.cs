@@ -297,6 +297,9 @@ namespace Crownwood.DotNetMagic.Controls
         public bool ShowDropSelect { get; set; }
         public bool TextTips { get; set; }
         public bool HideTabsMode { get; set; }
+        public bool BoldSelectedPage { get; set; }
+        public bool ShowArrows { get; set; }
+        public bool ShrinkPagesToFit { get; set; }
         public event SelectTabHandler SelectionChanged;
 
         public TabPage SelectedTab { get { return m_selectedIndex >= 0 && m_selectedIndex < TabPages.Count ? TabPages[m_selectedIndex] : null; } }
@@ -311,8 +314,18 @@ namespace Crownwood.DotNetMagic.Controls
                 m_selectedIndex = value;
                 foreach (TabPage page in TabPages) page.Visible = page == SelectedTab;
                 Invalidate();
-                SelectionChanged?.Invoke(this, old, SelectedTab);
+                OnSelectionChanged(old, SelectedTab);
             }
+        }
+
+        protected virtual void OnSelectionChanged(TabPage oldPage, TabPage newPage)
+        {
+            SelectionChanged?.Invoke(this, oldPage, newPage);
+        }
+
+        /// <summary>Called after a page was moved to another place in the strip (this plain control moves none itself).</summary>
+        protected virtual void OnPageMoved(TabPage page, int newIndex)
+        {
         }
 
         internal void OnPagesChanged(TabPage page, bool added)

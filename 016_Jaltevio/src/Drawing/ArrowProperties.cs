@@ -19,8 +19,23 @@ namespace Jaltevio.Drawing
 		private float? m_proportion;
 		private bool? m_autoScale;
 
+		private static ArrowProperties s_defaultValues;
+
 		public ArrowProperties()
 		{
+		}
+
+		/// <summary>
+		/// The arrow properties a drawing has when neither its shapes nor its set give their own.
+		/// </summary>
+		public static ArrowProperties DefaultValues
+		{
+			get
+			{
+				if (s_defaultValues == null)
+					s_defaultValues = new ArrowProperties();
+				return s_defaultValues;
+			}
 		}
 
 		public virtual ArrowStyleEnum? StartStyle

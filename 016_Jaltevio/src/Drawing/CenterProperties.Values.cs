@@ -17,8 +17,23 @@ namespace Jaltevio.Drawing
 		private bool? m_autoScale;
 		private bool? m_applyToLines;
 
+		private static CenterProperties s_defaultValues;
+
 		public CenterProperties()
 		{
+		}
+
+		/// <summary>
+		/// The centre properties a drawing has when neither its shapes nor its set give their own.
+		/// </summary>
+		public static CenterProperties DefaultValues
+		{
+			get
+			{
+				if (s_defaultValues == null)
+					s_defaultValues = new CenterProperties();
+				return s_defaultValues;
+			}
 		}
 
 		public virtual bool? CenterVisible

@@ -14,8 +14,23 @@ namespace Jaltevio.Drawing
 		private double? m_startAngle;
 		private double? m_endAngle;
 
+		private static EllipseProperties s_defaultValues;
+
 		public EllipseProperties()
 		{
+		}
+
+		/// <summary>
+		/// The ellipse properties a drawing has when neither its shapes nor its set give their own.
+		/// </summary>
+		public static EllipseProperties DefaultValues
+		{
+			get
+			{
+				if (s_defaultValues == null)
+					s_defaultValues = new EllipseProperties();
+				return s_defaultValues;
+			}
 		}
 
 		public virtual ArcDrawingStyleEnum? ArcDrawingStyle

@@ -15,8 +15,23 @@ namespace Jaltevio.Drawing
 		private float? m_innerSize;
 		private bool? m_autoScale;
 
+		private static PointProperties s_defaultValues;
+
 		public PointProperties()
 		{
+		}
+
+		/// <summary>
+		/// The point properties a drawing has when neither its shapes nor its set give their own.
+		/// </summary>
+		public static PointProperties DefaultValues
+		{
+			get
+			{
+				if (s_defaultValues == null)
+					s_defaultValues = new PointProperties();
+				return s_defaultValues;
+			}
 		}
 
 		public virtual PointSymbolEnum? Symbol

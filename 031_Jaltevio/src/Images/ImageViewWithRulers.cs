@@ -253,7 +253,7 @@ namespace Jaltevio.Images
 			{
 				// The data coordinate at the window's top-left corner becomes the rulers' start
 				// value.
-				m_imageView.WindowToData(new PointD(0.0, 0.0), out origin);
+				m_imageView.WindowToData(new PointD(0.0, 0.0), ref origin);
 			}
 
 			m_resolutionFactor = new SizeD(1.0, 1.0);
@@ -404,7 +404,7 @@ namespace Jaltevio.Images
 			m_imageView.Size = new global::System.Drawing.Size(354, 323);
 			m_imageView.TabIndex = 0;
 			m_imageView.UseImageBoundsOnly = false;
-			m_imageView.ZoomRectangleAlignment = Jaltevio.Drawing.AlignmentEnum.Center;
+			m_imageView.ZoomRectangleAlignment = Jaltevio.Drawing.AlignmentEnum.aCenterX | Jaltevio.Drawing.AlignmentEnum.aCenterY;
 			// 
 			// m_hRuler
 			// 

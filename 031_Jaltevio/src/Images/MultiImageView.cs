@@ -289,7 +289,7 @@ namespace Jaltevio.Images
 				m_splitterWidth = value;
 				foreach (Item image in Controls)
 				{
-					image.Margin = new Padding(m_splitterWidth);
+					image.Margin = new global::System.Windows.Forms.Padding(m_splitterWidth);
 				}
 				PropertyChangeEventsHelper.FirePropertyChanged(m_propertyChanged, this, "SplitterWidth", oldValue);
 			}
@@ -840,7 +840,7 @@ namespace Jaltevio.Images
 			// which clears m_readOnlyCheck for the duration.
 			if (m_parentMultiImageViewTab != null && m_readOnlyCheck)
 			{
-				throw new Exception(Jaltevio.Library.LocalizedString("MultiImageView.ColumnCount and ColumnCount cannot be modified for child controls of MultiImageViewTab"));
+				throw new global::System.Exception(Jaltevio.Library.LocalizedString("MultiImageView.ColumnCount and ColumnCount cannot be modified for child controls of MultiImageViewTab"));
 			}
 		}
 		
@@ -1110,7 +1110,7 @@ namespace Jaltevio.Images
 				{
 					if (m_imageView.Data.Count > 0)
 					{
-						throw new Exception(Jaltevio.Library.LocalizedString("ImageView must be empty to change its dimension"));
+						throw new global::System.Exception(Jaltevio.Library.LocalizedString("ImageView must be empty to change its dimension"));
 					}
 					HandleEvents(m_imageView, false);
 					// In 2D the rulers wrapper is the child of the selection panel, not the bare
@@ -1613,7 +1613,7 @@ namespace Jaltevio.Images
 					{
 						// Takes the first viewable that has a band axis or is complex. Later
 						// viewables are ignored for band browsing.
-						if (viewable is IMultiBandImageViewer && ((viewable as IMultiBandImageViewer).Data as IImage).Size.Axes.HasFlag(Axes.B))
+						if (viewable is IMultiBandImageViewer && ((viewable as IMultiBandImageViewer).Data as IImage).Size.Axes.HasFlag(Jaltevio.Geometry.AxisEnum.B))
 							return viewable as IImageViewer;
 						else if (viewable is IComplexImageViewer)
 							return viewable as IImageViewer;
@@ -1712,7 +1712,7 @@ namespace Jaltevio.Images
 			
 			void OnDataClearing(object sender, ICollectionEventArgs e)
 			{
-				if (e.EventType == CollectionEventTypeEnum.Clearing)
+				if (e.EventType == CollectionEventTypeEnum.cetClearing)
 				{
 					foreach (object it in m_imageView.Data)
 					{
@@ -1808,8 +1808,8 @@ namespace Jaltevio.Images
 						ICollectionEventArgs collectionEventArgs = e.ForwardedArgs as ICollectionEventArgs;
 						if (collectionEventArgs != null)
 						{
-							if (collectionEventArgs.EventType == CollectionEventTypeEnum.ItemAdded ||
-							    collectionEventArgs.EventType == CollectionEventTypeEnum.ItemRemoved)
+							if (collectionEventArgs.EventType == CollectionEventTypeEnum.cetItemAdded ||
+							    collectionEventArgs.EventType == CollectionEventTypeEnum.cetItemRemoved)
 							{
 								IExtendedProperty extendedProperty = collectionEventArgs.Item as IExtendedProperty;
 								// Only a ShowInTitleBar property added or removed after the item
@@ -1817,7 +1817,7 @@ namespace Jaltevio.Images
 								// already present.
 								if (extendedProperty.Name == m_showInTitleBarPropertyName)
 								{
-									HandleEvents(extendedProperty, collectionEventArgs.EventType == CollectionEventTypeEnum.ItemAdded);
+									HandleEvents(extendedProperty, collectionEventArgs.EventType == CollectionEventTypeEnum.cetItemAdded);
 									InternalUpdateTitle();
 								}
 							}
@@ -1847,14 +1847,14 @@ namespace Jaltevio.Images
 					object item = m_imageView.Data[i];
 					if (item is IImage)
 					{
-						if ((item as IImage).Size.Axes.HasFlag(Axes.B))
+						if ((item as IImage).Size.Axes.HasFlag(Jaltevio.Geometry.AxisEnum.B))
 						{
 							MultiBandData = true;
 							return;
 						}
 						NumericTypeEnum numericType = (item as IImage).Format.NumericType;
-						if ((numericType == NumericTypeEnum.Complex) ||
-						    (numericType == NumericTypeEnum.ComplexF))
+						if ((numericType == NumericTypeEnum.ntComplexD) ||
+						    (numericType == NumericTypeEnum.ntComplexF))
 						{
 							MultiBandData = true;
 							return;
@@ -1943,7 +1943,7 @@ namespace Jaltevio.Images
 							m_multiImageView.m_parentMultiImageViewTab.OnTitleChanged(this);
 						}
 					}
-					catch (Exception)
+					catch (global::System.Exception)
 					{
 					}
 				}
@@ -2093,11 +2093,11 @@ namespace Jaltevio.Images
 				{
 					// When the title bar is hidden, a 2-pixel padding lets the selection color
 					// show around the view.
-					m_selectionPanel.Padding = new Padding(0);
+					m_selectionPanel.Padding = new global::System.Windows.Forms.Padding(0);
 				}
 				else
 				{
-					m_selectionPanel.Padding = new Padding(2);
+					m_selectionPanel.Padding = new global::System.Windows.Forms.Padding(2);
 				}
 				ResumeLayout();
 			}

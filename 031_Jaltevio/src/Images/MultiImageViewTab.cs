@@ -14,7 +14,6 @@ using Jaltevio.Windows;
 using Jaltevio.Images.ThreeD;
 using Jaltevio.System.Collections;
 using Jaltevio.System.Collections.Generic;
-using Jaltevio.Windows.Forms;
 
 using TabControl = Crownwood.DotNetMagic.Controls.TabControl;
 using TabPage = Crownwood.DotNetMagic.Controls.TabPage;
@@ -224,12 +223,12 @@ namespace Jaltevio.Images
 
             private Command m_previousPage = new Command (new LIString ("Command.Images.MultiImageViewTab.PreviousPage", true),
                                                           new InputEvent ("Command.Images.MultiImageViewTab.PreviousPage"),
-                                                          new InputEvent (new InputState (), true, KeyEventTypeEnum.KeyDown, Keys.Left)
+                                                          new InputEvent (new InputState (), true, KeyEventTypeEnum.ketDown, Keys.Left)
                                                       );
 
             private Command m_nextPage = new Command (new LIString ("Command.Images.MultiImageViewTab.NextPage", true),
                                                        new InputEvent ("Command.Images.MultiImageViewTab.NextPage"),
-                                                       new InputEvent (new InputState (), true, KeyEventTypeEnum.KeyDown, Keys.Right)
+                                                       new InputEvent (new InputState (), true, KeyEventTypeEnum.ketDown, Keys.Right)
                                                   );
 
             private CustomCommand m_custom = new CustomCommand ();
@@ -519,7 +518,7 @@ namespace Jaltevio.Images
             {
                 if (index < 0 || index >= TabPages.Count)
                 {
-                    throw new Exception (string.Format (Library.LocalizedString ("Index is out of range: {0}"), index));
+                    throw new global::System.Exception(string.Format (Library.LocalizedString ("Index is out of range: {0}"), index));
                 }
 
                 return TabPages[index].Control as MultiImageView;
@@ -707,7 +706,7 @@ namespace Jaltevio.Images
                     {
                         if (viewerType != null)
                         {
-                            if (Helper.IsDerivedFrom (data.GetType (), viewerType))
+                            if (Jaltevio.System.Helper.IsDerivedFrom (data.GetType (), viewerType))
                             {
                                 continue;
                             }
@@ -1027,8 +1026,8 @@ namespace Jaltevio.Images
                     }
                     else
                     {
-                        int leftItemIndex = Math.Min (droppedIndex, destinationIndex);
-                        int rightItemIndex = Math.Max (droppedIndex, destinationIndex);
+                        int leftItemIndex = global::System.Math.Min (droppedIndex, destinationIndex);
+                        int rightItemIndex = global::System.Math.Max (droppedIndex, destinationIndex);
 
                         MultiImageView.Item leftItem = sortedItems[leftItemIndex];
                         MultiImageView.Item rightItem = sortedItems[rightItemIndex];
@@ -1074,13 +1073,13 @@ namespace Jaltevio.Images
         {
             switch (e.EventType)
             {
-                case CollectionEventTypeEnum.ItemAdded:
+                case CollectionEventTypeEnum.cetItemAdded:
                     m_imageViews.Add (((MultiImageView.Item)e.Item).ImageViewWindow);
                     break;
-                case CollectionEventTypeEnum.ItemRemoved:
+                case CollectionEventTypeEnum.cetItemRemoved:
                     m_imageViews.Remove (((MultiImageView.Item)e.Item).ImageViewWindow);
                     break;
-                case CollectionEventTypeEnum.Cleared:
+                case CollectionEventTypeEnum.cetCleared:
                     m_imageViews.Clear ();
                     break;
             }
@@ -1156,7 +1155,7 @@ namespace Jaltevio.Images
         /// <param name="e"></param>
         private void OnSelectionClearing (object sender, ICollectionEventArgs e)
         {
-            if (e.EventType == CollectionEventTypeEnum.Clearing)
+            if (e.EventType == CollectionEventTypeEnum.cetClearing)
             {
                 foreach (MultiImageView.Item item in m_selection)
                 {
@@ -1489,7 +1488,7 @@ namespace Jaltevio.Images
                     int startIndex = itemIndex / itemCount;
                     // The last page may be partial. Example: 9 items with itemCount 4 gives page
                     // lengths 4, 4 and 1.
-                    int length = Math.Min (sortedItems.Count - itemIndex, itemCount);
+                    int length = global::System.Math.Min (sortedItems.Count - itemIndex, itemCount);
 
                     MultiImageView.Item[] itemsSubset = new MultiImageView.Item[length];
                     for (int i = 0; i < length; i++)
@@ -1528,7 +1527,7 @@ namespace Jaltevio.Images
                     // Pages past the last filled one are dropped, except that one page is kept
                     // when m_addEmptyPage is set, so the control never ends up with zero pages in
                     // that mode.
-                    while (TabPages.Count > Math.Max (volumeIndex, minPageNumber))
+                    while (TabPages.Count > global::System.Math.Max (volumeIndex, minPageNumber))
                     {
                         // Removing at the same index repeatedly shifts the next spare page into
                         // place, so every trailing page is removed.
@@ -1539,7 +1538,7 @@ namespace Jaltevio.Images
                 if (m_selectedPageIndex.HasValue)
                 {
                     // Clamped because the page count may have shrunk during the rebuild.
-                    SelectedIndex = Math.Min (m_selectedPageIndex.Value, TabPages.Count - 1);
+                    SelectedIndex = global::System.Math.Min (m_selectedPageIndex.Value, TabPages.Count - 1);
                     m_selectedPageIndex = null;
                 }
 
@@ -1694,7 +1693,7 @@ namespace Jaltevio.Images
             }
 
             if (noThrow) return -1;
-            else throw new Exception (Library.LocalizedString ("MultiImageViewTab.The MultiImageView instance does not belong to this MultiImageViewTab"));
+            else throw new global::System.Exception(Library.LocalizedString ("MultiImageViewTab.The MultiImageView instance does not belong to this MultiImageViewTab"));
         }
 
         /// <summary>
@@ -1718,7 +1717,7 @@ namespace Jaltevio.Images
             // Some properties are rejected during suspension instead of being deferred.
             if (m_suspendUpdate)
             {
-                throw new Exception (string.Format (Library.LocalizedString ("MultiImageViewTab.Property '{0}' is read-only while SuspendUpdate is set to true"), propertyName));
+                throw new global::System.Exception(string.Format (Library.LocalizedString ("MultiImageViewTab.Property '{0}' is read-only while SuspendUpdate is set to true"), propertyName));
             }
         }
 

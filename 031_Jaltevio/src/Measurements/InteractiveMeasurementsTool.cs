@@ -450,7 +450,7 @@ namespace Jaltevio.Measurements
         /// </summary>
         private void OnMSCDClearing(object sender, ICollectionEventArgs e)
         {
-            if (e.EventType == CollectionEventTypeEnum.Clear)
+            if (e.EventType == CollectionEventTypeEnum.cetClearing)
             {
                 foreach (MeasurementSettingsCollection measurementSettingsCollection in m_measurementSettingsDictionary.Values)
                 {

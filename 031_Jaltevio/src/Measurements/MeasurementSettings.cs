@@ -329,7 +329,7 @@ namespace Jaltevio.Measurements
 						Globals.Measurements.Find(t, m_measurementName as string);
                     if (m_measurement == null)
                     {
-                        throw new Exception(string.Format(Library.LocalizedString("Measurement not found '{0}'"), m_measurementName));
+                        throw new global::System.Exception(string.Format(Library.LocalizedString("Measurement not found '{0}'"), m_measurementName));
                     }
 					m_isAngle = ExtendedPropertiesHelper.Find(m_measurement, new LIString("Property.Internal.Measurement.IsAngle")) != null;
 				}

@@ -9,5 +9,10 @@ namespace Jaltevio.Images.Color
         {
             get { return Module1.ColorSpaces(); }
         }
+
+        /// <summary>
+        /// The colour space the settings choose for new colour images; null when none is chosen.
+        /// </summary>
+        public static IColorSpace DefaultColorSpace { get; set; }
     }
 }
