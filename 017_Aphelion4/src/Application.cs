@@ -1882,7 +1882,7 @@ namespace Aphelion4
 			if (GetAttributeAndImageSize((sender as ICommand).Tag as WeakReference[], ref attribute, ref size))
 			{
 				Jaltevio.Images.Image image= new Jaltevio.Images.Image(size);
-				image.SetCategory(PredefinedImageCategoryEnum.picBinary, false);
+				image.SetCategory(PredefinedImageCategoryEnum.picBinary);
 				Jaltevio.ObjectSets.Utility.Functions.ToImage((IAttribute)attribute, image, 1);
 				Images.Add(image);
 			}
@@ -1894,7 +1894,7 @@ namespace Aphelion4
 			if (GetAttributeAndImageSize((sender as ICommand).Tag as WeakReference[], ref attribute, ref size))
 			{
 				Jaltevio.Images.Image image= new Jaltevio.Images.Image(size);
-				image.SetCategory(PredefinedImageCategoryEnum.picLabel, false);
+				image.SetCategory(PredefinedImageCategoryEnum.picLabel);
 				int count= attribute.ObjectSet.Objects.Count;
 				// The pixel type is chosen to hold the largest key, and is never smaller than what
 				// 255 needs. For example, a last key of 1000 needs a type wider than one byte.

@@ -44,7 +44,7 @@ namespace Aphelion4
 			this.imageView1.Text = "imageView1";
 			this.imageView1.UseImageBoundsOnly = false;
 			this.imageView1.VScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
-			this.imageView1.ZoomRectangleAlignment = Jaltevio.Drawing.AlignmentEnum.BOTTOMLEFT;
+			this.imageView1.ZoomRectangleAlignment = Jaltevio.Drawing.AlignmentEnum.aBottom | Jaltevio.Drawing.AlignmentEnum.aLeft;
 			// 
 			// DummyForm
 			// 

@@ -59,6 +59,18 @@ namespace Jaltevio.Geometry
 			m_b = coordinates.B.GetValueOrDefault();
 		}
 
+		/// <summary>
+		/// The product of the values of the axes held (an image size's count of pixels): 0 when a
+		/// held axis is 0, 1 when no axis is held.
+		/// </summary>
+		public static long Product(ICoordinates coordinates)
+		{
+			long product = 1;
+			for (int i = 0; i < coordinates.AxisCount; i++)
+				product *= coordinates[i].GetValueOrDefault();
+			return product;
+		}
+
 		public virtual AxisEnum Axes
 		{
 			get { return m_axes; }

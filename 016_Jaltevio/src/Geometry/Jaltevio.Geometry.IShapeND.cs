@@ -19,6 +19,6 @@ namespace Jaltevio.Geometry
 	/// </summary>
 	public interface IShapeSet : IList<IShapeND>
 	{
-		ICoordinatesD Resolution { get; set; }
+		Jaltevio.Measurements.IResolution Resolution { get; set; }
 	}
 }

@@ -13,7 +13,7 @@ namespace Jaltevio.Geometry
 	public partial class ShapeSet
 	{
 		private readonly List<IShapeND> m_items = new List<IShapeND>();
-		private ICoordinatesD m_resolution;
+		private Jaltevio.Measurements.IResolution m_resolution;
 		private IGraphicPropertiesCollection m_graphicPropertiesCollection;
 		private IStandardProperties m_standardProperties;
 		private bool m_disableEvents;
@@ -166,9 +166,9 @@ namespace Jaltevio.Geometry
 		}
 
 		/// <summary>
-		/// The size of a pixel along each axis, in the units the shapes are given in.
+		/// The resolution the shapes are given at (the size of a pixel along each axis, and its units).
 		/// </summary>
-		public virtual ICoordinatesD Resolution
+		public virtual Jaltevio.Measurements.IResolution Resolution
 		{
 			get { return m_resolution; }
 			set { m_resolution = value; }

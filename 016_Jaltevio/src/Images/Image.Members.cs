@@ -31,6 +31,7 @@ namespace Jaltevio.Images
         private bool m_saved;
         private bool m_mustBeSaved;
         private PredefinedImageCategoryEnum m_category;
+        private global::System.DateTime m_lastModificationDate = global::System.DateTime.Now;
 
         public Image()
         {
@@ -152,6 +153,10 @@ namespace Jaltevio.Images
             {
                 return ExtendedPropertyExists(m_namePropertyName) ? ExtendedProperties[m_namePropertyName].Value as LIString : null;
             }
+            set
+            {
+                ExtendedPropertiesHelper.SetValue(this, m_namePropertyName, value);
+            }
         }
 
         /// <summary>
@@ -167,7 +172,16 @@ namespace Jaltevio.Images
             set
             {
                 m_values[location.ToString()] = value;
+                m_lastModificationDate = global::System.DateTime.Now;
             }
+        }
+
+        /// <summary>
+        /// When the image's data (its values, bitmap, format or size) last changed.
+        /// </summary>
+        public virtual global::System.DateTime LastModificationDate
+        {
+            get { return m_lastModificationDate; }
         }
 
         /// <summary>
@@ -182,6 +196,7 @@ namespace Jaltevio.Images
         {
             m_bitmap = data;
             m_values.Clear();
+            m_lastModificationDate = global::System.DateTime.Now;
         }
 
         public virtual void SetBitmap(IBitmap data)
@@ -206,6 +221,7 @@ namespace Jaltevio.Images
             {
                 m_values.Clear();
             }
+            m_lastModificationDate = global::System.DateTime.Now;
         }
 
         public virtual void Reformat(IFormat format, ReformatOptionsEnum reformatOptions)

@@ -41,7 +41,7 @@ namespace Jaltevio.Images
   /// <summary>
   /// Image interface.
   /// </summary>
-  public interface IImage
+  public interface IImage : Jaltevio.System.IPropertyChangeEvents
   {
     /// <summary>
     /// Gets or sets the size.

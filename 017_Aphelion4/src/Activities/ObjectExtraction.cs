@@ -161,7 +161,7 @@ namespace Aphelion4.Activities
 			m_colorSegmentationPalette[0] = System.Drawing.Color.FromArgb(255, 0, 0, 0);
 			m_colorSegmentationPalette[1] = System.Drawing.Color.FromArgb((byte)(Application.Settings.ObjectExtraction.Opacity * 255.0),
 			                                               Application.Settings.ObjectExtraction.TransparentColor);
-			m_colorSegmentationIm.SetCategory(PredefinedImageCategoryEnum.Drawing, false);
+			m_colorSegmentationIm.SetCategory(PredefinedImageCategoryEnum.picLabel);
 			m_colorSegmentationIm.Palette = m_colorSegmentationPalette;
 
 			m_optionsView.InitializeColorSegmentationTools(this);

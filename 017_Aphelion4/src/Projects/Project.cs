@@ -839,7 +839,7 @@ namespace Aphelion4.Projects
 				{
 					if (Jaltevio.System.ExtendedPropertiesHelper.Name[objectSet] == null) Jaltevio.System.ExtendedPropertiesHelper.Name[objectSet] = Jaltevio.System.ExtendedPropertiesHelper.Name[imageData];
 					(objectSet as ISaveable).MustBeSaved = true;
-					Jaltevio.System.ExtendedPropertiesHelper.SetValue(objectSet, m_objectSetCreationPropertyName, m_automaticOSCreationPropertyValue, ExtendedPropertyFeaturesEnum.ReadOnly | ExtendedPropertyFeaturesEnum.Note | ExtendedPropertyFeaturesEnum.NotChanceable);
+					Jaltevio.System.ExtendedPropertiesHelper.SetValue(objectSet, m_objectSetCreationPropertyName, m_automaticOSCreationPropertyValue, ExtendedPropertyFeaturesEnum.epfVisible | ExtendedPropertyFeaturesEnum.epfPersistent);
 					if (!m_objectSets.Contains(objectSet)) m_objectSets.Add(objectSet);
 				}
 			}
@@ -906,12 +906,12 @@ namespace Aphelion4.Projects
 
 				if (objectSet != null)
 				{
-					Jaltevio.System.ExtendedPropertiesHelper.SetValue(imageData, InteractiveObjectSetPropertyName, objectSet, ExtendedPropertyFeaturesEnum.Normal);
+					Jaltevio.System.ExtendedPropertiesHelper.SetValue(imageData, InteractiveObjectSetPropertyName, objectSet, ExtendedPropertyFeaturesEnum.epfVisible | ExtendedPropertyFeaturesEnum.epfCopiable | ExtendedPropertyFeaturesEnum.epfPersistent);
 					// An interactive set without a name is named "I_" plus the image name, for
 					// example "I_cells".
 					if (Jaltevio.System.ExtendedPropertiesHelper.Name[objectSet] == null) Jaltevio.System.ExtendedPropertiesHelper.Name[objectSet] = new LIString("I_" + Jaltevio.System.ExtendedPropertiesHelper.Name[imageData].LocalizedString, false);
 					(objectSet as ISaveable).MustBeSaved = true;
-					Jaltevio.System.ExtendedPropertiesHelper.SetValue(objectSet, m_objectSetCreationPropertyName, m_interactiveOSCreationPropertyValue, ExtendedPropertyFeaturesEnum.ReadOnly | ExtendedPropertyFeaturesEnum.Note | ExtendedPropertyFeaturesEnum.NotChanceable);
+					Jaltevio.System.ExtendedPropertiesHelper.SetValue(objectSet, m_objectSetCreationPropertyName, m_interactiveOSCreationPropertyValue, ExtendedPropertyFeaturesEnum.epfVisible | ExtendedPropertyFeaturesEnum.epfPersistent);
 					if (!m_objectSets.Contains(objectSet)) m_objectSets.Add(objectSet);
 				}
 				else
@@ -1752,7 +1752,7 @@ namespace Aphelion4.Projects
 			{
 				if (Jaltevio.System.ExtendedPropertiesHelper.Name[objectSet] == null) Jaltevio.System.ExtendedPropertiesHelper.Name[objectSet] = new LIString(Jaltevio.Library.LocalizedString("Project.Interactive Shape Global Measurements"));
 				(objectSet as ISaveable).MustBeSaved = true;
-				Jaltevio.System.ExtendedPropertiesHelper.SetValue(objectSet, m_objectSetCreationPropertyName, m_interactiveGlobalOSCreationPropertyValue, ExtendedPropertyFeaturesEnum.ReadOnly | ExtendedPropertyFeaturesEnum.Note | ExtendedPropertyFeaturesEnum.NotChanceable);
+				Jaltevio.System.ExtendedPropertiesHelper.SetValue(objectSet, m_objectSetCreationPropertyName, m_interactiveGlobalOSCreationPropertyValue, ExtendedPropertyFeaturesEnum.epfVisible | ExtendedPropertyFeaturesEnum.epfPersistent);
 			}
 		}
 
@@ -1763,7 +1763,7 @@ namespace Aphelion4.Projects
 			{
 				if (Jaltevio.System.ExtendedPropertiesHelper.Name[objectSet] == null) Jaltevio.System.ExtendedPropertiesHelper.Name[objectSet] = new LIString(Jaltevio.Library.LocalizedString("Project.Object Global Measurements"));
 				(objectSet as ISaveable).MustBeSaved = true;
-				Jaltevio.System.ExtendedPropertiesHelper.SetValue(objectSet, m_objectSetCreationPropertyName, m_objectsGlobalOSCreationPropertyValue, ExtendedPropertyFeaturesEnum.ReadOnly | ExtendedPropertyFeaturesEnum.Note | ExtendedPropertyFeaturesEnum.NotChanceable);
+				Jaltevio.System.ExtendedPropertiesHelper.SetValue(objectSet, m_objectSetCreationPropertyName, m_objectsGlobalOSCreationPropertyValue, ExtendedPropertyFeaturesEnum.epfVisible | ExtendedPropertyFeaturesEnum.epfPersistent);
 			}
 		}
 

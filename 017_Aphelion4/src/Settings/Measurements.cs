@@ -80,7 +80,7 @@ namespace Aphelion4.Settings
                         foreach (IMeasurement measurement in m_automaticMeasurementsSettings.MeasurementsDictionary[type])
                         {
                             m_automaticMeasurementsSettings.Add(shapeType, measurement.Name,
-                                MeasurementDisplayModeEnum.Automatic, MeasurementDisplayStyleEnum.Name);
+                                MeasurementDisplayModeEnum.mdmAlways, MeasurementDisplayStyleEnum.mdsText);
                         }
                     }
                 }
@@ -371,7 +371,7 @@ namespace Aphelion4.Settings
                 foreach (string measurementName in (string[])objects[1])
                 {
                     m_automaticMeasurementsSettings.Add((ShapeTypeEnum)objects[0], measurementName,
-                        MeasurementDisplayModeEnum.mdmSelection, MeasurementDisplayStyleEnum.Name);
+                        MeasurementDisplayModeEnum.mdmSelection, MeasurementDisplayStyleEnum.mdsText);
                 }
             }
             //set default interactive measurements
@@ -380,7 +380,7 @@ namespace Aphelion4.Settings
                 foreach (string measurementName in (string[])objects[1])
                 {
                     m_interactiveMeasurementsSettings.Add((ShapeTypeEnum)objects[0], measurementName,
-                        MeasurementDisplayModeEnum.mdmSelection, MeasurementDisplayStyleEnum.Name);
+                        MeasurementDisplayModeEnum.mdmSelection, MeasurementDisplayStyleEnum.mdsText);
                 }
             }
 

@@ -34,7 +34,7 @@ namespace Aphelion4.Settings
 			m_interactiveMeasurementsDictionaryView = new MeasurementSettingsCollectionDictionaryView(Application.Settings.Measurements.InteractiveMeasurementsSettings);
 			// Interactive measurements are hidden by default, but their display mode stays
 			// editable.
-			m_interactiveMeasurementsDictionaryView.DefaultDisplayMode = MeasurementDisplayModeEnum.dmNeverByDefault;
+			m_interactiveMeasurementsDictionaryView.DefaultDisplayMode = MeasurementDisplayModeEnum.mdmNever;
 			m_interactiveMeasurementsDictionaryView.Dock = System.Windows.Forms.DockStyle.Fill;
 			m_tabPageInteractive.Controls.Add(m_interactiveMeasurementsDictionaryView);
 

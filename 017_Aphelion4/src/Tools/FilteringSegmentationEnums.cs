@@ -20,6 +20,7 @@ namespace Aphelion4.Tools
     /// </summary>
     public enum FilteringSegmentationStepEnum
     {
+        Undefined = -1,
         BandSelection,
         SingleBandThreshold,
         MultiBandThreshold,

@@ -28,7 +28,7 @@ namespace Jaltevio.Measurements
 		/// </summary>
 		private MeasurementPositioningModeEnum	m_positioningMode = MeasurementPositioningModeEnum.mpmCentered;
 		// base no enumerador da classe drawing
-		private	AlignmentEnum m_alignment = AlignmentEnum.teLeftVertCenter | AlignmentEnum.teCenterHorizontal;
+		private	AlignmentEnum m_alignment = AlignmentEnum.aLeft | AlignmentEnum.aCenterY | AlignmentEnum.aCenterX;
 		private float?				m_multiplierFactor = null;
 		private IUnit				m_unit;
 		private string m_format;

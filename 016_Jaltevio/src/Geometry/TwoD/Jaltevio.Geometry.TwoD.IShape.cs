@@ -88,6 +88,10 @@ namespace Jaltevio.Geometry.TwoD
 	{
 	}
 
+	public interface ICircleF : IEditableShape, ISizeable
+	{
+	}
+
 	public interface IChainF : IEditableShape
 	{
 	}
