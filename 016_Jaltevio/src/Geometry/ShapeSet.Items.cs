@@ -166,7 +166,7 @@ namespace Jaltevio.Geometry
 		}
 
 		/// <summary>
-		/// The size of a pixel along each axis, in the units the shapes are given in.
+		/// The resolution the shapes are given at (the size of a pixel along each axis, and its units).
 		/// </summary>
 		public virtual Jaltevio.Measurements.IResolution Resolution
 		{
