@@ -20,7 +20,7 @@ namespace Jaltevio.Images.ThreeD
     /// created on first access of ProxyHandle.
     /// </summary>
     [TypeConverter(typeof (ExpandableObjectConverter))]
-    public unsafe class MeshDecimatorPro: IMeshDecimatorPro, Jaltevio.Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, IDisposable
+    public unsafe partial class MeshDecimatorPro: IMeshDecimatorPro, Jaltevio.Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, IDisposable
     {
         Jaltevio.Interop.Template.MeshDecimatorProHandle m_proxy;
 

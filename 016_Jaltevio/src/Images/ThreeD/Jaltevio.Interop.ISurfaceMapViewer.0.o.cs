@@ -25,7 +25,7 @@ namespace Jaltevio.Images.ThreeD
     [PropertyPage("Jaltevio.Images.ThreeD.ViewerPropertiesView, Jaltevio.UI.1", "ThreeD.Viewer.General", 3)]
     [PropertyPage("Jaltevio.Images.ThreeD.SurfaceMapViewerPropertiesView, Jaltevio.UI.1", "ThreeD.Viewer.SurfaceMap", 1)]
     [PropertyPage("Jaltevio.Images.ThreeD.ClipView, Jaltevio.UI.1", "ThreeD.Viewer.Clip", 4)]
-    public unsafe class SurfaceMapViewer: ISurfaceMapViewer, Jaltevio.Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, Jaltevio.System.IExtendedPropertiesContainer, IDisposable
+    public unsafe partial class SurfaceMapViewer: ISurfaceMapViewer, Jaltevio.Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, Jaltevio.System.IExtendedPropertiesContainer, IDisposable
     {
         /// <summary>
         /// Wraps a native surface map viewer; the native object is reached only through m_proxy,

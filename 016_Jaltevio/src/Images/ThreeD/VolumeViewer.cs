@@ -15,7 +15,7 @@ namespace Jaltevio.Images.ThreeD
    [Jaltevio.System.PropertyPage("Jaltevio.Images.ThreeD.ClipView, Jaltevio.UI.1", "ThreeD.Viewer.Clip", 5)]
    [Jaltevio.System.PropertyPage("Jaltevio.Images.ThreeD.ThresholdView, Jaltevio.UI.1", "ThreeD.Viewer.Threshold", 6)]
    [Jaltevio.System.PropertyPage("Jaltevio.Images.ThreeD.AdvancedViewerPropertiesView, Jaltevio.UI.1", "ThreeD.Viewer.Advanced", 7)]
-   public class VolumeViewer : IVolumeViewer, IProxyContainer, Jaltevio.System.IPropertyChangeEvents, Jaltevio.System.IExtendedPropertiesContainer, IDisposable
+   public partial class VolumeViewer : IVolumeViewer, IProxyContainer, Jaltevio.System.IPropertyChangeEvents, Jaltevio.System.IExtendedPropertiesContainer, IDisposable
    {
       public virtual object Tag { get; set; }
 

@@ -14,7 +14,7 @@ namespace Jaltevio.Interop.Template
 {
 internal class CameraProxyHandle : Jaltevio.Interop.SafeProxyHandle
 {
-    internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord32* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord32*)Handle; }
+    internal unsafe global::Jaltevio.Interop.Template.BlockInfo* Proxy() { return (global::Jaltevio.Interop.Template.BlockInfo*)Handle; }
     public CameraProxyHandle() : base()
     {
     }
@@ -28,7 +28,7 @@ namespace Jaltevio.Images.ThreeD
 /// The expandable converter lets property grids show the camera's members inline.
 /// </summary>
 [TypeConverter(typeof(ExpandableObjectConverter))]
-public class Camera : ICamera, Jaltevio.Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, IDisposable
+public partial class Camera : ICamera, Jaltevio.Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, IDisposable
 {
     static Camera()
     {
@@ -269,6 +269,7 @@ namespace Jaltevio.Interop.Template
 
 internal class InteractorCollectionProxyHandle : Jaltevio.Interop.SafeProxyHandle
 {
+    internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord32* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord32*)Handle; }
     public InteractorCollectionProxyHandle() : base()
     {
     }

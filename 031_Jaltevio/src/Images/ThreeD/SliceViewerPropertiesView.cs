@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Jaltevio.Geometry;
+using NumericUpDownEx = Jaltevio.Windows.NumericUpDownEx;
 
 namespace Jaltevio.Images.ThreeD
 {
