@@ -4,7 +4,7 @@ namespace Jaltevio.Images.Capture
 {
 	// Type
 	// Jaltevio.Images.Capture.Camera
-	public unsafe class Camera : ICamera, global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.System.IPropertyChangeEvents, global::System.IDisposable
+	public unsafe partial class Camera : ICamera, global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.System.IPropertyChangeEvents, global::System.IDisposable
 	{
 		private global::Jaltevio.Interop.Template.CameraProxy m_proxy;
 		private global::Jaltevio.System.WeakMulticastDelegate GetImagesAvailable()

@@ -15,7 +15,7 @@ namespace Jaltevio.Images.Capture
 	/// <summary>
 	/// Same structure as Mode, but backed by a different native type and different native calls.
 	/// </summary>
-	public class CustomMode : IProxyContainer, ICustomMode, IExtendedPropertiesContainer, IPropertyChangeEvents, IDisposable
+	public partial class CustomMode : IProxyContainer, ICustomMode, IExtendedPropertiesContainer, IPropertyChangeEvents, IDisposable
 	{
 		private CustomModeHandle m_proxy;
 

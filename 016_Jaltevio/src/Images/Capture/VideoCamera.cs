@@ -4,7 +4,7 @@ namespace Jaltevio.Images.Capture
 {
 	// Type
 	// Jaltevio.Images.Capture.VideoCamera
-	public unsafe class VideoCamera : IVideoCamera, global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.System.IPropertyChangeEvents, global::System.IDisposable
+	public unsafe partial class VideoCamera : IVideoCamera, global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.System.IPropertyChangeEvents, global::System.IDisposable
 	{
 		/// <summary>
 		/// Owns the native proxy; it is created lazily by ProxyHandle and cleared by Dispose and

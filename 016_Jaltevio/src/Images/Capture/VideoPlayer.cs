@@ -4,7 +4,7 @@ namespace Jaltevio.Images.Capture
 {
 	// Type
 	// Jaltevio.Images.Capture.VideoPlayer
-	public unsafe class VideoPlayer : IVideoPlayer, global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.System.IPropertyChangeEvents, global::System.IDisposable
+	public unsafe partial class VideoPlayer : IVideoPlayer, global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.System.IPropertyChangeEvents, global::System.IDisposable
 	{
 		private global::Jaltevio.Interop.Template.VideoPlayerProxy m_proxy;
 		private global::Jaltevio.System.WeakMulticastDelegate GetImageAvailable()

@@ -112,7 +112,7 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 			}
 			set
 			{
-				throw new Exception(Library.LocalizedString("'Values' collection is read-only"));
+				throw new global::System.Exception(Library.LocalizedString("'Values' collection is read-only"));
 			}
 		}
 
@@ -193,7 +193,7 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 			int num = Count + index;
 			if (_array.Length < num)
 			{
-				throw new Exception(Library.LocalizedString("Array is too small"));
+				throw new global::System.Exception(Library.LocalizedString("Array is too small"));
 			}
 			int num2 = index;
 			// Items are copied in enumeration order. The enumerator's count snapshot fixes how
@@ -244,7 +244,7 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		/// </summary>
 		internal void ThrowReadOnly()
 		{
-			throw new Exception(Library.LocalizedString("'Values' collection is read-only"));
+			throw new global::System.Exception(Library.LocalizedString("'Values' collection is read-only"));
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -323,7 +323,7 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		{
 			// Records whether any handlers existed before this add. Only the transition from empty
 			// to non-empty subscribes natively.
-			bool flag = WeakMulticastDelegate.op_Implicit(GetItemAdding());
+			bool flag = (bool)GetItemAdding();
 			GetItemAdding().Add(value);
 			if (!flag)
 			{
@@ -343,9 +343,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 			// The native forwarding is switched off only when the list goes from non-empty to
 			// empty. Removing an unknown handler, or removing from an empty list, makes no native
 			// call.
-			bool flag = WeakMulticastDelegate.op_Implicit(GetItemAdding());
+			bool flag = (bool)GetItemAdding();
 			GetItemAdding().Remove(value);
-			if (flag && !WeakMulticastDelegate.op_Implicit(GetItemAdding()))
+			if (flag && !(bool)GetItemAdding())
 			{
 				unsafe
 				{
@@ -366,7 +366,7 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	{
 		add
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetItemAdded());
+			bool flag = (bool)GetItemAdded();
 			GetItemAdded().Add(value);
 			if (!flag)
 			{
@@ -381,9 +381,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		remove
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetItemAdded());
+			bool flag = (bool)GetItemAdded();
 			GetItemAdded().Remove(value);
-			if (flag && !WeakMulticastDelegate.op_Implicit(GetItemAdded()))
+			if (flag && !(bool)GetItemAdded())
 			{
 				unsafe
 				{
@@ -404,7 +404,7 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	{
 		add
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetItemChanging());
+			bool flag = (bool)GetItemChanging();
 			GetItemChanging().Add(value);
 			if (!flag)
 			{
@@ -419,9 +419,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		remove
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetItemChanging());
+			bool flag = (bool)GetItemChanging();
 			GetItemChanging().Remove(value);
-			if (flag && !WeakMulticastDelegate.op_Implicit(GetItemChanging()))
+			if (flag && !(bool)GetItemChanging())
 			{
 				unsafe
 				{
@@ -438,7 +438,7 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	{
 		add
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetItemChanged());
+			bool flag = (bool)GetItemChanged();
 			GetItemChanged().Add(value);
 			if (!flag)
 			{
@@ -453,9 +453,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		remove
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetItemChanged());
+			bool flag = (bool)GetItemChanged();
 			GetItemChanged().Remove(value);
-			if (flag && !WeakMulticastDelegate.op_Implicit(GetItemChanged()))
+			if (flag && !(bool)GetItemChanged())
 			{
 				unsafe
 				{
@@ -472,7 +472,7 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	{
 		add
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetItemRemoving());
+			bool flag = (bool)GetItemRemoving();
 			GetItemRemoving().Add(value);
 			if (!flag)
 			{
@@ -487,9 +487,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		remove
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetItemRemoving());
+			bool flag = (bool)GetItemRemoving();
 			GetItemRemoving().Remove(value);
-			if (flag && !WeakMulticastDelegate.op_Implicit(GetItemRemoving()))
+			if (flag && !(bool)GetItemRemoving())
 			{
 				unsafe
 				{
@@ -506,7 +506,7 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	{
 		add
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetItemRemoved());
+			bool flag = (bool)GetItemRemoved();
 			GetItemRemoved().Add(value);
 			if (!flag)
 			{
@@ -521,9 +521,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		remove
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetItemRemoved());
+			bool flag = (bool)GetItemRemoved();
 			GetItemRemoved().Remove(value);
-			if (flag && !WeakMulticastDelegate.op_Implicit(GetItemRemoved()))
+			if (flag && !(bool)GetItemRemoved())
 			{
 				unsafe
 				{
@@ -543,7 +543,7 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	{
 		add
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetClearing());
+			bool flag = (bool)GetClearing();
 			GetClearing().Add(value);
 			if (!flag)
 			{
@@ -558,9 +558,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		remove
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetClearing());
+			bool flag = (bool)GetClearing();
 			GetClearing().Remove(value);
-			if (flag && !WeakMulticastDelegate.op_Implicit(GetClearing()))
+			if (flag && !(bool)GetClearing())
 			{
 				unsafe
 				{
@@ -577,7 +577,7 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	{
 		add
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetCleared());
+			bool flag = (bool)GetCleared();
 			GetCleared().Add(value);
 			if (!flag)
 			{
@@ -592,9 +592,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		remove
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetCleared());
+			bool flag = (bool)GetCleared();
 			GetCleared().Remove(value);
-			if (flag && !WeakMulticastDelegate.op_Implicit(GetCleared()))
+			if (flag && !(bool)GetCleared())
 			{
 				unsafe
 				{

@@ -14,7 +14,7 @@ namespace Jaltevio.Images.Color;
 /// Managed wrapper around a native colour format. Its property change events are forwarded through
 /// a native proxy.
 /// </summary>
-public class UniformColorFormat : IProxyContainer, IColorFormat, IPropertyChangeEvents, ICloneable, IDisposable
+public partial class UniformColorFormat : IProxyContainer, IColorFormat, IPropertyChangeEvents, ICloneable, IDisposable
 {
 	private ColorFormatProxyHandle m_proxy;
 
@@ -39,7 +39,7 @@ public class UniformColorFormat : IProxyContainer, IColorFormat, IPropertyChange
 	{
 		add
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetPropertyChanging());
+			bool flag = (bool)GetPropertyChanging();
 			GetPropertyChanging().Add(value);
 			if (!flag)
 			{
@@ -54,10 +54,10 @@ public class UniformColorFormat : IProxyContainer, IColorFormat, IPropertyChange
 		}
 		remove
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetPropertyChanging());
+			bool flag = (bool)GetPropertyChanging();
 			GetPropertyChanging().Remove(value);
 			// Unsubscribes natively only if handlers existed before and none remain now.
-			if (flag && !WeakMulticastDelegate.op_Implicit(GetPropertyChanging()))
+			if (flag && !(bool)GetPropertyChanging())
 			{
 				unsafe
 				{
@@ -94,7 +94,7 @@ public class UniformColorFormat : IProxyContainer, IColorFormat, IPropertyChange
 	{
 		add
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetPropertyChanged());
+			bool flag = (bool)GetPropertyChanged();
 			GetPropertyChanged().Add(value);
 			if (!flag)
 			{
@@ -109,9 +109,9 @@ public class UniformColorFormat : IProxyContainer, IColorFormat, IPropertyChange
 		}
 		remove
 		{
-			bool flag = WeakMulticastDelegate.op_Implicit(GetPropertyChanged());
+			bool flag = (bool)GetPropertyChanged();
 			GetPropertyChanged().Remove(value);
-			if (flag && !WeakMulticastDelegate.op_Implicit(GetPropertyChanged()))
+			if (flag && !(bool)GetPropertyChanged())
 			{
 				unsafe
 				{

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Jaltevio.Geometry;
 using Jaltevio.System;
 using Jaltevio.Windows;
+using NumericUpDownEx = Jaltevio.Windows.NumericUpDownEx;
 
 namespace Jaltevio.Images.Filtering.Kriging
 {

@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using Jaltevio.Geometry;
+using Jaltevio.Images;
+using Jaltevio.Images.Color;
+using Xunit;
+
+namespace Jaltevio.Tests
+{
+	public class ColorTests
+	{
+		[Fact]
+		public void AColorImageChangesItsColorSpaceByItsSymbolAndAGreyImageIsRefused()
+		{
+			UniformColorFormat format = new UniformColorFormat(new StorageOrder("BXY"));
+			format.ColorSpace = Jaltevio.Images.Color.Globals.ColorSpaces["RGB"];
+			Image image = new Image(new Coordinates(4, 3, 3, AxisEnum.X | AxisEnum.Y | AxisEnum.B), format);
+
+			Jaltevio.Images.Color.Conversion.Functions.SetColorSpace(image, "BGR");
+
+			IColorFormat colorFormat = (IColorFormat)image.Format;
+			Assert.Equal("BGR", colorFormat.ColorSpace.Symbol);
+			Assert.Equal("Blue", colorFormat.BandNames[0].Value);
+			Assert.Throws<KeyNotFoundException>(() => Jaltevio.Images.Color.Conversion.Functions.SetColorSpace(image, "Lab"));
+			Assert.Equal("BGR", colorFormat.ColorSpace.Symbol);
+
+			Image grey = new Image(new Coordinates(4, 3, AxisEnum.X | AxisEnum.Y), new UniformFormat(new StorageOrder("XY")));
+			Exception refused = Assert.Throws<Exception>(() => Jaltevio.Images.Color.Conversion.Functions.SetColorSpace(grey, "BGR"));
+			Assert.Equal("Color image expected", refused.Message);
+		}
+	}
+}
