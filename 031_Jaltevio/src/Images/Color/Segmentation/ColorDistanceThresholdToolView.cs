@@ -124,8 +124,8 @@ namespace Jaltevio.Images.Color.Segmentation
                             // The number box maximum is raised or lowered together with the slider
                             // so the two controls always accept the same range.
                             m_numericUpDownDistance.Maximum = (decimal)(double)value;
-                            m_floatTrackbarDistance.Value = Math.Min(distance, m_floatTrackbarDistance.Maximum);
-                            m_numericUpDownDistance.Value = (decimal)Math.Min(distance, m_floatTrackbarDistance.Maximum);
+                            m_floatTrackbarDistance.Value = global::System.Math.Min(distance, m_floatTrackbarDistance.Maximum);
+                            m_numericUpDownDistance.Value = (decimal)global::System.Math.Min(distance, m_floatTrackbarDistance.Maximum);
                         }
                     }
                     m_numericUpDownDistance.Refresh();

@@ -140,10 +140,10 @@ namespace Jaltevio.Images.Color.Segmentation
                         IMorphologicalPartitionTool amp = tool as IMorphologicalPartitionTool;
                         // Both maxima are set before the values, so a value above the old maximum
                         // is not rejected.
-                        m_floatTrackbarRegionCount.Maximum = Math.Min(
+                        m_floatTrackbarRegionCount.Maximum = global::System.Math.Min(
                             m_maximumRegionCount,
                             amp.MaximumRegionCount);
-                        m_numericUpDownRegionCount.Maximum = Math.Min(
+                        m_numericUpDownRegionCount.Maximum = global::System.Math.Min(
                             m_maximumRegionCount,
                             amp.MaximumRegionCount);
                         m_floatTrackbarRegionCount.Value = amp.RegionCount;

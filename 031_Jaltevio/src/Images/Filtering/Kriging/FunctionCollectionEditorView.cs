@@ -252,7 +252,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 
             // After deleting the last row, selection moves to the new last row; otherwise the
             // function that moved up into the deleted position is selected.
-            SelectedFunction = m_model.Functions[Math.Min(position, m_tableLayoutPanel.RowCount - 1)];
+            SelectedFunction = m_model.Functions[global::System.Math.Min(position, m_tableLayoutPanel.RowCount - 1)];
         }
 
         /// <summary>

@@ -49,14 +49,14 @@ namespace Jaltevio.Images.Filtering.Kriging
             // m_trackBarAnisotropy
             // 
             resources.ApplyResources(this.m_trackBarAnisotropy, "m_trackBarAnisotropy");
-            this.m_trackBarAnisotropy.CursorBackColor = Color.ForestGreen;
-            this.m_trackBarAnisotropy.CursorForeColor = Color.GreenYellow;
+            this.m_trackBarAnisotropy.CursorBackColor = global::System.Drawing.Color.ForestGreen;
+            this.m_trackBarAnisotropy.CursorForeColor = global::System.Drawing.Color.GreenYellow;
             this.m_trackBarAnisotropy.DecimalPlaces = 0;
             this.m_trackBarAnisotropy.Distance = 3;
             this.m_trackBarAnisotropy.IntegralIncrement = 1;
             this.m_trackBarAnisotropy.IsInteger = false;
             this.m_trackBarAnisotropy.LargeChange = 0.1;
-            this.m_trackBarAnisotropy.LargeTickColor = Color.Gray;
+            this.m_trackBarAnisotropy.LargeTickColor = global::System.Drawing.Color.Gray;
             this.m_trackBarAnisotropy.LargeTickFrequency = 1D;
             this.m_trackBarAnisotropy.MaxDecimalPlaces = 2;
             this.m_trackBarAnisotropy.Maximum = 1D;
@@ -64,7 +64,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             this.m_trackBarAnisotropy.Minimum = 0D;
             this.m_trackBarAnisotropy.Name = "m_trackBarAnisotropy";
             this.m_trackBarAnisotropy.NumericUpDownWidth = 48;
-            this.m_trackBarAnisotropy.SmallTickColor = Color.DarkGray;
+            this.m_trackBarAnisotropy.SmallTickColor = global::System.Drawing.Color.DarkGray;
             this.m_trackBarAnisotropy.SmallTickFrequency = 0.2;
             this.m_trackBarAnisotropy.TickAlignment = TickAlignmentEnum.taMultiples;
             this.m_trackBarAnisotropy.TrackBarPosition = TrackbarPositionEnum.tpLeft;
@@ -78,14 +78,14 @@ namespace Jaltevio.Images.Filtering.Kriging
             // m_trackBarAngle
             // 
             resources.ApplyResources(this.m_trackBarAngle, "m_trackBarAngle");
-            this.m_trackBarAngle.CursorBackColor = Color.ForestGreen;
-            this.m_trackBarAngle.CursorForeColor = Color.GreenYellow;
+            this.m_trackBarAngle.CursorBackColor = global::System.Drawing.Color.ForestGreen;
+            this.m_trackBarAngle.CursorForeColor = global::System.Drawing.Color.GreenYellow;
             this.m_trackBarAngle.DecimalPlaces = 1;
             this.m_trackBarAngle.Distance = 3;
             this.m_trackBarAngle.IntegralIncrement = 1;
             this.m_trackBarAngle.IsInteger = false;
             this.m_trackBarAngle.LargeChange = 0.1;
-            this.m_trackBarAngle.LargeTickColor = Color.Gray;
+            this.m_trackBarAngle.LargeTickColor = global::System.Drawing.Color.Gray;
             this.m_trackBarAngle.LargeTickFrequency = 10D;
             this.m_trackBarAngle.MaxDecimalPlaces = 2;
             this.m_trackBarAngle.Maximum = 90D;
@@ -93,7 +93,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             this.m_trackBarAngle.Minimum = -90D;
             this.m_trackBarAngle.Name = "m_trackBarAngle";
             this.m_trackBarAngle.NumericUpDownWidth = 48;
-            this.m_trackBarAngle.SmallTickColor = Color.DarkGray;
+            this.m_trackBarAngle.SmallTickColor = global::System.Drawing.Color.DarkGray;
             this.m_trackBarAngle.SmallTickFrequency = 2D;
             this.m_trackBarAngle.TickAlignment = TickAlignmentEnum.taMultiples;
             this.m_trackBarAngle.TrackBarPosition = TrackbarPositionEnum.tpLeft;
@@ -107,14 +107,14 @@ namespace Jaltevio.Images.Filtering.Kriging
             // m_trackBarThird
             // 
             resources.ApplyResources(this.m_trackBarThird, "m_trackBarThird");
-            this.m_trackBarThird.CursorBackColor = Color.ForestGreen;
-            this.m_trackBarThird.CursorForeColor = Color.GreenYellow;
+            this.m_trackBarThird.CursorBackColor = global::System.Drawing.Color.ForestGreen;
+            this.m_trackBarThird.CursorForeColor = global::System.Drawing.Color.GreenYellow;
             this.m_trackBarThird.DecimalPlaces = 0;
             this.m_trackBarThird.Distance = 3;
             this.m_trackBarThird.IntegralIncrement = 1;
             this.m_trackBarThird.IsInteger = false;
             this.m_trackBarThird.LargeChange = 0.1;
-            this.m_trackBarThird.LargeTickColor = Color.Gray;
+            this.m_trackBarThird.LargeTickColor = global::System.Drawing.Color.Gray;
             this.m_trackBarThird.LargeTickFrequency = 1D;
             this.m_trackBarThird.MaxDecimalPlaces = 3;
             this.m_trackBarThird.Maximum = 100D;
@@ -122,7 +122,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             this.m_trackBarThird.Minimum = 0D;
             this.m_trackBarThird.Name = "m_trackBarThird";
             this.m_trackBarThird.NumericUpDownWidth = 48;
-            this.m_trackBarThird.SmallTickColor = Color.DarkGray;
+            this.m_trackBarThird.SmallTickColor = global::System.Drawing.Color.DarkGray;
             this.m_trackBarThird.SmallTickFrequency = 0.2;
             this.m_trackBarThird.TickAlignment = TickAlignmentEnum.taMultiples;
             this.m_trackBarThird.TrackBarPosition = TrackbarPositionEnum.tpLeft;
@@ -136,14 +136,14 @@ namespace Jaltevio.Images.Filtering.Kriging
             // m_trackBarRange
             // 
             resources.ApplyResources(this.m_trackBarRange, "m_trackBarRange");
-            this.m_trackBarRange.CursorBackColor = Color.ForestGreen;
-            this.m_trackBarRange.CursorForeColor = Color.GreenYellow;
+            this.m_trackBarRange.CursorBackColor = global::System.Drawing.Color.ForestGreen;
+            this.m_trackBarRange.CursorForeColor = global::System.Drawing.Color.GreenYellow;
             this.m_trackBarRange.DecimalPlaces = 0;
             this.m_trackBarRange.Distance = 3;
             this.m_trackBarRange.IntegralIncrement = 1;
             this.m_trackBarRange.IsInteger = false;
             this.m_trackBarRange.LargeChange = 0.1;
-            this.m_trackBarRange.LargeTickColor = Color.Gray;
+            this.m_trackBarRange.LargeTickColor = global::System.Drawing.Color.Gray;
             this.m_trackBarRange.LargeTickFrequency = 10D;
             this.m_trackBarRange.MaxDecimalPlaces = 3;
             this.m_trackBarRange.Maximum = 100D;
@@ -151,7 +151,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             this.m_trackBarRange.Minimum = 1D;
             this.m_trackBarRange.Name = "m_trackBarRange";
             this.m_trackBarRange.NumericUpDownWidth = 48;
-            this.m_trackBarRange.SmallTickColor = Color.DarkGray;
+            this.m_trackBarRange.SmallTickColor = global::System.Drawing.Color.DarkGray;
             this.m_trackBarRange.SmallTickFrequency = 2D;
             this.m_trackBarRange.TickAlignment = TickAlignmentEnum.taMultiples;
             this.m_trackBarRange.TrackBarPosition = TrackbarPositionEnum.tpLeft;
@@ -170,14 +170,14 @@ namespace Jaltevio.Images.Filtering.Kriging
             // m_trackBarSill
             // 
             resources.ApplyResources(this.m_trackBarSill, "m_trackBarSill");
-            this.m_trackBarSill.CursorBackColor = Color.ForestGreen;
-            this.m_trackBarSill.CursorForeColor = Color.GreenYellow;
+            this.m_trackBarSill.CursorBackColor = global::System.Drawing.Color.ForestGreen;
+            this.m_trackBarSill.CursorForeColor = global::System.Drawing.Color.GreenYellow;
             this.m_trackBarSill.DecimalPlaces = 1;
             this.m_trackBarSill.Distance = 3;
             this.m_trackBarSill.IntegralIncrement = 1;
             this.m_trackBarSill.IsInteger = false;
             this.m_trackBarSill.LargeChange = 0.1;
-            this.m_trackBarSill.LargeTickColor = Color.Gray;
+            this.m_trackBarSill.LargeTickColor = global::System.Drawing.Color.Gray;
             this.m_trackBarSill.LargeTickFrequency = 50D;
             this.m_trackBarSill.MaxDecimalPlaces = 3;
             this.m_trackBarSill.Maximum = 500D;
@@ -185,7 +185,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             this.m_trackBarSill.Minimum = 0D;
             this.m_trackBarSill.Name = "m_trackBarSill";
             this.m_trackBarSill.NumericUpDownWidth = 48;
-            this.m_trackBarSill.SmallTickColor = Color.DarkGray;
+            this.m_trackBarSill.SmallTickColor = global::System.Drawing.Color.DarkGray;
             this.m_trackBarSill.SmallTickFrequency = 10D;
             this.m_trackBarSill.TickAlignment = TickAlignmentEnum.taMultiples;
             this.m_trackBarSill.TrackBarPosition = TrackbarPositionEnum.tpLeft;

@@ -89,7 +89,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             {
                 // Any read error is swallowed so the single message below covers both unreadable
                 // files and files holding something other than a model.
-                value = Globals.Readers.Read(fileName, ConversionOptionsEnum.InMemory);
+                value = Jaltevio.IO.Globals.Readers.Read(fileName, ConversionOptionsEnum.InMemory);
             }
             catch
             {
@@ -99,7 +99,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             // A null result also fails this check, so the caller always gets a model or an
             // exception.
             if (!(value is IModel))
-                { throw new Exception(String.Format(Library.LocalizedString
+                { throw new global::System.Exception(String.Format(Library.LocalizedString
                     ("ModelArgumentEditor.File '{0}' does not contain a kriging model"), fileName)); }
 
             return value as IModel;
