@@ -226,11 +226,11 @@ internal partial class Module1 {
         axis =0;
         if (0 < axisCount){
             do{
-                double first = ((Jaltevio.Geometry.IBox) @object).P1.get_Value(axis);
+                double first = ((Jaltevio.Geometry.IBox) @object).P1[axis].Value;
                 // Layout is all P1 coordinates first, then all P2 coordinates, not interleaved.
                 // With 3 axes this gives [p1x, p1y, p1z, p2x, p2y, p2z].
                 values[axis] =first;
-                double second = ((Jaltevio.Geometry.IBox) @object).P2.get_Value(axis);
+                double second = ((Jaltevio.Geometry.IBox) @object).P2[axis].Value;
                 values[axis + axisCount] =second;
                 axis =axis + 1;
             } while (axis < axisCount);

@@ -16,6 +16,7 @@ using Jaltevio.UI.One;
 using Jaltevio.Windows;
 using Jaltevio.Commands;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
+using Exception = System.Exception;
 
 namespace Jaltevio.Scripting.CSharp
 {
@@ -706,18 +707,18 @@ namespace Jaltevio.Scripting.CSharp
 			switch (e.EventType)
 			{
 			// Image Added event
-			case CollectionEventTypeEnum.ItemAdded:
+			case CollectionEventTypeEnum.cetItemAdded:
 				// Added items are only collected here. Converters can later use them when
 				// generating code for the call.
 				m_newImages.Add(new WeakReference(e.Item));
 				break;
 			// Image Removed event
-			case CollectionEventTypeEnum.ItemRemoved:
+			case CollectionEventTypeEnum.cetItemRemoved:
 				Script += string.Format("\n\t\t\tAF.RemoveImage(\"{0}\");", ExtensionMethods.Name(e.Item as IImage));
 				break;
 
 			// Image Cleared event
-			case CollectionEventTypeEnum.Cleared:
+			case CollectionEventTypeEnum.cetCleared:
 				Script += "\n\t\t\tAF.RemoveImages();";
 				break;
 			}
@@ -727,16 +728,16 @@ namespace Jaltevio.Scripting.CSharp
 			switch (e.EventType)
 			{
 			// Object set Added event
-			case CollectionEventTypeEnum.ItemAdded:
+			case CollectionEventTypeEnum.cetItemAdded:
 				m_newObjectSets.Add(new WeakReference(e.Item));
 				break;
 			// Object set Removed event
-			case CollectionEventTypeEnum.ItemRemoved:
+			case CollectionEventTypeEnum.cetItemRemoved:
 				Script += string.Format("\n\t\t\tAF.RemoveObjectSet({0});", ExtensionMethods.Name(e.Item as IObjectSet));
 				break;
 
 			// Object sets Cleared event
-			case CollectionEventTypeEnum.Cleared:
+			case CollectionEventTypeEnum.cetCleared:
 				Script += "\n\t\t\tAF.RemoveObjectSets();";
 				break;
 			}
@@ -746,16 +747,16 @@ namespace Jaltevio.Scripting.CSharp
 			switch (e.EventType)
 			{
 			// Point cloud Added event
-			case CollectionEventTypeEnum.ItemAdded:
+			case CollectionEventTypeEnum.cetItemAdded:
 				m_newPointClouds.Add(new WeakReference(e.Item));
 				break;
 			// Point cloud Removed event
-			case CollectionEventTypeEnum.ItemRemoved:
+			case CollectionEventTypeEnum.cetItemRemoved:
 				Script += string.Format("\n\t\t\tAF.RemovePointCloud({0});", ExtensionMethods.Name(e.Item as IObjectSet));
 				break;
 
 			// Point clouds Cleared event
-			case CollectionEventTypeEnum.Cleared:
+			case CollectionEventTypeEnum.cetCleared:
 				Script += "\n\t\t\tAF.RemovePointClouds();";
 				break;
 			}

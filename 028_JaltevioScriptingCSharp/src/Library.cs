@@ -13,16 +13,16 @@ using Jaltevio.Windows;
 using System.IO;
 using static Jaltevio.Library;
 using Jaltevio.Geometry;
-using Jaltevio.System.Collections.Generic;
 using static Jaltevio.ExtensionMethods;
 using Jaltevio.ObjectSets;
 using Jaltevio.Math;
 using Jaltevio.Geometry.TwoD;
+using Exception = System.Exception;
 
 namespace Jaltevio.Scripting.CSharp
 {
 	[FunctionsClass]
-	public class Library : ILibrary
+	public class Library : Jaltevio.Library, ILibrary
 	{
 		public static global::System.Collections.Generic.Dictionary<string, TextConverter> m_textConvertersDictionary = new global::System.Collections.Generic.Dictionary<string, TextConverter>();
 		static global::System.Collections.Generic.Dictionary<string, bool> m_assembliesToIgnore = new global::System.Collections.Generic.Dictionary<string, bool>();
@@ -617,7 +617,7 @@ namespace Jaltevio.Scripting.CSharp
 						string axes = ( imageSize.Axes & AxisEnum.Z ) == 0 ? "XY" : "XYZ";
 
 						string format = "new Jaltevio.Images.UniformFormat(new Jaltevio.Images.StorageOrder(\"" + axes + "\"))";
-						string coordinates = "new Jaltevio.Geometry.Coordinates(" + string.Join( ", ", Enumerable.Range( 0, imageSize.AxisCount ).Select( n => imageSize[n].ToString( CultureInfo.InvariantCulture ) ) ) + ", Jaltevio.Geometry.AxisEnum." + axes + ")";
+						string coordinates = "new Jaltevio.Geometry.Coordinates(" + string.Join( ", ", Enumerable.Range( 0, imageSize.AxisCount ).Select( n => imageSize[n].Value.ToString( CultureInfo.InvariantCulture ) ) ) + ", Jaltevio.Geometry.AxisEnum." + axes + ")";
 						string reformat = variableName + ".Reformat(" + format + ", " + coordinates + ", Jaltevio.Images.ReformatOptionsEnum.roNone, new Jaltevio.Images.Padding(Jaltevio.Images.PaddingTypeEnum.ptNone))";
 
 						// Union removes duplicate lines. The statements are distinct here because
@@ -875,7 +875,7 @@ namespace Jaltevio.Scripting.CSharp
 		}
 
 		[TextConverter]
-		public static string ToText( Pair<ICoordinatesD, ICoordinatesD>[] value, out string[] declarationText, DebuggerView debuggerView )
+		public static string ToText( Jaltevio.System.Collections.Generic.Pair<ICoordinatesD, ICoordinatesD>[] value, out string[] declarationText, DebuggerView debuggerView )
 		{
 			Tuple<Dictionary<string, WeakReference>, string> variables = debuggerView.Variables( typeof( object ) );
 

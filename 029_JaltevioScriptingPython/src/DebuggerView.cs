@@ -11,6 +11,7 @@ using System.Windows.Forms;
 
 using Python.Runtime;
 using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
+using Exception = System.Exception;
 
 namespace Jaltevio.Scripting.Python
 {
@@ -203,7 +204,7 @@ namespace Jaltevio.Scripting.Python
                     m_errorLogger.flush();
                     // Non-Python failures, such as a missing file or no Python found, get the
                     // host's message formatting instead of the raw exception text.
-                    string message = ExceptionHandler.GetExceptionMessage(exception);
+                    string message = Jaltevio.Library.ExceptionHandler.GetExceptionMessage(exception);
                     if (ShowFullStackTrace)
                         MessageBox.Show(message + "\n\nTrace: \n" + exception.StackTrace + " \n", "Error");
                     else
@@ -261,12 +262,12 @@ namespace Jaltevio.Scripting.Python
             private Command m_executeSelection = new Command(
                 new LIString("Command.Python Debugger.ExecuteSelection"),
                 new InputEvent("Menu.Scripting.Python.DebuggerView.ExecuteSelection"),
-                new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.KeyDownUp, Keys.E)
+                new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.ketPress, Keys.E)
             );
             private Command m_executeLine = new Command(
                 new LIString("Command.Python Debugger.ExecuteLine"),
                 new InputEvent("Menu.Scripting.Python.DebuggerView.ExecuteLine"),
-                new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.KeyDownUp, Keys.E)
+                new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.ketPress, Keys.E)
             );
             public Command ExecuteSelection
             {

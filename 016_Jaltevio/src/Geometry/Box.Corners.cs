@@ -36,6 +36,11 @@ namespace Jaltevio.Geometry
 			set { m_p2 = value; }
 		}
 
+		public virtual AxisEnum Axes
+		{
+			get { return m_p1.Axes; }
+		}
+
 		public virtual ICoordinates Size
 		{
 			get

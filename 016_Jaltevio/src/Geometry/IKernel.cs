@@ -14,5 +14,20 @@ namespace Jaltevio.Geometry
         /// The weight at a position of the box.
         /// </summary>
         double this[ICoordinates position] { get; set; }
+
+        /// <summary>
+        /// The weights, position after position over the box.
+        /// </summary>
+        double[] Weights { get; }
+
+        /// <summary>
+        /// Whether the weights are whole numbers, written as integers divided by Factor.
+        /// </summary>
+        bool IsIntegralWeights { get; }
+
+        /// <summary>
+        /// The number the integral weights are divided by.
+        /// </summary>
+        double Factor { get; }
     }
 }

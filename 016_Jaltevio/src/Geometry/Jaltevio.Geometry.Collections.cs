@@ -24,6 +24,11 @@ namespace Jaltevio.Geometry
 		ICoordinates P2 { get; set; }
 
 		/// <summary>
+		/// The axes of the corners.
+		/// </summary>
+		AxisEnum Axes { get; }
+
+		/// <summary>
 		/// P2 less P1 on each axis.
 		/// </summary>
 		ICoordinates Size { get; }
@@ -52,6 +57,7 @@ namespace Jaltevio.Geometry
 	/// </summary>
 	public interface IStructuringElement : IEnumerable<ICoordinates>
 	{
+		int Size { get; set; }
 	}
 
 	public interface INgbGraph : IList<ICoordinates>

@@ -33,6 +33,22 @@ namespace Jaltevio.Geometry
 			get { return (double[])m_weights.Clone(); }
 		}
 
+		/// <summary>
+		/// Whether every weight is a whole number.
+		/// </summary>
+		public virtual bool IsIntegralWeights
+		{
+			get { return global::System.Array.TrueForAll(m_weights, weight => weight == global::System.Math.Floor(weight)); }
+		}
+
+		/// <summary>
+		/// The weights are held as they apply, so the integral weights are divided by 1.
+		/// </summary>
+		public virtual double Factor
+		{
+			get { return 1.0; }
+		}
+
 		public virtual double this[ICoordinates position]
 		{
 			get { return m_weights[IndexOf(position)]; }

@@ -76,6 +76,10 @@ namespace Jaltevio.Geometry.TwoD
 		double? EndAngle { get; set; }
 	}
 
+	public interface ICircleF : IEditableShape, ISizeable
+	{
+	}
+
 	public interface IRotatedEllipseF : IEditableShape, ISizeable
 	{
 	}
@@ -94,6 +98,7 @@ namespace Jaltevio.Geometry.TwoD
 
 	public interface IPolygonF : IEditableShape
 	{
+		Jaltevio.Drawing.IPointFCollection Points { get; set; }
 	}
 
 	public interface IMultiPolygonF : IEditableShape

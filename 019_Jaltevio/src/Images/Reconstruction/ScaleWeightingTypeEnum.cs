@@ -18,6 +18,11 @@ namespace Jaltevio.Images.Reconstruction
     /// <summary>
     /// Linear weighting
     /// </summary>
-    swtLinearScaleWeighting
+    swtLinearScaleWeighting,
+
+    /// <summary>
+    /// Weighting by the weights the user gives (ScaleWeights)
+    /// </summary>
+    swtUser
   }
 }

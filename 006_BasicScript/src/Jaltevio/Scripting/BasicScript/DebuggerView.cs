@@ -19,6 +19,8 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
+using Bitmap = System.Drawing.Bitmap;
+using File = System.IO.File;
 
 namespace Jaltevio.Scripting.BasicScript
 {
@@ -99,15 +101,15 @@ namespace Jaltevio.Scripting.BasicScript
                 this.m_new = new Command(new LIString("Command.B/S Editor.New"), new InputEvent("Menu.Scripting.BasicScript.DebuggerView.New"));
                 this.m_load = new Command(new LIString("Command.B/S Editor.Load"), new InputEvent("Menu.Scripting.BasicScript.DebuggerView.Load"));
                 this.m_reload = new Command(new LIString("Command.B/S Editor.Reload"), new InputEvent("Menu.Scripting.BasicScript.DebuggerView.Reload"));
-                this.m_save = new Command(new LIString("Command.B/S Editor.Save"), new InputEvent[] { new InputEvent("Menu.Scripting.BasicScript.DebuggerView.Save"), new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.Down, Keys.S) });
+                this.m_save = new Command(new LIString("Command.B/S Editor.Save"), new InputEvent[] { new InputEvent("Menu.Scripting.BasicScript.DebuggerView.Save"), new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.ketDown, Keys.S) });
                 this.m_saveAs = new Command(new LIString("Command.B/S Editor.SaveAs"), new InputEvent[] { new InputEvent("Menu.Scripting.BasicScript.DebuggerView.SaveAs") });
                 this.m_cut = new Command(new LIString("Command.B/S Editor.Cut"), new InputEvent[] { new InputEvent("Toolbar.Main.Cut"), new InputEvent("Menu.Application.Edit.Cut") });
                 this.m_copy = new Command(new LIString("Command.B/S Editor.Copy"), new InputEvent[] { new InputEvent("Toolbar.Main.Copy"), new InputEvent("Menu.Application.Edit.Copy") });
                 this.m_paste = new Command(new LIString("Command.B/S Editor.Paste"), new InputEvent[] { new InputEvent("Toolbar.Main.Paste"), new InputEvent("Menu.Application.Edit.Paste") });
                 this.m_undo = new Command(new LIString("Command.B/S Editor.Undo"), new InputEvent[] { new InputEvent("Toolbar.Editor.Undo"), new InputEvent("Toolbar.Main.Undo"), new InputEvent("Menu.Application.Edit.Undo") });
 
-                this.m_find = new Command(new LIString("Command.B/S Editor.Find"), new InputEvent[] { new InputEvent("Toolbar.Editor.Find"), new InputEvent("Menu.Scripting.BasicScript.DebuggerView.Find"), new InputEvent("Menu.Application.Edit.Find"), new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.Down, Keys.F) });
-                this.m_replace = new Command(new LIString("Command.B/S Editor.Replace"), new InputEvent[] { new InputEvent("Menu.Scripting.BasicScript.DebuggerView.Replace"), new InputEvent("Menu.Application.Edit.Replace"), new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.Down, Keys.H) });
+                this.m_find = new Command(new LIString("Command.B/S Editor.Find"), new InputEvent[] { new InputEvent("Toolbar.Editor.Find"), new InputEvent("Menu.Scripting.BasicScript.DebuggerView.Find"), new InputEvent("Menu.Application.Edit.Find"), new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.ketDown, Keys.F) });
+                this.m_replace = new Command(new LIString("Command.B/S Editor.Replace"), new InputEvent[] { new InputEvent("Menu.Scripting.BasicScript.DebuggerView.Replace"), new InputEvent("Menu.Application.Edit.Replace"), new InputEvent(new InputState(Keys.Control), true, KeyEventTypeEnum.ketDown, Keys.H) });
                 this.m_copyToClipboard = new Command(new LIString("Command.B/S Editor.CopyToClipboard"), new InputEvent[] { new InputEvent("Toolbar.Editor.CopyToClipboard") });
 
                 this.m_run = new Command(new LIString("Command.B/S Debugger.Run"), new InputEvent[] { new InputEvent("Toolbar.Debugger.Run"), new InputEvent("Menu.Scripting.BasicScript.DebuggerView.Run") });
@@ -692,7 +694,7 @@ namespace Jaltevio.Scripting.BasicScript
             if (msg.Msg == 256 && ModifierKeys != Keys.None)  // WM_KEYDOWN
             {
                 IntPtr nativeKeyData = msg.WParam;
-                InputEvent inputEvent = new InputEvent(new InputState(ModifierKeys), false, KeyEventTypeEnum.Down, (Keys)(int)nativeKeyData);
+                InputEvent inputEvent = new InputEvent(new InputState(ModifierKeys), false, KeyEventTypeEnum.ketDown, (Keys)(int)nativeKeyData);
                 if (this.m_inputEventsMap.ActiveCommands(inputEvent).Count > 0)
                 {
                     this.m_inputEventsMap.Execute(inputEvent);

@@ -8,9 +8,10 @@ namespace Jaltevio.Scripting.BasicScript
     /// The BasicScript plug-in's registry: the script functions it gives the engine (the public
     /// static methods of the classes marked FunctionsClass, under the class prefix and their name
     /// or FunctionName, less those marked Exclude), the text converters the recorder writes values
-    /// with, and the managed objects the engine holds by address.
+    /// with, and the managed objects the engine holds by address. The program's loader creates it as
+    /// a scripting library; the core's Library members stand under its name for the functions.
     /// </summary>
-    public static class Library
+    public class Library : Jaltevio.Library, ILibrary
     {
         /// <summary>
         /// One overload of a script function.
@@ -85,6 +86,28 @@ namespace Jaltevio.Scripting.BasicScript
         internal static object m_missingParameter = Missing.Value;
 
         private static bool m_initialized;
+
+        public Type DebuggerViewType
+        {
+            get { return typeof(DebuggerView); }
+        }
+
+        /// <summary>
+        /// The plug-in has no immediate view.
+        /// </summary>
+        public Type ImmediateViewType
+        {
+            get { return null; }
+        }
+
+        void Jaltevio.System.ILibrary.Initialize()
+        {
+            Initialize();
+        }
+
+        void Jaltevio.System.ILibrary.Terminate()
+        {
+        }
 
         /// <summary>
         /// Registers the functions and text converters of the loaded assemblies, once.

@@ -1,0 +1,90 @@
+namespace Jaltevio.Geometry.TwoD
+{
+	using Jaltevio.Drawing;
+	using Jaltevio.System;
+
+	/// <summary>
+	/// An open chain of segments through its points, in their order.
+	/// </summary>
+	[PropertyPage("Jaltevio.Drawing.StandardPropertiesView, Jaltevio.UI.1", "SpatialAttribute.General", 1)]
+	public class ChainF : IChainF
+	{
+		private AxisEnum m_axes;
+		private IPointFCollection m_points;
+		private IGraphicPropertiesCollection m_graphicPropertiesCollection;
+		private IStandardProperties m_standardProperties;
+		private EditingModeEnum m_editingMode = EditingModeEnum.emMove | EditingModeEnum.emResize;
+
+		public ChainF(IPointFCollection points, AxisEnum axes)
+		{
+			m_points = points;
+			m_axes = axes;
+		}
+
+		public event MoveEventHandler Moving;
+		public event MoveEventHandler Moved;
+
+		public virtual AxisEnum Axes
+		{
+			get { return m_axes; }
+		}
+
+		public virtual IShapeSet ShapeSet
+		{
+			get { return null; }
+		}
+
+		public virtual IPointFCollection Points
+		{
+			get { return m_points; }
+			set { m_points = value; }
+		}
+
+		/// <summary>
+		/// The smallest box holding all the points; an empty box at the origin without points.
+		/// </summary>
+		public virtual RectangleD BoundingBox
+		{
+			get
+			{
+				if (m_points.Count == 0)
+					return new RectangleD(0, 0, 0, 0);
+				float left = float.MaxValue, top = float.MaxValue, right = float.MinValue, bottom = float.MinValue;
+				foreach (global::System.Drawing.PointF point in m_points)
+				{
+					left = global::System.Math.Min(left, point.X);
+					top = global::System.Math.Min(top, point.Y);
+					right = global::System.Math.Max(right, point.X);
+					bottom = global::System.Math.Max(bottom, point.Y);
+				}
+				return new RectangleD(left, top, right - left, bottom - top);
+			}
+		}
+
+		public virtual IBoxD BoundingBoxND
+		{
+			get
+			{
+				RectangleD box = BoundingBox;
+				return new BoxD(box.Left, box.Top, box.Left + box.Width, box.Top + box.Height, m_axes);
+			}
+		}
+
+		public virtual IGraphicPropertiesCollection GraphicPropertiesCollection
+		{
+			get { return m_graphicPropertiesCollection; }
+			set { m_graphicPropertiesCollection = value; }
+		}
+
+		public virtual IStandardProperties StandardProperties
+		{
+			get { return m_standardProperties; }
+		}
+
+		public virtual EditingModeEnum EditingMode
+		{
+			get { return m_editingMode; }
+			set { m_editingMode = value; }
+		}
+	}
+}
