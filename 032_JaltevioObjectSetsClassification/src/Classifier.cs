@@ -112,7 +112,45 @@ namespace Jaltevio.ObjectSets.Classification
 
     #endregion
     #endregion
+    #region Constructor
+    /// <summary>
+    /// Reads the classifier file that the classifier builder saves.
+    /// </summary>
+    public Classifier (string fileName)
+    {
+      Read (fileName);
+    }
+    #endregion
     #region Methods
+    /// <summary>
+    /// The file holds the classifier's type name, then the classifier, whose extended properties
+    /// name the attributes, measurements and classes it was built on. The random forest lives in
+    /// its plug-in, loaded before the classifier is read.
+    /// </summary>
+    internal void Read (string fileName)
+    {
+      m_fileName = fileName;
+      m_extendedProperties = new ExtendedPropertyDictionary ();
+      using (Jaltevio.System.Serialization.Binary.Reader reader = new Jaltevio.System.Serialization.Binary.Reader (fileName))
+      {
+        object typeName = null;
+        reader.Read (ref typeName);
+        if ((string)typeName == m_randomForestClassName)
+        {
+          LoadLibrary ("Jaltevio.Classification.RandomForest.dll", global::System.IO.Path.GetDirectoryName (typeof (Classifier).Assembly.Location), false);
+        }
+        m_classifier = null;
+        reader.Read (ref m_classifier);
+      }
+      m_attributeNames = (LIStringCollection)ExtendedPropertiesHelper.Value[m_classifier, m_attributesClassifierPropertyName];
+      m_measurements = (StrongCollection<LIStringCollection>)ExtendedPropertiesHelper.Value[m_classifier, m_measurementsClassifierPropertyName];
+      m_classes = (LIStringCollection)ExtendedPropertiesHelper.Value[m_classifier, m_classesClassifierPropertyName];
+      m_attributes = new AttributeCollection ();
+      m_measurementsDictionaries = null;
+      m_classifyMethod1 = m_classifier.GetType ().GetMethod ("Classify", new Type[] { typeof (double[]), Type.GetType ("System.Double&") }, null);
+      m_classifyMethod2 = m_classifier.GetType ().GetMethod ("Classify", new Type[] { typeof (double[]), Type.GetType ("System.Double[]&"), Type.GetType ("System.Double[][]&") }, null);
+    }
+
     /// <summary>
     /// The first object set fixes the number of measurer slots from its image count; later sets
     /// reuse them.

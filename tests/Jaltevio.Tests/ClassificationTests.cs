@@ -1,7 +1,12 @@
 using System.IO;
 using System.Runtime.Serialization;
 using Jaltevio.Classification.RandomForest;
+using Jaltevio.IO;
+using Jaltevio.ObjectSets;
+using Jaltevio.System;
+using Jaltevio.System.Collections.Generic;
 using Xunit;
+using Classifier = Jaltevio.ObjectSets.Classification.Classifier;
 using ForestLibrary = Jaltevio.Classification.RandomForest.Library;
 
 namespace Jaltevio.Tests
@@ -92,6 +97,95 @@ namespace Jaltevio.Tests
 
 			var refusal = Assert.ThrowsAny<global::System.Exception>(() => forest.LoadFromR(new StringReader(broken)));
 			Assert.StartsWith("Invalid format at tree 0", refusal.Message);
+		}
+
+		// A classifier file as the classifier builder saves it: the classifier's type name, then the
+		// forest holding the attributes, measurements and classes it was built on.
+		static string ClassifierFile(params string[] attributes)
+		{
+			var forest = new RandomForest();
+			forest.LoadFromR(new StringReader(Forest));
+			var attributeNames = new LIStringCollection();
+			foreach (string attribute in attributes)
+				attributeNames.Add(new LIString(attribute, false));
+			var classes = new LIStringCollection();
+			foreach (string name in new[] { "Round", "Long", "Other" })
+				classes.Add(new LIString(name, false));
+			var measurements = new StrongCollection<LIStringCollection>();
+			measurements.Add(new LIStringCollection());
+			ExtendedPropertiesHelper.Value[forest, new LIString("Property.Classifier.Attributes")] = attributeNames;
+			ExtendedPropertiesHelper.Value[forest, new LIString("Property.Classifier.Measurements")] = measurements;
+			ExtendedPropertiesHelper.Value[forest, new LIString("Property.Classifier.Classes")] = classes;
+			string path = Path.Combine(Path.GetTempPath(), "classify-test-" + global::System.Guid.NewGuid() + ".classifier");
+			using (var writer = new Jaltevio.System.Serialization.Binary.Writer(true))
+			{
+				writer.Write(forest.GetType().FullName);
+				writer.Write(forest);
+				writer.Save(path);
+			}
+			return path;
+		}
+
+		static ObjectSet Objects(params float[][] values)
+		{
+			var objectSet = new ObjectSet();
+			objectSet.Attributes.Add(typeof(float), "Area");
+			objectSet.Attributes.Add(typeof(float), "Length");
+			foreach (float[] value in values)
+			{
+				Key key = objectSet.Objects.Add();
+				objectSet[new LIString("Area"), key] = value[0];
+				objectSet[new LIString("Length"), key] = value[1];
+			}
+			return objectSet;
+		}
+
+		[Fact]
+		public void AClassifierFileIsReadBackAndClassesTheObjectsWhoseScoreIsHighEnough()
+		{
+			string path = ClassifierFile("Area", "Length");
+			try
+			{
+				new Jaltevio.ObjectSets.Classification.Library().Initialize();
+				var classifier = (Classifier)Jaltevio.IO.Globals.Readers.Read(path, ConversionOptionsEnum.TranslateLoaded);
+				ObjectSet objectSet = Objects(new[] { 2f, 0f }, new[] { 8f, 3f });
+				Key[] keys = new Key[2];
+				objectSet.Objects.Keys.CopyTo(keys, 0);
+
+				classifier.Classify(objectSet, 0.5);
+
+				Assert.Equal(Path.GetFileNameWithoutExtension(path), classifier.ToString());
+				Assert.Equal("Round", objectSet[new LIString("CLASS"), keys[0]]);
+				Assert.Equal("Long", objectSet[new LIString("CLASS"), keys[1]]);
+				Assert.Equal(1, objectSet[new LIString("CLASS_INDEX"), keys[1]]);
+				Assert.Equal(2f / 3f, (float)objectSet[new LIString("CLASS_SCORE"), keys[1]], 5);
+
+				// Two votes of three are below 0.7: the earlier classes are cleared, no class is given.
+				classifier.Classify(objectSet, 0.7);
+				Assert.Null(objectSet[new LIString("CLASS"), keys[0]]);
+				Assert.Null(objectSet[new LIString("CLASS"), keys[1]]);
+			}
+			finally
+			{
+				global::System.IO.File.Delete(path);
+			}
+		}
+
+		[Fact]
+		public void AnObjectSetWithoutAnAttributeOfTheClassifierIsRefused()
+		{
+			string path = ClassifierFile("Area", "Perimeter");
+			try
+			{
+				var classifier = new Classifier(path);
+
+				var refusal = Assert.ThrowsAny<global::System.Exception>(() => classifier.Classify(Objects(new[] { 2f, 0f }), 0));
+				Assert.Contains("'Perimeter'", refusal.Message);
+			}
+			finally
+			{
+				global::System.IO.File.Delete(path);
+			}
 		}
 	}
 }

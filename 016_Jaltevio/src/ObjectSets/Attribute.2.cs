@@ -118,7 +118,21 @@ namespace Jaltevio.ObjectSets
             }
         }
 
+        /// <summary>
+        /// Null for an attribute that has no sub-attribute, as its callers read it.
+        /// </summary>
         public virtual IAttributeDictionary SubAttributes
+        {
+            get
+            {
+                return m_subAttributes;
+            }
+        }
+
+        /// <summary>
+        /// The dictionary that a sub-attribute signs into when it is made; made with the first one.
+        /// </summary>
+        internal IAttributeDictionary SubAttributeDictionary
         {
             get
             {

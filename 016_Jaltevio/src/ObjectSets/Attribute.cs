@@ -184,7 +184,7 @@ namespace Jaltevio.ObjectSets
             }
             else
             {
-                owner = Parent.SubAttributes;
+                owner = ((Attribute)Parent).SubAttributeDictionary;
             }
             m_ownerDictionary = owner;
             if (owner != null)

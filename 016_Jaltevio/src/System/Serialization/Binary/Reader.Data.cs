@@ -136,6 +136,27 @@ namespace Jaltevio.System.Serialization.Binary
                     return null;
                 }
             }
+            if (typeof(IExtendedProperty).IsAssignableFrom(type))
+            {
+                LIString name = (LIString)ReadValue(null, skipObjectOnError);
+                object value = ReadValue(null, skipObjectOnError);
+                return Activator.CreateInstance(type, name, value);
+            }
+            if (type == typeof(LIString))
+            {
+                string text = m_reader.ReadString();
+                return new LIString(text, m_reader.ReadBoolean());
+            }
+            Type collectionType = CollectionType(type);
+            if (collectionType != null)
+            {
+                object collection = Activator.CreateInstance(type, true);
+                global::System.Reflection.MethodInfo add = collectionType.GetMethod("Add");
+                int count = m_reader.ReadInt32();
+                for (int index = 0; index < count; index++)
+                    add.Invoke(collection, new object[] { ReadValue(null, skipObjectOnError) });
+                return collection;
+            }
             switch (Type.GetTypeCode(type))
             {
                 case TypeCode.Boolean: return m_reader.ReadBoolean();
@@ -155,6 +176,17 @@ namespace Jaltevio.System.Serialization.Binary
                 default:
                     throw new global::System.Exception(Library.LocalizedString("The object cannot be read") + ": " + typeName);
             }
+        }
+
+        /// <summary>The ICollection&lt;T&gt; that a type implements (its items are written), or null.</summary>
+        internal static Type CollectionType(Type type)
+        {
+            foreach (Type face in type.GetInterfaces())
+            {
+                if (face.IsGenericType && face.GetGenericTypeDefinition() == typeof(global::System.Collections.Generic.ICollection<>))
+                    return face;
+            }
+            return null;
         }
 
         /// <summary>The type of the name written ("full name, assembly"), also among the assemblies

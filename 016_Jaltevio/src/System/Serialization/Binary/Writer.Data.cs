@@ -7,7 +7,7 @@ namespace Jaltevio.System.Serialization.Binary
     /// <summary>
     /// The data the writer holds. Each value is written with its type name, so a Reader gives it
     /// back as the same type: primitive values and strings as they are, enums by their value,
-    /// arrays element by element, and ISerializable objects through their own Write, preceded by
+    /// arrays and collections item by item, extended properties by name and value, and ISerializable objects through their own Write, preceded by
     /// their length so that a reader can step over one it cannot read.
     /// </summary>
     public partial class Writer
@@ -132,6 +132,32 @@ namespace Jaltevio.System.Serialization.Binary
                 m_stream.Position = lengthAt;
                 m_writer.Write(end - lengthAt - sizeof(long));
                 m_stream.Position = end;
+                return;
+            }
+            // An extended property as its name and value, a localizable string as its text and
+            // flag, a collection as its item count and items.
+            IExtendedProperty property = value as IExtendedProperty;
+            if (property != null)
+            {
+                WriteValue(property.Name);
+                WriteValue(property.Value);
+                return;
+            }
+            LIString text = value as LIString;
+            if (text != null)
+            {
+                m_writer.Write(text.Value);
+                m_writer.Write(text.IsLocalizable);
+                return;
+            }
+            if (Reader.CollectionType(type) != null)
+            {
+                global::System.Collections.Generic.List<object> items = new global::System.Collections.Generic.List<object>();
+                foreach (object item in (global::System.Collections.IEnumerable)value)
+                    items.Add(item);
+                m_writer.Write(items.Count);
+                foreach (object item in items)
+                    WriteValue(item);
                 return;
             }
             switch (Type.GetTypeCode(type))
