@@ -28,7 +28,7 @@ namespace Drawing
             // initialize imageView
             m_imageView.BackColor = Color.Black;
             m_imageView.Dock = DockStyle.Fill;
-            m_imageView.HScrollBarVisible = ScrollBarVisibleEnum.Auto;
+            m_imageView.HScrollBarVisible = ScrollBarVisibleEnum.sbvWhenNeeded;
             m_imageView.ImageToScreenMap = null;
             m_imageView.Location = new Point(0, 0);
             m_imageView.Name = "m_imageView";
@@ -38,17 +38,17 @@ namespace Drawing
             m_imageView.TabIndex = 1;
             m_imageView.Text = "imageView1";
             m_imageView.UseImageBoundsOnly = false;
-            m_imageView.VScrollBarVisible = ScrollBarVisibleEnum.Auto;
-            m_imageView.ZoomRectangleAlignment = AlignmentEnum.Center | AlignmentEnum.VerticalCenter;
+            m_imageView.VScrollBarVisible = ScrollBarVisibleEnum.sbvWhenNeeded;
+            m_imageView.ZoomRectangleAlignment = AlignmentEnum.aCenterX | AlignmentEnum.aCenterY;
 
             // initialize drawingTool
             m_drawingTool.AllowMove = true;
             m_drawingTool.AllowResize = true;
             m_drawingTool.ConstrainedDrawingEnabled = false;
-            m_drawingTool.CoordinatesAlignment = CoordinatesAlignmentEnum.Corners;
+            m_drawingTool.CoordinatesAlignment = CoordinatesAlignmentEnum.caStandard;
             m_drawingTool.CycleThroughSelectionEnabled = true;
             m_drawingTool.DiscardEmptyShapes = true;
-            m_drawingTool.DrawingMode = DrawingModeEnum.BezierCurve;
+            m_drawingTool.DrawingMode = DrawingModeEnum.dmPolyline;
             m_drawingTool.ForceFreeHand = false;
             m_drawingTool.HandleEditTextCommand = true;
             m_drawingTool.HitDistance = 2;
@@ -57,8 +57,8 @@ namespace Drawing
             m_drawingTool.OnTheFlySelectionEnabled = false;
             m_drawingTool.OverrideProperties = true;
             m_drawingTool.PolygonQuality = 70;
-            m_drawingTool.PostDrawingMode = PostDrawingModeEnum.ResetMode;
-            m_drawingTool.SelectionMode = SelectionModeEnum.All;
+            m_drawingTool.PostDrawingMode = PostDrawingModeEnum.pdmSelect;
+            m_drawingTool.SelectionMode = SelectionModeEnum.smEverything;
             m_drawingTool.ShapeSetAutoSelect = true;
             m_drawingTool.ShapeSetsAutoFill = false;
             m_drawingTool.UseShadow = true;
@@ -69,7 +69,7 @@ namespace Drawing
             // Each zoom step scales by 2 × √0.5 = √2 ≈ 1.414, so two steps double or halve the
             // magnification.
             m_zoomingTool.Multiplier = 2.0D * Math.Sqrt(0.5D);
-            m_zoomingTool.ZoomingMode = ZoomingModeEnum.Zoom;
+            m_zoomingTool.ZoomingMode = ZoomingModeEnum.zmRectangle;
 
             // add controls
             this.Controls.Add(m_imageView);
@@ -99,7 +99,7 @@ namespace Drawing
                 ((Toolbar) m_drawingToolbar).Add(m_drawingTool.Commands);
 
                 // BeginDrawing and EndDrawing - explicit command user interface management
-                m_drawingTool.Commands.BeginDrawing[DrawingModeEnum.Text].Executed += OnBeginDrawingText_Executed;
+                m_drawingTool.Commands.BeginDrawing[DrawingModeEnum.dmText].Executed += OnBeginDrawingText_Executed;
 
                 // EditText - on-the-fly user interface management
                 m_drawingTool.Commands.EditText.Executed += OnEditText_Executed;
@@ -127,7 +127,7 @@ namespace Drawing
                 // OnEditText_Executed instead.
                 m_drawingTool.HandleEditTextCommand = false;
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 // Any failure above, a missing image file included, is reported here and the form
                 // still opens.
@@ -149,7 +149,7 @@ namespace Drawing
             if (m_textDialog.ShowDialog(this) != DialogResult.Cancel)
                 PromptText(m_shapeSet[m_shapeSet.Count - 1] as IText);
 
-            m_drawingTool.Commands.EndDrawing[DrawingModeEnum.Text].Execute();
+            m_drawingTool.Commands.EndDrawing[DrawingModeEnum.dmText].Execute();
         }
 
         /// <summary>

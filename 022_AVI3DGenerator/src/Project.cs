@@ -449,7 +449,7 @@ namespace AVI3DGenerator
       if (fileName == "null")
         return null;
       object obj = null;
-      Reader.Read(fileName, ref obj);
+      new Reader(fileName).Read(ref obj);
       return obj as Jaltevio.Drawing.IPalette;
     }
 

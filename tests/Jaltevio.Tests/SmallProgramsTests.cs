@@ -1,4 +1,7 @@
+using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
+using Jaltevio.Drawing;
 using Xunit;
 
 namespace Jaltevio.Tests
@@ -29,6 +32,30 @@ namespace Jaltevio.Tests
 			Assert.True(options.CheckSurface);
 			Assert.False(options.CheckCircularity);
 			options.Dispose();
+		}
+
+		[Fact]
+		public void DrawingTextDialogIsAcceptedByEnterAndGivesBackWhatWasEntered()
+		{
+			using (var dialog = new global::Drawing.TextDialog())
+			{
+				dialog.TextTyped = "Pore 1";
+				dialog.Alignment = AlignmentEnum.aCenterX | AlignmentEnum.aTop;
+				dialog.TextFont = new Font(FontFamily.GenericSansSerif, 20F);
+				// Enter reaches the form before its text box (KeyPreview) and accepts the dialog.
+				dialog.Shown += delegate
+				{
+					typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic)
+						.Invoke(dialog, new object[] { new KeyPressEventArgs((char)Keys.Enter) });
+				};
+
+				Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+
+				Assert.False(dialog.Visible);
+				Assert.Equal("Pore 1", dialog.TextTyped);
+				Assert.Equal(AlignmentEnum.aCenterX | AlignmentEnum.aTop, dialog.Alignment);
+				Assert.Equal(FontFamily.GenericSansSerif.Name, Control<TextBox>(dialog, "m_textBoxFontName").Text);
+			}
 		}
 
 		[Fact]

@@ -33,6 +33,7 @@ namespace Jaltevio.Drawing
     private bool m_mixedSelectionEnabled;
     private bool m_overrideProperties;
     private float m_polygonQuality = 100.0f;
+    private float m_hitDistance;
     private global::System.Drawing.PointF m_currentPosition;
     private IShapeND m_drawnShape;
     private DrawingModeEnum m_drawnMode = DrawingModeEnum.dmNone;
@@ -187,6 +188,15 @@ namespace Jaltevio.Drawing
     {
       get { return m_polygonQuality; }
       set { SetValue("PolygonQuality", ref m_polygonQuality, value); }
+    }
+
+    /// <summary>
+    /// How far, in screen pixels, a press may fall from a shape and still hit it.
+    /// </summary>
+    public virtual float HitDistance
+    {
+      get { return m_hitDistance; }
+      set { SetValue("HitDistance", ref m_hitDistance, value); }
     }
 
     /// <summary>
