@@ -92,10 +92,6 @@ namespace Jaltevio.Geometry.TwoD
 	{
 	}
 
-	public interface ICircleF : IEditableShape, ISizeable
-	{
-	}
-
 	public interface IChainF : IEditableShape
 	{
 	}
