@@ -54,11 +54,18 @@ internal static unsafe partial class Module1
         NativeStandIn.Read<ICoordinates[]>(proxy, "Profile.Coordinates")[index] = value;
     }
 
-    /// <summary>The samples and band values the engine's profile function gives the profile.</summary>
+    /// <summary>
+    /// The samples and band values the engine's profile function gives the profile, and its
+    /// default chart style: a line chart, the coordinate series hidden, the bands shown.
+    /// </summary>
     internal static void ProfileSetSamples(void* proxy, ICoordinates[] coordinates, double[][] values)
     {
         NativeStandIn.Write(proxy, "Profile.Coordinates", coordinates);
         NativeStandIn.Write(proxy, "Profile.Values", values);
+        IChartStyle style = new ChartStyle(ChartTypeEnum.ctLine);
+        for (int axis = 0; axis < ProfileAxisCount(proxy); axis++)
+            style.SeriesVisible[axis] = false;
+        NativeStandIn.Write(proxy, "Profile.DefaultChartStyle", style);
     }
 
     private static int ProfileAxisCount(void* proxy)

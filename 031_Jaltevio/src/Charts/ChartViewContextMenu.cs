@@ -18,8 +18,7 @@ namespace Jaltevio.Charts
 		class DefaultTemplate : Windows.MenuTemplate
 		{
 			/// <summary>
-			/// The series toggles start hidden and run 0 to 9 with no entry for index 6 between 4
-			/// and 6... only ShowHideSeries5 is absent, so series 5 has no toggle here.
+			/// The series toggles start hidden and run 0 to 9.
 			/// </summary>
 			public DefaultTemplate()
 				: base(new LIString("Menu.Charts.ChartView.ContextMenu"),
@@ -28,6 +27,7 @@ namespace Jaltevio.Charts
 					new Template.Item("ShowHideSeries2", NodeOptionsEnum.noHideDisabled),
 					new Template.Item("ShowHideSeries3", NodeOptionsEnum.noHideDisabled),
 					new Template.Item("ShowHideSeries4", NodeOptionsEnum.noHideDisabled),
+					new Template.Item("ShowHideSeries5", NodeOptionsEnum.noHideDisabled),
 					new Template.Item("ShowHideSeries6", NodeOptionsEnum.noHideDisabled),
 					new Template.Item("ShowHideSeries7", NodeOptionsEnum.noHideDisabled),
 					new Template.Item("ShowHideSeries8", NodeOptionsEnum.noHideDisabled),
