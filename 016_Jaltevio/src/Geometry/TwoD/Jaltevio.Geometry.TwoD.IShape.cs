@@ -76,6 +76,10 @@ namespace Jaltevio.Geometry.TwoD
 		double? EndAngle { get; set; }
 	}
 
+	public interface ICircleF : IEditableShape, ISizeable
+	{
+	}
+
 	public interface IRotatedEllipseF : IEditableShape, ISizeable
 	{
 	}
@@ -88,12 +92,17 @@ namespace Jaltevio.Geometry.TwoD
 	{
 	}
 
+	public interface ICircleF : IEditableShape, ISizeable
+	{
+	}
+
 	public interface IChainF : IEditableShape
 	{
 	}
 
 	public interface IPolygonF : IEditableShape
 	{
+		Jaltevio.Drawing.IPointFCollection Points { get; set; }
 	}
 
 	public interface IMultiPolygonF : IEditableShape
