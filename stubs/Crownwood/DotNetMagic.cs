@@ -135,6 +135,8 @@ namespace Crownwood.DotNetMagic.Controls
         public LineBoxVisibility LineVisibility { get; set; }
         public LineBoxVisibility BoxVisibility { get; set; }
         public bool AutoEdit { get; set; }
+        public bool CanUserExpandCollapse { get; set; } = true;
+        public short ColumnWidth { get; set; }
         public bool IgnoreEnsureDisplayedH { get; set; }
         public bool LabelEdit { get; set; }
         public Node FocusNode { get; set; }

@@ -22,6 +22,12 @@ namespace Jaltevio.Measurements
         stPoint3D = 13,
         stBitmap3D = 14,
         stRotatedRectangle = 15,
-        stRotatedEllipse = 16
+        stRotatedEllipse = 16,
+        /// <summary>
+        /// Not a shape type: what a settings view shows when every type is chosen (All) or none
+        /// is (Default).
+        /// </summary>
+        All = -1,
+        Default = -2
     }
 }
