@@ -51,7 +51,8 @@ namespace Jaltevio.Tests
 		{
 			Jaltevio.Images.IO.Globals.ImageFolders.Add(m_first);
 			Jaltevio.Images.IO.Globals.ImageFolders.Add(m_second);
-			Jaltevio.Images.IO.Globals.BitmapReaders.Add(m_reader);
+			// Preferred to the engine's own TIFF reader.
+			Jaltevio.Images.IO.Globals.BitmapReaders.Insert(0, m_reader);
 		}
 
 		public void Dispose()

@@ -279,7 +279,7 @@ namespace Jaltevio.Images.Segmentation
 {
     [Jaltevio.Scripting.BasicScript.FunctionsClassAttribute("Aph4Img")]
     [Jaltevio.System.Functions.GroupAttribute("Images.Segmentation")]
-    public class Functions
+    public partial class Functions
     {
     }
 }

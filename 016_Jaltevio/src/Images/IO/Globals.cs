@@ -70,6 +70,8 @@ namespace Jaltevio.Images.IO
                 if (m_bitmapReaders == null)
                 {
                     m_bitmapReaders = new global::Jaltevio.Images.IO.BitmapReaderCollection();
+                    // The engine's own readers are listed first.
+                    Module1.AddBitmapReaders(m_bitmapReaders);
                 }
                 return m_bitmapReaders;
             }

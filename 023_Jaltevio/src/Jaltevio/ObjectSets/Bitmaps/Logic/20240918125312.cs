@@ -28,7 +28,7 @@ namespace Jaltevio.ObjectSets.Bitmaps.Generation
 {
 	[Jaltevio.System.Functions.Group("ObjectSets.Bitmaps.Generation")]
 	[Jaltevio.Scripting.BasicScript.FunctionsClass("Aph4Obj")]
-	public class Functions
+	public partial class Functions
 	{
 	}
 }
