@@ -88,6 +88,20 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
+        /// An image of the size, format, resolution and palette of image; its pixels and values
+        /// are copied only when copyContent is true.
+        /// </summary>
+        public Image(IImage image, bool copyContent)
+            : this(image)
+        {
+            if (copyContent == false)
+            {
+                m_bitmap = null;
+                m_values.Clear();
+            }
+        }
+
+        /// <summary>
         /// The .NET bitmap the image was made from, or a new one of the image's size.
         /// </summary>
         public virtual void ToBitmap(out global::System.Drawing.Bitmap bitmap)

@@ -11,6 +11,9 @@ namespace Jaltevio.Images
 	{
 		private IBox m_region;
 		private ICoordinates m_size;
+		private bool m_generateIntermediateImages;
+		private int m_interval;
+		private bool m_useThread;
 
 		public MultiResolutionImageAccessProperties(IBox region, ICoordinates size)
 		{
@@ -18,6 +21,14 @@ namespace Jaltevio.Images
 			m_region = region;
 			m_size = size;
 			GC.KeepAlive(this);
+		}
+
+		public MultiResolutionImageAccessProperties(IBox region, ICoordinates size, bool generateIntermediateImages, int interval, bool useThread)
+			: this(region, size)
+		{
+			m_generateIntermediateImages = generateIntermediateImages;
+			m_interval = interval;
+			m_useThread = useThread;
 		}
 
 		public virtual IBox Region
@@ -32,17 +43,17 @@ namespace Jaltevio.Images
 
 		public virtual bool GenerateIntermediateImages
 		{
-			get { return false; }
+			get { return m_generateIntermediateImages; }
 		}
 
 		public virtual int Interval
 		{
-			get { return 0; }
+			get { return m_interval; }
 		}
 
 		public virtual bool UseThread
 		{
-			get { return false; }
+			get { return m_useThread; }
 		}
 	}
 }

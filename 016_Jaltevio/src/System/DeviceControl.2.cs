@@ -144,6 +144,16 @@ namespace Jaltevio.System
             return clone;
         }
 
+        /// <summary>
+        /// The device's own setting of a value that its users cannot write: the value is held and
+        /// UpdateValue tells the views to show it again; no property change is raised.
+        /// </summary>
+        public virtual void SetReadOnlyValue(object value)
+        {
+            m_value = value;
+            raise_UpdateValue(this, EventArgs.Empty);
+        }
+
         private void Change(string propertyName, object value, ref object field)
         {
             PropertyChangingEventArgs changing = new PropertyChangingEventArgs(propertyName, -1, value, null);

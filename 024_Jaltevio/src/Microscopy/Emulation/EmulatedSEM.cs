@@ -16,6 +16,7 @@ using Jaltevio.IO;
 using static Jaltevio.Library;
 using System.Threading;
 using Timer = System.Windows.Forms.Timer;
+using Exception = global::System.Exception;
 
 namespace Jaltevio.Microscopy.Emulation
 {
@@ -342,7 +343,7 @@ namespace Jaltevio.Microscopy.Emulation
 					while (m_moving)
 					{
 						Thread.Sleep(10);
-						Application.DoEvents();
+						global::System.Windows.Forms.Application.DoEvents();
 					}					
 				}
 			}
@@ -652,7 +653,7 @@ namespace Jaltevio.Microscopy.Emulation
 			{
 				// The stage is set up with fixed values. Hardware min and max are the per-axis min
 				// and max of the two bounds, whatever their order.
-				m_axes = AxisEnum.axXYZTX;
+				m_axes = AxisEnum.aX | AxisEnum.aY | AxisEnum.aZ | AxisEnum.aTX;
 				m_unit = Jaltevio.Measurements.Globals.Units["mm"];
 
 				m_bounds = new IPosition[] {
@@ -872,10 +873,10 @@ namespace Jaltevio.Microscopy.Emulation
 				} else if (fargs.PropertyName == "State") {
 					// The hysteresis button only shows a message, then clears Changing itself so
 					// the control does not stay in progress.
-					if ((control.State & DeviceControlStateEnum.Changing) != 0) {
+					if ((control.State & DeviceControlStateEnum.dcsOn) != 0) {
 						if (control.Name == m_hysteresisControlName) {
 							MessageBox.Show("Hysteresis correction");
-							control.State &= ~DeviceControlStateEnum.Changing;
+							control.State &= ~DeviceControlStateEnum.dcsOn;
 						}
 					}
 				}
@@ -1095,7 +1096,7 @@ namespace Jaltevio.Microscopy.Emulation
 				if (!ed) {
 					IImage otherTempImage = new Image(m_mode.Size);
 					Jaltevio.Images.Geometry.Functions.AffineMap(m_image, otherTempImage, m,
-						InterpolationTypeEnum.Nearest, new Jaltevio.Images.Padding(PaddingTypeEnum.Constant), false);
+						InterpolationTypeEnum.itNearest, new Jaltevio.Images.Padding(PaddingTypeEnum.ptConstant), false);
 					m_image = otherTempImage;
 				}
 				DetectorTypeEnum type = (DetectorTypeEnum)m_owner.m_sem.Controls[m_owner.m_sem.m_detectorTypeControlName].Value;
@@ -1111,7 +1112,7 @@ namespace Jaltevio.Microscopy.Emulation
 						 	IImage tempImage = m_image;
 							IImage tempImage2 = new Image(tempImage, false);
 							Jaltevio.Images.Arithmetic.Functions.Invert(tempImage, tempImage2);
-							ICoordinates size = new Coordinates((int)tempImage.Size.X, (int)tempImage.Size.Y, 2, Jaltevio.Geometry.AxisEnum.axXYIband);
+							ICoordinates size = new Coordinates((int)tempImage.Size.X, (int)tempImage.Size.Y, 2, Jaltevio.Geometry.AxisEnum.XY | Jaltevio.Geometry.AxisEnum.B);
 							m_image = new Image(size);
 							Jaltevio.Images.Utility.Functions.CopyBand(tempImage, m_image, 0);
 							Jaltevio.Images.Utility.Functions.CopyBand(tempImage2, m_image, 1);
