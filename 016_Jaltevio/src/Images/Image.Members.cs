@@ -31,6 +31,7 @@ namespace Jaltevio.Images
         private bool m_saved;
         private bool m_mustBeSaved;
         private PredefinedImageCategoryEnum m_category;
+        private global::System.DateTime m_lastModificationDate = global::System.DateTime.Now;
 
         public Image()
         {
@@ -166,6 +167,10 @@ namespace Jaltevio.Images
             {
                 return ExtendedPropertyExists(m_namePropertyName) ? ExtendedProperties[m_namePropertyName].Value as LIString : null;
             }
+            set
+            {
+                ExtendedPropertiesHelper.SetValue(this, m_namePropertyName, value);
+            }
         }
 
         /// <summary>
@@ -181,7 +186,16 @@ namespace Jaltevio.Images
             set
             {
                 m_values[location.ToString()] = value;
+                m_lastModificationDate = global::System.DateTime.Now;
             }
+        }
+
+        /// <summary>
+        /// When the image's data (its values, bitmap, format or size) last changed.
+        /// </summary>
+        public virtual global::System.DateTime LastModificationDate
+        {
+            get { return m_lastModificationDate; }
         }
 
         /// <summary>
@@ -196,6 +210,7 @@ namespace Jaltevio.Images
         {
             m_bitmap = data;
             m_values.Clear();
+            m_lastModificationDate = global::System.DateTime.Now;
         }
 
         public virtual void SetBitmap(IBitmap data)
@@ -220,6 +235,7 @@ namespace Jaltevio.Images
             {
                 m_values.Clear();
             }
+            m_lastModificationDate = global::System.DateTime.Now;
         }
 
         public virtual void Reformat(IFormat format, ReformatOptionsEnum reformatOptions)

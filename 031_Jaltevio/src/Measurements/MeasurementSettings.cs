@@ -28,7 +28,7 @@ namespace Jaltevio.Measurements
 		/// </summary>
 		private MeasurementPositioningModeEnum	m_positioningMode = MeasurementPositioningModeEnum.mpmCentered;
 		// base no enumerador da classe drawing
-		private	AlignmentEnum m_alignment = AlignmentEnum.teLeftVertCenter | AlignmentEnum.teCenterHorizontal;
+		private	AlignmentEnum m_alignment = AlignmentEnum.aLeft | AlignmentEnum.aCenterY | AlignmentEnum.aCenterX;
 		private float?				m_multiplierFactor = null;
 		private IUnit				m_unit;
 		private string m_format;
@@ -329,7 +329,7 @@ namespace Jaltevio.Measurements
 						Globals.Measurements.Find(t, m_measurementName as string);
                     if (m_measurement == null)
                     {
-                        throw new Exception(string.Format(Library.LocalizedString("Measurement not found '{0}'"), m_measurementName));
+                        throw new global::System.Exception(string.Format(Library.LocalizedString("Measurement not found '{0}'"), m_measurementName));
                     }
 					m_isAngle = ExtendedPropertiesHelper.Find(m_measurement, new LIString("Property.Internal.Measurement.IsAngle")) != null;
 				}
