@@ -92,6 +92,10 @@ namespace Jaltevio.Geometry.TwoD
 	{
 	}
 
+	public interface ICircleF : IEditableShape, ISizeable
+	{
+	}
+
 	public interface IChainF : IEditableShape
 	{
 	}
