@@ -1,5 +1,6 @@
 namespace DeepLearning
 {
+    using Jaltevio;
     using Jaltevio.DeepLearning;
     using Jaltevio.Drawing;
     using Jaltevio.Geometry;
@@ -197,10 +198,10 @@ namespace DeepLearning
                 // Each action button is enabled only when both its model and an image exist.
                 if (m_classificationNet != null) m_classifyButton.Enabled = true;
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 // Shows error message
-                exception.HandleException();
+                Jaltevio.Library.ExceptionHandler.HandleException(exception);
             }
         }
 
@@ -232,10 +233,10 @@ namespace DeepLearning
                 // Enable info button
                 m_showDetectionModelnfoButton.Enabled = true;
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 // Shows error message
-                exception.HandleException();
+                Jaltevio.Library.ExceptionHandler.HandleException(exception);
             }
         }
 
@@ -271,10 +272,10 @@ namespace DeepLearning
                 // Enable info button
                 m_showClassificationModelInfo.Enabled = true;
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 // Shows error message
-                exception.HandleException();
+                Jaltevio.Library.ExceptionHandler.HandleException(exception);
             }
         }
 
@@ -324,7 +325,7 @@ namespace DeepLearning
                 Console.WriteLine($"{index + 1}. [{(int)left} {(int)top} {(int)right} {(int)bottom}], Class: {className}, Score: {score}");
 
                 // Create a shape
-                var boundingBox = new RectangleF(rectangle, AxisEnum.X2Y2);
+                var boundingBox = new RectangleF(rectangle.Left, rectangle.Top, rectangle.Right, rectangle.Bottom, AxisEnum.XY);
                 // The label sits 5 units right of the box and 50 above its top edge, to leave room
                 // for the 30-point font set in the constructor.
                 var detectionText = new Text($"{index + 1}. {className}", boundingBox.X1 + 5F, boundingBox.Y1 - 50F);
@@ -416,13 +417,13 @@ namespace DeepLearning
                     var childImage = new Image();
 
                     // Assign the ROI to the image (must be done after image is loaded or will be erased)
-                    m_image.ROI = new ShapeSet(node);
+                    m_image.SetROI(new ShapeSet(node));
 
                     // Copy the ROI of the image into the child
-                    m_image.SubCopy(childImage);
+                    Jaltevio.Images.Utility.Functions.SubCopy(m_image, childImage);
 
                     // Set ROI to null...
-                    m_image.ROI = null;
+                    m_image.SetROI(null);
 
                     // Classify the image
                     var netOutput = new ClassesOutput();
@@ -593,9 +594,9 @@ namespace DeepLearning
                     // The scale factor per axis is image size over heatmap size, so the overlay
                     // covers the whole image. For example, a 640x480 image with a 20x15 heatmap
                     // gives factors 32 and 32.
-                    m_gradCam.Scale(m_resizedGradCam, new CoordinatesD((double)m_image.Size.X.Value / m_gradCam.Size.X.Value, (double)m_image.Size.Y.Value / m_gradCam.Size.Y.Value), InterpolationTypeEnum.Cubic);
+                    Jaltevio.Images.Geometry.Functions.Scale(m_gradCam, m_resizedGradCam, new CoordinatesD((double)m_image.Size.X.Value / m_gradCam.Size.X.Value, (double)m_image.Size.Y.Value / m_gradCam.Size.Y.Value), InterpolationTypeEnum.itBicubic);
 
-                    m_resizedGradCam.Palette = Globals.Palettes.Find(new LIString("Palette.Heatmap"));
+                    m_resizedGradCam.Palette = Jaltevio.Drawing.Globals.Palettes.Find(new LIString("Palette.Heatmap"));
                     m_trackBar_heatmap_oppacity.Value = 45;
                     // The track bar runs 0 to 100 and opacity 0 to 1. The default of 45 gives
                     // 0.45.
@@ -645,7 +646,7 @@ namespace DeepLearning
                 // Resetting the slider here also changes the value the heatmap gets on the next
                 // scroll.
                 m_trackBar_heatmap_oppacity.Value = 45;
-                m_saliency.Palette = Globals.Palettes.Find(new LIString("Palette.Rainbow"));
+                m_saliency.Palette = Jaltevio.Drawing.Globals.Palettes.Find(new LIString("Palette.Rainbow"));
                 ExtendedPropertiesHelper.Value[m_saliency, new LIString("Property.Image.Opacity")] = (double)m_trackBar_heatmap_oppacity.Value / 100.0;
 
                 m_imageView.Data.Add(m_saliency);

@@ -8,7 +8,7 @@ using System.Runtime.Versioning;
 
 namespace Jaltevio.DeepLearning
 {
-	public class BoxesOutput : Interop.IProxyContainer, IBoxesOutput, IDisposable
+	public partial class BoxesOutput : Interop.IProxyContainer, IBoxesOutput, IDisposable
 	{
 		//! @name Proxy Cache Field
 		//! @{
@@ -36,7 +36,7 @@ namespace Jaltevio.DeepLearning
 
 		internal unsafe Interop.Template.NativeBlock04* GetProxy()
 		{
-			var result = this.m_proxy.Proxy();
+			var result = (Interop.Template.NativeBlock04*)this.m_proxy.Proxy();
 			// Keeps this wrapper reachable until the native pointer has been read, so finalization
 			// cannot release it mid-call.
 			GC.KeepAlive(this);

@@ -6,7 +6,7 @@ namespace Jaltevio.DeepLearning
 	/// Managed wrapper over a native classification result, reached through a proxy handle that is
 	/// created lazily.
 	/// </summary>
-	public  class ClassesOutput : global::System.IDisposable, global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.DeepLearning.IClassesOutput
+	public partial class ClassesOutput : global::System.IDisposable, global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.DeepLearning.IClassesOutput
 	{
 		private global::Jaltevio.Interop.Template.DefaultProxyHandle m_proxy;
 		
@@ -26,7 +26,7 @@ namespace Jaltevio.DeepLearning
 		
 		internal unsafe global::Jaltevio.System.Template.NativeBlock05* GetProxy()
 		{
-			global::Jaltevio.System.Template.NativeBlock05* proxy = this.m_proxy.Proxy();
+			global::Jaltevio.System.Template.NativeBlock05* proxy = (global::Jaltevio.System.Template.NativeBlock05*)this.m_proxy.Proxy();
 			// Keeps this wrapper alive until the native pointer has been read, so a finalizer
 			// cannot run part-way through the call.
 			global::System.GC.KeepAlive(this);
@@ -108,14 +108,3 @@ namespace Jaltevio.DeepLearning
 	}
 }
 #pragma warning restore 1591
-
-namespace Jaltevio.Interop.Template
-{
-	internal class DefaultProxyHandle : global::Jaltevio.Interop.SafeProxyHandle
-	{
-	    internal unsafe global::Jaltevio.Interop.Template.TemplateBlockB* Proxy() { return (global::Jaltevio.Interop.Template.TemplateBlockB*)Handle; }
-		public DefaultProxyHandle()
-		{
-		}
-	}
-}

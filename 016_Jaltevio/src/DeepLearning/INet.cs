@@ -15,10 +15,14 @@ namespace Jaltevio.DeepLearning
     }
 
     /// <summary>
-    /// An input of a network.
+    /// An input of a network, with the tag that the outputs of a run give back.
     /// </summary>
     public interface INetInput
     {
+        object Tag
+        {
+            get;
+        }
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 namespace Jaltevio.Drawing
 {
 	using global::System.Collections.Generic;
+	using Jaltevio.System;
 	using Jaltevio.System.Collections;
 
 	/// <summary>
@@ -36,6 +37,14 @@ namespace Jaltevio.Drawing
 		public virtual void Add(IPalette item)
 		{
 			Insert(m_items.Count, item);
+		}
+
+		/// <summary>
+		/// The first palette of that name, or null.
+		/// </summary>
+		public virtual IPalette Find(LIString name)
+		{
+			return ExtendedPropertiesHelper.Find<IPalette>(this, name);
 		}
 
 		public virtual void Insert(int index, IPalette item)

@@ -704,7 +704,7 @@ namespace Jaltevio.Drawing
 }
 namespace Jaltevio.Drawing
 {
-	public class Globals
+	public partial class Globals
 	{
 		public Globals()
 		{

@@ -130,7 +130,7 @@ namespace Jaltevio.System.Template
 
 namespace Jaltevio.DeepLearning
 {
-	public class ImageOutput : Jaltevio.Interop.IProxyContainer, IImageOutput, IDisposable
+	public partial class ImageOutput : Jaltevio.Interop.IProxyContainer, IImageOutput, IDisposable
 	{
 		private Jaltevio.Interop.Template.ImageOutputProxyHandle m_proxy;
 		private object[] m_inputTags;
@@ -470,6 +470,7 @@ namespace Jaltevio.Interop.Template
 {
 	unsafe class NetProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock07* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock07*)Handle; }
 		public NetProxyHandle()
 			: base()
 		{
@@ -572,6 +573,7 @@ namespace Jaltevio.Interop.Template
 {
 	unsafe class NetInputProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock08* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock08*)Handle; }
 		public NetInputProxyHandle()
 			: base()
 		{
@@ -587,7 +589,7 @@ namespace Jaltevio.Interop.Template
 namespace Jaltevio.DeepLearning
 {
     
-	public class ScalarOutput : Jaltevio.Interop.IProxyContainer, IScalarOutput, IDisposable
+	public partial class ScalarOutput : Jaltevio.Interop.IProxyContainer, IScalarOutput, IDisposable
     {
 		private Jaltevio.Interop.Template.ScalarOutputProxyHandle m_proxy;
 		private object[] m_inputTags;
@@ -674,6 +676,7 @@ namespace Jaltevio.Interop.Template
 {
 	unsafe class ScalarOutputProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock09* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock09*)Handle; }
 		public ScalarOutputProxyHandle()
 			: base()
 		{
@@ -689,7 +692,7 @@ namespace Jaltevio.Interop.Template
 namespace Jaltevio.DeepLearning
 {
     
-	public class TensorFlowExecutionOptions : Jaltevio.Interop.IProxyContainer, ITensorFlowExecutionOptions, IDisposable
+	public partial class TensorFlowExecutionOptions : Jaltevio.Interop.IProxyContainer, ITensorFlowExecutionOptions, IDisposable
     {
 		private Jaltevio.Interop.Template.TensorFlowExecutionOptionsProxyHandle m_proxy;
 
@@ -764,6 +767,7 @@ namespace Jaltevio.Interop.Template
 {
 	unsafe class TensorFlowExecutionOptionsProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock10* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock10*)Handle; }
 		public TensorFlowExecutionOptionsProxyHandle()
 			: base()
 		{
@@ -779,7 +783,7 @@ namespace Jaltevio.Interop.Template
 namespace Jaltevio.DeepLearning
 {
     
-	public class VectorOutput : Jaltevio.Interop.IProxyContainer, IVectorOutput, IDisposable
+	public partial class VectorOutput : Jaltevio.Interop.IProxyContainer, IVectorOutput, IDisposable
     {
 		private Jaltevio.Interop.Template.VectorOutputProxyHandle m_proxy;
 		private object[] m_inputTags;
@@ -866,6 +870,7 @@ namespace Jaltevio.Interop.Template
 {
 	unsafe class VectorOutputProxyHandle : SafeProxyHandle
 	{
+	    internal unsafe global::Jaltevio.Interop.Template.NativeBlock11* Proxy() { return (global::Jaltevio.Interop.Template.NativeBlock11*)Handle; }
 		public VectorOutputProxyHandle()
 			: base()
 		{
