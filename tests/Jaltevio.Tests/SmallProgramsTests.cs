@@ -59,6 +59,23 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void DeepLearningRunsItsNetsOnTheProcessorOnlyWhenTheGraphicsCardIsNotChosen()
+		{
+			using (var form = new global::DeepLearning.Form1())
+			{
+				form.Show();
+				var options = (Jaltevio.DeepLearning.TensorFlowExecutionOptions)typeof(global::DeepLearning.Form1)
+					.GetField("m_executionOptions", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				Assert.False(options.CpuOnly);
+
+				Control<CheckBox>(form, "m_useGpuCheckBox").Checked = false;
+
+				Assert.True(options.CpuOnly);
+				Assert.False(Control<Button>(form, "m_detectButton").Enabled);
+			}
+		}
+
+		[Fact]
 		public void WCCoOptionsGiveTheDisplayTimeInWholeSeconds()
 		{
 			using (var options = new WCCo.OptionsForm())
