@@ -87,6 +87,14 @@ namespace Jaltevio.Drawing
 
 	public interface IInterpolatedPalette
 	{
+		void Add(int index, ColorBandEnum band, int value);
+		void Add(int index, global::System.Drawing.Color color);
+		void Remove(int index, ColorBandEnum band);
+		bool Contains(int index, ColorBandEnum band);
+		void SetIndex(int pointIndex, ColorBandEnum band, int index);
+		void SetValue(int pointIndex, ColorBandEnum band, int value);
+		int[] Indices(ColorBandEnum band);
+		int[] Values(ColorBandEnum band);
 	}
 
 	public interface IColorCollection : global::System.Collections.Generic.IList<global::System.Drawing.Color>

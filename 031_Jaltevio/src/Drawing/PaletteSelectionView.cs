@@ -221,7 +221,7 @@ namespace Jaltevio.Drawing
 
         private void OnToolStripButtonDeleteClick(object sender, global::System.EventArgs e)
         {
-            if (MessageBox.Show(Library.LocalizedString("PaletteSelectionView.Do you want to delete the current palette ?"), Helper.AssemblyProduct, MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
+            if (MessageBox.Show(Library.LocalizedString("PaletteSelectionView.Do you want to delete the current palette ?"), Jaltevio.System.Helper.AssemblyProduct, MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
             {
                 (m_comboBoxPalette.Enumerable as IPaletteCollection).Remove(m_comboBoxPalette.SelectedValue as IPalette);
                 // Selects the first remaining palette, or nothing if the list is empty. The

@@ -16,6 +16,10 @@ using C1.Win.C1Chart;
 
 namespace Jaltevio.Drawing
 {
+    using Math = global::System.Math;
+    using Exception = global::System.Exception;
+    using Bitmap = global::System.Drawing.Bitmap;
+
     /// <summary>
     /// Implements the view for a palette.
     /// </summary>
@@ -39,8 +43,8 @@ namespace Jaltevio.Drawing
             m_shadowChart.Size = m_chart.Size;
             m_shadowChart.BackColor = m_chart.BackColor;
             m_shadowChart.Dock = m_chart.Dock;
-            m_shadowChart.HScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.None;
-            m_shadowChart.VScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.None;
+            m_shadowChart.HScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
+            m_shadowChart.VScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
 
             m_splitContainer.Panel1.Controls.Add(m_shadowChart);
             m_splitContainer.Panel1.Controls.Add(m_chart);
@@ -183,7 +187,7 @@ namespace Jaltevio.Drawing
                     ColorBandEnum band = (ColorBandEnum)(1 << i);
                     bool visible = (band & m_visibleBands) != 0;
 
-                    m_series[band].Display = visible ? SeriesDisplayEnum.Showing : SeriesDisplayEnum.Hidden;
+                    m_series[band].Display = visible ? SeriesDisplayEnum.Show : SeriesDisplayEnum.Hidden;
                     m_showHideItems[i].Checked = visible;
                 }
             }
@@ -617,7 +621,7 @@ namespace Jaltevio.Drawing
                 }
 
                 // Display is reapplied because the series were just rebuilt.
-                series.Display = (m_visibleBands & c) != ColorBandEnum.None ? SeriesDisplayEnum.Showing : SeriesDisplayEnum.Hidden;
+                series.Display = (m_visibleBands & c) != ColorBandEnum.None ? SeriesDisplayEnum.Show : SeriesDisplayEnum.Hidden;
             }
         }
 
@@ -970,14 +974,14 @@ namespace Jaltevio.Drawing
             // 
             resources.ApplyResources(this.m_imageView, "m_imageView");
             this.m_imageView.BackColor = Color.Black;
-            this.m_imageView.HScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.None;
+            this.m_imageView.HScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
             this.m_imageView.ImageToScreenMap = null;
             this.m_imageView.Name = "m_imageView";
             this.m_imageView.Palette = null;
             this.m_imageView.RangeEstimator = null;
             this.m_imageView.UseImageBoundsOnly = false;
-            this.m_imageView.VScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.None;
-            this.m_imageView.ZoomRectangleAlignment = Jaltevio.AlignmentEnum.MiddleCenter;
+            this.m_imageView.VScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
+            this.m_imageView.ZoomRectangleAlignment = Jaltevio.Drawing.AlignmentEnum.aCenterX | Jaltevio.Drawing.AlignmentEnum.aCenterY;
             // 
             // $this
             // 

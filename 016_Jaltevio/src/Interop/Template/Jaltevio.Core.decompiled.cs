@@ -1109,7 +1109,7 @@ namespace Jaltevio.Drawing
 namespace Jaltevio.Drawing
 {
 	[DefaultMember("Item")]
-	public class InterpolatedPalette : Palette, IInterpolatedPalette
+	public partial class InterpolatedPalette : Palette, IInterpolatedPalette
 	{
 		/// <summary>
 		/// The native pointer is reinterpreted as the base palette's stub type. This assumes the
