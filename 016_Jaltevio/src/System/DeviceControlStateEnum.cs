@@ -16,6 +16,10 @@ namespace Jaltevio.System
         /// <summary>
         /// The control holds no value yet; it has no feature bit.
         /// </summary>
-        dcsNoValue = 512
+        dcsNoValue = 512,
+        /// <summary>
+        /// The control holds a value not yet applied to the device; it has no feature bit.
+        /// </summary>
+        dcsUnappliedValue = 1024
     }
 }

@@ -233,7 +233,7 @@ namespace Jaltevio.Images.Capture
 			m_extendedPropertiesView.Location = new global::System.Drawing.Point(0, 79);
 			m_extendedPropertiesView.AutoScaleMode = AutoScaleMode.Inherit;
 			m_extendedPropertiesView.Name = "m_extendedPropertiesView";
-			m_extendedPropertiesView.Padding = new Padding(0, 1, 0, 1);
+			m_extendedPropertiesView.Padding = new global::System.Windows.Forms.Padding(0, 1, 0, 1);
 			m_extendedPropertiesView.Size = new Size(265, 2);
 			m_extendedPropertiesView.TabIndex = 2;
 			Controls.Add(m_extendedPropertiesView);
@@ -404,7 +404,7 @@ namespace Jaltevio.Images.Capture
 					}
 
 					// A control holding an unapplied value keeps its old value in the preset.
-					if (control.State != DeviceControlStateEnum.UnappliedValue)
+					if (control.State != DeviceControlStateEnum.dcsUnappliedValue)
 					{
 						if (control is ICompositeDeviceControl)
 						{
@@ -524,7 +524,7 @@ namespace Jaltevio.Images.Capture
 
 			// Only Yes deletes; No and Cancel both leave the preset untouched.
 			if (MessageBox.Show(LocalizedString("VideoCameraMonitorView.Do you want to delete the current configuration ?"),
-				Helper.AssemblyProduct,
+				Jaltevio.System.Helper.AssemblyProduct,
 				MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
 			{
 				// m_deleting stops CheckValidated from asking to validate a preset that is being
@@ -571,7 +571,7 @@ namespace Jaltevio.Images.Capture
 							control.State = configControl.State;
 							// A control in the unapplied state only takes its state; its value is
 							// left as it is.
-							if (control.State != DeviceControlStateEnum.UnappliedValue)
+							if (control.State != DeviceControlStateEnum.dcsUnappliedValue)
 							{
 								if (configControl is ICompositeDeviceControl)
 								{
@@ -611,7 +611,7 @@ namespace Jaltevio.Images.Capture
 		/// <param name="e"></param>
 		private void OnAvailableModesChanged(object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
 		{
-			m_comboMode.OnEnumerableChanged((sender as IModeDictionary).Values);
+			m_comboMode.OnEnumerableChanged(sender, e);
 		}
 
         /// <summary>
@@ -1046,14 +1046,14 @@ namespace Jaltevio.Images.Capture
 				
 				if (m_currentMode != null)
 				{
-					CurrentMode.PropertyChanged -= new PropertyChangedEventHandler(OnModePropertyChanged);
+					(CurrentMode as IPropertyChangeEvents).PropertyChanged -= new PropertyChangedEventHandler(OnModePropertyChanged);
 				}
                 
 				m_currentMode = value;
 
 				if (m_currentMode != null)
 				{
-					m_currentMode.PropertyChanged += new PropertyChangedEventHandler(OnModePropertyChanged);
+					(m_currentMode as IPropertyChangeEvents).PropertyChanged += new PropertyChangedEventHandler(OnModePropertyChanged);
 
 					if (m_video != null)
 					{
@@ -1144,18 +1144,18 @@ namespace Jaltevio.Images.Capture
 				if (dbValue < range.Minimum)
 				{
 					control.Value = range.Minimum;
-					ErrorManager.Warn(
-						new Jaltevio.System.Exception(ExceptionHandler.GetExceptionMessage(ex)), 
-						Jaltevio.System.WarningLevelEnum.High, 
+					Jaltevio.Library.ErrorManager.Warn(
+						(IException)new Jaltevio.System.Exception(ExceptionHandler.GetExceptionMessage(ex)), 
+						Jaltevio.System.WarningLevelEnum.wlSerious, 
 						LocalizedString("Drivers"));
 					return false;
 				}
 				if (dbValue > range.Maximum)
 				{
 					control.Value = range.Maximum;
-					ErrorManager.Warn(
-						new Jaltevio.System.Exception(ExceptionHandler.GetExceptionMessage(ex)), 
-						Jaltevio.System.WarningLevelEnum.High, 
+					Jaltevio.Library.ErrorManager.Warn(
+						(IException)new Jaltevio.System.Exception(ExceptionHandler.GetExceptionMessage(ex)), 
+						Jaltevio.System.WarningLevelEnum.wlSerious, 
 						LocalizedString("Drivers"));
 					return false;
 				}
@@ -1177,7 +1177,7 @@ namespace Jaltevio.Images.Capture
 							string.Format(
 							LocalizedString("VideoCameraMonitorView.ds.Configuration '{0}' has been modified.\nDo you want to validate the changes ?"), 
 							m_currentConfiguration), 
-							Helper.AssemblyProduct, 
+							Jaltevio.System.Helper.AssemblyProduct, 
 							MessageBoxButtons.YesNo) == DialogResult.Yes)
 						{
 							// Yes keeps the changes, No rolls the preset and camera back to the
