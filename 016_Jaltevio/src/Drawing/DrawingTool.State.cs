@@ -12,7 +12,7 @@ namespace Jaltevio.Drawing
 		private DrawingModeEnum m_drawingMode = DrawingModeEnum.dmSelect;
 		private PostDrawingModeEnum m_postDrawingMode = PostDrawingModeEnum.pdmNone;
 		private CoordinatesAlignmentEnum m_coordinatesAlignment = CoordinatesAlignmentEnum.caStandard;
-		private readonly ShapeSetCollection m_shapeSets = new ShapeSetCollection();
+		private IShapeSetCollection m_shapeSets = new ShapeSetCollection();
 		private IShapeSet m_currentShapeSet;
 		private readonly ShapeCollection m_selection = new ShapeCollection();
 		private bool m_multipleSelectionEnabled;
@@ -46,6 +46,7 @@ namespace Jaltevio.Drawing
 		public virtual IShapeSetCollection ShapeSets
 		{
 			get { return m_shapeSets; }
+			set { SetValue("ShapeSets", ref m_shapeSets, value); }
 		}
 
 		/// <summary>

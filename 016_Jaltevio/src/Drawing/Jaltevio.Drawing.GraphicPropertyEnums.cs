@@ -60,6 +60,8 @@ namespace Jaltevio.Drawing
 	public enum ArrowStyleEnum
 	{
 		asCaliper,
+		/// <summary>A small triangle.</summary>
+		IraSmall,
 	}
 
 	public enum ArcDrawingStyleEnum

@@ -62,6 +62,8 @@ namespace Jaltevio.Drawing
 		dmCaliper1,
 		dmCaliper2,
 		dmPolygonsFromRectangles,
+		/// <summary>Select shapes, move and resize them, and insert points into them.</summary>
+		SelectEditAndInsert,
 	}
 
 	/// <summary>

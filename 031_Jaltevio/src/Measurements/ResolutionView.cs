@@ -606,7 +606,7 @@ namespace Jaltevio.Measurements
                     &&    CurrentResolutionXml != m_currentResolutionXml
                     &&    m_deleting == false)
                 {
-                    if (MessageBox.Show(string.Format(Library.LocalizedString("ResolutionView.ds.Resolution '{0}' has been modified.\nDo you want to validate the changes ?"), m_currentResolution), Helper.AssemblyProduct, MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    if (MessageBox.Show(string.Format(Library.LocalizedString("ResolutionView.ds.Resolution '{0}' has been modified.\nDo you want to validate the changes ?"), m_currentResolution), Jaltevio.System.Helper.AssemblyProduct, MessageBoxButtons.YesNo) == DialogResult.Yes)
                     {
                         // The changes are validated or undone before the switch, because both
                         // commands act on m_currentResolution, which is still the old one at this
@@ -1020,11 +1020,11 @@ namespace Jaltevio.Measurements
                 {
                     // Only the extent along the chosen axis counts, and it is independent of which
                     // end is larger. Requires m_window to be set whenever shape sets exist.
-                    return Math.Max(RulerLine.X1, RulerLine.X2) - Math.Min(RulerLine.X1, RulerLine.X2);
+                    return global::System.Math.Max(RulerLine.X1, RulerLine.X2) - global::System.Math.Min(RulerLine.X1, RulerLine.X2);
                 }
                 else
                 {
-                    return Math.Max(RulerLine.Y1, RulerLine.Y2) - Math.Min(RulerLine.Y1, RulerLine.Y2);
+                    return global::System.Math.Max(RulerLine.Y1, RulerLine.Y2) - global::System.Math.Min(RulerLine.Y1, RulerLine.Y2);
                 }
             }
             return 0.0;
@@ -1046,7 +1046,7 @@ namespace Jaltevio.Measurements
             {
                 // Rulers only make sense for pure X/Y calibrations, with the channel axis ignored.
                 // Any Z or T axis leaves the ruler state untouched.
-                if ((m_currentResolution.Axes & ~(AxisEnum.XY | AxisEnum.C)) != 0) return;
+                if ((m_currentResolution.Axes & ~(AxisEnum.XY | AxisEnum.B)) != 0) return;
 
                 AxisView RulerAxisView = GetAxisView(m_radioXAxis.Checked ? AxisEnum.X : AxisEnum.Y);
 
@@ -1219,7 +1219,7 @@ namespace Jaltevio.Measurements
         private void OnDeleteExecuting(object sender, IExecutionEventArgs e)
         {
             if (m_currentResolution == null) return;
-            if (MessageBox.Show(Library.LocalizedString("ResolutionView.Do you want to delete the current resolution ?"), Helper.AssemblyProduct, MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
+            if (MessageBox.Show(Library.LocalizedString("ResolutionView.Do you want to delete the current resolution ?"), Jaltevio.System.Helper.AssemblyProduct, MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
             {
                 // m_deleting suppresses the modification prompt in the CurrentResolution setter,
                 // which removal from the collection can trigger.
@@ -1320,7 +1320,7 @@ namespace Jaltevio.Measurements
             {
                 // the configuration is already attached to a resolution, ask the user what to do
 
-                if (MessageBox.Show(string.Format(Library.LocalizedString("ResolutionView.ds.The camera configuration is currently attached to resolution '{0}'.\nDo you want to attach it to this resolution instead ?"), DeviceConfiguration.ResolutionName), Helper.AssemblyProduct, MessageBoxButtons.YesNoCancel) != DialogResult.Yes)
+                if (MessageBox.Show(string.Format(Library.LocalizedString("ResolutionView.ds.The camera configuration is currently attached to resolution '{0}'.\nDo you want to attach it to this resolution instead ?"), DeviceConfiguration.ResolutionName), Jaltevio.System.Helper.AssemblyProduct, MessageBoxButtons.YesNoCancel) != DialogResult.Yes)
                 {
                     using (new PropertyRestore(this, "m_skipEvent", true))
                     {
@@ -1423,7 +1423,7 @@ namespace Jaltevio.Measurements
                     m_errorProvider.SetError(m_textBoxFactor, Library.LocalizedString("AxisView.Positive value expected"));
                 }
             }
-            catch (Exception)
+            catch (global::System.Exception)
             {
                 if (string.IsNullOrEmpty(m_errorProvider.GetError(m_textBoxFactor)))
                     m_errorCount += 1;
@@ -1527,7 +1527,7 @@ namespace Jaltevio.Measurements
                     m_errorProvider.SetError(m_textBoxRulerSize, Library.LocalizedString("AxisView.Positive value expected"));
                 }
             }
-            catch (Exception)
+            catch (global::System.Exception)
             {
                 if (m_errorProvider.GetError(m_textBoxRulerSize) == "")
                     m_errorCount += 1;
@@ -1705,7 +1705,7 @@ namespace Jaltevio.Measurements
 
         private void OnSelectionItemAdded(object sender, ICollectionEventArgs e)
         {
-            (e.Item as IEditableShape).EditingMode = EditingModeEnum.Resize;  // authorize resizing of selected elements
+            (e.Item as IEditableShape).EditingMode = EditingModeEnum.emResize;  // authorize resizing of selected elements
         }
 
         /// <summary>
@@ -1890,8 +1890,8 @@ namespace Jaltevio.Measurements
 
             // The window centre and a third of the window size are converted to data coordinates,
             // so each ruler starts as one third of the visible width or height, centred.
-            imageView.WindowToData(new PointD(m_window.Size.Width / 2, m_window.Size.Height / 2), out CenterWindow);
-            imageView.WindowToData(new SizeD(m_window.Size.Width / 3, m_window.Size.Height / 3), out SizeWindow);
+            imageView.WindowToData(new PointD(m_window.Size.Width / 2, m_window.Size.Height / 2), ref CenterWindow);
+            imageView.WindowToData(new SizeD(m_window.Size.Width / 3, m_window.Size.Height / 3), ref SizeWindow);
 
             // Horizontal ruler: both ends share the centre Y, and it spans a third of the window
             // width around the centre X.
@@ -1909,7 +1909,7 @@ namespace Jaltevio.Measurements
                 line.GraphicPropertiesCollection.Add(new ArrowProperties());
                 GraphicProperties<IArrowProperties>(line).StartStyle = ArrowStyleEnum.IraSmall;  // triangle
                 GraphicProperties<IArrowProperties>(line).EndStyle = ArrowStyleEnum.IraSmall;    // triangle
-                line.EditingMode = EditingModeEnum.Resize;    // authorize resizing of segments
+                line.EditingMode = EditingModeEnum.emResize;    // authorize resizing of segments
             }
        
             // add rulers color to geometry
@@ -1973,7 +1973,7 @@ namespace Jaltevio.Measurements
                 AxisEnum ImageAxes = (ToBeCalibrated is IImage) ? (ToBeCalibrated as IImage).Size.Axes : (ToBeCalibrated as IDevice).Facets.Find<IVideoCamera>().Mode.Size.Axes;
                 // The channel axis is ignored; any other difference between image and resolution
                 // axes disables editing and shows an error on the selector.
-                if ((ImageAxes & (~AxisEnum.C)) != m_currentResolution.Axes)
+                if ((ImageAxes & (~AxisEnum.B)) != m_currentResolution.Axes)
                 {
                     displayControls = false;
                     m_axesMismatch = true;

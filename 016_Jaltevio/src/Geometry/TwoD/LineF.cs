@@ -28,7 +28,7 @@ namespace Jaltevio.Geometry.TwoD
     [global::Jaltevio.System.PropertyPage("Jaltevio.Drawing.ArrowPropertiesView, Jaltevio.UI.1", "SpatialAttribute.Arrows", 3)]
     [global::Jaltevio.System.PropertyPage("Jaltevio.Drawing.CenterPropertiesView, Jaltevio.UI.1", "SpatialAttribute.Centers", 2)]
     [global::Jaltevio.System.PropertyPage("Jaltevio.Drawing.StandardPropertiesView, Jaltevio.UI.1", "SpatialAttribute.General", 1)]
-    public class LineF : PointedShape, ILineF
+    public partial class LineF : PointedShape, ILineF
     {
 		/// <summary>
 		/// Gets or sets the DefaultConnectivity value.
