@@ -1500,8 +1500,8 @@ namespace Aphelion4
         {
 			Jaltevio.Images.ThreeD.ClipView.ShowCopyToNewImage = true;
             Jaltevio.Images.ThreeD.ThresholdView.ShowButtons = 7;
-            PointProperties.DefaultValues.Symbol= PointSymbolEnum.Ring;
-			CenterProperties.DefaultValues.Symbol= PointSymbolEnum.Ring;
+            PointProperties.DefaultValues.Symbol= PointSymbolEnum.psRing;
+			CenterProperties.DefaultValues.Symbol= PointSymbolEnum.psRing;
 			m_administrationTool= new AdministrationTool();
             m_captureTool= new Jaltevio.Images.Capture.CaptureTool();
 			m_commands= new CommandCollection();

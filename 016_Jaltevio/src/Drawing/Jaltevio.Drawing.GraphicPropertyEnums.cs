@@ -55,6 +55,7 @@ namespace Jaltevio.Drawing
 	public enum PointSymbolEnum
 	{
 		psDiamond,
+		psRing,
 	}
 
 	public enum ArrowStyleEnum

@@ -31,6 +31,33 @@ namespace Jaltevio.Geometry
 
 		private int m_size = 1;
 
+		/// <summary>
+		/// The smallest box holding the offsets: P1 the lowest offset on each axis, P2 one past the
+		/// highest (as a kernel's bounds); an element with no offset gives an empty box at the origin.
+		/// </summary>
+		public virtual IBox Bounds
+		{
+			get
+			{
+				AxisEnum axes = m_items.Count > 0 ? m_items[0].Axes : AxisEnum.XY;
+				Coordinates p1 = new Coordinates(axes);
+				Coordinates p2 = new Coordinates(axes);
+				for (int axis = 0; axis < p1.AxisCount; axis++)
+				{
+					long low = 0, high = 0;
+					for (int i = 0; i < m_items.Count; i++)
+					{
+						long value = m_items[i][axis].GetValueOrDefault();
+						low = i == 0 ? value : global::System.Math.Min(low, value);
+						high = i == 0 ? value + 1 : global::System.Math.Max(high, value + 1);
+					}
+					p1[axis] = low;
+					p2[axis] = high;
+				}
+				return new Box(p1, p2);
+			}
+		}
+
 		public virtual int Count
 		{
 			get { return m_items.Count; }

@@ -6,7 +6,7 @@ namespace Jaltevio.Images
     /// A list of images.
     /// </summary>
     [DefaultMember("Item")]
-    public interface IImageCollection : global::System.Collections.Generic.IList<IImage>
+    public interface IImageCollection : Jaltevio.System.Collections.Generic.ICollection<IImage>
     {
     }
 }

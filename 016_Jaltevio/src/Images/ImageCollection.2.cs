@@ -40,6 +40,17 @@ namespace Jaltevio.Images
             }
         }
 
+        /// <summary>
+        /// An image may be held more than once: Insert does not look for it first.
+        /// </summary>
+        public virtual bool AllowMultipleInsertion
+        {
+            get
+            {
+                return true;
+            }
+        }
+
         public virtual void Add(IImage item)
         {
             Insert(m_images.Count, item);

@@ -261,7 +261,7 @@ namespace Aphelion4.Activities
 				else if (os == m_interactiveObjectSetView.Data) OnCurrentInteractiveObjectSetChanged(os, null);
 				else if (os == m_globalObjectSetView.Data) OnObjectsGlobalObjectSetChanged(os, null);
 			}
-			else if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemPropertyChanged)
+			else if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemChanged)
 			{
 				// On a property change, the set is matched against what the project gives for the
 				// current window, so a set that has just become current is taken up and redrawn.

@@ -40,7 +40,7 @@ namespace Aphelion4.Controls
             // image.
             m_imageView.VScrollBarVisible = ScrollBarVisibleEnum.sbvNever;
             m_imageView.HScrollBarVisible = ScrollBarVisibleEnum.sbvNever;
-            m_imageView.ZoomRectangleAlignment = AlignmentEnum.TopLeft | AlignmentEnum.Center;
+            m_imageView.ZoomRectangleAlignment = AlignmentEnum.aTop | AlignmentEnum.aLeft | AlignmentEnum.aCenterX | AlignmentEnum.aCenterY;
         }
         #endregion
 

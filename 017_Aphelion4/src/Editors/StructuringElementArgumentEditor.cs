@@ -133,7 +133,7 @@ namespace Aphelion4.Editors
 
                 // RGB is a channel axis, not a spatial one, so it is not counted. Example: an
                 // XY+RGB image with AxisCount 3 gives 2.
-                int axesCount = ((int)axes & (int)AxisEnum.RGB) != 0 ? // remove RGB axis as it should not be counted
+                int axesCount = ((int)axes & (int)AxisEnum.B) != 0 ? // remove RGB axis as it should not be counted
                     ((providedObject as IImage).Size.AxisCount - 1) : (providedObject as IImage).Size.AxisCount;
 
                 if (axes != AxisEnum.XY)
@@ -203,7 +203,7 @@ namespace Aphelion4.Editors
         {
             // Size edits go straight onto the element, which is the project's own instance, and
             // raise no ValueChanged here.
-            if (m_value != null) m_value.Size = (double)(decimal)m_numericUpDownSize.Value;
+            if (m_value != null) m_value.Size = (int)(decimal)m_numericUpDownSize.Value;
         }          
 
         #region Component Designer generated code
