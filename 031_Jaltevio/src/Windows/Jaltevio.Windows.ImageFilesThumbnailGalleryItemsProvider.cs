@@ -9,6 +9,7 @@ using Jaltevio.Drawing;
 using Jaltevio.Geometry;
 using Jaltevio.Images;
 using Exception = System.Exception;
+using Bitmap = System.Drawing.Bitmap;
 
 namespace Jaltevio.Windows
 {

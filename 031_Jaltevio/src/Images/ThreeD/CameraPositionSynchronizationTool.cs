@@ -52,7 +52,7 @@ namespace Jaltevio.Images.ThreeD
 		/// </summary>
 		void OnSynchronizedWindowsClearing(object sender, Jaltevio.System.Collections.ICollectionEventArgs e)
 		{
-			if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.Clear)
+			if (e.EventType == Jaltevio.System.Collections.CollectionEventTypeEnum.cetClearing)
 			{
 				foreach (IImageView imageView in m_synchronizedWindows)
 				{

@@ -26,7 +26,7 @@ namespace Jaltevio.Images.ThreeD
 			// current projection before any handler is attached.
 			OnComboBoxProjectionTypeSelectedIndexChanged(m_comboBoxProjectionType, new EventArgs());
 			// Camera angle is in radians, the control in degrees: pi/6 shows as 30.
-			m_numericUpDownViewAngle.Value = (decimal)(m_camera.ViewAngle * 180 / Math.PI);
+			m_numericUpDownViewAngle.Value = (decimal)(m_camera.ViewAngle * 180 / global::System.Math.PI);
 			// Raised from the designer cap of 100000 so a camera whose scale is larger can be
 			// shown without an out-of-range error.
 			m_numericUpDownParallelScale.Maximum = decimal.MaxValue;
@@ -47,10 +47,10 @@ namespace Jaltevio.Images.ThreeD
 		{
 			m_camera.ProjectionType = (ProjectionTypeEnum)m_comboBoxProjectionType.SelectedValue;
 			label2.Location = new global::System.Drawing.Point(10, 75);
-			label2.Visible = (m_camera.ProjectionType != ProjectionTypeEnum.Perspective);
-			m_numericUpDownParallelScale.Visible = (m_camera.ProjectionType != ProjectionTypeEnum.Perspective);
-			label1.Visible = (m_camera.ProjectionType == ProjectionTypeEnum.Perspective);
-			m_numericUpDownViewAngle.Visible = (m_camera.ProjectionType == ProjectionTypeEnum.Perspective);
+			label2.Visible = (m_camera.ProjectionType != ProjectionTypeEnum.ptPerspective);
+			m_numericUpDownParallelScale.Visible = (m_camera.ProjectionType != ProjectionTypeEnum.ptPerspective);
+			label1.Visible = (m_camera.ProjectionType == ProjectionTypeEnum.ptPerspective);
+			m_numericUpDownViewAngle.Visible = (m_camera.ProjectionType == ProjectionTypeEnum.ptPerspective);
 		}
 		void OnComboBoxPredefinedViewSelectedIndexChanged(object sender, EventArgs e)
 		{
@@ -67,7 +67,7 @@ namespace Jaltevio.Images.ThreeD
 		void OnNumericUpDownViewAngleValueChanged(object sender, EventArgs e)
 		{
 			// Degrees back to radians: 30 becomes about 0.5236.
-			m_camera.ViewAngle = (double)m_numericUpDownViewAngle.Value * Math.PI / 180;
+			m_camera.ViewAngle = (double)m_numericUpDownViewAngle.Value * global::System.Math.PI / 180;
 		}
 		void OnNumericUpDownParallelScaleValueChanged(object sender, EventArgs e)
 		{
@@ -90,7 +90,7 @@ namespace Jaltevio.Images.ThreeD
 			}
 			else if (e.PropertyName == "ViewAngle")
 			{
-				m_numericUpDownViewAngle.Value = (decimal)(m_camera.ViewAngle * 180 / Math.PI);
+				m_numericUpDownViewAngle.Value = (decimal)(m_camera.ViewAngle * 180 / global::System.Math.PI);
 			}
 			else if (e.PropertyName == "ParallelScale")
 			{

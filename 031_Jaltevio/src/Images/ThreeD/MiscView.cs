@@ -61,7 +61,7 @@ namespace Jaltevio.Images.ThreeD
         void OnButtonCopyToClipboardClick(object sender, EventArgs e)
         {
             // Captures the control's pixels as they currently appear, at the control's size.
-            Clipboard.SetImage(ScreenCapture.ControlToBitmap(m_imageView));
+            global::System.Windows.Forms.Clipboard.SetImage(ScreenCapture.ControlToBitmap(m_imageView));
         }
 
         void OnButtonSaveViewAsClick(object sender, EventArgs e)

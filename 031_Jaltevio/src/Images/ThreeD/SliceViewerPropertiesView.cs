@@ -108,7 +108,7 @@ namespace Jaltevio.Images.ThreeD
             m_numericUpDownPlaneCount.Maximum = (int)dataSize.Z;
             // The spacing can be at most the diagonal of the scaled volume. For example, sizes 3,
             // 4, 12 give sqrt(9 + 16 + 144) = 13.
-            m_numericUpDownPlaneSpacing.Maximum = (decimal)Math.Sqrt((int)dataSize.X * (int)dataSize.X + (int)dataSize.Y * (int)dataSize.Y + (int)dataSize.Z * (int)dataSize.Z);
+            m_numericUpDownPlaneSpacing.Maximum = (decimal)global::System.Math.Sqrt((int)dataSize.X * (int)dataSize.X + (int)dataSize.Y * (int)dataSize.Y + (int)dataSize.Z * (int)dataSize.Z);
             // Values are assigned after Maximum and Minimum because NumericUpDown throws
             // ArgumentOutOfRangeException for a value outside its range.
             m_numericUpDownPositionX.Value = (decimal)viewer.PlanePosition.X;
