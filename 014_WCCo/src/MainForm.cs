@@ -59,7 +59,7 @@ namespace WCCo
                 folder = folder.ToLower();
                 folder = folder.Replace(@"wcco.exe", @"..\..\..\Images");
                 // Registered before the reads below, which pass only bare file names.
-                Globals.ImageFolders.Add(folder);
+                Jaltevio.Images.IO.Globals.ImageFolders.Add(folder);
 
                 // Read input image
                 m_imageInput = new Image();
@@ -74,7 +74,7 @@ namespace WCCo
             {
                 ExceptionHandler.HandleException(ex);
                 // Without the input image, Start has nothing to process.
-                Application.Exit();
+                System.Windows.Forms.Application.Exit();
             }
         }
 
@@ -83,7 +83,7 @@ namespace WCCo
             m_richTextBoxAff.Text = text;
             // Repaints the text box before Sleep blocks the UI thread. Without it, the text and
             // image would not show until the run ends.
-            Application.DoEvents();
+            System.Windows.Forms.Application.DoEvents();
             // Blocks the UI thread for the given number of milliseconds. A time of 0 gives no
             // pause.
             Thread.Sleep(time);
@@ -137,7 +137,7 @@ namespace WCCo
 
                     // Step 2: Reconstruct the Co phase
                     Jaltevio.Images.Morphology.OpeningClosing.Functions.ErodeReconsOpen(imageCo, imageTemp, structEle,
-                        PredefinedNgbGraphEnum.SquareGraph4Connexity);
+                        PredefinedNgbGraphEnum.Square4);
                     m_imageView1.Data[0] = imageTemp;
                     ShowText("Reconstruct the Co phase", waitingTime);
 
@@ -165,7 +165,7 @@ namespace WCCo
 
                     // Step 4: Morphological gradient
                     Jaltevio.Images.EdgeDetection.Functions.MorphoGradient(imageEdgeFiltered, imageMorphGrad,
-                        PredefinedStructuringElementEnum.Square3x3, 3, MorphoGradientTypeEnum.Arithmetic);
+                        PredefinedStructuringElementEnum.Square3x3, 3, MorphoGradientTypeEnum.mgtMinMax);
                     m_imageView1.Data[0] = imageMorphGrad;
                     ShowText("Morphological Gradient\n", waitingTime);
 
@@ -235,7 +235,7 @@ namespace WCCo
 
                     // Step 15: Fill grain holes
                     Jaltevio.Images.Morphology.Geodesy.Functions.HoleFill(imageThreshold3, imageThreshold3,
-                        PredefinedNgbGraphEnum.SquareGraph4Connexity);
+                        PredefinedNgbGraphEnum.Square4);
                     m_imageView1.Data[0] = imageThreshold3;
                     m_imageView1.Refresh();
                     ShowText("WC grains and grain clusters", waitingTime);
@@ -243,9 +243,9 @@ namespace WCCo
                     // Step 16: Split the overlapping grains
                     // The convex split algorithm is used
                     Jaltevio.Images.Morphology.OpeningClosing.Functions.ErodeReconsOpen(
-                        imageThreshold3, imageTemp, structEle, PredefinedNgbGraphEnum.SquareGraph4Connexity);
+                        imageThreshold3, imageTemp, structEle, PredefinedNgbGraphEnum.Square4);
                     Jaltevio.Images.Morphology.Segmentation.Functions.SplitConvex(imageTemp, imgMergeEdges, 15,
-                        PredefinedNgbGraphEnum.SquareGraph4Connexity);
+                        PredefinedNgbGraphEnum.Square4);
                     m_imageView1.Data[0] = imgMergeEdges;
                     ShowText("Split overlapping grains", waitingTime);
 

@@ -89,8 +89,13 @@ namespace Jaltevio.Geometry
 	{
 	}
 
+	/// <summary>
+	/// The structuring elements the library predefines: the squares centred on the origin.
+	/// </summary>
 	public enum PredefinedStructuringElementEnum
 	{
+		Square3x3,
+		Square5x5
 	}
 
 	public enum PredefinedNgbLUTEnum

@@ -129,7 +129,7 @@ namespace Jaltevio.Images.Filtering
 {
     [Jaltevio.Scripting.BasicScript.FunctionsClassAttribute("Aph4Img")]
     [Jaltevio.System.Functions.GroupAttribute("Images.Filtering")]
-    public class Functions
+    public partial class Functions
     {
     }
 }
@@ -159,7 +159,7 @@ namespace Jaltevio.Images.Logic
 	/// </summary>
 	[Jaltevio.System.Functions.GroupAttribute("Images.Logic")]
 	[Jaltevio.Scripting.BasicScript.FunctionsClassAttribute("Aph4Img")]
-	public class Functions
+	public partial class Functions
 	{
     }
 }
@@ -243,7 +243,7 @@ namespace Jaltevio.Images.Morphology.Geodesy
 {
     [Jaltevio.System.Functions.GroupAttribute("Images.Morphology.Geodesy")]
     [Jaltevio.Scripting.BasicScript.FunctionsClassAttribute("Aph4Img")]
-    public class Functions
+    public partial class Functions
     {
     }
 }
@@ -252,7 +252,7 @@ namespace Jaltevio.Images.Morphology.OpeningClosing
 {
     [Jaltevio.System.Functions.GroupAttribute("Images.Morphology.OpeningClosing")]
     [Jaltevio.Scripting.BasicScript.FunctionsClassAttribute("Aph4Img")]
-    public class Functions
+    public partial class Functions
     {
     }
 }
@@ -261,7 +261,7 @@ namespace Jaltevio.Images.Morphology.Segmentation
 {
     [Jaltevio.System.Functions.GroupAttribute("Images.Morphology.Segmentation")]
     [Jaltevio.Scripting.BasicScript.FunctionsClassAttribute("Aph4Img")]
-    public class Functions
+    public partial class Functions
     {
     }
 }

@@ -1,0 +1,18 @@
+namespace Jaltevio.Geometry
+{
+	public partial class StructuringElement
+	{
+		/// <summary>
+		/// The predefined element, applied size times in one operation: a square's offsets from
+		/// its centre, row by row.
+		/// </summary>
+		public StructuringElement(PredefinedStructuringElementEnum predefined, int size)
+		{
+			int half = predefined == PredefinedStructuringElementEnum.Square5x5 ? 2 : 1;
+			for (long y = -half; y <= half; y++)
+				for (long x = -half; x <= half; x++)
+					m_items.Add(new Coordinates(x, y));
+			m_size = size;
+		}
+	}
+}
