@@ -76,10 +76,6 @@ namespace Jaltevio.Geometry.TwoD
 		double? EndAngle { get; set; }
 	}
 
-	public interface ICircleF : IEditableShape, ISizeable
-	{
-	}
-
 	public interface IRotatedEllipseF : IEditableShape, ISizeable
 	{
 	}
