@@ -22,6 +22,7 @@ using AttributeCollection = Jaltevio.ObjectSets.Classification.AttributeCollecti
 using Attribute = Jaltevio.ObjectSets.Classification.Attribute;
 using Exception = System.Exception;
 using IClassifier = Jaltevio.Math.Classification.FuzzyLogic.IClassifier;
+using Classifier = Jaltevio.Math.Classification.FuzzyLogic.Classifier;
 using TabPage = System.Windows.Forms.TabPage;
 using C1.Win.C1Chart;
 using System.Runtime.InteropServices;
@@ -643,7 +644,7 @@ namespace Jaltevio.ClassifierBuilder
 		private void OnInnerClassifierLearning(object sender, Jaltevio.Math.Classification.IMOCAGeneratorEventArgs e)
 		{
 			// Each class pair gets its own tab with a chart and an error label.
-			Pair<int, int> classes = e.Classes;
+			Pair<int, int> classes = (Pair<int, int>)e.Classes;
 			m_tabControlLogs.TabPages.Add(String.Format("{0} / {1}", Application.Project.Classes[classes.First].Name, Application.Project.Classes[classes.Second].Name));
 			TabPage tabPage = m_tabControlLogs.TabPages[m_tabControlLogs.TabPages.Count - 1];
 

@@ -107,7 +107,7 @@ namespace Jaltevio.ClassifierBuilder
             m_imageView.RangeEstimator = null;
             m_imageView.UseImageBoundsOnly = false;
             m_imageView.VScrollBarVisible = ScrollBarVisibleEnum.sbvNever;
-            m_imageView.ZoomRectangleAlignment = AlignmentEnum.All;
+            m_imageView.ZoomRectangleAlignment = AlignmentEnum.aLeft | AlignmentEnum.aRight | AlignmentEnum.aCenterX | AlignmentEnum.aTop | AlignmentEnum.aBottom | AlignmentEnum.aCenterY;
             m_imageView.Dock = DockStyle.Fill;
             //
             // m_tabPageSingle

@@ -441,7 +441,7 @@ namespace Jaltevio.ClassifierBuilder
             if ( exportOnly )
             {
                 Save();
-                File.Copy( FullFileName, newPath, true );
+                global::System.IO.File.Copy( FullFileName, newPath, true );
             }
             else
             {

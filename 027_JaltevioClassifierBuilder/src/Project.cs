@@ -304,8 +304,8 @@ namespace Jaltevio.ClassifierBuilder
 
       // One pixel per object along X and one band per significant attribute, so the variance over
       // bands yields attribute-by-attribute correlations.
-      Image image = new Image(new Coordinates(n, 1, m_significantAttributes.Count, AxisEnum.CX | AxisEnum.CY | AxisEnum.CB));
-      image.Format.NumericType = NumericTypeEnum.Persistent;
+      Image image = new Image(new Coordinates(n, 1, m_significantAttributes.Count, AxisEnum.X | AxisEnum.Y | AxisEnum.B));
+      image.Format.NumericType = NumericTypeEnum.ntDouble;
       image.Format.StorageOrder = new StorageOrder("XYB");
       BitmapAccessProperties bitmapAccessProperties = new BitmapAccessProperties();
       bitmapAccessProperties.Options = BitmapAccessOptionsEnum.Write;
@@ -684,7 +684,7 @@ namespace Jaltevio.ClassifierBuilder
           if (reader.Version >= 4200)
           {
             // read object type
-            string typeName = "";
+            object typeName = "";
             reader.Read(ref typeName);
             // read object
             reader.Read(ref classifier);

@@ -62,7 +62,7 @@ namespace Jaltevio.Tests
 
 		// Three trees of one split on the first feature (at 5) and one of a split on the second
 		// (at 1), written by R's getTree; classes are 1-based in the file.
-		const string Forest =
+		internal const string Forest =
 			"Type: classification\nFeatures: 2\nV1\nV2\n\nTree number: 3\n" +
 			"left daughter\tright daughter\tsplit var\tsplit point\tstatus\tprediction\n" +
 			"1\t2\t3\t1\t5\t1\t0\n2\t0\t0\t0\t0\t-1\t1\n3\t0\t0\t0\t0\t-1\t2\n\n" +

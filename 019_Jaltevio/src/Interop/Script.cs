@@ -189,7 +189,7 @@ namespace Jaltevio.Images.Measurements
 {
     [Jaltevio.System.Functions.GroupAttribute("Images.Measurements")]
     [Jaltevio.Scripting.BasicScript.FunctionsClassAttribute("Aph4Img")]
-    public class Functions
+    public partial class Functions
     {
     }
 }
