@@ -1,7 +1,10 @@
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Jaltevio.Drawing;
+using Jaltevio.Geometry;
+using Jaltevio.Images.Capture.AVI;
 using Xunit;
 
 namespace Jaltevio.Tests
@@ -11,6 +14,48 @@ namespace Jaltevio.Tests
 		static T Control<T>(Form form, string name) where T : Control
 		{
 			return (T)form.Controls.Find(name, true)[0];
+		}
+
+		[Fact]
+		public void AVI3DGeneratorProjectStepsAreSavedAndReadBack()
+		{
+			string fileName = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+			var options = new AVI3DGenerator.RecorderOptions { AviRecorder = new AVIRecorder() };
+			var project = new AVI3DGenerator.Project { RecorderOptions = options };
+			var step = new AVI3DGenerator.Step
+			{
+				FocalPoint = new CoordinatesD(1.5, 2.0, 3.0),
+				Position = new CoordinatesD(0.0, -40.0, 10.0),
+				ViewUp = new CoordinatesD(0.0, 0.0, 1.0),
+				ViewAngle = 30.0,
+				BackColor = Color.FromArgb(255, 10, 20, 30),
+				Duration = 2.5,
+				Revolutions = 1,
+			};
+			project.Steps.Add(step);
+			project.Steps.Add(new AVI3DGenerator.Step());
+			options.m_nUDRecordFPS.Value = 12;
+			options.m_textRecordPrefix.Text = "Turn";
+
+			project.Write(fileName);
+			options.m_nUDRecordFPS.Value = 25;
+			options.m_textRecordPrefix.Text = "";
+			var readBack = new AVI3DGenerator.Project { RecorderOptions = options };
+			readBack.Read(fileName);
+
+			Assert.Equal(2, readBack.Steps.Count);
+			AVI3DGenerator.Step first = readBack.Steps[0];
+			Assert.Equal(new double?[] { 1.5, 2.0, 3.0 }, new[] { first.FocalPoint.X, first.FocalPoint.Y, first.FocalPoint.Z });
+			Assert.Equal(-40.0, first.Position.Y);
+			Assert.Equal(1.0, first.ViewUp.Z);
+			Assert.Equal(30.0, first.ViewAngle);
+			Assert.Equal(Color.FromArgb(255, 10, 20, 30), first.BackColor);
+			Assert.Equal(2.5, first.Duration);
+			Assert.Equal(1, first.Revolutions);
+			Assert.Equal(1.0, readBack.Steps[1].Duration);
+			Assert.Equal(12, options.m_nUDRecordFPS.Value);
+			Assert.Equal("Turn", options.m_textRecordPrefix.Text);
+			File.Delete(fileName);
 		}
 
 		[Fact]

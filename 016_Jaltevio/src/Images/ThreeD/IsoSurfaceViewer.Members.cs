@@ -37,6 +37,7 @@ namespace Jaltevio.Images.ThreeD
         private Color m_backFaceColor = Color.White;
         private RepresentationModeEnum m_representationMode = RepresentationModeEnum.rmSurface;
         private IMeshDecimator m_meshDecimator;
+        private IViewerCollection m_viewers;
 
         /// <summary>
         /// Shows data: an image, an attribute or a shape set. The engine gives the native viewer;
@@ -51,6 +52,28 @@ namespace Jaltevio.Images.ThreeD
         public virtual object Data
         {
             get { return m_data; }
+        }
+
+        /// <summary>
+        /// When the data is a shape set, the viewers of its shapes, one an object, made with the
+        /// shapes the set holds when first asked for; empty for other data.
+        /// </summary>
+        public virtual IViewerCollection Viewers
+        {
+            get
+            {
+                if (m_viewers == null)
+                {
+                    m_viewers = new ViewerCollection();
+                    IShapeSet shapeSet = m_data as IShapeSet;
+                    if (shapeSet != null)
+                    {
+                        foreach (object shape in shapeSet)
+                            m_viewers.Add(new IsoSurfaceViewer(shape));
+                    }
+                }
+                return m_viewers;
+            }
         }
 
         /// <summary>
