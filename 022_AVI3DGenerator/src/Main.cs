@@ -15,6 +15,7 @@ using Jaltevio.Interop;
 using Jaltevio.Drawing;
 using Jaltevio.System;
 using Jaltevio.UI;
+using ImageView = Jaltevio.Images.ThreeD.ImageView;
 
 #endregion
 
@@ -209,7 +210,7 @@ namespace AVI3DGenerator
                 break;
             }
           }
-          catch (Exception)
+          catch (System.Exception)
           {
           }
         }
@@ -498,7 +499,7 @@ namespace AVI3DGenerator
     public T[] Get<T>(bool firstOnly) where T : class
     {
       if (typeof(T) == typeof(IPaletteCollection))
-        return new T[] { Globals.Palettes as T };
+        return new T[] { Jaltevio.Drawing.Globals.Palettes as T };
       return new T[] { };
     }
 
@@ -858,7 +859,7 @@ namespace AVI3DGenerator
           object att = null;
           if (isoSurfaceViewer.Data is IImage)
           {
-            att = new Jaltevio.Images.Image(new Coordinates(AxisEnum.IJK));
+            att = new Jaltevio.Images.Image(new Coordinates(AxisEnum.XYZ));
             
             IIsoSurfaceViewer isoSurfaceViewerToAdd = new IsoSurfaceViewer(att as IImage);
             CopyIsoSurfaceViewerProperties(isoSurfaceViewer, isoSurfaceViewerToAdd);
@@ -885,7 +886,7 @@ namespace AVI3DGenerator
         IVolumeViewer volumeViewer = viewer as IVolumeViewer;
         if (volumeViewer != null && volumeViewer.Data is IImage)
         {
-          IVolumeViewer volumeViewerToAdd = new VolumeViewer(new Jaltevio.Images.Image(new Coordinates(AxisEnum.IJK)));
+          IVolumeViewer volumeViewerToAdd = new VolumeViewer(new Jaltevio.Images.Image(new Coordinates(AxisEnum.XYZ)));
           CopyVolumeViewerProperties(volumeViewer, volumeViewerToAdd);
 
           step.Viewers.Add(volumeViewerToAdd);
@@ -894,7 +895,7 @@ namespace AVI3DGenerator
         ISliceViewer sliceViewer = viewer as ISliceViewer;
         if (sliceViewer != null && sliceViewer.Data is IImage)
         {
-          ISliceViewer sliceViewerToAdd = new SliceViewer(new Jaltevio.Images.Image(new Coordinates(AxisEnum.IJK)));
+          ISliceViewer sliceViewerToAdd = new SliceViewer(new Jaltevio.Images.Image(new Coordinates(AxisEnum.XYZ)));
           CopySliceViewerProperties(sliceViewer, sliceViewerToAdd);
 
           step.Viewers.Add(sliceViewerToAdd);
