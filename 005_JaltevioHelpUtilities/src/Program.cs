@@ -25,7 +25,7 @@ namespace Jaltevio.HelpUtilities
 
             Events.Log += (item, state, detail) => Console.WriteLine("{0}: {1} ({2})", state, item, detail);
             ExamplePresenceChecker checker = new ExamplePresenceChecker();
-            checker.Verify(Assembly.LoadFrom(examples), Assembly.LoadFrom(product), ".*", "Jaltevio", "Examples",
+            checker.Verify(Assembly.LoadFrom(examples), Assembly.LoadFrom(product), @"^Jaltevio\.", "Jaltevio", "Examples",
                 "EN", Path.GetFileNameWithoutExtension(product), true, null, null, true);
 
             MethodInvoker invoker = new MethodInvoker(examples);
