@@ -86,6 +86,7 @@ namespace Jaltevio.Drawing
 
 	public interface IPaletteCollection : global::System.Collections.Generic.IList<IPalette>
 	{
+		IPalette Find(Jaltevio.System.LIString name);
 	}
 
 	public interface IInterpolatedPalette

@@ -21,11 +21,6 @@ namespace Jaltevio.Geometry
         double this[ICoordinates position] { get; set; }
 
         /// <summary>
-        /// The weights, position after position over the box.
-        /// </summary>
-        double[] Weights { get; }
-
-        /// <summary>
         /// Whether the weights are whole numbers, written as integers divided by Factor.
         /// </summary>
         bool IsIntegralWeights { get; }
