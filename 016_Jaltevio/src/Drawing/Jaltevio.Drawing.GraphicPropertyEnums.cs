@@ -55,11 +55,14 @@ namespace Jaltevio.Drawing
 	public enum PointSymbolEnum
 	{
 		psDiamond,
+		psRing,
 	}
 
 	public enum ArrowStyleEnum
 	{
 		asCaliper,
+		/// <summary>A small triangle.</summary>
+		IraSmall,
 	}
 
 	public enum ArcDrawingStyleEnum
@@ -83,6 +86,7 @@ namespace Jaltevio.Drawing
 
 	public interface IPaletteCollection : global::System.Collections.Generic.IList<IPalette>
 	{
+		IPalette Find(Jaltevio.System.LIString name);
 	}
 
 	public interface IInterpolatedPalette
