@@ -80,5 +80,24 @@ namespace Jaltevio.Windows
         {
             get { return m_button; }
         }
+
+        /// <summary>
+        /// Two keyword events are the same event when their paths are, so the command bound to a
+        /// menu or toolbar path answers the event that item raises.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            InputEvent other = obj as InputEvent;
+            if (other != null && m_eventType == InputEventTypeEnum.ietKeyword && other.m_eventType == InputEventTypeEnum.ietKeyword)
+                return m_keyword == other.m_keyword;
+            return base.Equals(obj);
+        }
+
+        public override int GetHashCode()
+        {
+            if (m_eventType == InputEventTypeEnum.ietKeyword && m_keyword != null)
+                return m_keyword.GetHashCode();
+            return base.GetHashCode();
+        }
     }
 }

@@ -1,0 +1,79 @@
+using System.Linq;
+using System.Windows.Forms;
+using Jaltevio.Commands;
+using Jaltevio.System;
+using Jaltevio.Windows;
+using Xunit;
+
+namespace Jaltevio.Tests
+{
+	public class ToolbarTests
+	{
+		static ToolbarTemplate Template()
+		{
+			var bitmap = new global::System.Drawing.Bitmap(16, 16);
+			return new ToolbarTemplate(new LIString("Toolbar.Test"),
+				new CommandCenter.Template.Item("New", bitmap),
+				new CommandCenter.Template.Item("Separator1", "-"),
+				new CommandCenter.Template.Item("Delete", bitmap),
+				new CommandCenter.Template.Item("Hidden", "Hidden"));
+		}
+
+		[Fact]
+		public void ToolbarShowsItsTemplateAndRunsTheCommandOfAClickedButton()
+		{
+			int created = 0;
+			var create = new Command(new LIString("Command.Test.New"), new InputEvent("Toolbar.Test.New"));
+			create.Enabled = true;
+			create.Executing += (s, e) => created++;
+			var commands = new CommandCollection();
+			commands.Add(create);
+
+			using (var toolbar = new Toolbar(new LIString("Toolbar.Test")))
+			{
+				toolbar.Add(Template());
+				toolbar.Add(commands);
+
+				// A button for each item with a bitmap, a separator for "-"; an item with neither is
+				// not shown.
+				var items = toolbar.Items.Cast<ToolStripItem>().ToArray();
+				Assert.Equal(3, items.Length);
+				Assert.IsType<ToolStripButton>(items[0]);
+				Assert.IsType<ToolStripSeparator>(items[1]);
+				Assert.IsType<ToolStripButton>(items[2]);
+
+				// Only the item a command answers is enabled.
+				Assert.True(items[0].Enabled);
+				Assert.False(items[2].Enabled);
+
+				items[0].PerformClick();
+				Assert.Equal(1, created);
+			}
+		}
+
+		[Fact]
+		public void ToolbarButtonFollowsItsCommandsEnabledState()
+		{
+			var delete = new Command(new LIString("Command.Test.Delete"), new InputEvent("Toolbar.Test.Delete"));
+			delete.Enabled = true;
+			var commands = new CommandCollection();
+			commands.Add(delete);
+
+			using (var toolbar = new Toolbar(new LIString("Toolbar.Test")))
+			{
+				toolbar.Add(Template());
+				toolbar.Add(commands);
+				ToolStripItem button = toolbar.Items[2];
+				Assert.True(button.Enabled);
+
+				delete.Enabled = false;
+				Assert.False(button.Enabled);
+
+				// Once the command collection leaves, nothing answers the item.
+				delete.Enabled = true;
+				toolbar.Remove(commands);
+				Assert.False(button.Enabled);
+			}
+		}
+	}
+}
