@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Drawing;
 
-using Jaltevio.Commands.CommandCenter;
-using Jaltevio.Commands.CommandCenter.Template;
+using static Jaltevio.Commands.CommandCenter;
+using static Jaltevio.Commands.CommandCenter.Template;
 using Jaltevio.Windows;
 using Jaltevio.Properties;
 using Jaltevio.Drawing;
