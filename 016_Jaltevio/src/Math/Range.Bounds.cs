@@ -40,26 +40,44 @@ namespace Jaltevio.Math
 		private double m_minimum;
 		private double m_maximum;
 
+		/// <summary>
+		/// The handle is made now, so the property events reach the engine through an empty proxy.
+		/// </summary>
 		public RangeD()
 		{
+			global::Jaltevio.Interop.SafeProxyHandle handle = this.ProxyHandle;
 		}
 
 		public RangeD(double minimum, double maximum)
+			: this()
 		{
 			m_minimum = minimum;
 			m_maximum = maximum;
 		}
 
+		/// <summary>
+		/// A change of either bound is told to the range's listeners.
+		/// </summary>
 		public virtual double Minimum
 		{
 			get { return m_minimum; }
-			set { m_minimum = value; }
+			set
+			{
+				double old = m_minimum;
+				m_minimum = value;
+				if (old != value) raise_PropertyChanged(this, new Jaltevio.System.PropertyChangedEventArgs("Minimum", old));
+			}
 		}
 
 		public virtual double Maximum
 		{
 			get { return m_maximum; }
-			set { m_maximum = value; }
+			set
+			{
+				double old = m_maximum;
+				m_maximum = value;
+				if (old != value) raise_PropertyChanged(this, new Jaltevio.System.PropertyChangedEventArgs("Maximum", old));
+			}
 		}
 
 		public virtual object Clone()
