@@ -30,6 +30,10 @@ namespace Jaltevio.Drawing
 		caStandard,
 		caFree,
 		caImage,
+		/// <summary>The alignment the histogram tool draws its regions with.</summary>
+		caX,
+		/// <summary>The alignment the profile tool draws its lines with.</summary>
+		caRelative,
 	}
 
 	/// <summary>
@@ -62,6 +66,8 @@ namespace Jaltevio.Drawing
 		dmCaliper1,
 		dmCaliper2,
 		dmPolygonsFromRectangles,
+		/// <summary>The drawing mode the histogram tool starts in.</summary>
+		dmRepeat,
 		/// <summary>Select shapes, move and resize them, and insert points into them.</summary>
 		SelectEditAndInsert,
 	}
@@ -76,5 +82,7 @@ namespace Jaltevio.Drawing
 		pdmDraw,
 		pdmSelectThenDraw,
 		pdmKeepSelection,
+		/// <summary>What the histogram tool does once a region is drawn.</summary>
+		pdmEdit,
 	}
 }

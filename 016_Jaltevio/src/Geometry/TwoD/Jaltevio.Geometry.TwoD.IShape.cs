@@ -90,6 +90,8 @@ namespace Jaltevio.Geometry.TwoD
 
 	public interface ILineF : IEditableShape
 	{
+		/// <summary>The two end points of the line.</summary>
+		Jaltevio.Drawing.IPointFCollection Points { get; set; }
 	}
 
 	public interface IChainF : IEditableShape

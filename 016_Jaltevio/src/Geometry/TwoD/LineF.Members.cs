@@ -6,18 +6,25 @@ namespace Jaltevio.Geometry.TwoD
 
 		public LineF()
 		{
+			// The shape bases' events reach the native object through the proxy handle's field,
+			// which ProxyHandle makes.
+			global::System.GC.KeepAlive(ProxyHandle);
 		}
 
 		/// <summary>
 		/// The line from (x1, y1) to (x2, y2), on the axes given.
 		/// </summary>
 		public LineF(float x1, float y1, float x2, float y2, AxisEnum axes)
+			: this()
 		{
 			X1 = x1;
 			Y1 = y1;
 			X2 = x2;
 			Y2 = y2;
 			m_axes = axes;
+			Points = new Jaltevio.Drawing.PointFCollection();
+			Points.Add(new global::System.Drawing.PointF(x1, y1));
+			Points.Add(new global::System.Drawing.PointF(x2, y2));
 		}
 
 		public override AxisEnum Axes
