@@ -209,3 +209,23 @@ internal static unsafe partial class Module1
         NativeStandIn.Write(proxy, "ScatterData2D.ChartStyle", value);
     }
 }
+
+// Point cloud shader collections: a list of shaders held by the native object.
+internal static unsafe partial class Module1
+{
+    internal static void* ShaderCollectionNew()
+    {
+        return NativeStandIn.Allocate(16);
+    }
+
+    internal static global::System.Collections.Generic.List<global::Jaltevio.PointClouds.IPointCloudsShader> ShaderCollectionItems(void* proxy)
+    {
+        var items = NativeStandIn.Read<global::System.Collections.Generic.List<global::Jaltevio.PointClouds.IPointCloudsShader>>(proxy, "ShaderCollection.Items");
+        if (items == null)
+        {
+            items = new global::System.Collections.Generic.List<global::Jaltevio.PointClouds.IPointCloudsShader>();
+            NativeStandIn.Write(proxy, "ShaderCollection.Items", items);
+        }
+        return items;
+    }
+}

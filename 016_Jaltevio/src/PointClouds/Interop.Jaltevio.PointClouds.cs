@@ -97,6 +97,7 @@ namespace Jaltevio.Interop.Template
 
 internal class ShaderCollectionProxyHandle : SafeProxyHandle
 {
+    internal unsafe global::Jaltevio.Interop.Template.NativeTemplateRecord38* Proxy() { return (global::Jaltevio.Interop.Template.NativeTemplateRecord38*)Handle; }
 }
 
 }
@@ -108,6 +109,7 @@ namespace Jaltevio.Interop.Template
 
 internal class PointCloudsViewerProxyHandle : SafeProxyHandle
 {
+    internal unsafe global::Jaltevio.Interop.Template.LayerChunk* Proxy() { return (global::Jaltevio.Interop.Template.LayerChunk*)Handle; }
 }
 
 }

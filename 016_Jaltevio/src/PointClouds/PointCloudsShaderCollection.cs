@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using Jaltevio.Interop;
 using Jaltevio.System;
 using Jaltevio.System.Collections;
-using Jaltevio.System.Design;
 
 namespace Jaltevio.PointClouds
 {

@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using Jaltevio.Images.ThreeD;
 using Jaltevio.Interop;
 using Jaltevio.System;
-using Jaltevio.System.Design;
 using Jaltevio.Windows;
 
 namespace Jaltevio.PointClouds
@@ -19,7 +18,7 @@ namespace Jaltevio.PointClouds
 	[PropertyPage("Jaltevio.Images.ThreeD.ViewerPropertiesView, Jaltevio.UI.1", "ThreeD.Viewer.General", 5)]
 	[PropertyPage("Jaltevio.PointClouds.PointCloudsViewerPropertiesView, Jaltevio.UI.1", "PointCloudsViewer.PointClouds", 1)]
 	[PropertyPage("Jaltevio.Images.ThreeD.ClipView, Jaltevio.UI.1", "ThreeD.Viewer.Clip", 6)]
-	public class PointCloudsViewer : IPointCloudsViewer, IProxyContainer, IPropertyChangeEvents, IExtendedPropertiesContainer, IDisposable
+	public partial class PointCloudsViewer : IPointCloudsViewer, IProxyContainer, IPropertyChangeEvents, IExtendedPropertiesContainer, IDisposable
 	{
 		/// <summary>
 		/// Purely a managed slot for caller data; it is never passed to native code.

@@ -200,7 +200,7 @@ namespace Jaltevio.PointClouds
                 {
                     shader.ShaderCode = m_textShaderCode.Text.Replace("\r\n", "\n");
                 }
-                catch (Exception)
+                catch (global::System.Exception)
                 {
                     shader.ShaderCode = oldShaderCode;
                 }
