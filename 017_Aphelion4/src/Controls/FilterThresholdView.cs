@@ -141,7 +141,7 @@ namespace Aphelion4.Controls
             ApplyToolState(m_filteringSegmentationTool);
         }
 
-        RangeTrackbarExWithNumericText m_thresholdRangeTB = new RangeTrackbarExWithNumericText();
+        RangeTrackbarWithText m_thresholdRangeTB = new RangeTrackbarWithText();
 
         /// <summary>
         /// Read only by the handlers below. It is changed only through PropertyRestore while the
