@@ -300,7 +300,7 @@ namespace Jaltevio.Measurements
             if (m_shape != null)
             {
                 (m_shape as IShapeND).Moved -= OnShapeMoved;
-                if (m_shape is ISizeableND) (m_shape as ISizeableND).Resized -= OnShapeResized;
+                if (m_shape is Jaltevio.Geometry.ThreeD.ISizeableND) (m_shape as Jaltevio.Geometry.ThreeD.ISizeableND).Resized -= OnShapeResized;
                 (m_shape as IPropertyChangeEvents).PropertyChanged -= OnShapePropertyChanged;
 
                 // The key is read before the private set is cleared, so that the old shape goes
@@ -318,7 +318,7 @@ namespace Jaltevio.Measurements
             if (m_shape != null)
             {
                 (m_shape as IShapeND).Moved += OnShapeMoved;
-                if (m_shape is ISizeableND) (m_shape as ISizeableND).Resized += OnShapeResized;
+                if (m_shape is Jaltevio.Geometry.ThreeD.ISizeableND) (m_shape as Jaltevio.Geometry.ThreeD.ISizeableND).Resized += OnShapeResized;
                 (m_shape as IPropertyChangeEvents).PropertyChanged += OnShapePropertyChanged;
 
                 m_key = (m_shape as IAttributeValue).Key;
