@@ -55,11 +55,14 @@ namespace Jaltevio.Drawing
 	public enum PointSymbolEnum
 	{
 		psDiamond,
+		psRing,
 	}
 
 	public enum ArrowStyleEnum
 	{
 		asCaliper,
+		/// <summary>A small triangle.</summary>
+		IraSmall,
 	}
 
 	public enum ArcDrawingStyleEnum
@@ -83,10 +86,19 @@ namespace Jaltevio.Drawing
 
 	public interface IPaletteCollection : global::System.Collections.Generic.IList<IPalette>
 	{
+		IPalette Find(Jaltevio.System.LIString name);
 	}
 
 	public interface IInterpolatedPalette
 	{
+		void Add(int index, ColorBandEnum band, int value);
+		void Add(int index, global::System.Drawing.Color color);
+		void Remove(int index, ColorBandEnum band);
+		bool Contains(int index, ColorBandEnum band);
+		void SetIndex(int pointIndex, ColorBandEnum band, int index);
+		void SetValue(int pointIndex, ColorBandEnum band, int value);
+		int[] Indices(ColorBandEnum band);
+		int[] Values(ColorBandEnum band);
 	}
 
 	public interface IColorCollection : global::System.Collections.Generic.IList<global::System.Drawing.Color>
