@@ -11,14 +11,14 @@ namespace Jaltevio.Geometry
         IBox Bounds { get; }
 
         /// <summary>
+        /// The weights, one a position of the box, X varying fastest.
+        /// </summary>
+        double[] Weights { get; }
+
+        /// <summary>
         /// The weight at a position of the box.
         /// </summary>
         double this[ICoordinates position] { get; set; }
-
-        /// <summary>
-        /// The weights, position after position over the box.
-        /// </summary>
-        double[] Weights { get; }
 
         /// <summary>
         /// Whether the weights are whole numbers, written as integers divided by Factor.
