@@ -76,6 +76,10 @@ namespace Jaltevio.Geometry.TwoD
 		double? EndAngle { get; set; }
 	}
 
+	public interface ICircleF : IEditableShape, ISizeable
+	{
+	}
+
 	public interface IRotatedEllipseF : IEditableShape, ISizeable
 	{
 	}
