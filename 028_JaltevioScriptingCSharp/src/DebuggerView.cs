@@ -448,14 +448,14 @@ namespace Jaltevio.Scripting.CSharp
 				lines[i] = "";
 			}
 
-			// The UI library is added from the application directory unless a reference with that
-			// file name already exists, which avoids a duplicate reference.
+			// The UI library is added unless a reference with that file name already exists, which
+			// avoids a duplicate reference.
 			bool refs = cparams.ReferencedAssemblies.Cast<string>().FirstOrDefault(s => Path.GetFileNameWithoutExtension(s).ToLower() == "jaltevio.ui.1") != null;
 			// If Jaltevio.UI.1 is not referenced, add a reference
 			if (!refs)
 			{
-				// Add reference to Jaltevio.UI.1 from entry dir
-				cparams.ReferencedAssemblies.Add(dir + "\\Jaltevio.UI.1.dll");
+				// Add reference to the assembly that holds Jaltevio.UI.1 (Jaltevio.UI.One)
+				cparams.ReferencedAssemblies.Add(typeof(Jaltevio.UI.One.Library).Assembly.Location);
 			}
 
 			if (!string.IsNullOrEmpty(compilerOptions))
