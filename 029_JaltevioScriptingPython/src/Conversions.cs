@@ -8,6 +8,8 @@ using Jaltevio.System;
 using Jaltevio.Geometry;
 using Jaltevio.Scripting;
 using Jaltevio.ObjectSets;
+using Exception = System.Exception;
+using Globals = Jaltevio.Images.Color.Globals;
 
 namespace Jaltevio.Scripting.Python
 {
@@ -374,51 +376,51 @@ namespace Jaltevio.Scripting.Python
             {
                 case "int8":
                 {
-                    return NumericTypeEnum.SignedByte;
+                    return NumericTypeEnum.ntInt8;
                 }
                 case "uint8":
                 {
-                    return NumericTypeEnum.Byte;
+                    return NumericTypeEnum.ntUInt8;
                 }
                 case "int16":
                 {
-                    return NumericTypeEnum.Short;
+                    return NumericTypeEnum.ntInt16;
                 }
                 case "uint16":
                 {
-                    return NumericTypeEnum.UnsignedShort;
+                    return NumericTypeEnum.ntUInt16;
                 }
                 case "int32":
                 {
-                    return NumericTypeEnum.Int;
+                    return NumericTypeEnum.ntInt32;
                 }
                 case "uint32":
                 {
-                    return NumericTypeEnum.UnsignedInt;
+                    return NumericTypeEnum.ntUInt32;
                 }
                 case "int64":
                 {
-                    return NumericTypeEnum.Long;
+                    return NumericTypeEnum.ntInt64;
                 }
                 case "uint64":
                 {
-                    return NumericTypeEnum.UnsignedLong;
+                    return NumericTypeEnum.ntUInt64;
                 }
                 case "float32":
                 {
-                    return NumericTypeEnum.Float;
+                    return NumericTypeEnum.ntFloat;
                 }
                 case "float64":
                 {
-                    return NumericTypeEnum.Double;
+                    return NumericTypeEnum.ntDouble;
                 }
                 case "complex64":
                 {
-                    return NumericTypeEnum.FloatComplex;
+                    return NumericTypeEnum.ntComplexF;
                 }
                 case "complex128":
                 {
-                    return NumericTypeEnum.DoubleComplex;
+                    return NumericTypeEnum.ntComplexD;
                 }
             }
             throw new Exception("Data type not supported '" + dtypeName + "'");
@@ -501,25 +503,25 @@ namespace Jaltevio.Scripting.Python
         {
             switch (nt)
             {                
-                case NumericTypeEnum.SignedByte:
+                case NumericTypeEnum.ntInt8:
                     return np.int8;
-                case NumericTypeEnum.Byte:
+                case NumericTypeEnum.ntUInt8:
                     return np.uint8;
-                case NumericTypeEnum.Short:
+                case NumericTypeEnum.ntInt16:
                     return np.int16;
-                case NumericTypeEnum.UnsignedShort:
+                case NumericTypeEnum.ntUInt16:
                     return np.uint16;
-                case NumericTypeEnum.Int:
+                case NumericTypeEnum.ntInt32:
                     return np.int32;
-                case NumericTypeEnum.UnsignedInt:
+                case NumericTypeEnum.ntUInt32:
                     return np.uint32;                
-                case NumericTypeEnum.Float:
+                case NumericTypeEnum.ntFloat:
                     return np.float32;
-                case NumericTypeEnum.Double:
+                case NumericTypeEnum.ntDouble:
                     return np.float64;
-                case NumericTypeEnum.FloatComplex:
+                case NumericTypeEnum.ntComplexF:
                     return np.complex64;
-                case NumericTypeEnum.DoubleComplex:
+                case NumericTypeEnum.ntComplexD:
                     return np.complex128;
                 default:
                     throw new Exception(String.Format("Data type not supported '{0}'", nt));

@@ -17,6 +17,14 @@ namespace Jaltevio.Drawing
 		{
 		}
 
+		/// <summary>
+		/// A collection of the points given, in their order.
+		/// </summary>
+		public PointFCollection(IEnumerable<PointF> points)
+		{
+			m_items.AddRange(points);
+		}
+
 		public virtual int Count
 		{
 			get { return m_items.Count; }
