@@ -187,5 +187,26 @@ namespace Jaltevio.Tests
 				global::System.IO.File.Delete(path);
 			}
 		}
+
+		[Fact]
+		public void TheClassifierArgumentEditorOpensAClassifierFileAndRefusesAFileWithoutOne()
+		{
+			string path = ClassifierFile("Area", "Length");
+			string broken = Path.ChangeExtension(path, ".broken.classifier");
+			try
+			{
+				new Jaltevio.ObjectSets.Classification.Library().Initialize();
+				global::System.IO.File.WriteAllText(broken, "no classifier");
+
+				Assert.IsType<Classifier>(Jaltevio.ObjectSets.Classification.ClassifierArgumentEditor.OpenClassifier(path));
+				var refusal = Assert.ThrowsAny<global::System.Exception>(() => Jaltevio.ObjectSets.Classification.ClassifierArgumentEditor.OpenClassifier(broken));
+				Assert.Contains("does not contain a classifier", refusal.Message);
+			}
+			finally
+			{
+				global::System.IO.File.Delete(path);
+				global::System.IO.File.Delete(broken);
+			}
+		}
 	}
 }

@@ -35,7 +35,7 @@ namespace Jaltevio.ObjectSets.Classification {
 			try {
 				// Read failures are swallowed so that any unreadable file ends in the single
 				// message below.
-				classifier = Globals.Readers.Read(fileName, ConversionOptionsEnum.AllowUI);
+				classifier = Jaltevio.IO.Globals.Readers.Read(fileName, ConversionOptionsEnum.AllowUI);
 			} catch {}
 			
 			if(!(classifier is IClassifier)) {
