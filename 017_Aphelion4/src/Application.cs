@@ -1500,8 +1500,8 @@ namespace Aphelion4
         {
 			Jaltevio.Images.ThreeD.ClipView.ShowCopyToNewImage = true;
             Jaltevio.Images.ThreeD.ThresholdView.ShowButtons = 7;
-            PointProperties.DefaultValues.Symbol= PointSymbolEnum.Ring;
-			CenterProperties.DefaultValues.Symbol= PointSymbolEnum.Ring;
+            PointProperties.DefaultValues.Symbol= PointSymbolEnum.psRing;
+			CenterProperties.DefaultValues.Symbol= PointSymbolEnum.psRing;
 			m_administrationTool= new AdministrationTool();
             m_captureTool= new Jaltevio.Images.Capture.CaptureTool();
 			m_commands= new CommandCollection();
@@ -1882,7 +1882,7 @@ namespace Aphelion4
 			if (GetAttributeAndImageSize((sender as ICommand).Tag as WeakReference[], ref attribute, ref size))
 			{
 				Jaltevio.Images.Image image= new Jaltevio.Images.Image(size);
-				image.SetCategory(PredefinedImageCategoryEnum.picBinary, false);
+				image.SetCategory(PredefinedImageCategoryEnum.picBinary);
 				Jaltevio.ObjectSets.Utility.Functions.ToImage((IAttribute)attribute, image, 1);
 				Images.Add(image);
 			}
@@ -1894,7 +1894,7 @@ namespace Aphelion4
 			if (GetAttributeAndImageSize((sender as ICommand).Tag as WeakReference[], ref attribute, ref size))
 			{
 				Jaltevio.Images.Image image= new Jaltevio.Images.Image(size);
-				image.SetCategory(PredefinedImageCategoryEnum.picLabel, false);
+				image.SetCategory(PredefinedImageCategoryEnum.picLabel);
 				int count= attribute.ObjectSet.Objects.Count;
 				// The pixel type is chosen to hold the largest key, and is never smaller than what
 				// 255 needs. For example, a last key of 1000 needs a type wider than one byte.

@@ -1,4 +1,10 @@
+using System.Drawing;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
+using Jaltevio.Drawing;
+using Jaltevio.Geometry;
+using Jaltevio.Images.Capture.AVI;
 using Xunit;
 
 namespace Jaltevio.Tests
@@ -8,6 +14,48 @@ namespace Jaltevio.Tests
 		static T Control<T>(Form form, string name) where T : Control
 		{
 			return (T)form.Controls.Find(name, true)[0];
+		}
+
+		[Fact]
+		public void AVI3DGeneratorProjectStepsAreSavedAndReadBack()
+		{
+			string fileName = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+			var options = new AVI3DGenerator.RecorderOptions { AviRecorder = new AVIRecorder() };
+			var project = new AVI3DGenerator.Project { RecorderOptions = options };
+			var step = new AVI3DGenerator.Step
+			{
+				FocalPoint = new CoordinatesD(1.5, 2.0, 3.0),
+				Position = new CoordinatesD(0.0, -40.0, 10.0),
+				ViewUp = new CoordinatesD(0.0, 0.0, 1.0),
+				ViewAngle = 30.0,
+				BackColor = Color.FromArgb(255, 10, 20, 30),
+				Duration = 2.5,
+				Revolutions = 1,
+			};
+			project.Steps.Add(step);
+			project.Steps.Add(new AVI3DGenerator.Step());
+			options.m_nUDRecordFPS.Value = 12;
+			options.m_textRecordPrefix.Text = "Turn";
+
+			project.Write(fileName);
+			options.m_nUDRecordFPS.Value = 25;
+			options.m_textRecordPrefix.Text = "";
+			var readBack = new AVI3DGenerator.Project { RecorderOptions = options };
+			readBack.Read(fileName);
+
+			Assert.Equal(2, readBack.Steps.Count);
+			AVI3DGenerator.Step first = readBack.Steps[0];
+			Assert.Equal(new double?[] { 1.5, 2.0, 3.0 }, new[] { first.FocalPoint.X, first.FocalPoint.Y, first.FocalPoint.Z });
+			Assert.Equal(-40.0, first.Position.Y);
+			Assert.Equal(1.0, first.ViewUp.Z);
+			Assert.Equal(30.0, first.ViewAngle);
+			Assert.Equal(Color.FromArgb(255, 10, 20, 30), first.BackColor);
+			Assert.Equal(2.5, first.Duration);
+			Assert.Equal(1, first.Revolutions);
+			Assert.Equal(1.0, readBack.Steps[1].Duration);
+			Assert.Equal(12, options.m_nUDRecordFPS.Value);
+			Assert.Equal("Turn", options.m_textRecordPrefix.Text);
+			File.Delete(fileName);
 		}
 
 		[Fact]
@@ -29,6 +77,47 @@ namespace Jaltevio.Tests
 			Assert.True(options.CheckSurface);
 			Assert.False(options.CheckCircularity);
 			options.Dispose();
+		}
+
+		[Fact]
+		public void DrawingTextDialogIsAcceptedByEnterAndGivesBackWhatWasEntered()
+		{
+			using (var dialog = new global::Drawing.TextDialog())
+			{
+				dialog.TextTyped = "Pore 1";
+				dialog.Alignment = AlignmentEnum.aCenterX | AlignmentEnum.aTop;
+				dialog.TextFont = new Font(FontFamily.GenericSansSerif, 20F);
+				// Enter reaches the form before its text box (KeyPreview) and accepts the dialog.
+				dialog.Shown += delegate
+				{
+					typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic)
+						.Invoke(dialog, new object[] { new KeyPressEventArgs((char)Keys.Enter) });
+				};
+
+				Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+
+				Assert.False(dialog.Visible);
+				Assert.Equal("Pore 1", dialog.TextTyped);
+				Assert.Equal(AlignmentEnum.aCenterX | AlignmentEnum.aTop, dialog.Alignment);
+				Assert.Equal(FontFamily.GenericSansSerif.Name, Control<TextBox>(dialog, "m_textBoxFontName").Text);
+			}
+		}
+
+		[Fact]
+		public void DeepLearningRunsItsNetsOnTheProcessorOnlyWhenTheGraphicsCardIsNotChosen()
+		{
+			using (var form = new global::DeepLearning.Form1())
+			{
+				form.Show();
+				var options = (Jaltevio.DeepLearning.TensorFlowExecutionOptions)typeof(global::DeepLearning.Form1)
+					.GetField("m_executionOptions", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				Assert.False(options.CpuOnly);
+
+				Control<CheckBox>(form, "m_useGpuCheckBox").Checked = false;
+
+				Assert.True(options.CpuOnly);
+				Assert.False(Control<Button>(form, "m_detectButton").Enabled);
+			}
 		}
 
 		[Fact]

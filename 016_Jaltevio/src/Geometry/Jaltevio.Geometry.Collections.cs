@@ -24,6 +24,11 @@ namespace Jaltevio.Geometry
 		ICoordinates P2 { get; set; }
 
 		/// <summary>
+		/// The axes of the corners.
+		/// </summary>
+		AxisEnum Axes { get; }
+
+		/// <summary>
 		/// P2 less P1 on each axis.
 		/// </summary>
 		ICoordinates Size { get; }
@@ -52,6 +57,7 @@ namespace Jaltevio.Geometry
 	/// </summary>
 	public interface IStructuringElement : IEnumerable<ICoordinates>
 	{
+		int Size { get; set; }
 	}
 
 	public interface INgbGraph : IList<ICoordinates>
@@ -83,8 +89,13 @@ namespace Jaltevio.Geometry
 	{
 	}
 
+	/// <summary>
+	/// The structuring elements the library predefines: the squares centred on the origin.
+	/// </summary>
 	public enum PredefinedStructuringElementEnum
 	{
+		Square3x3,
+		Square5x5
 	}
 
 	public enum PredefinedNgbLUTEnum

@@ -31,6 +31,7 @@ namespace Jaltevio.Images
         private bool m_saved;
         private bool m_mustBeSaved;
         private PredefinedImageCategoryEnum m_category;
+        private global::System.DateTime m_lastModificationDate = global::System.DateTime.Now;
 
         public Image()
         {
@@ -85,6 +86,20 @@ namespace Jaltevio.Images
             m_bitmap = source.m_bitmap;
             m_palette = source.m_palette;
             m_values = new Dictionary<string, object>(source.m_values);
+        }
+
+        /// <summary>
+        /// An image of the size, format, resolution and palette of image; its pixels and values
+        /// are copied only when copyContent is true.
+        /// </summary>
+        public Image(IImage image, bool copyContent)
+            : this(image)
+        {
+            if (copyContent == false)
+            {
+                m_bitmap = null;
+                m_values.Clear();
+            }
         }
 
         /// <summary>
@@ -152,6 +167,10 @@ namespace Jaltevio.Images
             {
                 return ExtendedPropertyExists(m_namePropertyName) ? ExtendedProperties[m_namePropertyName].Value as LIString : null;
             }
+            set
+            {
+                ExtendedPropertiesHelper.SetValue(this, m_namePropertyName, value);
+            }
         }
 
         /// <summary>
@@ -167,7 +186,16 @@ namespace Jaltevio.Images
             set
             {
                 m_values[location.ToString()] = value;
+                m_lastModificationDate = global::System.DateTime.Now;
             }
+        }
+
+        /// <summary>
+        /// When the image's data (its values, bitmap, format or size) last changed.
+        /// </summary>
+        public virtual global::System.DateTime LastModificationDate
+        {
+            get { return m_lastModificationDate; }
         }
 
         /// <summary>
@@ -182,6 +210,7 @@ namespace Jaltevio.Images
         {
             m_bitmap = data;
             m_values.Clear();
+            m_lastModificationDate = global::System.DateTime.Now;
         }
 
         public virtual void SetBitmap(IBitmap data)
@@ -206,6 +235,7 @@ namespace Jaltevio.Images
             {
                 m_values.Clear();
             }
+            m_lastModificationDate = global::System.DateTime.Now;
         }
 
         public virtual void Reformat(IFormat format, ReformatOptionsEnum reformatOptions)

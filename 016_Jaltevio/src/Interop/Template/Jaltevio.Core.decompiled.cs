@@ -704,10 +704,25 @@ namespace Jaltevio.Drawing
 }
 namespace Jaltevio.Drawing
 {
-	public class Globals
+	public partial class Globals
 	{
+		private static PaletteCollection m_palettes;
+
 		public Globals()
 		{
+		}
+
+		/// <summary>
+		/// The palettes the program offers by name (the engine's own ones and those added to it).
+		/// </summary>
+		public static IPaletteCollection Palettes
+		{
+			get
+			{
+				if (m_palettes == null)
+					m_palettes = new PaletteCollection();
+				return m_palettes;
+			}
 		}
 	}
 }
@@ -1109,7 +1124,7 @@ namespace Jaltevio.Drawing
 namespace Jaltevio.Drawing
 {
 	[DefaultMember("Item")]
-	public class InterpolatedPalette : Palette, IInterpolatedPalette
+	public partial class InterpolatedPalette : Palette, IInterpolatedPalette
 	{
 		/// <summary>
 		/// The native pointer is reinterpreted as the base palette's stub type. This assumes the
