@@ -11,6 +11,11 @@ namespace Jaltevio.Geometry
         IBox Bounds { get; }
 
         /// <summary>
+        /// The weights, one a position of the box, X varying fastest.
+        /// </summary>
+        double[] Weights { get; }
+
+        /// <summary>
         /// The weight at a position of the box.
         /// </summary>
         double this[ICoordinates position] { get; set; }

@@ -706,8 +706,23 @@ namespace Jaltevio.Drawing
 {
 	public partial class Globals
 	{
+		private static PaletteCollection m_palettes;
+
 		public Globals()
 		{
+		}
+
+		/// <summary>
+		/// The palettes the program offers by name (the engine's own ones and those added to it).
+		/// </summary>
+		public static IPaletteCollection Palettes
+		{
+			get
+			{
+				if (m_palettes == null)
+					m_palettes = new PaletteCollection();
+				return m_palettes;
+			}
 		}
 	}
 }
