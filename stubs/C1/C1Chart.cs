@@ -435,7 +435,8 @@ namespace C1.Win.C1Chart
                 if (!group.Visible) continue;
                 foreach (ChartDataSeries s in group.ChartData.SeriesList)
                 {
-                    if (s.Display != SeriesDisplayEnum.Show || s.Length == 0) continue;
+                    // ExcludeHoles shows the series too (a bar chart's), leaving out its holes.
+                    if ((s.Display != SeriesDisplayEnum.Show && s.Display != SeriesDisplayEnum.ExcludeHoles) || s.Length == 0) continue;
                     Point[] points = new Point[s.Length];
                     for (int i = 0; i < s.Length; i++)
                     {
