@@ -63,6 +63,8 @@ namespace C1.Win.C1Chart
         public ChartDataSeries(ChartData owner) { }
         public string Label { get; set; } = "";
         public SeriesDisplayEnum Display { get; set; } = SeriesDisplayEnum.Show;
+        /// <summary>Drawn: shown, or shown leaving out its holes (a bar chart's series).</summary>
+        internal bool Shown { get { return Display == SeriesDisplayEnum.Show || Display == SeriesDisplayEnum.ExcludeHoles; } }
         public LineStyle LineStyle { get; } = new LineStyle();
         public ChartSymbolStyle SymbolStyle { get; } = new ChartSymbolStyle();
         public ChartDataArray X { get; } = new ChartDataArray();
@@ -174,7 +176,7 @@ namespace C1.Win.C1Chart
             for (int s = 0; s < ChartData.SeriesList.Count; s++)
             {
                 ChartDataSeries series = ChartData.SeriesList[s];
-                if (series.Display != SeriesDisplayEnum.Show) continue;
+                if (!series.Shown) continue;
                 for (int p = 0; p < series.Length; p++)
                 {
                     int px = 0, py = 0;
@@ -435,8 +437,7 @@ namespace C1.Win.C1Chart
                 if (!group.Visible) continue;
                 foreach (ChartDataSeries s in group.ChartData.SeriesList)
                 {
-                    // ExcludeHoles shows the series too (a bar chart's), leaving out its holes.
-                    if ((s.Display != SeriesDisplayEnum.Show && s.Display != SeriesDisplayEnum.ExcludeHoles) || s.Length == 0) continue;
+                    if (!s.Shown || s.Length == 0) continue;
                     Point[] points = new Point[s.Length];
                     for (int i = 0; i < s.Length; i++)
                     {
