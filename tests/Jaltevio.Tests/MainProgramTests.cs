@@ -64,5 +64,26 @@ namespace Jaltevio.Tests
 			plugins.ReadXml(Section("/Settings/Item/Plugins", true));
 			Assert.Equal(9, plugins.Libraries.Count);
 		}
+
+		/// <summary>
+		/// The drawing settings do their work at the first settings step the program applies: the
+		/// values read become the shared defaults new shapes start from, and the settings then edit
+		/// those defaults themselves (the centre ones only by copy, centres hidden). Other steps do
+		/// nothing.
+		/// </summary>
+		[Fact]
+		public void TheDrawingSettingsBecomeTheSharedDrawingDefaultsAtStepOneOnly()
+		{
+			var drawing = new Aphelion4.Settings.Drawing();
+			drawing.Apply(2);
+			Assert.Null(drawing.DefaultStandardProperties);
+
+			drawing.Apply(1);
+			Assert.Same(Jaltevio.Drawing.StandardProperties.DefaultValues, drawing.DefaultStandardProperties);
+			Assert.Same(Jaltevio.Drawing.ArrowProperties.DefaultValues, drawing.DefaultArrowProperties);
+			Assert.Same(Jaltevio.Drawing.EllipseProperties.DefaultValues, drawing.DefaultEllipseProperties);
+			Assert.NotSame(Jaltevio.Drawing.CenterProperties.DefaultValues, drawing.DefaultCenterProperties);
+			Assert.False(Jaltevio.Drawing.CenterProperties.DefaultValues.CenterVisible);
+		}
 	}
 }
