@@ -17,6 +17,7 @@ namespace Jaltevio.Drawing
 		bool AllowResize { get; set; }
 		event global::System.EventHandler Drawing;
 		event global::System.EventHandler Drawn;
+		event global::System.EventHandler Moving;
 		event global::System.EventHandler Moved;
 		event global::System.EventHandler Resized;
 		event global::System.EventHandler Rotated;

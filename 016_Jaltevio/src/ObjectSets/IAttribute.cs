@@ -8,7 +8,7 @@ namespace Jaltevio.ObjectSets
     /// An attribute is one typed column of an object set, with its values addressed per object by
     /// key.
     /// </summary>
-    public interface IAttribute
+    public interface IAttribute : IExtendedPropertiesContainer
     {
         IObjectSet ObjectSet { get; }
 

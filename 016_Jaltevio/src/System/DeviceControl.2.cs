@@ -61,6 +61,17 @@ namespace Jaltevio.System
             }
         }
 
+        public virtual void SetValue(object value)
+        {
+            Value = value;
+        }
+
+        public virtual void SetValue(object value, ExtendedPropertyFeaturesEnum features)
+        {
+            Value = value;
+            ExtendedPropertyFeatures = features;
+        }
+
         public virtual DeviceControlFeaturesEnum Features
         {
             get { return m_features; }

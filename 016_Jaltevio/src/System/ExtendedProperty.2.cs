@@ -57,6 +57,17 @@ namespace Jaltevio.System
             }
         }
 
+        public virtual void SetValue(object value)
+        {
+            Value = value;
+        }
+
+        public virtual void SetValue(object value, ExtendedPropertyFeaturesEnum features)
+        {
+            Value = value;
+            ExtendedPropertyFeatures = features;
+        }
+
         public virtual bool IsReadOnly
         {
             get { return false; }

@@ -11,6 +11,12 @@ namespace Jaltevio.System
 
         global::System.Object Value { get; set; }
 
+        /// <summary>
+        /// Sets the value; the second form also gives the property its features.
+        /// </summary>
+        void SetValue(global::System.Object value);
+        void SetValue(global::System.Object value, ExtendedPropertyFeaturesEnum features);
+
         global::System.Boolean IsReadOnly { [return: MarshalAs(UnmanagedType.U1)] get; }
 
         global::System.Boolean IsTyped { [return: MarshalAs(UnmanagedType.U1)] get; }

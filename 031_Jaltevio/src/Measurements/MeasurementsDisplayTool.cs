@@ -248,7 +248,7 @@ namespace Jaltevio.Measurements
             m_visibleAttribute = m_labelsOS.Attributes.Add(typeof(int),  "Visible");
 
             ((Drawing.IDrawable)m_labelsAttribute).GraphicPropertiesCollection.Find<Drawing.ITextProperties>().Font = m_defaultLabelsFont;
-            m_attribute.ExtendedProperties[m_labelsPropertyName].SetValue(m_labelsOS, ExtendedPropertyFeaturesEnum.PersistentExternal);
+            m_attribute.ExtendedProperties[m_labelsPropertyName].SetValue(m_labelsOS, ExtendedPropertyFeaturesEnum.epfPersistent);
           }
           else
           {

@@ -62,6 +62,12 @@ namespace Jaltevio.Geometry.TwoD
 		/// The angle the text is turned by, in radians.
 		/// </summary>
 		double Angle { get; set; }
+
+		/// <summary>
+		/// The point the text is placed at (its alignment is taken on it).
+		/// </summary>
+		float X { get; set; }
+		float Y { get; set; }
 	}
 }
 

@@ -18,5 +18,17 @@ namespace Jaltevio.Geometry.TwoD
             m_x = x;
             m_y = y;
         }
+
+        public virtual float X
+        {
+            get { return m_x; }
+            set { m_x = value; }
+        }
+
+        public virtual float Y
+        {
+            get { return m_y; }
+            set { m_y = value; }
+        }
     }
 }
