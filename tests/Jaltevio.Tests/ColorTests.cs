@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Jaltevio.Geometry;
 using Jaltevio.Images;
 using Jaltevio.Images.Color;
+using Jaltevio.Images.Color.Segmentation;
 using Xunit;
 
 namespace Jaltevio.Tests
@@ -27,6 +28,21 @@ namespace Jaltevio.Tests
 			Image grey = new Image(new Coordinates(4, 3, AxisEnum.X | AxisEnum.Y), new UniformFormat(new StorageOrder("XY")));
 			Exception refused = Assert.Throws<Exception>(() => Jaltevio.Images.Color.Conversion.Functions.SetColorSpace(grey, "BGR"));
 			Assert.Equal("Color image expected", refused.Message);
+		}
+
+		[Fact]
+		public void ASegmentationViewTakesTheToolsColorSpaceThenTheImagesThenRGB()
+		{
+			ColorIntervalThresholdTool tool = new ColorIntervalThresholdTool();
+			Assert.Equal("RGB", ColorIntervalThresholdToolView.GetColorSpace(tool).Symbol);
+
+			UniformColorFormat format = new UniformColorFormat(new StorageOrder("BXY"));
+			format.ColorSpace = Jaltevio.Images.Color.Globals.ColorSpaces["BGR"];
+			tool.Image = new Image(new Coordinates(4, 3, 3, AxisEnum.X | AxisEnum.Y | AxisEnum.B), format);
+			Assert.Equal("BGR", ColorIntervalThresholdToolView.GetColorSpace(tool).Symbol);
+
+			tool.ColorSpace = Jaltevio.Images.Color.Globals.ColorSpaces["RGB"];
+			Assert.Equal("RGB", ColorIntervalThresholdToolView.GetColorSpace(tool).Symbol);
 		}
 	}
 }
