@@ -1,6 +1,8 @@
-/* Stand-in for the user32.dll calls of Aphelion4 (MessageBox, SendMessage), which Mono has no
-   library for: a message box writes its caption and text to stderr and is answered with its
-   default button, as a press of Enter would; SendMessage is taken and does nothing. */
+/* Stand-in for the user32.dll calls of Aphelion4 (MessageBox, SendMessage) and of the core's
+   clipboard watcher (SetClipboardViewer, ChangeClipboardChain), which Mono has no library for: a
+   message box writes its caption and text to stderr and is answered with its default button, as a
+   press of Enter would; SendMessage is taken and does nothing; a window joins the clipboard viewer
+   chain as its only viewer (no next viewer) and leaves it again. */
 #include <stdio.h>
 #include <stdint.h>
 
@@ -31,4 +33,16 @@ intptr_t SendMessage(void *hWnd, int msg, uint32_t wParam, uint32_t lParam)
 {
     (void)hWnd; (void)msg; (void)wParam; (void)lParam;
     return 0;
+}
+
+int SetClipboardViewer(int hWndNewViewer)
+{
+    (void)hWndNewViewer;
+    return 0;
+}
+
+int ChangeClipboardChain(void *hWndRemove, void *hWndNewNext)
+{
+    (void)hWndRemove; (void)hWndNewNext;
+    return 1;
 }
