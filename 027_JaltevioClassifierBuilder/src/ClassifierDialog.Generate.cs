@@ -75,9 +75,9 @@ namespace Jaltevio.ClassifierBuilder
 			}
 			if (Application.Project == null)
 				return;
+			// The attribute checks have already asked before a change of attributes dropped the
+			// classifier; the new classifier replaces the one there is.
 			Application.Project.Attributes = SelectedAttributes;
-			if (!ResetClassifier())
-				return;
 
 			ClearLogs();
 			m_labelProgress.Text = "";
