@@ -17,6 +17,7 @@ namespace Jaltevio.Drawing
 		bool AllowResize { get; set; }
 		event global::System.EventHandler Drawing;
 		event global::System.EventHandler Drawn;
+		event global::System.EventHandler Moving;
 		event global::System.EventHandler Moved;
 		event global::System.EventHandler Resized;
 		event global::System.EventHandler Rotated;
@@ -30,6 +31,10 @@ namespace Jaltevio.Drawing
 		caStandard,
 		caFree,
 		caImage,
+		/// <summary>The alignment the histogram tool draws its regions with.</summary>
+		caX,
+		/// <summary>The alignment the profile tool draws its lines with.</summary>
+		caRelative,
 	}
 
 	/// <summary>
@@ -62,6 +67,8 @@ namespace Jaltevio.Drawing
 		dmCaliper1,
 		dmCaliper2,
 		dmPolygonsFromRectangles,
+		/// <summary>The drawing mode the histogram tool starts in.</summary>
+		dmRepeat,
 		/// <summary>Select shapes, move and resize them, and insert points into them.</summary>
 		SelectEditAndInsert,
 	}
@@ -76,5 +83,7 @@ namespace Jaltevio.Drawing
 		pdmDraw,
 		pdmSelectThenDraw,
 		pdmKeepSelection,
+		/// <summary>What the histogram tool does once a region is drawn.</summary>
+		pdmEdit,
 	}
 }

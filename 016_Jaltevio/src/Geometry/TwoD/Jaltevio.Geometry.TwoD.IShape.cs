@@ -62,6 +62,12 @@ namespace Jaltevio.Geometry.TwoD
 		/// The angle the text is turned by, in radians.
 		/// </summary>
 		double Angle { get; set; }
+
+		/// <summary>
+		/// The point the text is placed at (its alignment is taken on it).
+		/// </summary>
+		float X { get; set; }
+		float Y { get; set; }
 	}
 }
 
@@ -90,6 +96,8 @@ namespace Jaltevio.Geometry.TwoD
 
 	public interface ILineF : IEditableShape
 	{
+		/// <summary>The two end points of the line.</summary>
+		Jaltevio.Drawing.IPointFCollection Points { get; set; }
 	}
 
 	public interface IChainF : IEditableShape
