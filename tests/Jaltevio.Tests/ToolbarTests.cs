@@ -52,6 +52,17 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void UILibraryGivesAnUntranslatedTextBackOrNothingWhenAskedForNoDefault()
+		{
+			// Toolbars start the UI library; a text that neither it nor the translator holds comes
+			// back unchanged, and as null under toNoDefault, so a help topic without a keyword is left
+			// alone.
+			using (new Toolbar()) { }
+			Assert.Equal("Toolbar.Test.Unknown", Jaltevio.UI.One.Library.LocalizedString("Toolbar.Test.Unknown"));
+			Assert.Null(Jaltevio.UI.One.Library.LocalizedString("Toolbar.Test.Unknown", Jaltevio.System.Localization.TranslationOptionsEnum.toNoDefault));
+		}
+
+		[Fact]
 		public void ToolbarButtonFollowsItsCommandsEnabledState()
 		{
 			var delete = new Command(new LIString("Command.Test.Delete"), new InputEvent("Toolbar.Test.Delete"));
