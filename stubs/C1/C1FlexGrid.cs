@@ -188,6 +188,8 @@ namespace C1.Win.C1FlexGrid
         public AllowFreezingEnum AllowFreezing { get; set; }
         public bool ShowErrors { get; set; }
         public bool ShowSort { get; set; } = true;
+        /// <summary>Whether the grid redraws as it changes (ObjectSetView turns it off while it fills the grid).</summary>
+        public bool Redraw { get; set; } = true;
         public ScrollBars ScrollBars { get; set; } = ScrollBars.Both;
         public int Row { get; set; } = -1;
         public int Col { get; set; } = -1;

@@ -108,5 +108,39 @@ namespace Jaltevio.Tests
 			Assert.Equal(1.0, range.Minimum, 6);
 			Assert.Equal(3.0, range.Maximum, 6);
 		}
+		[Fact]
+		public void AnObjectSetViewInAFormListsItsObjectsByRowAndItsAttributesByColumn()
+		{
+			var objectSet = new Jaltevio.ObjectSets.ObjectSet();
+			objectSet.Attributes.Add(typeof(float), "Area");
+			foreach (float value in new[] { 2f, 3f })
+				objectSet[new Jaltevio.System.LIString("Area"), objectSet.Objects.Add()] = value;
+
+			using (var form = new Form { Size = new Size(300, 200) })
+			{
+				var view = new Jaltevio.ObjectSets.ObjectSetView { Data = objectSet, Dock = DockStyle.Fill };
+				form.Controls.Add(view);
+				form.Show();
+				view.Refresh();
+				Application.DoEvents();
+
+				var grid = (C1.Win.C1FlexGrid.C1FlexGrid)FindGrid(view);
+				Assert.NotNull(grid.Cols["Key"]);
+				Assert.Equal(new object[] { 2f, 3f }, new[] { grid[1, grid.Cols.IndexOf("Area")], grid[2, grid.Cols.IndexOf("Area")] });
+			}
+		}
+
+		private static Control FindGrid(Control parent)
+		{
+			foreach (Control child in parent.Controls)
+			{
+				if (child is C1.Win.C1FlexGrid.C1FlexGrid)
+					return child;
+				Control grid = FindGrid(child);
+				if (grid != null)
+					return grid;
+			}
+			return null;
+		}
 	}
 }

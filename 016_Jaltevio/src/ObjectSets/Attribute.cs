@@ -156,6 +156,9 @@ namespace Jaltevio.ObjectSets
             m_name = name;
             m_dataType = dataType;
             m_objectSet = new WeakReference(objectSet);
+            // The events reach the native object through the proxy handle's field, which
+            // ProxyHandle makes.
+            GC.KeepAlive(ProxyHandle);
         }
 
         internal unsafe Attribute(Jaltevio.System.Template.NativeAttributeDescriptor* unmanagedObject)
