@@ -85,6 +85,7 @@ namespace Jaltevio.Tests
 			Assert.Equal(3L, profile.Coordinates[2].X);
 			global::System.GC.KeepAlive(handler);
 		}
+
 		[Fact]
 		public void ARangeDraggedOverAHistogramIsSnappedToTheBoundsOfItsClasses()
 		{
@@ -108,6 +109,7 @@ namespace Jaltevio.Tests
 			Assert.Equal(1.0, range.Minimum, 6);
 			Assert.Equal(3.0, range.Maximum, 6);
 		}
+
 		[Fact]
 		public void AnObjectSetViewInAFormListsItsObjectsByRowAndItsAttributesByColumn()
 		{
