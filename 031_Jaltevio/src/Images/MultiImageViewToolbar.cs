@@ -1,4 +1,4 @@
-using Jaltevio.Commands.CommandCenter.Template;
+using static Jaltevio.Commands.CommandCenter.Template;
 using Jaltevio.Images;
 using Jaltevio.System;
 using Jaltevio.Windows;
