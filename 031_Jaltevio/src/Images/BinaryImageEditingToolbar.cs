@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Drawing;
 
-using Jaltevio.Commands.CommandCenter;
-using Jaltevio.Commands.CommandCenter.Template;
+using static Jaltevio.Commands.CommandCenter;
+using static Jaltevio.Commands.CommandCenter.Template;
 using Jaltevio.Windows;
 using Jaltevio.Properties;
 using Jaltevio.Drawing;
@@ -95,7 +95,7 @@ namespace Jaltevio.Images
         }
 
         public OpenedShapeProperties()
-            : this(LineStyleEnum.Solid, new SizeF(1, 1))
+            : this(LineStyleEnum.lsSolid, new SizeF(1, 1))
         {
         }
 
@@ -133,7 +133,7 @@ namespace Jaltevio.Images
         }
 
         public ClosedShapeProperties()
-            : this(LineStyleEnum.Solid, new SizeF(1, 1), FillHatchStyleEnum.Solid)
+            : this(LineStyleEnum.lsSolid, new SizeF(1, 1), FillHatchStyleEnum.fhsSolid)
         {
         }
 
@@ -247,10 +247,10 @@ namespace Jaltevio.Images
 
         public DrawEraseProperties()
         {
-            SetOpenedShapeProperties(new OpenedShapeProperties(LineStyleEnum.Solid, new SizeF(1, 1)));
-            // By default closed shapes get LineStyleEnum.Null with a solid fill, so a new closed
+            SetOpenedShapeProperties(new OpenedShapeProperties(LineStyleEnum.lsSolid, new SizeF(1, 1)));
+            // By default closed shapes get LineStyleEnum.lsNull with a solid fill, so a new closed
             // shape is filled with no outline, while open shapes default to a solid 1x1 line.
-            SetClosedShapeProperties(new ClosedShapeProperties(LineStyleEnum.Null, new SizeF(1, 1), FillHatchStyleEnum.Solid));
+            SetClosedShapeProperties(new ClosedShapeProperties(LineStyleEnum.lsNull, new SizeF(1, 1), FillHatchStyleEnum.fhsSolid));
         }
 
         public DrawEraseProperties(ShapeDrawingModeEnum shape, OpenedShapeProperties openedShapeProperties, ClosedShapeProperties closedShapeProperties)
