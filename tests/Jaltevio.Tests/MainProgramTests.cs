@@ -66,6 +66,35 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
+		/// The measurements page of the options dialog lists the settings of the shape type chosen
+		/// (every type's for All); a measurement ticked there is selected and takes the page's display
+		/// mode.
+		/// </summary>
+		[Fact]
+		public void AMeasurementTickedOnTheOptionsPageIsSelectedWithThePagesDisplayMode()
+		{
+			var settings = new Jaltevio.Measurements.MeasurementSettingsCollectionDictionary();
+			var area = settings.Add(Jaltevio.Measurements.ShapeTypeEnum.stPolygon, "Area",
+				Jaltevio.Measurements.MeasurementDisplayModeEnum.mdmSelection, Jaltevio.Measurements.MeasurementDisplayStyleEnum.mdsText);
+			settings.Add(Jaltevio.Measurements.ShapeTypeEnum.stLine, "Length",
+				Jaltevio.Measurements.MeasurementDisplayModeEnum.mdmSelection, Jaltevio.Measurements.MeasurementDisplayStyleEnum.mdsText);
+			area.Selected = false;
+
+			var view = new Jaltevio.Measurements.MeasurementSettingsCollectionDictionaryView(settings);
+			view.DefaultDisplayMode = Jaltevio.Measurements.MeasurementDisplayModeEnum.mdmAlways;
+			view.SelectedShapeType = Jaltevio.Measurements.ShapeTypeEnum.stPolygon;
+			var grid = view.Controls.OfType<global::System.Windows.Forms.DataGridView>().Single();
+			Assert.Equal(1, grid.Rows.Count);
+
+			grid.Rows[0].Cells[1].Value = true;
+			Assert.True(area.Selected);
+			Assert.Equal(Jaltevio.Measurements.MeasurementDisplayModeEnum.mdmAlways, area.DisplayMode);
+
+			view.SelectedShapeType = Jaltevio.Measurements.ShapeTypeEnum.All;
+			Assert.Equal(2, grid.Rows.Count);
+		}
+
+		/// <summary>
 		/// The drawing settings do their work at the first settings step the program applies: the
 		/// values read become the shared defaults new shapes start from, and the settings then edit
 		/// those defaults themselves (the centre ones only by copy, centres hidden). Other steps do
