@@ -120,7 +120,7 @@ namespace Jaltevio.Images.Enhancement
 {
     [Jaltevio.Scripting.BasicScript.FunctionsClassAttribute("Aph4Img")]
     [Jaltevio.System.Functions.GroupAttribute("Images.Enhancement")]
-    public class Functions
+    public partial class Functions
     { 
     }
 }

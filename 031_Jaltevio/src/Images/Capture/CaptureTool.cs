@@ -371,7 +371,7 @@ namespace Jaltevio.Images.Capture
             // The value is capped at MaxHistogramRefreshInterval before it is stored. With the
             // default maximum of 10000, setting 20000 stores 10000. Lowering the maximum later
             // does not re-cap an interval that is already stored.
-            set { PropertyChangeEventsHelper.Assign(this, "HistogramRefreshInterval", "m_histogramHistogramRefreshInterval", Math.Min(m_maxHistogramRefreshInterval, value), m_propertyChanging, m_propertyChanged); }
+            set { PropertyChangeEventsHelper.Assign(this, "HistogramRefreshInterval", "m_histogramHistogramRefreshInterval", global::System.Math.Min(m_maxHistogramRefreshInterval, value), m_propertyChanging, m_propertyChanged); }
         }
         
         /// <summary>
@@ -414,7 +414,7 @@ namespace Jaltevio.Images.Capture
         {
             get { return m_lowSaturationLevel; }
             // The level is clamped to 0..255 before storing, so -5 becomes 0 and 300 becomes 255.
-            set { PropertyChangeEventsHelper.Assign(this, "LowSaturationLevel", "m_lowSaturationLevel", Math.Min(255, Math.Max(0, value)), m_propertyChanging, m_propertyChanged); }
+            set { PropertyChangeEventsHelper.Assign(this, "LowSaturationLevel", "m_lowSaturationLevel", global::System.Math.Min(255, global::System.Math.Max(0, value)), m_propertyChanging, m_propertyChanged); }
         }
 
         /// <summary>
@@ -455,7 +455,7 @@ namespace Jaltevio.Images.Capture
         {
             get { return m_highSaturationLevel; }
             // The level is clamped to 0..255 in the same way as LowSaturationLevel.
-            set { PropertyChangeEventsHelper.Assign(this, "HighSaturationLevel", "m_highSaturationLevel", Math.Min(255, Math.Max(0, value)), m_propertyChanging, m_propertyChanged); }
+            set { PropertyChangeEventsHelper.Assign(this, "HighSaturationLevel", "m_highSaturationLevel", global::System.Math.Min(255, global::System.Math.Max(0, value)), m_propertyChanging, m_propertyChanged); }
         }
 
         /// <summary>
@@ -485,7 +485,7 @@ namespace Jaltevio.Images.Capture
         {
             // Only attached devices are detached. Each one stops grabbing and is removed from its
             // window.
-            foreach(IDevice device in Globals.Devices)
+            foreach(IDevice device in Jaltevio.System.Globals.Devices)
             {
                 Windows.IWindow window = GetWindow(device);
                 if(window != null)
@@ -564,7 +564,7 @@ namespace Jaltevio.Images.Capture
                 {
                     // Removing the property rather than storing null makes GetFlatField return
                     // null for this device.
-                    m_currentDevice.ExtendedProperties.Remove(m_flatFieldPropertyName);
+                    ExtendedPropertiesHelper.Remove(m_currentDevice, m_flatFieldPropertyName);
                 }
             }
         }
@@ -585,7 +585,7 @@ namespace Jaltevio.Images.Capture
                 }
                 else
                 {
-                    m_currentDevice.ExtendedProperties.Remove(m_darkCurrentPropertyName);
+                    ExtendedPropertiesHelper.Remove(m_currentDevice, m_darkCurrentPropertyName);
                 }
             }
         }
@@ -625,7 +625,7 @@ namespace Jaltevio.Images.Capture
                 // stops extracting bands for this device.
                 if(value == false)
                 {
-                    m_currentDevice.ExtendedProperties.Remove(m_bandPropertyName);
+                    ExtendedPropertiesHelper.Remove(m_currentDevice, m_bandPropertyName);
                     videoCamera.BeforeImageAvailable -= OnBeforeImageAvailable;
                 }
                 else
@@ -671,7 +671,7 @@ namespace Jaltevio.Images.Capture
 
             // A band of -1 means single band is off for this device. Only images with a Z axis are
             // reduced to one band; other images pass through unchanged.
-            if (band >= 0 && (e.Image.Size.Axes & ImageAxes.Z) != 0)
+            if (band >= 0 && (e.Image.Size.Axes & AxisEnum.Z) != 0)
             {
                 // If extraction throws, the exception is swallowed and the original image stays in
                 // the event args.
@@ -827,7 +827,7 @@ namespace Jaltevio.Images.Capture
             if (image == null) image = videoCamera.Snap();
             // The image is cloned, so the correction and property stamps below do not alter the
             // live frame or the image held by the window.
-            image = (Images.IImage)((ICloneable) image).Clone();
+            image = (Images.IImage)((global::System.ICloneable) image).Clone();
             // With live correction on, live frames were already corrected in OnImageAvailable.
             // This applies correction only when live correction is off.
             if(LiveShadingCorrection == false)
@@ -837,11 +837,11 @@ namespace Jaltevio.Images.Capture
 
             // The source device name is stamped twice, once as a native property and once as an
             // internal one.
-            ExtendedPropertiesHelper.SetValue(image, new LIString("Property.Image.SourceDevice"), m_currentDevice.Name, ExtendedPropertyFeaturesEnum.Native);
-            ExtendedPropertiesHelper.SetValue(image, new LIString("Property.Internal.Image.SourceDevice"), m_currentDevice.Name, ExtendedPropertyFeaturesEnum.Internal);
+            ExtendedPropertiesHelper.SetValue(image, new LIString("Property.Image.SourceDevice"), m_currentDevice.Name, ExtendedPropertyFeaturesEnum.epfVisible | ExtendedPropertyFeaturesEnum.epfCopiable | ExtendedPropertyFeaturesEnum.epfPersistent);
+            ExtendedPropertiesHelper.SetValue(image, new LIString("Property.Internal.Image.SourceDevice"), m_currentDevice.Name, ExtendedPropertyFeaturesEnum.epfCopiable | ExtendedPropertyFeaturesEnum.epfPersistent);
             // The control values are marked not to be serialised or copied, so they stay with this
             // image instance only.
-            ExtendedPropertiesHelper.SetValue(image, new LIString("Property.Image.VideoCamera.ControlValues"), DeviceControlsXmlString(videoCamera) , ExtendedPropertyFeaturesEnum.NoSerializeNoCopy);
+            ExtendedPropertiesHelper.SetValue(image, new LIString("Property.Image.VideoCamera.ControlValues"), DeviceControlsXmlString(videoCamera) , ExtendedPropertyFeaturesEnum.epfVisible);
 
             // BeforeImageAvailable subscribers run before ImageAvailable subscribers, and each
             // event gets its own args object around the same image.
@@ -911,9 +911,9 @@ namespace Jaltevio.Images.Capture
         /// </summary>
         private void OnImageViewDataClearing(object sender, ICollectionEventArgs e)
         {
-            // Only BeforeClear is handled, while the collection still holds the devices to
+            // Only Clearing is handled, while the collection still holds the devices to
             // enumerate. Detach is told not to remove them, since the clear does that itself.
-            if(e.EventType == CollectionEventTypeEnum.BeforeClear)
+            if(e.EventType == CollectionEventTypeEnum.cetClearing)
             {
                 foreach(object _object in (sender as global::System.Collections.IEnumerable))
                 {
@@ -1009,7 +1009,7 @@ namespace Jaltevio.Images.Capture
 
             // Once this property is removed, GetWindow returns null for the device, so Stop is
             // disabled for it.
-            device.ExtendedProperties.Remove(m_windowPropertyName);
+            ExtendedPropertiesHelper.Remove(device, m_windowPropertyName);
             device.Facets.Find<IVideoCamera>().ImageAvailable -= OnImageAvailable;
             ((ICollectionEvents)window.Data).Clearing -= OnImageViewDataClearing;
             ((ICollectionEvents)window.Data).ItemRemoved -= OnImageViewDataItemRemoved;
@@ -1165,7 +1165,7 @@ namespace Jaltevio.Images.Capture
 
             // This is a linear search over all global devices on every frame. The first device
             // whose facets contain the sender wins.
-            foreach(IDevice device in Globals.Devices)
+            foreach(IDevice device in Jaltevio.System.Globals.Devices)
             {
                 if (device.Facets.Contains(facet)) return device;
             }
@@ -1326,10 +1326,10 @@ namespace Jaltevio.Images.Capture
             /// The keyboard shortcuts are L for Live, P for Pause, S for Stop and Ctrl+L for Snap.
             /// FlatField, DarkCurrent and LiveShadingCorrection have toolbar events only.
             /// </summary>
-            private Command m_live = new Command(new LIString("Command.Images.Capture.CaptureTool.Live", true), new Windows.InputEvent("Toolbar.Images.Capture.CaptureTool.Live"), new Windows.InputEvent(new Windows.InputState(), true, Windows.KeyEventTypeEnum.AnyKey, Keys.L));
-            private Command m_pause = new Command(new LIString("Command.Images.Capture.CaptureTool.Pause", true), new Windows.InputEvent("Toolbar.Images.Capture.CaptureTool.Pause"), new Windows.InputEvent(new Windows.InputState(), true, Windows.KeyEventTypeEnum.AnyKey, Keys.P));
-            private Command m_stop = new Command(new LIString("Command.Images.Capture.CaptureTool.Stop", true), new Windows.InputEvent("Toolbar.Images.Capture.CaptureTool.Stop"), new Windows.InputEvent(new Windows.InputState(), true, Windows.KeyEventTypeEnum.AnyKey, Keys.S));
-            private Command m_snap = new Command(new LIString("Command.Images.Capture.CaptureTool.Snap", true), new Windows.InputEvent("Toolbar.Images.Capture.CaptureTool.Snap"), new Windows.InputEvent(new Windows.InputState(Keys.Control), true, Windows.KeyEventTypeEnum.AnyKey, Keys.L));
+            private Command m_live = new Command(new LIString("Command.Images.Capture.CaptureTool.Live", true), new Windows.InputEvent("Toolbar.Images.Capture.CaptureTool.Live"), new Windows.InputEvent(new Windows.InputState(), true, Windows.KeyEventTypeEnum.ketDown, Keys.L));
+            private Command m_pause = new Command(new LIString("Command.Images.Capture.CaptureTool.Pause", true), new Windows.InputEvent("Toolbar.Images.Capture.CaptureTool.Pause"), new Windows.InputEvent(new Windows.InputState(), true, Windows.KeyEventTypeEnum.ketDown, Keys.P));
+            private Command m_stop = new Command(new LIString("Command.Images.Capture.CaptureTool.Stop", true), new Windows.InputEvent("Toolbar.Images.Capture.CaptureTool.Stop"), new Windows.InputEvent(new Windows.InputState(), true, Windows.KeyEventTypeEnum.ketDown, Keys.S));
+            private Command m_snap = new Command(new LIString("Command.Images.Capture.CaptureTool.Snap", true), new Windows.InputEvent("Toolbar.Images.Capture.CaptureTool.Snap"), new Windows.InputEvent(new Windows.InputState(Keys.Control), true, Windows.KeyEventTypeEnum.ketDown, Keys.L));
             private Command m_flatField = new Command(new LIString("Command.Images.Capture.CaptureTool.FlatField", true), new Windows.InputEvent("Toolbar.Images.Capture.CaptureTool.FlatField"));
             private Command m_darkCurrent = new Command(new LIString("Command.Images.Capture.CaptureTool.DarkCurrent", true), new Windows.InputEvent("Toolbar.Images.Capture.CaptureTool.DarkCurrent"));
             private Command m_liveShadingCorrection = new Command(new LIString("Command.Images.Capture.CaptureTool.LiveShadingCorrection", true), new Windows.InputEvent("Toolbar.Images.Capture.CaptureTool.LiveShadingCorrection"));
