@@ -150,7 +150,7 @@ namespace Jaltevio.IO
         /// </summary>
         private WeakMulticastDelegate GetItemAdding()
         {
-            if ((this.m_ItemAdding == default)) {
+            if ((this.m_ItemAdding == null)) {
                 this.m_ItemAdding = new WeakMulticastDelegate();
             }
             return this.m_ItemAdding;
@@ -209,7 +209,7 @@ namespace Jaltevio.IO
         }
         private WeakMulticastDelegate GetItemAdded()
         {
-            if ((this.m_ItemAdded == default)) {
+            if ((this.m_ItemAdded == null)) {
                 this.m_ItemAdded = new WeakMulticastDelegate();
             }
             return this.m_ItemAdded;
@@ -257,7 +257,7 @@ namespace Jaltevio.IO
         }
         private WeakMulticastDelegate GetItemChanging()
         {
-            if ((this.m_ItemChanging == default)) {
+            if ((this.m_ItemChanging == null)) {
                 this.m_ItemChanging = new WeakMulticastDelegate();
             }
             return this.m_ItemChanging;
@@ -305,7 +305,7 @@ namespace Jaltevio.IO
         }
         private WeakMulticastDelegate GetItemChanged()
         {
-            if ((this.m_ItemChanged == default)) {
+            if ((this.m_ItemChanged == null)) {
                 this.m_ItemChanged = new WeakMulticastDelegate();
             }
             return this.m_ItemChanged;
@@ -353,7 +353,7 @@ namespace Jaltevio.IO
         }
         private WeakMulticastDelegate GetItemRemoving()
         {
-            if ((this.m_ItemRemoving == default)) {
+            if ((this.m_ItemRemoving == null)) {
                 this.m_ItemRemoving = new WeakMulticastDelegate();
             }
             return this.m_ItemRemoving;
@@ -401,7 +401,7 @@ namespace Jaltevio.IO
         }
         private WeakMulticastDelegate GetItemRemoved()
         {
-            if ((this.m_ItemRemoved == default)) {
+            if ((this.m_ItemRemoved == null)) {
                 this.m_ItemRemoved = new WeakMulticastDelegate();
             }
             return this.m_ItemRemoved;
@@ -449,7 +449,7 @@ namespace Jaltevio.IO
         }
         private WeakMulticastDelegate GetClearing()
         {
-            if ((this.m_Clearing == default)) {
+            if ((this.m_Clearing == null)) {
                 this.m_Clearing = new WeakMulticastDelegate();
             }
             return this.m_Clearing;
@@ -497,7 +497,7 @@ namespace Jaltevio.IO
         }
         private WeakMulticastDelegate GetCleared()
         {
-            if ((this.m_Cleared == default)) {
+            if ((this.m_Cleared == null)) {
                 this.m_Cleared = new WeakMulticastDelegate();
             }
             return this.m_Cleared;
