@@ -30,5 +30,24 @@ namespace Jaltevio.Tests
 				Assert.Contains("is not defined", log);
 			}
 		}
+
+		/// <summary>
+		/// The debugger view the program opens from the plug-in's library runs a script file in a
+		/// scope where ThisWindow is the view itself.
+		/// </summary>
+		[Fact]
+		public void DebuggerViewOfTheLibraryRunsATwoLineScriptFileOnItsWindow()
+		{
+			CPythonEngine.PythonDLLPath = LibPython();
+			string script = Path.Combine(Path.GetTempPath(), "TwoLines.py");
+			File.WriteAllText(script, "x = 6\nThisWindow.Text = str(x * 7)\n");
+			Jaltevio.Scripting.ILibrary library = new Jaltevio.Scripting.Python.Library();
+			using (DebuggerView view = (DebuggerView)global::System.Activator.CreateInstance(library.DebuggerViewType))
+			{
+				view.Execute(script);
+
+				Assert.Equal("42", view.Text);
+			}
+		}
 	}
 }

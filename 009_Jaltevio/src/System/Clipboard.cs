@@ -11,10 +11,10 @@ namespace Jaltevio.System
     public class Clipboard
     {    // This class defines methods for working with the clipboard
 
-        [DllImport("User32.dll")]
+        [DllImport("user32.dll")]
         protected static extern int SetClipboardViewer(int hWndNewViewer);
 
-        [DllImport("User32.dll", CharSet = CharSet.Auto)]
+        [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern bool ChangeClipboardChain(
             IntPtr hWndRemove,  // handle to window to remove 
             IntPtr hWndNewNext  // handle to next window 
