@@ -63,6 +63,27 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void ContextMenuSortsTheItemsOfASortedNodeAndHidesADisabledItemThatAsksIt()
+		{
+			var menu = new Jaltevio.Windows.ContextMenu(new LIString("Menu.Test"));
+			menu.Add(new MenuTemplate(new LIString("Menu.Test"),
+				new CommandCenter.Template.Item("Tools", "Tools", CommandCenter.NodeOptionsEnum.noSorted),
+				new CommandCenter.Template.Item("Tools.Zoom", "Zoom"),
+				new CommandCenter.Template.Item("Tools.Align", "Align"),
+				new CommandCenter.Template.Item("Tools.Hidden", "Hidden", CommandCenter.NodeOptionsEnum.noHideDisabled)));
+
+			var tools = (ToolStripMenuItem)menu.MenuObject.Items[0];
+			Assert.Equal("Tools", tools.Text);
+			var items = tools.DropDownItems.Cast<ToolStripItem>().ToArray();
+			Assert.Equal(new[] { "Align", "Hidden", "Zoom" }, items.Select(i => i.Text).ToArray());
+
+			// No command answers them: all are disabled, and only the one asking it is hidden.
+			Assert.True(items.All(i => !i.Enabled));
+			Assert.False(items[1].Available);
+			Assert.True(items[0].Available);
+		}
+
+		[Fact]
 		public void ToolbarButtonFollowsItsCommandsEnabledState()
 		{
 			var delete = new Command(new LIString("Command.Test.Delete"), new InputEvent("Toolbar.Test.Delete"));
