@@ -16,6 +16,15 @@ namespace Jaltevio.Geometry
             return SpatialDimension(coordinates.Axes);
         }
 
+        /// <summary>
+        /// The number of spatial and time axes (X, Y, Z, T) the coordinates hold; band is not
+        /// counted.
+        /// </summary>
+        public static int SpatioTemporalDimension(this ICoordinates coordinates)
+        {
+            return SpatialDimension(coordinates.Axes) + ((coordinates.Axes & AxisEnum.T) != 0 ? 1 : 0);
+        }
+
         private static int SpatialDimension(AxisEnum axes)
         {
             int dimension = 0;

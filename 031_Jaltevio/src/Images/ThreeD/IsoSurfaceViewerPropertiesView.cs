@@ -40,17 +40,17 @@ namespace Jaltevio.Images.ThreeD
             bool isInteger = true;
             // Starts from the full range of the data's element type. The helper clears isInteger
             // for non-integer types.
-            Math.IRangeD range = Helper.GetDataTypeRange(viewer.Data, ref isInteger);
+            Jaltevio.Math.IRangeD range = Jaltevio.System.Helper.GetDataTypeRange(viewer.Data, ref isInteger);
             if (!isInteger)
             {
                 // For non-integer data the type's range is of no use, so the exact data range is
                 // measured and widened by 0.001 on each side. For example, data spanning 0 to 1
                 // becomes -0.001 to 1.001, so the two-level check below does not match float data.
                 RangeEstimator es = new ExactRangeEstimator();
-                Math.IIntervalD r = es.GetRange(Viewer.Data as IImage);
-                range = new Math.RangeD(
-                    ((Math.IntervalD)r)[0].Minimum - 0.001,
-                    ((Math.IntervalD)r)[0].Maximum + 0.001);
+                Jaltevio.Math.IIntervalD r = es.GetRange(Viewer.Data as IImage);
+                range = new Jaltevio.Math.RangeD(
+                    ((Jaltevio.Math.IntervalD)r)[0].Minimum - 0.001,
+                    ((Jaltevio.Math.IntervalD)r)[0].Maximum + 0.001);
             }
             m_floatTrackbarIsoValue.Minimum = range.Minimum; 
             m_floatTrackbarIsoValue.Maximum = range.Maximum; 
@@ -80,7 +80,7 @@ namespace Jaltevio.Images.ThreeD
             m_buttonBackFaceColor.BackColor = viewer.BackFaceColor;
             m_comboBoxRepresentationMode.SelectedValue = viewer.RepresentationMode;
 
-            m_buttonApplyLabelColors.Visible = viewer.Data is Geometry.IShapeSet; 
+            m_buttonApplyLabelColors.Visible = viewer.Data is Jaltevio.Geometry.IShapeSet; 
 
             // Handlers are attached only after the initial values are set, so filling the controls
             // does not write back to the viewer.
