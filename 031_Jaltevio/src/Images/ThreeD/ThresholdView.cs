@@ -30,7 +30,7 @@ namespace Jaltevio.Images.ThreeD
       Jaltevio.System.ExtendedPropertiesHelper.Name[m_palette] = new Jaltevio.System.LIString("ThresholdView.InternalPalette.Threshold");
       for (int i = 0; i < 256; ++i)
       {
-        m_palette[i] = Color.FromArgb(255, i, i, i);
+        m_palette[i] = global::System.Drawing.Color.FromArgb(255, i, i, i);
       }
     }
 
@@ -58,8 +58,8 @@ namespace Jaltevio.Images.ThreeD
           m_bounds.Maximum = (bounds as Jaltevio.Math.IntervalD)[0].Maximum;
 
           Jaltevio.Images.IImage im = Viewer.Data as Jaltevio.Images.IImage;
-          bool isInteger = (im.Format.NumericType != Jaltevio.NumericTypeEnum.NTScalarDouble
-                            && (im.Format.NumericType != Jaltevio.NumericTypeEnum.NTScalarFloat)) ? true : false;
+          bool isInteger = (im.Format.NumericType != Jaltevio.System.NumericTypeEnum.ntDouble
+                            && (im.Format.NumericType != Jaltevio.System.NumericTypeEnum.ntFloat)) ? true : false;
 
           m_rangeTrackbarTh1.RangeTrackbar.IsInteger = isInteger;
           m_rangeTrackbarTh2.RangeTrackbar.IsInteger = isInteger;
@@ -145,7 +145,7 @@ namespace Jaltevio.Images.ThreeD
           Jaltevio.Drawing.IPalette p = new Jaltevio.Drawing.Palette(256);
           for (int i = 0; i < 256; ++i)
           {
-            p[i] = Color.FromArgb((m_previousPalette == null ? 255 : m_previousPalette[i].A), m_palette[i]);
+            p[i] = global::System.Drawing.Color.FromArgb((m_previousPalette == null ? 255 : m_previousPalette[i].A), m_palette[i]);
           }
           // The field is replaced with a new palette rather than changed in place, and the name is
           // set again because it is attached to the palette object, not to the field.
@@ -183,11 +183,11 @@ namespace Jaltevio.Images.ThreeD
 
     #region non-public properties
 
-    private Jaltevio.Images.ImageView ImageView
+    private Jaltevio.Images.ThreeD.ImageView ImageView
     {
       get
       {
-        return m_imageView == null ? null : (m_imageView.Target as Jaltevio.Images.ImageView);
+        return m_imageView == null ? null : (m_imageView.Target as Jaltevio.Images.ThreeD.ImageView);
       }
     }
 
@@ -353,14 +353,14 @@ namespace Jaltevio.Images.ThreeD
     /// </summary>
     private void OnRangeTrackbarBeginScroll(object sender, EventArgs e)
     {
-      Jaltevio.Images.ImageView iv = ImageView;
+      Jaltevio.Images.ThreeD.ImageView iv = ImageView;
 
       if (m_checkBoxMinimizeRefresh.Checked && iv != null) iv.SuspendUpdate = true;
     }
 
     private void OnRangeTrackbarEndScroll(object sender, EventArgs e)
     {
-      Jaltevio.Images.ImageView iv = ImageView;
+      Jaltevio.Images.ThreeD.ImageView iv = ImageView;
 
       if (m_checkBoxMinimizeRefresh.Checked && iv != null)
       {
@@ -437,7 +437,7 @@ namespace Jaltevio.Images.ThreeD
         {
           if (images[i] != null)
           {
-            images[i].SetCategory(PredefinedImageCategoryEnum.Segmentation);
+            images[i].SetCategory(PredefinedImageCategoryEnum.picBinary);
             // Each binary image is multiplied by its stage number (1, 2 or 3). The images are then
             // added, so every stage gets its own label. Where ranges overlap, the labels add up;
             // for example stages 1 and 2 together give 3.
@@ -461,7 +461,7 @@ namespace Jaltevio.Images.ThreeD
 
         if (images[0] != null)
         {
-          images[0].SetCategory(PredefinedImageCategoryEnum.Lut);
+          images[0].SetCategory(PredefinedImageCategoryEnum.picLabel);
           Jaltevio.Library.ScriptableApplication.Images.Add(images[0]);
         }
       }
@@ -584,7 +584,7 @@ namespace Jaltevio.Images.ThreeD
       {
         // Alpha comes from the palette the viewer had before activation, or is opaque when there
         // was none.
-        m_palette[i] = Color.FromArgb((m_previousPalette == null ? 255 : m_previousPalette[i].A), i, i, i);
+        m_palette[i] = global::System.Drawing.Color.FromArgb((m_previousPalette == null ? 255 : m_previousPalette[i].A), i, i, i);
       }
       if (m_gcb1.SelectedItem != null && m_rangeTrackbarTh1.Enabled)
       {
@@ -636,29 +636,29 @@ namespace Jaltevio.Images.ThreeD
       if (image == null) return new Jaltevio.Math.RangeD(min, max);
       // A two-element vector image of the source numeric type, so the map sees values of the same
       // type as the real data.
-      Jaltevio.Images.IImage im = new Jaltevio.Images.Image(new Jaltevio.Geometry.Coordinates(2, 1, Jaltevio.Geometry.AxisEnum.Vector));
+      Jaltevio.Images.IImage im = new Jaltevio.Images.Image(new Jaltevio.Geometry.Coordinates(2, 1, Jaltevio.Geometry.AxisEnum.XY));
       im.Format.NumericType = image.Format.NumericType;
-      global::System.Type type = im[new Jaltevio.Geometry.Coordinates(0, 0, Jaltevio.Geometry.AxisEnum.Vector)].GetType();
+      global::System.Type type = im[new Jaltevio.Geometry.Coordinates(0, 0, Jaltevio.Geometry.AxisEnum.XY)].GetType();
       Jaltevio.Math.IRangeD r = Jaltevio.System.Helper.NumericTypeRange(im.Format.NumericType);
       // Values are clamped to the numeric type's range first, because Convert.ChangeType throws
       // OverflowException for values outside the target type.
       if (min < r.Minimum)
-        im[new Jaltevio.Geometry.Coordinates(0, 0, Jaltevio.Geometry.AxisEnum.Vector)] = global::System.Convert.ChangeType(r.Minimum, type);
+        im[new Jaltevio.Geometry.Coordinates(0, 0, Jaltevio.Geometry.AxisEnum.XY)] = global::System.Convert.ChangeType(r.Minimum, type);
       else
-        im[new Jaltevio.Geometry.Coordinates(0, 0, Jaltevio.Geometry.AxisEnum.Vector)] = global::System.Convert.ChangeType(min, type);
+        im[new Jaltevio.Geometry.Coordinates(0, 0, Jaltevio.Geometry.AxisEnum.XY)] = global::System.Convert.ChangeType(min, type);
 
       if (max > r.Maximum)
-        im[new Jaltevio.Geometry.Coordinates(1, 0, Jaltevio.Geometry.AxisEnum.Vector)] = global::System.Convert.ChangeType(r.Maximum, type);
+        im[new Jaltevio.Geometry.Coordinates(1, 0, Jaltevio.Geometry.AxisEnum.XY)] = global::System.Convert.ChangeType(r.Maximum, type);
       else
-        im[new Jaltevio.Geometry.Coordinates(1, 0, Jaltevio.Geometry.AxisEnum.Vector)] = global::System.Convert.ChangeType(max, type);
+        im[new Jaltevio.Geometry.Coordinates(1, 0, Jaltevio.Geometry.AxisEnum.XY)] = global::System.Convert.ChangeType(max, type);
 
       // The map's input range is set to the bounds computed in the constructor, so the whole value
       // range of the data spreads across the 256 palette entries.
       ImageToScreenMap().InputRange = new Jaltevio.Math.IntervalD(m_bounds.Minimum, m_bounds.Maximum);
 
       Jaltevio.Images.IImage outIm = ImageToScreenMap().Map(im);
-      uint a = global::System.Convert.ToUInt32(outIm[new Jaltevio.Geometry.Coordinates(0, 0, Jaltevio.Geometry.AxisEnum.Vector)]);
-      uint b = global::System.Convert.ToUInt32(outIm[new Jaltevio.Geometry.Coordinates(1, 0, Jaltevio.Geometry.AxisEnum.Vector)]);
+      uint a = global::System.Convert.ToUInt32(outIm[new Jaltevio.Geometry.Coordinates(0, 0, Jaltevio.Geometry.AxisEnum.XY)]);
+      uint b = global::System.Convert.ToUInt32(outIm[new Jaltevio.Geometry.Coordinates(1, 0, Jaltevio.Geometry.AxisEnum.XY)]);
       return new Jaltevio.Math.RangeD(a, b);
     }
 
@@ -687,7 +687,7 @@ namespace Jaltevio.Images.ThreeD
       {
         int higher = global::System.Math.Min(i + 128, 255);
         int lower = global::System.Math.Max(i - 128, 0);
-        m_palette[i] = Color.FromArgb((m_previousPalette == null ? 255 : m_previousPalette[i].A), r ? higher : lower, g ? higher : lower, b ? higher : lower);
+        m_palette[i] = global::System.Drawing.Color.FromArgb((m_previousPalette == null ? 255 : m_previousPalette[i].A), r ? higher : lower, g ? higher : lower, b ? higher : lower);
       }
     }
 
