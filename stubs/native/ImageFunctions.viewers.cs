@@ -32,3 +32,28 @@ namespace Jaltevio.Images.Arithmetic
         }
     }
 }
+
+namespace Jaltevio.PointClouds.Filtering
+{
+    /// <summary>
+    /// Stand-in for the engine's point cloud filtering functions that the 3D ClipView (031) calls:
+    /// it works on the managed points of the cloud.
+    /// </summary>
+    public partial class Functions
+    {
+        /// <summary>
+        /// outCloud takes the points of inCloud that lie in the box from min to max (bounds
+        /// included).
+        /// </summary>
+        public static void Crop(IPointCloud inCloud, IPointCloud outCloud, ICoordinatesD min, ICoordinatesD max)
+        {
+            global::System.Collections.Generic.List<PointXYZI> points = new global::System.Collections.Generic.List<PointXYZI>();
+            foreach (PointXYZI point in inCloud.Points)
+            {
+                if (point.X >= min.X && point.X <= max.X && point.Y >= min.Y && point.Y <= max.Y && point.Z >= min.Z && point.Z <= max.Z)
+                    points.Add(point);
+            }
+            outCloud.Points = points.ToArray();
+        }
+    }
+}

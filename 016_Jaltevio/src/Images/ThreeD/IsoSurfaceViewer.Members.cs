@@ -38,6 +38,7 @@ namespace Jaltevio.Images.ThreeD
         private RepresentationModeEnum m_representationMode = RepresentationModeEnum.rmSurface;
         private IMeshDecimator m_meshDecimator;
         private IViewerCollection m_viewers;
+        private IViewer m_parent;
 
         /// <summary>
         /// Shows data: an image, an attribute or a shape set. The engine gives the native viewer;
@@ -69,11 +70,24 @@ namespace Jaltevio.Images.ThreeD
                     if (shapeSet != null)
                     {
                         foreach (object shape in shapeSet)
-                            m_viewers.Add(new IsoSurfaceViewer(shape));
+                        {
+                            IsoSurfaceViewer viewer = new IsoSurfaceViewer(shape);
+                            viewer.m_parent = this;
+                            m_viewers.Add(viewer);
+                        }
                     }
                 }
                 return m_viewers;
             }
+        }
+
+        /// <summary>
+        /// For the viewer of one shape, the viewer of the shape set whose Viewers holds it; null
+        /// for other viewers.
+        /// </summary>
+        public virtual IViewer Parent
+        {
+            get { return m_parent; }
         }
 
         /// <summary>

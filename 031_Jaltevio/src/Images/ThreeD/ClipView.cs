@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Jaltevio.Images;
-using DotNetMagic.Common;
-using Jaltevio.UI;
-using Jaltevio.UI.Windows;
 using Jaltevio.System;
 using static Jaltevio.Library;
 using Jaltevio.Geometry;
@@ -351,7 +348,7 @@ namespace Jaltevio.Images.ThreeD
                 // PropertyRestore.
                 IImage cloneImage = Viewer.Data as IImage;
                 IBoxD clip = Viewer.ClipBox;
-                ShapeSet mask = new ShapeSet(new Geometry.ThreeD.ParallelepipedF((float)clip.P1.X, (float)clip.P1.Y, (float)clip.P1.Z, (float)clip.P2.X, (float)clip.P2.Y, (float)clip.P2.Z, AxisEnum.Xyz));
+                ShapeSet mask = new ShapeSet(new Jaltevio.Geometry.ThreeD.ParallelepipedF { X1 = (float)clip.P1.X, Y1 = (float)clip.P1.Y, Z1 = (float)clip.P1.Z, X2 = (float)clip.P2.X, Y2 = (float)clip.P2.Y, Z2 = (float)clip.P2.Z });
                 Jaltevio.Images.Image newImage = new Jaltevio.Images.Image();
 
                 using (new PropertyRestore(cloneImage, "ROI", mask))
@@ -390,8 +387,8 @@ namespace Jaltevio.Images.ThreeD
                 m_comboBoxClipMode.SelectedValue = Viewer.ClipMode;
                 // Turning clipping off disables every limit control. The copy button is usable
                 // only in parallelepiped mode.
-                m_panel.Enabled = Viewer.ClipMode != ClipModeEnum.None;
-                m_buttonCopyToNewImage.Enabled = Viewer.ClipMode == ClipModeEnum.Parallelepiped;
+                m_panel.Enabled = Viewer.ClipMode != ClipModeEnum.cmNone;
+                m_buttonCopyToNewImage.Enabled = Viewer.ClipMode == ClipModeEnum.cmInside;
             }
             else if (e.PropertyName == "ClipBoxVisible")
             {
@@ -546,14 +543,14 @@ namespace Jaltevio.Images.ThreeD
                     double? maxX = (size.X - 1) * Viewer.ScaleFactors.X;
                     double? maxY = (size.Y - 1) * Viewer.ScaleFactors.Y;
                     double? maxZ = (size.Z - 1) * Viewer.ScaleFactors.Z;
-                    return new BoxD(minX, minY, minZ, maxX.Value, maxY.Value, maxZ.Value, AxisEnum.Xyz);
+                    return new BoxD(minX, minY, minZ, maxX.Value, maxY.Value, maxZ.Value, AxisEnum.XYZ);
                 }
                 else
                 {
                     // A 2D image is shown as a height field. Z runs from 0 to the first channel's
                     // maximum intensity times the Z scale, so a maximum of 255 with scale 2 gives
                     // 0..510.
-                    Jaltevio.Math.IIntervalD[] range;
+                    Jaltevio.Math.IIntervalD range;
                     Jaltevio.Images.Measurements.Functions.Range(Viewer.Data as IImage, out range);
                     double minX = 0;
                     double minY = 0;
@@ -561,7 +558,7 @@ namespace Jaltevio.Images.ThreeD
                     double? maxX = (size.X - 1) * Viewer.ScaleFactors.X;
                     double? maxY = (size.Y - 1) * Viewer.ScaleFactors.Y;
                     double? maxZ = range[0].Maximum * Viewer.ScaleFactors.Z;
-                    return new BoxD(minX, minY, minZ, maxX.Value, maxY.Value, maxZ.Value, AxisEnum.Xyz);
+                    return new BoxD(minX, minY, minZ, maxX.Value, maxY.Value, maxZ.Value, AxisEnum.XYZ);
                 }
             }
             else if (Viewer.Data is Jaltevio.ObjectSets.ISpatialAttribute)
@@ -573,7 +570,7 @@ namespace Jaltevio.Images.ThreeD
                 IShapeND bounds = null;
                 foreach (Jaltevio.ObjectSets.Key key in attribute.ObjectSet.Keys)
                 {
-                    if (attribute.GetValue(key, ref bounds))
+                    if (attribute.GetValue(key, out bounds))
                     {
                         result = result == null ? bounds.BoundingBoxND : BoxD.Union(result, bounds.BoundingBoxND);
                     }
@@ -616,7 +613,7 @@ namespace Jaltevio.Images.ThreeD
                 double maxX = global::System.Math.Max(bounds.P1.X.Value, bounds.P2.X.Value) * Viewer.ScaleFactors.X.Value;
                 double maxY = global::System.Math.Max(bounds.P1.Y.Value, bounds.P2.Y.Value) * Viewer.ScaleFactors.Y.Value;
                 double maxZ = global::System.Math.Max(bounds.P1.Z.Value, bounds.P2.Z.Value) * Viewer.ScaleFactors.Z.Value;
-                return new BoxD(minX, minY, minZ, maxX, maxY, maxZ, AxisEnum.Xyz);
+                return new BoxD(minX, minY, minZ, maxX, maxY, maxZ, AxisEnum.XYZ);
             }
             else if (Viewer.Data is Jaltevio.PointClouds.IPointCloud)
             {
@@ -631,7 +628,7 @@ namespace Jaltevio.Images.ThreeD
                 double maxX = (global::System.Math.Max(bounds.P1.X.Value, bounds.P2.X.Value) + epsilon) * Viewer.ScaleFactors.X.Value;
                 double maxY = (global::System.Math.Max(bounds.P1.Y.Value, bounds.P2.Y.Value) + epsilon) * Viewer.ScaleFactors.Y.Value;
                 double maxZ = (global::System.Math.Max(bounds.P1.Z.Value, bounds.P2.Z.Value) + epsilon) * Viewer.ScaleFactors.Z.Value;
-                return new BoxD(minX, minY, minZ, maxX, maxY, maxZ, AxisEnum.Xyz);
+                return new BoxD(minX, minY, minZ, maxX, maxY, maxZ, AxisEnum.XYZ);
             }
             else
             {

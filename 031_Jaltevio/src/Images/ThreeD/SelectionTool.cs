@@ -301,7 +301,7 @@ namespace Jaltevio.Images.ThreeD
 			if (m_skipSelectionEvents) return;
 			switch (e.EventType)
 			{
-				case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemAdded:
+				case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemAdded:
 					{
 						// An added item is assumed to be appended, so its index is the last
 						// position of m_selection.
@@ -329,7 +329,7 @@ namespace Jaltevio.Images.ThreeD
 						}
 					}
 					break;
-				case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemRemoved:
+				case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemRemoved:
 					{
 						var index = (int)e.Index;
 						var shape = e.Item as _3d.IShape;
@@ -353,7 +353,7 @@ namespace Jaltevio.Images.ThreeD
 					}
 					break;
 
-				case Jaltevio.System.Collections.CollectionEventTypeEnum.Clearing:
+				case Jaltevio.System.Collections.CollectionEventTypeEnum.cetClearing:
 					{
 						// The count is read before clearing, while the viewer and colour lists are
 						// still filled, so each viewer gets its own saved colour back.
@@ -383,7 +383,7 @@ namespace Jaltevio.Images.ThreeD
 			if (m_skipSelectedKeysEvents) return;
 			switch (e.EventType)
 			{
-				case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemAdded:
+				case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemAdded:
 					{
 						var keys = sender as Jaltevio.ObjectSets.IKeyCollection;
 						if (keys != m_selectionKeys)
@@ -406,7 +406,7 @@ namespace Jaltevio.Images.ThreeD
 						}
 					}
 					break;
-				case Jaltevio.System.Collections.CollectionEventTypeEnum.ItemRemoved:
+				case Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemRemoved:
 					{
 						// Removals and clears only matter for the collection of the current shape
 						// set; other collections do not touch this selection.
@@ -420,7 +420,7 @@ namespace Jaltevio.Images.ThreeD
 						}
 					}
 					break;
-				case Jaltevio.System.Collections.CollectionEventTypeEnum.Cleared:
+				case Jaltevio.System.Collections.CollectionEventTypeEnum.cetCleared:
 					{
 						if (sender == m_selectionKeys)
 						{
@@ -495,7 +495,7 @@ namespace Jaltevio.Images.ThreeD
 				if (m_selectionKeys == null)
 				{
 					m_selectionKeys = new Jaltevio.ObjectSets.KeyCollection(objectSet);
-					Jaltevio.System.ExtendedPropertiesHelper.SetValue(objectSet, m_selectionPropertyName, m_selectionKeys, Jaltevio.System.ExtendedPropertyFeaturesEnum.Optional);
+					Jaltevio.System.ExtendedPropertiesHelper.SetValue(objectSet, m_selectionPropertyName, m_selectionKeys, Jaltevio.System.ExtendedPropertyFeaturesEnum.epfNone);
 				}
 			}
 		}
@@ -539,7 +539,7 @@ namespace Jaltevio.Images.ThreeD
 			if (selectionKeys == null && handle)
 			{
 				selectionKeys = new Jaltevio.ObjectSets.KeyCollection(os);
-				Jaltevio.System.ExtendedPropertiesHelper.SetValue(os, m_selectionPropertyName, selectionKeys, Jaltevio.System.ExtendedPropertyFeaturesEnum.Optional);
+				Jaltevio.System.ExtendedPropertiesHelper.SetValue(os, m_selectionPropertyName, selectionKeys, Jaltevio.System.ExtendedPropertyFeaturesEnum.epfNone);
 			}
 
 			if (selectionKeys != null) HandleEvents(selectionKeys, handle);
