@@ -1,5 +1,6 @@
-// Stand-in for the native engine's image functions that 031 CaptureTool calls: they work on the
-// managed Image through its format, size and pixel indexer.
+// Stand-in for the native engine's image functions that 031 CaptureTool and the kriging views
+// call: shading correction and variograms work on the managed Image through its format, size and
+// pixel indexer; the kriging filter is the engine's work, which is not here, and says so.
 using System.Collections.Generic;
 using Jaltevio.Geometry;
 
@@ -85,6 +86,74 @@ namespace Jaltevio.Images.Enhancement
                 case global::System.TypeCode.Single: return (float)value;
                 default: return value;
             }
+        }
+    }
+}
+
+namespace Jaltevio.Images.Measurements
+{
+    public partial class Functions
+    {
+        /// <summary>
+        /// The experimental (cross-)variograms of image's bands at each lag of lags:
+        /// result[pair][lag] = Σ (u(p + h) - u(p)) (v(p + h) - v(p)) / 2N over the N pixel pairs
+        /// p, p + h of the image, for the band pairs (u, v) numbered (0,0), (1,0), (1,1), (2,0)...;
+        /// counts[lag] = N. A lag that no pixel pair spans holds 1.2345e+308 (no value).
+        /// </summary>
+        public static void Variogram(IImage image, ICoordinatesCollection lags, out double[][] result, out ulong[] counts)
+        {
+            int width = (int)(image.Size.X ?? 1), height = (int)(image.Size.Y ?? 1);
+            int bandCount = Jaltevio.Geometry.Helper.BandCount(image.Size);
+            double[,,] values = new double[width, height, bandCount];
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    object value = image[new Coordinates(x, y)];
+                    global::System.Array bands = value as global::System.Array;
+                    for (int band = 0; band < bandCount; band++)
+                    {
+                        object bandValue = bands != null ? (band < bands.Length ? bands.GetValue(band) : null) : (band == 0 ? value : null);
+                        values[x, y, band] = bandValue == null ? 0.0 : global::System.Convert.ToDouble(bandValue);
+                    }
+                }
+
+            int pairCount = bandCount * (bandCount + 1) / 2;
+            result = new double[pairCount][];
+            for (int pair = 0; pair < pairCount; pair++)
+                result[pair] = new double[lags.Count];
+            counts = new ulong[lags.Count];
+
+            for (int lag = 0; lag < lags.Count; lag++)
+            {
+                int hx = (int)(lags[lag].X ?? 0), hy = (int)(lags[lag].Y ?? 0);
+                double[] sums = new double[pairCount];
+                ulong count = 0;
+                for (int y = global::System.Math.Max(0, -hy); y < global::System.Math.Min(height, height - hy); y++)
+                    for (int x = global::System.Math.Max(0, -hx); x < global::System.Math.Min(width, width - hx); x++)
+                    {
+                        count++;
+                        for (int u = 0, pair = 0; u < bandCount; u++)
+                            for (int v = 0; v <= u; v++, pair++)
+                                sums[pair] += (values[x + hx, y + hy, u] - values[x, y, u]) * (values[x + hx, y + hy, v] - values[x, y, v]);
+                    }
+                counts[lag] = count;
+                for (int pair = 0; pair < pairCount; pair++)
+                    result[pair][lag] = count == 0 ? 1.2345e+308 : sums[pair] / (2.0 * count);
+            }
+        }
+    }
+}
+
+namespace Jaltevio.Images.Filtering
+{
+    public partial class Functions
+    {
+        /// <summary>
+        /// outImages would take inImages filtered by kriging with model.
+        /// </summary>
+        public static void Kriging(IImageCollection inImages, IImageCollection outImages, Jaltevio.Images.Filtering.Kriging.IModel model, bool useROI)
+        {
+            throw new Jaltevio.System.Exception(Library.LocalizedString("The engine's image function Kriging is not available"));
         }
     }
 }

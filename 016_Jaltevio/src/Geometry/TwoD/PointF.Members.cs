@@ -2,6 +2,8 @@ namespace Jaltevio.Geometry.TwoD
 {
     public partial class PointF
     {
+        private AxisEnum m_axes;
+
         public PointF()
         {
         }
@@ -13,6 +15,20 @@ namespace Jaltevio.Geometry.TwoD
         {
             X = x;
             Y = y;
+        }
+
+        /// <summary>
+        /// A point at (x, y), on the axes given.
+        /// </summary>
+        public PointF(float x, float y, AxisEnum axes)
+            : this(x, y)
+        {
+            m_axes = axes;
+        }
+
+        public override AxisEnum Axes
+        {
+            get { return m_axes; }
         }
     }
 }

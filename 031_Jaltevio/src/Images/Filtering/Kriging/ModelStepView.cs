@@ -25,7 +25,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 			// loaded from resources.
 			m_toolbarModel.Location = new global::System.Drawing.Point(222, 5);
 			
-			foreach (IWriter writer in Globals.Writers)
+			foreach (IWriter writer in Jaltevio.IO.Globals.Writers)
 			{
 				// Only a writer of exactly this type is used, not a subclass. If several match,
 				// the last one in the list wins, and if none match, export stays disabled.
@@ -298,7 +298,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 				m_timer.Enabled = false;
 				m_newModel.AutoFillFunctions(m_variogramStepView.Variograms, m_variogramStepView.Counts, m_variogramStepView.Directions, m_modelAutoFillMaximumFunctionCount, m_modelAutoFillMinimumErrorVariation, m_includeSinusCardinal);
 			}
-			catch (Exception error)
+			catch (global::System.Exception error)
 			{
 				error = Library.ExceptionHandler.GetException(error);
 				// A cancelled filling is dropped silently. Any other error goes to the
@@ -353,7 +353,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 			// size are copied into it axis by axis in OnKernelSizePropertyChanged.
 			m_newModel.KernelSize = ((ICloneable)KernelSize).Clone() as ICoordinates;
 			// Every newly created model starts with a single nugget function.
-			m_newModel.Functions.Add(FunctionCollectionEditorView.KrigingFunction(m_newModel, FunctionTypeEnum.Nugget, m_newModel.VariableCount));
+			m_newModel.Functions.Add(FunctionCollectionEditorView.KrigingFunction(m_newModel, FunctionTypeEnum.ftNugget, m_newModel.VariableCount));
 			
 			m_comboBoxModel.DropDownStyle = ComboBoxStyle.DropDown;
 			m_comboBoxModel.Text = ExtendedPropertiesHelper.Name[m_newModel].LocalizedString;
@@ -628,7 +628,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 
 		private IModel NewModel()
 		{
-			return (IModel)Helper.GetType("Jaltevio.Images.Filtering.Kriging.Model").GetConstructor(Type.EmptyTypes).Invoke(null);
+			return (IModel)Jaltevio.System.Helper.GetType("Jaltevio.Images.Filtering.Kriging.Model").GetConstructor(Type.EmptyTypes).Invoke(null);
 		}
 
 		private static LIString m_newModelName = new LIString("ModelStepView.<New Model>");

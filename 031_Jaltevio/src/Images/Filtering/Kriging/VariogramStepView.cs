@@ -214,7 +214,7 @@ namespace Jaltevio.Images.Filtering.Kriging
     /// <summary>
     /// Returns the collection of selected images to be analyzed. 
     /// </summary>
-    public ICollection<object> CheckedImages { get { return m_comboBoxImages.CheckedItems; } }
+    public global::System.Collections.Generic.ICollection<object> CheckedImages { get { return m_comboBoxImages.CheckedItems; } }
 
     /// <summary>
     /// Returns the variogram name at the specified index.
@@ -276,7 +276,7 @@ namespace Jaltevio.Images.Filtering.Kriging
       
       m_ellipseIV.Data.Add(m_ellipseShapeSet);
       m_ellipseIV.BackColor = BackColor;
-      m_ellipseIV.HScrollBarVisible = m_ellipseIV.VScrollBarVisible = ScrollBarVisibleEnum.Never;
+      m_ellipseIV.HScrollBarVisible = m_ellipseIV.VScrollBarVisible = ScrollBarVisibleEnum.sbvNever;
           
       var dialogs = Library.Application.Get<ProgressDialog>(true);
       // The first progress dialog found is used, or none if the application has none.
@@ -334,7 +334,7 @@ namespace Jaltevio.Images.Filtering.Kriging
               cc.Add(new Coordinates((j + 1) * steps[i, 0], (j + 1) * steps[i, 1], AxisEnum.X | AxisEnum.Y));
             }
 
-            Functions.Variogram(image, cc, out results[i], out m_counts[i]);
+            Measurements.Functions.Variogram(image, cc, out results[i], out m_counts[i]);
           }
 
           m_directions = new NgbGraph(dirCoords);
@@ -581,10 +581,10 @@ namespace Jaltevio.Images.Filtering.Kriging
 
         for (int i = 0; i < CheckedImages.Count; i++)
         {
-          m_totalBandCount += Geometry.Helper.BandCount(SelectedImage(i).Size);
+          m_totalBandCount += Jaltevio.Geometry.Helper.BandCount(SelectedImage(i).Size);
         }
 
-        ICoordinates coords = (ICoordinates)((ICloneable)SelectedImage(0).Size).Clone();
+        ICoordinates coords = (ICoordinates)((global::System.ICloneable)SelectedImage(0).Size).Clone();
         coords.Axes |= AxisEnum.B;
         coords.B = m_totalBandCount;
 
@@ -595,7 +595,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 
         for (int i = 0, k = 0; i < CheckedImages.Count; i++)
         {
-          int bandCount = Geometry.Helper.BandCount(SelectedImage(i).Size);
+          int bandCount = Jaltevio.Geometry.Helper.BandCount(SelectedImage(i).Size);
 
           if (bandCount == 1)
           {
@@ -621,7 +621,7 @@ namespace Jaltevio.Images.Filtering.Kriging
           }
         }
 
-        Functions.Variance(result, out m_varianceMatrix);
+        Measurements.Functions.Variance(result, ref m_varianceMatrix);
 
         return result;
       }
@@ -730,7 +730,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 
       // Extract the coordinates to which the ellipse will be fitted to.
       Drawing.PointFCollection points = new Drawing.PointFCollection();
-      global::System.Collections.Generic.List<Geometry.TwoD.PointF> markers = new global::System.Collections.Generic.List<Geometry.TwoD.PointF>();
+      global::System.Collections.Generic.List<Jaltevio.Geometry.TwoD.PointF> markers = new global::System.Collections.Generic.List<Jaltevio.Geometry.TwoD.PointF>();
 
       for (int i = 0; i < numDirections; i++)
       {
@@ -752,10 +752,10 @@ namespace Jaltevio.Images.Filtering.Kriging
         points.Add(new global::System.Drawing.PointF((float)extraX, (float)extraY));
         points.Add(new global::System.Drawing.PointF(-(float)extraX, -(float)extraY));
 
-        Geometry.TwoD.PointF marker1 = new Geometry.TwoD.PointF((float)extraX, (float)extraY, AxisEnum.X | AxisEnum.Y);
+        Jaltevio.Geometry.TwoD.PointF marker1 = new Jaltevio.Geometry.TwoD.PointF((float)extraX, (float)extraY, AxisEnum.X | AxisEnum.Y);
         ((Drawing.IDrawable)marker1).GraphicPropertiesCollection = m_graphicProperties[i];
 
-        Geometry.TwoD.PointF marker2 = new Geometry.TwoD.PointF(-(float)extraX, -(float)extraY, AxisEnum.X | AxisEnum.Y);
+        Jaltevio.Geometry.TwoD.PointF marker2 = new Jaltevio.Geometry.TwoD.PointF(-(float)extraX, -(float)extraY, AxisEnum.X | AxisEnum.Y);
         ((Drawing.IDrawable)marker2).GraphicPropertiesCollection = m_graphicProperties[i];
 
         markers.Add(marker1);
@@ -763,15 +763,15 @@ namespace Jaltevio.Images.Filtering.Kriging
       }
 
       // Fit the ellipse.
-      double[] fit = Math.Helper.FitEllipse(points);
+      double[] fit = Jaltevio.Math.Helper.FitEllipse(points);
       double x0 = fit[0];
       double y0 = fit[1];
       double x = fit[2];
       double theta = global::System.Math.Atan2(-y0, x - x0) / 2;
 
       // Determine the new angle and anisotropy.
-      double majorAxis = Math.Helper.SemiMajorAxis(fit);
-      double minorAxis = Math.Helper.SemiMinorAxis(fit);
+      double majorAxis = Jaltevio.Math.Helper.SemiMajorAxis(fit);
+      double minorAxis = Jaltevio.Math.Helper.SemiMinorAxis(fit);
       // Scales the semi-major axis to half the smaller side of the view, so the ellipse fits
       // inside it.
       double factor1 = global::System.Math.Min(m_ellipseIV.Width, m_ellipseIV.Height) / (2 * majorAxis);
@@ -781,7 +781,7 @@ namespace Jaltevio.Images.Filtering.Kriging
       // Draw the ellipse and markers.
       m_ellipseShapeSet.Add(DrawEllipse(theta, factor1 * majorAxis, factor1 * minorAxis, originX, originY, global::System.Math.PI / 180));
 
-      foreach (Geometry.TwoD.PointF pf in markers)
+      foreach (Jaltevio.Geometry.TwoD.PointF pf in markers)
       {
         pf.X = (float)(pf.X * factor1 + originX);
         pf.Y = (float)(pf.Y * factor1 + originY);
@@ -799,7 +799,7 @@ namespace Jaltevio.Images.Filtering.Kriging
       double samplingAngle)
     {
       Drawing.PointFCollection points = new Drawing.PointFCollection();
-      IMatrixD S = Geometry.Helper.ScaleMatrix(new CoordinatesD(semiMajorAxis, semiMinorAxis));
+      IMatrixD S = Jaltevio.Geometry.Helper.ScaleMatrix(new CoordinatesD(semiMajorAxis, semiMinorAxis));
       IMatrixD R = new Rotation(angle).HomogeneousMatrix();
       IMatrixD T = MatrixD.Multiply(R, S);
 
@@ -1028,7 +1028,7 @@ namespace Jaltevio.Images.Filtering.Kriging
       this.m_ellipseIV.RangeEstimator = null;
       this.m_ellipseIV.UseImageBoundsOnly = false;
       this.m_ellipseIV.VScrollBarVisible = default(Jaltevio.Windows.ScrollBarVisibleEnum);
-      this.m_ellipseIV.ZoomRectangleAlignment = Jaltevio.Drawing.AlignmentEnum.hCenter_vCenter;
+      this.m_ellipseIV.ZoomRectangleAlignment = Jaltevio.Drawing.AlignmentEnum.aCenterX | Jaltevio.Drawing.AlignmentEnum.aCenterY;
       // 
       // ($this)
       // 
