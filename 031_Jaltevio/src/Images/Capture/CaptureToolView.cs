@@ -6,6 +6,7 @@ using System.ComponentModel;
 
 namespace Jaltevio.Images.Capture
 {
+    using Color = global::System.Drawing.Color;
     public partial class CaptureToolView : global::System.Windows.Forms.UserControl
     {
         private IVideoCamera m_videoCamera;
@@ -265,7 +266,7 @@ namespace Jaltevio.Images.Capture
                         // chooser is hidden for it, and saturation highlighting is allowed. On
                         // multi-band devices, highlighting is allowed only while single-band
                         // capture is on.
-                        m_isSingleBandDevice = ((VideoCamera as Images.IImager).Mode.Size.Axes & Images.Axes.Band) == 0;
+                        m_isSingleBandDevice = ((VideoCamera as IImager).Mode.Size.Axes & Jaltevio.Geometry.AxisEnum.B) == 0;
                         m_splitContainer.Panel1Collapsed = m_isSingleBandDevice;
                         m_checkBoxLowSaturation.Enabled = m_isSingleBandDevice || this.m_captureTool.SingleBand;
                         m_checkBoxHighSaturation.Enabled = m_checkBoxLowSaturation.Enabled;
@@ -355,7 +356,7 @@ namespace Jaltevio.Images.Capture
             switch (e.PropertyName)
             {
                 case "Mode":
-                    m_isSingleBandDevice = ((VideoCamera as Images.IImager).Mode.Size.Axes & Images.Axes.Band) == 0;
+                    m_isSingleBandDevice = ((VideoCamera as IImager).Mode.Size.Axes & Jaltevio.Geometry.AxisEnum.B) == 0;
                     m_splitContainer.Panel1Collapsed = m_isSingleBandDevice;
                     m_checkBoxLowSaturation.Enabled = m_isSingleBandDevice || this.m_captureTool.SingleBand;
                     m_checkBoxHighSaturation.Enabled = m_checkBoxLowSaturation.Enabled;

@@ -1,4 +1,4 @@
-using Jaltevio.Commands.CommandCenter;
+using static Jaltevio.Commands.CommandCenter;
 using Jaltevio.System;
 using Jaltevio.Windows;
 using Jaltevio.Properties;

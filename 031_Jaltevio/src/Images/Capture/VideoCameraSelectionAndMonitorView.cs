@@ -64,7 +64,7 @@ namespace Jaltevio.Images.Capture
       m_deviceSelectionView.Dock = DockStyle.Top;
       m_deviceSelectionView.Location = new Point(0, 0);
       m_deviceSelectionView.Name = "m_deviceSelectionView";
-      m_deviceSelectionView.Padding = new Padding(3);
+      m_deviceSelectionView.Padding = new global::System.Windows.Forms.Padding(3);
       m_deviceSelectionView.Size = new Size(294, 27);
       m_deviceSelectionView.TabIndex = 0;
       // 
@@ -75,7 +75,7 @@ namespace Jaltevio.Images.Capture
       m_videoCameraMonitorView.Dock = DockStyle.Fill;
       m_videoCameraMonitorView.Location = new Point(0, 27);
       m_videoCameraMonitorView.Name = "m_deviceControlView";
-      m_videoCameraMonitorView.Padding = new Padding(3);
+      m_videoCameraMonitorView.Padding = new global::System.Windows.Forms.Padding(3);
       m_videoCameraMonitorView.Size = new Size(294, 296);
       m_videoCameraMonitorView.TabIndex = 1;
       // 
