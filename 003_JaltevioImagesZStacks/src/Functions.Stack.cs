@@ -108,7 +108,7 @@ namespace Jaltevio.Images.ZStacks
                 // with the first image's numeric type.
                 IFormat outFormat = new UniformFormat(new StorageOrder("XYZ"));
                 outFormat.NumericType = singleImage.Format.NumericType;
-                image.Reformat(outFormat, new Coordinates(inRect.X.Value, inRect.Y.Value, inFileNames.Length, AxisEnum.XYZ), ReformatOptionsEnum.FormatCopy, new Padding());
+                image.Reformat(outFormat, new Coordinates(inRect.X.Value, inRect.Y.Value, inFileNames.Length, AxisEnum.XYZ), ReformatOptionsEnum.roPreserveContent, new Padding(PaddingTypeEnum.ptNone));
             }
 
             ICoordinates origin;
@@ -150,7 +150,7 @@ namespace Jaltevio.Images.ZStacks
                 lowRectImg = CoordinatesD.Subtract(lowRect, translationsAbs[i]);
                 highRectImg = CoordinatesD.Subtract(highRect, translationsAbs[i]);
 
-                Geometry.TwoD.IRectangleF rectangle = new Geometry.TwoD.RectangleF((float)lowRectImg.X.Value, (float)lowRectImg.Y.Value, (float)highRectImg.X.Value, (float)highRectImg.Y.Value);
+                Jaltevio.Geometry.TwoD.IRectangleF rectangle = new Jaltevio.Geometry.TwoD.RectangleF((float)lowRectImg.X.Value, (float)lowRectImg.Y.Value, (float)highRectImg.X.Value, (float)highRectImg.Y.Value);
                 (img as Image).ROI = new ShapeSet(rectangle);
 
                 // Cleared on every pass so pad areas this image does not cover do not keep pixels

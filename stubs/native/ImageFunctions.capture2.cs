@@ -1,6 +1,7 @@
 // Stand-in for the native engine's image functions that 031 CaptureTool and the kriging views
 // call: shading correction and variograms work on the managed Image through its format, size and
-// pixel indexer; the kriging filter is the engine's work, which is not here, and says so.
+// pixel indexer, as do the stack functions clear and copy-slice; the kriging filter, paste and
+// registration are the engine's work, which is not here, and say so.
 using System.Collections.Generic;
 using Jaltevio.Geometry;
 
@@ -74,7 +75,7 @@ namespace Jaltevio.Images.Enhancement
         /// <summary>
         /// value in the numeric type of like (a double when like is null or not a number).
         /// </summary>
-        private static object Typed(double value, object like)
+        internal static object Typed(double value, object like)
         {
             switch (like == null ? global::System.TypeCode.Double : global::System.Type.GetTypeCode(like.GetType()))
             {
@@ -154,6 +155,57 @@ namespace Jaltevio.Images.Filtering
         public static void Kriging(IImageCollection inImages, IImageCollection outImages, Jaltevio.Images.Filtering.Kriging.IModel model, bool useROI)
         {
             throw new Jaltevio.System.Exception(Library.LocalizedString("The engine's image function Kriging is not available"));
+        }
+    }
+}
+
+namespace Jaltevio.Images.Utility
+{
+    public partial class Functions
+    {
+        /// <summary>
+        /// Every value of image becomes 0, in the numeric type of the value it replaces.
+        /// </summary>
+        public static void Clear(IImage image)
+        {
+            foreach (ICoordinates location in Jaltevio.Images.Geometry.Functions.Locations(image.Size))
+            {
+                object value = image[location];
+                if (value != null)
+                    image[location] = Jaltevio.Images.Enhancement.Functions.Typed(0.0, value);
+            }
+        }
+
+        /// <summary>
+        /// The XY plane of inIm becomes slice number index of outIm along axis (Z).
+        /// </summary>
+        public static void CopySlice(IImage inIm, IImage outIm, AxisEnum axis, int index)
+        {
+            foreach (ICoordinates location in Jaltevio.Images.Geometry.Functions.Locations(inIm.Size))
+                outIm[new Coordinates(location.X.Value, location.Y.Value, index, AxisEnum.XYZ)] = inIm[location];
+        }
+
+        /// <summary>
+        /// outIm would take inIm (the part under its ROI) at position.
+        /// </summary>
+        public static void Paste(IImage inIm, IImage outIm, ICoordinates position)
+        {
+            throw new Jaltevio.System.Exception(Library.LocalizedString("The engine's image function Paste is not available"));
+        }
+    }
+}
+
+namespace Jaltevio.Images.ZStacks
+{
+    public static partial class Functions
+    {
+        /// <summary>
+        /// The engine's registration of img2 on img1 (their shift within maximumTranslation and
+        /// its correlation) is not here; it says so.
+        /// </summary>
+        private static void RegisterTwoImages(IImage img1, IImage img2, out ICoordinatesD translation, out double correlation, ICoordinatesD maximumTranslation, double minimumCorrelation)
+        {
+            throw new Jaltevio.System.Exception(Library.LocalizedString("The engine's image registration is not available"));
         }
     }
 }
