@@ -65,6 +65,24 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
+        /// An image of that size and format over the pixels at address: it uses that memory in
+        /// place when shareMemory is true, else a copy of it that it owns.
+        /// </summary>
+        public unsafe Image(global::System.IntPtr address, ICoordinates size, IFormat format, bool shareMemory)
+            : this()
+        {
+            long byteSize = format.ByteSize(size);
+            Memory memory = shareMemory ? new Memory(address, byteSize) : new Memory(byteSize, false);
+            if (!shareMemory)
+            {
+                global::System.Buffer.MemoryCopy((void*)address, (void*)memory.Address, byteSize, byteSize);
+            }
+            m_format = format;
+            m_size = size;
+            m_bitmap = new Bitmap(size, memory);
+        }
+
+        /// <summary>
         /// An image over the .NET bitmap, of its size.
         /// </summary>
         public Image(global::System.Drawing.Bitmap bitmap)

@@ -22,6 +22,15 @@ namespace Jaltevio.System
       m_isOwner = true;
     }
 
+    /// <summary>
+    /// A block over memory held by another owner: it is read and written in place, never freed.
+    /// </summary>
+    public Memory(global::System.IntPtr address, long size)
+    {
+      m_address = address;
+      m_size = size;
+    }
+
     public virtual global::System.IntPtr Address
     {
       get { return m_address; }
