@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+
+using Jaltevio.Drawing;
+using Jaltevio.Geometry;
+
+namespace Jaltevio.ObjectSets
+{
+	/// <summary>
+	/// The shape-set part of SpatialAttribute that the engine held: the shapes in order, the shape
+	/// of each object by key, the resolution and the axes the shapes span. Every change marks the
+	/// attribute dirty, so open enumerators fail on their next move.
+	/// </summary>
+	public partial class SpatialAttribute
+	{
+		private readonly List<IShapeND> m_shapes = new List<IShapeND>();
+		private Jaltevio.Measurements.IResolution m_resolution;
+
+		/// <summary>
+		/// Wraps a native spatial attribute; the proxy stays empty, as the engine is not there.
+		/// </summary>
+		internal unsafe SpatialAttribute(Jaltevio.Interop.Template.NativeBlock28* unmanagedObject)
+			: base()
+		{
+		}
+
+		/// <summary>
+		/// The axes that the stored shapes span together.
+		/// </summary>
+		public virtual AxisEnum Axes
+		{
+			get
+			{
+				AxisEnum axes = AxisEnum.None;
+				foreach (IShapeND shape in m_shapes)
+					axes |= shape.Axes;
+				return axes;
+			}
+		}
+
+		public virtual int Dimension
+		{
+			get
+			{
+				int dimension = 0;
+				for (int axes = (int)Axes; axes != 0; axes >>= 1)
+					dimension += axes & 1;
+				return dimension;
+			}
+		}
+
+		/// <summary>
+		/// The shape of the object of that key; false when the object has none.
+		/// </summary>
+		public virtual bool GetValue(Key key, out IShapeND value)
+		{
+			value = this[key] as IShapeND;
+			return value != null;
+		}
+
+		/// <summary>
+		/// Gives the object of that key its shape, in place of the one it had.
+		/// </summary>
+		public virtual void SetValue(Key key, IShapeND value)
+		{
+			IShapeND previous = this[key] as IShapeND;
+			this[key] = value;
+			int index = previous != null ? m_shapes.IndexOf(previous) : -1;
+			if (index >= 0)
+				this[index] = value;
+			else
+				Add(value);
+		}
+
+		public virtual int Count
+		{
+			get { return m_shapes.Count; }
+		}
+
+		public virtual IShapeND this[int index]
+		{
+			get { return m_shapes[index]; }
+			set
+			{
+				m_shapes[index] = value;
+				m_dirty = true;
+			}
+		}
+
+		public virtual void Add(IShapeND item)
+		{
+			Insert(m_shapes.Count, item);
+		}
+
+		public virtual void Insert(int index, IShapeND item)
+		{
+			m_shapes.Insert(index, item);
+			m_dirty = true;
+		}
+
+		public virtual bool Remove(IShapeND item)
+		{
+			int index = m_shapes.IndexOf(item);
+			if (index < 0)
+				return false;
+			RemoveAt(index);
+			return true;
+		}
+
+		public virtual void RemoveAt(int index)
+		{
+			m_shapes.RemoveAt(index);
+			m_dirty = true;
+		}
+
+		public virtual int IndexOf(IShapeND item)
+		{
+			return m_shapes.IndexOf(item);
+		}
+
+		public virtual bool Contains(IShapeND item)
+		{
+			return m_shapes.Contains(item);
+		}
+
+		public virtual void CopyTo(IShapeND[] array, int index)
+		{
+			m_shapes.CopyTo(array, index);
+		}
+
+		public virtual void Clear()
+		{
+			m_shapes.Clear();
+			m_dirty = true;
+		}
+
+		/// <summary>
+		/// The resolution the shapes are given at.
+		/// </summary>
+		public virtual Jaltevio.Measurements.IResolution Resolution
+		{
+			get { return m_resolution; }
+			set { m_resolution = value; }
+		}
+	}
+
+	/// <summary>
+	/// The drawing part of DrawableSpatialAttribute that the engine held: its graphic properties.
+	/// </summary>
+	public partial class DrawableSpatialAttribute
+	{
+		private IGraphicPropertiesCollection m_graphicPropertiesCollection;
+		private IStandardProperties m_standardProperties;
+
+		public virtual IGraphicPropertiesCollection GraphicPropertiesCollection
+		{
+			get { return m_graphicPropertiesCollection; }
+			set { m_graphicPropertiesCollection = value; }
+		}
+
+		public virtual IStandardProperties StandardProperties
+		{
+			get { return m_standardProperties; }
+		}
+	}
+}
