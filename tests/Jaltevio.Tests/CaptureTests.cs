@@ -1,0 +1,53 @@
+using Jaltevio.Images;
+using Jaltevio.Images.Capture;
+using Jaltevio.Microscopy.Emulation;
+using Jaltevio.System;
+using Xunit;
+
+namespace Jaltevio.Tests
+{
+	public class CaptureTests
+	{
+		static void Read(global::System.Action<global::System.Xml.XmlReader> readXml, string xml)
+		{
+			using (var r = new global::System.Xml.XmlTextReader(new global::System.IO.StringReader(xml)))
+			{
+				r.WhitespaceHandling = global::System.Xml.WhitespaceHandling.None;
+				r.MoveToContent();
+				readXml(r);
+			}
+		}
+
+		[Fact]
+		public void ASnapHandsOnTheFrameStampedWithItsDevice()
+		{
+			// The emulated microscope's camera, opened with a 64 x 48 frame.
+			IDevice device = new EmulatedOpticalMicroscope();
+			device.Name = new LIString("Scope", false);
+			var camera = (EmulatedCamera)device.Facets.Find<IVideoCamera>();
+			var microscope = (EmulatedMicroscope)device.Facets.Find<Jaltevio.Microscopy.IMicroscope>();
+			Read(microscope.ReadXml, "<EmulatedMicroscope><Magnifications><Magnification Name=\"10x\" Factor=\"10\" /></Magnifications>"
+				+ "<ReferenceMagnification>10x</ReferenceMagnification><ReferencePixelSize>0.001</ReferencePixelSize></EmulatedMicroscope>");
+			Read(camera.ReadXml, "<EmulatedCamera><VirtualImage></VirtualImage><Unit>mm</Unit><PixelSize>0.001</PixelSize>"
+				+ "<ImageWidth>64</ImageWidth><ImageHeight>48</ImageHeight></EmulatedCamera>");
+			((IDeviceFacet)microscope).Open = true;
+			var stage = device.Facets.Find<Jaltevio.Microscopy.IStage>();
+			((IDeviceFacet)stage).Open = true;
+			((IDeviceFacet)camera).Open = true;
+			stage.Initialize();
+			CaptureTool tool = new CaptureTool();
+			tool.CurrentDevice = device;
+			IImage snapped = null;
+			tool.ImageAvailable += (sender, e) => snapped = e.Image;
+
+			tool.Commands.Snap.Execute();
+
+			Assert.NotNull(snapped);
+			// With no flat field nor dark current the frame passes uncorrected; the device name is
+			// stamped visibly and as an internal property, which is hidden.
+			Assert.Equal("Scope", ((LIString)ExtendedPropertiesHelper.Value[snapped, new LIString("Property.Image.SourceDevice")]).ToString());
+			IExtendedProperty internalName = ExtendedPropertiesHelper.Find(snapped, new LIString("Property.Internal.Image.SourceDevice"));
+			Assert.Equal(ExtendedPropertyFeaturesEnum.epfCopiable | ExtendedPropertyFeaturesEnum.epfPersistent, internalName.ExtendedPropertyFeatures);
+		}
+	}
+}
