@@ -10,7 +10,7 @@ namespace Jaltevio.Images
     /// Managed wrapper whose native proxy is created from an existing native object and released
     /// through ProxyHandle, either on Dispose or via ReleaseProxy.
     /// </summary>
-    public class ImageExtendedProperty : Jaltevio.Interop.IProxyContainer, Jaltevio.System.IExtendedProperty, Jaltevio.System.IPropertyChangeEvents, ICloneable, IDisposable
+    public partial class ImageExtendedProperty : Jaltevio.Interop.IProxyContainer, Jaltevio.System.IExtendedProperty, Jaltevio.System.IPropertyChangeEvents, ICloneable, IDisposable
     {
         private ImageExtendedPropertyHandle m_proxy;
         private Jaltevio.System.WeakMulticastDelegate m_UpdateValue;

@@ -8,7 +8,7 @@ namespace Jaltevio.Images.Segmentation
    /// Managed wrapper owning one native partition hierarchy proxy; disposing the wrapper clears
    /// that handle.
    /// </summary>
-   public class PartitionsHierarchy : IPartitionsHierarchy, IProxyContainer, IDisposable
+   public partial class PartitionsHierarchy : IPartitionsHierarchy, IProxyContainer, IDisposable
    {
       #region ProxyAccessors
 
