@@ -10,6 +10,7 @@ namespace Jaltevio.Geometry
 		AxisEnum Axes { get; }
 		IBoxD BoundingBoxND { get; }
 		IShapeSet ShapeSet { get; }
+		Jaltevio.ObjectSets.Key Key { get; }
 		event MoveEventHandler Moving;
 		event MoveEventHandler Moved;
 	}

@@ -34,6 +34,15 @@ namespace Jaltevio.Geometry.TwoD
 			get { return m_axes; }
 		}
 
+		/// <summary>
+		/// The key of the object whose shape this is; a shape held by no object set has the
+		/// default key.
+		/// </summary>
+		public virtual Jaltevio.ObjectSets.Key Key
+		{
+			get { return default(Jaltevio.ObjectSets.Key); }
+		}
+
 		public virtual IShapeSet ShapeSet
 		{
 			get { return null; }
