@@ -229,6 +229,29 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void AShapeAttributeIsADrawableShapeSetWhoseEnumeratorFailsAfterAChange()
+		{
+			ObjectSet objectSet = new ObjectSet();
+			ISpatialAttribute shapes = objectSet.Attributes.Add(typeof(Jaltevio.Geometry.TwoD.IRectangleF), "BITMAP") as ISpatialAttribute;
+			Key first = objectSet.Objects.Add();
+			Key second = objectSet.Objects.Add();
+			shapes.SetValue(first, new Jaltevio.Geometry.TwoD.RectangleF(0, 0, 4, 2, AxisEnum.XY));
+			shapes.SetValue(second, new Jaltevio.Geometry.TwoD.RectangleF(1, 1, 3, 3, AxisEnum.XY));
+
+			IShapeSet set = (IShapeSet)shapes;
+			var enumerator = set.GetEnumerator();
+			Assert.True(enumerator.MoveNext());
+			set.RemoveAt(0);
+
+			Assert.IsAssignableFrom<Jaltevio.Drawing.IDrawable>(shapes);
+			Assert.Equal(AxisEnum.XY, shapes.Axes);
+			Assert.Equal(2, shapes.Dimension);
+			Assert.Throws<InvalidOperationException>(() => enumerator.MoveNext());
+			Assert.Throws<InvalidOperationException>(() => enumerator.Current);
+			Assert.IsType<Jaltevio.ObjectSets.Attribute>(objectSet.Attributes.Add(typeof(float), "Area"));
+		}
+
+		[Fact]
 		public void AttributeNamesAreUniqueWithoutCaseUnlessCaseSensitiveAttributesIsSet()
 		{
 			ObjectSet objectSet = new ObjectSet();

@@ -21,11 +21,24 @@ namespace Jaltevio.ObjectSets
         private bool m_mustBeSaved;
 
         /// <summary>
-        /// A new attribute of the object set, signed into owner under its name by the caller.
+        /// A new attribute of the object set, signed into owner under its name by the caller. An
+        /// attribute of shapes is a spatial one, drawable when its shapes are 2D.
         /// </summary>
         internal static Attribute Create(LIString name, Type dataType, IObjectSet objectSet, IAttributeDictionary owner)
         {
-            Attribute attribute = new Attribute(name, dataType, objectSet);
+            Attribute attribute;
+            if (typeof(Jaltevio.Geometry.TwoD.IShape).IsAssignableFrom(dataType))
+            {
+                attribute = new DrawableSpatialAttribute(name, dataType, objectSet);
+            }
+            else if (typeof(Jaltevio.Geometry.IShapeND).IsAssignableFrom(dataType))
+            {
+                attribute = new SpatialAttribute(name, dataType, objectSet);
+            }
+            else
+            {
+                attribute = new Attribute(name, dataType, objectSet);
+            }
             attribute.m_ownerDictionary = owner;
             return attribute;
         }

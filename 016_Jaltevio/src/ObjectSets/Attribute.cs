@@ -151,7 +151,7 @@ namespace Jaltevio.ObjectSets
         /// <summary>
         /// Holds the object set weakly, so the attribute does not keep it alive.
         /// </summary>
-        private Attribute(LIString name, Type dataType, IObjectSet objectSet)
+        internal Attribute(LIString name, Type dataType, IObjectSet objectSet)
         {
             m_name = name;
             m_dataType = dataType;

@@ -25,6 +25,14 @@ namespace Jaltevio.ObjectSets
 		}
 
 		/// <summary>
+		/// A new attribute of the object set holding shapes of that data type.
+		/// </summary>
+		internal SpatialAttribute(Jaltevio.System.LIString name, Type dataType, IObjectSet objectSet)
+			: base(name, dataType, objectSet)
+		{
+		}
+
+		/// <summary>
 		/// The axes that the stored shapes span together.
 		/// </summary>
 		public virtual AxisEnum Axes
@@ -151,6 +159,11 @@ namespace Jaltevio.ObjectSets
 	{
 		private IGraphicPropertiesCollection m_graphicPropertiesCollection;
 		private IStandardProperties m_standardProperties;
+
+		internal DrawableSpatialAttribute(Jaltevio.System.LIString name, Type dataType, IObjectSet objectSet)
+			: base(name, dataType, objectSet)
+		{
+		}
 
 		public virtual IGraphicPropertiesCollection GraphicPropertiesCollection
 		{
