@@ -12,6 +12,8 @@ namespace Jaltevio.DeepLearning
     public interface INet
     {
         void Process(IImage image, ref INetOutput[] outputs);
+
+        ITensorFlowExecutionOptions ExecutionOptions { get; }
     }
 
     /// <summary>
@@ -80,5 +82,6 @@ namespace Jaltevio.DeepLearning
     /// </summary>
     public interface ITensorFlowExecutionOptions
     {
+        bool CpuOnly { get; set; }
     }
 }

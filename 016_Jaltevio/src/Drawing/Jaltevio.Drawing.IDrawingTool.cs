@@ -35,6 +35,8 @@ namespace Jaltevio.Drawing
 		caX,
 		/// <summary>The alignment the profile tool draws its lines with.</summary>
 		caRelative,
+		/// <summary>The alignment the developer activity sets for each new current shape set.</summary>
+		None,
 	}
 
 	/// <summary>
@@ -71,6 +73,8 @@ namespace Jaltevio.Drawing
 		dmRepeat,
 		/// <summary>Select shapes, move and resize them, and insert points into them.</summary>
 		SelectEditAndInsert,
+		/// <summary>Draw a circle by its bounding box (the interactive shapes tool's circle).</summary>
+		CircleBoundingBox,
 	}
 
 	/// <summary>

@@ -8,6 +8,20 @@ namespace Jaltevio.Measurements
 {
 	public unsafe partial class Profile
 	{
+		/// <summary>
+		/// A profile of count samples, the coordinates of each holding the axes given (all at 0),
+		/// and one band of 0: the chart data a chart view shows when it has none.
+		/// </summary>
+		public Profile(long count, AxisEnum axes)
+			: this((Jaltevio_.System.Template.UnmanagedProfile*)NativeStandIn.Allocate((ulong)sizeof(Jaltevio_.System.Template.UnmanagedProfile)))
+		{
+			ICoordinates[] coordinates = new ICoordinates[count];
+			for (long i = 0; i < count; i++)
+				coordinates[i] = new Coordinates(axes);
+			global::Module1.ProfileSetSamples(GetProxy(), coordinates, new double[][] { new double[count] });
+			GC.KeepAlive(this);
+		}
+
 		public virtual long Count
 		{
 			get

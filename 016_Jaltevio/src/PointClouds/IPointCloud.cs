@@ -20,6 +20,10 @@ namespace Jaltevio.PointClouds
 
         Geometry.IBoxD Bounds { get; }
 
+        global::System.String FileName { get; }
+
+        global::System.String SuggestedFileName { get; }
+
         /// <summary>
         /// The overloads with fewer arguments use default conversion options and reader.
         /// </summary>

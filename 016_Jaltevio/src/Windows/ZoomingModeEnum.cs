@@ -7,6 +7,10 @@ namespace Jaltevio.Windows
         /// </summary>
         zmNone = 0,
         zmRectangle = 1,
-        zmPan = 2
+        zmPan = 2,
+        /// <summary>
+        /// The mode the developer activity keeps while drawing tools are chosen.
+        /// </summary>
+        Sample = 3
     }
 }

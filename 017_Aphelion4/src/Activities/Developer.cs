@@ -719,7 +719,7 @@ namespace Aphelion4.Activities
                     IImage currentImage = Application.MainForm.CurrentImage;
                     // Fills the first input image argument with the current image. With the "if
                     // not set" mode, an argument already holding a value is left as it is.
-                    if (currentImage != null && inputSelectionMode != Aphelion4.Settings.InputImageSelectionModeEnum.iismNone)
+                    if (currentImage != null && inputSelectionMode != Aphelion4.Settings.InputImageSelectionModeEnum.iismManual)
                     {
                         for (int i = 0; i < method.Parameters.Length; i++)
                         {
@@ -2490,14 +2490,14 @@ namespace Aphelion4.Activities
                         new CommandCenter.Template.Item("Close"),
                         new CommandCenter.Template.Item("Separator1", "-"),
                         new CommandCenter.Template.Item("Show"),
-                        new CommandCenter.Template.Item("Show", CommandCenter.NodeOptionsEnum.Hidden),
-                        new CommandCenter.Template.Item("Show.IsoSurface", CommandCenter.NodeOptionsEnum.Hidden),
-                        new CommandCenter.Template.Item("Show.Volume", CommandCenter.NodeOptionsEnum.Hidden),
-                        new CommandCenter.Template.Item("Show.Sections", CommandCenter.NodeOptionsEnum.Hidden),
-                        new CommandCenter.Template.Item("Show.Surface Map", CommandCenter.NodeOptionsEnum.Hidden),
+                        new CommandCenter.Template.Item("Show", CommandCenter.NodeOptionsEnum.noHideDisabled),
+                        new CommandCenter.Template.Item("Show.IsoSurface", CommandCenter.NodeOptionsEnum.noHideDisabled),
+                        new CommandCenter.Template.Item("Show.Volume", CommandCenter.NodeOptionsEnum.noHideDisabled),
+                        new CommandCenter.Template.Item("Show.Sections", CommandCenter.NodeOptionsEnum.noHideDisabled),
+                        new CommandCenter.Template.Item("Show.Surface Map", CommandCenter.NodeOptionsEnum.noHideDisabled),
                         new CommandCenter.Template.Item("Separator2", "-"),
-                        new CommandCenter.Template.Item("Histogram", CommandCenter.NodeOptionsEnum.Hidden),
-                        new CommandCenter.Template.Item("Statistics", CommandCenter.NodeOptionsEnum.Hidden),
+                        new CommandCenter.Template.Item("Histogram", CommandCenter.NodeOptionsEnum.noHideDisabled),
+                        new CommandCenter.Template.Item("Statistics", CommandCenter.NodeOptionsEnum.noHideDisabled),
                         new CommandCenter.Template.Item("Separator3", "-"),
                         new CommandCenter.Template.Item("Properties"))
                 { }
@@ -2519,7 +2519,7 @@ namespace Aphelion4.Activities
                         new CommandCenter.Template.Item("Close"),
                         new CommandCenter.Template.Item("Separator1", "-"),
                         new CommandCenter.Template.Item("ShowHide"),
-                        new CommandCenter.Template.Item("ShowGrid", CommandCenter.NodeOptionsEnum.Hidden),
+                        new CommandCenter.Template.Item("ShowGrid", CommandCenter.NodeOptionsEnum.noHideDisabled),
                         new CommandCenter.Template.Item("Edit"),
                         new CommandCenter.Template.Item("Separator2", "-"),
                         new CommandCenter.Template.Item("Properties"))

@@ -141,7 +141,7 @@ namespace Aphelion4.Interactors
             Application.MainForm.CurrentImageView = Application.ImageView(Image);
           }
           // The mirroring assumes X and Y axes, so only 2D images are supported.
-          if (Image.Size.SpatialDimension != 2)
+          if (Image.Size.SpatialDimension() != 2)
           {
             m_errorProvider.SetError(this, Library.LocalizedString("FrequencyFilterInteractor.Interactive drawing is only available for 2D images"));
           }
@@ -319,7 +319,7 @@ namespace Aphelion4.Interactors
 
         if (symmetries != 0)
         {
-          if ((symmetries & Jaltevio.Images.Frequency.SymmetriesEnum.ConjugateHorStatic) == Jaltevio.Images.Frequency.SymmetriesEnum.ConjugateHorStatic)
+          if ((symmetries & Jaltevio.Images.Frequency.SymmetriesEnum.sCentral) == Jaltevio.Images.Frequency.SymmetriesEnum.sCentral)
           {
             IShapeND symmetricalConjugate = ((shape as ICloneable).Clone() as IShapeND);
             (symmetricalConjugate as Jaltevio.Geometry.TwoD.IEditableShape).EditingMode = Jaltevio.Geometry.TwoD.EditingModeEnum.emMove;
@@ -342,7 +342,7 @@ namespace Aphelion4.Interactors
             // handlers read that last item as the shape argument.
             m_shapeSet.Insert(0, symmetricalConjugate);
           }
-          if ((symmetries & Jaltevio.Images.Frequency.SymmetriesEnum.SymmetryVerStatic) == Jaltevio.Images.Frequency.SymmetriesEnum.SymmetryVerStatic)
+          if ((symmetries & Jaltevio.Images.Frequency.SymmetriesEnum.sY) == Jaltevio.Images.Frequency.SymmetriesEnum.sY)
           {
             IShapeND symmetricalVerStatic = ((shape as ICloneable).Clone() as IShapeND);
             (symmetricalVerStatic as Jaltevio.Geometry.TwoD.IEditableShape).EditingMode = Jaltevio.Geometry.TwoD.EditingModeEnum.emMove;
@@ -363,7 +363,7 @@ namespace Aphelion4.Interactors
             }
             m_shapeSet.Insert(0, symmetricalVerStatic);
           }
-          if ((symmetries & Jaltevio.Images.Frequency.SymmetriesEnum.SymmetryHorStatic) == Jaltevio.Images.Frequency.SymmetriesEnum.SymmetryHorStatic)
+          if ((symmetries & Jaltevio.Images.Frequency.SymmetriesEnum.sX) == Jaltevio.Images.Frequency.SymmetriesEnum.sX)
           {
             IShapeND symmetricalHorStatic = ((shape as ICloneable).Clone() as IShapeND);
             (symmetricalHorStatic as Jaltevio.Geometry.TwoD.IEditableShape).EditingMode = Jaltevio.Geometry.TwoD.EditingModeEnum.emMove;

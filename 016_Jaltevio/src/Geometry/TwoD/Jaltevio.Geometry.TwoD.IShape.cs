@@ -98,15 +98,27 @@ namespace Jaltevio.Geometry.TwoD
 	{
 		/// <summary>The two end points of the line.</summary>
 		Jaltevio.Drawing.IPointFCollection Points { get; set; }
+
+		float X1 { get; set; }
+		float Y1 { get; set; }
+		float X2 { get; set; }
+		float Y2 { get; set; }
 	}
 
-	public interface IChainF : IEditableShape
-	{
-	}
-
-	public interface IPolygonF : IEditableShape
+	/// <summary>
+	/// A shape drawn through a list of points: a polygon or a chain.
+	/// </summary>
+	public interface IPolyPointsF : IEditableShape
 	{
 		Jaltevio.Drawing.IPointFCollection Points { get; set; }
+	}
+
+	public interface IChainF : IPolyPointsF
+	{
+	}
+
+	public interface IPolygonF : IPolyPointsF
+	{
 	}
 
 	public interface IMultiPolygonF : IEditableShape

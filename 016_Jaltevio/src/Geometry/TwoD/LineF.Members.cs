@@ -12,6 +12,14 @@ namespace Jaltevio.Geometry.TwoD
 		}
 
 		/// <summary>
+		/// A line of no length at the origin, on the axes given.
+		/// </summary>
+		public LineF(AxisEnum axes)
+			: this(0, 0, 0, 0, axes)
+		{
+		}
+
+		/// <summary>
 		/// The line from (x1, y1) to (x2, y2), on the axes given.
 		/// </summary>
 		public LineF(float x1, float y1, float x2, float y2, AxisEnum axes)

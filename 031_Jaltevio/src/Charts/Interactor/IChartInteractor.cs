@@ -14,7 +14,11 @@ namespace Jaltevio.Charts.Interactor
         itSelection = 1,
         itHighlight = 2,
         itEdition = 4,
-        itZoom = 8
+        itZoom = 8,
+        itResizeRange = 16,
+        itResizeRegion = 32,
+        Pan = 64,
+        Threshold = 128
     }
     public enum SelectionTypeEnum: short
     {
