@@ -333,6 +333,8 @@ namespace Jaltevio.Drawing
       }
       if (PostDrawingMode == PostDrawingModeEnum.pdmSelect)
         DrawingMode = DrawingModeEnum.dmSelect;
+      else if (PostDrawingMode == PostDrawingModeEnum.ReturnToPreviousMode)
+        DrawingMode = m_previousDrawingMode;
     }
 
     /// <summary>

@@ -10,6 +10,7 @@ namespace Jaltevio.Drawing
 	{
 		private Jaltevio.Windows.IWindow m_window;
 		private DrawingModeEnum m_drawingMode = DrawingModeEnum.dmSelect;
+		private DrawingModeEnum m_previousDrawingMode = DrawingModeEnum.dmSelect;
 		private PostDrawingModeEnum m_postDrawingMode = PostDrawingModeEnum.pdmNone;
 		private CoordinatesAlignmentEnum m_coordinatesAlignment = CoordinatesAlignmentEnum.caStandard;
 		private IShapeSetCollection m_shapeSets = new ShapeSetCollection();
@@ -28,7 +29,13 @@ namespace Jaltevio.Drawing
 		public virtual DrawingModeEnum DrawingMode
 		{
 			get { return m_drawingMode; }
-			set { SetValue("DrawingMode", ref m_drawingMode, value); }
+			set
+			{
+				// The mode left is kept for PostDrawingModeEnum.ReturnToPreviousMode.
+				if (value != m_drawingMode)
+					m_previousDrawingMode = m_drawingMode;
+				SetValue("DrawingMode", ref m_drawingMode, value);
+			}
 		}
 
 		public virtual PostDrawingModeEnum PostDrawingMode

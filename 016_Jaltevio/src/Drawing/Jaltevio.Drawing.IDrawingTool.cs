@@ -85,5 +85,7 @@ namespace Jaltevio.Drawing
 		pdmKeepSelection,
 		/// <summary>What the histogram tool does once a region is drawn.</summary>
 		pdmEdit,
+		/// <summary>Goes back to the drawing mode in use before the one the shape was drawn in.</summary>
+		ReturnToPreviousMode,
 	}
 }

@@ -18,7 +18,7 @@ namespace Jaltevio.Images
 	{
 		public ROITool()
 		{
-			m_lastDrawingMode = DrawingModeEnum.Select;
+			m_lastDrawingMode = DrawingModeEnum.dmSelect;
 		}
 
 		protected override LIString ShapeSetPropertyName()
@@ -59,11 +59,11 @@ namespace Jaltevio.Images
 			{
 				// With no ROI on the image, any cached ROI shape set is dropped so the base class
 				// builds a fresh one.
-				m_image.Target.Remove(m_shapeSetPropertyName);
+				ExtendedPropertiesHelper.Remove(m_image.Target, m_shapeSetPropertyName);
 				return base.GetShapeSet(image);
 			}
 
-			ExtendedPropertiesHelper.SetValue(result, m_showInTitleBarPropertyName, false, ExtendedPropertyFeaturesEnum.None);
+			ExtendedPropertiesHelper.SetValue(result, m_showInTitleBarPropertyName, false, ExtendedPropertyFeaturesEnum.epfNone);
 
 			// Only fills in graphic properties the ROI lacks, so styling already set on the shape
 			// set is kept.
@@ -96,7 +96,7 @@ namespace Jaltevio.Images
 
 			if (e.PropertyName == "CurrentShapeSet")
 			{
-				DrawingTool.CoordinatesAlignment = CoordinatesAlignmentEnum.IgnoreDataCoordinatesRounding;
+				DrawingTool.CoordinatesAlignment = CoordinatesAlignmentEnum.caFree;
 				DrawingTool.PostDrawingMode = PostDrawingModeEnum.ReturnToPreviousMode;
 			}
 		}
@@ -111,7 +111,7 @@ namespace Jaltevio.Images
 				// A cleared ROI also drops the cached shape set before rebuilding, so a stale one
 				// is not reused.
 				if((m_image.Target as IImage).ROI() == null)
-					m_image.Target.Remove(m_shapeSetPropertyName);
+					ExtendedPropertiesHelper.Remove(m_image.Target, m_shapeSetPropertyName);
 				SetShapeSet(m_image.Target != null ? GetShapeSet(m_image.Target as IImage) : null);
 			}
 
