@@ -71,6 +71,8 @@ namespace Jaltevio.Drawing
 		dmRepeat,
 		/// <summary>Select shapes, move and resize them, and insert points into them.</summary>
 		SelectEditAndInsert,
+		/// <summary>Move and resize the one region shape of the current shape set (the filtering segmentation tool's preview region).</summary>
+		Region,
 	}
 
 	/// <summary>

@@ -175,7 +175,7 @@ namespace Aphelion4.Activities
 
     private Jaltevio.Images.Image CheckedImage(int index)
     {
-      return m_krigingView.VariogramStepView.CheckedImages[index] as Jaltevio.Images.Image;
+      return ((global::System.Collections.Generic.IList<object>)m_krigingView.VariogramStepView.CheckedImages)[index] as Jaltevio.Images.Image;
     }
     
     private void OnVariogramStepViewPropertyChanged(object sender, IPropertyChangedEventArgs e)

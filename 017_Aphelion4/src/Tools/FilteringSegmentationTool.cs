@@ -713,8 +713,8 @@ namespace Aphelion4.Tools
 				{
 					if (m_colorSegmentationMethod.Output != null)
 					{
-						double[] vol;
-						Jaltevio.Images.Measurements.Functions.Volume(m_colorSegmentationMethod.Output, out vol);
+						double[] vol = null;
+						Jaltevio.Images.Measurements.Functions.Volume(m_colorSegmentationMethod.Output, ref vol);
 						// A zero volume means the segmentation output is empty, so the whole
 						// partition is used instead.
 						return (vol[0] == 0);
