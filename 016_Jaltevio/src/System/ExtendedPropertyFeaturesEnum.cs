@@ -11,6 +11,10 @@ namespace Jaltevio.System
         epfNone = 0,
         epfVisible = 1,
         epfCopiable = 2,
-        epfPersistent = 4
+        epfPersistent = 4,
+        // Device controls only: the control has a UI of its own, and is one of the device's
+        // standard controls.
+        epfHasControlUI = 8,
+        epfStandardControl = 16
     }
 }
