@@ -67,7 +67,11 @@ namespace Jaltevio.Tests
 
 			Library.LoadLibrary(global::System.IO.Path.Combine(folder, "Jaltevio.Driver.EmulatedMicroscope.dll"));
 
-			Assert.Equal(devices + 3, Globals.Devices.Count);
+			// The optical microscope's stage, camera and microscope, and the SEM's stage, SEM and camera.
+			Assert.Equal(devices + 6, Globals.Devices.Count);
+			var sem = Globals.Devices[devices + 4];
+			Assert.EndsWith(" SEM", sem.Name.Value);
+			Assert.NotNull(sem.Facets.Find<ISEM>());
 		}
 
 		[Fact]

@@ -18,7 +18,8 @@ namespace Jaltevio.Driver.EmulatedMicroscope
         {
             m_microscopes = new Device[]
             {
-             new EmulatedOpticalMicroscope()
+             new EmulatedOpticalMicroscope(),
+             new EmulatedSEM()
             };
 
             //composite device
