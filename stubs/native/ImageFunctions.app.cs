@@ -83,35 +83,3 @@ namespace Jaltevio.Images.Utility
         }
     }
 }
-
-namespace Jaltevio.ObjectSets.Filtering
-{
-    public partial class Functions
-    {
-        /// <summary>
-        /// outObjectSet takes the objects of inObjectSet whose value of attribute lies between
-        /// minimum and maximum (both included), under their keys, with the values of each of
-        /// inObjectSet's attributes; objects without a value are left out.
-        /// </summary>
-        public static void Filter(IObjectSet inObjectSet, IObjectSet outObjectSet, IAttribute attribute, double minimum, double maximum)
-        {
-            foreach (IAttribute inAttribute in inObjectSet.Attributes.Values)
-            {
-                if (!outObjectSet.Attributes.Contains(inAttribute.Name))
-                    outObjectSet.Attributes.Add(inAttribute.DataType, inAttribute.Name);
-            }
-            foreach (Key key in inObjectSet.Objects.Keys)
-            {
-                object value = attribute[key];
-                if (value == null)
-                    continue;
-                double x = global::System.Convert.ToDouble(value);
-                if (x < minimum || x > maximum)
-                    continue;
-                outObjectSet.Objects.Add(key);
-                foreach (IAttribute inAttribute in inObjectSet.Attributes.Values)
-                    outObjectSet.Attributes[inAttribute.Name][key] = inAttribute[key];
-            }
-        }
-    }
-}

@@ -75,6 +75,8 @@ namespace Jaltevio.Drawing
 		SelectEditAndInsert,
 		/// <summary>Draw a circle by its bounding box (the interactive shapes tool's circle).</summary>
 		CircleBoundingBox,
+		/// <summary>Move and resize the one region shape of the current shape set (the filtering segmentation tool's preview region).</summary>
+		Region,
 	}
 
 	/// <summary>
@@ -89,5 +91,7 @@ namespace Jaltevio.Drawing
 		pdmKeepSelection,
 		/// <summary>What the histogram tool does once a region is drawn.</summary>
 		pdmEdit,
+		/// <summary>Goes back to the drawing mode in use before the one the shape was drawn in.</summary>
+		ReturnToPreviousMode,
 	}
 }
