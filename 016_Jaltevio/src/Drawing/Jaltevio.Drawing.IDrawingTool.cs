@@ -73,8 +73,6 @@ namespace Jaltevio.Drawing
 		dmRepeat,
 		/// <summary>Select shapes, move and resize them, and insert points into them.</summary>
 		SelectEditAndInsert,
-		/// <summary>Draw a circle by its bounding box (the interactive shapes tool's circle).</summary>
-		CircleBoundingBox,
 		/// <summary>Move and resize the one region shape of the current shape set (the filtering segmentation tool's preview region).</summary>
 		Region,
 	}

@@ -896,7 +896,7 @@ namespace Aphelion4.Tools
                     drawingTool.Commands.DrawingMode[DrawingModeEnum.dmPolylineFreeHand].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.PolylineFreeHand"));
                     drawingTool.Commands.DrawingMode[DrawingModeEnum.dmRectangle].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Rectangle"));
                     drawingTool.Commands.DrawingMode[DrawingModeEnum.dmCircle3Points].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Circle3Points"));
-                    drawingTool.Commands.DrawingMode[DrawingModeEnum.CircleBoundingBox].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.CircleBoundingBox"));
+                    drawingTool.Commands.DrawingMode[DrawingModeEnum.dmCircleBoundingBox].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.CircleBoundingBox"));
                     drawingTool.Commands.DrawingMode[DrawingModeEnum.dmCircleDiameter].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.CircleDiameter"));
                     drawingTool.Commands.DrawingMode[DrawingModeEnum.dmCircleRadius].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.CircleRadius"));
                     drawingTool.Commands.DrawingMode[DrawingModeEnum.dmEllipse].InputEvents.Add(new InputEvent("Toolbar.InteractiveShapesTool.Shape.Ellipse"));

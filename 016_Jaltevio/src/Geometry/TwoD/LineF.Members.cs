@@ -20,6 +20,14 @@ namespace Jaltevio.Geometry.TwoD
 		}
 
 		/// <summary>
+		/// The line from (x1, y1) to (x2, y2) in the plane.
+		/// </summary>
+		public LineF(float x1, float y1, float x2, float y2)
+			: this(x1, y1, x2, y2, AxisEnum.XY)
+		{
+		}
+
+		/// <summary>
 		/// The line from (x1, y1) to (x2, y2), on the axes given.
 		/// </summary>
 		public LineF(float x1, float y1, float x2, float y2, AxisEnum axes)
