@@ -34,6 +34,8 @@ namespace Jaltevio.Drawing
     private bool m_overrideProperties;
     private float m_polygonQuality = 100.0f;
     private float m_hitDistance;
+    private float m_rotationHandleDistance;
+    private Jaltevio.Geometry.IHighGradientChainInterpolator m_chainInterpolator;
     private global::System.Drawing.PointF m_currentPosition;
     private IShapeND m_drawnShape;
     private DrawingModeEnum m_drawnMode = DrawingModeEnum.dmNone;
@@ -197,6 +199,25 @@ namespace Jaltevio.Drawing
     {
       get { return m_hitDistance; }
       set { SetValue("HitDistance", ref m_hitDistance, value); }
+    }
+
+    /// <summary>
+    /// How far, in screen pixels, the rotation handle of a selection stands from it.
+    /// </summary>
+    public virtual float RotationHandleDistance
+    {
+      get { return m_rotationHandleDistance; }
+      set { SetValue("RotationHandleDistance", ref m_rotationHandleDistance, value); }
+    }
+
+    /// <summary>
+    /// What the assisted drawing modes follow between the points drawn; null draws straight
+    /// segments.
+    /// </summary>
+    public virtual Jaltevio.Geometry.IHighGradientChainInterpolator ChainInterpolator
+    {
+      get { return m_chainInterpolator; }
+      set { SetValue("ChainInterpolator", ref m_chainInterpolator, value); }
     }
 
     /// <summary>

@@ -15,6 +15,23 @@ namespace Jaltevio.Drawing
 		bool MultipleSelectionEnabled { get; set; }
 		bool AllowMove { get; set; }
 		bool AllowResize { get; set; }
+		bool ConstrainedDrawingEnabled { get; set; }
+		bool CycleThroughSelectionEnabled { get; set; }
+		bool DiscardEmptyShapes { get; set; }
+		bool FirstShapeSetAutoSelect { get; set; }
+		bool ForceFreeHand { get; set; }
+		bool MixedSelectionEnabled { get; set; }
+		bool OnTheFlySelectionEnabled { get; set; }
+		bool OverrideProperties { get; set; }
+		float PolygonQuality { get; set; }
+		RotationCenterModeEnum RotationCenterMode { get; set; }
+		float RotationHandleDistance { get; set; }
+		RotationModeEnum RotationMode { get; set; }
+		SelectionModeEnum SelectionMode { get; set; }
+		bool ShapeSetAutoSelect { get; set; }
+		bool ShapeSetsAutoFill { get; set; }
+		bool UseShadow { get; set; }
+		Jaltevio.Geometry.IHighGradientChainInterpolator ChainInterpolator { get; set; }
 		event global::System.EventHandler Drawing;
 		event global::System.EventHandler Drawn;
 		event global::System.EventHandler Moving;
@@ -38,39 +55,44 @@ namespace Jaltevio.Drawing
 	}
 
 	/// <summary>
-	/// What a press in the window does: select, or draw a shape of one kind.
+	/// What a press in the window does: select, or draw a shape of one kind. The shape modes have
+	/// the numbers of their Geometry.TwoD.ShapeDrawingModeEnum values, which the binary image
+	/// editing tool casts to drawing modes.
 	/// </summary>
 	public enum DrawingModeEnum
 	{
-		dmNone,
-		dmSelect,
-		dmPoint,
-		dmLine,
-		dmRectangle,
-		dmEllipse,
-		dmCircle3Points,
-		dmCircleRadius,
-		dmCircleDiameter,
-		dmPolygon,
-		dmPolyline,
-		dmPolygonFreeHand,
-		dmPolylineFreeHand,
-		dmAssistedPolygon,
-		dmAssistedPolyline,
-		dmArc3Points,
-		dmArcRadius,
-		dmAngle90,
-		dmText,
-		dmArrow,
-		dmDoubleArrow,
-		dmCaliper,
-		dmCaliper1,
-		dmCaliper2,
-		dmPolygonsFromRectangles,
+		dmNone = 0,
+		dmSelect = 1,
+		dmPoint = 2,
+		dmLine = 3,
+		dmCircleBoundingBox = 4,
+		dmCircle3Points = 5,
+		dmCircleDiameter = 6,
+		dmCircleRadius = 7,
+		dmEllipse = 8,
+		dmRectangle = 9,
+		dmArc3Points = 10,
+		dmArcRadius = 11,
+		dmAngle90 = 12,
+		dmArrow = 13,
+		dmDoubleArrow = 14,
+		dmCaliper = 15,
+		dmPolyline = 16,
+		dmPolylineFreeHand = 17,
+		dmPolygon = 18,
+		dmPolygonFreeHand = 19,
+		dmCaliper1 = 20,
+		dmCaliper2 = 21,
+		dmText = 22,
+		dmPolygonsFromRectangles = 23,
 		/// <summary>The drawing mode the histogram tool starts in.</summary>
-		dmRepeat,
+		dmRepeat = 24,
+		dmAssistedPolyline = 25,
+		dmAssistedPolygon = 26,
 		/// <summary>Select shapes, move and resize them, and insert points into them.</summary>
-		SelectEditAndInsert,
+		SelectEditAndInsert = 27,
+		dmEasyPolygonFromCircle = 28,
+		dmEasyPolygonFromRectangle = 29,
 	}
 
 	/// <summary>

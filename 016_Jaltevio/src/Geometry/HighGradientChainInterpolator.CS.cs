@@ -10,7 +10,7 @@ namespace Jaltevio.Geometry
     /// Managed wrapper that owns one native proxy through m_proxy; native change and initialization
     /// notifications reach subscribers only through the weak event lists below.
     /// </summary>
-    public class HighGradientChainInterpolator : Interop.IProxyContainer, IHighGradientChainInterpolator, IPropertyChangeEvents, global::System.IDisposable
+    public partial class HighGradientChainInterpolator : Interop.IProxyContainer, IHighGradientChainInterpolator, IPropertyChangeEvents, global::System.IDisposable
     {
 
         private Interop.Template.HighGradientChainProxyHandle m_proxy ;

@@ -21,5 +21,10 @@ namespace Jaltevio.Geometry
 	public interface IShapeSet : IList<IShapeND>
 	{
 		Jaltevio.Measurements.IResolution Resolution { get; set; }
+		/// <summary>
+		/// The shape drawn uppermost (last) whose bounding box, grown by distance, holds the
+		/// position; null when none does.
+		/// </summary>
+		IShapeND ObjectAt(ICoordinatesD position, float distance);
 	}
 }

@@ -58,6 +58,34 @@ namespace Jaltevio.Geometry
 			Insert(m_items.Count, item);
 		}
 
+		public virtual IShapeND ObjectAt(ICoordinatesD position, float distance)
+		{
+			return ObjectAt(this, position, distance);
+		}
+
+		/// <summary>
+		/// The last of the shapes whose bounding box, grown by distance on each side, holds the
+		/// position on each axis that both give.
+		/// </summary>
+		internal static IShapeND ObjectAt(IList<IShapeND> shapes, ICoordinatesD position, float distance)
+		{
+			for (int index = shapes.Count - 1; index >= 0; index--)
+			{
+				IShapeND shape = shapes[index];
+				IBoxD box = shape != null ? shape.BoundingBoxND : null;
+				if (box != null && Holds(box.P1.X, box.P2.X, position.X, distance) && Holds(box.P1.Y, box.P2.Y, position.Y, distance) && Holds(box.P1.Z, box.P2.Z, position.Z, distance))
+					return shape;
+			}
+			return null;
+		}
+
+		private static bool Holds(double? first, double? second, double? value, float distance)
+		{
+			if (first == null || second == null || value == null)
+				return true;
+			return value >= Math.Min(first.Value, second.Value) - distance && value <= Math.Max(first.Value, second.Value) + distance;
+		}
+
 		public virtual void Insert(int index, IShapeND item)
 		{
 			Raise(CollectionEventTypeEnum.cetItemAdding, index, item, null);

@@ -95,6 +95,11 @@ namespace Jaltevio.ObjectSets
 			}
 		}
 
+		public virtual IShapeND ObjectAt(ICoordinatesD position, float distance)
+		{
+			return ShapeSet.ObjectAt(this, position, distance);
+		}
+
 		public virtual void Add(IShapeND item)
 		{
 			Insert(m_shapes.Count, item);

@@ -87,7 +87,7 @@ namespace Jaltevio.Images
           Jaltevio.Images.Utility.Functions.SubCopy(mask, m_initialState, false);
           // The ROI is cloned because m_roi is the live bitmap shape set, and its contents change
           // when the current shape is replaced.
-          m_initialState.ROI = ((ICloneable)m_roi).Clone() as IShapeSet;
+          m_initialState.ROI = ((global::System.ICloneable)m_roi).Clone() as IShapeSet;
         }
 
         // Once committed, the action is no longer the pending one, so later fills do not commit it
@@ -123,7 +123,7 @@ namespace Jaltevio.Images
             // the nearest pixel. This matches the area that SubCopy captured.
             Jaltevio.Images.Utility.Functions.Paste(m_initialState, mask, 
               CoordinatesD.ToCoordinates(m_initialState.ROI[0].BoundingBoxND.P1, 
-                Math.RoundingMethodEnum.rmNearest));
+                Jaltevio.Math.RoundingMethodEnum.rmNearest));
           }
 
           tool.InvalidateBackgroundOS();
@@ -360,7 +360,7 @@ namespace Jaltevio.Images
       public MergeAction(BinaryImageEditingTool tool, IImage mergedMask, bool erase)
       {
         m_tool = new WeakReference(tool);
-        m_mask = (tool.BinaryImage as ICloneable).Clone() as IImage;
+        m_mask = (tool.BinaryImage as global::System.ICloneable).Clone() as IImage;
         m_mergedMask = mergedMask;
         m_erase = erase;
         m_text = new Jaltevio.System.LIString("BinaryImageEditingTool.Merge");
@@ -491,7 +491,7 @@ namespace Jaltevio.Images
       }
     }
 
-    private PredefinedNgbGraphEnum m_connectivityGraph = PredefinedNgbGraphEnum.ngEightAdjacency;
+    private PredefinedNgbGraphEnum m_connectivityGraph = PredefinedNgbGraphEnum.Square8;
     public PredefinedNgbGraphEnum ConnectivityGraph
     {
       get { return m_connectivityGraph; }
@@ -540,7 +540,7 @@ namespace Jaltevio.Images
       get { return global::System.Drawing.Color.FromArgb(255, m_palette[1]); }
       set 
       {
-        Jaltevio.System.PropertyChangeEventsHelper.Assign<Color>(this, "Color",
+        Jaltevio.System.PropertyChangeEventsHelper.Assign<global::System.Drawing.Color>(this, "Color",
           "SetColor", value, m_propertyChanging, m_propertyChanged);
       }
     }
@@ -951,7 +951,7 @@ namespace Jaltevio.Images
         // drawn.
         if (m_editingMode == BinaryImageEditingModeEnum.biemErase)
         {
-          (m_currentShape as IEditableShape).EditingMode = EditingModeEnum.eaeNone;
+          (m_currentShape as IEditableShape).EditingMode = EditingModeEnum.emNone;
         }
       }
 
@@ -1369,7 +1369,7 @@ namespace Jaltevio.Images
 
     private ConnectivityEnum GetConnectivity(PredefinedNgbGraphEnum ngbGraph)
     {
-      return ngbGraph == PredefinedNgbGraphEnum.ngEightAdjacency ?
+      return ngbGraph == PredefinedNgbGraphEnum.Square8 ?
         ConnectivityEnum.cnEightAdjacency : ConnectivityEnum.cnFourAdjacency;
     }
 
@@ -1715,8 +1715,8 @@ namespace Jaltevio.Images
         // The background uses the complementary adjacency of the foreground: 8-adjacency is paired
         // with 4-adjacency and 4-adjacency with 8-adjacency. The threshold clusters in Fill mode
         // and the connectivity of erase lines depend on this pairing.
-        return m_connectivityGraph == PredefinedNgbGraphEnum.ngEightAdjacency ? PredefinedNgbGraphEnum.ngFourAdjacency :
-          PredefinedNgbGraphEnum.ngEightAdjacency;
+        return m_connectivityGraph == PredefinedNgbGraphEnum.Square8 ? PredefinedNgbGraphEnum.Square4 :
+          PredefinedNgbGraphEnum.Square8;
       }
     }
 
@@ -1884,13 +1884,13 @@ namespace Jaltevio.Images
 
       private Dictionary<ShapeDrawingModeEnum, Command> m_shapeType = new Dictionary<ShapeDrawingModeEnum, Command>
       {
-         {ShapeDrawingModeEnum.sdmPolyline, new Command(new LIString("Command.Images.BinaryImageEditingTool.Shape.Freehand Polyline", true), new Jaltevio.Windows.InputEvent("Toolbar.BinaryImageEditingTool.Shape.Freehand Polyline"))},
-         {ShapeDrawingModeEnum.sdmPolygon, new Command(new LIString("Command.Images.BinaryImageEditingTool.Shape.Freehand Polygon", true), new Jaltevio.Windows.InputEvent("Toolbar.BinaryImageEditingTool.Shape.Freehand Polygon"))},
+         {ShapeDrawingModeEnum.sdmPolylineFreeHand, new Command(new LIString("Command.Images.BinaryImageEditingTool.Shape.Freehand Polyline", true), new Jaltevio.Windows.InputEvent("Toolbar.BinaryImageEditingTool.Shape.Freehand Polyline"))},
+         {ShapeDrawingModeEnum.sdmPolygonFreeHand, new Command(new LIString("Command.Images.BinaryImageEditingTool.Shape.Freehand Polygon", true), new Jaltevio.Windows.InputEvent("Toolbar.BinaryImageEditingTool.Shape.Freehand Polygon"))},
          {ShapeDrawingModeEnum.sdmLine , new Command(new LIString("Command.Images.BinaryImageEditingTool.Shape.Line", true), new Jaltevio.Windows.InputEvent("Toolbar.BinaryImageEditingTool.Shape.Line"))},
          {ShapeDrawingModeEnum.sdmRectangle, new Command(new LIString("Command.Images.BinaryImageEditingTool.Shape.Rectangle", true), new Jaltevio.Windows.InputEvent("Toolbar.BinaryImageEditingTool.Shape.Rectangle"))},
          {ShapeDrawingModeEnum.sdmEllipse, new Command(new LIString("Command.Images.BinaryImageEditingTool.Shape.Ellipse", true), new Jaltevio.Windows.InputEvent("Toolbar.BinaryImageEditingTool.Shape.Ellipse"))},
-         {ShapeDrawingModeEnum.sdmPolygonCircle, new Command(new LIString("Command.Images.BinaryImageEditingTool.Shape.Polygon", true), new Jaltevio.Windows.InputEvent("Toolbar.BinaryImageEditingTool.Shape.Polygon"))},
-         {ShapeDrawingModeEnum.sdmPolyline3, new Command(new LIString("Command.Images.BinaryImageEditingTool.Shape.Polyline", true), new Jaltevio.Windows.InputEvent("Toolbar.BinaryImageEditingTool.Shape.Polyline"))},
+         {ShapeDrawingModeEnum.sdmPolygon, new Command(new LIString("Command.Images.BinaryImageEditingTool.Shape.Polygon", true), new Jaltevio.Windows.InputEvent("Toolbar.BinaryImageEditingTool.Shape.Polygon"))},
+         {ShapeDrawingModeEnum.sdmPolyline, new Command(new LIString("Command.Images.BinaryImageEditingTool.Shape.Polyline", true), new Jaltevio.Windows.InputEvent("Toolbar.BinaryImageEditingTool.Shape.Polyline"))},
          {ShapeDrawingModeEnum.sdmCircle3Points , new Command(new LIString("Command.Images.BinaryImageEditingTool.Shape.Circle3Points", true), new Jaltevio.Windows.InputEvent("Toolbar.BinaryImageEditingTool.Shape.Circle3Points"))},
          {ShapeDrawingModeEnum.sdmCircleBoundingBox , new Command(new LIString("Command.Images.BinaryImageEditingTool.Shape.CircleBoundingBox", true), new Jaltevio.Windows.InputEvent("Toolbar.BinaryImageEditingTool.Shape.CircleBoundingBox"))},
          {ShapeDrawingModeEnum.sdmCircleDiameter , new Command(new LIString("Command.Images.BinaryImageEditingTool.Shape.CircleDiameter", true), new Jaltevio.Windows.InputEvent("Toolbar.BinaryImageEditingTool.Shape.CircleDiameter"))},

@@ -11,6 +11,7 @@ namespace Jaltevio.Geometry.TwoD
 	{
 		private AxisEnum m_axes;
 		private IPointFCollection m_points;
+		private ConnectivityEnum m_connectivity;
 		private IGraphicPropertiesCollection m_graphicPropertiesCollection;
 		private IStandardProperties m_standardProperties;
 		private EditingModeEnum m_editingMode = EditingModeEnum.emMove | EditingModeEnum.emResize;
@@ -47,6 +48,12 @@ namespace Jaltevio.Geometry.TwoD
 		{
 			get { return m_points; }
 			set { m_points = value; }
+		}
+
+		public virtual ConnectivityEnum Connectivity
+		{
+			get { return m_connectivity; }
+			set { m_connectivity = value; }
 		}
 
 		/// <summary>

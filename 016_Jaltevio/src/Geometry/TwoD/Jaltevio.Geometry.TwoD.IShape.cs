@@ -98,10 +98,14 @@ namespace Jaltevio.Geometry.TwoD
 	{
 		/// <summary>The two end points of the line.</summary>
 		Jaltevio.Drawing.IPointFCollection Points { get; set; }
+		/// <summary>Which neighbour pixels the line's pixels join.</summary>
+		ConnectivityEnum Connectivity { get; set; }
 	}
 
 	public interface IChainF : IEditableShape
 	{
+		/// <summary>Which neighbour pixels the chain's pixels join.</summary>
+		ConnectivityEnum Connectivity { get; set; }
 	}
 
 	public interface IPolygonF : IEditableShape

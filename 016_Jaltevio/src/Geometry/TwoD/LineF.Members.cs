@@ -3,6 +3,7 @@ namespace Jaltevio.Geometry.TwoD
 	public partial class LineF
 	{
 		private AxisEnum m_axes;
+		private ConnectivityEnum? m_connectivity;
 
 		public LineF()
 		{
@@ -30,6 +31,15 @@ namespace Jaltevio.Geometry.TwoD
 		public override AxisEnum Axes
 		{
 			get { return m_axes; }
+		}
+
+		/// <summary>
+		/// The line's own connectivity; DefaultConnectivity until one is given.
+		/// </summary>
+		public virtual ConnectivityEnum Connectivity
+		{
+			get { return m_connectivity ?? DefaultConnectivity; }
+			set { m_connectivity = value; }
 		}
 	}
 }
