@@ -46,3 +46,34 @@ int ChangeClipboardChain(void *hWndRemove, void *hWndNewNext)
     (void)hWndRemove; (void)hWndNewNext;
     return 1;
 }
+
+/* The cursor of the core's CustomCursor (GetIconInfo, CreateIconIndirect, DestroyIcon, and gdi32's
+   DeleteObject): Mono has no Windows icons, so no icon information is had and no cursor is made;
+   a null cursor leaves the window's own pointer. */
+struct IconInfo { int fIcon; int xHotspot; int yHotspot; void *hbmMask; void *hbmColor; };
+
+int GetIconInfo(void *hIcon, struct IconInfo *info)
+{
+    (void)hIcon;
+    info->hbmMask = 0;
+    info->hbmColor = 0;
+    return 0;
+}
+
+void *CreateIconIndirect(struct IconInfo *info)
+{
+    (void)info;
+    return 0;
+}
+
+int DestroyIcon(void *hIcon)
+{
+    (void)hIcon;
+    return 1;
+}
+
+int DeleteObject(void *handle)
+{
+    (void)handle;
+    return 1;
+}

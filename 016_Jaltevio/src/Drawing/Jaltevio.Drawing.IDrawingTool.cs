@@ -93,6 +93,8 @@ namespace Jaltevio.Drawing
 		SelectEditAndInsert = 27,
 		dmEasyPolygonFromCircle = 28,
 		dmEasyPolygonFromRectangle = 29,
+		/// <summary>Move and resize the one region shape of the current shape set (the filtering segmentation tool's preview region).</summary>
+		Region = 30,
 	}
 
 	/// <summary>

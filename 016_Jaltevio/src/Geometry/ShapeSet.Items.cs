@@ -15,7 +15,6 @@ namespace Jaltevio.Geometry
 		private readonly List<IShapeND> m_items = new List<IShapeND>();
 		private Jaltevio.Measurements.IResolution m_resolution;
 		private IGraphicPropertiesCollection m_graphicPropertiesCollection;
-		private IStandardProperties m_standardProperties;
 		private bool m_disableEvents;
 
 		/// <summary>
@@ -208,9 +207,21 @@ namespace Jaltevio.Geometry
 			set { m_graphicPropertiesCollection = value; }
 		}
 
+		/// <summary>
+		/// The standard properties among the set's graphic properties; a set without graphic
+		/// properties gets its own, holding standard properties, on first use.
+		/// </summary>
 		public virtual IStandardProperties StandardProperties
 		{
-			get { return m_standardProperties; }
+			get
+			{
+				if (m_graphicPropertiesCollection == null)
+				{
+					m_graphicPropertiesCollection = new GraphicPropertiesCollection();
+					m_graphicPropertiesCollection.Add(new StandardProperties());
+				}
+				return m_graphicPropertiesCollection.Find(typeof(IStandardProperties)) as IStandardProperties;
+			}
 		}
 
 		/// <summary>
@@ -222,7 +233,6 @@ namespace Jaltevio.Geometry
 			clone.m_items.AddRange(m_items);
 			clone.m_resolution = m_resolution;
 			clone.m_graphicPropertiesCollection = m_graphicPropertiesCollection;
-			clone.m_standardProperties = m_standardProperties;
 			return clone;
 		}
 	}
