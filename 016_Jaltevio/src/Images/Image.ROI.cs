@@ -5,7 +5,7 @@ namespace Jaltevio.Images
 {
     /// <summary>
     /// The image's region of interest, held in its properties (the property the ROI extension
-    /// methods read and write); null takes it away.
+    /// methods read and write); null takes it away. A change is told as the property "ROI".
     /// </summary>
     public partial class Image
     {
@@ -19,15 +19,20 @@ namespace Jaltevio.Images
             }
             set
             {
+                IShapeSet previous = ROI;
                 if (value == null)
                 {
                     if (ExtendedPropertyExists(m_roiPropertyName))
                     {
                         ExtendedProperties.Remove(m_roiPropertyName);
                     }
-                    return;
                 }
-                ExtendedPropertiesHelper.SetValue(this, m_roiPropertyName, value, ExtendedPropertyFeaturesEnum.epfCopiable | ExtendedPropertyFeaturesEnum.epfPersistent);
+                else
+                {
+                    ExtendedPropertiesHelper.SetValue(this, m_roiPropertyName, value, ExtendedPropertyFeaturesEnum.epfCopiable | ExtendedPropertyFeaturesEnum.epfPersistent);
+                }
+                // The tools showing the ROI (ROITool) follow its change.
+                raise_PropertyChanged(this, new PropertyChangedEventArgs("ROI", previous));
             }
         }
     }

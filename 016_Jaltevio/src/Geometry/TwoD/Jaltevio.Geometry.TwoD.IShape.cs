@@ -98,11 +98,12 @@ namespace Jaltevio.Geometry.TwoD
 	{
 		/// <summary>The two end points of the line.</summary>
 		Jaltevio.Drawing.IPointFCollection Points { get; set; }
-
 		float X1 { get; set; }
 		float Y1 { get; set; }
 		float X2 { get; set; }
 		float Y2 { get; set; }
+		/// <summary>Which neighbour pixels the line's pixels join.</summary>
+		ConnectivityEnum Connectivity { get; set; }
 	}
 
 	/// <summary>
@@ -115,6 +116,8 @@ namespace Jaltevio.Geometry.TwoD
 
 	public interface IChainF : IPolyPointsF
 	{
+		/// <summary>Which neighbour pixels the chain's pixels join.</summary>
+		ConnectivityEnum Connectivity { get; set; }
 	}
 
 	public interface IPolygonF : IPolyPointsF
