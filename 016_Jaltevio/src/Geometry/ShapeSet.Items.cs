@@ -15,7 +15,6 @@ namespace Jaltevio.Geometry
 		private readonly List<IShapeND> m_items = new List<IShapeND>();
 		private Jaltevio.Measurements.IResolution m_resolution;
 		private IGraphicPropertiesCollection m_graphicPropertiesCollection;
-		private IStandardProperties m_standardProperties;
 		private bool m_disableEvents;
 
 		/// <summary>
@@ -56,6 +55,34 @@ namespace Jaltevio.Geometry
 		public virtual void Add(IShapeND item)
 		{
 			Insert(m_items.Count, item);
+		}
+
+		public virtual IShapeND ObjectAt(ICoordinatesD position, float distance)
+		{
+			return ObjectAt(this, position, distance);
+		}
+
+		/// <summary>
+		/// The last of the shapes whose bounding box, grown by distance on each side, holds the
+		/// position on each axis that both give.
+		/// </summary>
+		internal static IShapeND ObjectAt(IList<IShapeND> shapes, ICoordinatesD position, float distance)
+		{
+			for (int index = shapes.Count - 1; index >= 0; index--)
+			{
+				IShapeND shape = shapes[index];
+				IBoxD box = shape != null ? shape.BoundingBoxND : null;
+				if (box != null && Holds(box.P1.X, box.P2.X, position.X, distance) && Holds(box.P1.Y, box.P2.Y, position.Y, distance) && Holds(box.P1.Z, box.P2.Z, position.Z, distance))
+					return shape;
+			}
+			return null;
+		}
+
+		private static bool Holds(double? first, double? second, double? value, float distance)
+		{
+			if (first == null || second == null || value == null)
+				return true;
+			return value >= Math.Min(first.Value, second.Value) - distance && value <= Math.Max(first.Value, second.Value) + distance;
 		}
 
 		public virtual void Insert(int index, IShapeND item)
@@ -180,9 +207,21 @@ namespace Jaltevio.Geometry
 			set { m_graphicPropertiesCollection = value; }
 		}
 
+		/// <summary>
+		/// The standard properties among the set's graphic properties; a set without graphic
+		/// properties gets its own, holding standard properties, on first use.
+		/// </summary>
 		public virtual IStandardProperties StandardProperties
 		{
-			get { return m_standardProperties; }
+			get
+			{
+				if (m_graphicPropertiesCollection == null)
+				{
+					m_graphicPropertiesCollection = new GraphicPropertiesCollection();
+					m_graphicPropertiesCollection.Add(new StandardProperties());
+				}
+				return m_graphicPropertiesCollection.Find(typeof(IStandardProperties)) as IStandardProperties;
+			}
 		}
 
 		/// <summary>
@@ -194,7 +233,6 @@ namespace Jaltevio.Geometry
 			clone.m_items.AddRange(m_items);
 			clone.m_resolution = m_resolution;
 			clone.m_graphicPropertiesCollection = m_graphicPropertiesCollection;
-			clone.m_standardProperties = m_standardProperties;
 			return clone;
 		}
 	}
