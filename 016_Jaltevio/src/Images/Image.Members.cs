@@ -121,7 +121,9 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
-        /// The .NET bitmap the image was made from, or a new one of the image's size.
+        /// The .NET bitmap the image was made from, or a new one of the image's size; the values
+        /// set on the image are painted on it (on a copy of the image's own bitmap): a number as
+        /// grey, the first three bands of a value as red, green and blue, each held in 0..255.
         /// </summary>
         public virtual void ToBitmap(out global::System.Drawing.Bitmap bitmap)
         {
@@ -129,10 +131,39 @@ namespace Jaltevio.Images
             if (data != null && data.DotNetBitmap != null)
             {
                 bitmap = data.DotNetBitmap;
-                return;
+                if (m_values.Count == 0)
+                {
+                    return;
+                }
+                bitmap = new global::System.Drawing.Bitmap(bitmap);
             }
-            ICoordinates size = this.Size;
-            bitmap = new global::System.Drawing.Bitmap((int)size[0].Value, (int)size[1].Value);
+            else
+            {
+                ICoordinates size = this.Size;
+                bitmap = new global::System.Drawing.Bitmap((int)size[0].Value, (int)size[1].Value);
+            }
+            for (int y = 0; y < bitmap.Height && m_values.Count > 0; y++)
+            {
+                for (int x = 0; x < bitmap.Width; x++)
+                {
+                    object value = this[new Coordinates(x, y)];
+                    if (value == null)
+                    {
+                        continue;
+                    }
+                    global::System.Array bands = value as global::System.Array;
+                    int red = Channel(bands != null ? bands.GetValue(0) : value);
+                    int green = bands != null && bands.Length > 1 ? Channel(bands.GetValue(1)) : red;
+                    int blue = bands != null && bands.Length > 2 ? Channel(bands.GetValue(2)) : red;
+                    bitmap.SetPixel(x, y, global::System.Drawing.Color.FromArgb(red, green, blue));
+                }
+            }
+        }
+
+        private static int Channel(object value)
+        {
+            double number = value == null ? 0.0 : global::System.Convert.ToDouble(value);
+            return (int)global::System.Math.Max(0.0, global::System.Math.Min(255.0, global::System.Math.Round(number)));
         }
 
         public virtual ICoordinates Size

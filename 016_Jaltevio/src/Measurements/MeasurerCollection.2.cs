@@ -124,13 +124,16 @@ namespace Jaltevio.Measurements
         }
 
         /// <summary>
-        /// Each measurer of the data's type measures it into measurements.
+        /// Each measurer of the data's type (for an attribute, the type of its values) measures it
+        /// into measurements.
         /// </summary>
         public virtual void Measure(object data, IMeasurementsDictionary measurements)
         {
+            Jaltevio.ObjectSets.IAttribute attribute = data as Jaltevio.ObjectSets.IAttribute;
             foreach (IMeasurer measurer in m_items)
             {
-                if (measurer.DataType != null && measurer.DataType.IsInstanceOfType(data))
+                if (measurer.DataType != null && (measurer.DataType.IsInstanceOfType(data) ||
+                    (attribute != null && attribute.DataType != null && measurer.DataType.IsAssignableFrom(attribute.DataType))))
                 {
                     measurer.Measure(data, measurements);
                 }

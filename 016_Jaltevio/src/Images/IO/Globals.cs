@@ -89,6 +89,8 @@ namespace Jaltevio.Images.IO
                 if (m_bitmapWriters == null)
                 {
                     m_bitmapWriters = new global::Jaltevio.Images.IO.BitmapWriterCollection();
+                    // The engine's own writers are listed first.
+                    Module1.AddBitmapWriters(m_bitmapWriters);
                 }
                 return m_bitmapWriters;
             }
