@@ -12,5 +12,8 @@ namespace Jaltevio.Geometry
 		Square4 = Dimension2 | 4,
 		Square8 = Dimension2 | 8,
 		Cube26 = Dimension3 | 26,
+		/// <summary>The names the main program's connectivity setting (Settings.ObjectExtraction.ConnectivityEnum) is read by.</summary>
+		pngSquare4 = Square4,
+		pngSquare8 = Square8,
 	}
 }
