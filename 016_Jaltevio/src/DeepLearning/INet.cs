@@ -12,6 +12,18 @@ namespace Jaltevio.DeepLearning
     public interface INet
     {
         void Process(IImage image, ref INetOutput[] outputs);
+
+        /// <summary>
+        /// The file of the net's graph definition (a protocol buffer).
+        /// </summary>
+        string ProtoBufPath { get; set; }
+
+        /// <summary>
+        /// The folder of the net's saved model.
+        /// </summary>
+        string SavedModelPath { get; set; }
+
+        ITensorFlowExecutionOptions ExecutionOptions { get; }
     }
 
     /// <summary>
@@ -80,5 +92,6 @@ namespace Jaltevio.DeepLearning
     /// </summary>
     public interface ITensorFlowExecutionOptions
     {
+        bool CpuOnly { get; set; }
     }
 }

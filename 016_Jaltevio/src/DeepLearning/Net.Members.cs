@@ -44,6 +44,10 @@ namespace Jaltevio.DeepLearning
             get { return m_executionOptions; }
         }
 
+        public virtual string ProtoBufPath { get; set; }
+
+        public virtual string SavedModelPath { get; set; }
+
         public virtual string[] InputNames
         {
             get { return new string[0]; }

@@ -38,6 +38,7 @@ namespace Jaltevio.Drawing
 		hsBackwardDiagonal,
 		hsCross,
 		hsDiagonalCross,
+		Gradient,
 	}
 
 	public enum LineStyleEnum
@@ -56,6 +57,7 @@ namespace Jaltevio.Drawing
 	{
 		psDiamond,
 		psRing,
+		UpTriangle,
 	}
 
 	public enum ArrowStyleEnum

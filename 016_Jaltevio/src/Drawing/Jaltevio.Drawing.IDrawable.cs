@@ -95,7 +95,7 @@ namespace Jaltevio.Drawing
 	/// <summary>
 	/// An ordered list of points.
 	/// </summary>
-	public interface IPointFCollection : IList<global::System.Drawing.PointF>
+	public interface IPointFCollection : IList<global::System.Drawing.PointF>, Jaltevio.System.Collections.ICollectionEvents
 	{
 	}
 

@@ -35,6 +35,8 @@ namespace Jaltevio.Drawing
 		caX,
 		/// <summary>The alignment the profile tool draws its lines with.</summary>
 		caRelative,
+		/// <summary>Points placed on the centre of the pixel under the cursor.</summary>
+		Center,
 	}
 
 	/// <summary>
@@ -71,6 +73,8 @@ namespace Jaltevio.Drawing
 		dmRepeat,
 		/// <summary>Select shapes, move and resize them, and insert points into them.</summary>
 		SelectEditAndInsert,
+		/// <summary>Move the selected shapes.</summary>
+		Translate,
 	}
 
 	/// <summary>

@@ -44,7 +44,7 @@ namespace Jaltevio.Geometry
 	{
 	}
 
-	public interface IShapeCollection : IList<IShapeND>
+	public interface IShapeCollection : IList<IShapeND>, Jaltevio.System.Collections.ICollectionEvents
 	{
 	}
 

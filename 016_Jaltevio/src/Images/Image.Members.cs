@@ -121,6 +121,37 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
+        /// An image of the size, resolution and palette of image, in its format with the numeric
+        /// type numericType; its values are copied, in that type, only when copyContent is true.
+        /// </summary>
+        public Image(IImage image, NumericTypeEnum numericType, bool copyContent)
+            : this(image, copyContent)
+        {
+            if (m_format != null)
+            {
+                m_format = (IFormat)((global::System.ICloneable)m_format).Clone();
+                m_format.NumericType = numericType;
+            }
+            global::System.Type type = Jaltevio.System.Helper.GetType(numericType);
+            foreach (string key in new List<string>(m_values.Keys))
+            {
+                object[] bands = m_values[key] as object[];
+                if (bands != null)
+                {
+                    // The source image's array is left as it was.
+                    object[] converted = new object[bands.Length];
+                    for (int band = 0; band < bands.Length; band++)
+                        converted[band] = bands[band] == null ? null : global::System.Convert.ChangeType(bands[band], type);
+                    m_values[key] = converted;
+                }
+                else if (m_values[key] != null)
+                {
+                    m_values[key] = global::System.Convert.ChangeType(m_values[key], type);
+                }
+            }
+        }
+
+        /// <summary>
         /// The .NET bitmap the image was made from, or a new one of the image's size.
         /// </summary>
         public virtual void ToBitmap(out global::System.Drawing.Bitmap bitmap)

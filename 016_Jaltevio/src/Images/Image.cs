@@ -27,13 +27,15 @@ namespace Jaltevio.Images
 	public enum ReformatOptionsEnum : ushort
 	{
 		/// <summary>
-		/// Values are implicit (0 to 3). Inserting a member shifts every later value and changes
+		/// Values are implicit (0 to 4). Inserting a member shifts every later value and changes
 		/// the meaning of stored ones.
 		/// </summary>
 		roNone,
 		roClearContent,
 		roPreserveContent,
-		roScaleContent
+		roScaleContent,
+		/// <summary>The content is kept and the new locations take the padding.</summary>
+		InitializeNew
 	}
 
   /// <summary>

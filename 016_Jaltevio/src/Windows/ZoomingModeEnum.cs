@@ -7,6 +7,8 @@ namespace Jaltevio.Windows
         /// </summary>
         zmNone = 0,
         zmRectangle = 1,
-        zmPan = 2
+        zmPan = 2,
+        Cache = 3,
+        ZoomIn = 4
     }
 }

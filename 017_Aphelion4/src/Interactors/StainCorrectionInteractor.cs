@@ -536,6 +536,49 @@ namespace Aphelion4.Interactors
         }
 
 
+        /// <summary>
+        /// Writes the triangle chain back to the method's arguments: its white point, from
+        /// histogram columns to argument values (the inverse of UpdateWhiteCenter), and the angle
+        /// of each vector from the horizontal, as UpdateTriangleShape draws them. The editors'
+        /// handlers are detached meanwhile, so the chain being moved is not rebuilt.
+        /// </summary>
+        private void UpdateInterface()
+        {
+            IPolyPointsF chain = m_shapeSet[m_shapeSet.Count - 1] as IPolyPointsF;
+            PointF refp = chain.Points[1];
+            PointF from = new PointF(refp.X + 100, refp.Y);
+
+            ICoordinatesD histOrigin = ExtendedPropertiesHelper.Value[m_histImg, new LIString("Property.Image.MultiBandHistogramOrigin")] as ICoordinatesD;
+            if (histOrigin == null)
+                histOrigin = new CoordinatesD(0, 0, AxisEnum.X | AxisEnum.Y);
+
+            m_xWhite = refp.X;
+            m_yWhite = refp.Y;
+            m_angle1 = AngleBetween(from, refp, chain.Points[0]);
+            m_angle2 = AngleBetween(from, refp, chain.Points[2]);
+            m_isCenterInitialized = true;
+            m_isAngleinitialized = true;
+
+            if (m_method.Selected)
+            {
+                m_xWhiteEditor.ValueChanged -= OnWhiteEditorValueChanged;
+                m_yWhiteEditor.ValueChanged -= OnWhiteEditorValueChanged;
+                m_angle1Editor.ValueChanged -= OnAngleEditorValueChanged;
+                m_angle2Editor.ValueChanged -= OnAngleEditorValueChanged;
+            }
+            m_xWhiteEditor.Value = System.Math.Exp(m_xWhite * m_xResolution + (double)histOrigin.X.Value) - 1;
+            m_yWhiteEditor.Value = System.Math.Exp(m_yWhite * m_yResolution + (double)histOrigin.Y.Value) - 1;
+            m_angle1Editor.Value = m_angle1;
+            m_angle2Editor.Value = m_angle2;
+            if (m_method.Selected)
+            {
+                m_xWhiteEditor.ValueChanged += OnWhiteEditorValueChanged;
+                m_yWhiteEditor.ValueChanged += OnWhiteEditorValueChanged;
+                m_angle1Editor.ValueChanged += OnAngleEditorValueChanged;
+                m_angle2Editor.ValueChanged += OnAngleEditorValueChanged;
+            }
+        }
+
         private double AngleBetween(PointF point1, PointF center, PointF point2)
         {
             // Scaled back from histogram pixels to log units so the angle does not depend on

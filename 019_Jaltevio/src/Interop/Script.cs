@@ -168,7 +168,7 @@ namespace Jaltevio.Images.Matching
 {
     [Jaltevio.System.Functions.GroupAttribute("Images.Matching")]
     [Jaltevio.Scripting.BasicScript.FunctionsClassAttribute("Aph4Img")]
-    public class Functions
+    public partial class Functions
     {
     }
 }
@@ -180,7 +180,7 @@ namespace Jaltevio.Images.Math
 	/// </summary>
 	[Jaltevio.Scripting.BasicScript.FunctionsClassAttribute("Aph4Img")]
 	[Jaltevio.System.Functions.GroupAttribute("Images.Math")]
-	public class Functions
+	public partial class Functions
 	{
     }
 }

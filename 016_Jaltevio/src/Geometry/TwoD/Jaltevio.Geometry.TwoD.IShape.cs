@@ -100,13 +100,20 @@ namespace Jaltevio.Geometry.TwoD
 		Jaltevio.Drawing.IPointFCollection Points { get; set; }
 	}
 
-	public interface IChainF : IEditableShape
+	/// <summary>
+	/// A shape given by a list of points: a chain or a polygon.
+	/// </summary>
+	public interface IPolyPointsF : IEditableShape
+	{
+		Jaltevio.Drawing.IPointFCollection Points { get; set; }
+	}
+
+	public interface IChainF : IPolyPointsF
 	{
 	}
 
-	public interface IPolygonF : IEditableShape
+	public interface IPolygonF : IPolyPointsF
 	{
-		Jaltevio.Drawing.IPointFCollection Points { get; set; }
 	}
 
 	public interface IMultiPolygonF : IEditableShape

@@ -198,8 +198,8 @@ namespace Aphelion4.Controls.Importation.ThreeD
 
 			m_tool = new Jaltevio.Drawing.DrawingTool();
 			// Rectangles drawn here form the custom registration region, shown in green.
-			m_tool.Commands.DrawingMode[DrawingModeEnum.PrimitiveRectangle].InputEvents.Add(new Jaltevio.Windows.InputEvent("Toolbar.DrawingTool.Rectangle"));
-			m_tool.DrawingMode = DrawingModeEnum.PrimitiveRectangle;
+			m_tool.Commands.DrawingMode[DrawingModeEnum.dmRectangle].InputEvents.Add(new Jaltevio.Windows.InputEvent("Toolbar.DrawingTool.Rectangle"));
+			m_tool.DrawingMode = DrawingModeEnum.dmRectangle;
 			m_tool.UseShadow = false;
 			m_tool.Window = m_imageView;
 			m_tool.CurrentShapeSet = new Jaltevio.Geometry.ShapeSet();
@@ -1223,7 +1223,7 @@ namespace Aphelion4.Controls.Importation.ThreeD
 			this.m_imageView.Palette = null;
 			this.m_imageView.RangeEstimator = null;
 			this.m_imageView.UseImageBoundsOnly = true;
-			this.m_imageView.ZoomRectangleAlignment = Jaltevio.Drawing.AlignmentEnum.MiddleCenter;
+			this.m_imageView.ZoomRectangleAlignment = Jaltevio.Drawing.AlignmentEnum.aCenterX | Jaltevio.Drawing.AlignmentEnum.aCenterY;
 			// 
 			// m_trackBar
 			// 

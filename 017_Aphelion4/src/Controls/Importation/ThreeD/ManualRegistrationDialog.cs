@@ -576,9 +576,49 @@ namespace Aphelion4.Controls.Importation.ThreeD
             }
         }
 
+        /// <summary>
+        /// Moves the point picked in the second view so that the shift between the two picks is
+        /// the one of highest cross-correlation within AdjustRadius pixels of the picked shift,
+        /// read in m_crossCorr at shift + (w,h) as dispToolTip reads it.
+        /// </summary>
+        private void AdjustClick()
+        {
+            Jaltevio.Geometry.TwoD.IPointF point = (Jaltevio.Geometry.TwoD.IPointF)m_secondTool.CurrentShapeSet[0];
+            Jaltevio.Geometry.ICoordinatesD first = m_firstTool.CurrentShapeSet[0].BoundingBoxND.P1;
+            long width = m_firstPic.Size.X.Value;
+            long height = m_firstPic.Size.Y.Value;
+            long shiftX = (long)(first.X.Value - point.X);
+            long shiftY = (long)(first.Y.Value - point.Y);
+            long bestX = shiftX, bestY = shiftY;
+            double best = double.MinValue;
+            for (long dy = shiftY - AdjustRadius; dy <= shiftY + AdjustRadius; dy++)
+            {
+                for (long dx = shiftX - AdjustRadius; dx <= shiftX + AdjustRadius; dx++)
+                {
+                    if (dx + width < 0 || dy + height < 0 || dx + width >= 2 * width || dy + height >= 2 * height)
+                        continue;
+                    double value = Convert.ToDouble(m_crossCorr[new Jaltevio.Geometry.Coordinates(dx + width, dy + height, Jaltevio.Geometry.AxisEnum.XY)]);
+                    if (value > best)
+                    {
+                        best = value;
+                        bestX = dx;
+                        bestY = dy;
+                    }
+                }
+            }
+            point.X = (float)(first.X.Value - bestX);
+            point.Y = (float)(first.Y.Value - bestY);
+            m_secondImgView.Invalidate();
+        }
+
+        /// <summary>
+        /// How far, in pixels along each axis, AdjustClick looks from the picked shift.
+        /// </summary>
+        private const int AdjustRadius = 5;
+
         private void DispCurrTrans()
         {
-            Jaltevio.Geometry.CoordinatesD tempP = Jaltevio.Geometry.CoordinatesD.Subtract(m_firstTool.CurrentShapeSet[0].BoundingBoxND.P1, m_secondTool.CurrentShapeSet[0].BoundingBoxND.P1);
+            Jaltevio.Geometry.CoordinatesD tempP = (Jaltevio.Geometry.CoordinatesD)Jaltevio.Geometry.CoordinatesD.Subtract(m_firstTool.CurrentShapeSet[0].BoundingBoxND.P1, m_secondTool.CurrentShapeSet[0].BoundingBoxND.P1);
             m_labelCurrTrans.Text = Jaltevio.Library.LocalizedString("Current translation") + ": (" + tempP.X.ToString() + ", " + tempP.Y.ToString() + ")";
         }
 
