@@ -73,6 +73,8 @@ namespace Jaltevio.Drawing
 		dmRepeat,
 		/// <summary>Select shapes, move and resize them, and insert points into them.</summary>
 		SelectEditAndInsert,
+		/// <summary>Move and resize the one region shape of the current shape set (the filtering segmentation tool's preview region).</summary>
+		Region,
 		/// <summary>Move the selected shapes.</summary>
 		Translate,
 	}
@@ -89,5 +91,7 @@ namespace Jaltevio.Drawing
 		pdmKeepSelection,
 		/// <summary>What the histogram tool does once a region is drawn.</summary>
 		pdmEdit,
+		/// <summary>Goes back to the drawing mode in use before the one the shape was drawn in.</summary>
+		ReturnToPreviousMode,
 	}
 }
