@@ -1,6 +1,6 @@
 // Stand-in for the native engine's image functions that 031 CaptureTool and the kriging views
 // call: shading correction and variograms work on the managed Image through its format, size and
-// pixel indexer, as do the stack functions clear and copy-slice; the kriging filter, paste and
+// pixel indexer, as do the stack functions clear, copy-slice and paste; the kriging filter and
 // registration are the engine's work, which is not here, and say so.
 using System.Collections.Generic;
 using Jaltevio.Geometry;
@@ -186,11 +186,21 @@ namespace Jaltevio.Images.Utility
         }
 
         /// <summary>
-        /// outIm would take inIm (the part under its ROI) at position.
+        /// outIm takes the values of inIm at position: the value at location p of inIm goes to
+        /// p + position where that lies in outIm. The engine's ROI is not held here: inIm is
+        /// pasted whole, as SubCopy copies it.
         /// </summary>
         public static void Paste(IImage inIm, IImage outIm, ICoordinates position)
         {
-            throw new Jaltevio.System.Exception(Library.LocalizedString("The engine's image function Paste is not available"));
+            long outX = outIm.Size.X ?? 1;
+            long outY = outIm.Size.Y ?? 1;
+            foreach (ICoordinates location in Jaltevio.Images.Geometry.Functions.Locations(inIm.Size))
+            {
+                long x = location.X.Value + (position.X ?? 0);
+                long y = location.Y.Value + (position.Y ?? 0);
+                if (x >= 0 && y >= 0 && x < outX && y < outY)
+                    outIm[new Coordinates(x, y)] = inIm[location];
+            }
         }
     }
 }
