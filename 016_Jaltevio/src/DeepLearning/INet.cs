@@ -13,6 +13,16 @@ namespace Jaltevio.DeepLearning
     {
         void Process(IImage image, ref INetOutput[] outputs);
 
+        /// <summary>
+        /// The file of the net's graph definition (a protocol buffer).
+        /// </summary>
+        string ProtoBufPath { get; set; }
+
+        /// <summary>
+        /// The folder of the net's saved model.
+        /// </summary>
+        string SavedModelPath { get; set; }
+
         ITensorFlowExecutionOptions ExecutionOptions { get; }
     }
 

@@ -11,6 +11,8 @@ namespace Jaltevio.Windows
         /// <summary>
         /// The mode the developer activity keeps while drawing tools are chosen.
         /// </summary>
-        Sample = 3
+        Sample = 3,
+        Cache = 4,
+        ZoomIn = 5
     }
 }
