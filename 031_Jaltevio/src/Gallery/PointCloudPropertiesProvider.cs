@@ -72,9 +72,9 @@ namespace Jaltevio.Gallery
                         MetadataLoader.m_titlePropertyName,
                         ((PointCloud)m_pointCloud).Name.LocalizedString));
                 }
-                else if (!string.IsNullOrEmpty(m_pointCloud.FileName))
+                else if (!string.IsNullOrEmpty(((Jaltevio.IO.ISaveable)m_pointCloud).FileName))
                 {
-                    FileInfo fileInfo = new FileInfo(m_pointCloud.FileName);
+                    FileInfo fileInfo = new FileInfo(((Jaltevio.IO.ISaveable)m_pointCloud).FileName);
                     // The title is the file name without its extension, e.g. "site.pts" gives
                     // "site".
                     res.Add(new ExtendedProperty(
@@ -82,10 +82,10 @@ namespace Jaltevio.Gallery
                         fileInfo.Name.Substring(0, fileInfo.Name.Length -
                         fileInfo.Extension.Length)));
                 }
-                else if (!string.IsNullOrEmpty(m_pointCloud.SuggestedFileName))
+                else if (!string.IsNullOrEmpty(((Jaltevio.IO.ISaveable)m_pointCloud).SuggestedFileName))
                 {
                     FileInfo fileInfo = new FileInfo(
-                        m_pointCloud.SuggestedFileName);
+                        ((Jaltevio.IO.ISaveable)m_pointCloud).SuggestedFileName);
                     res.Add(new ExtendedProperty(
                         MetadataLoader.m_titlePropertyName,
                         fileInfo.Name.Substring(0, fileInfo.Name.Length -
