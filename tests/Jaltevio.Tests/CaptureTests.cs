@@ -18,12 +18,9 @@ namespace Jaltevio.Tests
 			}
 		}
 
-		[Fact]
-		public void ASnapHandsOnTheFrameStampedWithItsDevice()
+		// The emulated microscope's camera, opened with a 64 x 48 frame.
+		static EmulatedCamera OpenCamera(IDevice device)
 		{
-			// The emulated microscope's camera, opened with a 64 x 48 frame.
-			IDevice device = new EmulatedOpticalMicroscope();
-			device.Name = new LIString("Scope", false);
 			var camera = (EmulatedCamera)device.Facets.Find<IVideoCamera>();
 			var microscope = (EmulatedMicroscope)device.Facets.Find<Jaltevio.Microscopy.IMicroscope>();
 			Read(microscope.ReadXml, "<EmulatedMicroscope><Magnifications><Magnification Name=\"10x\" Factor=\"10\" /></Magnifications>"
@@ -35,6 +32,15 @@ namespace Jaltevio.Tests
 			((IDeviceFacet)stage).Open = true;
 			((IDeviceFacet)camera).Open = true;
 			stage.Initialize();
+			return camera;
+		}
+
+		[Fact]
+		public void ASnapHandsOnTheFrameStampedWithItsDevice()
+		{
+			IDevice device = new EmulatedOpticalMicroscope();
+			device.Name = new LIString("Scope", false);
+			OpenCamera(device);
 			CaptureTool tool = new CaptureTool();
 			tool.CurrentDevice = device;
 			IImage snapped = null;
@@ -48,6 +54,19 @@ namespace Jaltevio.Tests
 			Assert.Equal("Scope", ((LIString)ExtendedPropertiesHelper.Value[snapped, new LIString("Property.Image.SourceDevice")]).ToString());
 			IExtendedProperty internalName = ExtendedPropertiesHelper.Find(snapped, new LIString("Property.Internal.Image.SourceDevice"));
 			Assert.Equal(ExtendedPropertyFeaturesEnum.epfCopiable | ExtendedPropertyFeaturesEnum.epfPersistent, internalName.ExtendedPropertyFeatures);
+		}
+
+		[Fact]
+		public void TheControlsSelectorListsTheCameraControlsThatHaveTheirOwnUI()
+		{
+			EmulatedCamera camera = OpenCamera(new EmulatedOpticalMicroscope());
+			camera.Mode.Controls["Exposure"].ExtendedPropertyFeatures |= ExtendedPropertyFeatures.HasControlUI;
+			using (var selector = new VideoCameraControlsSelector())
+			{
+				selector.VideoCamera = camera;
+
+				Assert.Equal(new[] { "Exposure" }, global::System.Linq.Enumerable.Select(selector.Collection, name => name.ToString()));
+			}
 		}
 	}
 }
