@@ -35,6 +35,23 @@ namespace Jaltevio.Tests
 				Assert.False(again.MoveNext());
 			}
 		}
+
+		[Fact]
+		public void AThresholdViewOffersOnlyABandPassAfterABandStop()
+		{
+			var image = new Jaltevio.Images.Image(new Jaltevio.Geometry.Coordinates(4, 3, Jaltevio.Geometry.AxisEnum.X | Jaltevio.Geometry.AxisEnum.Y), new Jaltevio.Images.UniformFormat(new Jaltevio.Images.StorageOrder("XY")));
+			using (var view = new ThresholdView(new VolumeViewer(image)))
+			{
+				var first = (GraphicComboBox)view.Controls.Find("m_gcb1", true)[0];
+				var second = (GraphicComboBox)view.Controls.Find("m_gcb2", true)[0];
+				Assert.Equal(4, first.Items.Count);
+
+				first.SelectedIndex = 2;
+
+				Assert.Equal("bandStop", first.SelectedItem.Name);
+				Assert.Equal(new[] { "bandpass" }, global::System.Linq.Enumerable.Select(second.Items, item => item.Name));
+			}
+		}
 	}
 
 	public class ObjectSetFunctionsTests

@@ -40,7 +40,7 @@ namespace Jaltevio.DeepLearning
 			{
 				imageName = null;
 			}
-			string filePath = inIm.FileName;
+			string filePath = ((global::Jaltevio.IO.ISaveable)inIm).FileName;
 			if (!string.IsNullOrWhiteSpace(filePath))
 			{
 				// Relative paths are made absolute, so rows from different working directories
@@ -151,7 +151,7 @@ namespace Jaltevio.DeepLearning
 								{
 									names.Add(pair.First);
 								}
-								classNamesByScoreAttribute[key] = string.Join(global::Jaltevio.System.Library.Application.ListSeparator, names);
+								classNamesByScoreAttribute[key] = string.Join(global::Jaltevio.Library.Application.ListSeparator, names);
 							}
 						}
 						if (classIndexAttribute != null)
