@@ -13,6 +13,7 @@ using Jaltevio.System.Collections.Generic;
 using Jaltevio.Windows;
 using Aphelion4.Activities;
 using Aphelion4.Scripting;
+using Object = System.Object;
 
 namespace Jaltevio.Scripting.BasicScript
 {

@@ -38,6 +38,10 @@ using AxisEnum = Jaltevio.Microscopy.AxisEnum;
 using Image = Jaltevio.Images.Image;
 using RectangleF = Jaltevio.Geometry.TwoD.RectangleF;
 using PointF = System.Drawing.PointF;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
+using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
+using ICloneable = System.ICloneable;
+using Exception = System.Exception;
 #endregion
 
 namespace Aphelion4.Activities
@@ -96,7 +100,7 @@ namespace Aphelion4.Activities
         static readonly LIString m_currentConfigurationPropertyName = new LIString("Property.Device.CurrentConfiguration");
 
         public MultiFieldCapture()
-            : base(new LIString("Activity.Multi Field Capture"), Jaltevio.Properties.Resources.microscope48, ActivityPrivilegeLevelEnum.Expert, true)
+            : base(new LIString("Activity.Multi Field Capture"), Jaltevio.Properties.Resources.microscope48, ActivityPrivilegeLevelEnum.aplAdministrator, true)
         {
             m_optionView.Text = LocalizedString("Activity.MultiFieldCapture.Multi Field Capture");
             m_generalView.Text = LocalizedString("Aphelion4.Controls.MultiFieldFileView.Settings");
@@ -387,12 +391,12 @@ namespace Aphelion4.Activities
                 IMatrixD matrix = MatrixD.Identity(3);
                 // The pixel size is converted from µm into each stage axis unit, so one image
                 // pixel maps to that many stage units.
-                double pixelSizeX = Jaltevio.Measurements.Globals.Units["µm"].Convert(PixelSize[0], Stage.Unit[AxisEnum.X]);
-                double pixelSizeY = Jaltevio.Measurements.Globals.Units["µm"].Convert(PixelSize[1], Stage.Unit[AxisEnum.Y]);
+                double pixelSizeX = Jaltevio.Measurements.Globals.Units["µm"].Convert(PixelSize[0], Stage.Unit[AxisEnum.aX]);
+                double pixelSizeY = Jaltevio.Measurements.Globals.Units["µm"].Convert(PixelSize[1], Stage.Unit[AxisEnum.aY]);
 
                 matrix[0, 1] = matrix[0, 2] = matrix[1, 0] = matrix[1, 2] = matrix[2, 0] = matrix[2, 1] = 0;
-                matrix[0, 0] = AxisSign(AxisEnum.X) * pixelSizeX;
-                matrix[1, 1] = AxisSign(AxisEnum.Y) * pixelSizeY;
+                matrix[0, 0] = AxisSign(AxisEnum.aX) * pixelSizeX;
+                matrix[1, 1] = AxisSign(AxisEnum.aY) * pixelSizeY;
                 if (m_tool.CameraStageAngle != 0)
                 {
                     // The rotation is applied after the scaling, so the camera's pixel grid is
@@ -660,22 +664,22 @@ namespace Aphelion4.Activities
 
         static void OnStagePositionChanging(object sender, IPositionChangeEventArgs e)
         {
-            if ((m_lockedAxes & AxisEnum.X) != 0)
+            if ((m_lockedAxes & AxisEnum.aX) != 0)
             {
                 ((Position)e.FinalPosition).X = e.CurrentPosition.X;
             }
-            if ((m_lockedAxes & AxisEnum.Y) != 0)
+            if ((m_lockedAxes & AxisEnum.aY) != 0)
             {
                 ((Position)e.FinalPosition).Y = e.CurrentPosition.Y;
             }
             // On stages with backlash, jog mode 2 is used for moves toward the lower end of an
             // axis, where lower is judged with the axis sign. Moves within the accuracy count as
             // no move. The accuracy defaults to 0.001 stage units.
-            if ((Stage.ExtendedFeatures & SupportedStageFeatureEnum.Backlash) != 0 && Stage.JogEnabled && e.FinalPosition != null)
+            if ((Stage.ExtendedFeatures & ExtendedStageFeatureEnum.esfJog) != 0 && Stage.JogEnabled && e.FinalPosition != null)
             {
-                double accuracy = ((Stage.ExtendedFeatures & SupportedStageFeatureEnum.Accuracy) == 0) ? 0.001 : Stage.Accuracy[AxisEnum.X].Value;
-                Stage.Controls[m_xBacklashControlName].Value = (AxisSign(AxisEnum.X) * e.FinalPosition.X < AxisSign(AxisEnum.X) * e.CurrentPosition.X - accuracy) ? 2 : 0;
-                Stage.Controls[m_yBacklashControlName].Value = (AxisSign(AxisEnum.Y) * e.FinalPosition.Y < AxisSign(AxisEnum.Y) * e.CurrentPosition.Y - accuracy) ? 2 : 0;
+                double accuracy = ((Stage.ExtendedFeatures & ExtendedStageFeatureEnum.esfAccuracy) == 0) ? 0.001 : Stage.Accuracy[AxisEnum.aX].Value;
+                Stage.Controls[m_xBacklashControlName].Value = (AxisSign(AxisEnum.aX) * e.FinalPosition.X < AxisSign(AxisEnum.aX) * e.CurrentPosition.X - accuracy) ? 2 : 0;
+                Stage.Controls[m_yBacklashControlName].Value = (AxisSign(AxisEnum.aY) * e.FinalPosition.Y < AxisSign(AxisEnum.aY) * e.CurrentPosition.Y - accuracy) ? 2 : 0;
             }
         }
 
@@ -838,7 +842,7 @@ namespace Aphelion4.Activities
             bool m_stayInLiveMode = true;
             bool m_inLoop;
             DeviceControlDictionary m_monitoredMicroscopeControls = new DeviceControlDictionary();
-            Dictionary<string, object> m_controlValues = new Dictionary<string, object>();
+            global::System.Collections.Generic.Dictionary<string, object> m_controlValues = new global::System.Collections.Generic.Dictionary<string, object>();
             int m_stagePositionSamplingInterval = 20;
             int m_stagePositionSamplingCount = 10;
 
@@ -1363,12 +1367,12 @@ namespace Aphelion4.Activities
                         }
                         // The diagonal holds the pixel size in stage units with each axis's sign.
                         // Example: 0.5 µm pixels on a stage in mm give 0.0005.
-                        double pixelSizeX_mm = Jaltevio.Measurements.Globals.Units["µm"].Convert(PixelSize[0], MultiFieldCapture.Stage.Unit[AxisEnum.X]);
-                        double pixelSizeY_mm = Jaltevio.Measurements.Globals.Units["µm"].Convert(PixelSize[1], MultiFieldCapture.Stage.Unit[AxisEnum.Y]);
+                        double pixelSizeX_mm = Jaltevio.Measurements.Globals.Units["µm"].Convert(PixelSize[0], MultiFieldCapture.Stage.Unit[AxisEnum.aX]);
+                        double pixelSizeY_mm = Jaltevio.Measurements.Globals.Units["µm"].Convert(PixelSize[1], MultiFieldCapture.Stage.Unit[AxisEnum.aY]);
 
                         m_imageToStageMatrix[0, 1] = m_imageToStageMatrix[0, 2] = m_imageToStageMatrix[1, 0] = m_imageToStageMatrix[1, 2] = m_imageToStageMatrix[2, 0] = m_imageToStageMatrix[2, 1] = 0;
-                        m_imageToStageMatrix[0, 0] = MultiFieldCapture.AxisSign(AxisEnum.X) * pixelSizeX_mm;
-                        m_imageToStageMatrix[1, 1] = MultiFieldCapture.AxisSign(AxisEnum.Y) * pixelSizeY_mm;
+                        m_imageToStageMatrix[0, 0] = MultiFieldCapture.AxisSign(AxisEnum.aX) * pixelSizeX_mm;
+                        m_imageToStageMatrix[1, 1] = MultiFieldCapture.AxisSign(AxisEnum.aY) * pixelSizeY_mm;
 
                         if (m_cameraStageAngle != 0)
                         {
@@ -1766,8 +1770,8 @@ namespace Aphelion4.Activities
                                         // when retries are enabled.
                                         if (retryCount == maxRetryCount && maxRetryCount > 0)
                                         {                            
-                                            ErrorManager.Warn(new Exception(string.Format(LocalizedString("Stage position still unstable after {0} retries (field #{1})"), retryCount, i))
-                                                , WarningLevelEnum.Low, "");
+                                            Jaltevio.Library.ErrorManager.Warn(new Exception(string.Format(LocalizedString("Stage position still unstable after {0} retries (field #{1})"), retryCount, i))
+                                                , WarningLevelEnum.wlMedium, "");
                                             unstablePosition = false;
                                         }
                                         else
@@ -1786,8 +1790,8 @@ namespace Aphelion4.Activities
                                     }
                                     if (unstablePosition)
                                     {
-                                        ErrorManager.Warn(new Exception(string.Format(LocalizedString("Stage position reached stability after {0} retries (field #{1})"), retryCount, i))
-                                            , WarningLevelEnum.Debug, "");
+                                        Jaltevio.Library.ErrorManager.Warn(new Exception(string.Format(LocalizedString("Stage position reached stability after {0} retries (field #{1})"), retryCount, i))
+                                            , WarningLevelEnum.wlHarmless, "");
                                     }
 
                                     // Get WD if we are on a SEM
@@ -1951,7 +1955,7 @@ namespace Aphelion4.Activities
                                     // A failed field still counts as processed, so the progress
                                     // reaches the field count and the run can finish.
                                     // m_failureCount keeps how many of them failed.
-                                    ErrorManager.Warn(ex, WarningLevelEnum.Low);
+                                    Jaltevio.Library.ErrorManager.Warn(ex, WarningLevelEnum.wlMedium);
                                     CapturedFieldCount++;
                                     m_failureCount++;
                                     UpdateProgression(i);
@@ -2045,7 +2049,7 @@ namespace Aphelion4.Activities
                     HysteresisCorrection(true);
 
                     // Determine if the stage has the backlash features
-                    if ((MultiFieldCapture.Stage.ExtendedFeatures & SupportedStageFeatureEnum.Backlash) != 0)
+                    if ((MultiFieldCapture.Stage.ExtendedFeatures & ExtendedStageFeatureEnum.esfJog) != 0)
                     {
                         MultiFieldCapture.Stage.JogEnabled = true;
                         if (MultiFieldCapture.Stage.Controls.ContainsKey(MultiFieldCapture.m_xBacklashControlName)) 
@@ -2064,14 +2068,14 @@ namespace Aphelion4.Activities
                     }
 
                     // Unlock x and y moves on the stage.
-                    if ((MultiFieldCapture.Stage.ExtendedFeatures & SupportedStageFeatureEnum.AxisLock) != 0)
+                    if ((MultiFieldCapture.Stage.ExtendedFeatures & ExtendedStageFeatureEnum.esfLockAxes) != 0)
                     {
-                        MultiFieldCapture.Stage.LockedAxes &= ~AxisEnum.X;
-                        MultiFieldCapture.Stage.LockedAxes &= ~AxisEnum.Y;
+                        MultiFieldCapture.Stage.LockedAxes &= ~AxisEnum.aX;
+                        MultiFieldCapture.Stage.LockedAxes &= ~AxisEnum.aY;
 
                         // Unlock for the drift compensation
-                        MultiFieldCapture.LockedAxes = MultiFieldCapture.Stage.LockedAxes & ~AxisEnum.X;
-                        MultiFieldCapture.LockedAxes = MultiFieldCapture.Stage.LockedAxes & ~AxisEnum.Y;
+                        MultiFieldCapture.LockedAxes = MultiFieldCapture.Stage.LockedAxes & ~AxisEnum.aX;
+                        MultiFieldCapture.LockedAxes = MultiFieldCapture.Stage.LockedAxes & ~AxisEnum.aY;
                     }
 
                     // Set step duration
@@ -2766,8 +2770,8 @@ namespace Aphelion4.Activities
                                 LocalizedString("ds.SEM Error: {0} = {1}. Captured has been interrupted."),
                                 LocalizedString("Zeiss.SmartSEM." + flags[i]), 
                                 LocalizedString(objValue.GetType().FullName + "." + objValue.ToString()));
-                            ErrorManager.Warn(new Exception(errorMessage), WarningLevelEnum.High, "Zeiss.SEM");
-                            TraceManager.Trace(errorMessage, TracingLevel.TraceError, "Zeiss.SEM");
+                            Jaltevio.Library.ErrorManager.Warn(new Exception(errorMessage), WarningLevelEnum.wlSerious, "Zeiss.SEM");
+                            TraceManager.Trace(errorMessage, 0, "Zeiss.SEM");
                         }
                     }
                 }
@@ -3011,7 +3015,7 @@ namespace Aphelion4.Activities
                     IReadOnlyPosition readPosition = stage.Position;
                     // This walks the axis flags 1, 2, 4 … up to M and averages only the axes the
                     // stage reports.
-                    for (int j = 1; j <= (int)AxisEnum.M; j <<= 1)
+                    for (int j = 1; j <= (int)AxisEnum.aM; j <<= 1)
                     {
                         if ((j & axesMask) != 0)
                         {
@@ -3322,54 +3326,54 @@ namespace Aphelion4.Activities
                 }
 
                 // Write position
-                if ((position.Axes & AxisEnum.X) != 0)
+                if ((position.Axes & AxisEnum.aX) != 0)
                     xmlWriter.WriteAttributeString("X", ((double)position.X.Value).ToString(NumberFormatInfo.InvariantInfo));
-                if ((position.Axes & AxisEnum.Y) != 0)
+                if ((position.Axes & AxisEnum.aY) != 0)
                     xmlWriter.WriteAttributeString("Y", ((double)position.Y.Value).ToString(NumberFormatInfo.InvariantInfo));
-                if ((position.Axes & AxisEnum.Z) != 0)
+                if ((position.Axes & AxisEnum.aZ) != 0)
                     xmlWriter.WriteAttributeString("Z", ((double)position.Z.Value).ToString(NumberFormatInfo.InvariantInfo));
-                if ((position.Axes & AxisEnum.R) != 0)
+                if ((position.Axes & AxisEnum.aR) != 0)
                     xmlWriter.WriteAttributeString("R", ((double)position.R.Value).ToString(NumberFormatInfo.InvariantInfo));
-                if ((position.Axes & AxisEnum.TX) != 0)
+                if ((position.Axes & AxisEnum.aTX) != 0)
                     xmlWriter.WriteAttributeString("TX", ((double)position.TX.Value).ToString(NumberFormatInfo.InvariantInfo));
-                if ((position.Axes & AxisEnum.TY) != 0)
+                if ((position.Axes & AxisEnum.aTY) != 0)
                     xmlWriter.WriteAttributeString("TY", ((double)position.TY.Value).ToString(NumberFormatInfo.InvariantInfo));
-                if ((position.Axes & AxisEnum.M) != 0)
+                if ((position.Axes & AxisEnum.aM) != 0)
                     xmlWriter.WriteAttributeString("M", ((double)position.M.Value).ToString(NumberFormatInfo.InvariantInfo));
                 // Before-snap and after-snap positions are written only when they are different
                 // objects from the requested one.
                 if (position1 != position)
                 {
-                    if ((position1.Axes & AxisEnum.X) != 0)
+                    if ((position1.Axes & AxisEnum.aX) != 0)
                         xmlWriter.WriteAttributeString("X1", ((double)position1.X.Value).ToString(NumberFormatInfo.InvariantInfo));
-                    if ((position1.Axes & AxisEnum.Y) != 0)
+                    if ((position1.Axes & AxisEnum.aY) != 0)
                         xmlWriter.WriteAttributeString("Y1", ((double)position1.Y.Value).ToString(NumberFormatInfo.InvariantInfo));
-                    if ((position1.Axes & AxisEnum.Z) != 0)
+                    if ((position1.Axes & AxisEnum.aZ) != 0)
                         xmlWriter.WriteAttributeString("Z1", ((double)position1.Z.Value).ToString(NumberFormatInfo.InvariantInfo));
-                    if ((position1.Axes & AxisEnum.R) != 0)
+                    if ((position1.Axes & AxisEnum.aR) != 0)
                         xmlWriter.WriteAttributeString("R1", ((double)position1.R.Value).ToString(NumberFormatInfo.InvariantInfo));
-                    if ((position1.Axes & AxisEnum.TX) != 0)
+                    if ((position1.Axes & AxisEnum.aTX) != 0)
                         xmlWriter.WriteAttributeString("TX1", ((double)position1.TX.Value).ToString(NumberFormatInfo.InvariantInfo));
-                    if ((position1.Axes & AxisEnum.TY) != 0)
+                    if ((position1.Axes & AxisEnum.aTY) != 0)
                         xmlWriter.WriteAttributeString("TY1", ((double)position1.TY.Value).ToString(NumberFormatInfo.InvariantInfo));
-                    if ((position1.Axes & AxisEnum.M) != 0)
+                    if ((position1.Axes & AxisEnum.aM) != 0)
                         xmlWriter.WriteAttributeString("M1", ((double)position1.M.Value).ToString(NumberFormatInfo.InvariantInfo));
                 }
                 if (position2 != position)
                 {
-                    if ((position2.Axes & AxisEnum.X) != 0)
+                    if ((position2.Axes & AxisEnum.aX) != 0)
                         xmlWriter.WriteAttributeString("X2", ((double)position2.X.Value).ToString(NumberFormatInfo.InvariantInfo));
-                    if ((position2.Axes & AxisEnum.Y) != 0)
+                    if ((position2.Axes & AxisEnum.aY) != 0)
                         xmlWriter.WriteAttributeString("Y2", ((double)position2.Y.Value).ToString(NumberFormatInfo.InvariantInfo));
-                    if ((position2.Axes & AxisEnum.Z) != 0)
+                    if ((position2.Axes & AxisEnum.aZ) != 0)
                         xmlWriter.WriteAttributeString("Z2", ((double)position2.Z.Value).ToString(NumberFormatInfo.InvariantInfo));
-                    if ((position2.Axes & AxisEnum.R) != 0)
+                    if ((position2.Axes & AxisEnum.aR) != 0)
                         xmlWriter.WriteAttributeString("R2", ((double)position2.R.Value).ToString(NumberFormatInfo.InvariantInfo));
-                    if ((position2.Axes & AxisEnum.TX) != 0)
+                    if ((position2.Axes & AxisEnum.aTX) != 0)
                         xmlWriter.WriteAttributeString("TX2", ((double)position2.TX.Value).ToString(NumberFormatInfo.InvariantInfo));
-                    if ((position2.Axes & AxisEnum.TY) != 0)
+                    if ((position2.Axes & AxisEnum.aTY) != 0)
                         xmlWriter.WriteAttributeString("TY2", ((double)position2.TY.Value).ToString(NumberFormatInfo.InvariantInfo));
-                    if ((position2.Axes & AxisEnum.M) != 0)
+                    if ((position2.Axes & AxisEnum.aM) != 0)
                         xmlWriter.WriteAttributeString("M2", ((double)position2.M.Value).ToString(NumberFormatInfo.InvariantInfo));
                 }
                 if (position.WD != null)
@@ -3964,7 +3968,7 @@ namespace Aphelion4.Activities
                     // The rotation is applied to R with the axis sign. Then the XY position and
                     // both alignment points are rotated about RotationCenter so they follow the
                     // sample.
-                    p.R += rotation * MultiFieldCapture.AxisSign(AxisEnum.R);
+                    p.R += rotation * MultiFieldCapture.AxisSign(AxisEnum.aR);
                     MultiFieldCapture.Stage.MoveTo(p);
                     IMatrixD m = new Rotation(rotation, MultiFieldJob.RotationCenter).HomogeneousMatrix();
                     double[] p0 = MatrixD.Multiply(m, new double[] { p.X.Value, p.Y.Value, 1 });
@@ -4502,7 +4506,7 @@ namespace Aphelion4.Activities
                 string value = "";
                 // This lists every axis up to M, writing "null" for the ones this position lacks,
                 // then drops the trailing ", ".
-                for (int i = 1; i <= (int)AxisEnum.M; i <<= 1)
+                for (int i = 1; i <= (int)AxisEnum.aM; i <<= 1)
                 {
                     AxisEnum currentAxis = (AxisEnum)i;
                     value = string.Format("{0}{1}, ", value, (Axes & currentAxis) != 0 ? ((double)this[currentAxis]).ToString(format, formatProvider) : "null");

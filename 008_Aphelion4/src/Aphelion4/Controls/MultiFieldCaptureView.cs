@@ -1,5 +1,5 @@
 using Jaltevio.System.Collections;
-using Aphelion4.Activities.MultiFieldCapture;
+using static Aphelion4.Activities.MultiFieldCapture;
 using Aphelion4.Settings;
 using System;
 using System.ComponentModel;

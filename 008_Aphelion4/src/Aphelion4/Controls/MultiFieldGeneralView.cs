@@ -4,9 +4,7 @@ using System.IO;
 using System.ComponentModel;
 using Jaltevio.System;
 using Jaltevio.Windows;
-using Jaltevio.UI.One.Device;
 using Jaltevio.Microscopy;
-using Jaltevio.IP;
 
 namespace Aphelion4.Controls
 {

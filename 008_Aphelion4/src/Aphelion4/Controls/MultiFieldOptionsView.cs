@@ -4,7 +4,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Jaltevio.Microscopy;
-using Aphelion4.Activities.MultiFieldCapture;
+using static Aphelion4.Activities.MultiFieldCapture;
 using Crownwood.DotNetMagic.Controls;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -6,7 +6,7 @@ namespace Aphelion4.Controls
   using Jaltevio;
   using Jaltevio.Math;
   using Jaltevio.System;
-  using Aphelion4.Activities.MultiFieldCapture;
+  using static Aphelion4.Activities.MultiFieldCapture;
 
   public class MultiFieldsSamplingView : UserControl
   {

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Aphelion4.Activities.MultiFieldCapture;
+using static Aphelion4.Activities.MultiFieldCapture;
 using Jaltevio.Microscopy;
 using Jaltevio;
 using Jaltevio.System.Collections.Generic;

@@ -7,7 +7,7 @@ using Jaltevio.System;
 using Jaltevio.System.Serialization.Xml;
 using Jaltevio.Geometry;
 
-using Aphelion4.Activities.MultiFieldCapture;
+using static Aphelion4.Activities.MultiFieldCapture;
 using Aphelion4.Controls;
 
 namespace Aphelion4.Settings
