@@ -166,6 +166,11 @@ namespace Aphelion4
 			// throws.
 			m_libraries.ItemAdding+= OnLibrariesItemAdding;
 			AppDomain.CurrentDomain.AssemblyLoad+= OnAssemblyLoad;
+			// The library's scripts and views reach the program through Library.Application and
+			// Library.ScriptableApplication, which only the program can hand over: at its first
+			// use, before the libraries initialize (the UI library then listens to Initialized).
+			typeof(Jaltevio.Library).GetField("m_application", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Instance);
+			typeof(Jaltevio.Library).GetField("m_scriptableApplication", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Instance);
 		}
 		#endregion
 		#region Instance
@@ -1498,10 +1503,6 @@ namespace Aphelion4
         #region Initialization
         internal static void Initialize()
         {
-			// The library's scripts and views reach the program through Library.Application and
-			// Library.ScriptableApplication, which only the program can hand over.
-			typeof(Jaltevio.Library).GetField("m_application", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Instance);
-			typeof(Jaltevio.Library).GetField("m_scriptableApplication", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Instance);
 			Jaltevio.Images.ThreeD.ClipView.ShowCopyToNewImage = true;
             Jaltevio.Images.ThreeD.ThresholdView.ShowButtons = 7;
             PointProperties.DefaultValues.Symbol= PointSymbolEnum.psRing;
