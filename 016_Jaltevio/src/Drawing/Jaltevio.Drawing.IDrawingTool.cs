@@ -54,6 +54,8 @@ namespace Jaltevio.Drawing
 		caRelative,
 		/// <summary>The alignment the developer activity sets for each new current shape set.</summary>
 		None,
+		/// <summary>Points placed on the centre of the pixel under the cursor.</summary>
+		Center,
 	}
 
 	/// <summary>
@@ -97,6 +99,8 @@ namespace Jaltevio.Drawing
 		dmEasyPolygonFromRectangle = 29,
 		/// <summary>Move and resize the one region shape of the current shape set (the filtering segmentation tool's preview region).</summary>
 		Region = 30,
+		/// <summary>Move the selected shapes.</summary>
+		Translate = 31,
 	}
 
 	/// <summary>

@@ -121,7 +121,40 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
-        /// The .NET bitmap the image was made from, or a new one of the image's size.
+        /// An image of the size, resolution and palette of image, in its format with the numeric
+        /// type numericType; its values are copied, in that type, only when copyContent is true.
+        /// </summary>
+        public Image(IImage image, NumericTypeEnum numericType, bool copyContent)
+            : this(image, copyContent)
+        {
+            if (m_format != null)
+            {
+                m_format = (IFormat)((global::System.ICloneable)m_format).Clone();
+                m_format.NumericType = numericType;
+            }
+            global::System.Type type = Jaltevio.System.Helper.GetType(numericType);
+            foreach (string key in new List<string>(m_values.Keys))
+            {
+                object[] bands = m_values[key] as object[];
+                if (bands != null)
+                {
+                    // The source image's array is left as it was.
+                    object[] converted = new object[bands.Length];
+                    for (int band = 0; band < bands.Length; band++)
+                        converted[band] = bands[band] == null ? null : global::System.Convert.ChangeType(bands[band], type);
+                    m_values[key] = converted;
+                }
+                else if (m_values[key] != null)
+                {
+                    m_values[key] = global::System.Convert.ChangeType(m_values[key], type);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The .NET bitmap the image was made from, or a new one of the image's size; the values
+        /// set on the image are painted on it (on a copy of the image's own bitmap): a number as
+        /// grey, the first three bands of a value as red, green and blue, each held in 0..255.
         /// </summary>
         public virtual void ToBitmap(out global::System.Drawing.Bitmap bitmap)
         {
@@ -129,10 +162,39 @@ namespace Jaltevio.Images
             if (data != null && data.DotNetBitmap != null)
             {
                 bitmap = data.DotNetBitmap;
-                return;
+                if (m_values.Count == 0)
+                {
+                    return;
+                }
+                bitmap = new global::System.Drawing.Bitmap(bitmap);
             }
-            ICoordinates size = this.Size;
-            bitmap = new global::System.Drawing.Bitmap((int)size[0].Value, (int)size[1].Value);
+            else
+            {
+                ICoordinates size = this.Size;
+                bitmap = new global::System.Drawing.Bitmap((int)size[0].Value, (int)size[1].Value);
+            }
+            for (int y = 0; y < bitmap.Height && m_values.Count > 0; y++)
+            {
+                for (int x = 0; x < bitmap.Width; x++)
+                {
+                    object value = this[new Coordinates(x, y)];
+                    if (value == null)
+                    {
+                        continue;
+                    }
+                    global::System.Array bands = value as global::System.Array;
+                    int red = Channel(bands != null ? bands.GetValue(0) : value);
+                    int green = bands != null && bands.Length > 1 ? Channel(bands.GetValue(1)) : red;
+                    int blue = bands != null && bands.Length > 2 ? Channel(bands.GetValue(2)) : red;
+                    bitmap.SetPixel(x, y, global::System.Drawing.Color.FromArgb(red, green, blue));
+                }
+            }
+        }
+
+        private static int Channel(object value)
+        {
+            double number = value == null ? 0.0 : global::System.Convert.ToDouble(value);
+            return (int)global::System.Math.Max(0.0, global::System.Math.Min(255.0, global::System.Math.Round(number)));
         }
 
         public virtual ICoordinates Size
