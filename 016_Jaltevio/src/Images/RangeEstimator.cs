@@ -27,6 +27,19 @@ namespace Jaltevio.Images
         /// </summary>
         public RangeEstimator() { }
         /// <summary>
+        /// The estimator a viewer without its own takes: the standard one.
+        /// </summary>
+        public static RangeEstimator DefaultRangeEstimator
+        {
+            get
+            {
+                if (m_defaultRangeEstimator == null)
+                    m_defaultRangeEstimator = new StandardRangeEstimator();
+                return m_defaultRangeEstimator;
+            }
+        }
+        private static RangeEstimator m_defaultRangeEstimator;
+        /// <summary>
         /// Clearing the handle frees the proxy; subclasses call this on a failed construction.
         /// </summary>
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) { if (disposing) { ProxyHandle.Handle = null; GC.KeepAlive(this); } }

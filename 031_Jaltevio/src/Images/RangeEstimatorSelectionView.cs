@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
+using Helper = Jaltevio.System.Helper;
 
 namespace Jaltevio.Images
 {
@@ -183,7 +184,7 @@ namespace Jaltevio.Images
                 if ( data is IImage )
                 {
                     // Complex images start at 0 to 255 instead of their exact range.
-                    if ( (data as IImage).Format.NumericType == NumericTypeEnum.ntComplex )
+                    if ( (data as IImage).Format.NumericType == NumericTypeEnum.ntComplexD )
                         m_range = new RangeD(0, 255);
                     else
                         m_range = m_exactRangeEstimator.GetRange(data)[GetFacetIndex()];
@@ -324,10 +325,10 @@ namespace Jaltevio.Images
             {
                 switch ( (m_viewable as IComplexImageViewer).ComplexFacet )
                 {
-                    case ComplexFacetEnum.Re: return 0;
-                    case ComplexFacetEnum.Im: return 1;
-                    case ComplexFacetEnum.Ph: return 2;
-                    case ComplexFacetEnum.Mg: return 2;
+                    case ComplexFacetEnum.cfRealPart: return 0;
+                    case ComplexFacetEnum.cfImaginaryPart: return 1;
+                    case ComplexFacetEnum.cfPhase: return 2;
+                    case ComplexFacetEnum.cfMagnitude: return 2;
                     default:
                         return 0;
                 }
@@ -446,13 +447,14 @@ namespace Jaltevio.Images
             if ( data is IImage )
             {
                 var numericType = (data as IImage).Format.NumericType;
-                // Types up to ntComplex use their full type range; later types use the exact data
-                // range, and only those before ntBitPlane count as integer.
-                if ( numericType <= NumericTypeEnum.ntComplex )
+                // Types up to ntComplexD, the last of the enum, use their full type range; later
+                // types would use the exact data range, and only those before the bit plane
+                // (ntUInt1) count as integer.
+                if ( numericType <= NumericTypeEnum.ntComplexD )
                     return Helper.NumericTypeRange(numericType);
                 else
                 {
-                    isInteger = numericType < NumericTypeEnum.ntBitPlane;
+                    isInteger = numericType < NumericTypeEnum.ntUInt1;
                     var range = m_exactRangeEstimator.GetRange(data)[GetFacetIndex()];
                     var middle = (range.Maximum + range.Minimum) / 2;
                     var width = (range.Maximum - range.Minimum) / 2;
@@ -463,7 +465,7 @@ namespace Jaltevio.Images
             }
             else if ( data is IVideoCamera )
                 return Helper.NumericTypeRange(((data as IVideoCamera) as IImager).Mode.Format.NumericType);
-            else return Helper.NumericTypeRange(NumericTypeEnum.ntComplex);
+            else return Helper.NumericTypeRange(NumericTypeEnum.ntComplexD);
         }
         #endregion
         #endregion
