@@ -131,7 +131,7 @@ namespace Aphelion4.Controls
                                 if (page.Parent is TabPage)
                                     viewersView.SelectedPage = page.Parent as TabPage;
 
-                                (page as RangeEstimatorSelectionView).Mode = RangeEstimatorSelectionView.ModeEnum.VisualizationRangeEstimator;
+                                (page as RangeEstimatorSelectionView).Mode = RangeEstimatorSelectionView.ModeEnum.mManual;
                                 break;
                             }
                         }
