@@ -1,28 +1,13 @@
 // Stand-in for the native engine's image and object-set functions that 009 MeasurementTool calls,
 // in the extension form it calls them (image.Clear(), attribute.ToImage(...), image.Labels(...),
-// objects.Statistics(...)): filling and labelling work on the managed Image through its pixel
-// indexer; the objects' bitmap shapes and their statistics are the engine's, which is not here.
+// objects.Statistics(...)), and Append that the measurements activity calls: labelling works on
+// the managed Image through its pixel indexer, appending on the object sets;
+// the objects' bitmap shapes and their statistics are the engine's, which is not here.
 using System.Collections.Generic;
 using Jaltevio.Geometry;
 
 namespace Jaltevio.Images.Utility
 {
-    public partial class Functions
-    {
-        /// <summary>
-        /// Every value of image becomes value, in the numeric type of the value it replaces.
-        /// </summary>
-        public static void Fill(IImage image, object value)
-        {
-            double number = global::System.Convert.ToDouble(value);
-            foreach (ICoordinates location in Jaltevio.Images.Geometry.Functions.Locations(image.Size))
-            {
-                object previous = image[location];
-                image[location] = previous != null ? Jaltevio.Images.Enhancement.Functions.Typed(number, previous) : value;
-            }
-        }
-    }
-
     /// <summary>
     /// The image functions called on the image they work on.
     /// </summary>
@@ -35,13 +20,41 @@ namespace Jaltevio.Images.Utility
 
         public static void Fill(this IImage image, object value)
         {
-            Functions.Fill(image, value);
+            Functions.Fill(image, global::System.Convert.ToDouble(value));
         }
     }
 }
 
 namespace Jaltevio.ObjectSets.Utility
 {
+    public partial class Functions
+    {
+        /// <summary>
+        /// outOS takes the attributes (name, type) of inOS1 and of inOS2 (a name once), then the
+        /// objects of inOS1 and those of inOS2 under new keys, with their values.
+        /// </summary>
+        public static void Append(IObjectSet inOS1, IObjectSet inOS2, IObjectSet outOS)
+        {
+            IObjectSet[] inputs = new IObjectSet[] { inOS1, inOS2 };
+            outOS.Objects.Clear();
+            outOS.Attributes.Clear();
+            foreach (IObjectSet input in inputs)
+                foreach (IAttribute attribute in new List<IAttribute>(input.Attributes.Values))
+                    if (!outOS.Attributes.ContainsKey(attribute.Name))
+                        outOS.Attributes.Add(attribute.DataType, attribute.Name);
+            foreach (IObjectSet input in inputs)
+            {
+                List<IAttribute> attributes = new List<IAttribute>(input.Attributes.Values);
+                foreach (Key key in input.Keys)
+                {
+                    Key appended = outOS.Objects.Add();
+                    foreach (IAttribute attribute in attributes)
+                        outOS.Attributes[attribute.Name][appended] = attribute[key];
+                }
+            }
+        }
+    }
+
     /// <summary>
     /// The object-set functions called on the attribute they work on.
     /// </summary>

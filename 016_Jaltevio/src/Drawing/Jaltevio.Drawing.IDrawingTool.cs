@@ -101,6 +101,9 @@ namespace Jaltevio.Drawing
 		Region = 30,
 		/// <summary>Move the selected shapes.</summary>
 		Translate = 31,
+		/// <summary>Choose the shape set drawn in (the measurements activity keeps the current
+		/// shape set while in this mode).</summary>
+		dmShapeSet = 32,
 	}
 
 	/// <summary>

@@ -15,6 +15,9 @@ namespace Jaltevio.System
         // Device controls only: the control has a UI of its own, and is one of the device's
         // standard controls.
         epfHasControlUI = 8,
-        epfStandardControl = 16
+        epfStandardControl = 16,
+        // Not a feature: ExtendedPropertiesHelper.SetValue keeps the features of a property it
+        // updates and gives a property it adds the default features.
+        epfDefault = 255
     }
 }

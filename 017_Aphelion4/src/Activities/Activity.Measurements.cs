@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
+using Jaltevio;
 using static Jaltevio.Library;
 using Jaltevio.Images;
 using Jaltevio.Windows;
@@ -1061,7 +1062,7 @@ namespace Aphelion4.Activities
                 // image.
                 IObject obj = objectSet.Objects[objectSet.Keys[0]];
                 IAttribute ImageAttr = objectSet.Attributes.Add(typeof(string), m_globalOSImageProp);
-                obj.set_Value(ImageAttr.Name, ExtendedPropertiesHelper.Name[ImageData].Value);
+                obj[ImageAttr.Name] = ExtendedPropertiesHelper.Name[ImageData].Value;
 				if(imageAttribute != null)
 					(imageAttribute as IDrawable).GraphicPropertiesCollection = Application.Settings.Measurements.InteractiveMeasurementsGPC.Clone(true) as IGraphicPropertiesCollection;
 				IObjectSet currentGlobalObjectSet = Application.Project.InteractiveGlobalObjectSet;
@@ -1092,7 +1093,7 @@ namespace Aphelion4.Activities
                 // Same as the interactive path, except that the key is read from Objects.Keys.
                 IObject obj = objectSet.Objects[objectSet.Objects.Keys[0]];
                 IAttribute ImageAttr = objectSet.Attributes.Add(typeof(string), m_globalOSImageProp);
-                obj.set_Value(ImageAttr.Name, ExtendedPropertiesHelper.Name[ImageData].Value);
+                obj[ImageAttr.Name] = ExtendedPropertiesHelper.Name[ImageData].Value;
 				if(imageAttribute != null)
 					(imageAttribute as IDrawable).GraphicPropertiesCollection = Application.Settings.Measurements.AutomaticMeasurementsGPC.Clone(true) as IGraphicPropertiesCollection;
 				IObjectSet currentGlobalObjectSet = Application.Project.ObjectsGlobalObjectSet;

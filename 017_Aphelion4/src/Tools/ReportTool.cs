@@ -397,7 +397,7 @@ namespace Aphelion4.Tools
 					for (Int32 n = m_globalObjectSetView.Data.Keys.Length - 1; n >= 0; n--)
 					{
 						Key currKey = m_globalObjectSetView.Data.Keys[n];
-						if (Object.Equals(m_globalObjectSetView.Data.get_Value(imageGuidLabel, currKey), currImageGuid))
+						if (Object.Equals(m_globalObjectSetView.Data[imageGuidLabel, currKey], currImageGuid))
 						{
 							// Found current image
 							globalMeasurementKey = currKey;
