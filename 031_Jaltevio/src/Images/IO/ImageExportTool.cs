@@ -6,9 +6,9 @@ using Jaltevio.Windows;
 namespace Jaltevio.Images.IO
 {
     /// <summary>
-    /// Exports the whole image of the current window, alone or with object-set attributes drawn
-    /// over it: to the clipboard, or to the file named by the command's argument through the
-    /// bitmap writers.
+    /// Exports the whole image of the current window, alone (to the clipboard, or to the file
+    /// named by the command's argument through the bitmap writers) or with object-set shapes drawn
+    /// over it (to the clipboard).
     /// </summary>
     public class ImageExportTool : ICommandContainer, IPropertyChangeEvents
     {
@@ -152,29 +152,86 @@ namespace Jaltevio.Images.IO
         }
 
         /// <summary>
-        /// The argument is the attribute, or the collection of attributes, drawn over a copy of the
-        /// image (the drawn pixels take the white of 8-bit images); the result goes to the
-        /// clipboard.
+        /// The argument is what is drawn over the image: an attribute (its shapes, in its line
+        /// color), a shape, or a collection of them; the result goes to the clipboard.
         /// </summary>
         private void OnExportWholeImageAndOSExecuting(object sender, IExecutionEventArgs e)
         {
             IImage image = GetImage(m_currentWindow);
             if (image == null) return;
 
-            Image result = new Image(image);
-            if (e.Args is IAttribute)
+            global::System.Drawing.Bitmap bitmap;
+            new Image(image).ToBitmap(out bitmap);
+            // A copy, so that the image's own bitmap is not drawn on.
+            bitmap = new global::System.Drawing.Bitmap(bitmap);
+            using (global::System.Drawing.Graphics graphics = global::System.Drawing.Graphics.FromImage(bitmap))
             {
-                Jaltevio.ObjectSets.Utility.Functions.ToImage(e.Args as IAttribute, result, (byte)255);
+                Draw(graphics, e.Args, global::System.Drawing.Color.White);
             }
-            else if (e.Args is global::System.Collections.IEnumerable)
+            global::System.Windows.Forms.Clipboard.SetImage(bitmap);
+        }
+
+        private static void Draw(global::System.Drawing.Graphics graphics, object item, global::System.Drawing.Color color)
+        {
+            IAttribute attribute = item as IAttribute;
+            if (attribute != null)
             {
-                foreach (object item in e.Args as global::System.Collections.IEnumerable)
+                Jaltevio.Drawing.IDrawable drawable = attribute as Jaltevio.Drawing.IDrawable;
+                if (drawable != null && drawable.StandardProperties != null && drawable.StandardProperties.LineColor.HasValue)
+                    color = drawable.StandardProperties.LineColor.Value;
+                foreach (Jaltevio.ObjectSets.Key key in attribute.ObjectSet.Keys)
+                    Draw(graphics, attribute[key], color);
+                return;
+            }
+            if (item is Jaltevio.Geometry.TwoD.IShape)
+            {
+                DrawShape(graphics, item as Jaltevio.Geometry.TwoD.IShape, color);
+                return;
+            }
+            if (item is global::System.Collections.IEnumerable && !(item is string))
+            {
+                foreach (object part in item as global::System.Collections.IEnumerable)
+                    Draw(graphics, part, color);
+            }
+        }
+
+        /// <summary>
+        /// The outline of a rectangle, ellipse, circle, line or polygon, or a text at its place.
+        /// </summary>
+        private static void DrawShape(global::System.Drawing.Graphics graphics, Jaltevio.Geometry.TwoD.IShape shape, global::System.Drawing.Color color)
+        {
+            Jaltevio.Drawing.RectangleD box = shape.BoundingBox;
+            using (global::System.Drawing.Pen pen = new global::System.Drawing.Pen(color))
+            {
+                if (shape is Jaltevio.Geometry.TwoD.IRectangleF)
                 {
-                    if (item is IAttribute)
-                        Jaltevio.ObjectSets.Utility.Functions.ToImage(item as IAttribute, result, (byte)255);
+                    graphics.DrawRectangle(pen, (float)box.Left, (float)box.Top, (float)box.Width, (float)box.Height);
+                }
+                else if (shape is Jaltevio.Geometry.TwoD.IEllipseF || shape is Jaltevio.Geometry.TwoD.ICircleF)
+                {
+                    graphics.DrawEllipse(pen, (float)box.Left, (float)box.Top, (float)box.Width, (float)box.Height);
+                }
+                else if (shape is Jaltevio.Geometry.TwoD.ILineF)
+                {
+                    Jaltevio.Geometry.TwoD.ILineF line = shape as Jaltevio.Geometry.TwoD.ILineF;
+                    graphics.DrawLine(pen, line.X1, line.Y1, line.X2, line.Y2);
+                }
+                else if (shape is Jaltevio.Geometry.TwoD.IPolyPointsF)
+                {
+                    global::System.Drawing.PointF[] points = new global::System.Drawing.PointF[(shape as Jaltevio.Geometry.TwoD.IPolyPointsF).Points.Count];
+                    (shape as Jaltevio.Geometry.TwoD.IPolyPointsF).Points.CopyTo(points, 0);
+                    if (points.Length > 1 && shape is Jaltevio.Geometry.TwoD.IPolygonF)
+                        graphics.DrawPolygon(pen, points);
+                    else if (points.Length > 1)
+                        graphics.DrawLines(pen, points);
+                }
+                else if (shape is Jaltevio.Geometry.TwoD.TextShapeBase && (shape as Jaltevio.Geometry.TwoD.TextShapeBase).String != null)
+                {
+                    using (global::System.Drawing.Font font = new global::System.Drawing.Font(global::System.Drawing.FontFamily.GenericSansSerif, 12f))
+                    using (global::System.Drawing.Brush brush = new global::System.Drawing.SolidBrush(color))
+                        graphics.DrawString((shape as Jaltevio.Geometry.TwoD.TextShapeBase).String, font, brush, (float)box.Left, (float)box.Top);
                 }
             }
-            Export(result, null);
         }
 
         private static void Export(Image image, string fileName)
