@@ -18,12 +18,19 @@ namespace Jaltevio.Images.Utility
         }
 
         /// <summary>
-        /// outIm takes inIm's size and, at each location, band number band of inIm's value (a
-        /// value that is not an array of bands is taken whole).
+        /// outIm takes inIm's plane, in a one-band format of inIm's numeric type, and, at each
+        /// location, band number band of inIm's value (a value that is not an array of bands is
+        /// taken whole).
         /// </summary>
         public static void ExtractBand(IImage inIm, IImage outIm, int band)
         {
-            outIm.Reformat(null, inIm.Size, ReformatOptionsEnum.roClearContent, null);
+            UniformFormat format = null;
+            if (inIm.Format != null)
+            {
+                format = new UniformFormat(new StorageOrder("XY"));
+                format.NumericType = inIm.Format.NumericType;
+            }
+            outIm.Reformat(format, new Coordinates(inIm.Size.X ?? 1, inIm.Size.Y ?? 1), ReformatOptionsEnum.roClearContent, null);
             foreach (ICoordinates location in Jaltevio.Images.Geometry.Functions.Locations(inIm.Size))
             {
                 object value = inIm[location];
