@@ -201,17 +201,11 @@ namespace Jaltevio.Geometry
 			set { m_resolution = value; }
 		}
 
-		public virtual IGraphicPropertiesCollection GraphicPropertiesCollection
-		{
-			get { return m_graphicPropertiesCollection; }
-			set { m_graphicPropertiesCollection = value; }
-		}
-
 		/// <summary>
-		/// The standard properties among the set's graphic properties; a set without graphic
-		/// properties gets its own, holding standard properties, on first use.
+		/// The set's graphic properties; a set without graphic properties gets its own, holding
+		/// standard properties, on first use.
 		/// </summary>
-		public virtual IStandardProperties StandardProperties
+		public virtual IGraphicPropertiesCollection GraphicPropertiesCollection
 		{
 			get
 			{
@@ -220,8 +214,17 @@ namespace Jaltevio.Geometry
 					m_graphicPropertiesCollection = new GraphicPropertiesCollection();
 					m_graphicPropertiesCollection.Add(new StandardProperties());
 				}
-				return m_graphicPropertiesCollection.Find(typeof(IStandardProperties)) as IStandardProperties;
+				return m_graphicPropertiesCollection;
 			}
+			set { m_graphicPropertiesCollection = value; }
+		}
+
+		/// <summary>
+		/// The standard properties among the set's graphic properties.
+		/// </summary>
+		public virtual IStandardProperties StandardProperties
+		{
+			get { return GraphicPropertiesCollection.Find(typeof(IStandardProperties)) as IStandardProperties; }
 		}
 
 		/// <summary>
