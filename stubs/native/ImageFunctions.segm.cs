@@ -116,9 +116,10 @@ namespace Jaltevio.Images.Segmentation
     {
         /// <summary>
         /// Otsu's threshold of inIm's first band: of the splits of its values into a lower and an
-        /// upper class, the one of greatest variance between the classes. bounds is the upper
-        /// class, from its least value to inIm's greatest; null when inIm holds fewer than two
-        /// values. The engine's ROI is not held here: the whole image is used.
+        /// upper class, the one of greatest variance between the classes. bounds runs from the
+        /// threshold, halfway between the two classes (so that neither bound takes a value of the
+        /// other class), to inIm's greatest value; null when inIm holds fewer than two values. The
+        /// engine's ROI is not held here: the whole image is used.
         /// </summary>
         public static void OtsuThreshold(IImage inIm, out IIntervalD bounds, bool useROI)
         {
@@ -157,7 +158,7 @@ namespace Jaltevio.Images.Segmentation
                     split = i + 1;
                 }
             }
-            bounds = new IntervalD(levels[split], levels[levels.Length - 1]);
+            bounds = new IntervalD((levels[split - 1] + levels[split]) / 2.0, levels[levels.Length - 1]);
         }
     }
 }
