@@ -130,5 +130,20 @@ namespace Jaltevio.Tests
 				Assert.Equal(4, options.DisplayTime);
 			}
 		}
+
+		[Fact]
+		public void WithNoLicenceFileTheRegisterFormOpensWithThePackageToRegister()
+		{
+			// LicenseRegistration's start, past its finding no licence file: it shows the register form.
+			Jaltevio.System.Licensing.RegisterForm.PackageName = "Aphelion SDK test";
+			using (var form = new Jaltevio.System.Licensing.RegisterForm())
+			{
+				form.ShowWelcomeMessage = true;
+				form.Show();
+
+				Assert.StartsWith("Package : Aphelion SDK test\r\nIdentification Code : ", form.Controls.Find("idCodeTextBox", true)[0].Text);
+				Assert.True(form.ShowWelcomeMessage);
+			}
+		}
 	}
 }
