@@ -145,5 +145,20 @@ namespace Jaltevio.Tests
 				Assert.True(form.ShowWelcomeMessage);
 			}
 		}
+
+		[Fact]
+		public void WithALicenceFileTheLicenceFormShowsWhyTheLicenceIsRefused()
+		{
+			using (var form = new Jaltevio.System.Licensing.ShowLicenseForm())
+			{
+				form.LicenseError = new global::System.Exception("No valid license: the license of the Library module ended on 01/01/1900.");
+				form.Show();
+
+				Control restriction = form.Controls.Find("labelUsageRestriction", true)[0];
+				Assert.True(restriction.Visible);
+				Assert.Equal(Color.Red, restriction.ForeColor);
+				Assert.Contains("ended on 01/01/1900", restriction.Text);
+			}
+		}
 	}
 }

@@ -14,6 +14,7 @@ namespace Jaltevio.System.Licensing
 		public ShowLicenseForm()
 		{
 			m_licenseBox = new LicenseBoxControl();
+			ClientSize = m_licenseBox.Size;
 			m_licenseBox.Dock = DockStyle.Fill;
 			Controls.Add(m_licenseBox);
 			Text = Library.LocalizedString("ShowLicenseForm.Text");
