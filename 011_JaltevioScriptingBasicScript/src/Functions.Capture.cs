@@ -14,6 +14,7 @@ using Jaltevio.Windows;
 using Aphelion4.Activities;
 using Aphelion4.Scripting;
 using Object = System.Object;
+using Exception = System.Exception;
 
 namespace Jaltevio.Scripting.BasicScript
 {
@@ -511,13 +512,13 @@ namespace Jaltevio.Scripting.BasicScript
 
         public static void AphObjDrawEx(IImage inIm, IObjectSet inOS, string spatialAttributeName, string colorAttributeName, bool fill, int lineWidth)
         {
-            Jaltevio.ObjectSets.Display.Functions.Draw(inOS.Attributes[spatialAttributeName], inIm, inOS.Attributes[colorAttributeName], lineWidth, fill ? FillStyleEnum.fsSolid : FillStyleEnum.fsOutline, HatchStyleEnum.hsNone, false);
+            Jaltevio.ObjectSets.Display.Functions.Draw(inOS.Attributes[spatialAttributeName], inIm, inOS.Attributes[colorAttributeName], lineWidth, fill ? FillStyleEnum.fsSolid : FillStyleEnum.fsTransparent, HatchStyleEnum.hsNone, false);
         }
 
         /// <summary>Creates a new object with a key corresponding to the first missing value, adds it to the given object set and returns the corresponding key.</summary>
         public static int Aph4ObjAddObject(IObjectSet inOS)
         {
-            IObject newObject = inOS.Objects.Add();
+            Key newObject = inOS.Objects.Add();
             // The new key is chosen by the object collection; the cast assumes its value is an
             // int.
             return (int)newObject.Value;
@@ -792,7 +793,7 @@ namespace Jaltevio.Scripting.BasicScript
             {
                 // Ports are enumerated once and cached, so ports connected later are not found
                 // until the process restarts.
-                m_serialPorts = new Dictionary<int, SerialPort>();
+                m_serialPorts = new global::System.Collections.Generic.Dictionary<int, SerialPort>();
                 foreach (string name in SerialPort.GetPortNames())
                 {
                     // Only names starting with COM are kept, keyed by the number after the prefix;

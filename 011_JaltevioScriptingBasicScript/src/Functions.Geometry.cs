@@ -14,6 +14,8 @@ using Jaltevio.ObjectSets.Chains.Generation;
 using Jaltevio.ObjectSets.Skeletons;
 using Jaltevio.Images.Reconstruction;
 using Jaltevio.Images.Matching;
+using Exception = System.Exception;
+using PointF = System.Drawing.PointF;
 
 namespace Jaltevio.Scripting.BasicScript
 {
@@ -91,7 +93,7 @@ namespace Jaltevio.Scripting.BasicScript
             int coordinatesDim = Check2DOr3DCoordinates(coordinates);
 
             CoordinatesCollection collection = new CoordinatesCollection();
-            AxisEnum axis = (coordinatesDim == 3) ? AxisEnum.AllAxes : AxisEnum.XY;
+            AxisEnum axis = (coordinatesDim == 3) ? AxisEnum.XYZ : AxisEnum.XY;
             for (int i = 0, index = 0; i < coordinates.m_sizes[0]; ++i)
             {
                 Coordinates coord = new Coordinates(axis);
@@ -119,7 +121,7 @@ namespace Jaltevio.Scripting.BasicScript
             }
 
             WeightedCoordinatesCollection collection = new WeightedCoordinatesCollection();
-            AxisEnum axis = (coordinatesDim == 3) ? AxisEnum.AllAxes : AxisEnum.XY;
+            AxisEnum axis = (coordinatesDim == 3) ? AxisEnum.XYZ : AxisEnum.XY;
             for (int i = 0, index = 0; i < coordinates.m_sizes[0]; ++i)
             {
                 WeightedCoordinates wCoord = new WeightedCoordinates(axis);
@@ -508,7 +510,7 @@ namespace Jaltevio.Scripting.BasicScript
         [TextConverter]
         public static string ToText(Padding value)
         {
-            return (value.PaddingType == PaddingTypeEnum.ptValue) ? string.Format("Aph4Padding({0}, {1})", value.PaddingType, value.PaddingValue) :
+            return (value.PaddingType == PaddingTypeEnum.ptConstant) ? string.Format("Aph4Padding({0}, {1})", value.PaddingType, value.PaddingValue) :
                 string.Format("Aph4Padding({0})", value.PaddingType);
         }
 

@@ -17,5 +17,18 @@ namespace Jaltevio.Scripting.BasicScript.Compatibility
                 Jaltevio.Library.ScriptableApplication.Images.Add(image);
             }
         }
+
+        /// <summary>Returns the image of the application with the specified name.</summary>
+        public static IImage AphImg(string name)
+        {
+            foreach (IImage image in Jaltevio.Library.ScriptableApplication.Images)
+            {
+                if (image.Name().DefaultLocalizedString == name)
+                {
+                    return image;
+                }
+            }
+            throw new Jaltevio.System.Exception(string.Format(Jaltevio.Library.LocalizedString("BasicScript.Invalid image name '{0}'"), name));
+        }
     }
 }

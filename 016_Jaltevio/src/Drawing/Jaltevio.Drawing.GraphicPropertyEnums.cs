@@ -38,6 +38,8 @@ namespace Jaltevio.Drawing
 		hsBackwardDiagonal,
 		hsCross,
 		hsDiagonalCross,
+		/// <summary>No hatch, for a fill that is not hatched.</summary>
+		hsNone,
 	}
 
 	public enum LineStyleEnum

@@ -90,12 +90,14 @@ namespace Jaltevio.Geometry
 	}
 
 	/// <summary>
-	/// The structuring elements the library predefines: the squares centred on the origin.
+	/// The structuring elements the library predefines: the squares centred on the origin, and the
+	/// horizontal segment through it.
 	/// </summary>
 	public enum PredefinedStructuringElementEnum
 	{
 		Square3x3,
-		Square5x5
+		Square5x5,
+		Seg1_LeftRightInf
 	}
 
 	public enum PredefinedNgbLUTEnum

@@ -168,7 +168,7 @@ namespace Jaltevio.Images.Matching
 {
     [Jaltevio.System.Functions.GroupAttribute("Images.Matching")]
     [Jaltevio.Scripting.BasicScript.FunctionsClassAttribute("Aph4Img")]
-    public class Functions
+    public partial class Functions
     {
     }
 }

@@ -2807,9 +2807,9 @@ namespace Aphelion4.Activities
                 {
                     // The focus factor is the mean internal morphological gradient per pixel. A
                     // sharper image gives a higher value.
-                    Jaltevio.Images.EdgeDetection.Functions.MorphoGradient(clonedImage, morphImage, PredefinedStructuringElementEnum.Seg1_LeftRightInf, 3.0, Jaltevio.Images.EdgeDetection.MorphoGradientTypeEnum.Internal);
-                    double[] values;
-                    Jaltevio.Images.Measurements.Functions.Volume(morphImage, out values);
+                    Jaltevio.Images.EdgeDetection.Functions.MorphoGradient(clonedImage, morphImage, PredefinedStructuringElementEnum.Seg1_LeftRightInf, 3.0, Jaltevio.Images.EdgeDetection.MorphoGradientTypeEnum.mgtMin);
+                    double[] values = null;
+                    Jaltevio.Images.Measurements.Functions.Volume(morphImage, ref values);
                     double totalVolume = 0;
                     for (int v = 0; v < values.Length; v++)
                     {
@@ -3785,16 +3785,16 @@ namespace Aphelion4.Activities
             #region Standard members
             public OverlayManager()
             {
-                m_rectangleSS.StandardProperties.FillStyle = FillStyleEnum.HatchFill;
-                m_rectangleSS.StandardProperties.HatchStyle = HatchStyleEnum.BackwardDiagonal;
+                m_rectangleSS.StandardProperties.FillStyle = FillStyleEnum.fsHatch;
+                m_rectangleSS.StandardProperties.HatchStyle = HatchStyleEnum.hsBackwardDiagonal;
 
                 m_drawingTool.CurrentShapeSet = m_lineSS;
-                m_drawingTool.DrawingMode = DrawingModeEnum.NoDrawing;
-                m_drawingTool.PostDrawingMode = PostDrawingModeEnum.ModifyNow;
+                m_drawingTool.DrawingMode = DrawingModeEnum.dmNone;
+                m_drawingTool.PostDrawingMode = PostDrawingModeEnum.pdmEdit;
                 m_drawingTool.AllowMove = false;
                 m_drawingTool.UseShadow = false;
-                m_drawingTool.Commands.EditingMode[EditingModeEnum.DragAndDrop].InputEvents.Clear();
-                m_drawingTool.Commands.EditingMode[EditingModeEnum.Draw].InputEvents.Clear();
+                m_drawingTool.Commands.EditingMode[EditingModeEnum.emMove].InputEvents.Clear();
+                m_drawingTool.Commands.EditingMode[EditingModeEnum.emResize].InputEvents.Clear();
                 m_crosshairs.StandardProperties.LineColor = Color.FromArgb(0x5c, 0xff, 0x0);
                 m_crosshairs.StandardProperties.Visible = false;
                 UpdateCrosshairsOverlay();
@@ -3905,18 +3905,18 @@ namespace Aphelion4.Activities
             {
                 get
                 {
-                    return m_drawingTool.DrawingMode != DrawingModeEnum.NoDrawing;
+                    return m_drawingTool.DrawingMode != DrawingModeEnum.dmNone;
                 }
                 set
                 {
                     if (value)
                     {
                         m_drawingTool.Window = MultiFieldCapture.ImageView;
-                        m_drawingTool.DrawingMode = DrawingModeEnum.Lines;
+                        m_drawingTool.DrawingMode = DrawingModeEnum.dmLine;
                     }
                     else
                     {
-                        m_drawingTool.DrawingMode = DrawingModeEnum.NoDrawing;
+                        m_drawingTool.DrawingMode = DrawingModeEnum.dmNone;
                         m_lineSS.Clear();
                         SetLine(null);
                         MultiFieldJob.Positions.Remove(m_p1);
@@ -4025,7 +4025,7 @@ namespace Aphelion4.Activities
                 // It may happen if the use made a double-click instead of a simple click, so create a new point
                 if (m_lineSS.Count == 0)
                 {
-                    m_drawingTool.DrawingMode = DrawingModeEnum.Lines;
+                    m_drawingTool.DrawingMode = DrawingModeEnum.dmLine;
                     return;
                 }
 
@@ -4082,7 +4082,7 @@ namespace Aphelion4.Activities
                         // that from recursing.
                         using (new PropertyRestore(this, "m_skipEvents", true))
                         {
-                            ((IEditableShape)m_line).EditingMode = EditingModeEnum.DragAndDrop;
+                            ((IEditableShape)m_line).EditingMode = EditingModeEnum.emMove;
                         }
                         return;
                     default:

@@ -86,9 +86,9 @@ namespace Aphelion4.Controls
                     m_multiFieldJob.CapturePolygon.ItemAdded += CapturePolygonItemNbChanged;
                     m_multiFieldJob.CapturePolygon.ItemRemoved += CapturePolygonItemNbChanged;
 
-                    // The freeze and EHT options are shown only when Job.IsZeissSEM is true.
-                    m_CheckBoxEHT.Visible = Job.IsZeissSEM;
-                    m_CheckBoxFreeze.Visible = Job.IsZeissSEM;
+                    // The freeze and EHT options are shown only when the activity's IsZeissSEM is true.
+                    m_CheckBoxEHT.Visible = Activities.MultiFieldCapture.IsZeissSEM;
+                    m_CheckBoxFreeze.Visible = Activities.MultiFieldCapture.IsZeissSEM;
                 }
             }
         }

@@ -135,7 +135,7 @@ namespace Aphelion4.Controls
 
     private void UpdateOffsetControls()
     {
-      if (this.MultiFieldJob.RectangleDefMethod == RoiDefMethodEnum.Handler)
+      if (this.MultiFieldJob.RectangleDefMethod == DefinitionMethodEnum.dmPolyPt)
       {
         if (this.MultiFieldJob.CaptureRectangle != null)
         {

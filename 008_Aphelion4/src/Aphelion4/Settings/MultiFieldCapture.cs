@@ -240,7 +240,7 @@ namespace Aphelion4.Settings
             w.WriteElementString("ColCount", m_colCount.ToString());
             w.WriteElementString("MaximumRowCount", m_maxRowCount.ToString());
             w.WriteElementString("MaximumColCount", m_maxColCount.ToString());
-            Helper.Write(w, m_offset, "FieldOffset", System.Globalization.CultureInfo.InvariantCulture);
+            Jaltevio.System.Serialization.Xml.Helper.Write(w, m_offset, "FieldOffset", System.Globalization.CultureInfo.InvariantCulture);
             // The scanning path is stored under the tag "SamplingPath", not under the property
             // name.
             w.WriteElementString("SamplingPath", m_scanningPath.ToString());
@@ -269,7 +269,7 @@ namespace Aphelion4.Settings
             m_maxRowCount = Int32.Parse(r.ReadElementString("MaximumRowCount"));
             m_maxColCount = Int32.Parse(r.ReadElementString("MaximumColCount"));
             // Helper.Read fills m_offset in place through the ref parameter.
-            Helper.Read(r, ref m_offset, "FieldOffset", System.Globalization.CultureInfo.InvariantCulture);
+            Jaltevio.System.Serialization.Xml.Helper.Read(r, ref m_offset, "FieldOffset", System.Globalization.CultureInfo.InvariantCulture);
             m_scanningPath = ReadSamplingPathXML(r, "SamplingPath");
             m_minDelta = Double.Parse(r.ReadElementString("MinDelta"));
             m_autoDelta = Double.Parse(r.ReadElementString("AutoDelta"));

@@ -98,6 +98,11 @@ namespace Jaltevio.Geometry.TwoD
 	{
 		/// <summary>The two end points of the line.</summary>
 		Jaltevio.Drawing.IPointFCollection Points { get; set; }
+		/// <summary>The coordinates of the first and second end points.</summary>
+		float X1 { get; set; }
+		float Y1 { get; set; }
+		float X2 { get; set; }
+		float Y2 { get; set; }
 	}
 
 	public interface IChainF : IEditableShape
