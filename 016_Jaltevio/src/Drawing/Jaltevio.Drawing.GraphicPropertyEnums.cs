@@ -38,6 +38,7 @@ namespace Jaltevio.Drawing
 		hsBackwardDiagonal,
 		hsCross,
 		hsDiagonalCross,
+		Gradient,
 		/// <summary>No hatch, for a fill that is not hatched.</summary>
 		hsNone,
 	}
@@ -58,6 +59,7 @@ namespace Jaltevio.Drawing
 	{
 		psDiamond,
 		psRing,
+		UpTriangle,
 	}
 
 	public enum ArrowStyleEnum

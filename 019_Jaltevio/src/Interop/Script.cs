@@ -180,7 +180,7 @@ namespace Jaltevio.Images.Math
 	/// </summary>
 	[Jaltevio.Scripting.BasicScript.FunctionsClassAttribute("Aph4Img")]
 	[Jaltevio.System.Functions.GroupAttribute("Images.Math")]
-	public class Functions
+	public partial class Functions
 	{
     }
 }

@@ -3,12 +3,29 @@ namespace Jaltevio.Geometry.TwoD
 	public partial class LineF
 	{
 		private AxisEnum m_axes;
+		private ConnectivityEnum? m_connectivity;
 
 		public LineF()
 		{
 			// The shape bases' events reach the native object through the proxy handle's field,
 			// which ProxyHandle makes.
 			global::System.GC.KeepAlive(ProxyHandle);
+		}
+
+		/// <summary>
+		/// A line of no length at the origin, on the axes given.
+		/// </summary>
+		public LineF(AxisEnum axes)
+			: this(0, 0, 0, 0, axes)
+		{
+		}
+
+		/// <summary>
+		/// The line from (x1, y1) to (x2, y2) in the plane.
+		/// </summary>
+		public LineF(float x1, float y1, float x2, float y2)
+			: this(x1, y1, x2, y2, AxisEnum.XY)
+		{
 		}
 
 		/// <summary>
@@ -30,6 +47,15 @@ namespace Jaltevio.Geometry.TwoD
 		public override AxisEnum Axes
 		{
 			get { return m_axes; }
+		}
+
+		/// <summary>
+		/// The line's own connectivity; DefaultConnectivity until one is given.
+		/// </summary>
+		public virtual ConnectivityEnum Connectivity
+		{
+			get { return m_connectivity ?? DefaultConnectivity; }
+			set { m_connectivity = value; }
 		}
 	}
 }
