@@ -87,6 +87,24 @@ namespace Jaltevio.Scripting.BasicScript
 
         private static bool m_initialized;
 
+        private static Jaltevio.System.Functions.FunctionViewDialog m_functionViewDialog;
+
+        /// <summary>
+        /// The dialog in which the plug-in shows a function, its arguments to set before it runs;
+        /// the Developer activity records the calls made from it as it does those of its own view.
+        /// </summary>
+        public static Jaltevio.System.Functions.FunctionViewDialog FunctionViewDialog
+        {
+            get
+            {
+                if (m_functionViewDialog == null)
+                {
+                    m_functionViewDialog = new Jaltevio.System.Functions.FunctionViewDialog();
+                }
+                return m_functionViewDialog;
+            }
+        }
+
         public Type DebuggerViewType
         {
             get { return typeof(DebuggerView); }
