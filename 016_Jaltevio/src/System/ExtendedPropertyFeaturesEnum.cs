@@ -12,8 +12,6 @@ namespace Jaltevio.System
         epfVisible = 1,
         epfCopiable = 2,
         epfPersistent = 4,
-        // The features a property has when none are given.
-        epfDefault = epfVisible | epfCopiable | epfPersistent,
         // Device controls only: the control has a UI of its own, and is one of the device's
         // standard controls.
         epfHasControlUI = 8,
