@@ -77,6 +77,37 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void TheCalibrationBarSitsInTheCornerItIsPlacedInWithItsShapes()
+		{
+			var image = new Image(new Coordinates(400, 300), new UniformFormat(new StorageOrder("XY")));
+			var resolution = new Jaltevio.Measurements.Resolution(AxisEnum.XY);
+			resolution[AxisEnum.X] = resolution[AxisEnum.Y] = 2;
+			resolution.Unit[AxisEnum.X] = resolution.Unit[AxisEnum.Y] = Jaltevio.Measurements.Globals.Units["µm"];
+			image.Resolution = resolution;
+			var bar = new Jaltevio.Measurements.CalibrationBar(image);
+			Assert.Equal(3, bar.ShapeSet.Count);
+			RectangleD bounds = ((ShapeSet)bar.ShapeSet).DataBounds;
+			Assert.Equal(400.0, bounds.Right, 6);
+			Assert.Equal(300.0, bounds.Bottom, 6);
+
+			// Moved as a whole: the bar keeps its size and the line its place against the text.
+			LineF line = (LineF)bar.ShapeSet[1];
+			Text text = (Text)bar.ShapeSet[2];
+			double gap = line.Y1 - text.Y;
+			bar.Placement = Jaltevio.Measurements.CalibrationBar.PlacementEnum.pTopLeft;
+			RectangleD moved = ((ShapeSet)bar.ShapeSet).DataBounds;
+			Assert.Equal(0.0, moved.Left, 6);
+			Assert.Equal(0.0, moved.Top, 6);
+			Assert.Equal(bounds.Width, moved.Width, 6);
+			Assert.Equal(gap, ((LineF)bar.ShapeSet[1]).Y1 - ((Text)bar.ShapeSet[2]).Y, 6);
+
+			// Without its background only the line and the text are left, where they were.
+			bar.BackgroundRectangleEnabled = false;
+			Assert.Equal(2, bar.ShapeSet.Count);
+			Assert.IsType<LineF>(bar.ShapeSet[0]);
+		}
+
+		[Fact]
 		public void TheShapeAtAPointIsTheUppermostWhoseBoxGrownByTheDistanceHoldsIt()
 		{
 			var lower = new RectangleF(0, 0, 10, 10);

@@ -209,7 +209,7 @@ namespace Jaltevio.Geometry
 
 		/// <summary>
 		/// The standard properties among the set's graphic properties; a set without graphic
-		/// properties gets its own, holding standard properties, on first use.
+		/// properties gets its own, one of each kind, on first use.
 		/// </summary>
 		public virtual IStandardProperties StandardProperties
 		{
@@ -219,6 +219,11 @@ namespace Jaltevio.Geometry
 				{
 					m_graphicPropertiesCollection = new GraphicPropertiesCollection();
 					m_graphicPropertiesCollection.Add(new StandardProperties());
+					m_graphicPropertiesCollection.Add(new TextProperties());
+					m_graphicPropertiesCollection.Add(new ArrowProperties());
+					m_graphicPropertiesCollection.Add(new PointProperties());
+					m_graphicPropertiesCollection.Add(new CenterProperties());
+					m_graphicPropertiesCollection.Add(new EllipseProperties());
 				}
 				return m_graphicPropertiesCollection.Find(typeof(IStandardProperties)) as IStandardProperties;
 			}

@@ -10,9 +10,12 @@ using Jaltevio.Images;
 using Jaltevio.Images.Measurements;
 using Jaltevio.System;
 using Jaltevio.System.Serialization.Xml;
+using Exception = System.Exception;
 
 namespace Jaltevio.Measurements
 {
+    using Math = global::System.Math;
+
     /// <summary>
     /// Keeps a calibration bar, built as a line, a label and an optional background box, as a
     /// ShapeSet in image coordinates. It rebuilds that set whenever one of its own properties

@@ -25,6 +25,19 @@ namespace Jaltevio.Geometry.TwoD
 		public event MoveEventHandler Moving;
 		public event MoveEventHandler Moved;
 
+		/// <summary>
+		/// Moves every point by the offset.
+		/// </summary>
+		public virtual void Move(Jaltevio.Drawing.SizeD offset)
+		{
+			MoveEventArgs e = new MoveEventArgs(new CoordinatesD(BoundingBox.Left + offset.Width, BoundingBox.Top + offset.Height));
+			if (Moving != null)
+				Moving(this, e);
+			PolygonF.Shift(m_points, offset);
+			if (Moved != null)
+				Moved(this, e);
+		}
+
 		public virtual AxisEnum Axes
 		{
 			get { return m_axes; }

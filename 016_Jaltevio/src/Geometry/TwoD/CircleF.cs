@@ -26,6 +26,19 @@ namespace Jaltevio.Geometry.TwoD
 
 		public event MoveEventHandler Moving;
 		public event MoveEventHandler Moved;
+
+		/// <summary>
+		/// Moves the center by the offset; the radius is kept.
+		/// </summary>
+		public virtual void Move(Jaltevio.Drawing.SizeD offset)
+		{
+			MoveEventArgs e = new MoveEventArgs(new CoordinatesD(BoundingBox.Left + offset.Width, BoundingBox.Top + offset.Height));
+			if (Moving != null)
+				Moving(this, e);
+			m_center = new global::System.Drawing.PointF(m_center.X + (float)offset.Width, m_center.Y + (float)offset.Height);
+			if (Moved != null)
+				Moved(this, e);
+		}
 		public event ResizeEventHandler Resizing;
 		public event ResizeEventHandler Resized;
 

@@ -19,6 +19,15 @@ namespace Jaltevio.Geometry.TwoD
     public abstract class EditableShapeBase2 : IProxyContainer, IPropertyChangeEvents, IBitmapShapeConvertible, IEditableShape, IRunsProvider, IAttributeValue, ICloneable, IDisposable
     {
         /// <summary>
+        /// Moves the shape by the offset; moving the coordinates the engine holds is the engine's
+        /// work, which is not here: the shapes whose coordinates are held here override it.
+        /// </summary>
+        public virtual void Move(global::Jaltevio.Drawing.SizeD offset)
+        {
+            throw new global::Jaltevio.System.Exception(global::Jaltevio.Library.LocalizedString("The engine's move of this shape is not available"));
+        }
+
+        /// <summary>
         /// Created lazily by ProxyHandle. Members that read this field directly assume ProxyHandle
         /// has already been read at least once.
         /// </summary>

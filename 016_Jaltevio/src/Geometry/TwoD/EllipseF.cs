@@ -30,6 +30,22 @@ namespace Jaltevio.Geometry.TwoD
 
 		public event MoveEventHandler Moving;
 		public event MoveEventHandler Moved;
+
+		/// <summary>
+		/// Moves both corners of the box by the offset; the size is kept.
+		/// </summary>
+		public virtual void Move(Jaltevio.Drawing.SizeD offset)
+		{
+			MoveEventArgs e = new MoveEventArgs(new CoordinatesD(BoundingBox.Left + offset.Width, BoundingBox.Top + offset.Height));
+			if (Moving != null)
+				Moving(this, e);
+			m_x1 += (float)offset.Width;
+			m_x2 += (float)offset.Width;
+			m_y1 += (float)offset.Height;
+			m_y2 += (float)offset.Height;
+			if (Moved != null)
+				Moved(this, e);
+		}
 		public event ResizeEventHandler Resizing;
 		public event ResizeEventHandler Resized;
 

@@ -179,6 +179,15 @@ namespace Jaltevio.Geometry.TwoD
     public abstract class ShapeBase4 : Jaltevio.Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, IBitmapShapeConvertible, IEditableShape, IRunsProvider, Jaltevio.ObjectSets.IAttributeValue, IDisposable, ICloneable
     {
         /// <summary>
+        /// Moves the shape by the offset; moving the coordinates the engine holds is the engine's
+        /// work, which is not here: the shapes whose coordinates are held here override it.
+        /// </summary>
+        public virtual void Move(global::Jaltevio.Drawing.SizeD offset)
+        {
+            throw new global::Jaltevio.System.Exception(global::Jaltevio.Library.LocalizedString("The engine's move of this shape is not available"));
+        }
+
+        /// <summary>
         /// Holds the native handle. It is created lazily through ProxyHandle, so it can be null
         /// until that getter has run.
         /// </summary>
@@ -702,6 +711,15 @@ namespace Jaltevio.Geometry.TwoD
 {
     public abstract class GeometryBase : Jaltevio.Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, IBitmapShapeConvertible, IEditableShape, IRunsProvider, Jaltevio.ObjectSets.IAttributeValue, IDisposable, ICloneable
     {
+        /// <summary>
+        /// Moves the shape by the offset; moving the coordinates the engine holds is the engine's
+        /// work, which is not here: the shapes whose coordinates are held here override it.
+        /// </summary>
+        public virtual void Move(global::Jaltevio.Drawing.SizeD offset)
+        {
+            throw new global::Jaltevio.System.Exception(global::Jaltevio.Library.LocalizedString("The engine's move of this shape is not available"));
+        }
+
         /// <summary>
         /// Same role as in ShapeBase4, but typed for point sets, which gives a different native
         /// record type.

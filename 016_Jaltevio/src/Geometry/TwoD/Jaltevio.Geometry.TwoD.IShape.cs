@@ -8,6 +8,8 @@ namespace Jaltevio.Geometry.TwoD
 	public interface IShape : IShapeND, IDrawable
 	{
 		RectangleD BoundingBox { get; }
+		/// <summary>Moves the shape by the offset, telling it through Moving and Moved.</summary>
+		void Move(SizeD offset);
 	}
 
 	/// <summary>

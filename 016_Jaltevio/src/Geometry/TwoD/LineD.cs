@@ -151,6 +151,15 @@ namespace Jaltevio.Geometry.TwoD
 	/// </summary>
 	public abstract class EditableShapeBase : Jaltevio.Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, IBitmapShapeConvertible, IEditableShape, IRunsProvider, Jaltevio.ObjectSets.IAttributeValue, global::System.ICloneable, global::System.IDisposable
 	{
+		/// <summary>
+		/// Moves the shape by the offset; moving the coordinates the engine holds is the engine's
+		/// work, which is not here: the shapes whose coordinates are held here override it.
+		/// </summary>
+		public virtual void Move(global::Jaltevio.Drawing.SizeD offset)
+		{
+			throw new global::Jaltevio.System.Exception(global::Jaltevio.Library.LocalizedString("The engine's move of this shape is not available"));
+		}
+
 		internal global::Jaltevio.Interop.Template.EditableShapeProxyHandle m_proxy;
 		private global::Jaltevio.System.WeakMulticastDelegate m_Moving;
 		private global::Jaltevio.System.WeakMulticastDelegate m_Moved;
@@ -665,6 +674,15 @@ namespace Jaltevio.Geometry.TwoD
 	/// </summary>
 	public abstract class EllipseShapeBase : Jaltevio.Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, IBitmapShapeConvertible, IEditableShape, IRunsProvider, Jaltevio.ObjectSets.IAttributeValue, global::System.ICloneable, global::System.IDisposable
 	{
+		/// <summary>
+		/// Moves the shape by the offset; moving the coordinates the engine holds is the engine's
+		/// work, which is not here: the shapes whose coordinates are held here override it.
+		/// </summary>
+		public virtual void Move(global::Jaltevio.Drawing.SizeD offset)
+		{
+			throw new global::Jaltevio.System.Exception(global::Jaltevio.Library.LocalizedString("The engine's move of this shape is not available"));
+		}
+
 		internal global::Jaltevio.Interop.Template.ShapeProxyHandle3 m_proxy;
 		private global::Jaltevio.System.WeakMulticastDelegate m_Moving;
 		private global::Jaltevio.System.WeakMulticastDelegate m_Moved;

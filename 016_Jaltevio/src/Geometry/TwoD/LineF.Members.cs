@@ -28,9 +28,45 @@ namespace Jaltevio.Geometry.TwoD
 			Points.Add(new global::System.Drawing.PointF(x2, y2));
 		}
 
+		/// <summary>
+		/// The line from (x1, y1) to (x2, y2) in the plane.
+		/// </summary>
+		public LineF(float x1, float y1, float x2, float y2)
+			: this(x1, y1, x2, y2, AxisEnum.XY)
+		{
+		}
+
 		public override AxisEnum Axes
 		{
 			get { return m_axes; }
+		}
+
+		/// <summary>
+		/// The smallest box holding both ends.
+		/// </summary>
+		public override Jaltevio.Drawing.RectangleD BoundingBox
+		{
+			get
+			{
+				float left = global::System.Math.Min(X1, X2), top = global::System.Math.Min(Y1, Y2);
+				return new Jaltevio.Drawing.RectangleD(left, top, global::System.Math.Max(X1, X2) - left, global::System.Math.Max(Y1, Y2) - top);
+			}
+		}
+
+		/// <summary>
+		/// Moves both ends, and the points, by the offset.
+		/// </summary>
+		public override void Move(Jaltevio.Drawing.SizeD offset)
+		{
+			MoveEventArgs e = new MoveEventArgs(new CoordinatesD(X1 + offset.Width, Y1 + offset.Height));
+			raise_Moving(this, e);
+			X1 += (float)offset.Width;
+			X2 += (float)offset.Width;
+			Y1 += (float)offset.Height;
+			Y2 += (float)offset.Height;
+			if (Points != null)
+				PolygonF.Shift(Points, offset);
+			raise_Moved(this, e);
 		}
 
 		/// <summary>

@@ -24,6 +24,28 @@ namespace Jaltevio.Geometry.TwoD
 		public event MoveEventHandler Moving;
 		public event MoveEventHandler Moved;
 
+		/// <summary>
+		/// Moves every point by the offset.
+		/// </summary>
+		public virtual void Move(Jaltevio.Drawing.SizeD offset)
+		{
+			MoveEventArgs e = new MoveEventArgs(new CoordinatesD(BoundingBox.Left + offset.Width, BoundingBox.Top + offset.Height));
+			if (Moving != null)
+				Moving(this, e);
+			Shift(m_points, offset);
+			if (Moved != null)
+				Moved(this, e);
+		}
+
+		/// <summary>
+		/// Each of the points moved by the offset.
+		/// </summary>
+		internal static void Shift(IPointFCollection points, Jaltevio.Drawing.SizeD offset)
+		{
+			for (int index = 0; index < points.Count; index++)
+				points[index] = new global::System.Drawing.PointF(points[index].X + (float)offset.Width, points[index].Y + (float)offset.Height);
+		}
+
 		public virtual AxisEnum Axes
 		{
 			get { return m_axes; }

@@ -26,6 +26,15 @@ namespace Jaltevio.Geometry.TwoD
 	/// </summary>
 	public abstract class ShapeBase : Jaltevio.Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, IBitmapShapeConvertible, IEditableShape, IRunsProvider, Jaltevio.ObjectSets.IAttributeValue, global::System.ICloneable, global::System.IDisposable
 	{
+		/// <summary>
+		/// Moves the shape by the offset; moving the coordinates the engine holds is the engine's
+		/// work, which is not here: the shapes whose coordinates are held here override it.
+		/// </summary>
+		public virtual void Move(global::Jaltevio.Drawing.SizeD offset)
+		{
+			throw new global::Jaltevio.System.Exception(global::Jaltevio.Library.LocalizedString("The engine's move of this shape is not available"));
+		}
+
 		public virtual AxisEnum Axes
 		{
 			get;

@@ -9,6 +9,15 @@ namespace Jaltevio.Geometry.TwoD
 	public abstract unsafe class ShapeBase3 : global::Jaltevio.Interop.IProxyContainer, global::Jaltevio.System.IPropertyChangeEvents, IBitmapShapeConvertible, IEditableShape, IRunsProvider, global::Jaltevio.ObjectSets.IAttributeValue, global::System.ICloneable, global::System.IDisposable
 	{
 		/// <summary>
+		/// Moves the shape by the offset; moving the coordinates the engine holds is the engine's
+		/// work, which is not here: the shapes whose coordinates are held here override it.
+		/// </summary>
+		public virtual void Move(global::Jaltevio.Drawing.SizeD offset)
+		{
+			throw new global::Jaltevio.System.Exception(global::Jaltevio.Library.LocalizedString("The engine's move of this shape is not available"));
+		}
+
+		/// <summary>
 		/// The field is internal, so derived shapes can reach the handle directly. It is still null
 		/// until ProxyHandle is first read.
 		/// </summary>

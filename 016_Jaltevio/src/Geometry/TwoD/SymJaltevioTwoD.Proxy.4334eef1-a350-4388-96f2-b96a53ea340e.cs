@@ -206,6 +206,15 @@ namespace Jaltevio.Geometry.TwoD
         ,Jaltevio.System.IPropertyChangeEvents
 	{
   		/// <summary>
+  		/// Moves the shape by the offset; moving the coordinates the engine holds is the engine's
+  		/// work, which is not here: the shapes whose coordinates are held here override it.
+  		/// </summary>
+  		public virtual void Move(global::Jaltevio.Drawing.SizeD offset)
+  		{
+  			throw new global::Jaltevio.System.Exception(global::Jaltevio.Library.LocalizedString("The engine's move of this shape is not available"));
+  		}
+
+  		/// <summary>
   		/// The event accessors below use this field directly rather than ProxyHandle. A proxy must
   		/// therefore exist before the first subscribe or unsubscribe.
   		/// </summary>
@@ -728,6 +737,15 @@ namespace Jaltevio.Geometry.TwoD
 		,global::System.IDisposable
         ,Jaltevio.System.IPropertyChangeEvents
 	{
+  		/// <summary>
+  		/// Moves the shape by the offset; moving the coordinates the engine holds is the engine's
+  		/// work, which is not here: the shapes whose coordinates are held here override it.
+  		/// </summary>
+  		public virtual void Move(global::Jaltevio.Drawing.SizeD offset)
+  		{
+  			throw new global::Jaltevio.System.Exception(global::Jaltevio.Library.LocalizedString("The engine's move of this shape is not available"));
+  		}
+
   		/// <summary>
   		/// Event accessors use this field directly, so it must be set before handlers are added or
   		/// removed.

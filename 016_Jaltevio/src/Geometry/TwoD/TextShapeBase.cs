@@ -18,6 +18,15 @@ namespace Jaltevio.Geometry.TwoD
     public abstract class TextShapeBase : IProxyContainer, IPropertyChangeEvents, IBitmapShapeConvertible, IEditableShape, IRunsProvider, IAttributeValue, ICloneable, IDisposable
     {
         /// <summary>
+        /// Moves the shape by the offset; moving the coordinates the engine holds is the engine's
+        /// work, which is not here: the shapes whose coordinates are held here override it.
+        /// </summary>
+        public virtual void Move(global::Jaltevio.Drawing.SizeD offset)
+        {
+            throw new global::Jaltevio.System.Exception(global::Jaltevio.Library.LocalizedString("The engine's move of this shape is not available"));
+        }
+
+        /// <summary>
         /// Created lazily by ProxyHandle. Event accessors read this field directly.
         /// </summary>
         internal global::Jaltevio.Interop.Template.TextProxyHandle m_proxy;
