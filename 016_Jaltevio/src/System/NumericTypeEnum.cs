@@ -9,6 +9,8 @@ namespace Jaltevio.System
         /// 4127 is 4096 + 31.
         /// </summary>
         ntUInt1 = 1,
+        /// <summary>No numeric type given; the views do not offer it.</summary>
+        Unknown = 0,
 
         ntInt8 = 7,
         ntUInt8 = 8,

@@ -127,7 +127,7 @@ namespace Jaltevio.Images
             size.Z = (int)m_numericUpDownZSize.Value;
           }
           // Any newly added area is filled with the value 0.
-          image.Resize(size, ReformatOptionsEnum.DataLayout, new Padding(PaddingTypeEnum.Value, 0));
+          image.Resize(size, ReformatOptionsEnum.roPreserveContent, new Padding(PaddingTypeEnum.ptConstant, 0));
         }
         if (PixelTypeModified()) image.Format.NumericType = (NumericTypeEnum)m_comboBoxPixelType.SelectedValue;
         if (CategoryModified())
@@ -226,7 +226,7 @@ namespace Jaltevio.Images
       m_textBoxFile.Text = (image as Jaltevio.IO.ISaveable).FileName;
       // Puts the caret at the end so the end of a long path, which holds the file name, stays
       // visible.
-      m_textBoxFile.SelectionStart = Math.Max(0, m_textBoxFile.Text.Length - 1);
+      m_textBoxFile.SelectionStart = global::System.Math.Max(0, m_textBoxFile.Text.Length - 1);
       m_textBoxFile.ScrollToCaret();
       m_numericUpDownXSize.Value = image.Size.X.Value;
       m_numericUpDownYSize.Value = image.Size.Y.Value;

@@ -64,8 +64,8 @@ namespace Jaltevio.Images {
 
                 m_value = ( Padding )value;
                 m_comboBox.SelectedItem = EnumArgumentEditor.FindItem( m_value.PaddingType, m_comboBox );
-                // The fill-value box is enabled only for the Value padding type.
-                m_numericUpDown.Enabled = m_value.PaddingType == PaddingTypeEnum.Value;
+                // The fill-value box is enabled only for the constant padding type.
+                m_numericUpDown.Enabled = m_value.PaddingType == PaddingTypeEnum.ptConstant;
                 if ( m_valueChanged != null ) {
                     m_valueChanged.Invoke( this, EventArgs.Empty );
                 }
@@ -121,9 +121,9 @@ namespace Jaltevio.Images {
 
         private void OnComboBoxSelectedIndexChanged( object sender, EventArgs e ) {
             PaddingTypeEnum type = (PaddingTypeEnum)((EnumArgumentEditor.Item)m_comboBox.SelectedItem).Value;
-            // The number is read only for the Value type, so for other types a change in the
+            // The number is read only for the constant type, so for other types a change in the
             // up-down box still produces a new Padding with no fill value.
-            Value = type == PaddingTypeEnum.Value ? new Padding( type, (double)m_numericUpDown.Value ) : new Padding( type );
+            Value = type == PaddingTypeEnum.ptConstant ? new Padding( type, (double)m_numericUpDown.Value ) : new Padding( type );
         }
 
         private void OnNumericUpDownValueChanged( object sender, EventArgs e ) {

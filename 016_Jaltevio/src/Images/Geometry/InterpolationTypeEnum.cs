@@ -6,10 +6,14 @@ namespace Jaltevio.Images.Geometry
   public enum InterpolationTypeEnum : ushort
   {
     /// <summary>
-    /// Values are implicit (0 to 2). Keep the order.
+    /// Values are implicit (0 to 3). Keep the order.
     /// </summary>
     itNearest,
     itBilinear,
-    itBicubic
+    itBicubic,
+    /// <summary>
+    /// The interpolation the viewer picks itself; the views do not offer it.
+    /// </summary>
+    InterpolateAuto
   }
 }
