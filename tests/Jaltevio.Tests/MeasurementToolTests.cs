@@ -124,6 +124,37 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void TheGlobalComputationNeedsTheImageTheMeasurersAreGiven()
+		{
+			WidthMeasurer widths = new WidthMeasurer();
+			Jaltevio.Measurements.Globals.Measurers.Insert(0, widths);
+			try
+			{
+				MeasurementTool tool = new MeasurementTool("Object Measurements", "Object Global Measurements");
+				tool.Data = Rectangles(new RectangleF(0, 0, 4, 2, AxisEnum.XY));
+				bool measuring = false;
+				object result = "none";
+				MeasureEventHandler onMeasuring = (sender, e) => measuring = true;
+				Jaltevio.Commands.ExecutionEventHandler onExecuted = (sender, e) => result = e.Result;
+				tool.Measuring += onMeasuring;
+				tool.Commands.ComputeGlobal.Executed += onExecuted;
+
+				// The measurements activity gives the measurers the image (Property.Measurer.Image);
+				// without it nothing is measured and no result is given.
+				tool.Commands.ComputeGlobal.Execute();
+
+				Assert.False(measuring);
+				Assert.Null(result);
+				GC.KeepAlive(onMeasuring);
+				GC.KeepAlive(onExecuted);
+			}
+			finally
+			{
+				Jaltevio.Measurements.Globals.Measurers.Remove(widths);
+			}
+		}
+
+		[Fact]
 		public void TheWholeImageIsExportedToAFileThatReadsBack()
 		{
 			Jaltevio.Images.Image image = new Jaltevio.Images.Image(new Coordinates(4, 3));

@@ -361,7 +361,7 @@ namespace Jaltevio.Measurements
                 // The temporary image takes its X and Y dimensions from the label image, with the
                 // fractional part truncated by the int cast.
                 Image tmp_image = new Image(new Coordinates(
-                    (int)label_image.Size.X.Value, (int)label_image.Size.Y.Value, AxisEnum.X));
+                    (int)label_image.Size.X.Value, (int)label_image.Size.Y.Value, AxisEnum.XY));
 
                 // transform object set into image
                 if (attribute.ObjectSet.Objects.Count > 0)
