@@ -130,5 +130,35 @@ namespace Jaltevio.Tests
 				Assert.Equal(4, options.DisplayTime);
 			}
 		}
+
+		[Fact]
+		public void WithNoLicenceFileTheRegisterFormOpensWithThePackageToRegister()
+		{
+			// LicenseRegistration's start, past its finding no licence file: it shows the register form.
+			Jaltevio.System.Licensing.RegisterForm.PackageName = "Aphelion SDK test";
+			using (var form = new Jaltevio.System.Licensing.RegisterForm())
+			{
+				form.ShowWelcomeMessage = true;
+				form.Show();
+
+				Assert.StartsWith("Package : Aphelion SDK test\r\nIdentification Code : ", form.Controls.Find("idCodeTextBox", true)[0].Text);
+				Assert.True(form.ShowWelcomeMessage);
+			}
+		}
+
+		[Fact]
+		public void WithALicenceFileTheLicenceFormShowsWhyTheLicenceIsRefused()
+		{
+			using (var form = new Jaltevio.System.Licensing.ShowLicenseForm())
+			{
+				form.LicenseError = new global::System.Exception("No valid license: the license of the Library module ended on 01/01/1900.");
+				form.Show();
+
+				Control restriction = form.Controls.Find("labelUsageRestriction", true)[0];
+				Assert.True(restriction.Visible);
+				Assert.Equal(Color.Red, restriction.ForeColor);
+				Assert.Contains("ended on 01/01/1900", restriction.Text);
+			}
+		}
 	}
 }

@@ -39,6 +39,8 @@ namespace Jaltevio.Drawing
 		hsCross,
 		hsDiagonalCross,
 		Gradient,
+		/// <summary>No hatch, for a fill that is not hatched.</summary>
+		hsNone,
 	}
 
 	public enum LineStyleEnum
