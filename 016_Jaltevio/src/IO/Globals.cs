@@ -34,6 +34,8 @@ namespace Jaltevio.IO
                 if (m_readers == null)
                 {
                     m_readers = new global::Jaltevio.IO.ReaderCollection();
+                    // The engine's own readers are listed first.
+                    Module1.AddReaders(m_readers);
                 }
                 return m_readers;
             }
@@ -49,6 +51,8 @@ namespace Jaltevio.IO
                 if (m_writers == null)
                 {
                     m_writers = new global::Jaltevio.IO.WriterCollection();
+                    // The engine's own writers are listed first.
+                    Module1.AddWriters(m_writers);
                 }
                 return m_writers;
             }

@@ -17,7 +17,7 @@ namespace Jaltevio.IO
     /// Wraps a native reader source; unlike the viewer it raises no events and only holds the
     /// native proxy.
     /// </summary>
-    public unsafe class Reader: Jaltevio.Interop.IProxyContainer, IReader, IDisposable
+    public unsafe partial class Reader: Jaltevio.Interop.IProxyContainer, IReader, IDisposable
     {
         internal Jaltevio.Interop.Template.ReaderHandle m_proxy;
 

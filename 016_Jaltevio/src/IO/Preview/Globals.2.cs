@@ -2,7 +2,7 @@ namespace Jaltevio.IO.Preview
 {
     public partial class Globals
     {
-        private static readonly ThumbnailsGeneratorCollection m_thumbnailsGenerators = new ThumbnailsGeneratorCollection();
+        private static ThumbnailsGeneratorCollection m_thumbnailsGenerators;
         private static readonly PreviewExtendedPropertiesGeneratorCollection m_previewExtendedPropertiesGenerators = new PreviewExtendedPropertiesGeneratorCollection();
 
         /// <summary>
@@ -10,7 +10,16 @@ namespace Jaltevio.IO.Preview
         /// </summary>
         public static IThumbnailsGeneratorCollection ThumbnailsGenerators
         {
-            get { return m_thumbnailsGenerators; }
+            get
+            {
+                if (m_thumbnailsGenerators == null)
+                {
+                    m_thumbnailsGenerators = new ThumbnailsGeneratorCollection();
+                    // The engine's own generators are listed first.
+                    Module1.AddThumbnailsGenerators(m_thumbnailsGenerators);
+                }
+                return m_thumbnailsGenerators;
+            }
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ using Jaltevio_.Interop;
 
 namespace Jaltevio.IO.Preview
 {
-    public class PreviewExtendedPropertiesGenerator : IProxyContainer, IPreviewExtendedPropertiesGenerator, IDisposable
+    public partial class PreviewExtendedPropertiesGenerator : IProxyContainer, IPreviewExtendedPropertiesGenerator, IDisposable
     {
         internal Jaltevio.Interop.Template.PreviewProxyHandle m_proxy = default;
         internal unsafe Jaltevio.Interop.Template.NativeBlock792* GetProxy()

@@ -10,6 +10,7 @@ internal unsafe partial struct SafeProxyPointer
 	public static implicit operator Jaltevio.Interop.NativeInteropRecord30*(SafeProxyPointer p) { return (Jaltevio.Interop.NativeInteropRecord30*)p.m_pointer; }
 	public static implicit operator Jaltevio.Interop.NativeInteropRecord32*(SafeProxyPointer p) { return (Jaltevio.Interop.NativeInteropRecord32*)p.m_pointer; }
 	public static implicit operator Jaltevio.Interop.Template.NativeInteropRecord33*(SafeProxyPointer p) { return (Jaltevio.Interop.Template.NativeInteropRecord33*)p.m_pointer; }
+	public static implicit operator Jaltevio.Interop.Template.NativeBlock792*(SafeProxyPointer p) { return (Jaltevio.Interop.Template.NativeBlock792*)p.m_pointer; }
 	public static explicit operator Jaltevio.Interop.Template.SlotEntry*(SafeProxyPointer p) { return (Jaltevio.Interop.Template.SlotEntry*)p.m_pointer; }
 	public static explicit operator Jaltevio.Interop.Template.SlotMap*(SafeProxyPointer p) { return (Jaltevio.Interop.Template.SlotMap*)p.m_pointer; }
 }

@@ -29,7 +29,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 			{
 				// Only a writer of exactly this type is used, not a subclass. If several match,
 				// the last one in the list wins, and if none match, export stays disabled.
-				if (writer.GetType() == typeof(Writer))
+				if (writer.GetType() == typeof(Jaltevio.IO.Writer))
 				{
 					m_modelWriter = writer;
 				}
