@@ -44,14 +44,6 @@ namespace Jaltevio.Geometry.TwoD
 			Points.Add(new global::System.Drawing.PointF(x2, y2));
 		}
 
-		/// <summary>
-		/// The line from (x1, y1) to (x2, y2) in the plane.
-		/// </summary>
-		public LineF(float x1, float y1, float x2, float y2)
-			: this(x1, y1, x2, y2, AxisEnum.XY)
-		{
-		}
-
 		public override AxisEnum Axes
 		{
 			get { return m_axes; }
