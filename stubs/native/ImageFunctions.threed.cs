@@ -118,6 +118,19 @@ namespace Jaltevio.ObjectSets.Bitmaps.Generation
             for (int part = 0; part < count; part++)
                 outOS.Objects.Add();
         }
+
+        /// <summary>
+        /// Adds to the object set of outAttribute one object a connected part of non-zero values of
+        /// inIm. The attribute's bitmap shapes are the engine's, which is not here: they stay unset.
+        /// </summary>
+        public static void Clusters(Jaltevio.Images.IImage inIm, IAttribute outAttribute, PredefinedNgbGraphEnum graph)
+        {
+            int count = 0;
+            foreach (int label in Jaltevio.Images.Segmentation.Functions.Label(inIm, graph))
+                count = global::System.Math.Max(count, label);
+            for (int part = 0; part < count; part++)
+                outAttribute.ObjectSet.Objects.Add();
+        }
     }
 }
 

@@ -54,7 +54,7 @@ namespace Aphelion4.Activities
 
             // This color is replaced by the settings color a few lines below.
             m_bieTool.Color = System.Drawing.Color.Red;
-            m_bieTool.DrawProperties.ShapeType = ShapeDrawingModeEnum.Freehand;
+            m_bieTool.DrawProperties.ShapeType = ShapeDrawingModeEnum.sdmPolylineFreeHand;
 
             m_drawingTool.Drawn += new EventHandler(OnDrawingTool_Drawn);
 
@@ -244,10 +244,10 @@ namespace Aphelion4.Activities
                         (m_editedAttribute as IDrawable).StandardProperties.Visible = true;
                     }
                 }
-                // Text editing mode is left before the image is removed, so the tool is back in
-                // freehand mode when the next image is attached.
-                if (m_bieTool.EditingMode == BinaryImageEditingModeEnum.EditingText)
-                    m_bieTool.EditingMode = BinaryImageEditingModeEnum.DrawingFreehand;
+                // Select mode is left before the image is removed, so the tool is back in
+                // drawing mode when the next image is attached.
+                if (m_bieTool.EditingMode == BinaryImageEditingModeEnum.biemSelect)
+                    m_bieTool.EditingMode = BinaryImageEditingModeEnum.biemDraw;
                 if (m_bieTool.BinaryImage != null)
                     (m_bieTool.BinaryImage as Image).PropertyChanged -= new PropertyChangedEventHandler(binaryImage_PropertyChanged);
 
@@ -366,7 +366,7 @@ namespace Aphelion4.Activities
                             if(ss is IExtendedPropertiesContainer) (ss as IExtendedPropertiesContainer).SetShowInTitleBar(false);
                             IPointProperties pp = (ss as ShapeSet).GraphicPropertiesCollection.Find<IPointProperties>();
                             if (pp != null)
-                                pp.Symbol = PointSymbolEnum.FilledDiamond;
+                                pp.Symbol = PointSymbolEnum.psDiamond;
                         }
                     }
                 }
@@ -506,7 +506,7 @@ namespace Aphelion4.Activities
                         double[] volume = new double[1];
                         // volume starts as a single zero, so a missing mask counts as clear.
                         if (m_bieTool.BinaryImage != null)
-                            volume = Jaltevio.Images.Measurements.Functions.Volume(m_bieTool.BinaryImage);
+                            Jaltevio.Images.Measurements.Functions.Volume(m_bieTool.BinaryImage, ref volume);
                         // The added attribute is only adopted when the mask is still empty.
                         // Editing restarts on the new attribute, so no drawn pixels are lost.
                         if (volume[0] == 0.0)
@@ -561,7 +561,7 @@ namespace Aphelion4.Activities
             // Only freehand drawing marks the mask as changed. The Saved handler then carries this
             // change to the object set.
             if (m_bieTool != null && m_bieTool.BinaryImage != null)
-                if (m_bieTool.EditingMode == BinaryImageEditingModeEnum.DrawingFreehand)
+                if (m_bieTool.EditingMode == BinaryImageEditingModeEnum.biemDraw)
                     (m_bieTool.BinaryImage as Image).Saved = false;
         }
 
