@@ -19,7 +19,7 @@ using Jaltevio.Interop;
 
 namespace Jaltevio.Microscopy.Emulation
 {	// class
-	public class EmulatedMicroscope : IMicroscope, IPropertyChangeEvents
+	public class EmulatedMicroscope : IMicroscope, IPropertyChangeEvents, Jaltevio.System.Serialization.Xml.ISerializable
 	{	// interface
 
 		// statics
