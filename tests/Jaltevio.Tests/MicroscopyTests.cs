@@ -264,8 +264,9 @@ namespace Jaltevio.Tests
 			string folder = global::System.IO.Path.GetDirectoryName(typeof(MicroscopyTests).Assembly.Location);
 			int devices = Globals.Devices.Count;
 
-			Library.LoadLibrary(global::System.IO.Path.Combine(folder, "Jaltevio.Driver.Tango.dll"));
-			Library.LoadLibrary(global::System.IO.Path.Combine(folder, "Jaltevio.Driver.Prior.ProScan.dll"));
+			// The program's loader of the managed plug-ins of its settings file (Program.Main).
+			Assert.True(Aphelion4.Application.InternalLoadLibrary(global::System.IO.Path.Combine(folder, "Jaltevio.Driver.Tango.dll")));
+			Assert.True(Aphelion4.Application.InternalLoadLibrary(global::System.IO.Path.Combine(folder, "Jaltevio.Driver.Prior.ProScan.dll")));
 
 			Assert.Equal(devices, Globals.Devices.Count);
 		}
