@@ -12,7 +12,8 @@ namespace Jaltevio.Drawing
 	{
 		private readonly List<IPalette> m_items = new List<IPalette>();
 
-		public PaletteCollection()
+		public unsafe PaletteCollection()
+			: this((Jaltevio.System.Template.NativeStub65*)null)
 		{
 		}
 

@@ -36,6 +36,7 @@ namespace Jaltevio.Measurements
 				if (m_measurements == null)
 				{
 					m_measurements = new MeasurementsDictionary();
+					Module1.AddMeasurers(Measurers, m_measurements);
 				}
 				return m_measurements;
 			}

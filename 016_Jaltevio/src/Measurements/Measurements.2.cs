@@ -185,6 +185,15 @@ namespace Jaltevio.Measurements
 		private IMeasurementCollection m_measurements = new MeasurementCollection();
 		private IExtendedPropertyDictionary m_extendedProperties;
 
+		/// <summary>
+		/// An engine measurer of that type of data (listed by Module1.AddMeasurers).
+		/// </summary>
+		internal unsafe Measurer(Type dataType)
+			: this((Jaltevio_.System.Template.UnmanagedMeasurerSource*)null)
+		{
+			m_dataType = dataType;
+		}
+
 		public virtual Type DataType
 		{
 			get { return m_dataType; }

@@ -11,7 +11,8 @@ namespace Jaltevio.System
 	{
 		private readonly List<IDevice> m_items = new List<IDevice>();
 
-		public DeviceCollection()
+		public unsafe DeviceCollection()
+			: this((Jaltevio_.System.Template.NativeHandle043*)null)
 		{
 		}
 

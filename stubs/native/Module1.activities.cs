@@ -1,0 +1,52 @@
+// Stand-in of the native engine, for the main program's activities:
+// - the command list that each of its segmentation tools holds (the tools' toolbars and the object
+//   extraction activity walk it), made once with the tool, then the same; the commands themselves
+//   (seeds, clear) are the engine's work and are not in it;
+// - its measurers, listed in the program's measurements when these are first asked for: one a type
+//   of shape, with the measurements the program's settings name for that type; the measuring is the
+//   engine's, so each measurement asked for gets "not available" (Measurer.Measure).
+using TwoD = global::Jaltevio.Geometry.TwoD;
+using ThreeD = global::Jaltevio.Geometry.ThreeD;
+using global::Jaltevio.Measurements;
+using global::System.Linq;
+
+internal static unsafe partial class Module1
+{
+    internal static global::Jaltevio.Commands.ICommandCollection ToolCommands(void* proxy, string slot)
+    {
+        var commands = NativeStandIn.Read<global::Jaltevio.Commands.ICommandCollection>(proxy, slot);
+        if (commands == null)
+        {
+            commands = new global::Jaltevio.Commands.CommandCollection();
+            NativeStandIn.Write(proxy, slot, commands);
+        }
+        return commands;
+    }
+
+    private static readonly string[] s_intensities = { "Mean", "Minimum", "Maximum", "StandardDeviation" };
+
+    internal static void AddMeasurers(IMeasurerCollection measurers, IMeasurementsDictionary measurements)
+    {
+        AddMeasurer(measurers, measurements, typeof(TwoD.IBitmapShape), "PixelCount", "Perimeter", "CroftonPerimeter", "Area", "Feret.Diameters", "MBR.Theta", "MBR.Height", "MBR.Width", "MBR.FillRatio", "MBR.Area");
+        AddMeasurer(measurers, measurements, typeof(TwoD.IPolygonF), "PixelCount", "Feret.Diameters", "Area");
+        AddMeasurer(measurers, measurements, typeof(TwoD.IChainF), "Curvature", "Length", "Angle");
+        AddMeasurer(measurers, measurements, typeof(TwoD.ILineF), "Length", "Theta2", "Rho");
+        AddMeasurer(measurers, measurements, typeof(TwoD.IRectangleF), "PixelCount", "Perimeter", "CroftonPerimeter", "Area", "Elongation");
+        AddMeasurer(measurers, measurements, typeof(TwoD.IEllipseF), "PixelCount", "Area", "Elongation");
+        AddMeasurer(measurers, measurements, typeof(TwoD.ICircleF), "PixelCount", "Area");
+        AddMeasurer(measurers, measurements, typeof(ThreeD.IBitmapShape), "PixelCount", "SurfaceArea", "CroftonSurfaceArea", "Volume");
+        AddMeasurer(measurers, measurements, typeof(ThreeD.IParallelepipedF), "PixelCount", "Volume");
+    }
+
+    private static void AddMeasurer(IMeasurerCollection measurers, IMeasurementsDictionary measurements, global::System.Type type, params string[] names)
+    {
+        var measurer = new Measurer(type);
+        foreach (string name in s_intensities.Concat(names))
+        {
+            var measurement = new Measurement(new global::Jaltevio.System.LIString(name), typeof(double), measurer);
+            measurer.Measurements.Add(measurement);
+            measurements.Add(type, measurement);
+        }
+        measurers.Add(measurer);
+    }
+}
