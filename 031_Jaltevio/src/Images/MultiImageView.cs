@@ -743,6 +743,9 @@ namespace Jaltevio.Images
 				// item, so it must run before the item is shown.
 				part.SetMultiImageView(this);
 				Controls.Add(part);
+				// Placed in its cell as well, so that the grid finds it there (this[row, col]) before
+				// any layout and under Mono, whose grid finds only the controls given a cell.
+				SetCellPosition(part, new TableLayoutPanelCellPosition(i % ColumnCount, i / ColumnCount));
 			}
 		}
 
