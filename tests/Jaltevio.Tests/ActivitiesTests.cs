@@ -63,32 +63,45 @@ namespace Jaltevio.Tests
 			Jaltevio.Core.Two.Library.Initialize();
 			Jaltevio.UI.One.Library.Initialize();
 			Aphelion4.Application.Initialize();
-			try { s_mainForm = new MainForm(); } catch (global::System.Exception ex) { throw new global::System.Exception("DEBUG " + (Aphelion4.Application.Settings.Calibration.Resolutions == null) + (Aphelion4.Application.Settings.Calibration == Aphelion4.Application.Settings.Calibration)+ string.Join("\n==\n", Errors.Exceptions.Select(e => e.ToString())), ex); }
+			s_mainForm = new MainForm();
 			s_mainForm.Show();
 			global::System.Windows.Forms.Application.DoEvents();
+			foreach (var e in Errors.Exceptions) global::System.IO.File.AppendAllText("/tmp/open.txt", "START: " + e + "\n"); global::System.IO.File.AppendAllText("/tmp/open.txt", "SHOWN\n");
 			return s_mainForm;
 		}
 
 		/// <summary>
 		/// Each activity of the program's list is opened as its button in the activity toolbox
-		/// opens it, and becomes the current, active one.
+		/// opens it, and becomes the current, active one: those of a user first, then, logged in as
+		/// administrator (no password set), those of the administrator.
 		/// </summary>
 		[Fact]
 		public void EveryActivityOpensFromItsToolboxButtonInTheShownMainForm()
 		{
 			MainForm form = MainFormShown();
-			Errors.Exceptions.Clear();
-			var buttons = form.Controls.Find("m_flowLayoutPanel", true).Single().Controls.OfType<RadioButton>().ToArray();
+			var toolbox = (ActivityToolboxView)typeof(MainForm).GetField("m_activityToolboxView", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(form);
+			var buttons = toolbox.Controls.Find("m_flowLayoutPanel", true).Single().Controls.OfType<RadioButton>().ToArray();
+			var opened = new List<Activity>();
 			var failed = new List<string>();
-			foreach (Activity activity in Aphelion4.Application.Activities)
+			foreach (bool administrator in new[] { false, true })
 			{
-				buttons.Single(b => b.Tag == activity).PerformClick();
-				global::System.Windows.Forms.Application.DoEvents();
-				if (Aphelion4.Application.CurrentActivity != activity || !activity.Active || Errors.Exceptions.Count > 0)
-					failed.Add(activity.Name.DefaultLocalizedString + ": " + string.Join(" | ", Errors.Exceptions.Select(e => e.GetType().Name + " " + e.Message + e.StackTrace)));
-				Errors.Exceptions.Clear();
+				Aphelion4.Application.AdministrationTool.Logged = administrator;
+				foreach (Activity activity in Aphelion4.Application.Activities)
+				{
+					if (!activity.IsAllowed(administrator) || opened.Contains(activity))
+						continue;
+					Errors.Exceptions.Clear();
+					global::System.IO.File.AppendAllText("/tmp/open.txt", "OPEN: " + activity.Name.DefaultLocalizedString + "\n");
+					buttons.Single(b => b.Tag == activity).PerformClick();
+					global::System.Windows.Forms.Application.DoEvents();
+					opened.Add(activity);
+					if (Aphelion4.Application.CurrentActivity != activity || !activity.Active || Errors.Exceptions.Count > 0)
+						failed.Add(activity.Name.DefaultLocalizedString + ": " + string.Join(" | ", Errors.Exceptions.Select(e => e.ToString())));
+					global::System.IO.File.AppendAllText("/tmp/open.txt", "RESULT " + (Aphelion4.Application.CurrentActivity == activity) + activity.Active + string.Join(" | ", Errors.Exceptions.Select(e => e.ToString())) + "\n");
+				}
 			}
 			Assert.Empty(failed);
+			Assert.Equal(Aphelion4.Application.Activities.Count, opened.Count);
 		}
 	}
 }
