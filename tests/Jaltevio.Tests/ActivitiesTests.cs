@@ -66,7 +66,6 @@ namespace Jaltevio.Tests
 			s_mainForm = new MainForm();
 			s_mainForm.Show();
 			global::System.Windows.Forms.Application.DoEvents();
-			foreach (var e in Errors.Exceptions) global::System.IO.File.AppendAllText("/tmp/open.txt", "START: " + e + "\n"); global::System.IO.File.AppendAllText("/tmp/open.txt", "SHOWN\n");
 			return s_mainForm;
 		}
 
@@ -91,13 +90,11 @@ namespace Jaltevio.Tests
 					if (!activity.IsAllowed(administrator) || opened.Contains(activity))
 						continue;
 					Errors.Exceptions.Clear();
-					global::System.IO.File.AppendAllText("/tmp/open.txt", "OPEN: " + activity.Name.DefaultLocalizedString + "\n");
 					buttons.Single(b => b.Tag == activity).PerformClick();
 					global::System.Windows.Forms.Application.DoEvents();
 					opened.Add(activity);
 					if (Aphelion4.Application.CurrentActivity != activity || !activity.Active || Errors.Exceptions.Count > 0)
 						failed.Add(activity.Name.DefaultLocalizedString + ": " + string.Join(" | ", Errors.Exceptions.Select(e => e.ToString())));
-					global::System.IO.File.AppendAllText("/tmp/open.txt", "RESULT " + (Aphelion4.Application.CurrentActivity == activity) + activity.Active + string.Join(" | ", Errors.Exceptions.Select(e => e.ToString())) + "\n");
 				}
 			}
 			Assert.Empty(failed);
