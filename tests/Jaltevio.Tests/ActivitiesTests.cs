@@ -63,7 +63,11 @@ namespace Jaltevio.Tests
 			Jaltevio.Core.Two.Library.Initialize();
 			Jaltevio.UI.One.Library.Initialize();
 			Aphelion4.Application.Initialize();
+			// The program's settings set the library's list separator for the whole process: the other
+			// tests keep the library's own.
+			string separator = StringConversionHelper.ListSeparator;
 			s_mainForm = new MainForm();
+			StringConversionHelper.ListSeparator = separator;
 			s_mainForm.Show();
 			global::System.Windows.Forms.Application.DoEvents();
 			return s_mainForm;
@@ -99,6 +103,19 @@ namespace Jaltevio.Tests
 			}
 			Assert.Empty(failed);
 			Assert.Equal(Aphelion4.Application.Activities.Count, opened.Count);
+		}
+
+		/// <summary>
+		/// The calibration settings activity lists the resolutions of the calibration settings: the
+		/// program's first settings step, which reaches each settings item through its interface,
+		/// makes that list.
+		/// </summary>
+		[Fact]
+		public void TheCalibrationSettingsMakeTheirResolutionListAtTheProgramsFirstSettingsStep()
+		{
+			var calibration = new Aphelion4.Settings.Calibration();
+			((Aphelion4.Settings.ISettingsCollectionItem)calibration).Apply(1);
+			Assert.NotNull(calibration.Resolutions);
 		}
 	}
 }
