@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Jaltevio.Tests
 {
-	public class ActivitiesTests
+	public class ActivitiesTests : global::System.IDisposable
 	{
 		/// <summary>Keeps what the program would show in its message box.</summary>
 		class Recorder : IExceptionHandler
@@ -21,6 +21,11 @@ namespace Jaltevio.Tests
 
 		static readonly Recorder Errors = new Recorder();
 		static MainForm s_mainForm;
+		readonly IExceptionHandler m_handler = Library.ExceptionHandler;
+
+		/// <summary>The program's handler (Program.Main sets it) while a test runs; the library's after.</summary>
+		public ActivitiesTests() { Library.ExceptionHandler = Errors; }
+		public void Dispose() { Library.ExceptionHandler = m_handler; }
 		static readonly Jaltevio.System.Localization.TranslationRequestedEventHandler Stop = (s, e) =>
 		{
 			if (e.Text == "Initializing: {0}" || e.Text.StartsWith("ds.The configuration file"))
@@ -55,7 +60,6 @@ namespace Jaltevio.Tests
 			Aphelion4.Application.DefaultSettings.Identification.ReadXml(identification);
 			Aphelion4.Application.DefaultSettings.Plugins.ReadXml(new Aphelion4.Settings.XmlTextReader(file.SelectSingleNode("/Settings/Item/Plugins").ReadSubtree(), true));
 			Aphelion4.Application.DefaultSettings.Diagnostics.ReadXml(new Aphelion4.Settings.XmlTextReader(file.SelectSingleNode("/Settings/Item/Diagnostics").ReadSubtree(), true) { Version = identification.Version });
-			Library.ExceptionHandler = Errors;
 			Program.m_startupForm = Program.m_startupForm ?? new StartupForm();
 			Program.m_startupForm.Show();
 			Program.m_startupForm.AfterInitialize();
