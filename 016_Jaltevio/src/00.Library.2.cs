@@ -89,8 +89,8 @@ namespace Jaltevio
 		{
 			if (Library.m_translator == null)
 			{
-				// Asked before the module has started (while it starts, or after its licence was
-				// refused): the text stays as it is.
+				// No translator: the text stays as it is (the translator and the trace manager are there from
+				// the start: the program listens and reports through them before the initialization).
 				return text;
 			}
 			return Library.m_translator.LocalizedString(text, options);
@@ -149,9 +149,7 @@ namespace Jaltevio
 			Library.Initialized(1);
 			try
 			{
-				Library.m_translator = new Translator();
 				Library.m_translator.TranslationRequested += Library.OnTranslationRequested;
-				Library.m_traceManager = new TraceManager();
 				Library.m_errorManager = new ErrorManager();
 				AppDomain.CurrentDomain.AssemblyLoad += Jaltevio.Interop.Converter.OnAssemblyLoad;
 				Library.Initialized(2);

@@ -22,8 +22,8 @@ namespace Jaltevio
 	{
 		private static string m_initializationFileName;
 		private static ResourceManager m_resourceManager;
-		private static ITranslator m_translator;
-		private static ITraceManager m_traceManager;
+		private static ITranslator m_translator = new Translator();
+		private static ITraceManager m_traceManager = new TraceManager();
 		private static IErrorManager m_errorManager;
 		private static IExceptionHandler m_exceptionHandler;
 		private static bool m_localizedStringFlag;
