@@ -75,7 +75,7 @@ internal static unsafe partial class Module1
 
     internal static global::Jaltevio.Commands.ICommandCollection ColorDistanceThresholdToolGetCommands(void* proxy)
     {
-        return NativeStandIn.Read<global::Jaltevio.Commands.ICommandCollection>(proxy, "ColorDistanceThresholdTool.Commands");
+        return NativeStandIn.Own<global::Jaltevio.Commands.CommandCollection>(proxy, "ColorDistanceThresholdTool.Commands");
     }
 
     internal static global::Jaltevio.System.IUndoableActionStack ColorDistanceThresholdToolGetUndoableActionStack(void* proxy)
@@ -205,7 +205,7 @@ internal static unsafe partial class Module1
 
     internal static global::Jaltevio.Commands.ICommandCollection ColorIntervalThresholdToolGetCommands(void* proxy)
     {
-        return NativeStandIn.Read<global::Jaltevio.Commands.ICommandCollection>(proxy, "ColorIntervalThresholdTool.Commands");
+        return NativeStandIn.Own<global::Jaltevio.Commands.CommandCollection>(proxy, "ColorIntervalThresholdTool.Commands");
     }
 
     internal static global::Jaltevio.System.IUndoableActionStack ColorIntervalThresholdToolGetUndoableActionStack(void* proxy)
@@ -440,7 +440,7 @@ internal static unsafe partial class Module1
 
     internal static global::Jaltevio.Commands.ICommandCollection MorphologicalPartitionToolGetCommands(void* proxy)
     {
-        return NativeStandIn.Read<global::Jaltevio.Commands.ICommandCollection>(proxy, "MorphologicalPartitionTool.Commands");
+        return NativeStandIn.Own<global::Jaltevio.Commands.CommandCollection>(proxy, "MorphologicalPartitionTool.Commands");
     }
 
     internal static global::Jaltevio.System.IUndoableActionStack MorphologicalPartitionToolGetUndoableActionStack(void* proxy)
@@ -570,7 +570,7 @@ internal static unsafe partial class Module1
 
     internal static global::Jaltevio.Commands.ICommandCollection RegionGrowingToolGetCommands(void* proxy)
     {
-        return NativeStandIn.Read<global::Jaltevio.Commands.ICommandCollection>(proxy, "RegionGrowingTool.Commands");
+        return NativeStandIn.Own<global::Jaltevio.Commands.CommandCollection>(proxy, "RegionGrowingTool.Commands");
     }
 
     internal static global::Jaltevio.System.IUndoableActionStack RegionGrowingToolGetUndoableActionStack(void* proxy)

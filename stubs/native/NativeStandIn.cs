@@ -100,6 +100,21 @@ internal static unsafe class NativeStandIn
         }
     }
 
+    /// <summary>What the native object owns under slot (its command collection, say): made once, then the same.</summary>
+    internal static T Own<T>(void* owner, string slot) where T : class, new()
+    {
+        var key = new KeyValuePair<IntPtr, string>((IntPtr)owner, slot);
+        lock (s_lock)
+        {
+            object value;
+            if (!s_values.TryGetValue(key, out value))
+            {
+                s_values[key] = value = new T();
+            }
+            return (T)value;
+        }
+    }
+
     /// <summary>The first argument of type T among those given, or T's default.</summary>
     internal static T HandBack<T>(params object[] given)
     {

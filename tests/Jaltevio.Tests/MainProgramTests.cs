@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Xml.XPath;
 using Aphelion4.Settings;
 using Xunit;
@@ -113,6 +115,93 @@ namespace Jaltevio.Tests
 			Assert.Same(Jaltevio.Drawing.EllipseProperties.DefaultValues, drawing.DefaultEllipseProperties);
 			Assert.NotSame(Jaltevio.Drawing.CenterProperties.DefaultValues, drawing.DefaultCenterProperties);
 			Assert.False(Jaltevio.Drawing.CenterProperties.DefaultValues.CenterVisible);
+		}
+
+		/// <summary>
+		/// The program reads its name, maker and version (its settings paths, its captions) from the
+		/// entry assembly, which a test's domain has not: a host with the program's identity, beside it,
+		/// becomes the entry assembly by running its empty Main.
+		/// </summary>
+		static void EnterAsTheProgram()
+		{
+			if (global::System.Reflection.Assembly.GetEntryAssembly() != null)
+				return;
+			var program = typeof(Aphelion4.Application).Assembly;
+			var builder = global::System.AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("Aphelion4.Host") { Version = program.GetName().Version }, AssemblyBuilderAccess.Save, Bin);
+			foreach (var a in program.GetCustomAttributesData().Where(a => a.AttributeType == typeof(AssemblyCompanyAttribute) || a.AttributeType == typeof(AssemblyProductAttribute)))
+				builder.SetCustomAttribute(new CustomAttributeBuilder(a.Constructor, a.ConstructorArguments.Select(c => c.Value).ToArray()));
+			var type = builder.DefineDynamicModule("Aphelion4.Host.exe").DefineType("Host");
+			var main = type.DefineMethod("Main", MethodAttributes.Static | MethodAttributes.Public, typeof(void), global::System.Type.EmptyTypes);
+			main.GetILGenerator().Emit(OpCodes.Ret);
+			type.CreateType();
+			builder.SetEntryPoint(main);
+			builder.Save("Aphelion4.Host.exe");
+			global::System.AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(Bin, "Aphelion4.Host.exe"));
+		}
+
+		/// <summary>
+		/// Program.Main's steps behind the licence check, in its order, through the program's own
+		/// classes: the settings read, the startup form and the exception handler set before the check;
+		/// then the core and UI libraries, the plug-ins of the settings file sorted and loaded, the
+		/// microscopes, Application.Initialize and the main form shown; its options dialog opens with
+		/// its pages and is cancelled.
+		/// </summary>
+		[Fact]
+		public void TheProgramStartsBehindTheLicenceCheckToItsMainFormAndOpensTheOptionsDialog()
+		{
+			EnterAsTheProgram();
+			var thread = global::System.Threading.Thread.CurrentThread;
+			var cultures = new[] { thread.CurrentCulture, thread.CurrentUICulture };
+			string separator = Jaltevio.System.StringConversionHelper.ListSeparator;
+			Aphelion4.Program.m_args = new string[0];
+			XmlTextReader identification = Section("/Settings/Item/Identification", true), diagnostics = Section("/Settings/Item/Diagnostics", true);
+			Aphelion4.Application.DefaultSettings.Identification.ReadXml(identification);
+			Aphelion4.Application.DefaultSettings.Identification.Apply(1);
+			Aphelion4.Application.DefaultSettings.Plugins.ReadXml(Section("/Settings/Item/Plugins", true));
+			Aphelion4.Application.Settings.Plugins.ReadXml(Section("/Settings/Item/Plugins", true));
+			diagnostics.Version = identification.Version;
+			Aphelion4.Application.DefaultSettings.Diagnostics.ReadXml(diagnostics);
+			Library.Libraries = Aphelion4.Application.DefaultSettings.Plugins.BuiltinLibrariesAsArray;
+			Aphelion4.Program.m_startupForm = new Aphelion4.StartupForm();
+			Aphelion4.Program.m_startupForm.Show();
+			Library.ExceptionHandler = new Aphelion4.ExceptionHandler();
+
+			Aphelion4.Program.m_startupForm.AfterInitialize();
+			Aphelion4.Program.m_logFile = new Jaltevio.System.Diagnostic.TraceFile { TraceTime = true, Level = Aphelion4.Application.DefaultSettings.Diagnostics.TraceLevel };
+			Jaltevio.Core.Two.Library.Initialize();
+			Jaltevio.UI.One.Library.Initialize();
+			// The engine's measurers give the measurements that the measurement settings start from.
+			var shapeTypes = (global::System.Type[])typeof(Jaltevio.Measurements.MeasurementSettings).GetField("m_shapeTypeArray", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			foreach (string field in new[] { "m_defaultAutomaticMeasurements", "m_defaultInteractiveMeasurements" })
+				foreach (object[] o in (object[])typeof(Aphelion4.Settings.Measurements).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Aphelion4.Application.Settings.Measurements))
+					foreach (string name in ((string[])o[1]).Where(n => Jaltevio.Measurements.Globals.Measurements.Find(shapeTypes[(int)o[0]], n) == null))
+						Jaltevio.Measurements.Globals.Measurements.Add(shapeTypes[(int)o[0]], new Jaltevio.Measurements.Measurement(new Jaltevio.System.LIString(name), typeof(float), null));
+			var native = new List<string>();
+			var drivers = new List<string>();
+			var managed = new List<string>();
+			Aphelion4.Helper.SortLibraries(Aphelion4.Application.DefaultSettings.Plugins.LibrariesAsArray.Select(l => Path.Combine(Bin, l)).ToArray(), native, drivers, managed);
+			Assert.Equal(9, managed.Count);
+			typeof(Aphelion4.Program).GetMethod("CreateMicroscopes", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+			Assert.All(managed, l => Assert.True(Aphelion4.Application.InternalLoadLibrary(l)));
+			Aphelion4.Application.Initialize();
+
+			var form = new Aphelion4.MainForm();
+			form.Show();
+			global::System.Windows.Forms.Application.DoEvents();
+			Assert.Same(form, Aphelion4.Application.MainForm);
+			Assert.Same(Aphelion4.Application.Instance, Library.Application);
+
+			var dialog = Aphelion4.Application.AdministrationTool.OptionsDialog;
+			dialog.Shown += (s, e) => dialog.DialogResult = global::System.Windows.Forms.DialogResult.Cancel;
+			Assert.Equal(global::System.Windows.Forms.DialogResult.Cancel, dialog.ShowDialog(form));
+			Assert.Equal(8, dialog.Pages.Count);
+			// Closing the main window ends the process (Program.Terminate): it is hidden, and the tests after
+			// this one keep their culture and list separator and plug their devices in as if the program were not started.
+			form.Hide();
+			Aphelion4.Application.IsInitializing = true;
+			thread.CurrentCulture = cultures[0];
+			thread.CurrentUICulture = cultures[1];
+			Jaltevio.System.StringConversionHelper.ListSeparator = separator;
 		}
 	}
 }

@@ -14,6 +14,8 @@ namespace Jaltevio.Drawing
 
 		public PaletteCollection()
 		{
+			// The handle is made now, so that subscribing to the collection events reaches the engine through an empty proxy.
+			global::Jaltevio.Interop.SafeProxyHandle handle = ProxyHandle;
 		}
 
 		public virtual int Count

@@ -13,6 +13,8 @@ namespace Jaltevio.System
 
 		public DeviceCollection()
 		{
+			// The handle is made now, so that subscribing to the collection events reaches the engine through an empty proxy.
+			global::Jaltevio.Interop.SafeProxyHandle handle = ProxyHandle;
 		}
 
 		public virtual int Count

@@ -26,7 +26,7 @@ using Exception = System.Exception;
 namespace Aphelion4.Settings
 {
 	[TypeConverter( typeof( ExpandableObjectConverter ) )]
-	public class Acquisition : SettingsCollectionItem, IPropertyChangeEvents
+	public class Acquisition : SettingsCollectionItem, IPropertyChangeEvents, ISettingsCollectionItem
 	{
 		/// <summary>
 		/// Flag indicating whether the captured image should be automatically selected or not

@@ -15,7 +15,7 @@ using PropertyChangedEventHandler = Jaltevio.System.PropertyChangedEventHandler;
 namespace Aphelion4.Settings
 {
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class Calibration : SettingsCollectionItem, IPropertyChangeEvents, ISerializable
+    public class Calibration : SettingsCollectionItem, IPropertyChangeEvents, ISettingsCollectionItem, ISerializable
     {
         #region TypeDefs
         [TypeConverter(typeof(ExpandableObjectConverter))]

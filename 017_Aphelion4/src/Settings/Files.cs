@@ -23,7 +23,7 @@ namespace Aphelion4.Settings
     /// Stores file preferences.
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class Files : SettingsCollectionItem, IPropertyChangeEvents
+    public class Files : SettingsCollectionItem, IPropertyChangeEvents, ISettingsCollectionItem
     {
         #region Members
 

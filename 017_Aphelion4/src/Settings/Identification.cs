@@ -16,7 +16,7 @@ using Exception = System.Exception;
 namespace Aphelion4.Settings
 {
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class Identification : SettingsCollectionItem, IPropertyChangeEvents, ISerializable
+    public class Identification : SettingsCollectionItem, IPropertyChangeEvents, ISettingsCollectionItem, ISerializable
     {
         #region Enumerations definitions
 

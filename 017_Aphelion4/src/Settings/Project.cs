@@ -21,7 +21,7 @@ namespace Aphelion4.Settings
     /// element around the shortcut collection.
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class Project : SettingsCollectionItem, IPropertyChangeEvents
+    public class Project : SettingsCollectionItem, IPropertyChangeEvents, ISettingsCollectionItem
     {
         #region Events
 

@@ -10,7 +10,8 @@ namespace Aphelion4.Settings
 {
     /// <summary>
     /// Base for settings items hidden from the Settings window; Apply, ReadXml and WriteXml do
-    /// nothing here and are hidden by derived items with new methods.
+    /// nothing here and are hidden by derived items with new methods, which list
+    /// ISettingsCollectionItem again so that the settings collection reaches them.
     /// </summary>
     public abstract class SettingsCollectionItem : ISettingsCollectionItem
     {

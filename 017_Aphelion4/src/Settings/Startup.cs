@@ -10,7 +10,7 @@ namespace Aphelion4.Settings
     /// Settings reflecting startup preferences
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class Startup : SettingsCollectionItem
+    public class Startup : SettingsCollectionItem, ISettingsCollectionItem
     {
         /// <summary>
         /// Created lazily by the Scripts getter, so it is null until first read.

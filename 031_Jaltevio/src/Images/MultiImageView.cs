@@ -728,7 +728,8 @@ namespace Jaltevio.Images
 				items[i] = new Item();
 			}
 			// The old controls are removed before the new set is added, because TableLayoutPanel
-			// places children in add order and the items must land in row-major cells.
+			// places children in add order and the items must land in row-major cells (each is added
+			// to its own cell, which this[row, col] finds under Mono too).
 			Controls.Clear();
 
 			// Main image sets
@@ -742,7 +743,7 @@ namespace Jaltevio.Images
 				// SetMultiImageView copies the grid's button mask and ruler settings into the
 				// item, so it must run before the item is shown.
 				part.SetMultiImageView(this);
-				Controls.Add(part);
+				Controls.Add(part, i % ColumnCount, i / ColumnCount);
 			}
 		}
 

@@ -145,9 +145,13 @@ namespace Jaltevio.Windows
             return m_tableLayoutPanel.Controls[(CheckRow(row)) * 6 + 1] as TextBox;
         }
 
+        /// <summary>
+        /// Every control of the table is placed in its cell when added, so its cell position is its
+        /// place, also while the layout is suspended (when Mono has no laid-out position yet).
+        /// </summary>
         public int GetRow(Control control)
         {
-            return m_tableLayoutPanel.GetPositionFromControl(control).Row;
+            return m_tableLayoutPanel.GetCellPosition(control).Row;
         }
 
         /// <summary>
@@ -349,7 +353,7 @@ namespace Jaltevio.Windows
 
                 // Filling the trailing empty row through browse needs a new empty row so the user
                 // can keep adding.
-                if (m_tableLayoutPanel.GetPositionFromControl((Control)sender).Row == m_tableLayoutPanel.RowCount - 1)
+                if (m_tableLayoutPanel.GetCellPosition((Control)sender).Row == m_tableLayoutPanel.RowCount - 1)
                 {
                     AddRow();
                 }
@@ -371,7 +375,7 @@ namespace Jaltevio.Windows
             {
                 // The table row index equals the collection index because rows and list entries
                 // stay in step.
-                m_fileNames.RemoveAt(m_tableLayoutPanel.GetPositionFromControl((Control)sender).Row);
+                m_fileNames.RemoveAt(m_tableLayoutPanel.GetCellPosition((Control)sender).Row);
             }
 
             // With one row left, the row is only emptied, so one entry row always stays.
@@ -425,7 +429,7 @@ namespace Jaltevio.Windows
         {
             // The row number is read before the collection changes, and it says which list entry
             // this text box stands for.
-            TableLayoutPanelCellPosition cellPosition = m_tableLayoutPanel.GetPositionFromControl((Control)sender);
+            TableLayoutPanelCellPosition cellPosition = m_tableLayoutPanel.GetCellPosition((Control)sender);
             TextBox tb = GetNameTextBox(sender);
 
             string fileName = tb.Text;
@@ -484,7 +488,7 @@ namespace Jaltevio.Windows
 
         private void RemoveRow(object ctl)
         {
-            TableLayoutPanelCellPosition position = m_tableLayoutPanel.GetPositionFromControl((Control)ctl);
+            TableLayoutPanelCellPosition position = m_tableLayoutPanel.GetCellPosition((Control)ctl);
 
             // removing row contents
             for (int i = 0; i < 6; i++)
