@@ -1,7 +1,4 @@
 // Stand-in of the native engine, for the main program's activities:
-// - the command list that each of its segmentation tools holds (the tools' toolbars and the object
-//   extraction activity walk it), made once with the tool, then the same; the commands themselves
-//   (seeds, clear) are the engine's work and are not in it;
 // - its measurers, listed in the program's measurements when these are first asked for: one a type
 //   of shape, with the measurements the program's settings name for that type; the measuring is the
 //   engine's, so each measurement asked for gets "not available" (Measurer.Measure).
@@ -12,17 +9,6 @@ using global::System.Linq;
 
 internal static unsafe partial class Module1
 {
-    internal static global::Jaltevio.Commands.ICommandCollection ToolCommands(void* proxy, string slot)
-    {
-        var commands = NativeStandIn.Read<global::Jaltevio.Commands.ICommandCollection>(proxy, slot);
-        if (commands == null)
-        {
-            commands = new global::Jaltevio.Commands.CommandCollection();
-            NativeStandIn.Write(proxy, slot, commands);
-        }
-        return commands;
-    }
-
     private static readonly string[] s_intensities = { "Mean", "Minimum", "Maximum", "StandardDeviation" };
 
     internal static void AddMeasurers(IMeasurerCollection measurers, IMeasurementsDictionary measurements)

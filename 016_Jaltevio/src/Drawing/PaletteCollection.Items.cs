@@ -15,6 +15,8 @@ namespace Jaltevio.Drawing
 		public unsafe PaletteCollection()
 			: this((Jaltevio.System.Template.NativeStub65*)null)
 		{
+			// The handle is made now, so that subscribing to the collection events reaches the engine through an empty proxy.
+			global::Jaltevio.Interop.SafeProxyHandle handle = ProxyHandle;
 		}
 
 		public virtual int Count
