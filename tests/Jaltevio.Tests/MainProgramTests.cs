@@ -203,5 +203,26 @@ namespace Jaltevio.Tests
 			thread.CurrentUICulture = cultures[1];
 			Jaltevio.System.StringConversionHelper.ListSeparator = separator;
 		}
+
+		/// <summary>
+		/// The settings collection reaches the members of an item that hides those of the base item:
+		/// applied through it, the calibration settings make their resolutions; the start-up scripts
+		/// are written and read back through it.
+		/// </summary>
+		[Fact]
+		public void ASettingsItemIsAppliedWrittenAndReadThroughTheSettingsCollection()
+		{
+			ISettingsCollectionItem calibration = new Calibration();
+			calibration.Apply(1);
+			Assert.NotNull(((Calibration)calibration).Resolutions);
+
+			var startup = new Startup();
+			startup.Scripts.Add("start.bas");
+			ISettingsCollectionItem read = new Startup();
+			var reader = new XmlTextReader(new StringReader(Aphelion4.Settings.Helper.ToXml((ISettingsCollectionItem)startup, true)), true);
+			reader.MoveToContent();
+			read.ReadXml(reader);
+			Assert.Equal(new[] { "start.bas" }, ((Startup)read).Scripts);
+		}
 	}
 }
