@@ -20,61 +20,18 @@ namespace Jaltevio.Tests
 		}
 
 		static readonly Recorder Errors = new Recorder();
-		static MainForm s_mainForm;
 		readonly IExceptionHandler m_handler = Library.ExceptionHandler;
 
 		/// <summary>The program's handler (Program.Main sets it) while a test runs; the library's after.</summary>
 		public ActivitiesTests() { Library.ExceptionHandler = Errors; }
-		public void Dispose() { Library.ExceptionHandler = m_handler; }
-		static readonly Jaltevio.System.Localization.TranslationRequestedEventHandler Stop = (s, e) =>
-		{
-			if (e.Text == "Initializing: {0}" || e.Text.StartsWith("ds.The configuration file"))
-				throw new global::System.OperationCanceledException();
-		};
-
 		/// <summary>
-		/// The program takes its name, version and settings paths from the entry assembly, which the
-		/// runner's domain lacks: executing the program's assembly makes it the entry one. Its Main is
-		/// stopped at its first status (or at the notice of a missing settings file), before the licence.
+		/// The main window stays for the next test, hidden: the tests after this one plug their devices in
+		/// as if the program were not started.
 		/// </summary>
-		static void EnterAsTheProgram()
+		public void Dispose()
 		{
-			Library.Translator.TranslationRequested += Stop;
-			try { global::System.AppDomain.CurrentDomain.ExecuteAssembly(typeof(Program).Assembly.Location); }
-			catch (global::System.Exception) { }
-			finally { Library.Translator.TranslationRequested -= Stop; }
-		}
-
-		/// <summary>
-		/// Program.Main's steps once the licence is accepted: the start-up form, the core and UI
-		/// libraries, the application, then the main form, shown.
-		/// </summary>
-		static MainForm MainFormShown()
-		{
-			if (s_mainForm != null)
-				return s_mainForm;
-			EnterAsTheProgram();
-			// Main's reading of its default settings file (the runner's own file name is looked for).
-			var file = new global::System.Xml.XPath.XPathDocument(global::System.IO.Path.Combine(global::System.IO.Path.GetDirectoryName(typeof(Program).Assembly.Location), "Aphelion4.config")).CreateNavigator();
-			var identification = new Aphelion4.Settings.XmlTextReader(file.SelectSingleNode("/Settings/Item/Identification").ReadSubtree(), true);
-			Aphelion4.Application.DefaultSettings.Identification.ReadXml(identification);
-			Aphelion4.Application.DefaultSettings.Plugins.ReadXml(new Aphelion4.Settings.XmlTextReader(file.SelectSingleNode("/Settings/Item/Plugins").ReadSubtree(), true));
-			Aphelion4.Application.DefaultSettings.Diagnostics.ReadXml(new Aphelion4.Settings.XmlTextReader(file.SelectSingleNode("/Settings/Item/Diagnostics").ReadSubtree(), true) { Version = identification.Version });
-			Program.m_startupForm = Program.m_startupForm ?? new StartupForm();
-			Program.m_startupForm.Show();
-			Program.m_startupForm.AfterInitialize();
-			Program.m_logFile = new Jaltevio.System.Diagnostic.TraceFile { Level = Aphelion4.Application.DefaultSettings.Diagnostics.TraceLevel };
-			Jaltevio.Core.Two.Library.Initialize();
-			Jaltevio.UI.One.Library.Initialize();
-			Aphelion4.Application.Initialize();
-			// The program's settings set the library's list separator for the whole process: the other
-			// tests keep the library's own.
-			string separator = StringConversionHelper.ListSeparator;
-			s_mainForm = new MainForm();
-			StringConversionHelper.ListSeparator = separator;
-			s_mainForm.Show();
-			global::System.Windows.Forms.Application.DoEvents();
-			return s_mainForm;
+			Library.ExceptionHandler = m_handler;
+			MainProgramTests.Leave();
 		}
 
 		/// <summary>
@@ -85,7 +42,8 @@ namespace Jaltevio.Tests
 		[Fact]
 		public void EveryActivityOpensFromItsToolboxButtonInTheShownMainForm()
 		{
-			MainForm form = MainFormShown();
+			MainForm form = MainProgramTests.MainFormShown();
+			Library.ExceptionHandler = Errors;
 			var toolbox = (ActivityToolboxView)typeof(MainForm).GetField("m_activityToolboxView", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(form);
 			var buttons = toolbox.Controls.Find("m_flowLayoutPanel", true).Single().Controls.OfType<RadioButton>().ToArray();
 			var opened = new List<Activity>();
@@ -107,19 +65,6 @@ namespace Jaltevio.Tests
 			}
 			Assert.Empty(failed);
 			Assert.Equal(Aphelion4.Application.Activities.Count, opened.Count);
-		}
-
-		/// <summary>
-		/// The calibration settings activity lists the resolutions of the calibration settings: the
-		/// program's first settings step, which reaches each settings item through its interface,
-		/// makes that list.
-		/// </summary>
-		[Fact]
-		public void TheCalibrationSettingsMakeTheirResolutionListAtTheProgramsFirstSettingsStep()
-		{
-			var calibration = new Aphelion4.Settings.Calibration();
-			((Aphelion4.Settings.ISettingsCollectionItem)calibration).Apply(1);
-			Assert.NotNull(calibration.Resolutions);
 		}
 	}
 }

@@ -143,16 +143,21 @@ namespace Jaltevio.Tests
 		/// Program.Main's steps behind the licence check, in its order, through the program's own
 		/// classes: the settings read, the startup form and the exception handler set before the check;
 		/// then the core and UI libraries, the plug-ins of the settings file sorted and loaded, the
-		/// microscopes, Application.Initialize and the main form shown; its options dialog opens with
-		/// its pages and is cancelled.
+		/// microscopes, Application.Initialize and the main form shown. The program starts once in the
+		/// tests' process: the main form stays, hidden by Leave between tests.
 		/// </summary>
-		[Fact]
-		public void TheProgramStartsBehindTheLicenceCheckToItsMainFormAndOpensTheOptionsDialog()
+		internal static Aphelion4.MainForm MainFormShown()
 		{
+			if (s_mainForm != null)
+			{
+				s_mainForm.Show();
+				Aphelion4.Application.IsInitializing = false;
+				return s_mainForm;
+			}
 			EnterAsTheProgram();
 			var thread = global::System.Threading.Thread.CurrentThread;
-			var cultures = new[] { thread.CurrentCulture, thread.CurrentUICulture };
-			string separator = Jaltevio.System.StringConversionHelper.ListSeparator;
+			s_cultures = new[] { thread.CurrentCulture, thread.CurrentUICulture };
+			s_separator = Jaltevio.System.StringConversionHelper.ListSeparator;
 			Aphelion4.Program.m_args = new string[0];
 			XmlTextReader identification = Section("/Settings/Item/Identification", true), diagnostics = Section("/Settings/Item/Diagnostics", true);
 			Aphelion4.Application.DefaultSettings.Identification.ReadXml(identification);
@@ -185,9 +190,40 @@ namespace Jaltevio.Tests
 			Assert.All(managed, l => Assert.True(Aphelion4.Application.InternalLoadLibrary(l)));
 			Aphelion4.Application.Initialize();
 
-			var form = new Aphelion4.MainForm();
-			form.Show();
+			s_mainForm = new Aphelion4.MainForm();
+			s_mainForm.Show();
 			global::System.Windows.Forms.Application.DoEvents();
+			return s_mainForm;
+		}
+
+		/// <summary>
+		/// Closing the main window ends the process (Program.Terminate): it is hidden, and the tests after
+		/// one that started the program keep their culture and list separator and plug their devices in as
+		/// if the program were not started.
+		/// </summary>
+		internal static void Leave()
+		{
+			if (s_mainForm == null)
+				return;
+			s_mainForm.Hide();
+			Aphelion4.Application.IsInitializing = true;
+			global::System.Threading.Thread.CurrentThread.CurrentCulture = s_cultures[0];
+			global::System.Threading.Thread.CurrentThread.CurrentUICulture = s_cultures[1];
+			Jaltevio.System.StringConversionHelper.ListSeparator = s_separator;
+		}
+
+		static Aphelion4.MainForm s_mainForm;
+		static global::System.Globalization.CultureInfo[] s_cultures;
+		static string s_separator;
+
+		/// <summary>
+		/// The program's start behind the licence check reaches its main form, which hands the program to
+		/// the library; its options dialog opens with its pages and is cancelled.
+		/// </summary>
+		[Fact]
+		public void TheProgramStartsBehindTheLicenceCheckToItsMainFormAndOpensTheOptionsDialog()
+		{
+			var form = MainFormShown();
 			Assert.Same(form, Aphelion4.Application.MainForm);
 			Assert.Same(Aphelion4.Application.Instance, Library.Application);
 
@@ -195,13 +231,7 @@ namespace Jaltevio.Tests
 			dialog.Shown += (s, e) => dialog.DialogResult = global::System.Windows.Forms.DialogResult.Cancel;
 			Assert.Equal(global::System.Windows.Forms.DialogResult.Cancel, dialog.ShowDialog(form));
 			Assert.Equal(8, dialog.Pages.Count);
-			// Closing the main window ends the process (Program.Terminate): it is hidden, and the tests after
-			// this one keep their culture and list separator and plug their devices in as if the program were not started.
-			form.Hide();
-			Aphelion4.Application.IsInitializing = true;
-			thread.CurrentCulture = cultures[0];
-			thread.CurrentUICulture = cultures[1];
-			Jaltevio.System.StringConversionHelper.ListSeparator = separator;
+			Leave();
 		}
 
 		/// <summary>

@@ -62,6 +62,7 @@ namespace Jaltevio.Tests
 			Assert.Equal(new[] { "0.32 0.24", "0.96 0.24", "1.60 0.24", "1.60 0.72", "0.96 0.72", "0.32 0.72" }, visited);
 			Assert.Equal(new int?[] { 0, 1, 2, 2, 1, 0 }, snapped.Select(f => f.Column));
 			Assert.Equal(new long?[] { 64, 48 }, new[] { snapped[5].Images[0].Size.X, snapped[5].Images[0].Size.Y });
+			Globals.Devices.Remove(microscope);
 		}
 	}
 }

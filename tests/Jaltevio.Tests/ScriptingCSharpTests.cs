@@ -14,16 +14,10 @@ namespace Jaltevio.Tests
 		[Fact]
 		public void DebuggerViewOfTheLibraryCompilesAndRunsATwoLineScript()
 		{
-			// The runner's test domain has no entry assembly, which the view references for the
-			// script (Aphelion4.exe in the program): an empty program run here gives it one.
-			if (global::System.Reflection.Assembly.GetEntryAssembly() == null)
-			{
-				var parameters = new global::System.CodeDom.Compiler.CompilerParameters { GenerateExecutable = true, OutputAssembly = Path.Combine(Path.GetTempPath(), "Entry.exe") };
-				new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(parameters, "class Entry { static void Main() { } }");
-				global::System.AppDomain.CurrentDomain.ExecuteAssembly(parameters.OutputAssembly);
-			}
-			// The program initializes its Application once the libraries are loaded.
-			Aphelion4.Application.Initialize();
+			// The program started (its entry assembly, which the view references for the script, and its
+			// Application, initialized once the libraries are loaded).
+			MainProgramTests.MainFormShown();
+			MainProgramTests.Leave();
 			string script = Path.Combine(Path.GetTempPath(), "TwoLines.cs");
 			File.WriteAllText(script, DebuggerView.DefaultScript.Replace("$(Main)",
 				"int x = 6;\nAppDomain.CurrentDomain.SetData(\"TwoLines\", x * 7);"));
