@@ -110,6 +110,30 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
+		/// An image opened into the program's project (Pads.tif of the repository's images) is
+		/// taken by the activities that extract, edit and measure its objects, and by the developer
+		/// one, each opening on it with no exception reaching the program's handler.
+		/// </summary>
+		[Fact]
+		public void TheObjectActivitiesOpenOnAnImageOpenedInTheProject()
+		{
+			MainFormShown();
+			Aphelion4.Application.Project.OpenFile(global::System.IO.Path.Combine(PadsTests.ShippedImages, "Pads.tif"));
+			global::System.Windows.Forms.Application.DoEvents();
+			Assert.NotEmpty(Aphelion4.Application.Project.Images);
+			var failed = new List<string>();
+			foreach (Activity activity in new Activity[] { Aphelion4.Application.Activities.Find<ObjectExtraction>(), Aphelion4.Application.Activities.Find<Editing>(), Aphelion4.Application.Activities.Find<Aphelion4.Activities.Measurements>(), Aphelion4.Application.Activities.Find<Developer>() })
+			{
+				Errors.Exceptions.Clear();
+				Aphelion4.Application.CurrentActivity = activity;
+				global::System.Windows.Forms.Application.DoEvents();
+				if (Aphelion4.Application.CurrentActivity != activity || Errors.Exceptions.Count > 0)
+					failed.Add(activity.Name.DefaultLocalizedString + ": " + string.Join(" | ", Errors.Exceptions.Select(e => e.ToString())));
+			}
+			Assert.True(failed.Count == 0, string.Join("\n", failed));
+		}
+
+		/// <summary>
 		/// The calibration settings activity lists the resolutions of the calibration settings: the
 		/// program's first settings step, which reaches each settings item through its interface,
 		/// makes that list.

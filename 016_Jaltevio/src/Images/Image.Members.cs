@@ -83,12 +83,13 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
-        /// An image over the .NET bitmap, of its size.
+        /// An image over the .NET bitmap, of its size, in the XY format of the bitmap's size.
         /// </summary>
         public Image(global::System.Drawing.Bitmap bitmap)
             : this()
         {
             SetBitmap(new Bitmap(bitmap));
+            m_format = new UniformFormat(new StorageOrder("XY"));
         }
 
         /// <summary>

@@ -36,6 +36,7 @@ namespace Jaltevio.Images
 		private readonly IRangeD m_zoomFactorRange = new RangeD(1.0 / 64, 64);
 		private readonly InputEventsMap m_inputEventsMap = new InputEventsMap();
 		private readonly ExtendedPropertyDictionary m_extendedProperties = new ExtendedPropertyDictionary();
+		private readonly global::System.Runtime.CompilerServices.ConditionalWeakTable<IImage, IViewable> m_viewers = new global::System.Runtime.CompilerServices.ConditionalWeakTable<IImage, IViewable>();
 
 		public ImageView()
 		{
@@ -61,8 +62,8 @@ namespace Jaltevio.Images
 		#region Data
 
 		/// <summary>
-		/// The viewers shown, painted in order. A collection with events keeps the saveables of
-		/// its items listed and repaints the view when it changes.
+		/// The data shown, painted in order by their viewers (an image's is made once). A collection
+		/// with events keeps the saveables of its items listed and repaints the view when it changes.
 		/// </summary>
 		public virtual Jaltevio.System.Collections.ICollection Data
 		{
@@ -111,6 +112,8 @@ namespace Jaltevio.Images
 				{
 					if (item is IViewable viewable)
 						viewables.Add(viewable);
+					else if (item is IImage image)
+						viewables.Add(m_viewers.GetValue(image, key => new MultiBandImageViewer(image)));
 				}
 			}
 			return viewables.ToArray();
@@ -170,7 +173,7 @@ namespace Jaltevio.Images
 		}
 
 		/// <summary>
-		/// Window pixels a data unit, along each axis.
+		/// Window pixels a data unit, along each axis; 1 while the window or the data has no size.
 		/// </summary>
 		public virtual SizeD ZoomFactor
 		{
@@ -178,8 +181,8 @@ namespace Jaltevio.Images
 			{
 				RectangleD zoom = ZoomRectangle;
 				Size client = ClientSize;
-				double x = zoom.Width > 0 ? client.Width / zoom.Width : 1.0;
-				double y = zoom.Height > 0 ? client.Height / zoom.Height : 1.0;
+				double x = zoom.Width > 0 && client.Width > 0 ? client.Width / zoom.Width : 1.0;
+				double y = zoom.Height > 0 && client.Height > 0 ? client.Height / zoom.Height : 1.0;
 				return new SizeD(x, y);
 			}
 		}

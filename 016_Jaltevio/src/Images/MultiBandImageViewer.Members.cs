@@ -28,6 +28,15 @@ namespace Jaltevio.Images
         private Dictionary<int, IImageToScreenMap> m_bandImageToScreenMaps = new Dictionary<int, IImageToScreenMap>();
 
         /// <summary>
+        /// The viewer that an image view makes for an image of its data.
+        /// </summary>
+        internal unsafe MultiBandImageViewer(IImage image)
+            : this((Jaltevio.Interop.Template.Block8Part56*)null)
+        {
+            m_data = image;
+        }
+
+        /// <summary>
         /// The map of the band, or null when none was given.
         /// </summary>
         internal IImageToScreenMap GetImageToScreenMap(int band)

@@ -163,22 +163,41 @@ namespace Jaltevio.ObjectSets
 	public partial class DrawableSpatialAttribute
 	{
 		private IGraphicPropertiesCollection m_graphicPropertiesCollection;
-		private IStandardProperties m_standardProperties;
 
 		internal DrawableSpatialAttribute(Jaltevio.System.LIString name, Type dataType, IObjectSet objectSet)
 			: base(name, dataType, objectSet)
 		{
 		}
 
+		/// <summary>
+		/// The attribute's graphic properties; an attribute without graphic properties gets its own,
+		/// one of each kind, on first use, as a shape set does.
+		/// </summary>
 		public virtual IGraphicPropertiesCollection GraphicPropertiesCollection
 		{
-			get { return m_graphicPropertiesCollection; }
+			get
+			{
+				if (m_graphicPropertiesCollection == null)
+				{
+					m_graphicPropertiesCollection = new GraphicPropertiesCollection();
+					m_graphicPropertiesCollection.Add(new StandardProperties());
+					m_graphicPropertiesCollection.Add(new TextProperties());
+					m_graphicPropertiesCollection.Add(new ArrowProperties());
+					m_graphicPropertiesCollection.Add(new PointProperties());
+					m_graphicPropertiesCollection.Add(new CenterProperties());
+					m_graphicPropertiesCollection.Add(new EllipseProperties());
+				}
+				return m_graphicPropertiesCollection;
+			}
 			set { m_graphicPropertiesCollection = value; }
 		}
 
+		/// <summary>
+		/// The standard properties among the attribute's graphic properties.
+		/// </summary>
 		public virtual IStandardProperties StandardProperties
 		{
-			get { return m_standardProperties; }
+			get { return GraphicPropertiesCollection.Find(typeof(IStandardProperties)) as IStandardProperties; }
 		}
 	}
 }

@@ -16,6 +16,8 @@ namespace Jaltevio.System
             : this()
         {
             m_name = name;
+            // The handle is made at once: subscribing to the property's events goes through it.
+            global::System.GC.KeepAlive(ProxyHandle);
         }
 
         public ExtendedProperty(LIString name, object value)

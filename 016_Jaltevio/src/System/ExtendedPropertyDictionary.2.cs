@@ -35,8 +35,8 @@ namespace Jaltevio.System
         }
 
         /// <summary>
-        /// The property of the name given; setting it replaces the property of that name, or adds
-        /// it.
+        /// The property of the name given, added with no value when missing; setting it replaces
+        /// the property of that name, or adds it.
         /// </summary>
         public virtual IExtendedProperty this[LIString key]
         {
@@ -45,7 +45,8 @@ namespace Jaltevio.System
                 int index = IndexOfKey(key);
                 if (index < 0)
                 {
-                    throw new KeyNotFoundException(string.Format(Library.LocalizedString("Property '{0}' not found"), key));
+                    Add(new ExtendedProperty(key));
+                    index = m_items.Count - 1;
                 }
                 return m_items[index];
             }
