@@ -175,12 +175,6 @@ namespace Jaltevio.Tests
 			Aphelion4.Program.m_logFile = new Jaltevio.System.Diagnostic.TraceFile { TraceTime = true, Level = Aphelion4.Application.DefaultSettings.Diagnostics.TraceLevel };
 			Jaltevio.Core.Two.Library.Initialize();
 			Jaltevio.UI.One.Library.Initialize();
-			// The engine's measurers give the measurements that the measurement settings start from.
-			var shapeTypes = (global::System.Type[])typeof(Jaltevio.Measurements.MeasurementSettings).GetField("m_shapeTypeArray", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-			foreach (string field in new[] { "m_defaultAutomaticMeasurements", "m_defaultInteractiveMeasurements" })
-				foreach (object[] o in (object[])typeof(Aphelion4.Settings.Measurements).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Aphelion4.Application.Settings.Measurements))
-					foreach (string name in ((string[])o[1]).Where(n => Jaltevio.Measurements.Globals.Measurements.Find(shapeTypes[(int)o[0]], n) == null))
-						Jaltevio.Measurements.Globals.Measurements.Add(shapeTypes[(int)o[0]], new Jaltevio.Measurements.Measurement(new Jaltevio.System.LIString(name), typeof(float), null));
 			var native = new List<string>();
 			var drivers = new List<string>();
 			var managed = new List<string>();
