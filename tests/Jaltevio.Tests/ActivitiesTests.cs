@@ -44,7 +44,7 @@ namespace Jaltevio.Tests
 		/// Program.Main's steps once the licence is accepted: the start-up form, the core and UI
 		/// libraries, the application, then the main form, shown.
 		/// </summary>
-		static MainForm MainFormShown()
+		internal static MainForm MainFormShown()
 		{
 			if (s_mainForm != null)
 				return s_mainForm;

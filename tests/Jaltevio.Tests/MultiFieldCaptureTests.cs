@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using Jaltevio.Microscopy;
 using Jaltevio.System;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Jaltevio.Tests
@@ -16,10 +17,13 @@ namespace Jaltevio.Tests
 		/// <summary>
 		/// Program.CreateMicroscopes on the composite microscope shipped as a sample (bin/Microscopes):
 		/// its driver named by its full path (the test runner is not the program) and a slide under its
-		/// camera, so that the stage has room to move.
+		/// camera, so that the stage has room to move. Made once, as the program does: the drivers'
+		/// devices whose facets it borrows are shared.
 		/// </summary>
 		static IDevice CreateMicroscope()
 		{
+			if (s_microscope != null)
+				return s_microscope;
 			string fileName = Path.Combine(Path.GetTempPath(), "Emulated Optical Microscope.xml");
 			File.WriteAllText(fileName, File.ReadAllText(Path.Combine(Bin, "Microscopes", "Emulated Optical Microscope.xml"))
 				.Replace(">Jaltevio.Driver.EmulatedMicroscope.dll<", ">" + Path.Combine(Bin, "Jaltevio.Driver.EmulatedMicroscope.dll") + "<")
@@ -30,8 +34,9 @@ namespace Jaltevio.Tests
 			foreach (IDeviceFacet facet in microscope.Facets)
 				facet.Open = true;
 			microscope.Facets.Find<IStage>().Initialize();
-			return microscope;
+			return s_microscope = microscope;
 		}
+		static IDevice s_microscope;
 
 		/// <summary>
 		/// The program's loader of managed plug-ins (Application.InternalLoadLibrary) registers the
@@ -62,6 +67,61 @@ namespace Jaltevio.Tests
 			Assert.Equal(new[] { "0.32 0.24", "0.96 0.24", "1.60 0.24", "1.60 0.72", "0.96 0.72", "0.32 0.72" }, visited);
 			Assert.Equal(new int?[] { 0, 1, 2, 2, 1, 0 }, snapped.Select(f => f.Column));
 			Assert.Equal(new long?[] { 64, 48 }, new[] { snapped[5].Images[0].Size.X, snapped[5].Images[0].Size.Y });
+		}
+
+		/// <summary>
+		/// Behind the licence check of 008's Library (what its static constructor and InsertActivities
+		/// do once it passes, with the sample microscope found), the multi-field capture activity is
+		/// inserted into the program's activities and opened from its toolbox button in the shown main
+		/// form, by the administrator; each of its views is shown on its tab.
+		/// </summary>
+		[Fact]
+		public void TheMultiFieldCaptureActivityOpensInTheShownMainFormWithEachOfItsViews()
+		{
+			if (!Aphelion4.Application.m_activityProviders.Any(p => p.GetType().FullName == "Jaltevio.MultiFieldCapture.Library"))
+				Assert.True(Aphelion4.Application.InternalLoadLibrary(Path.Combine(Bin, "Jaltevio.MultiFieldCapture.dll")));
+			var plugin = Aphelion4.Application.m_activityProviders.Single(p => p.GetType().FullName == "Jaltevio.MultiFieldCapture.Library").GetType().Assembly;
+			IDevice microscope = CreateMicroscope();
+			IExceptionHandler handler = Jaltevio.Library.ExceptionHandler;
+			var form = ActivitiesTests.MainFormShown();
+			// The user's calibration and camera settings: a resolution attached to the current configuration.
+			var resolution = new Jaltevio.Measurements.Resolution(Jaltevio.Geometry.AxisEnum.XY) { [Jaltevio.Geometry.AxisEnum.X] = 100, [Jaltevio.Geometry.AxisEnum.Y] = 100 };
+			resolution.Unit[Jaltevio.Geometry.AxisEnum.X] = resolution.Unit[Jaltevio.Geometry.AxisEnum.Y] = Jaltevio.Measurements.Globals.Units["µm"];
+			ExtendedPropertiesHelper.Name[resolution] = new LIString("10x", false);
+			Aphelion4.Application.Settings.Calibration.Resolutions.Add(resolution);
+			ExtendedPropertiesHelper.Value[microscope, new LIString("Property.Device.CurrentConfiguration")] = new DeviceConfiguration(microscope) { ResolutionName = resolution.Name() };
+			Aphelion4.Application.DefaultSettings.Items.Add((Aphelion4.Settings.ISettingsCollectionItem)Activator.CreateInstance(plugin.GetType("Aphelion4.Settings.MultiFieldCapture")));
+			Aphelion4.Application.Settings.Items.Add((Aphelion4.Settings.ISettingsCollectionItem)Activator.CreateInstance(plugin.GetType("Aphelion4.Settings.MultiFieldCapture")));
+			Aphelion4.Settings.Settings.Register(plugin.GetType("Aphelion4.Settings.MultiFieldCapture"));
+			var activity = (Aphelion4.Activities.Activity)Activator.CreateInstance(plugin.GetType("Aphelion4.Activities.MultiFieldCapture"));
+			Aphelion4.Application.Activities.Insert(3, activity);
+
+			var errors = (List<global::System.Exception>)Jaltevio.Library.ExceptionHandler.GetType().GetField("Exceptions").GetValue(Jaltevio.Library.ExceptionHandler);
+			errors.Clear();
+			var shown = new List<string>();
+			// The administrator's activity, logged in for the while (as Program.Main reads its settings).
+			using (new PropertyRestore(typeof(Aphelion4.Administration.AdministrationTool), "m_logged", true))
+			{
+				((Control)typeof(Aphelion4.MainForm).GetField("m_activityToolboxView", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(form)).Controls.Find("m_flowLayoutPanel", true).Single().Controls.OfType<RadioButton>().Single(b => b.Tag == activity).PerformClick();
+				global::System.Windows.Forms.Application.DoEvents();
+				Assert.Empty(errors);
+				Assert.Same(activity, Aphelion4.Application.CurrentActivity);
+				// The user chooses the automatic focus, whose limits have their own view.
+				var focusMethod = (EnumComboBox)activity.TopRightContextualViews[0].Controls.Find("m_CBoxFocusMethod", true).Single();
+				focusMethod.SelectedValue = Enum.Parse(plugin.GetType("Aphelion4.Controls.FocusMethodEnum"), "fmAutomatic");
+				var tabs = (Crownwood.DotNetMagic.Controls.TabControl)activity.TopRightContextualViews[0].Controls.Find("m_TabCtrlMultiFieldView", true).Single();
+				for (int i = 0; i < tabs.TabPages.Count; i++)
+				{
+					tabs.SelectedIndex = i;
+					global::System.Windows.Forms.Application.DoEvents();
+					if (tabs.TabPages[i].Controls[0].Visible)
+						shown.Add(tabs.TabPages[i].Controls[0].GetType().Name);
+				}
+			}
+			Jaltevio.Library.ExceptionHandler = handler;
+			Assert.Empty(errors);
+			Assert.Equal(new[] { "MultiFieldGeneralView", "MultiFieldFocusLimView", "MultiFieldsZoneView", "MultiFieldsSamplingView", "MultiFieldCaptureView" }, shown);
+			Assert.True(activity.TopRightContextualViews[0].Visible);
 		}
 	}
 }

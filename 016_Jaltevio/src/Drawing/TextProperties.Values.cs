@@ -27,7 +27,7 @@ namespace Jaltevio.Drawing
 			get
 			{
 				if (s_defaultValues == null)
-					s_defaultValues = new TextProperties();
+					s_defaultValues = new TextProperties { Font = SystemFonts.DefaultFont };
 				return s_defaultValues;
 			}
 		}
@@ -44,7 +44,8 @@ namespace Jaltevio.Drawing
 
 		public virtual Font Font
 		{
-			get { return m_font; }
+			// Not overridden, the font is the default values' one.
+			get { return m_font ?? (this == s_defaultValues ? null : DefaultValues.Font); }
 			set
 			{
 				m_font = value;

@@ -18,6 +18,9 @@ namespace Jaltevio.System
 			m_name = name;
 			m_uniqueID = uniqueID;
 			m_facets = facets;
+			// A device made in managed code binds no native object: its proxy handle (made by the
+			// getter) stays empty.
+			_ = ProxyHandle;
 		}
 
 		public virtual LIString Name

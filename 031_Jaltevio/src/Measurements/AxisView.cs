@@ -148,9 +148,8 @@ namespace Jaltevio.Measurements
 
 				m_axis = value;
 
-				// Keeps only the second character of the enum name, so every axis name used here
-				// must be at least two characters long or Substring throws.
-				m_labelAxisName.Text = m_axis.ToString().Substring(1, 1);
+				// Keeps only the first character of the enum name (X, Y, Z or T).
+				m_labelAxisName.Text = m_axis.ToString().Substring(0, 1);
 			}
 		}
 

@@ -1172,9 +1172,9 @@ namespace Jaltevio.Measurements
         {
             foreach (Control control in m_tableLayoutPanelAxes.Controls)
             {
-                // Every control in the axis table is taken to be an AxisView; any other control
-                // would fail here with a null reference.
-                if ((control as AxisView).Axis == axis)
+                // The table holds the AxisViews and, under Mono, the error provider's icon window
+                // beside each one, which is skipped.
+                if ((control as AxisView)?.Axis == axis)
                 {
                     return control as AxisView;
                 }
