@@ -11,7 +11,7 @@ namespace Jaltevio.Tests
 	public class ActivitiesTests : global::System.IDisposable
 	{
 		/// <summary>Keeps what the program would show in its message box.</summary>
-		class Recorder : IExceptionHandler
+		internal class Recorder : IExceptionHandler
 		{
 			public readonly List<global::System.Exception> Exceptions = new List<global::System.Exception>();
 			public bool HandleException(global::System.Exception exception) { Exceptions.Add(exception); return true; }
@@ -19,7 +19,7 @@ namespace Jaltevio.Tests
 			public string GetExceptionMessage(global::System.Exception exception) { return exception.Message; }
 		}
 
-		static readonly Recorder Errors = new Recorder();
+		internal static readonly Recorder Errors = new Recorder();
 		readonly IExceptionHandler m_handler = Library.ExceptionHandler;
 
 		/// <summary>The program's handler (Program.Main sets it) while a test runs; the library's after.</summary>

@@ -80,7 +80,8 @@ namespace Jaltevio.Images.Capture
         }
 
         /// <summary>
-        /// Adds a mode under the key given; a key already present is an error.
+        /// Adds a mode under the key given, which becomes the mode's name (the name its views list it
+        /// by); a key already present is an error.
         /// </summary>
         public virtual void Add(LIString key, IMode value)
         {
@@ -94,6 +95,8 @@ namespace Jaltevio.Images.Capture
             {
                 throw new global::System.Exception(String.Format(Library.LocalizedString("Collection item insertion denied: {0}"), e.DenialDescription));
             }
+            if (value is IExtendedPropertiesContainer)
+                ExtendedPropertiesHelper.Name[value] = key;
             m_items.Add(new KeyValuePair<LIString, IMode>(key, value));
             e.EventType = CollectionEventTypeEnum.cetItemAdded;
             raise_ItemAdded(this, e);
