@@ -212,7 +212,7 @@ namespace Jaltevio.Tests
 
 		/// <summary>
 		/// The program's start behind the licence check reaches its main form, which hands the program to
-		/// the library; its options dialog opens with its pages and is cancelled.
+		/// the library; its Options command opens the options dialog with its pages, which is cancelled.
 		/// </summary>
 		[Fact]
 		public void TheProgramStartsBehindTheLicenceCheckToItsMainFormAndOpensTheOptionsDialog()
@@ -221,9 +221,12 @@ namespace Jaltevio.Tests
 			Assert.Same(form, Aphelion4.Application.MainForm);
 			Assert.Same(Aphelion4.Application.Instance, Library.Application);
 
-			var dialog = Aphelion4.Application.AdministrationTool.OptionsDialog;
-			dialog.Shown += (s, e) => dialog.DialogResult = global::System.Windows.Forms.DialogResult.Cancel;
-			Assert.Equal(global::System.Windows.Forms.DialogResult.Cancel, dialog.ShowDialog(form));
+			var tool = Aphelion4.Application.AdministrationTool;
+			var dialog = tool.OptionsDialog;
+			bool shown = false;
+			dialog.Shown += (s, e) => { shown = true; dialog.DialogResult = global::System.Windows.Forms.DialogResult.Cancel; };
+			((Aphelion4.Administration.AdministrationTool.CommandCollection)tool.Commands).ShowOptions.Execute();
+			Assert.True(shown);
 			Assert.Equal(8, dialog.Pages.Count);
 			Leave();
 		}

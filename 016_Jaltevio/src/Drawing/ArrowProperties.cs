@@ -8,7 +8,7 @@ namespace Jaltevio.Drawing
 	/// clears the bit, so the value comes from the parent properties again. Each change is told
 	/// before and after through the property change events.
 	/// </summary>
-	public class ArrowProperties : IArrowProperties, Jaltevio.System.IPropertyChangeEvents, global::System.ICloneable
+	public class ArrowProperties : IArrowProperties, Jaltevio.System.IPropertyChangeEvents, global::System.ICloneable, Jaltevio.System.Serialization.Xml.ISerializable
 	{
 		private uint m_overriddenProperties;
 		private ArrowStyleEnum? m_startStyle;
@@ -107,6 +107,34 @@ namespace Jaltevio.Drawing
 				m_overriddenProperties |= bit;
 			else
 				m_overriddenProperties &= ~bit;
+		}
+
+		/// <summary>
+		/// Writes the values that are set, in the order ReadXml reads them back; a value missing
+		/// there is read as null.
+		/// </summary>
+		public virtual void WriteXml(global::System.Xml.XmlWriter w)
+		{
+			var c = global::System.Globalization.CultureInfo.InvariantCulture;
+			if (StartStyle.HasValue) w.WriteElementString("StartStyle", StartStyle.Value.ToString());
+			if (EndStyle.HasValue) w.WriteElementString("EndStyle", EndStyle.Value.ToString());
+			if (StartSize.HasValue) w.WriteElementString("StartSize", StartSize.Value.ToString(c));
+			if (EndSize.HasValue) w.WriteElementString("EndSize", EndSize.Value.ToString(c));
+			if (ProportionalSize.HasValue) w.WriteElementString("ProportionalSize", ProportionalSize.Value.ToString(c));
+			if (Proportion.HasValue) w.WriteElementString("Proportion", Proportion.Value.ToString(c));
+			if (AutoScale.HasValue) w.WriteElementString("AutoScale", AutoScale.Value.ToString(c));
+		}
+
+		public virtual void ReadXml(global::System.Xml.XmlReader r)
+		{
+			var c = global::System.Globalization.CultureInfo.InvariantCulture;
+			StartStyle = r.Name == "StartStyle" ? (ArrowStyleEnum)global::System.Enum.Parse(typeof(ArrowStyleEnum), r.ReadElementString("StartStyle")) : (ArrowStyleEnum?)null;
+			EndStyle = r.Name == "EndStyle" ? (ArrowStyleEnum)global::System.Enum.Parse(typeof(ArrowStyleEnum), r.ReadElementString("EndStyle")) : (ArrowStyleEnum?)null;
+			StartSize = r.Name == "StartSize" ? float.Parse(r.ReadElementString("StartSize"), c) : (float?)null;
+			EndSize = r.Name == "EndSize" ? float.Parse(r.ReadElementString("EndSize"), c) : (float?)null;
+			ProportionalSize = r.Name == "ProportionalSize" ? bool.Parse(r.ReadElementString("ProportionalSize")) : (bool?)null;
+			Proportion = r.Name == "Proportion" ? float.Parse(r.ReadElementString("Proportion"), c) : (float?)null;
+			AutoScale = r.Name == "AutoScale" ? bool.Parse(r.ReadElementString("AutoScale")) : (bool?)null;
 		}
 
 		public virtual object Clone()

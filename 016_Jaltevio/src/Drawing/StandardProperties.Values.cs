@@ -35,14 +35,15 @@ namespace Jaltevio.Drawing
 			get
 			{
 				if (s_defaultValues == null)
-					s_defaultValues = new StandardProperties();
+					s_defaultValues = new StandardProperties { Visible = true, LineStyle = LineStyleEnum.lsSolid, LineColor = Color.Black, LineWidth = new SizeF(1, 1), FillStyle = FillStyleEnum.fsTransparent, FillColor = Color.White, HatchStyle = HatchStyleEnum.hsNone, BackColor = Color.White };
 				return s_defaultValues;
 			}
 		}
 
+		// Not overridden, each value is the default values' one.
 		public virtual Color? BackColor
 		{
-			get { return m_backColor; }
+			get { return m_backColor ?? (this == s_defaultValues ? null : DefaultValues.BackColor); }
 			set
 			{
 				m_backColor = value;
@@ -52,7 +53,7 @@ namespace Jaltevio.Drawing
 
 		public virtual BackModeEnum? BackMode
 		{
-			get { return m_backMode; }
+			get { return m_backMode ?? (this == s_defaultValues ? null : DefaultValues.BackMode); }
 			set
 			{
 				m_backMode = value;
@@ -62,7 +63,7 @@ namespace Jaltevio.Drawing
 
 		public virtual Color? FillColor
 		{
-			get { return m_fillColor; }
+			get { return m_fillColor ?? (this == s_defaultValues ? null : DefaultValues.FillColor); }
 			set
 			{
 				m_fillColor = value;
@@ -72,7 +73,7 @@ namespace Jaltevio.Drawing
 
 		public virtual FillStyleEnum? FillStyle
 		{
-			get { return m_fillStyle; }
+			get { return m_fillStyle ?? (this == s_defaultValues ? null : DefaultValues.FillStyle); }
 			set
 			{
 				m_fillStyle = value;
@@ -82,7 +83,7 @@ namespace Jaltevio.Drawing
 
 		public virtual HatchStyleEnum? HatchStyle
 		{
-			get { return m_hatchStyle; }
+			get { return m_hatchStyle ?? (this == s_defaultValues ? null : DefaultValues.HatchStyle); }
 			set
 			{
 				m_hatchStyle = value;
@@ -92,7 +93,7 @@ namespace Jaltevio.Drawing
 
 		public virtual Color? LineColor
 		{
-			get { return m_lineColor; }
+			get { return m_lineColor ?? (this == s_defaultValues ? null : DefaultValues.LineColor); }
 			set
 			{
 				m_lineColor = value;
@@ -102,7 +103,7 @@ namespace Jaltevio.Drawing
 
 		public virtual LineStyleEnum? LineStyle
 		{
-			get { return m_lineStyle; }
+			get { return m_lineStyle ?? (this == s_defaultValues ? null : DefaultValues.LineStyle); }
 			set
 			{
 				m_lineStyle = value;
@@ -112,7 +113,7 @@ namespace Jaltevio.Drawing
 
 		public virtual SizeF? LineWidth
 		{
-			get { return m_lineWidth; }
+			get { return m_lineWidth ?? (this == s_defaultValues ? null : DefaultValues.LineWidth); }
 			set
 			{
 				m_lineWidth = value;
@@ -122,7 +123,7 @@ namespace Jaltevio.Drawing
 
 		public virtual RasterOpEnum? RasterOp
 		{
-			get { return m_rasterOp; }
+			get { return m_rasterOp ?? (this == s_defaultValues ? null : DefaultValues.RasterOp); }
 			set
 			{
 				m_rasterOp = value;
@@ -132,7 +133,7 @@ namespace Jaltevio.Drawing
 
 		public virtual bool? Visible
 		{
-			get { return m_visible; }
+			get { return m_visible ?? (this == s_defaultValues ? null : DefaultValues.Visible); }
 			set
 			{
 				m_visible = value;
