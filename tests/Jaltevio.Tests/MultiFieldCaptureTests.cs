@@ -95,7 +95,7 @@ namespace Jaltevio.Tests
 			resolution.Unit[Jaltevio.Geometry.AxisEnum.X] = resolution.Unit[Jaltevio.Geometry.AxisEnum.Y] = Jaltevio.Measurements.Globals.Units["µm"];
 			ExtendedPropertiesHelper.Name[resolution] = new LIString("10x", false);
 			Aphelion4.Application.Settings.Calibration.Resolutions.Add(resolution);
-			ExtendedPropertiesHelper.Value[microscope, new LIString("Property.Device.CurrentConfiguration")] = new DeviceConfiguration(microscope) { ResolutionName = resolution.Name() };
+			ExtendedPropertiesHelper.Value[microscope, new LIString("Property.Device.CurrentConfiguration")] = new DeviceConfiguration(microscope) { Name = new LIString("10x", false), ResolutionName = resolution.Name() };
 			Aphelion4.Application.DefaultSettings.Items.Add((Aphelion4.Settings.ISettingsCollectionItem)Activator.CreateInstance(plugin.GetType("Aphelion4.Settings.MultiFieldCapture")));
 			Aphelion4.Application.Settings.Items.Add((Aphelion4.Settings.ISettingsCollectionItem)Activator.CreateInstance(plugin.GetType("Aphelion4.Settings.MultiFieldCapture")));
 			Aphelion4.Settings.Settings.Register(plugin.GetType("Aphelion4.Settings.MultiFieldCapture"));
