@@ -8,7 +8,7 @@ namespace Jaltevio.Tests
 	public class PadsTests : IDisposable
 	{
 		/// <summary>The Images folder shipped beside bin, where the programs' images are.</summary>
-		internal static readonly string ShippedImages = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(PadsTests).Assembly.Location), "..", "Images"));
+		internal static readonly string ShippedImages = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(PadsTests).Assembly.Location), "..", "..", "..", "Images"));
 
 		internal static void ClickMenu(Form form, string name)
 		{
