@@ -13,30 +13,17 @@ namespace Jaltevio.Tests
 {
 	// The builder's main form holds the classifier dialog, whose random forest generator refuses
 	// its licence when it is made: the tests start behind it, on the builder's own classes.
-	public class ClassifierBuilderTests : IDisposable
+	public class ClassifierBuilderTests
 	{
-		static readonly Type Shape = typeof(Jaltevio.Geometry.TwoD.IShape);
-		static readonly Type ShapeND = typeof(Jaltevio.Geometry.IShapeND);
-
-		// The measurements that the engine's measurers register at initialization.
-		public ClassifierBuilderTests()
-		{
-			Globals.Measurements.Add(Shape, new Measurement(new LIString("Measurement.Shape.TwoD.Area"), typeof(float), null));
-			Globals.Measurements.Add(Shape, new Measurement(new LIString("Measurement.Shape.TwoD.HolesArea"), typeof(float), null));
-			Globals.Measurements.Add(ShapeND, new Measurement(new LIString("Measurement.Shape.ds.Feret.Diameters"), typeof(float[]), null));
-		}
-
-		public void Dispose()
-		{
-			Globals.Measurements.Remove(Shape);
-			Globals.Measurements.Remove(ShapeND);
-		}
-
 		[Fact]
 		public void TheBuilderOffersTheShapeMeasurementsItDoesNotExclude()
 		{
-			Assert.Equal(new[] { "Measurement.Shape.TwoD.Area" }, Jaltevio.ClassifierBuilder.Application.AvailableShapeMeasurements.Select(m => m.Name.Value));
-			Assert.Empty(Jaltevio.ClassifierBuilder.Application.AvailableImageMeasurements);
+			// The program's measurements of any 2D shape and of a shape of any dimension, less the
+			// builder's exclusions (of which the program lists Feret.Diameters). A measurer that the
+			// measurements activity has given an image (an earlier test) is offered for images.
+			var listed = Globals.Measurements[typeof(Jaltevio.Geometry.TwoD.IShape)].Concat(Globals.Measurements[typeof(Jaltevio.Geometry.IShapeND)]).Select(m => m.Name.Value);
+			Assert.Contains("Measurement.Shape.ds.Feret.Diameters", listed);
+			Assert.Equal(listed.Where(n => n != "Measurement.Shape.ds.Feret.Diameters"), Jaltevio.ClassifierBuilder.Application.AvailableShapeMeasurements.Concat(Jaltevio.ClassifierBuilder.Application.AvailableImageMeasurements).Select(m => m.Name.Value));
 		}
 
 		[Fact]

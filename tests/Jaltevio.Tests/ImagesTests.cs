@@ -101,27 +101,16 @@ namespace Jaltevio.Tests
 		}
 	}
 
-	public class MeasurementsTests : IDisposable
+	public class MeasurementsTests
 	{
 		private static readonly Type Shape = typeof(Jaltevio.Geometry.TwoD.IShape);
-
-		public MeasurementsTests()
-		{
-			Jaltevio.Measurements.Globals.Measurements.Add(Shape, new Measurement(new LIString("Area"), typeof(float), null));
-			Jaltevio.Measurements.Globals.Measurements.Add(Shape, new Measurement(new LIString("Perimeter"), typeof(float), null));
-		}
-
-		public void Dispose()
-		{
-			Jaltevio.Measurements.Globals.Measurements.Remove(Shape);
-		}
 
 		[Fact]
 		public void MeasurementsAskedByNameAreTheProgramsOwnAndSurviveTheSettingsFile()
 		{
 			MeasurementsDictionary asked = new MeasurementsDictionary();
-			asked.Add(Shape, "Perimeter");
-			asked.Add(Shape, new LIString("Area"));
+			asked.Add(Shape, "Measurement.Shape.TwoD.Perimeter");
+			asked.Add(Shape, new LIString("Measurement.Shape.TwoD.Area"));
 
 			StringBuilder xml = new StringBuilder();
 			using (XmlWriter writer = XmlWriter.Create(xml))
@@ -136,10 +125,10 @@ namespace Jaltevio.Tests
 			}
 
 			Assert.Equal(new[] { Shape }, read.Keys);
-			Assert.Equal(new[] { "Perimeter", "Area" }, new[] { read[Shape][0].Name.Value, read[Shape][1].Name.Value });
-			IMeasurement area = read.Find(Shape, "Area");
-			Assert.Equal(typeof(float), area.ValueType);
-			Assert.NotSame(Jaltevio.Measurements.Globals.Measurements.Find(Shape, "Area"), area);
+			Assert.Equal(new[] { "Measurement.Shape.TwoD.Perimeter", "Measurement.Shape.TwoD.Area" }, new[] { read[Shape][0].Name.Value, read[Shape][1].Name.Value });
+			IMeasurement area = read.Find(Shape, "Measurement.Shape.TwoD.Area");
+			Assert.Equal(typeof(double), area.ValueType);
+			Assert.NotSame(Jaltevio.Measurements.Globals.Measurements.Find(Shape, "Measurement.Shape.TwoD.Area"), area);
 		}
 
 		[Fact]
