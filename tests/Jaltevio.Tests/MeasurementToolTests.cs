@@ -198,5 +198,19 @@ namespace Jaltevio.Tests
 			Assert.True(tool.Commands.ExportWholeImage.Enabled);
 			Assert.True(tool.Commands.ExportWholeImageAndOS.Enabled);
 		}
+
+		/// <summary>
+		/// The measurement options dialog is built from its resources: its format list offers the
+		/// numeric formats that a measurement's values are written with.
+		/// </summary>
+		[Fact]
+		public void TheMeasurementOptionsDialogOpensWithItsListOfNumberFormats()
+		{
+			using (var dialog = new MeasurementSettingsOptionsDialog())
+			{
+				Assert.Equal(20, dialog.m_comboBoxFormat.Items.Count);
+				Assert.Equal("1.50", 1.5.ToString((string)dialog.m_comboBoxFormat.Items[3], global::System.Globalization.CultureInfo.InvariantCulture));
+			}
+		}
 	}
 }
