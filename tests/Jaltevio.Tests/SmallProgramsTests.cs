@@ -58,6 +58,25 @@ namespace Jaltevio.Tests
 			File.Delete(fileName);
 		}
 
+		/// <summary>
+		/// AVI3DGenerator's main window opens behind the licence check, as Program.Main opens it: its
+		/// toolbar's image list holds the ten images its buttons name, and its 3D view's property pages
+		/// (named in Jaltevio.UI.1) are shown beside the view.
+		/// </summary>
+		[Fact]
+		public void AVI3DGeneratorMainWindowOpensWithItsToolbarImagesAndViewPages()
+		{
+			using (var main = new AVI3DGenerator.Main())
+			{
+				main.Show();
+				var images = (ImageList)typeof(AVI3DGenerator.Main).GetField("m_imageListMain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+				Assert.Equal(10, images.Images.Count);
+				Assert.Equal("Record.bmp", images.Images.Keys[9]);
+				var pages = (Control)typeof(AVI3DGenerator.Main).GetField("m_objectPropertiesView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+				Assert.Equal(5, ((TabControl)pages.Controls[0]).TabPages.Count);
+			}
+		}
+
 		[Fact]
 		public void CeramicOptionsAreReadBackAfterTheFormIsClosed()
 		{

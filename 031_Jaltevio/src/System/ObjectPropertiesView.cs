@@ -73,8 +73,8 @@ namespace Jaltevio.System
                 foreach (PropertyPageAttribute attribute in attributes)
                 {
                     // A page type must have a constructor that takes the selected object as its
-                    // only argument.
-                    Control pageControl = (Control)Activator.CreateInstance(Type.GetType(attribute.PropertyPageTypeName), new object[] { m_selectedObject });
+                    // only argument. Its name gives the assembly Jaltevio.UI.1, built into this one.
+                    Control pageControl = (Control)Activator.CreateInstance(Type.GetType(attribute.PropertyPageTypeName, name => name.Name == "Jaltevio.UI.1" ? typeof(ObjectPropertiesView).Assembly : Assembly.Load(name), null), new object[] { m_selectedObject });
                     pageControl.Text = Library.LocalizedString(attribute.Title);
                     // Help key: "Documentation." plus HelpTopicKey, or plus the page type's full
                     // name when the key is empty.
