@@ -68,5 +68,29 @@ namespace Jaltevio.Tests
 				Assert.Equal(new[] { "Exposure" }, global::System.Linq.Enumerable.Select(selector.Collection, name => name.ToString()));
 			}
 		}
+
+		/// <summary>
+		/// The dialog of the camera view's New command (its designer reads the error icons' places from
+		/// its resources) offers the configurations to copy after "none" and marks a name already used.
+		/// </summary>
+		[Fact]
+		public void TheNewConfigurationDialogOffersTheConfigurationsToCopyAndMarksAUsedName()
+		{
+			var existing = new DeviceConfiguration((IDevice)null) { Name = new LIString("10x", false) };
+			var configurations = new DeviceConfigurationCollection(null);
+			configurations.Add(existing);
+			using (var dialog = new DeviceConfigurationCreationDialog(configurations, existing, null))
+			{
+				var name = (global::System.Windows.Forms.TextBox)dialog.Controls.Find("m_textBoxDeviceConfigurationName", true)[0];
+				var copyFrom = (global::System.Windows.Forms.ComboBox)dialog.Controls.Find("m_comboBoxCopyFrom", true)[0];
+				Assert.Equal(2, copyFrom.Items.Count);
+				copyFrom.SelectedIndex = 1;
+				Assert.Same(existing, dialog.CopyFrom);
+
+				name.Text = "10x";
+				var errors = (global::System.Windows.Forms.ErrorProvider)typeof(DeviceConfigurationCreationDialog).GetField("m_errorProvider", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(dialog);
+				Assert.NotEmpty(errors.GetError(name));
+			}
+		}
 	}
 }
