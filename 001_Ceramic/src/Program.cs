@@ -23,7 +23,8 @@ namespace Ceramic
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new OptionsForm());
+            // The options form only hides itself when closed: shown as a dialog, OK and closing end the program.
+            new OptionsForm().ShowDialog();
 
             Jaltevio.Library.Terminate();
         }

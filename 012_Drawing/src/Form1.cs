@@ -108,6 +108,8 @@ namespace Drawing
                 m_drawingTool.Drawn += m_drawingTool_Drawn;
 
                 (m_drawingTool.Commands.EditText as IPropertyChangeEvents).PropertyChanged += EditText_Command_PropertyChanged;
+                // The menu item follows the command's changes from here on, starting from its present state.
+                m_editToolStripMenuItem.Enabled = m_drawingTool.Commands.EditText.Enabled;
 
                 m_zoomingTool.Window = m_imageView;
 

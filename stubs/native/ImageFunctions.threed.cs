@@ -137,8 +137,10 @@ namespace Jaltevio.ObjectSets.Bitmaps.Generation
 namespace Jaltevio.Images.IO
 {
     /// <summary>
-    /// The engine's reader of TIFF files: the file is read by System.Drawing into an image of
-    /// 8-bit grey values (the mean of a pixel's red, green and blue).
+    /// The engine's reader of TIFF files (and of BMP and JPEG files, which the programs' open
+    /// dialogs offer): the file is read through a managed stream (which MONO_IOMAP serves, a path
+    /// with backslashes too) by System.Drawing into an image of 8-bit grey values (the mean of a
+    /// pixel's red, green and blue).
     /// </summary>
     internal class EngineTIFFReader : IBitmapReader
     {
@@ -148,6 +150,9 @@ namespace Jaltevio.Images.IO
         {
             m_extensions.Add("tif");
             m_extensions.Add("tiff");
+            m_extensions.Add("bmp");
+            m_extensions.Add("jpg");
+            m_extensions.Add("jpeg");
         }
 
         public Jaltevio.System.IStringCollection Extensions { get { return m_extensions; } }
@@ -171,7 +176,8 @@ namespace Jaltevio.Images.IO
         public void Read(string fileName, object target, IBox region, Jaltevio.IO.ConversionOptionsEnum conversionOptions, Jaltevio.System.IExtendedPropertyDictionary extendedProperties)
         {
             IImage image = (IImage)target;
-            using (global::System.Drawing.Bitmap bitmap = new global::System.Drawing.Bitmap(fileName))
+            using (global::System.IO.Stream stream = global::System.IO.File.OpenRead(fileName))
+            using (global::System.Drawing.Bitmap bitmap = new global::System.Drawing.Bitmap(stream))
             {
                 image.Reformat(new UniformFormat(new StorageOrder("XY")), new Coordinates(bitmap.Width, bitmap.Height), ReformatOptionsEnum.roClearContent, null);
                 for (int y = 0; y < bitmap.Height; y++)
@@ -185,7 +191,8 @@ namespace Jaltevio.Images.IO
 
         public bool GetFormat(string fileName, out ICoordinates size, out IFormat format, out Jaltevio.IO.ConversionOptionsEnum conversionOptions, out Jaltevio.System.IException exception)
         {
-            using (global::System.Drawing.Image file = global::System.Drawing.Image.FromFile(fileName))
+            using (global::System.IO.Stream stream = global::System.IO.File.OpenRead(fileName))
+            using (global::System.Drawing.Image file = global::System.Drawing.Image.FromStream(stream))
                 size = new Coordinates(file.Width, file.Height);
             format = new UniformFormat(new StorageOrder("XY"));
             conversionOptions = Jaltevio.IO.ConversionOptionsEnum.Default;

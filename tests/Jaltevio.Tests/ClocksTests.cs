@@ -7,12 +7,12 @@ namespace Jaltevio.Tests
 	{
 		public ClocksTests()
 		{
-			Jaltevio.Images.IO.Globals.ImageFolders.Add(PadsTests.ShippedImages);
+			Jaltevio.Images.IO.Globals.ImageFolders.Add(PadsTests.ProgramImages);
 		}
 
 		public void Dispose()
 		{
-			Jaltevio.Images.IO.Globals.ImageFolders.Remove(PadsTests.ShippedImages);
+			Jaltevio.Images.IO.Globals.ImageFolders.Remove(PadsTests.ProgramImages);
 		}
 
 		[Fact]

@@ -1,3 +1,4 @@
+using System.IO;
 using Jaltevio.DeepLearning;
 using Jaltevio.Images;
 using Jaltevio.ObjectSets;
@@ -42,6 +43,23 @@ namespace Jaltevio.Tests
 			public ITensorFlowExecutionOptions ExecutionOptions
 			{
 				get { return null; }
+			}
+		}
+
+		[Fact]
+		public void AnImageOfTheUsersOwnChosenInTheOpenDialogIsReadAsTheOpenButtonReadsIt()
+		{
+			// The dialog offers PNG, BMP, JPEG and TIFF files; the button reads the one chosen into a new image.
+			foreach (var format in new[] { global::System.Drawing.Imaging.ImageFormat.Png, global::System.Drawing.Imaging.ImageFormat.Bmp })
+			{
+				string fileName = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + "." + format.ToString().ToLower());
+				using (var bitmap = new global::System.Drawing.Bitmap(5, 3))
+					bitmap.Save(fileName, format);
+
+				Image image = new Image(fileName);
+
+				Assert.Equal(new long[] { 5, 3 }, new[] { image.Size.X.Value, image.Size.Y.Value });
+				File.Delete(fileName);
 			}
 		}
 

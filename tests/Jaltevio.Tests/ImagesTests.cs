@@ -93,11 +93,11 @@ namespace Jaltevio.Tests
 		[Fact]
 		public void ReadersAreFoundByExtensionAndAFileNoReaderListsIsRefused()
 		{
-			File.WriteAllBytes(Path.Combine(m_first, "Ceramic.png"), new byte[] { 0 });
+			File.WriteAllBytes(Path.Combine(m_first, "Ceramic.psd"), new byte[] { 0 });
 
 			Assert.Same(m_reader, Jaltevio.Images.IO.Globals.BitmapReaders.FindFirst(".TIF", false));
 			Assert.Null(Jaltevio.Images.IO.Globals.BitmapReaders.FindFirst("TIF", true));
-			Assert.Throws<global::System.Exception>(() => Jaltevio.Images.IO.Globals.BitmapReaders.Read("Ceramic.png", ConversionOptionsEnum.Default, null));
+			Assert.Throws<global::System.Exception>(() => Jaltevio.Images.IO.Globals.BitmapReaders.Read("Ceramic.psd", ConversionOptionsEnum.Default, null));
 		}
 	}
 

@@ -10,6 +10,13 @@ namespace Jaltevio.Tests
 		/// <summary>The Images folder shipped beside bin, where the programs' images are.</summary>
 		internal static readonly string ShippedImages = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(PadsTests).Assembly.Location), "..", "..", "..", "Images"));
 
+		/// <summary>
+		/// The image folder as Pads, Clocks and WCCo add it at their load, from their path in this folder
+		/// (lowercased, "..\..\..\Images" in the place of the program's name). Mono's
+		/// Application.ExecutablePath is the runner's here, so the tests add it in the programs' stead.
+		/// </summary>
+		internal static readonly string ProgramImages = Path.GetDirectoryName(typeof(PadsTests).Assembly.Location).ToLower() + @"/..\..\..\Images";
+
 		internal static void ClickMenu(Form form, string name)
 		{
 			foreach (ToolStripItem menu in form.MainMenuStrip.Items)
@@ -31,12 +38,12 @@ namespace Jaltevio.Tests
 
 		public PadsTests()
 		{
-			Jaltevio.Images.IO.Globals.ImageFolders.Add(ShippedImages);
+			Jaltevio.Images.IO.Globals.ImageFolders.Add(ProgramImages);
 		}
 
 		public void Dispose()
 		{
-			Jaltevio.Images.IO.Globals.ImageFolders.Remove(ShippedImages);
+			Jaltevio.Images.IO.Globals.ImageFolders.Remove(ProgramImages);
 		}
 
 		[Fact]

@@ -59,16 +59,20 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
-		public void CeramicOptionsAreReadBackAfterTheFormIsClosed()
+		public void CeramicOptionsDialogEndsOnOKAndItsOptionsAreReadBackAfterIt()
 		{
 			var options = new Ceramic.OptionsForm();
-			options.Show();
-			Control<NumericUpDown>(options, "numericUpDownThreshold").Value = 200;
-			Control<NumericUpDown>(options, "numericUpDownTime").Value = 3;
-			Control<CheckBox>(options, "checkBoxSurface").Checked = true;
+			options.Shown += delegate
+			{
+				Control<NumericUpDown>(options, "numericUpDownThreshold").Value = 200;
+				Control<NumericUpDown>(options, "numericUpDownTime").Value = 3;
+				Control<CheckBox>(options, "checkBoxSurface").Checked = true;
+				Control<Button>(options, "buttonOK").PerformClick();
+			};
 
-			// Closing only hides the form: the program reads the options from it afterwards.
-			options.Close();
+			// Shown as the program's start shows it: OK ends the dialog, and so the program. Closing
+			// only hides the form: the options are read from it afterwards.
+			options.ShowDialog();
 
 			Assert.False(options.Visible);
 			Assert.False(options.IsDisposed);
@@ -101,6 +105,16 @@ namespace Jaltevio.Tests
 				Assert.Equal(AlignmentEnum.aCenterX | AlignmentEnum.aTop, dialog.Alignment);
 				Assert.Equal(FontFamily.GenericSansSerif.Name, Control<TextBox>(dialog, "m_textBoxFontName").Text);
 			}
+		}
+
+		[Fact]
+		public void DrawingsTextPropertiesGiveTheDefaultAutoScaleWhereTheySetNone()
+		{
+			// Drawing's load seeds its text dialog from its shape set's text properties.
+			ITextProperties textProperties = new ShapeSet().GraphicPropertiesCollection.Find<ITextProperties>();
+
+			Assert.True(textProperties.AutoScale.HasValue);
+			Assert.Equal(TextProperties.DefaultValues.AutoScale, textProperties.AutoScale);
 		}
 
 		[Fact]

@@ -12,7 +12,7 @@ namespace Jaltevio.Tests
 
 		public WCCoTests()
 		{
-			Jaltevio.Images.IO.Globals.ImageFolders.Add(PadsTests.ShippedImages);
+			Jaltevio.Images.IO.Globals.ImageFolders.Add(PadsTests.ProgramImages);
 			ActivitiesTests.Errors.Exceptions.Clear();
 			Library.ExceptionHandler = ActivitiesTests.Errors;
 		}
@@ -20,7 +20,7 @@ namespace Jaltevio.Tests
 		public void Dispose()
 		{
 			Library.ExceptionHandler = m_handler;
-			Jaltevio.Images.IO.Globals.ImageFolders.Remove(PadsTests.ShippedImages);
+			Jaltevio.Images.IO.Globals.ImageFolders.Remove(PadsTests.ProgramImages);
 		}
 
 		[Fact]

@@ -34,6 +34,15 @@ namespace Jaltevio.Drawing
 			InitializeIndexers();
 		}
 
+		/// <summary>
+		/// A palette of the given entries (a .NET bitmap's palette, say).
+		/// </summary>
+		public Palette(Color[] colors)
+		{
+			m_colors = (Color[])colors.Clone();
+			InitializeIndexers();
+		}
+
 		public virtual int Size
 		{
 			get { return m_colors.Length; }

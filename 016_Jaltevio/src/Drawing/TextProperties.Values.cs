@@ -27,14 +27,15 @@ namespace Jaltevio.Drawing
 			get
 			{
 				if (s_defaultValues == null)
-					s_defaultValues = new TextProperties { Font = SystemFonts.DefaultFont };
+					s_defaultValues = new TextProperties { AutoScale = false, Font = SystemFonts.DefaultFont };
 				return s_defaultValues;
 			}
 		}
 
+		// Not overridden, each value is the default values' one.
 		public virtual bool? AutoScale
 		{
-			get { return m_autoScale; }
+			get { return m_autoScale ?? (this == s_defaultValues ? null : DefaultValues.AutoScale); }
 			set
 			{
 				m_autoScale = value;
@@ -44,7 +45,6 @@ namespace Jaltevio.Drawing
 
 		public virtual Font Font
 		{
-			// Not overridden, the font is the default values' one.
 			get { return m_font ?? (this == s_defaultValues ? null : DefaultValues.Font); }
 			set
 			{

@@ -72,6 +72,8 @@ namespace Jaltevio.Images.IO
                     m_bitmapReaders = new global::Jaltevio.Images.IO.BitmapReaderCollection();
                     // The engine's own readers are listed first.
                     Module1.AddBitmapReaders(m_bitmapReaders);
+                    // Then the library's own reader of PNG files, through .NET.
+                    m_bitmapReaders.Add(new global::Jaltevio.Images.IO.DotNETImageReader());
                 }
                 return m_bitmapReaders;
             }

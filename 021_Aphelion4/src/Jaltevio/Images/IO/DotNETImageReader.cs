@@ -6,6 +6,7 @@ using Jaltevio.Images;
 using Jaltevio.System;
 using Jaltevio.Geometry;
 using Jaltevio.IO;
+using File = System.IO.File;
 
 
 namespace Jaltevio.Images.IO
@@ -88,10 +89,10 @@ namespace Jaltevio.Images.IO
                                                                 );
                       RemoveAlpha(jaltevioImage);
 
-                      // Only images with blue, green and red equal at every pixel get the Acquired
+                      // Only images with blue, green and red equal at every pixel get the grey
                       // category.
                       if (grayscale)
-                          jaltevioImage.SetCategory(PredefinedImageCategoryEnum.Acquired);
+                          jaltevioImage.SetCategory(PredefinedImageCategoryEnum.picGrey);
                      
 
                       // The cache is updated only after a successful read, so a failed read leaves
@@ -144,6 +145,31 @@ namespace Jaltevio.Images.IO
       ICoordinates coordinates;
       IFormat format;
       return GetFormat(fileName, out coordinates, out format, out conversionOptions, out exception);
+    }
+
+    /// <summary>
+    /// The size of the PNG, in the XY format of an image over a .NET bitmap. A file .NET cannot
+    /// read answers false, with its exception.
+    /// </summary>
+    public bool GetFormat(string fileName, out ICoordinates size, out IFormat format, out ConversionOptionsEnum conversionOptions, out IException exception)
+    {
+      size = null;
+      format = null;
+      conversionOptions = ConversionOptionsEnum.Promote;
+      exception = null;
+      try
+      {
+        using (FileStream stream = File.OpenRead(fileName))
+        using (global::System.Drawing.Image file = global::System.Drawing.Image.FromStream(stream))
+          size = new Coordinates(file.Width, file.Height);
+        format = new UniformFormat(new StorageOrder("XY"));
+        return true;
+      }
+      catch (global::System.Exception e)
+      {
+        exception = new Jaltevio.System.Exception(e);
+      }
+      return false;
     }
 
     #endregion
