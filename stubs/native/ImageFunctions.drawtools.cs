@@ -33,7 +33,7 @@ namespace Jaltevio.Images.Utility
         /// </summary>
         public static void Fill(IImage image, double value)
         {
-            if (image.ROI() != null)
+            if (Jaltevio.System.ExtendedPropertiesHelper.Value[image, new Jaltevio.System.LIString("Property.Image.ROI")] != null)
                 throw new Jaltevio.System.Exception(Library.LocalizedString("The engine's image function Fill under a ROI is not available"));
             foreach (ICoordinates location in Jaltevio.Images.Geometry.Functions.Locations(image.Size))
             {

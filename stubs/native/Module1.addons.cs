@@ -2208,13 +2208,14 @@ internal static unsafe partial class Module1
         NativeStandIn.Write(proxy, "Tolerance_" + band, value);
     }
 
-    /// <summary>The function collection of a kriging model: made with the model, then the same.</summary>
+    /// <summary>The function collection of a kriging model: made with the model, then the same. The
+    /// collection's class is the kriging library's (Jaltevio.Kriging), made by reflection as its views do.</summary>
     internal static global::Jaltevio.Images.Filtering.Kriging.IFunctionCollection ModelGetFunctions(void* proxy)
     {
-        var functions = NativeStandIn.Read<global::Jaltevio.Images.Filtering.Kriging.FunctionCollection>(proxy, "Model.Functions");
+        var functions = NativeStandIn.Read<global::Jaltevio.Images.Filtering.Kriging.IFunctionCollection>(proxy, "Model.Functions");
         if (functions == null)
         {
-            functions = new global::Jaltevio.Images.Filtering.Kriging.FunctionCollection();
+            functions = (global::Jaltevio.Images.Filtering.Kriging.IFunctionCollection)global::System.Activator.CreateInstance(global::Jaltevio.System.Helper.GetType("Jaltevio.Images.Filtering.Kriging.FunctionCollection"));
             NativeStandIn.Write(proxy, "Model.Functions", functions);
         }
         return functions;

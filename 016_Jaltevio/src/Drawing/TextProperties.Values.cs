@@ -27,14 +27,15 @@ namespace Jaltevio.Drawing
 			get
 			{
 				if (s_defaultValues == null)
-					s_defaultValues = new TextProperties { Font = SystemFonts.DefaultFont };
+					s_defaultValues = new TextProperties { Font = SystemFonts.DefaultFont, AutoScale = false };
 				return s_defaultValues;
 			}
 		}
 
 		public virtual bool? AutoScale
 		{
-			get { return m_autoScale; }
+			// Not overridden, the scaling is the default values' one.
+			get { return m_autoScale ?? (this == s_defaultValues ? null : DefaultValues.AutoScale); }
 			set
 			{
 				m_autoScale = value;
