@@ -91,5 +91,44 @@ namespace Jaltevio.Tests
 			}
 			Assert.True(failed.Count == 0, string.Join("\n", failed));
 		}
+
+		/// <summary>
+		/// Developer > Image Properties on the image selected in the gallery opens the properties dialog
+		/// with the pages its attributes name in Jaltevio.UI.1, which is cancelled.
+		/// </summary>
+		[Fact]
+		public void TheDevelopersImagePropertiesOpenWithTheImagesPages()
+		{
+			MainProgramTests.MainFormShown();
+			Library.ExceptionHandler = Errors;
+			var developer = Aphelion4.Application.Activities.Find<Developer>();
+			Aphelion4.Application.CurrentActivity = developer;
+			Aphelion4.Application.Project.OpenFile(global::System.IO.Path.Combine(PadsTests.ShippedImages, "Pads.tif"));
+			global::System.Windows.Forms.Application.DoEvents();
+			var gallery = Aphelion4.Application.MainForm.ImageGallery;
+			gallery.Commands.SelectAll.Execute();
+			// A right click on the image's cell, which the cell hands to its gallery, before its context menu.
+			gallery.OnItemMouseDown(gallery.Selection[0], new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+			var dialog = (Form)typeof(Developer).GetField("m_propertiesDialog", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(developer);
+			string[] pages = null;
+			dialog.Shown += (s, e) => { pages = dialog.Controls.Find("m_tabControl", true).OfType<TabControl>().Single().TabPages.Cast<TabPage>().Select(p => p.Controls[0].GetType().FullName).ToArray(); dialog.DialogResult = DialogResult.Cancel; };
+			developer.Commands.ShowImageProperties.Execute();
+			Assert.Equal(new[] { "Jaltevio.Images.ImageGeneralPropertiesView" }, pages);
+			Assert.Empty(Errors.Exceptions);
+		}
+
+		/// <summary>
+		/// The kriging library that the settings list is loaded by the program; the kriging activity is
+		/// there as far as its licence check (_Dummy(40), which refuses here) lets it.
+		/// </summary>
+		[Fact]
+		public void TheKrigingActivityFollowsItsLicenceCheckOnceTheProgramLoadsItsLibrary()
+		{
+			MainProgramTests.MainFormShown();
+			Assert.Contains(global::System.AppDomain.CurrentDomain.GetAssemblies(), a => a.GetName().Name == "Jaltevio.Kriging");
+			bool licensed = (int)typeof(Aphelion4.Application).GetMethod("_Dummy", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Static).Invoke(null, new object[] { 40 }) != 0;
+			Assert.Equal(licensed, Aphelion4.Application.m_krigingAvailable);
+			Assert.Equal(licensed, Aphelion4.Application.Activities.Find<Kriging>() != null);
+		}
 	}
 }

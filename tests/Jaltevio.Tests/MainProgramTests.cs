@@ -34,7 +34,7 @@ namespace Jaltevio.Tests
 			var plugins = new Plugins();
 			plugins.ReadXml(Section("/Settings/Item/Plugins", true));
 
-			Assert.Equal(new[] { "Jaltevio.MultiFieldCapture", "Jaltevio.Driver.Tango", "Jaltevio.Driver.EmulatedMicroscope",
+			Assert.Equal(new[] { "Jaltevio.Kriging", "Jaltevio.MultiFieldCapture", "Jaltevio.Driver.Tango", "Jaltevio.Driver.EmulatedMicroscope",
 				"Jaltevio.Driver.Prior.ProScan", "Jaltevio.Classification.RandomForest", "Jaltevio.ObjectSets.Classification",
 				"Jaltevio.Scripting.BasicScript", "Jaltevio.Scripting.CSharp", "Jaltevio.Scripting.Python" },
 				plugins.LibrariesAsArray.Select(Path.GetFileNameWithoutExtension));
@@ -64,7 +64,7 @@ namespace Jaltevio.Tests
 			Assert.False(plugins.m_skipReadXml);
 
 			plugins.ReadXml(Section("/Settings/Item/Plugins", true));
-			Assert.Equal(9, plugins.Libraries.Count);
+			Assert.Equal(10, plugins.Libraries.Count);
 		}
 
 		/// <summary>
@@ -179,7 +179,7 @@ namespace Jaltevio.Tests
 			var drivers = new List<string>();
 			var managed = new List<string>();
 			Aphelion4.Helper.SortLibraries(Aphelion4.Application.DefaultSettings.Plugins.LibrariesAsArray.Select(l => Path.Combine(Bin, l)).ToArray(), native, drivers, managed);
-			Assert.Equal(9, managed.Count);
+			Assert.Equal(10, managed.Count);
 			typeof(Aphelion4.Program).GetMethod("CreateMicroscopes", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
 			Assert.All(managed, l => Assert.True(Aphelion4.Application.InternalLoadLibrary(l)));
 			Aphelion4.Application.Initialize();

@@ -21,6 +21,8 @@ namespace Jaltevio.Drawing
 
 		public CenterProperties()
 		{
+			// The handle of the native half, which the events read, as the engine's constructor makes it.
+			_ = ProxyHandle;
 		}
 
 		/// <summary>

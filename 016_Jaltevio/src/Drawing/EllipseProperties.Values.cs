@@ -18,6 +18,8 @@ namespace Jaltevio.Drawing
 
 		public EllipseProperties()
 		{
+			// The handle of the native half, which the events read, as the engine's constructor makes it.
+			_ = ProxyHandle;
 		}
 
 		/// <summary>

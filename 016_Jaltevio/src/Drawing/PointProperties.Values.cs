@@ -19,6 +19,8 @@ namespace Jaltevio.Drawing
 
 		public PointProperties()
 		{
+			// The handle of the native half, which the events read, as the engine's constructor makes it.
+			_ = ProxyHandle;
 		}
 
 		/// <summary>

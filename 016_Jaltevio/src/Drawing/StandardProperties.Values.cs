@@ -25,6 +25,8 @@ namespace Jaltevio.Drawing
 
 		public StandardProperties()
 		{
+			// The handle of the native half, which the events read, as the engine's constructor makes it.
+			_ = ProxyHandle;
 		}
 
 		/// <summary>

@@ -17,6 +17,8 @@ namespace Jaltevio.Drawing
 
 		public TextProperties()
 		{
+			// The handle of the native half, which the events read, as the engine's constructor makes it.
+			_ = ProxyHandle;
 		}
 
 		/// <summary>
