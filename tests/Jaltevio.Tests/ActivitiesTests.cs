@@ -91,5 +91,29 @@ namespace Jaltevio.Tests
 			}
 			Assert.True(failed.Count == 0, string.Join("\n", failed));
 		}
+
+		/// <summary>
+		/// In the acquisition activity, with the emulated optical microscope (made while the program
+		/// initializes, as Program.CreateMicroscopes makes it) as the device, a snap adds its image to the
+		/// project with no exception reaching the program's handler.
+		/// </summary>
+		[Fact]
+		public void ASnapWithTheEmulatedMicroscopeAddsAnImageToTheProject()
+		{
+			MainProgramTests.MainFormShown();
+			MainProgramTests.Leave();
+			IDevice microscope = MultiFieldCaptureTests.CreateMicroscope();
+			MainProgramTests.MainFormShown();
+			Library.ExceptionHandler = Errors;
+			Errors.Exceptions.Clear();
+			Aphelion4.Application.CurrentActivity = Aphelion4.Application.Activities.Find<Acquisition>();
+			Aphelion4.Application.Settings.Acquisition.CurrentDevice = microscope;
+			int images = Aphelion4.Application.Project.Images.Count;
+			Aphelion4.Application.CaptureTool.Commands.Snap.Execute();
+			global::System.Windows.Forms.Application.DoEvents();
+			Jaltevio.System.Globals.Devices.Remove(microscope);
+			Assert.Equal(images + 1, Aphelion4.Application.Project.Images.Count);
+			Assert.Empty(Errors.Exceptions.Select(e => e.ToString()));
+		}
 	}
 }

@@ -75,7 +75,7 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
-		public void CameraFramesHaveTheModeSizeAndAreMadeAgainAfterAMove()
+		public void CameraFramesHaveTheModeSizeAndFormatAndAreMadeAgainAfterAMove()
 		{
 			IDevice device = OpenedMicroscope();
 			var camera = device.Facets.Find<IVideoCamera>();
@@ -83,6 +83,7 @@ namespace Jaltevio.Tests
 
 			var frame = camera.Snap();
 			Assert.Equal(new long?[] { 64, 48 }, new[] { frame.Size.X, frame.Size.Y });
+			Assert.True(frame.Format.Equals(camera.Mode.Format));
 			Assert.Same(frame, camera.Snap());
 
 			stage.MoveTo(new Position(0, 0, 5.0));

@@ -142,9 +142,10 @@ namespace Jaltevio.Tests
 		/// <summary>
 		/// Program.Main's steps behind the licence check, in its order, through the program's own
 		/// classes: the settings read, the startup form and the exception handler set before the check;
-		/// then the core and UI libraries, the plug-ins of the settings file sorted and loaded, the
-		/// microscopes, Application.Initialize and the main form shown. The program starts once in the
-		/// tests' process: the main form stays, hidden by Leave between tests.
+		/// then the error manager's warnings handed to the program, the core and UI libraries, the
+		/// plug-ins of the settings file sorted and loaded, the microscopes, Application.Initialize and
+		/// the main form shown. The program starts once in the tests' process: the main form stays,
+		/// hidden by Leave between tests.
 		/// </summary>
 		internal static Aphelion4.MainForm MainFormShown()
 		{
@@ -172,6 +173,7 @@ namespace Jaltevio.Tests
 			Library.ExceptionHandler = new Aphelion4.ExceptionHandler();
 
 			Aphelion4.Program.m_startupForm.AfterInitialize();
+			Library.ErrorManager.Warning += (Jaltevio.System.WarningEventHandler)global::System.Delegate.CreateDelegate(typeof(Jaltevio.System.WarningEventHandler), typeof(Aphelion4.Program).GetMethod("OnWarning", BindingFlags.Static | BindingFlags.NonPublic));
 			Aphelion4.Program.m_logFile = new Jaltevio.System.Diagnostic.TraceFile { TraceTime = true, Level = Aphelion4.Application.DefaultSettings.Diagnostics.TraceLevel };
 			Jaltevio.Core.Two.Library.Initialize();
 			Jaltevio.UI.One.Library.Initialize();
@@ -213,6 +215,7 @@ namespace Jaltevio.Tests
 		/// <summary>
 		/// The program's start behind the licence check reaches its main form, which hands the program to
 		/// the library; its Options command opens the options dialog with its pages, which is cancelled.
+		/// The shortcuts page lists every group of the program's command containers.
 		/// </summary>
 		[Fact]
 		public void TheProgramStartsBehindTheLicenceCheckToItsMainFormAndOpensTheOptionsDialog()
@@ -228,6 +231,55 @@ namespace Jaltevio.Tests
 			((Aphelion4.Administration.AdministrationTool.CommandCollection)tool.Commands).ShowOptions.Execute();
 			Assert.True(shown);
 			Assert.Equal(8, dialog.Pages.Count);
+			var shortcuts = (global::System.Windows.Forms.Control)dialog.Pages.OfType<ShortcutsOptionsPage>().Single();
+			Assert.Equal(Aphelion4.Application.CommandContainers.Select(c => c.Item1.LocalizedString).Distinct().Count(),
+				((global::System.Windows.Forms.TreeView)shortcuts.Controls.Find("m_treeView", true).Single()).Nodes.Count);
+			Leave();
+		}
+
+		/// <summary>
+		/// Macros > Run hands a C# macro file to the program's macro runner, which reads it through the
+		/// C# plug-in and executes its Run command: the macro builds and runs; one that does not build
+		/// gives back its build errors.
+		/// </summary>
+		[Fact]
+		public void ACSharpMacroRunsFromTheMacrosMenuAndOneWithABuildErrorReportsIt()
+		{
+			MainFormShown();
+			string macro = Path.Combine(Path.GetTempPath(), "Macro.cs");
+			File.WriteAllText(macro, "class Macro { static void Main() { System.AppDomain.CurrentDomain.SetData(\"Macro\", 42); } }");
+			global::System.Exception error;
+			Aphelion4.Scripting.Helper.AphRunMacro(macro, out error);
+			Assert.Null(error);
+			Assert.Equal(42, global::System.AppDomain.CurrentDomain.GetData("Macro"));
+
+			File.WriteAllText(macro, "class Macro { static void Main() { undeclared = 1; } }");
+			Aphelion4.Scripting.Helper.AphRunMacro(macro, out error);
+			Assert.Contains("Macro.cs", Aphelion4.ExceptionHandler.GetExceptionMessage(error));
+			Leave();
+		}
+
+		/// <summary>
+		/// File > Import opens the image importation assistant, which is cancelled.
+		/// </summary>
+		[Fact]
+		public void FileImportOpensTheImportationAssistant()
+		{
+			MainFormShown();
+			bool shown = false;
+			var timer = new global::System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += (s, e) =>
+			{
+				foreach (var dialog in global::System.Windows.Forms.Application.OpenForms.OfType<Aphelion4.Controls.ImageImportationAssistantDialog>().ToArray())
+				{
+					shown = true;
+					dialog.DialogResult = global::System.Windows.Forms.DialogResult.Cancel;
+				}
+			};
+			timer.Start();
+			Aphelion4.Application.Project.Commands.ImportFile.Execute();
+			timer.Dispose();
+			Assert.True(shown);
 			Leave();
 		}
 

@@ -20,7 +20,7 @@ namespace Jaltevio.Tests
 		/// camera, so that the stage has room to move. Made once, as the program does: the drivers'
 		/// devices whose facets it borrows are shared.
 		/// </summary>
-		static IDevice CreateMicroscope()
+		internal static IDevice CreateMicroscope()
 		{
 			if (s_microscope != null)
 			{

@@ -9,6 +9,8 @@ namespace Jaltevio.System
 
         public ErrorManager()
         {
+            // The handle is made now, so subscribing reaches the engine through an empty proxy.
+            global::Jaltevio.Interop.SafeProxyHandle handle = this.ProxyHandle;
         }
 
         /// <summary>

@@ -16,10 +16,10 @@ namespace Jaltevio.Windows
         /// <summary>
         /// Creates an empty collection.
         /// </summary>
-        public InputEventCollection()
+        public unsafe InputEventCollection() : this((Jaltevio.System.Template.NativeResourceNine*)null)
         {
-            // The handle is made at once: subscribing to the collection's events goes through it.
-            GC.KeepAlive(ProxyHandle);
+            // Each collection has its own native record in its handle, as a wrapped one has: the
+            // handle keys the collection (the program maps commands by it).
         }
 
         private bool m_minimizeEvents;

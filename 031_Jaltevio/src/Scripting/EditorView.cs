@@ -410,8 +410,8 @@ namespace Jaltevio.Scripting
     protected override void Dispose( bool disposing )
     {
       // The watcher stops raising events before the view goes away, so no change flags arrive for
-      // a disposed control.
-      if ( m_watcher != null )
+      // a disposed control. From the finalizer the watcher may be finalized already: it is left alone.
+      if ( disposing && m_watcher != null )
       {
         m_watcher.EnableRaisingEvents = false;
         m_watcher = null;

@@ -616,8 +616,10 @@ namespace Jaltevio.Microscopy.Emulation {
       #endregion
       #region With text as "input"
       else {
+        // The frame carries the format of the camera's mode.
         m_image = new Image(
-            size
+            size,
+            m_mode.Format
         );
 
         // The text object is built once; its anchor point comes from the size at first use and is
