@@ -391,7 +391,8 @@ namespace Crownwood.DotNetMagic.Controls
         public int Count { get { return m_buttons.Count; } }
         public TitleButton this[int index] { get { return m_buttons[index]; } }
         public void Add(TitleButton button) { Insert(m_buttons.Count, button); }
-        public void Insert(int index, TitleButton button) { m_buttons.Insert(index, button); m_owner.Controls.Add(button); }
+        /// <summary>The button is itself the control the bar shows for it: its Tag names it, as the bar's controls' Tags do.</summary>
+        public void Insert(int index, TitleButton button) { m_buttons.Insert(index, button); button.Tag = button; m_owner.Controls.Add(button); }
         public void Remove(TitleButton button) { if (m_buttons.Remove(button)) m_owner.Controls.Remove(button); }
         public bool Contains(TitleButton button) { return m_buttons.Contains(button); }
         public IEnumerator<TitleButton> GetEnumerator() { return m_buttons.GetEnumerator(); }

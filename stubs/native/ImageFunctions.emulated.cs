@@ -65,7 +65,8 @@ namespace Jaltevio.ObjectSets.Utility
     public partial class Functions
     {
         /// <summary>
-        /// Draws the texts that the attribute holds into image, their pixels taking value.
+        /// Draws the texts and the bitmap shapes that the attribute holds into image, their pixels
+        /// taking value.
         /// </summary>
         public static void ToImage(IAttribute attribute, Jaltevio.Images.IImage image, object value)
         {
@@ -83,6 +84,11 @@ namespace Jaltevio.ObjectSets.Utility
                         if (text != null && text.String != null)
                             graphics.DrawString(text.String, font, global::System.Drawing.Brushes.White,
                                 (float)text.BoundingBox.Left, (float)text.BoundingBox.Top);
+                        Jaltevio.Geometry.TwoD.BitmapShape shape = attribute[key] as Jaltevio.Geometry.TwoD.BitmapShape;
+                        if (shape != null)
+                            foreach (global::System.Drawing.Point pixel in shape.Pixels)
+                                if (pixel.X < width && pixel.Y < height)
+                                    bitmap.SetPixel(pixel.X, pixel.Y, global::System.Drawing.Color.White);
                     }
                 }
                 for (int y = 0; y < height; y++)

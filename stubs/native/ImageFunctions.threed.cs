@@ -104,32 +104,48 @@ namespace Jaltevio.ObjectSets.Bitmaps.Generation
     {
         /// <summary>
         /// Adds to outOS one object a connected part of non-zero values of inIm, under its "BITMAP"
-        /// attribute of bitmap shapes (made when missing). The bitmap shape of each part is the
-        /// engine's, which is not here: the objects' values are left unset.
+        /// attribute of bitmap shapes (made when missing): each object's bitmap shape is its part's
+        /// pixels.
         /// </summary>
         public static void Clusters(Jaltevio.Images.IImage inIm, IObjectSet outOS, PredefinedNgbGraphEnum graph)
         {
-            int[,] labels = Jaltevio.Images.Segmentation.Functions.Label(inIm, graph);
-            int count = 0;
-            foreach (int label in labels)
-                count = global::System.Math.Max(count, label);
             if (!outOS.Attributes.ContainsKey(new Jaltevio.System.LIString("BITMAP")))
                 outOS.Attributes.Add(typeof(Jaltevio.Geometry.TwoD.IBitmapShape), "BITMAP");
-            for (int part = 0; part < count; part++)
-                outOS.Objects.Add();
+            AddClusters(inIm, outOS.Attributes["BITMAP"], graph);
         }
 
         /// <summary>
-        /// Adds to the object set of outAttribute one object a connected part of non-zero values of
-        /// inIm. The attribute's bitmap shapes are the engine's, which is not here: they stay unset.
+        /// The object set of outAttribute is rebuilt: it holds one object a connected part of
+        /// non-zero values of inIm, whose bitmap shape under outAttribute is its part's pixels.
         /// </summary>
         public static void Clusters(Jaltevio.Images.IImage inIm, IAttribute outAttribute, PredefinedNgbGraphEnum graph)
         {
-            int count = 0;
-            foreach (int label in Jaltevio.Images.Segmentation.Functions.Label(inIm, graph))
-                count = global::System.Math.Max(count, label);
-            for (int part = 0; part < count; part++)
-                outAttribute.ObjectSet.Objects.Add();
+            outAttribute.ObjectSet.Objects.Clear();
+            if (outAttribute is IShapeSet)
+                ((IShapeSet)outAttribute).Clear();
+            AddClusters(inIm, outAttribute, graph);
+        }
+
+        private static void AddClusters(Jaltevio.Images.IImage inIm, IAttribute outAttribute, PredefinedNgbGraphEnum graph)
+        {
+            int[,] labels = Jaltevio.Images.Segmentation.Functions.Label(inIm, graph);
+            List<Jaltevio.Geometry.TwoD.BitmapShape> parts = new List<Jaltevio.Geometry.TwoD.BitmapShape>();
+            for (int y = 0; y < labels.GetLength(1); y++)
+                for (int x = 0; x < labels.GetLength(0); x++)
+                {
+                    if (labels[x, y] == 0)
+                        continue;
+                    while (parts.Count < labels[x, y])
+                        parts.Add(new Jaltevio.Geometry.TwoD.BitmapShape());
+                    parts[labels[x, y] - 1].Pixels.Add(new global::System.Drawing.Point(x, y));
+                }
+            ISpatialAttribute shapes = outAttribute as ISpatialAttribute;
+            foreach (Jaltevio.Geometry.TwoD.BitmapShape part in parts)
+            {
+                Key key = outAttribute.ObjectSet.Objects.Add();
+                if (shapes != null)
+                    shapes.SetValue(key, part);
+            }
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in of the native engine, for the main program's activities:
 // - its measurers, listed in the program's measurements when these are first asked for: one a type
-//   of shape, with the measurements the program's settings name for that type; the measuring is the
-//   engine's, so each measurement asked for gets "not available" (Measurer.Measure).
+//   of shape, with the measurements the program's settings name for that type; the measuring
+//   (Measurer.Measure) gives what a bitmap shape's own pixels give plainly, every other measurement
+//   asked for gets "not available".
 using TwoD = global::Jaltevio.Geometry.TwoD;
 using ThreeD = global::Jaltevio.Geometry.ThreeD;
 using global::Jaltevio.Measurements;
@@ -34,5 +35,96 @@ internal static unsafe partial class Module1
             measurements.Add(type, measurement);
         }
         measurers.Add(measurer);
+    }
+
+    /// <summary>
+    /// Whether the engine knows the measurement of that name under the name asked for: the names
+    /// of the program's settings ("Area") and those of its option pages ("Measurement.Shape.TwoD.Area",
+    /// "Measurement.Shape.ds.MBR.Theta") name the same measurement.
+    /// </summary>
+    internal static bool IsMeasurementNamed(string name, string asked)
+    {
+        return asked != null && MeasurementShortName(name) == MeasurementShortName(asked);
+    }
+
+    private static string MeasurementShortName(string name)
+    {
+        foreach (string prefix in new[] { "Measurement.Shape.", "TwoD.", "ThreeD.", "ds." })
+        {
+            if (name.StartsWith(prefix, global::System.StringComparison.Ordinal))
+                name = name.Substring(prefix.Length);
+        }
+        return name;
+    }
+
+    /// <summary>
+    /// The measurer measures its measurements asked for: over an attribute of 2D bitmap shapes, each
+    /// object gets, in an attribute named as the measurement (or as its
+    /// Property.Measurement.AttributeName), its shape's pixel count, its area (the pixel count in the
+    /// unit of the resolution of the measurer's image, else of the attribute's), and the mean,
+    /// minimum, maximum and standard deviation of the measurer's image (Property.Measurer.Image) under
+    /// its pixels (a pixel of several bands by the mean of its bands). Any other measurement is the
+    /// engine's: it gets no value and an exception saying so.
+    /// </summary>
+    internal static void Measure(Measurer measurer, object data, IMeasurementCollection asked)
+    {
+        var attribute = data as global::Jaltevio.ObjectSets.IAttribute;
+        var weakImage = global::Jaltevio.System.ExtendedPropertiesHelper.Find(measurer, new global::Jaltevio.System.LIString("Property.Measurer.Image"));
+        var image = weakImage != null && weakImage.Value is global::System.WeakReference ? ((global::System.WeakReference)weakImage.Value).Target as global::Jaltevio.Images.IImage : null;
+        foreach (IMeasurement measurement in asked.ToList())
+        {
+            if (measurement.Measurer != measurer)
+                continue;
+            string name = MeasurementShortName(measurement.Name.Value);
+            bool intensity = s_intensities.Contains(name);
+            if (measurer.DataType != typeof(TwoD.IBitmapShape) || attribute == null || (name != "PixelCount" && name != "Area" && !intensity) || (intensity && image == null))
+            {
+                measurement.Value = null;
+                measurement.Exception = new global::Jaltevio.System.Exception(string.Format(global::Jaltevio.Library.LocalizedString("The engine measuring {0} is not available"), measurement.Name));
+                continue;
+            }
+            var attributeName = global::Jaltevio.System.ExtendedPropertiesHelper.Find(measurement, new global::Jaltevio.System.LIString("Property.Measurement.AttributeName"));
+            var valueName = attributeName != null && attributeName.Value is global::Jaltevio.System.LIString ? (global::Jaltevio.System.LIString)attributeName.Value : measurement.Name;
+            var objectSet = attribute.ObjectSet;
+            var values = objectSet.Attributes.ContainsKey(valueName) ? objectSet.Attributes[valueName] : objectSet.Attributes.Add(measurement.ValueType, valueName);
+            foreach (global::Jaltevio.ObjectSets.Key key in objectSet.Keys)
+            {
+                var shape = attribute[key] as TwoD.BitmapShape;
+                if (shape != null)
+                    values[key] = Measure(name, shape.Pixels, image, image != null && image.Resolution != null ? image.Resolution : (attribute as global::Jaltevio.Geometry.IShapeSet)?.Resolution);
+            }
+            measurement.Value = null;
+            measurement.Exception = null;
+        }
+    }
+
+    private static double Measure(string name, global::System.Collections.Generic.List<global::System.Drawing.Point> pixels, global::Jaltevio.Images.IImage image, IResolution resolution)
+    {
+        if (name == "PixelCount")
+            return pixels.Count;
+        if (name == "Area")
+            return resolution != null ? pixels.Count * resolution[global::Jaltevio.Geometry.AxisEnum.X] * resolution[global::Jaltevio.Geometry.AxisEnum.Y] : pixels.Count;
+        var levels = pixels.Select(pixel => Intensity(image[new global::Jaltevio.Geometry.Coordinates(pixel.X, pixel.Y)])).ToList();
+        if (levels.Count == 0)
+            return double.NaN;
+        double mean = levels.Average();
+        switch (name)
+        {
+            case "Mean": return mean;
+            case "Minimum": return levels.Min();
+            case "Maximum": return levels.Max();
+            default: return global::System.Math.Sqrt(levels.Sum(level => (level - mean) * (level - mean)) / levels.Count);
+        }
+    }
+
+    private static double Intensity(object value)
+    {
+        var bands = value as global::System.Array;
+        if (bands == null)
+            return value != null ? global::System.Convert.ToDouble(value) : 0.0;
+        double sum = 0.0;
+        foreach (object band in bands)
+            sum += global::System.Convert.ToDouble(band);
+        return bands.Length > 0 ? sum / bands.Length : 0.0;
     }
 }

@@ -26,6 +26,7 @@ namespace Jaltevio.Images
         private IExtendedPropertyDictionary m_extendedProperties;
         private Dictionary<string, object> m_values = new Dictionary<string, object>();
         private bool m_disableEvents;
+        private global::System.DateTime m_eventsDisabledDate;
         private string m_fileName;
         private string m_suggestedFileName;
         private bool m_saved;
@@ -83,13 +84,12 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
-        /// An image over the .NET bitmap, of its size, in the XY format of the bitmap's size.
+        /// An image over the .NET bitmap, of its size and its pixels' values (see SetBitmap).
         /// </summary>
         public Image(global::System.Drawing.Bitmap bitmap)
             : this()
         {
             SetBitmap(new Bitmap(bitmap));
-            m_format = new UniformFormat(new StorageOrder("XY"));
         }
 
         /// <summary>
@@ -255,14 +255,18 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
-        /// The value set at location, or null where none was set.
+        /// The value set at location, else the value of the pixel of the .NET bitmap the image is
+        /// over, else null.
         /// </summary>
         public virtual object this[ICoordinates location]
         {
             get
             {
                 object value;
-                return m_values.TryGetValue(location.ToString(), out value) ? value : null;
+                if (m_values.TryGetValue(location.ToString(), out value))
+                    return value;
+                Bitmap data = m_bitmap as Bitmap;
+                return data != null ? data.Pixel(location) : null;
             }
             set
             {
@@ -287,9 +291,24 @@ namespace Jaltevio.Images
             m_category = category;
         }
 
+        /// <summary>
+        /// The image takes the bitmap's pixels. Over a .NET bitmap it takes the format of its
+        /// values: 8-bit grey in XY, or 8-bit RGB in BXY of three bands.
+        /// </summary>
         public virtual void SetBitmap(IBitmap data, DataOptionsEnum dataOptions)
         {
             m_bitmap = data;
+            Bitmap pixels = data as Bitmap;
+            if (pixels != null && pixels.Bands == 1)
+            {
+                m_format = new UniformFormat(new StorageOrder("XY"));
+            }
+            else if (pixels != null && pixels.Bands == 3)
+            {
+                Jaltevio.Images.Color.UniformColorFormat format = new Jaltevio.Images.Color.UniformColorFormat(new StorageOrder("BXY"));
+                format.ColorSpace = Jaltevio.Images.Color.Globals.ColorSpaces["RGB"];
+                m_format = format;
+            }
             m_values.Clear();
             m_lastModificationDate = global::System.DateTime.Now;
         }
@@ -485,6 +504,11 @@ namespace Jaltevio.Images
             return true;
         }
 
+        /// <summary>
+        /// While true the image raises no event; when its events come back on after its data
+        /// changed meanwhile (a fill of the engine's, say), its previews have changed:
+        /// ThumbnailsChanged is raised once.
+        /// </summary>
         public virtual bool DisableEvents
         {
             get
@@ -493,7 +517,16 @@ namespace Jaltevio.Images
             }
             set
             {
+                if (value && !m_disableEvents)
+                {
+                    m_eventsDisabledDate = global::System.DateTime.Now;
+                }
+                bool changed = m_disableEvents && !value && m_lastModificationDate >= m_eventsDisabledDate;
                 m_disableEvents = value;
+                if (changed)
+                {
+                    raise_ThumbnailsChanged(this, new Jaltevio.Preview.PreviewsChangedEventArgs(ThumbnailNames));
+                }
             }
         }
 

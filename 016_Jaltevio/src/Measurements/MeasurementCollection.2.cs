@@ -124,13 +124,21 @@ namespace Jaltevio.Measurements
         }
 
         /// <summary>
-        /// The measurement of that name (its raw, unlocalized value), or null.
+        /// The measurement of that name (its raw, unlocalized value), else the one the engine knows
+        /// under that name (Module1.IsMeasurementNamed), or null.
         /// </summary>
         public virtual IMeasurement Find(string measurementName)
         {
             foreach (IMeasurement measurement in m_items)
             {
                 if (measurement.Name == measurementName)
+                {
+                    return measurement;
+                }
+            }
+            foreach (IMeasurement measurement in m_items)
+            {
+                if (measurement.Name != null && Module1.IsMeasurementNamed(measurement.Name.Value, measurementName))
                 {
                     return measurement;
                 }

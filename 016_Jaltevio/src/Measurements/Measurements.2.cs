@@ -176,8 +176,7 @@ namespace Jaltevio.Measurements
 
 	/// <summary>
 	/// The part of Measurer that the engine held: the type of data it measures and its
-	/// measurements. The measuring itself is the engine's, which the stand-in has not: each
-	/// measurement asked for gets no value and an exception saying so.
+	/// measurements. The measuring itself is the engine's (Module1.Measure).
 	/// </summary>
 	public partial class Measurer
 	{
@@ -211,14 +210,7 @@ namespace Jaltevio.Measurements
 			{
 				return;
 			}
-			foreach (IMeasurement measurement in asked)
-			{
-				if (measurement.Measurer == this)
-				{
-					measurement.Value = null;
-					measurement.Exception = new Jaltevio.System.Exception(string.Format(Library.LocalizedString("The engine measuring {0} is not available"), measurement.Name));
-				}
-			}
+			Module1.Measure(this, data, asked);
 		}
 
 		public virtual IExtendedPropertyDictionary ExtendedProperties

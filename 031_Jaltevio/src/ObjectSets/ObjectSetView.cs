@@ -1022,9 +1022,13 @@ namespace Jaltevio.ObjectSets
         protected override void Dispose(bool disposing)
         {
             // Assigning null detaches all data event handlers. Any exception is ignored so
-            // disposal still finishes.
-            try { Data = null; }
-            catch { }
+            // disposal still finishes. From the finalizer nothing is detached: the view's commands
+            // would reach the menus' controls from the finalizer's thread.
+            if (disposing)
+            {
+                try { Data = null; }
+                catch { }
+            }
 
             if (disposing && components != null)
                 components.Dispose();

@@ -6,10 +6,10 @@ namespace Jaltevio.Geometry.TwoD
 	/// <summary>
 	/// An axis-aligned rectangle given by two opposite corners, (X1, Y1) and (X2, Y2), in either
 	/// order. Its box runs from the smaller to the larger value of each axis. A move raises Moving
-	/// and Moved, a change of a corner Resizing and Resized.
+	/// and Moved, a change of a corner Resizing and Resized, and PropertyChanged with its name.
 	/// </summary>
 	[PropertyPage("Jaltevio.Drawing.StandardPropertiesView, Jaltevio.UI.1", "SpatialAttribute.General", 1)]
-	public class RectangleF : IRectangleF
+	public class RectangleF : IRectangleF, IPropertyChangeEvents, IBitmapShapeConvertible
 	{
 		private AxisEnum m_axes;
 		private float m_x1;
@@ -44,6 +44,8 @@ namespace Jaltevio.Geometry.TwoD
 		public event MoveEventHandler Moved;
 		public event ResizeEventHandler Resizing;
 		public event ResizeEventHandler Resized;
+		public event PropertyChangingEventHandler PropertyChanging;
+		public event PropertyChangedEventHandler PropertyChanged;
 
 		public virtual AxisEnum Axes
 		{
@@ -67,25 +69,25 @@ namespace Jaltevio.Geometry.TwoD
 		public virtual float X1
 		{
 			get { return m_x1; }
-			set { Resize(ref m_x1, value); }
+			set { Resize(ref m_x1, value, "X1"); }
 		}
 
 		public virtual float Y1
 		{
 			get { return m_y1; }
-			set { Resize(ref m_y1, value); }
+			set { Resize(ref m_y1, value, "Y1"); }
 		}
 
 		public virtual float X2
 		{
 			get { return m_x2; }
-			set { Resize(ref m_x2, value); }
+			set { Resize(ref m_x2, value, "X2"); }
 		}
 
 		public virtual float Y2
 		{
 			get { return m_y2; }
-			set { Resize(ref m_y2, value); }
+			set { Resize(ref m_y2, value, "Y2"); }
 		}
 
 		public virtual float Left
@@ -135,16 +137,28 @@ namespace Jaltevio.Geometry.TwoD
 			set { m_editingMode = value; }
 		}
 
-		private void Resize(ref float corner, float value)
+		private void Resize(ref float corner, float value, string name)
 		{
 			if (corner == value)
 				return;
 			ResizeEventArgs e = new ResizeEventArgs(new CoordinatesD(Left, Top));
 			if (Resizing != null)
 				Resizing(this, e);
+			float previous = corner;
 			corner = value;
 			if (Resized != null)
 				Resized(this, e);
+			if (PropertyChanged != null)
+				PropertyChanged(this, new PropertyChangedEventArgs(name, previous));
+		}
+
+		/// <summary>
+		/// The engine's bitmap form of the rectangle: its inside too when fill is true, else its
+		/// outline.
+		/// </summary>
+		public virtual IBitmapShapeND BitmapShape(bool fill)
+		{
+			return Module1.ShapeToBitmapShape(this, fill);
 		}
 
 		/// <summary>
