@@ -93,49 +93,62 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
-		/// An image of three coloured blobs opened into the project: object extraction (green band
-		/// kept from 128 to 255) makes an object of each blob; the measurements activity gives each its
-		/// pixel count, area and mean intensity; the report activity can then generate its report; a
-		/// rectangle drawn in the editing activity becomes a fourth object.
+		/// An image of three coloured blobs (red 90, green 200, blue 40; 4 × 4, 6 × 2 and 3 × 5 pixels
+		/// in the order of their first rows) on black, opened into the project as File > Open does, and
+		/// the object extraction activity made current: its tool for the image, band thresholding on.
 		/// </summary>
-		[Fact]
-		public void TheBlobsOfAnOpenedImageAreExtractedMeasuredReportedAndEdited()
+		static Aphelion4.Tools.FilteringSegmentationTool ExtractionOnBlobs(string path)
 		{
 			MainProgramTests.MainFormShown();
 			Library.ExceptionHandler = Errors;
 			Errors.Exceptions.Clear();
-			string path = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), global::System.IO.Path.GetRandomFileName() + ".png");
 			using (var bitmap = new global::System.Drawing.Bitmap(40, 20))
 			using (var graphics = global::System.Drawing.Graphics.FromImage(bitmap))
+			using (var brush = new global::System.Drawing.SolidBrush(global::System.Drawing.Color.FromArgb(90, 200, 40)))
 			{
 				graphics.Clear(global::System.Drawing.Color.Black);
-				using (var brush = new global::System.Drawing.SolidBrush(global::System.Drawing.Color.FromArgb(90, 200, 40)))
-				{
-					graphics.FillRectangle(brush, 2, 2, 4, 4);
-					graphics.FillRectangle(brush, 10, 10, 3, 5);
-					graphics.FillRectangle(brush, 30, 4, 6, 2);
-				}
+				graphics.FillRectangle(brush, 2, 2, 4, 4);
+				graphics.FillRectangle(brush, 10, 10, 3, 5);
+				graphics.FillRectangle(brush, 30, 4, 6, 2);
 				bitmap.Save(path, global::System.Drawing.Imaging.ImageFormat.Png);
 			}
+			Aphelion4.Application.Project.OpenFile(path);
+			var extraction = Aphelion4.Application.Activities.Find<ObjectExtraction>();
+			Aphelion4.Application.CurrentActivity = extraction;
+			global::System.Windows.Forms.Application.DoEvents();
+			var tool = extraction.FilteringSegmentationOptionsView.FilteringSegmentationTool;
+			tool.BandThreshold = true;
+			return tool;
+		}
+
+		static T Field<T>(object activity, string name)
+		{
+			return (T)activity.GetType().GetField(name, global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(activity);
+		}
+
+		/// <summary>
+		/// Object extraction of the blobs' image (green band kept from 128 to 255) makes an object of
+		/// each blob; the measurements activity gives each its pixel count, area and mean intensity;
+		/// the report activity can then generate its report; a rectangle drawn in the editing activity
+		/// becomes a fourth object.
+		/// </summary>
+		[Fact]
+		public void TheBlobsOfAnOpenedImageAreExtractedMeasuredReportedAndEdited()
+		{
+			string path = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), global::System.IO.Path.GetRandomFileName() + ".png");
 			try
 			{
-				Aphelion4.Application.Project.OpenFile(path);
-				var extraction = Aphelion4.Application.Activities.Find<ObjectExtraction>();
-				Aphelion4.Application.CurrentActivity = extraction;
-				global::System.Windows.Forms.Application.DoEvents();
-				var tool = extraction.FilteringSegmentationOptionsView.FilteringSegmentationTool;
-				tool.BandThreshold = true;
+				var tool = ExtractionOnBlobs(path);
 				tool.BandThresholdMin = 128;
 				tool.BandThresholdMax = 255;
 				tool.Commands.Compute.Execute();
-				var window = Aphelion4.Application.ImageView(tool.Data);
-				var objects = Aphelion4.Application.Project.GetAutomaticObjectSet(window);
+				var objects = Aphelion4.Application.Project.GetAutomaticObjectSet(Aphelion4.Application.ImageView(tool.Data));
 				Assert.Equal(3, objects.Objects.Count);
 
-				Aphelion4.Application.CurrentActivity = Aphelion4.Application.Activities.Find<Aphelion4.Activities.Measurements>();
+				var measurements = Aphelion4.Application.Activities.Find<Aphelion4.Activities.Measurements>();
+				Aphelion4.Application.CurrentActivity = measurements;
 				global::System.Windows.Forms.Application.DoEvents();
-				var measuring = (Jaltevio.Measurements.MeasurementTool)typeof(Aphelion4.Activities.Measurements).GetField("m_automaticMeasurementTool", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(Aphelion4.Application.Activities.Find<Aphelion4.Activities.Measurements>());
-				measuring.Commands.Compute.Execute();
+				Field<Jaltevio.Measurements.MeasurementTool>(measurements, "m_automaticMeasurementTool").Commands.Compute.Execute();
 				Assert.Equal(new object[] { 16.0, 12.0, 15.0 }, objects.Keys.Select(k => objects[new LIString("PixelCount"), k]));
 				Assert.Equal(new object[] { 16.0, 12.0, 15.0 }, objects.Keys.Select(k => objects[new LIString("Area"), k]));
 				Assert.Equal(110.0, (double)objects[new LIString("Mean"), objects.Keys[0]], 6);
@@ -143,21 +156,41 @@ namespace Jaltevio.Tests
 				var report = Aphelion4.Application.Activities.Find<Report>();
 				Aphelion4.Application.CurrentActivity = report;
 				global::System.Windows.Forms.Application.DoEvents();
-				var reporting = (Aphelion4.Tools.ReportTool)typeof(Report).GetField("m_reportTool", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(report);
-				Assert.True(reporting.Commands.GenerateReport.Enabled);
+				Assert.True(Field<Aphelion4.Tools.ReportTool>(report, "m_reportTool").Commands.GenerateReport.Enabled);
 
 				var editing = Aphelion4.Application.Activities.Find<Editing>();
 				Aphelion4.Application.CurrentActivity = editing;
 				global::System.Windows.Forms.Application.DoEvents();
-				var binaryEditing = (Jaltevio.Images.BinaryImageEditingTool)typeof(Editing).GetField("m_bieTool", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(editing);
-				var drawing = (Jaltevio.Drawing.DrawingTool)typeof(Editing).GetField("m_drawingTool", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(editing);
-				binaryEditing.Commands.ShapeType[Jaltevio.Geometry.TwoD.ShapeDrawingModeEnum.sdmRectangle].Execute();
+				var drawing = Field<Jaltevio.Drawing.DrawingTool>(editing, "m_drawingTool");
+				Field<Jaltevio.Images.BinaryImageEditingTool>(editing, "m_bieTool").Commands.ShapeType[Jaltevio.Geometry.TwoD.ShapeDrawingModeEnum.sdmRectangle].Execute();
 				drawing.Commands.BeginDrawing[Jaltevio.Drawing.DrawingModeEnum.dmRectangle].Execute(new global::System.Drawing.PointF(20, 14), null);
 				drawing.Commands.AddPoint.Execute(new global::System.Drawing.PointF(26, 18), null);
 				drawing.Commands.EndDrawing[Jaltevio.Drawing.DrawingModeEnum.dmRectangle].Execute();
-				Aphelion4.Application.CurrentActivity = Aphelion4.Application.Activities.Find<Aphelion4.Activities.Measurements>();
+				Aphelion4.Application.CurrentActivity = measurements;
 				global::System.Windows.Forms.Application.DoEvents();
 				Assert.Equal(4, objects.Objects.Count);
+				Assert.True(Errors.Exceptions.Count == 0, string.Join("\n", Errors.Exceptions));
+			}
+			finally
+			{
+				global::System.IO.File.Delete(path);
+			}
+		}
+
+		/// <summary>
+		/// A threshold that keeps no pixel of the blobs' image (green from 250) gives no object.
+		/// </summary>
+		[Fact]
+		public void AThresholdKeepingNoPixelGivesNoObject()
+		{
+			string path = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), global::System.IO.Path.GetRandomFileName() + ".png");
+			try
+			{
+				var tool = ExtractionOnBlobs(path);
+				tool.BandThresholdMin = 250;
+				tool.BandThresholdMax = 255;
+				tool.Commands.Compute.Execute();
+				Assert.Equal(0, Aphelion4.Application.Project.GetAutomaticObjectSet(Aphelion4.Application.ImageView(tool.Data)).Objects.Count);
 				Assert.True(Errors.Exceptions.Count == 0, string.Join("\n", Errors.Exceptions));
 			}
 			finally
