@@ -106,9 +106,12 @@ namespace Jaltevio.Tests
 			Aphelion4.Application.Project.OpenFile(global::System.IO.Path.Combine(PadsTests.ShippedImages, "Pads.tif"));
 			global::System.Windows.Forms.Application.DoEvents();
 			var gallery = Aphelion4.Application.MainForm.ImageGallery;
-			gallery.Commands.SelectAll.Execute();
-			// A right click on the image's cell, which the cell hands to its gallery, before its context menu.
-			gallery.OnItemMouseDown(gallery.Selection[0], new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+			var image = Aphelion4.Application.Project.Images[Aphelion4.Application.Project.Images.Count - 1];
+			// A right click on the image's cell, which selects its image, before its context menu.
+			global::System.Func<Control, IEnumerable<Control>> all = null;
+			all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+			var cell = all(gallery).OfType<Jaltevio.Gallery.Cell>().First(c => c.Item == image);
+			typeof(Control).GetMethod("OnMouseDown", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).Invoke(cell, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) });
 			var dialog = (Form)typeof(Developer).GetField("m_propertiesDialog", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(developer);
 			string[] pages = null;
 			dialog.Shown += (s, e) => { pages = dialog.Controls.Find("m_tabControl", true).OfType<TabControl>().Single().TabPages.Cast<TabPage>().Select(p => p.Controls[0].GetType().FullName).ToArray(); dialog.DialogResult = DialogResult.Cancel; };
@@ -153,6 +156,113 @@ namespace Jaltevio.Tests
 			Jaltevio.System.Globals.Devices.Remove(microscope);
 			Assert.Equal(images + 1, Aphelion4.Application.Project.Images.Count);
 			Assert.Empty(Errors.Exceptions.Select(e => e.ToString()));
+		}
+
+		/// <summary>
+		/// An image of three coloured blobs (red 90, green 200, blue 40; 4 × 4, 6 × 2 and 3 × 5 pixels
+		/// in the order of their first rows) on black, opened into the project as File > Open does, and
+		/// the object extraction activity made current: its tool for the image, band thresholding on.
+		/// </summary>
+		static Aphelion4.Tools.FilteringSegmentationTool ExtractionOnBlobs(string path)
+		{
+			MainProgramTests.MainFormShown();
+			Library.ExceptionHandler = Errors;
+			Errors.Exceptions.Clear();
+			using (var bitmap = new global::System.Drawing.Bitmap(40, 20))
+			using (var graphics = global::System.Drawing.Graphics.FromImage(bitmap))
+			using (var brush = new global::System.Drawing.SolidBrush(global::System.Drawing.Color.FromArgb(90, 200, 40)))
+			{
+				graphics.Clear(global::System.Drawing.Color.Black);
+				graphics.FillRectangle(brush, 2, 2, 4, 4);
+				graphics.FillRectangle(brush, 10, 10, 3, 5);
+				graphics.FillRectangle(brush, 30, 4, 6, 2);
+				bitmap.Save(path, global::System.Drawing.Imaging.ImageFormat.Png);
+			}
+			Aphelion4.Application.Project.OpenFile(path);
+			var extraction = Aphelion4.Application.Activities.Find<ObjectExtraction>();
+			Aphelion4.Application.CurrentActivity = extraction;
+			global::System.Windows.Forms.Application.DoEvents();
+			var tool = extraction.FilteringSegmentationOptionsView.FilteringSegmentationTool;
+			tool.BandThreshold = true;
+			return tool;
+		}
+
+		static T Field<T>(object activity, string name)
+		{
+			return (T)activity.GetType().GetField(name, global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(activity);
+		}
+
+		/// <summary>
+		/// Object extraction of the blobs' image (green band kept from 128 to 255) makes an object of
+		/// each blob; the measurements activity gives each its pixel count, area and mean intensity;
+		/// the report activity can then generate its report; a rectangle drawn in the editing activity
+		/// becomes a fourth object.
+		/// </summary>
+		[Fact]
+		public void TheBlobsOfAnOpenedImageAreExtractedMeasuredReportedAndEdited()
+		{
+			string path = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), global::System.IO.Path.GetRandomFileName() + ".png");
+			try
+			{
+				var tool = ExtractionOnBlobs(path);
+				tool.BandThresholdMin = 128;
+				tool.BandThresholdMax = 255;
+				tool.Commands.Compute.Execute();
+				var objects = Aphelion4.Application.Project.GetAutomaticObjectSet(Aphelion4.Application.ImageView(tool.Data));
+				Assert.Equal(3, objects.Objects.Count);
+
+				var measurements = Aphelion4.Application.Activities.Find<Aphelion4.Activities.Measurements>();
+				Aphelion4.Application.CurrentActivity = measurements;
+				global::System.Windows.Forms.Application.DoEvents();
+				Field<Jaltevio.Measurements.MeasurementTool>(measurements, "m_automaticMeasurementTool").Commands.Compute.Execute();
+				Assert.Equal(new object[] { 16.0, 12.0, 15.0 }, objects.Keys.Select(k => objects[new LIString("PixelCount"), k]));
+				Assert.Equal(new object[] { 16.0, 12.0, 15.0 }, objects.Keys.Select(k => objects[new LIString("Area"), k]));
+				Assert.Equal(110.0, (double)objects[new LIString("Mean"), objects.Keys[0]], 6);
+
+				var report = Aphelion4.Application.Activities.Find<Report>();
+				Aphelion4.Application.CurrentActivity = report;
+				global::System.Windows.Forms.Application.DoEvents();
+				Assert.True(Field<Aphelion4.Tools.ReportTool>(report, "m_reportTool").Commands.GenerateReport.Enabled);
+
+				var editing = Aphelion4.Application.Activities.Find<Editing>();
+				Aphelion4.Application.CurrentActivity = editing;
+				global::System.Windows.Forms.Application.DoEvents();
+				var drawing = Field<Jaltevio.Drawing.DrawingTool>(editing, "m_drawingTool");
+				Field<Jaltevio.Images.BinaryImageEditingTool>(editing, "m_bieTool").Commands.ShapeType[Jaltevio.Geometry.TwoD.ShapeDrawingModeEnum.sdmRectangle].Execute();
+				drawing.Commands.BeginDrawing[Jaltevio.Drawing.DrawingModeEnum.dmRectangle].Execute(new global::System.Drawing.PointF(20, 14), null);
+				drawing.Commands.AddPoint.Execute(new global::System.Drawing.PointF(26, 18), null);
+				drawing.Commands.EndDrawing[Jaltevio.Drawing.DrawingModeEnum.dmRectangle].Execute();
+				Aphelion4.Application.CurrentActivity = measurements;
+				global::System.Windows.Forms.Application.DoEvents();
+				Assert.Equal(4, objects.Objects.Count);
+				Assert.True(Errors.Exceptions.Count == 0, string.Join("\n", Errors.Exceptions));
+			}
+			finally
+			{
+				global::System.IO.File.Delete(path);
+			}
+		}
+
+		/// <summary>
+		/// A threshold that keeps no pixel of the blobs' image (green from 250) gives no object.
+		/// </summary>
+		[Fact]
+		public void AThresholdKeepingNoPixelGivesNoObject()
+		{
+			string path = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), global::System.IO.Path.GetRandomFileName() + ".png");
+			try
+			{
+				var tool = ExtractionOnBlobs(path);
+				tool.BandThresholdMin = 250;
+				tool.BandThresholdMax = 255;
+				tool.Commands.Compute.Execute();
+				Assert.Equal(0, Aphelion4.Application.Project.GetAutomaticObjectSet(Aphelion4.Application.ImageView(tool.Data)).Objects.Count);
+				Assert.True(Errors.Exceptions.Count == 0, string.Join("\n", Errors.Exceptions));
+			}
+			finally
+			{
+				global::System.IO.File.Delete(path);
+			}
 		}
 	}
 }
