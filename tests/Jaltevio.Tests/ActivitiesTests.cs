@@ -244,6 +244,34 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
+		/// Object extraction with its objects filtered by area (13 to 20) keeps the blobs of 16 and 15
+		/// pixels, without the measured attribute.
+		/// </summary>
+		[Fact]
+		public void ExtractedObjectsAreFilteredByArea()
+		{
+			string path = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), global::System.IO.Path.GetRandomFileName() + ".png");
+			try
+			{
+				var tool = ExtractionOnBlobs(path);
+				tool.BandThresholdMin = 128;
+				tool.BandThresholdMax = 255;
+				tool.FilterObjects = true;
+				tool.FilterMeasureMin = 13;
+				tool.FilterMeasureMax = 20;
+				tool.Commands.Compute.Execute();
+				var objects = Aphelion4.Application.Project.GetAutomaticObjectSet(Aphelion4.Application.ImageView(tool.Data));
+				Assert.Equal(2, objects.Objects.Count);
+				Assert.Equal(new[] { "BITMAP" }, objects.Attributes.Keys.Select(name => name.Value));
+				Assert.True(Errors.Exceptions.Count == 0, string.Join("\n", Errors.Exceptions));
+			}
+			finally
+			{
+				global::System.IO.File.Delete(path);
+			}
+		}
+
+		/// <summary>
 		/// A threshold that keeps no pixel of the blobs' image (green from 250) gives no object.
 		/// </summary>
 		[Fact]

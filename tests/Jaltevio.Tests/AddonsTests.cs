@@ -178,6 +178,28 @@ namespace Jaltevio.Tests
 			Assert.Equal(2, count);
 		}
 
+		/// <summary>
+		/// The main program's kriging view builds its variogram, model and filter steps; the filter step
+		/// starts with a kernel of 5 × 5.
+		/// </summary>
+		[Fact]
+		public void TheKrigingViewBuildsItsThreeSteps()
+		{
+			MainProgramTests.MainFormShown();
+			try
+			{
+				using (var view = new Aphelion4.Controls.KrigingView())
+				{
+					var kernelX = (global::System.Windows.Forms.NumericUpDown)view.FilterStepView.Controls.Find("m_numericUpDownKernelXSize", true)[0];
+					Assert.Equal(5m, kernelX.Value);
+				}
+			}
+			finally
+			{
+				MainProgramTests.Leave();
+			}
+		}
+
 		[Fact]
 		public void MultiFocusScaleWeightsFollowTheWeightingType()
 		{

@@ -52,6 +52,14 @@ namespace Jaltevio.Tests
 				Assert.Equal(new[] { "bandpass" }, global::System.Linq.Enumerable.Select(second.Items, item => item.Name));
 			}
 		}
+
+		[Fact]
+		public void AVolumeViewersClipPageWhoseBoxIsNotPlacedGetsNoTab()
+		{
+			var image = new Jaltevio.Images.Image(new Jaltevio.Geometry.Coordinates(4, 3, 2), new Jaltevio.Images.UniformFormat(new Jaltevio.Images.StorageOrder("XYZ")));
+			using (var view = new ClipView(new VolumeViewer(image)))
+				Assert.Equal(false, view.Tag);
+		}
 	}
 
 	public class ObjectSetFunctionsTests

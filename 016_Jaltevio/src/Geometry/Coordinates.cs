@@ -109,7 +109,8 @@ namespace Jaltevio.Geometry {
 
     #endregion
     #region (object) object
-    private CoordinatesProxyHandle m_proxy;
+    // The handle is made with the wrapper, so subscribing reaches the engine through an empty proxy.
+    private CoordinatesProxyHandle m_proxy = new CoordinatesProxyHandle();
     private WeakMulticastDelegate m_PropertyChanging;
     private WeakMulticastDelegate m_PropertyChanged;
     	/// <summary>

@@ -90,7 +90,8 @@ namespace Jaltevio.Measurements
 
 		/// <summary>
 		/// Asks for the measurement of that name that the program's measurers give for the type
-		/// (Globals.Measurements); a name they do not know throws.
+		/// (Globals.Measurements), under the name asked for (the attribute it gives is read under that
+		/// name); a name they do not know throws.
 		/// </summary>
 		public virtual void Add(Type type, LIString measurementName)
 		{
@@ -99,7 +100,7 @@ namespace Jaltevio.Measurements
 			{
 				throw new global::System.Exception(string.Format(Library.LocalizedString("Measurement not found '{0}'"), measurementName));
 			}
-			Add(type, new Measurement(known.Name, known.ValueType, known.Measurer));
+			Add(type, new Measurement(measurementName, known.ValueType, known.Measurer));
 		}
 
 		public virtual void Add(Type type, string measurementName)

@@ -30,7 +30,8 @@ namespace Jaltevio.Images.ThreeD
         private ClipModeEnum m_clipMode = ClipModeEnum.cmNone;
         private bool m_clipBoxVisible;
         private bool m_clipBoxInteractorEnabled;
-        private IBoxD m_clipBox;
+        // The engine's clip box before it is placed around the data: its corners at zero.
+        private IBoxD m_clipBox = new BoxD(0, 0, 0, 0, 0, 0, AxisEnum.XYZ);
         private readonly ExtendedPropertyDictionary m_extendedProperties = new ExtendedPropertyDictionary();
         private double m_isoValue;
         private Color m_color = Color.White;
