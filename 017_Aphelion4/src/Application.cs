@@ -1407,7 +1407,9 @@ namespace Aphelion4
 				}
 				foreach (Type type in assembly.GetTypes())
 				{
-					if (type.GetInterface("Jaltevio.System.ILibrary")!=null)
+					// A library already loaded (a driver that a composite microscope loaded before
+					// the settings' list names it again) is not made and initialized twice.
+					if (type.GetInterface("Jaltevio.System.ILibrary")!=null && !m_libraries.Any(l => l.GetType()==type))
 					{
 						ILibrary library= Activator.CreateInstance(type) as ILibrary;
 						library.Initialize();

@@ -137,14 +137,17 @@ namespace Jaltevio.Tests
 		/// <summary>
 		/// In the acquisition activity, with the emulated optical microscope (made while the program
 		/// initializes, as Program.CreateMicroscopes makes it) as the device, a snap adds its image to the
-		/// project with no exception reaching the program's handler.
+		/// project with no exception reaching the program's handler. Its driver, which the program loaded
+		/// from its settings, is not loaded again: the microscope adds no device but itself.
 		/// </summary>
 		[Fact]
 		public void ASnapWithTheEmulatedMicroscopeAddsAnImageToTheProject()
 		{
 			MainProgramTests.MainFormShown();
 			MainProgramTests.Leave();
+			int devices = Jaltevio.System.Globals.Devices.Count;
 			IDevice microscope = MultiFieldCaptureTests.CreateMicroscope();
+			Assert.Equal(devices + 1, Jaltevio.System.Globals.Devices.Count);
 			MainProgramTests.MainFormShown();
 			Library.ExceptionHandler = Errors;
 			Errors.Exceptions.Clear();
