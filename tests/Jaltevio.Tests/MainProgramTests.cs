@@ -171,6 +171,7 @@ namespace Jaltevio.Tests
 			Aphelion4.Program.m_startupForm = new Aphelion4.StartupForm();
 			Aphelion4.Program.m_startupForm.Show();
 			Library.ExceptionHandler = new Aphelion4.ExceptionHandler();
+			Library.Translator.TranslationRequested += (Jaltevio.System.Localization.TranslationRequestedEventHandler)global::System.Delegate.CreateDelegate(typeof(Jaltevio.System.Localization.TranslationRequestedEventHandler), typeof(Aphelion4.Program).GetMethod("OnTranslationRequested", BindingFlags.Static | BindingFlags.NonPublic));
 
 			Aphelion4.Program.m_startupForm.AfterInitialize();
 			Library.ErrorManager.Warning += (Jaltevio.System.WarningEventHandler)global::System.Delegate.CreateDelegate(typeof(Jaltevio.System.WarningEventHandler), typeof(Aphelion4.Program).GetMethod("OnWarning", BindingFlags.Static | BindingFlags.NonPublic));
@@ -215,7 +216,9 @@ namespace Jaltevio.Tests
 		/// <summary>
 		/// The program's start behind the licence check reaches its main form, which hands the program to
 		/// the library; its Options command opens the options dialog with its pages, which is cancelled.
-		/// The shortcuts page lists every group of the program's command containers.
+		/// The shortcuts page lists every group of the program's command containers. Every page's button,
+		/// titled in plain words, stands on the toolbar (none in its overflow), and a click on Shortcuts
+		/// opens its page.
 		/// </summary>
 		[Fact]
 		public void TheProgramStartsBehindTheLicenceCheckToItsMainFormAndOpensTheOptionsDialog()
@@ -227,11 +230,24 @@ namespace Jaltevio.Tests
 			var tool = Aphelion4.Application.AdministrationTool;
 			var dialog = tool.OptionsDialog;
 			bool shown = false;
-			dialog.Shown += (s, e) => { shown = true; dialog.DialogResult = global::System.Windows.Forms.DialogResult.Cancel; };
+			var strip = (global::System.Windows.Forms.ToolStrip)dialog.Controls.Find("m_toolStrip", true).Single();
+			string[] overflow = null;
+			dialog.Shown += (s, e) =>
+			{
+				shown = true;
+				overflow = strip.Items.Cast<global::System.Windows.Forms.ToolStripItem>().Where(b => b.IsOnOverflow).Select(b => b.Text).ToArray();
+				var bounds = strip.Items.Cast<global::System.Windows.Forms.ToolStripItem>().Single(b => b.Text == "Shortcuts").Bounds;
+				var click = new global::System.Windows.Forms.MouseEventArgs(global::System.Windows.Forms.MouseButtons.Left, 1, bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2, 0);
+				foreach (string mouse in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp" })
+					typeof(global::System.Windows.Forms.ToolStrip).GetMethod(mouse, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(strip, new object[] { click });
+				dialog.DialogResult = global::System.Windows.Forms.DialogResult.Cancel;
+			};
 			((Aphelion4.Administration.AdministrationTool.CommandCollection)tool.Commands).ShowOptions.Execute();
 			Assert.True(shown);
 			Assert.Equal(8, dialog.Pages.Count);
+			Assert.Empty(overflow);
 			var shortcuts = (global::System.Windows.Forms.Control)dialog.Pages.OfType<ShortcutsOptionsPage>().Single();
+			Assert.Same(shortcuts, dialog.CurrentPage);
 			Assert.Equal(Aphelion4.Application.CommandContainers.Select(c => c.Item1.LocalizedString).Distinct().Count(),
 				((global::System.Windows.Forms.TreeView)shortcuts.Controls.Find("m_treeView", true).Single()).Nodes.Count);
 			Leave();
