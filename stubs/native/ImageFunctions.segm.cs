@@ -221,7 +221,8 @@ namespace Jaltevio.ObjectSets.Filtering
     {
         /// <summary>
         /// outOS takes the attributes of inOS and the objects whose value for attribute lies
-        /// between minimum and maximum (bounds included), under their keys, with their values.
+        /// between minimum and maximum (bounds included), under their keys, with their values (a
+        /// spatial attribute's shapes given as its shape set takes them, SetValue).
         /// </summary>
         public static void Filter(IObjectSet inOS, IObjectSet outOS, IAttribute attribute, double minimum, double maximum)
         {
@@ -247,7 +248,13 @@ namespace Jaltevio.ObjectSets.Filtering
             {
                 outOS.Objects.Add(key);
                 foreach (IAttribute attribute in attributes)
-                    outOS.Attributes[attribute.Name][key] = attribute[key];
+                {
+                    ISpatialAttribute shapes = outOS.Attributes[attribute.Name] as ISpatialAttribute;
+                    if (shapes != null && attribute[key] is IShapeND)
+                        shapes.SetValue(key, (IShapeND)attribute[key]);
+                    else
+                        outOS.Attributes[attribute.Name][key] = attribute[key];
+                }
             }
         }
     }

@@ -248,10 +248,11 @@ namespace Jaltevio.Tests
 
 		/// <summary>
 		/// Object extraction with its objects filtered by area (13 to 20) keeps the blobs of 16 and 15
-		/// pixels, without the measured attribute.
+		/// pixels, without the measured attribute; the measurements activity's Compute is enabled for
+		/// them and measures their pixel counts.
 		/// </summary>
 		[Fact]
-		public void ExtractedObjectsAreFilteredByArea()
+		public void ExtractedObjectsAreFilteredByAreaAndMeasured()
 		{
 			string path = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), global::System.IO.Path.GetRandomFileName() + ".png");
 			try
@@ -266,6 +267,13 @@ namespace Jaltevio.Tests
 				var objects = Aphelion4.Application.Project.GetAutomaticObjectSet(Aphelion4.Application.ImageView(tool.Data));
 				Assert.Equal(2, objects.Objects.Count);
 				Assert.Equal(new[] { "BITMAP" }, objects.Attributes.Keys.Select(name => name.Value));
+				var measurements = Aphelion4.Application.Activities.Find<Aphelion4.Activities.Measurements>();
+				Aphelion4.Application.CurrentActivity = measurements;
+				global::System.Windows.Forms.Application.DoEvents();
+				var compute = Field<Jaltevio.Measurements.MeasurementTool>(measurements, "m_automaticMeasurementTool").Commands.Compute;
+				Assert.True(compute.Enabled);
+				compute.Execute();
+				Assert.Equal(new object[] { 16.0, 15.0 }, objects.Keys.Select(k => objects[new LIString("PixelCount"), k]));
 				Assert.True(Errors.Exceptions.Count == 0, string.Join("\n", Errors.Exceptions));
 			}
 			finally
