@@ -247,6 +247,44 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
+		/// After object extraction of the shipped clocks (faces kept from grey 128 to 255, the hands of
+		/// each a hole of 101 pixels), a click on the first clock's hands in the editing activity's Fill
+		/// mode sets the hole's pixels in the mask: that object then measures 1688 + 101 pixels.
+		/// </summary>
+		[Fact]
+		public void AClickInAHoleOfAnExtractedObjectFillsItInFillMode()
+		{
+			MainProgramTests.MainFormShown();
+			Library.ExceptionHandler = Errors;
+			Errors.Exceptions.Clear();
+			Aphelion4.Application.Project.OpenFile(global::System.IO.Path.Combine(PadsTests.ShippedImages, "Clocks.tif"));
+			var extraction = Aphelion4.Application.Activities.Find<ObjectExtraction>();
+			Aphelion4.Application.CurrentActivity = extraction;
+			global::System.Windows.Forms.Application.DoEvents();
+			var tool = extraction.FilteringSegmentationOptionsView.FilteringSegmentationTool;
+			tool.BandThreshold = true;
+			tool.BandThresholdMin = 128;
+			tool.BandThresholdMax = 255;
+			tool.Commands.Compute.Execute();
+			var objects = Aphelion4.Application.Project.GetAutomaticObjectSet(Aphelion4.Application.ImageView(tool.Data));
+
+			var editing = Aphelion4.Application.Activities.Find<Editing>();
+			Aphelion4.Application.CurrentActivity = editing;
+			global::System.Windows.Forms.Application.DoEvents();
+			var drawing = Field<Jaltevio.Drawing.DrawingTool>(editing, "m_drawingTool");
+			Field<Jaltevio.Images.BinaryImageEditingTool>(editing, "m_bieTool").Commands.Fill.Execute();
+			drawing.Commands.BeginDrawing[Jaltevio.Drawing.DrawingModeEnum.dmPoint].Execute(new global::System.Drawing.PointF(36.5f, 50.5f), null);
+			drawing.Commands.EndDrawing[Jaltevio.Drawing.DrawingModeEnum.dmPoint].Execute();
+
+			var measurements = Aphelion4.Application.Activities.Find<Aphelion4.Activities.Measurements>();
+			Aphelion4.Application.CurrentActivity = measurements;
+			global::System.Windows.Forms.Application.DoEvents();
+			Field<Jaltevio.Measurements.MeasurementTool>(measurements, "m_automaticMeasurementTool").Commands.Compute.Execute();
+			Assert.Equal(new object[] { 1789.0, 1688.0 }, objects.Keys.Select(k => objects[new LIString("PixelCount"), k]));
+			Assert.True(Errors.Exceptions.Count == 0, string.Join("\n", Errors.Exceptions));
+		}
+
+		/// <summary>
 		/// Object extraction with its objects filtered by area (13 to 20) keeps the blobs of 16 and 15
 		/// pixels, without the measured attribute.
 		/// </summary>

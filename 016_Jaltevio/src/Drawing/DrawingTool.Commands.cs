@@ -253,6 +253,8 @@ namespace Jaltevio.Drawing
     {
       switch (mode)
       {
+        case DrawingModeEnum.dmPoint:
+          return new Jaltevio.Geometry.TwoD.PointF(at.X, at.Y);
         case DrawingModeEnum.dmRectangle:
           return new Jaltevio.Geometry.TwoD.RectangleF(at.X, at.Y, at.X, at.Y);
         case DrawingModeEnum.dmLine:

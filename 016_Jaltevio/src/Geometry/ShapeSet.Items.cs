@@ -64,13 +64,20 @@ namespace Jaltevio.Geometry
 
 		/// <summary>
 		/// The last of the shapes whose bounding box, grown by distance on each side, holds the
-		/// position on each axis that both give.
+		/// position on each axis that both give; a bitmap shape, whose box the engine held, is hit
+		/// through its pixels (BitmapShape.Holds).
 		/// </summary>
 		internal static IShapeND ObjectAt(IList<IShapeND> shapes, ICoordinatesD position, float distance)
 		{
 			for (int index = shapes.Count - 1; index >= 0; index--)
 			{
 				IShapeND shape = shapes[index];
+				if (shape is Jaltevio.Geometry.TwoD.BitmapShape)
+				{
+					if (((Jaltevio.Geometry.TwoD.BitmapShape)shape).Holds(position, distance))
+						return shape;
+					continue;
+				}
 				IBoxD box = shape != null ? shape.BoundingBoxND : null;
 				if (box != null && Holds(box.P1.X, box.P2.X, position.X, distance) && Holds(box.P1.Y, box.P2.Y, position.Y, distance) && Holds(box.P1.Z, box.P2.Z, position.Z, distance))
 					return shape;

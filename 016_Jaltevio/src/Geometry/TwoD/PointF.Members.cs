@@ -6,12 +6,16 @@ namespace Jaltevio.Geometry.TwoD
 
         public PointF()
         {
+            // The shape bases' events reach the native object through the proxy handle's field,
+            // which ProxyHandle makes.
+            global::System.GC.KeepAlive(ProxyHandle);
         }
 
         /// <summary>
         /// A point at (x, y).
         /// </summary>
         public PointF(float x, float y)
+            : this()
         {
             X = x;
             Y = y;
