@@ -18,8 +18,8 @@ namespace AVI3DGenerator
         void OnOptions_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Cancelling the close and hiding instead keeps the form and its Steps for the next
-            // Show.
-            e.Cancel = true;
+            // Show. A modal dialog closes: closing only hides it too, and gives its owner back.
+            e.Cancel = !Modal;
             Hide();
         }
 

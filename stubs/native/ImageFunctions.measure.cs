@@ -135,7 +135,7 @@ namespace Jaltevio.Images.IO
 {
     /// <summary>
     /// The engine's writer of TIFF files: the image's .NET bitmap, its values painted on it, is
-    /// written by System.Drawing.
+    /// written by System.Drawing on a managed stream (whose path Mono maps).
     /// </summary>
     internal class EngineTIFFWriter : IBitmapWriter
     {
@@ -160,7 +160,8 @@ namespace Jaltevio.Images.IO
         {
             global::System.Drawing.Bitmap bitmap;
             ((Image)source).ToBitmap(out bitmap);
-            bitmap.Save(fileName, global::System.Drawing.Imaging.ImageFormat.Tiff);
+            using (global::System.IO.Stream stream = global::System.IO.File.Create(fileName))
+                bitmap.Save(stream, global::System.Drawing.Imaging.ImageFormat.Tiff);
         }
     }
 }

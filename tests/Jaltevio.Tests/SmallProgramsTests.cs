@@ -77,6 +77,80 @@ namespace Jaltevio.Tests
 			}
 		}
 
+		static T Field<T>(AVI3DGenerator.Main main, string name)
+		{
+			return (T)typeof(AVI3DGenerator.Main).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+		}
+
+		/// <summary>
+		/// Tools > Options and Tools > Recorder options, closed by OK or by the close box, give the
+		/// main window back enabled.
+		/// </summary>
+		[Fact]
+		public void AVI3DGeneratorMainWindowIsEnabledAfterItsOptionsDialogsAreClosed()
+		{
+			using (var main = new AVI3DGenerator.Main())
+			{
+				main.Show();
+				foreach (string name in new[] { "Options", "RecorderOptions" })
+				{
+					var dialog = Field<Form>(main, "m_" + char.ToLower(name[0]) + name.Substring(1));
+					foreach (bool byOK in new[] { true, false })
+					{
+						global::System.EventHandler close = delegate
+						{
+							if (dialog.Visible)
+								dialog.BeginInvoke((MethodInvoker)delegate { if (byOK) ((Button)dialog.AcceptButton ?? Control<Button>(dialog, "m_buttonOK")).PerformClick(); else dialog.Close(); });
+						};
+						dialog.VisibleChanged += close;
+						Field<ToolStripMenuItem>(main, "m_menuTools" + name).PerformClick();
+						dialog.VisibleChanged -= close;
+
+						Assert.True(main.Enabled);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// A project of three steps recorded to numbered files writes one file a frame (blank: the
+		/// engine draws the view) and the recording ends at the last step.
+		/// </summary>
+		[Fact]
+		public void AVI3DGeneratorRecordsAProjectOfThreeStepsToOneFileAFrame()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			string fileName = folder + ".mgp";
+			var options = new AVI3DGenerator.RecorderOptions { AviRecorder = new AVIRecorder() };
+			var project = new AVI3DGenerator.Project { RecorderOptions = options };
+			for (int i = 0; i < 3; i++)
+				project.Steps.Add(new AVI3DGenerator.Step { Duration = 0.1, BackColor = Color.Gray, Position = new CoordinatesD(0.0, -10.0 * (i + 1), 0.0) });
+			options.m_checkRecordToFiles.Checked = true;
+			options.m_textRecordFolder.Text = folder;
+			options.m_comboRecordFileFormat.Text = "tif";
+			project.Write(fileName);
+
+			using (var main = new AVI3DGenerator.Main(new[] { "-f" + fileName }))
+			{
+				main.Show();
+				var recorder = Field<Form>(main, "m_recorderOptions");
+				recorder.Shown += delegate { recorder.Close(); };
+				Field<ToolStripButton>(main, "m_tsbRecord").PerformClick();
+				var timer = Field<Timer>(main, "m_timer");
+				for (int i = 0; i < 200 && timer.Enabled; i++)
+				{
+					Application.DoEvents();
+					global::System.Threading.Thread.Sleep(50);
+				}
+
+				Assert.False(timer.Enabled);
+				Assert.Equal(new[] { "Frame0000.tif", "Frame0001.tif", "Frame0002.tif" },
+					global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.OrderBy(global::System.Linq.Enumerable.Select(Directory.GetFiles(folder), Path.GetFileName), n => n)));
+			}
+			Directory.Delete(folder, true);
+			File.Delete(fileName);
+		}
+
 		[Fact]
 		public void CeramicOptionsDialogEndsOnOKAndItsOptionsAreReadBackAfterIt()
 		{

@@ -110,10 +110,14 @@ namespace Jaltevio.Images.ThreeD
         }
 
         /// <summary>
-        /// Rendering the scene into an image is the engine's; the image is left as given.
+        /// Rendering the scene into an image is the engine's, which draws nothing here: the image
+        /// becomes a blank RGB frame of the view's size.
         /// </summary>
         public virtual void DrawToImage(IImage image)
         {
+            Jaltevio.Images.Color.UniformColorFormat format = new Jaltevio.Images.Color.UniformColorFormat(new StorageOrder("BXY"));
+            format.ColorSpace = Jaltevio.Images.Color.Globals.ColorSpaces["RGB"];
+            image.Reformat(format, new Jaltevio.Geometry.Coordinates(Width, Height), ReformatOptionsEnum.roClearContent, null);
         }
 
         public virtual bool SuspendUpdate
