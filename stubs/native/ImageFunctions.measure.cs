@@ -134,8 +134,9 @@ namespace Jaltevio.ObjectSets.Measurements
 namespace Jaltevio.Images.IO
 {
     /// <summary>
-    /// The engine's writer of TIFF files: the image's .NET bitmap, its values painted on it, is
-    /// written by System.Drawing on a managed stream (whose path Mono maps).
+    /// The engine's writer of TIFF files (and of BMP, JPEG and PNG files, which AVI3DGenerator's
+    /// recorder offers): the image's .NET bitmap, its values painted on it, is written by
+    /// System.Drawing on a managed stream (whose path Mono maps), in its extension's format.
     /// </summary>
     internal class EngineTIFFWriter : IBitmapWriter
     {
@@ -145,6 +146,10 @@ namespace Jaltevio.Images.IO
         {
             m_extensions.Add("tif");
             m_extensions.Add("tiff");
+            m_extensions.Add("bmp");
+            m_extensions.Add("jpg");
+            m_extensions.Add("jpeg");
+            m_extensions.Add("png");
         }
 
         public Jaltevio.System.IStringCollection Extensions { get { return m_extensions; } }
@@ -161,7 +166,13 @@ namespace Jaltevio.Images.IO
             global::System.Drawing.Bitmap bitmap;
             ((Image)source).ToBitmap(out bitmap);
             using (global::System.IO.Stream stream = global::System.IO.File.Create(fileName))
-                bitmap.Save(stream, global::System.Drawing.Imaging.ImageFormat.Tiff);
+            {
+                string extension = global::System.IO.Path.GetExtension(fileName).ToLowerInvariant();
+                bitmap.Save(stream, extension == ".bmp" ? global::System.Drawing.Imaging.ImageFormat.Bmp
+                    : extension == ".jpg" || extension == ".jpeg" ? global::System.Drawing.Imaging.ImageFormat.Jpeg
+                    : extension == ".png" ? global::System.Drawing.Imaging.ImageFormat.Png
+                    : global::System.Drawing.Imaging.ImageFormat.Tiff);
+            }
         }
     }
 }

@@ -80,7 +80,7 @@ internal static unsafe partial class Module1
     /// The measurer measures its measurements asked for: over an attribute of 2D bitmap shapes, each
     /// object gets, in an attribute named as the measurement (or as its
     /// Property.Measurement.AttributeName), its shape's pixel count, its area (the pixel count in the
-    /// unit of the resolution of the measurer's image, else of the attribute's), and the mean,
+    /// unit of the attribute's resolution, which its callers set before measuring), and the mean,
     /// minimum, maximum and standard deviation of the measurer's image (Property.Measurer.Image) under
     /// its pixels (a pixel of several bands by the mean of its bands). Any other measurement is the
     /// engine's: it gets no value and an exception saying so.
@@ -110,7 +110,7 @@ internal static unsafe partial class Module1
             {
                 var shape = attribute[key] as TwoD.BitmapShape;
                 if (shape != null)
-                    values[key] = Measure(name, shape.Pixels, image, image != null && image.Resolution != null ? image.Resolution : (attribute as global::Jaltevio.Geometry.IShapeSet)?.Resolution);
+                    values[key] = Measure(name, shape.Pixels, image, (attribute as global::Jaltevio.Geometry.IShapeSet)?.Resolution);
             }
             measurement.Value = null;
             measurement.Exception = null;

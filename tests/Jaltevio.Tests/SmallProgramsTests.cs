@@ -127,7 +127,6 @@ namespace Jaltevio.Tests
 				project.Steps.Add(new AVI3DGenerator.Step { Duration = 0.1, BackColor = Color.Gray, Position = new CoordinatesD(0.0, -10.0 * (i + 1), 0.0) });
 			options.m_checkRecordToFiles.Checked = true;
 			options.m_textRecordFolder.Text = folder;
-			options.m_comboRecordFileFormat.Text = "tif";
 			project.Write(fileName);
 
 			using (var main = new AVI3DGenerator.Main(new[] { "-f" + fileName }))
@@ -144,7 +143,7 @@ namespace Jaltevio.Tests
 				}
 
 				Assert.False(timer.Enabled);
-				Assert.Equal(new[] { "Frame0000.tif", "Frame0001.tif", "Frame0002.tif" },
+				Assert.Equal(new[] { "Frame0000.bmp", "Frame0001.bmp", "Frame0002.bmp" },
 					global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.OrderBy(global::System.Linq.Enumerable.Select(Directory.GetFiles(folder), Path.GetFileName), n => n)));
 			}
 			Directory.Delete(folder, true);
