@@ -188,18 +188,22 @@ namespace Jaltevio.Images.Utility
         /// <summary>
         /// outIm takes the values of inIm at position: the value at location p of inIm goes to
         /// p + position where that lies in outIm. The engine's ROI is not held here: inIm is
-        /// pasted whole, as SubCopy copies it.
+        /// pasted whole, as SubCopy copies it. The values change with outIm's events off, so
+        /// an outIm whose events are on raises ThumbnailsChanged once.
         /// </summary>
         public static void Paste(IImage inIm, IImage outIm, ICoordinates position)
         {
             long outX = outIm.Size.X ?? 1;
             long outY = outIm.Size.Y ?? 1;
-            foreach (ICoordinates location in Jaltevio.Images.Geometry.Functions.Locations(inIm.Size))
+            using (new Jaltevio.System.PropertyRestore(outIm as Image, "DisableEvents", true))
             {
-                long x = location.X.Value + (position.X ?? 0);
-                long y = location.Y.Value + (position.Y ?? 0);
-                if (x >= 0 && y >= 0 && x < outX && y < outY)
-                    outIm[new Coordinates(x, y)] = inIm[location];
+                foreach (ICoordinates location in Jaltevio.Images.Geometry.Functions.Locations(inIm.Size))
+                {
+                    long x = location.X.Value + (position.X ?? 0);
+                    long y = location.Y.Value + (position.Y ?? 0);
+                    if (x >= 0 && y >= 0 && x < outX && y < outY)
+                        outIm[new Coordinates(x, y)] = inIm[location];
+                }
             }
         }
     }

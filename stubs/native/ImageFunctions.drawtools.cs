@@ -30,9 +30,18 @@ namespace Jaltevio.Images.Utility
         /// <summary>
         /// Every value of image becomes value, in the numeric type of the value it replaces. Under
         /// a ROI only the pixels its shapes cover (EngineMask.Pixels, filled) take it, in the
-        /// numeric type of the value they had, else of the image's format.
+        /// numeric type of the value they had, else of the image's format. The values change with
+        /// the image's events off, so an image whose events are on raises ThumbnailsChanged once.
         /// </summary>
         public static void Fill(IImage image, double value)
+        {
+            using (new Jaltevio.System.PropertyRestore(image as Image, "DisableEvents", true))
+            {
+                FillValues(image, value);
+            }
+        }
+
+        private static void FillValues(IImage image, double value)
         {
             IShapeSet roi = Jaltevio.System.ExtendedPropertiesHelper.Value[image, new Jaltevio.System.LIString("Property.Image.ROI")] as IShapeSet;
             if (roi != null)

@@ -198,8 +198,8 @@ namespace Jaltevio.Tests
 		/// <summary>
 		/// Object extraction of the blobs' image (green band kept from 128 to 255) makes an object of
 		/// each blob; the measurements activity gives each its pixel count, area and mean intensity;
-		/// the report activity can then generate its report; a rectangle drawn in the editing activity
-		/// becomes a fourth object.
+		/// the report activity can then generate its report; a rectangle drawn in the editing activity's
+		/// Draw mode becomes a fourth object.
 		/// </summary>
 		[Fact]
 		public void TheBlobsOfAnOpenedImageAreExtractedMeasuredReportedAndEdited()
@@ -231,7 +231,9 @@ namespace Jaltevio.Tests
 				Aphelion4.Application.CurrentActivity = editing;
 				global::System.Windows.Forms.Application.DoEvents();
 				var drawing = Field<Jaltevio.Drawing.DrawingTool>(editing, "m_drawingTool");
-				Field<Jaltevio.Images.BinaryImageEditingTool>(editing, "m_bieTool").Commands.ShapeType[Jaltevio.Geometry.TwoD.ShapeDrawingModeEnum.sdmRectangle].Execute();
+				var editingTool = Field<Jaltevio.Images.BinaryImageEditingTool>(editing, "m_bieTool");
+				editingTool.Commands.Draw.Execute();
+				editingTool.Commands.ShapeType[Jaltevio.Geometry.TwoD.ShapeDrawingModeEnum.sdmRectangle].Execute();
 				drawing.Commands.BeginDrawing[Jaltevio.Drawing.DrawingModeEnum.dmRectangle].Execute(new global::System.Drawing.PointF(20, 14), null);
 				drawing.Commands.AddPoint.Execute(new global::System.Drawing.PointF(26, 18), null);
 				drawing.Commands.EndDrawing[Jaltevio.Drawing.DrawingModeEnum.dmRectangle].Execute();
@@ -282,6 +284,106 @@ namespace Jaltevio.Tests
 			Field<Jaltevio.Measurements.MeasurementTool>(measurements, "m_automaticMeasurementTool").Commands.Compute.Execute();
 			Assert.Equal(new object[] { 1789.0, 1688.0 }, objects.Keys.Select(k => objects[new LIString("PixelCount"), k]));
 			Assert.True(Errors.Exceptions.Count == 0, string.Join("\n", Errors.Exceptions));
+		}
+
+		/// <summary>
+		/// Fill mode on one image, then on a second one of another size: a click in the 10 × 10 hole
+		/// of the second image's 20 × 20 ring adds that hole's pixels to the ring (300 + 100).
+		/// </summary>
+		[Fact]
+		public void AClickInAHoleOfTheSecondImageEditedFillsThatHole()
+		{
+			string first = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), global::System.IO.Path.GetRandomFileName() + ".png");
+			string second = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), global::System.IO.Path.GetRandomFileName() + ".png");
+			try
+			{
+				FillModeOn(first, 40, 30, new[] { 5, 5, 16, 8 });
+				var objects = FillModeOn(second, 70, 50, new[] { 30, 20, 20, 10 });
+				ClickInFillMode(40.5f, 30.5f);
+				var measurements = Aphelion4.Application.Activities.Find<Aphelion4.Activities.Measurements>();
+				Aphelion4.Application.CurrentActivity = measurements;
+				global::System.Windows.Forms.Application.DoEvents();
+				Field<Jaltevio.Measurements.MeasurementTool>(measurements, "m_automaticMeasurementTool").Commands.Compute.Execute();
+				Assert.Equal(new object[] { 400.0 }, objects.Keys.Select(k => objects[new LIString("PixelCount"), k]));
+				Assert.True(Errors.Exceptions.Count == 0, string.Join("\n", Errors.Exceptions));
+			}
+			finally
+			{
+				global::System.IO.File.Delete(first);
+				global::System.IO.File.Delete(second);
+			}
+		}
+
+		/// <summary>
+		/// A Fill click on the outer background of a ring and a square joins them into one object;
+		/// Edit > Undo gives the two objects back, Redo fills again.
+		/// </summary>
+		[Fact]
+		public void UndoOfAFillGivesTheObjectsBackAndRedoFillsAgain()
+		{
+			string path = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), global::System.IO.Path.GetRandomFileName() + ".png");
+			try
+			{
+				var objects = FillModeOn(path, 50, 40, new[] { 5, 5, 20, 10 }, new[] { 30, 10, 10, 0 });
+				Assert.Equal(2, objects.Objects.Count);
+				ClickInFillMode(1.5f, 1.5f);
+				Assert.Equal(1, objects.Objects.Count);
+				Aphelion4.Application.MainForm.UndoableActionStack.Undo.Execute();
+				Assert.Equal(2, objects.Objects.Count);
+				Aphelion4.Application.MainForm.UndoableActionStack.Redo.Execute();
+				Assert.Equal(1, objects.Objects.Count);
+				Assert.True(Errors.Exceptions.Count == 0, string.Join("\n", Errors.Exceptions));
+			}
+			finally
+			{
+				global::System.IO.File.Delete(path);
+			}
+		}
+
+		/// <summary>
+		/// An image of white squares on black (x, y, side, and the side of a black hole in its middle),
+		/// opened into the project, its objects extracted (128 to 255) and the editing activity made
+		/// current in Fill mode; gives the image's objects.
+		/// </summary>
+		static Jaltevio.ObjectSets.IObjectSet FillModeOn(string path, int width, int height, params int[][] squares)
+		{
+			MainProgramTests.MainFormShown();
+			Library.ExceptionHandler = Errors;
+			Errors.Exceptions.Clear();
+			using (var bitmap = new global::System.Drawing.Bitmap(width, height))
+			using (var graphics = global::System.Drawing.Graphics.FromImage(bitmap))
+			{
+				graphics.Clear(global::System.Drawing.Color.Black);
+				foreach (int[] square in squares)
+				{
+					graphics.FillRectangle(global::System.Drawing.Brushes.White, square[0], square[1], square[2], square[2]);
+					int margin = (square[2] - square[3]) / 2;
+					graphics.FillRectangle(global::System.Drawing.Brushes.Black, square[0] + margin, square[1] + margin, square[3], square[3]);
+				}
+				bitmap.Save(path, global::System.Drawing.Imaging.ImageFormat.Png);
+			}
+			Aphelion4.Application.Project.OpenFile(path);
+			var extraction = Aphelion4.Application.Activities.Find<ObjectExtraction>();
+			Aphelion4.Application.CurrentActivity = extraction;
+			global::System.Windows.Forms.Application.DoEvents();
+			var tool = extraction.FilteringSegmentationOptionsView.FilteringSegmentationTool;
+			tool.BandThreshold = true;
+			tool.BandThresholdMin = 128;
+			tool.BandThresholdMax = 255;
+			tool.Commands.Compute.Execute();
+			var editing = Aphelion4.Application.Activities.Find<Editing>();
+			Aphelion4.Application.CurrentActivity = editing;
+			global::System.Windows.Forms.Application.DoEvents();
+			Field<Jaltevio.Images.BinaryImageEditingTool>(editing, "m_bieTool").Commands.Fill.Execute();
+			return Aphelion4.Application.Project.GetAutomaticObjectSet(Aphelion4.Application.ImageView(tool.Data));
+		}
+
+		/// <summary>A click at (x, y) as the editing activity's drawing tool hands it on in Fill mode.</summary>
+		static void ClickInFillMode(float x, float y)
+		{
+			var drawing = Field<Jaltevio.Drawing.DrawingTool>(Aphelion4.Application.Activities.Find<Editing>(), "m_drawingTool");
+			drawing.Commands.BeginDrawing[Jaltevio.Drawing.DrawingModeEnum.dmPoint].Execute(new global::System.Drawing.PointF(x, y), null);
+			drawing.Commands.EndDrawing[Jaltevio.Drawing.DrawingModeEnum.dmPoint].Execute();
 		}
 
 		/// <summary>

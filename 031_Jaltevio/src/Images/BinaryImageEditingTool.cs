@@ -1110,6 +1110,7 @@ namespace Jaltevio.Images
       }
 
       m_binaryImage = value;
+      InvalidateBackgroundOS();
 
       if (m_binaryImage != null)
       {
