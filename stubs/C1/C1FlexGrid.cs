@@ -70,7 +70,12 @@ namespace C1.Win.C1FlexGrid
     {
         private int m_width = -1;
         public string Name { get; set; }
-        public string Caption { get; set; }
+        /// <summary>The column's cell in the first fixed row, its header, as the grid's data there.</summary>
+        public string Caption
+        {
+            get { return m_grid.Rows.Fixed > 0 && m_grid.Rows.Count > 0 ? m_grid[0, Index] as string : null; }
+            set { if (m_grid.Rows.Fixed > 0 && m_grid.Rows.Count > 0) m_grid[0, Index] = value; }
+        }
         public Type DataType { get; set; }
         public override int Index { get { return m_grid.Cols.IndexOf(this); } }
         public int Width { get { return m_width < 0 ? m_grid.Cols.DefaultSize : m_width; } set { m_width = value; } }

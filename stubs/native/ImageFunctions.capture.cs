@@ -9,11 +9,13 @@ namespace Jaltevio.Images.Arithmetic
     {
         /// <summary>
         /// Each value of inIm mirrored in the range of its numeric type (255 - v for 8-bit
-        /// unsigned values), into outIm. An image of no format holds 8-bit unsigned values, the
-        /// default numeric type of a format.
+        /// unsigned values), into outIm, which takes inIm's format and size, in the value's type.
+        /// An image of no format holds 8-bit unsigned values, the default numeric type of a format.
         /// </summary>
         public static void Invert(IImage inIm, IImage outIm)
         {
+            if (outIm != inIm)
+                outIm.Reformat(inIm.Format, inIm.Size, ReformatOptionsEnum.roClearContent, null);
             IIntervalD range = new DataTypeRangeEstimator().GetRange(inIm);
             double low = range != null ? range[0].Minimum : byte.MinValue;
             double high = range != null ? range[0].Maximum : byte.MaxValue;
@@ -21,7 +23,7 @@ namespace Jaltevio.Images.Arithmetic
             {
                 object value = inIm[location];
                 if (value != null)
-                    outIm[location] = low + high - global::System.Convert.ToDouble(value);
+                    outIm[location] = Jaltevio.Images.Enhancement.Functions.Typed(low + high - global::System.Convert.ToDouble(value), value);
             }
         }
     }

@@ -9,10 +9,12 @@ namespace Jaltevio.Images.Arithmetic
     public partial class Functions
     {
         /// <summary>
-        /// Each value of inIm times factor, into outIm.
+        /// Each value of inIm times factor, into outIm, which takes inIm's format and size.
         /// </summary>
         public static void Multiply(IImage inIm, double factor, IImage outIm)
         {
+            if (outIm != inIm)
+                outIm.Reformat(inIm.Format, inIm.Size, ReformatOptionsEnum.roClearContent, null);
             foreach (ICoordinates location in Jaltevio.Images.Geometry.Functions.Locations(inIm.Size))
             {
                 object value = inIm[location];

@@ -1,9 +1,10 @@
 // Stand-in for the native engine's image and object-set functions that 009 MeasurementTool calls,
 // in the extension form it calls them (image.Clear(), attribute.ToImage(...), image.Labels(...),
 // objects.Statistics(...)), and Append that the measurements activity calls: labelling works on
-// the managed Image through its pixel indexer, appending on the object sets;
-// the objects' bitmap shapes and their statistics are the engine's, which is not here.
+// the managed Image through its pixel indexer (each label's pixels its object's bitmap shape, the
+// statistics of an image's values under them), appending on the object sets.
 using System.Collections.Generic;
+using System.Linq;
 using Jaltevio.Geometry;
 
 namespace Jaltevio.Images.Utility
@@ -73,23 +74,26 @@ namespace Jaltevio.ObjectSets.Bitmaps.Generation
     {
         /// <summary>
         /// Adds to outOS one object a label (a distinct non-zero value) of inIm, in increasing
-        /// order of the labels, under its "BITMAP" attribute of bitmap shapes (made when missing).
-        /// The bitmap shape of each label is the engine's, which is not here: the objects' values
-        /// are left unset.
+        /// order of the labels, under its "BITMAP" attribute of bitmap shapes (made when missing):
+        /// each object's bitmap shape is its label's pixels.
         /// </summary>
         public static void Labels(Jaltevio.Images.IImage inIm, IObjectSet outOS)
         {
-            SortedSet<double> labels = new SortedSet<double>();
+            SortedDictionary<double, Jaltevio.Geometry.TwoD.BitmapShape> labels = new SortedDictionary<double, Jaltevio.Geometry.TwoD.BitmapShape>();
             foreach (ICoordinates location in Jaltevio.Images.Geometry.Functions.Locations(inIm.Size))
             {
                 object value = inIm[location];
-                if (value != null && global::System.Convert.ToDouble(value) != 0.0)
-                    labels.Add(global::System.Convert.ToDouble(value));
+                double label = value != null ? global::System.Convert.ToDouble(value) : 0.0;
+                if (label == 0.0)
+                    continue;
+                if (!labels.ContainsKey(label))
+                    labels.Add(label, new Jaltevio.Geometry.TwoD.BitmapShape());
+                labels[label].Pixels.Add(new global::System.Drawing.Point((int)location.X.Value, (int)location.Y.Value));
             }
             if (!outOS.Attributes.ContainsKey(new Jaltevio.System.LIString("BITMAP")))
                 outOS.Attributes.Add(typeof(Jaltevio.Geometry.TwoD.IBitmapShape), "BITMAP");
-            for (int label = 0; label < labels.Count; label++)
-                outOS.Objects.Add();
+            foreach (Jaltevio.Geometry.TwoD.BitmapShape shape in labels.Values)
+                ((ISpatialAttribute)outOS.Attributes["BITMAP"]).SetValue(outOS.Objects.Add(), shape);
         }
     }
 
@@ -110,12 +114,45 @@ namespace Jaltevio.ObjectSets.Measurements
     public partial class Functions
     {
         /// <summary>
-        /// Would add to objects the statistics of image's values under each object's bitmap shape;
-        /// the shapes' pixels are the engine's, which is not here.
+        /// Adds to objects, in an attribute named as each statistic asked for (sAll: Minimum,
+        /// Maximum, Mean, StandardDeviation, Skewness, Kurtosis, Median and Volume, the sum), that
+        /// statistic of image's values under each object's bitmap shape (a pixel of several bands
+        /// by the mean of its bands). The weighted centroid and the least-squares plane are the
+        /// engine's, which is not here: asked for, they say so.
         /// </summary>
         public static void Statistics(IObjectSet objects, Jaltevio.Images.IImage image, StatisticsEnum[] statistics)
         {
-            throw new Jaltevio.System.Exception(Library.LocalizedString("The engine's object-set function Statistics is not available"));
+            IAttribute shapes = new List<IAttribute>(objects.Attributes.Values).Find(attribute => typeof(Jaltevio.Geometry.TwoD.IBitmapShape).IsAssignableFrom(attribute.DataType));
+            List<StatisticsEnum> asked = new List<StatisticsEnum>(statistics);
+            if (asked.Contains(StatisticsEnum.sAll))
+                asked = new List<StatisticsEnum> { StatisticsEnum.sMinimum, StatisticsEnum.sMaximum, StatisticsEnum.sMean, StatisticsEnum.sStandardDeviation, StatisticsEnum.sSkewness, StatisticsEnum.sKurtosis, StatisticsEnum.sMedian, StatisticsEnum.sVolume };
+            foreach (StatisticsEnum statistic in asked)
+            {
+                if (statistic == StatisticsEnum.sWeightedCentroid || statistic >= StatisticsEnum.sLeastSquaresPlaneNormalVector)
+                    throw new Jaltevio.System.Exception(string.Format(Library.LocalizedString("The engine's statistic {0} is not available"), statistic));
+                string name = statistic.ToString().Substring(1);
+                IAttribute values = objects.Attributes.ContainsKey(new Jaltevio.System.LIString(name)) ? objects.Attributes[name] : objects.Attributes.Add(typeof(double), name);
+                foreach (Key key in objects.Keys)
+                {
+                    Jaltevio.Geometry.TwoD.BitmapShape shape = shapes != null ? shapes[key] as Jaltevio.Geometry.TwoD.BitmapShape : null;
+                    if (shape == null || shape.Pixels.Count == 0)
+                        continue;
+                    List<double> levels = shape.Pixels.ConvertAll(pixel => Module1.Intensity(image[new Coordinates(pixel.X, pixel.Y)]));
+                    levels.Sort();
+                    double mean = levels.Average(), deviation = global::System.Math.Sqrt(levels.Average(level => (level - mean) * (level - mean)));
+                    switch (statistic)
+                    {
+                        case StatisticsEnum.sMinimum: values[key] = levels[0]; break;
+                        case StatisticsEnum.sMaximum: values[key] = levels[levels.Count - 1]; break;
+                        case StatisticsEnum.sMean: values[key] = mean; break;
+                        case StatisticsEnum.sStandardDeviation: values[key] = deviation; break;
+                        case StatisticsEnum.sSkewness: values[key] = deviation > 0 ? levels.Average(level => global::System.Math.Pow((level - mean) / deviation, 3)) : 0.0; break;
+                        case StatisticsEnum.sKurtosis: values[key] = deviation > 0 ? levels.Average(level => global::System.Math.Pow((level - mean) / deviation, 4)) : 0.0; break;
+                        case StatisticsEnum.sMedian: values[key] = (levels[(levels.Count - 1) / 2] + levels[levels.Count / 2]) / 2; break;
+                        default: values[key] = levels.Sum(); break;
+                    }
+                }
+            }
         }
     }
 

@@ -136,7 +136,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    private static double Intensity(object value)
+    internal static double Intensity(object value)
     {
         var bands = value as global::System.Array;
         if (bands == null)

@@ -14,7 +14,8 @@ namespace Jaltevio.Geometry
 {
 	public partial class CoordinatesD : IProxyContainer, ICoordinatesD, IPropertyChangeEvents, ICloneable, ISerializable, IFormattable, IDisposable
 	{
-		private CoordinatesDProxyHandle m_proxy;
+		// The handle is made with the wrapper, so subscribing reaches the engine through an empty proxy.
+		private CoordinatesDProxyHandle m_proxy = new CoordinatesDProxyHandle();
 
 		/// <summary>
 		/// The element name "Coordinates" must match the name that ReadXml expects, or a round trip
