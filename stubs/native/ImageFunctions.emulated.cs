@@ -66,7 +66,7 @@ namespace Jaltevio.ObjectSets.Utility
     {
         /// <summary>
         /// Draws the texts and the bitmap shapes that the attribute holds into image, their pixels
-        /// taking value.
+        /// taking value (a shape's, its object's value when value is an attribute).
         /// </summary>
         public static void ToImage(IAttribute attribute, Jaltevio.Images.IImage image, object value)
         {
@@ -88,7 +88,7 @@ namespace Jaltevio.ObjectSets.Utility
                         if (shape != null)
                             foreach (global::System.Drawing.Point pixel in shape.Pixels)
                                 if (pixel.X < width && pixel.Y < height)
-                                    bitmap.SetPixel(pixel.X, pixel.Y, global::System.Drawing.Color.White);
+                                    image[new Jaltevio.Geometry.Coordinates(pixel.X, pixel.Y)] = value is IAttribute ? ((IAttribute)value)[key] : value;
                     }
                 }
                 for (int y = 0; y < height; y++)

@@ -1,5 +1,6 @@
 // Stand-in half of the engine's file reader (Jaltevio.IO.Reader): the engine's bitmap reader, which
-// reads the files of the formats System.Drawing reads into an image over the file's .NET bitmap.
+// reads the files of the formats System.Drawing reads into an image over the file's .NET bitmap,
+// grey when every pixel of the file is grey.
 namespace Jaltevio.IO
 {
     using global::System;
@@ -43,7 +44,9 @@ namespace Jaltevio.IO
 
         public virtual object Read(string fileName, ConversionOptionsEnum conversionOptions, IExtendedPropertyDictionary extendedProperties)
         {
-            return new global::Jaltevio.Images.Image(BitmapFormats.Load(fileName));
+            global::Jaltevio.Images.Image image = new global::Jaltevio.Images.Image();
+            Read(fileName, image, conversionOptions);
+            return image;
         }
 
         public virtual void Read(string fileName, object target)

@@ -7,7 +7,7 @@ namespace Jaltevio.Images
 	/// <summary>
 	/// The pixel part of Bitmap: its size and memory, held here. A bitmap made from a .NET bitmap
 	/// keeps that bitmap with it, and its pixels' values: one band of grey levels when every pixel
-	/// is grey (red, green and blue equal), else three bands, red, green and blue.
+	/// is grey (red, green and blue equal) and color is false, else three bands, red, green and blue.
 	/// </summary>
 	public partial class Bitmap
 	{
@@ -17,7 +17,7 @@ namespace Jaltevio.Images
 		private int[] m_pixels;
 		private int m_bands;
 
-		public Bitmap(global::System.Drawing.Bitmap bitmap)
+		public Bitmap(global::System.Drawing.Bitmap bitmap, bool color = false)
 		{
 			global::Jaltevio.Interop.SafeProxyHandle handle = this.ProxyHandle;
 			m_dotNetBitmap = bitmap;
@@ -35,7 +35,7 @@ namespace Jaltevio.Images
 			m_bands = 1;
 			foreach (int pixel in m_pixels)
 			{
-				if (((pixel >> 16) & 0xFF) != ((pixel >> 8) & 0xFF) || ((pixel >> 8) & 0xFF) != (pixel & 0xFF))
+				if (color || ((pixel >> 16) & 0xFF) != ((pixel >> 8) & 0xFF) || ((pixel >> 8) & 0xFF) != (pixel & 0xFF))
 				{
 					m_bands = 3;
 					break;

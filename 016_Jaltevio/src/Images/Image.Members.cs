@@ -51,12 +51,12 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
-        /// An empty image of that size.
+        /// An empty image of that size, of 8-bit values stored in the order of its axes.
         /// </summary>
         public Image(ICoordinates size)
             : this()
         {
-            Reformat(null, size, ReformatOptionsEnum.roClearContent, null);
+            Reformat(new UniformFormat(new StorageOrder(size.Axes.ToString().Replace(", ", ""))), size, ReformatOptionsEnum.roClearContent, null);
         }
 
         public Image(ICoordinates size, IFormat format)
@@ -84,12 +84,13 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
-        /// An image over the .NET bitmap, of its size and its pixels' values (see SetBitmap).
+        /// A colour image over the .NET bitmap, of its size and its pixels' values (see SetBitmap),
+        /// grey ones too.
         /// </summary>
         public Image(global::System.Drawing.Bitmap bitmap)
             : this()
         {
-            SetBitmap(new Bitmap(bitmap));
+            SetBitmap(new Bitmap(bitmap, true));
         }
 
         /// <summary>
@@ -284,11 +285,13 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
-        /// Marks the image as of that category (binary, grey, label, color...).
+        /// Marks the image as of that category (binary, grey, label, color...): its Category is
+        /// "Image.Category.Binary"...
         /// </summary>
         public virtual void SetCategory(PredefinedImageCategoryEnum category)
         {
             m_category = category;
+            Category = new LIString("Image.Category." + category.ToString().Substring(3));
         }
 
         /// <summary>

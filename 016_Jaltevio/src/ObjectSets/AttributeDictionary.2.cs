@@ -66,11 +66,22 @@ namespace Jaltevio.ObjectSets
       }
     }
 
+    /// <summary>
+    /// The attribute of that name, or null; "Key", when the set has no attribute of that name, is
+    /// one of each object's key (not one of the set's attributes).
+    /// </summary>
     public virtual IAttribute this[string name]
     {
       get
       {
         LIString key = FindName(name);
+        if ((object)key == null && name == "Key")
+        {
+          Attribute keys = Attribute.Create(new LIString(name, false), typeof(long), m_objectSet, null);
+          foreach (Key objectKey in m_objectSet.Keys)
+            keys[objectKey] = objectKey.Value;
+          return keys;
+        }
         return (object)key == null ? null : m_attributes[key];
       }
     }

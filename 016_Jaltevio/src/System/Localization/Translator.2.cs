@@ -11,8 +11,9 @@ public partial class Translator
     private List<string> m_missingTranslations = new List<string>();
 
     /// <summary>
-    /// Returns the translation of the text. When no handler translates it, the text itself is
-    /// returned, or null with toNoDefault.
+    /// Returns the translation of the text. When no handler translates it, its default text is
+    /// returned (the text after its "ds." mark, as "About" of "AboutBox.ds.About", else the text
+    /// itself), or null with toNoDefault.
     /// </summary>
     public virtual string LocalizedString(string text, TranslationOptionsEnum options)
     {
@@ -34,7 +35,8 @@ public partial class Translator
         {
             return null;
         }
-        return text;
+        int defaultText = ("." + text).IndexOf(".ds.", global::System.StringComparison.Ordinal);
+        return defaultText < 0 ? text : text.Substring(defaultText + 3);
     }
 
     /// <summary>
