@@ -1,5 +1,6 @@
 // Stand-in half of the engine's 2D bitmap shape (Jaltevio.Geometry.TwoD.BitmapShape): the pixels
-// it covers, held as they are given (by the stand-in's clusters), and whether a position hits them.
+// it covers, held as they are given (by the stand-in's clusters), their bounding box, and whether a
+// position hits them.
 namespace Jaltevio.Geometry.TwoD
 {
     public partial class BitmapShape
@@ -13,6 +14,28 @@ namespace Jaltevio.Geometry.TwoD
         {
             get { return m_pixels; }
             set { m_pixels = value; }
+        }
+
+        /// <summary>
+        /// The box of the shape's pixels (pixel (x, y) covers x to x + 1 and y to y + 1); null when
+        /// it covers none.
+        /// </summary>
+        public override Jaltevio.Geometry.IBoxD BoundingBoxND
+        {
+            get
+            {
+                if (m_pixels.Count == 0)
+                    return null;
+                int left = int.MaxValue, top = int.MaxValue, right = int.MinValue, bottom = int.MinValue;
+                foreach (global::System.Drawing.Point pixel in m_pixels)
+                {
+                    left = global::System.Math.Min(left, pixel.X);
+                    top = global::System.Math.Min(top, pixel.Y);
+                    right = global::System.Math.Max(right, pixel.X + 1);
+                    bottom = global::System.Math.Max(bottom, pixel.Y + 1);
+                }
+                return new Jaltevio.Geometry.BoxD(left, top, right, bottom, Jaltevio.Geometry.AxisEnum.XY);
+            }
         }
 
         /// <summary>

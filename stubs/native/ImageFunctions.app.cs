@@ -1,7 +1,7 @@
 // Stand-in for the native engine's image functions that the main program's image commands (017
-// Application.cs: Statistics, Copy ROI To New Image) call: the moments of each band work on the
-// managed Image through its size and pixel indexer; copying the parts of an image under its ROI
-// is the engine's work, which is not here, and says so.
+// Application.cs: Statistics, Copy ROI To New Image) call: the moments of each band and the copies
+// of the parts of an image under its ROI's shapes work on the managed Image through its size and
+// pixel indexer.
 using Jaltevio.Geometry;
 using Jaltevio.Math;
 
@@ -66,20 +66,27 @@ namespace Jaltevio.Images.Utility
     public partial class Functions
     {
         /// <summary>
-        /// copies would take a new image for each shape of inIm's ROI, holding the part of inIm under it.
+        /// copies takes a new image for each shape of inIm's ROI, holding the part of inIm under it.
         /// </summary>
         public static void SubCopy(IImage inIm, ref IImage[] copies, bool resetOrigin)
         {
-            throw new Jaltevio.System.Exception(Library.LocalizedString("The engine's image function SubCopy is not available"));
+            SubCopy(inIm, ref copies, Jaltevio.System.ExtendedPropertiesHelper.Value[inIm, new Jaltevio.System.LIString("Property.Image.ROI")] as IShapeSet, resetOrigin, null);
         }
 
         /// <summary>
-        /// copies would take a new image for each shape of shapes, holding the part of inIm under it,
-        /// padded by padding outside the shape.
+        /// copies takes a new image for each shape of shapes, holding the part of inIm under its
+        /// bounding box (CopyUnder), padded by padding outside the shape. The copies' origin is not
+        /// held here.
         /// </summary>
         public static void SubCopy(IImage inIm, ref IImage[] copies, IShapeSet shapes, bool resetOrigin, Padding padding)
         {
-            throw new Jaltevio.System.Exception(Library.LocalizedString("The engine's image function SubCopy is not available"));
+            global::System.Collections.Generic.List<IImage> images = new global::System.Collections.Generic.List<IImage>();
+            foreach (IShapeND shape in shapes)
+            {
+                images.Add(new Image());
+                CopyUnder(inIm, images[images.Count - 1], new IShapeND[] { shape }, padding);
+            }
+            copies = images.ToArray();
         }
     }
 }

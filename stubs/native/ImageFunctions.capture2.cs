@@ -187,8 +187,8 @@ namespace Jaltevio.Images.Utility
 
         /// <summary>
         /// outIm takes the values of inIm at position: the value at location p of inIm goes to
-        /// p + position where that lies in outIm. The engine's ROI is not held here: inIm is
-        /// pasted whole, as SubCopy copies it. The values change with outIm's events off, so
+        /// p + position where that lies in outIm. inIm is pasted whole, its ROI left aside (SubCopy
+        /// copies the box under a ROI). The values change with outIm's events off, so
         /// an outIm whose events are on raises ThumbnailsChanged once.
         /// </summary>
         public static void Paste(IImage inIm, IImage outIm, ICoordinates position)

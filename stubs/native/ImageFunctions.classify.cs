@@ -1,6 +1,6 @@
 // Stand-in for the native engine's functions that the classifier builder (027) calls: the moments
-// of an object-set attribute, the covariance of an image's bands, and the ROI copy of an image.
-// They do that plain work on the managed values.
+// of an object-set attribute, the covariance of an image's bands, and the copy of the part of an
+// image under its ROI. They do that plain work on the managed values.
 using Jaltevio.Geometry;
 using Jaltevio.Math;
 using Jaltevio.ObjectSets;
@@ -78,11 +78,66 @@ namespace Jaltevio.Images.Utility
     public partial class Functions
     {
         /// <summary>
-        /// The engine's ROI is not held here: outIm takes inIm whole, as Copy does.
+        /// outIm takes the part of inIm under the bounding box of its ROI's shapes (CopyUnder), or
+        /// inIm whole, as Copy does, when it has no ROI. The copy's origin is not held here.
         /// </summary>
         public static void SubCopy(IImage inIm, IImage outIm, bool resetOrigin)
         {
-            Copy(inIm, outIm);
+            IShapeSet roi = Jaltevio.System.ExtendedPropertiesHelper.Value[inIm, new Jaltevio.System.LIString("Property.Image.ROI")] as IShapeSet;
+            if (roi == null || roi.Count == 0)
+                Copy(inIm, outIm);
+            else
+                CopyUnder(inIm, outIm, roi, null);
+        }
+
+        /// <summary>
+        /// outIm takes, in inIm's format, the values of inIm in the whole pixels under the
+        /// bounding box of shapes (within inIm); with a padding, a pixel that none of the shapes
+        /// covers (EngineMask.Pixels, filled) takes its constant value instead. inIm may be outIm.
+        /// </summary>
+        internal static void CopyUnder(IImage inIm, IImage outIm, global::System.Collections.Generic.IEnumerable<IShapeND> shapes, Padding padding)
+        {
+            double left = double.MaxValue, top = double.MaxValue, right = double.MinValue, bottom = double.MinValue;
+            global::System.Collections.Generic.HashSet<global::System.Drawing.Point> inside = new global::System.Collections.Generic.HashSet<global::System.Drawing.Point>();
+            foreach (IShapeND shape in shapes)
+            {
+                IBoxD box = shape.BoundingBoxND;
+                left = global::System.Math.Min(left, global::System.Math.Min(box.P1.X.Value, box.P2.X.Value));
+                top = global::System.Math.Min(top, global::System.Math.Min(box.P1.Y.Value, box.P2.Y.Value));
+                right = global::System.Math.Max(right, global::System.Math.Max(box.P1.X.Value, box.P2.X.Value));
+                bottom = global::System.Math.Max(bottom, global::System.Math.Max(box.P1.Y.Value, box.P2.Y.Value));
+                if (padding != null)
+                    inside.UnionWith(Jaltevio.Images.EngineMask.Pixels(shape, true));
+            }
+            long x0 = global::System.Math.Max(0, (long)global::System.Math.Floor(left)), y0 = global::System.Math.Max(0, (long)global::System.Math.Floor(top));
+            long width = global::System.Math.Max(0, global::System.Math.Min(inIm.Size.X ?? 1, (long)global::System.Math.Ceiling(right)) - x0);
+            long height = global::System.Math.Max(0, global::System.Math.Min(inIm.Size.Y ?? 1, (long)global::System.Math.Ceiling(bottom)) - y0);
+            object[,] values = new object[width, height];
+            for (long y = 0; y < height; y++)
+                for (long x = 0; x < width; x++)
+                {
+                    values[x, y] = inIm[new Coordinates(x0 + x, y0 + y)];
+                    if (padding != null && !inside.Contains(new global::System.Drawing.Point((int)(x0 + x), (int)(y0 + y))))
+                        values[x, y] = Padded(global::System.Convert.ToDouble(padding.PaddingValue), values[x, y]);
+                }
+            outIm.Reformat(inIm.Format, new Coordinates(inIm.Size) { X = width, Y = height }, ReformatOptionsEnum.roClearContent, null);
+            for (long y = 0; y < height; y++)
+                for (long x = 0; x < width; x++)
+                    outIm[new Coordinates(x, y)] = values[x, y];
+        }
+
+        /// <summary>
+        /// value in the numeric type of like, in each band when like is an array of bands.
+        /// </summary>
+        private static object Padded(double value, object like)
+        {
+            global::System.Array bands = like as global::System.Array;
+            if (bands == null)
+                return Jaltevio.Images.Enhancement.Functions.Typed(value, like);
+            global::System.Array padded = (global::System.Array)bands.Clone();
+            for (int band = 0; band < padded.Length; band++)
+                padded.SetValue(Jaltevio.Images.Enhancement.Functions.Typed(value, bands.GetValue(band)), band);
+            return padded;
         }
     }
 }

@@ -190,7 +190,7 @@ namespace Jaltevio.Tests
 			return tool;
 		}
 
-		static T Field<T>(object activity, string name)
+		internal static T Field<T>(object activity, string name)
 		{
 			return (T)activity.GetType().GetField(name, global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(activity);
 		}
@@ -345,7 +345,7 @@ namespace Jaltevio.Tests
 		/// opened into the project, its objects extracted (128 to 255) and the editing activity made
 		/// current in Fill mode; gives the image's objects.
 		/// </summary>
-		static Jaltevio.ObjectSets.IObjectSet FillModeOn(string path, int width, int height, params int[][] squares)
+		internal static Jaltevio.ObjectSets.IObjectSet FillModeOn(string path, int width, int height, params int[][] squares)
 		{
 			MainProgramTests.MainFormShown();
 			Library.ExceptionHandler = Errors;
