@@ -122,7 +122,7 @@ internal static unsafe partial class Module1
         if (name == "PixelCount")
             return pixels.Count;
         if (name == "Area")
-            return resolution != null ? pixels.Count * resolution[global::Jaltevio.Geometry.AxisEnum.X] * resolution[global::Jaltevio.Geometry.AxisEnum.Y] : pixels.Count;
+            return resolution != null ? pixels.Count / (resolution[global::Jaltevio.Geometry.AxisEnum.X] * resolution[global::Jaltevio.Geometry.AxisEnum.Y]) : pixels.Count;
         var levels = pixels.Select(pixel => Intensity(image[new global::Jaltevio.Geometry.Coordinates(pixel.X, pixel.Y)])).ToList();
         if (levels.Count == 0)
             return double.NaN;

@@ -50,10 +50,10 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
-		public void ACommandCollectionHoldsACommandOnceAndOnlyAnEnabledCommandRuns()
+		public void ACommandCollectionHoldsACommandOnceAndItsInputEventRunsOnlyAnEnabledCommand()
 		{
 			var commands = new CommandCollection();
-			var command = new Command(new LIString("Command.Tests.Run"));
+			var command = new Command(new LIString("Command.Tests.Run"), new Jaltevio.Windows.InputEvent("Menu.Tests.Run"));
 			int runs = 0;
 			ExecutionEventHandler onExecuting = (sender, e) => runs++;
 			command.Executing += onExecuting;
@@ -62,10 +62,12 @@ namespace Jaltevio.Tests
 			commands.Add(command);
 			Assert.Equal(1, commands.Count);
 
-			command.Execute();
+			var map = new InputEventsMap();
+			map.Add(commands);
+			map.Execute(new Jaltevio.Windows.InputEvent("Menu.Tests.Run"));
 			Assert.Equal(0, runs);
 			command.Enabled = true;
-			command.Execute();
+			map.Execute(new Jaltevio.Windows.InputEvent("Menu.Tests.Run"));
 			Assert.Equal(1, runs);
 			GC.KeepAlive(onExecuting);
 		}

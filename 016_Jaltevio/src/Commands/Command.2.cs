@@ -165,19 +165,13 @@ namespace Jaltevio.Commands
     }
 
     /// <summary>
-    /// Executes the command: a disabled command does nothing; a toggle command inverts Checked
-    /// first; then the Executing handlers do the work and the Executed handlers see its result.
+    /// Executes the command: the Executing handlers do the work and the Executed handlers see its
+    /// result. Its input events run it only while it is enabled (InputEventsMap.ActiveCommands);
+    /// the program runs its own commands, enabled or not, and a toggle command's handler sets its
+    /// Checked.
     /// </summary>
     public virtual void Execute(object args, object argsSender)
     {
-      if (!m_enabled)
-      {
-        return;
-      }
-      if (m_toggle)
-      {
-        Checked = !m_checked;
-      }
       ExecutionEventArgs e = new ExecutionEventArgs(args, argsSender);
       raise_Executing(this, e);
       raise_Executed(this, e);

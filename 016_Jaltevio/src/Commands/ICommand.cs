@@ -30,7 +30,7 @@ namespace Jaltevio.Commands
 		bool Checked { get; set; }
 
 		/// <summary>
-		/// When set, each execution inverts Checked.
+		/// When set, its menu entry or button toggles: its handlers invert Checked.
 		/// </summary>
 		bool Toggle { get; set; }
 

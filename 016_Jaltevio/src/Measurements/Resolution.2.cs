@@ -25,10 +25,21 @@ namespace Jaltevio.Measurements
 		{
 		}
 
+		/// <summary>
+		/// A resolution of these axes, of one pixel a pixel on each until it is calibrated.
+		/// </summary>
 		public Resolution(AxisEnum axes)
 			: this()
 		{
 			m_axes = axes;
+			for (int i = 1; i <= 16; i *= 2)
+			{
+				if ((axes & (AxisEnum)i) != 0)
+				{
+					m_values[(AxisEnum)i] = 1.0;
+					m_units[(AxisEnum)i] = Globals.Units["px"];
+				}
+			}
 		}
 
 		/// <summary>
@@ -56,7 +67,9 @@ namespace Jaltevio.Measurements
 			}
 			set
 			{
+				double previous = this[axis];
 				m_values[axis] = value;
+				OnPropertyChanged("Value", previous);
 			}
 		}
 
@@ -72,19 +85,32 @@ namespace Jaltevio.Measurements
 
 		private void SetUnit(AxisEnum axis, IUnit unit)
 		{
+			IUnit previous = GetUnit(axis);
 			m_units[axis] = unit;
+			OnPropertyChanged("Unit", previous);
+		}
+
+		/// <summary>
+		/// Tells the listeners (a resolution view) that a value, unit, base or factor has changed.
+		/// </summary>
+		private void OnPropertyChanged(string propertyName, object previousValue)
+		{
+			if ((WeakMulticastDelegate)GetPropertyChanged())
+			{
+				raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName, previousValue));
+			}
 		}
 
 		public virtual IResolution BaseResolution
 		{
 			get { return m_baseResolution; }
-			set { m_baseResolution = value; }
+			set { IResolution previous = m_baseResolution; m_baseResolution = value; OnPropertyChanged("BaseResolution", previous); }
 		}
 
 		public virtual double MultiplierFactor
 		{
 			get { return m_multiplierFactor; }
-			set { m_multiplierFactor = value; }
+			set { double previous = m_multiplierFactor; m_multiplierFactor = value; OnPropertyChanged("MultiplierFactor", previous); }
 		}
 
 		/// <summary>

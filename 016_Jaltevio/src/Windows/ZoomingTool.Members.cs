@@ -452,7 +452,8 @@ namespace Jaltevio.Windows
           m_zoomingModes[mode] = New("ZoomingMode[" + (int)mode + "]", "ZoomingMode[" + mode + "]", delegate { m_tool.ZoomingMode = m; });
         }
         m_actualSize = New("ActualSize", "ActualSize", delegate { m_tool.ActualSize(); });
-        m_fitToWindow = New("FitToWindow", "FitToWindow", delegate { m_tool.FitToWindow(); });
+        // Made a toggle by its owner, it keeps the view fitted while checked (OnWindowResize).
+        m_fitToWindow = New("FitToWindow", "FitToWindow", delegate { m_fitToWindow.Checked = m_fitToWindow.Toggle && !m_fitToWindow.Checked; m_tool.FitToWindow(); });
         m_setCenter = New("SetCenter", null, delegate(object sender, IExecutionEventArgs e) { m_tool.OnSetCenter(e); });
         m_resetCenter = New("ResetCenter", null, delegate { m_tool.ResetCenter(); });
         m_increaseFactor = New("IncreaseFactor", "ZoomIn", delegate { m_tool.IncreaseFactor(); });

@@ -69,8 +69,9 @@ namespace Jaltevio.Measurements
       base.OnClosing(e);
 
       // Refuses any close while the form is shown. The button and key handlers hide the form
-      // first, and after that a close goes through.
-      e.Cancel = Visible;
+      // first, and after that a close goes through. A modal one closes (Mono asks as soon as its
+      // DialogResult is set): closing it only hides it too, and gives its owner back.
+      e.Cancel = Visible && !Modal;
     }
 
     #endregion

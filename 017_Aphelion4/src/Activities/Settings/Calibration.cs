@@ -403,7 +403,10 @@ namespace Aphelion4.Activities.Settings
 					// throws.
 					foreach(System.Reflection.PropertyInfo settingsProperty in settingsProperties)
 					{
-						barType.GetProperty(settingsProperty.Name).SetValue(calibrationBar, settingsProperty.GetValue(barSettings, null), null);
+						// The settings' enums are the bar's by value: Mono's SetValue, unlike .NET's,
+						// takes no other enum type.
+						System.Reflection.PropertyInfo barProperty = barType.GetProperty(settingsProperty.Name);
+						barProperty.SetValue(calibrationBar, barProperty.PropertyType.IsEnum ? Enum.ToObject(barProperty.PropertyType, settingsProperty.GetValue(barSettings, null)) : settingsProperty.GetValue(barSettings, null), null);
 					} // foreach(settingsProperty)
 					
 					calibrationBar.Image = image;
