@@ -186,6 +186,10 @@ namespace Jaltevio.Tests
 			typeof(Aphelion4.Program).GetMethod("CreateMicroscopes", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
 			Assert.All(managed, l => Assert.True(Aphelion4.Application.InternalLoadLibrary(l)));
 			Aphelion4.Application.Initialize();
+			// The UI library listens to Initialized from its static constructor, which in the program
+			// runs after the program handed its Application over; another test may have run it before.
+			if (typeof(Aphelion4.Application).GetField("m_initialized", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) == null)
+				Aphelion4.Application.Initialized += (global::System.EventHandler)global::System.Delegate.CreateDelegate(typeof(global::System.EventHandler), typeof(Jaltevio.UI.One.Library).GetMethod("OnApplicationInitialized", BindingFlags.Static | BindingFlags.NonPublic));
 
 			s_mainForm = new Aphelion4.MainForm();
 			s_mainForm.Show();
