@@ -48,10 +48,18 @@ namespace Jaltevio.Images.Capture
 			set { m_mode = value; }
 		}
 
+		/// <summary>
+		/// A change is told to the camera's listeners (the capture tool enables Live and Pause by it).
+		/// </summary>
 		public virtual bool Grabbing
 		{
 			get { return m_grabbing; }
-			set { m_grabbing = value; }
+			set
+			{
+				bool old = m_grabbing;
+				m_grabbing = value;
+				if (old != value) raise_PropertyChanged(this, new PropertyChangedEventArgs("Grabbing", old));
+			}
 		}
 
 		public virtual IMemory Memory

@@ -183,14 +183,16 @@ namespace Jaltevio.Microscopy.Emulation {
 
     /// <summary>
     /// Grabbing is the Windows Forms timer's state, so frames are produced on the UI thread every
-    /// 200 ms.
+    /// 200 ms. A change is told to the listeners (the capture tool enables Live and Pause by it).
     /// </summary>
     public bool Grabbing {
       get {
         return m_timer.Enabled;
       }
       set {
+        bool old = m_timer.Enabled;
         m_timer.Enabled = value;
+        if (old != value && PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("Grabbing", old));
       }
     }
 
