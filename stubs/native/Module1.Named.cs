@@ -1,6 +1,7 @@
 // Stand-in of the native engine: the Module1 entry points that the core's wrappers call and that no
 // part defines. Generated from the call sites: each one allocates, frees, holds (what a setter is
-// given, its getter hands back) or hands back what it is given; none computes a result.
+// given, its getter hands back) or hands back what it is given; none computes a result but
+// GetContainingNumericType of a value.
 using System;
 
 internal static unsafe partial class Module1
@@ -1356,9 +1357,23 @@ internal static unsafe partial class Module1
         return default(int);
     }
 
+    // The smallest type that holds the value: unsigned for a whole value from 0, signed for a
+    // negative whole one, float or double for the rest.
     internal static global::Jaltevio.System.NumericTypeEnum GetContainingNumericType(double a0)
     {
-        return default(global::Jaltevio.System.NumericTypeEnum);
+        if (a0 == global::System.Math.Floor(a0))
+        {
+            if (a0 >= 0 && a0 <= 1) return global::Jaltevio.System.NumericTypeEnum.ntUInt1;
+            if (a0 >= 0 && a0 <= byte.MaxValue) return global::Jaltevio.System.NumericTypeEnum.ntUInt8;
+            if (a0 >= sbyte.MinValue && a0 < 0) return global::Jaltevio.System.NumericTypeEnum.ntInt8;
+            if (a0 >= 0 && a0 <= ushort.MaxValue) return global::Jaltevio.System.NumericTypeEnum.ntUInt16;
+            if (a0 >= short.MinValue && a0 < 0) return global::Jaltevio.System.NumericTypeEnum.ntInt16;
+            if (a0 >= 0 && a0 <= uint.MaxValue) return global::Jaltevio.System.NumericTypeEnum.ntUInt32;
+            if (a0 >= int.MinValue && a0 < 0) return global::Jaltevio.System.NumericTypeEnum.ntInt32;
+            if (a0 >= 0 && a0 <= ulong.MaxValue) return global::Jaltevio.System.NumericTypeEnum.ntUInt64;
+            if (a0 >= long.MinValue && a0 < 0) return global::Jaltevio.System.NumericTypeEnum.ntInt64;
+        }
+        return (float)a0 == a0 ? global::Jaltevio.System.NumericTypeEnum.ntFloat : global::Jaltevio.System.NumericTypeEnum.ntDouble;
     }
 
     internal static global::Jaltevio.System.NumericTypeEnum GetContainingNumericType(global::Jaltevio_.System.NumericTypeEnumTag a0, global::Jaltevio_.System.NumericTypeEnumTag a1)

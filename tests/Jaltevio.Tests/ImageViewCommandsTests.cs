@@ -74,6 +74,7 @@ namespace Jaltevio.Tests
 		/// After extraction of the five blobs, the view's context menu offers, in the template's place,
 		/// Convert '&lt;set&gt;.BITMAP' To > Binary Image and Label Image: 1, and each object's key, under
 		/// each object. Convert To New ObjectSet on the binary image gives five objects.
+		/// The label image is an 8-bit one whose five objects have five non-zero labels over a 0 background.
 		/// </summary>
 		[Fact]
 		public void TheExtractedObjectsConvertToBinaryAndLabelImagesAndBackToAnObjectSet()
@@ -96,6 +97,9 @@ namespace Jaltevio.Tests
 			foreach (var name in new[] { "Binary Image", "Label Image" })
 				convert.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == name).PerformClick();
 			Jaltevio.Images.IImage binary = images[images.Count - 2], label = images[images.Count - 1];
+			Assert.Equal(NumericTypeEnum.ntUInt8, label.Format.NumericType);
+			Assert.Equal(0.0, global::System.Convert.ToDouble(label[new Coordinates(0, 0)])); // never set: 0, as the view maps it
+			Assert.Equal(5, objects.Keys.Select(k => k.Value).Where(v => v != 0).Distinct().Count());
 			foreach (Jaltevio.ObjectSets.Key key in objects.Keys)
 				foreach (var pixel in ((Jaltevio.Geometry.TwoD.BitmapShape)objects[new LIString("BITMAP"), key]).Pixels)
 				{

@@ -210,7 +210,7 @@ namespace Jaltevio.Tests
 			objectSet[new LIString("Area"), second] = 4f;
 			objectSet.Objects.Remove(first);
 
-			Assert.Equal(new[] { 0L, 1L }, new[] { first.Value, second.Value });
+			Assert.Equal(new[] { 1L, 2L }, new[] { first.Value, second.Value });
 			Assert.Null(area[first]);
 			Assert.Equal(4f, objectSet[new LIString("Area"), second]);
 			Assert.Throws<global::System.Exception>(() => objectSet[new LIString("Area"), first]);

@@ -112,7 +112,7 @@ namespace Jaltevio.Tests
 
 			view.Commands.ExportToCSV.Execute(m_path);
 
-			Assert.Equal(new[] { "Key" + Jaltevio.ObjectSets.ObjectSetView.CSVDelimiter + "Area", "0" + Jaltevio.ObjectSets.ObjectSetView.CSVDelimiter + "2" }, File.ReadAllLines(m_path));
+			Assert.Equal(new[] { "Key" + Jaltevio.ObjectSets.ObjectSetView.CSVDelimiter + "Area", "1" + Jaltevio.ObjectSets.ObjectSetView.CSVDelimiter + "2" }, File.ReadAllLines(m_path));
 		}
 	}
 }

@@ -102,11 +102,12 @@ namespace Jaltevio.ObjectSets
 		}
 
 		/// <summary>
-		/// Adds an object under the key after the greatest one held (0 for the first).
+		/// Adds an object under the key after the greatest one held (1 for the first; 0 is the
+		/// background of a label image).
 		/// </summary>
 		public virtual Key Add()
 		{
-			long value = 0;
+			long value = 1;
 			foreach (Key key in m_keys)
 			{
 				if (key.Value >= value)
