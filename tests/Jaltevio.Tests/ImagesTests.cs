@@ -237,7 +237,7 @@ namespace Jaltevio.Tests
 			Assert.Equal(2, shapes.Dimension);
 			Assert.Throws<InvalidOperationException>(() => enumerator.MoveNext());
 			Assert.Throws<InvalidOperationException>(() => enumerator.Current);
-			Assert.IsType<Jaltevio.ObjectSets.Attribute>(objectSet.Attributes.Add(typeof(float), "Area"));
+			Assert.IsNotAssignableFrom<ISpatialAttribute>(objectSet.Attributes.Add(typeof(float), "Area"));
 		}
 
 		[Fact]

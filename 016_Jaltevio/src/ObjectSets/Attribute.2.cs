@@ -22,7 +22,8 @@ namespace Jaltevio.ObjectSets
 
         /// <summary>
         /// A new attribute of the object set, signed into owner under its name by the caller. An
-        /// attribute of shapes is a spatial one, drawable when its shapes are 2D.
+        /// attribute of shapes is a spatial one, drawable when its shapes are 2D; an attribute of numbers
+        /// is a scalar one.
         /// </summary>
         internal static Attribute Create(LIString name, Type dataType, IObjectSet objectSet, IAttributeDictionary owner)
         {
@@ -34,6 +35,10 @@ namespace Jaltevio.ObjectSets
             else if (typeof(Jaltevio.Geometry.IShapeND).IsAssignableFrom(dataType))
             {
                 attribute = new SpatialAttribute(name, dataType, objectSet);
+            }
+            else if (dataType != null && !dataType.IsEnum && Type.GetTypeCode(dataType) >= TypeCode.SByte && Type.GetTypeCode(dataType) <= TypeCode.Decimal)
+            {
+                attribute = new ScalarAttribute(name, dataType, objectSet);
             }
             else
             {

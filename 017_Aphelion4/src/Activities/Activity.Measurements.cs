@@ -1046,6 +1046,7 @@ namespace Aphelion4.Activities
 				m_automaticObjectSetView.Refresh();
 				Application.MainForm.SetPanelVisible(m_automaticObjectSetView, true);
 				ActivatePanel(m_automaticObjectSetView);
+				OnMainFormActiveContentChanged(m_automaticObjectSetView);
 			}
 			OnObjectSetAltered(sender, null);
 		}
