@@ -168,29 +168,31 @@ namespace Jaltevio.Geometry
 			}
 		}
 
-		/// <summary>
-		/// The smallest rectangle holding the boxes of the set's 2D shapes; empty when it has none.
-		/// </summary>
 		public virtual RectangleD DataBounds
 		{
-			get
+			get { return Bounds(m_items); }
+		}
+
+		/// <summary>
+		/// The smallest rectangle holding the boxes of the 2D shapes; empty when there are none.
+		/// </summary>
+		internal static RectangleD Bounds(IEnumerable<IShapeND> shapes)
+		{
+			bool any = false;
+			double left = 0, top = 0, right = 0, bottom = 0;
+			foreach (IShapeND item in shapes)
 			{
-				bool any = false;
-				double left = 0, top = 0, right = 0, bottom = 0;
-				foreach (IShapeND item in m_items)
-				{
-					Jaltevio.Geometry.TwoD.IShape shape = item as Jaltevio.Geometry.TwoD.IShape;
-					if (shape == null)
-						continue;
-					RectangleD box = shape.BoundingBox;
-					if (!any || box.Left < left) left = box.Left;
-					if (!any || box.Top < top) top = box.Top;
-					if (!any || box.Right > right) right = box.Right;
-					if (!any || box.Bottom > bottom) bottom = box.Bottom;
-					any = true;
-				}
-				return new RectangleD(left, top, right - left, bottom - top);
+				Jaltevio.Geometry.TwoD.IShape shape = item as Jaltevio.Geometry.TwoD.IShape;
+				if (shape == null)
+					continue;
+				RectangleD box = shape.BoundingBox;
+				if (!any || box.Left < left) left = box.Left;
+				if (!any || box.Top < top) top = box.Top;
+				if (!any || box.Right > right) right = box.Right;
+				if (!any || box.Bottom > bottom) bottom = box.Bottom;
+				any = true;
 			}
+			return new RectangleD(left, top, right - left, bottom - top);
 		}
 
 		public virtual bool DisableEvents

@@ -158,7 +158,8 @@ namespace Jaltevio.ObjectSets
 	}
 
 	/// <summary>
-	/// The drawing part of DrawableSpatialAttribute that the engine held: its graphic properties.
+	/// The drawing part of DrawableSpatialAttribute that the engine held: its graphic properties,
+	/// and, as a view's data, the bounds of its shapes and its painting.
 	/// </summary>
 	public partial class DrawableSpatialAttribute
 	{
@@ -198,6 +199,21 @@ namespace Jaltevio.ObjectSets
 		public virtual IStandardProperties StandardProperties
 		{
 			get { return GraphicPropertiesCollection.Find(typeof(IStandardProperties)) as IStandardProperties; }
+		}
+
+		/// <summary>
+		/// The smallest rectangle holding the boxes of its shapes, as a shape set gives it.
+		/// </summary>
+		public virtual RectangleD DataBounds
+		{
+			get { return ShapeSet.Bounds(this); }
+		}
+
+		/// <summary>
+		/// Paints nothing, as the engine stand-in's viewers do.
+		/// </summary>
+		public virtual void Paint(Jaltevio.Windows.IWindow window, global::System.Drawing.Rectangle rectangle, ref Jaltevio.System.IException exception)
+		{
 		}
 	}
 }

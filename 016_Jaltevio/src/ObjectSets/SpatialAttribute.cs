@@ -20,7 +20,7 @@ namespace Jaltevio.ObjectSets
 		/// on MoveNext and Current, so code that changes the shape set must set it.
 		/// </summary>
 		private bool m_dirty;
-        private Object m_tag;
+        private object m_tag;
         private Jaltevio.System.WeakMulticastDelegate m_Invalidated;
 		private Jaltevio.System.WeakMulticastDelegate m_ItemAdding;
 		private Jaltevio.System.WeakMulticastDelegate m_ItemAdded;
@@ -31,7 +31,7 @@ namespace Jaltevio.ObjectSets
 		private Jaltevio.System.WeakMulticastDelegate m_Clearing;
 		private Jaltevio.System.WeakMulticastDelegate m_Cleared;
 
-        public virtual Object Tag
+        public virtual object Tag
         {
             get
             {
@@ -487,7 +487,7 @@ namespace Jaltevio.ObjectSets
     [Jaltevio.System.PropertyPage("Jaltevio.Drawing.EllipsePropertiesView, Jaltevio.UI.1", "SpatialAttribute.Ellipses", 8)]
 	[DefaultMember("Item")]
 	public partial class DrawableSpatialAttribute : SpatialAttribute
-		, IDrawable
+		, IDrawable, IViewable
 	{
 		/// <summary>
 		/// Internal so that only the native conversion path can wrap an existing native object.
