@@ -104,9 +104,9 @@ namespace Jaltevio.Images
     {
         /// <summary>
         /// A bitmap shape's own pixels; for a rectangle, ellipse, circle or polygon the pixels of
-        /// its outline, and of its inside too when fill is true, and for a chain (a freehand line)
-        /// those of its line: its System.Drawing path drawn and filled over a mask. Pixels left of
-        /// or above the origin are left out. Null for any other shape.
+        /// its outline, and of its inside too when fill is true, and for a line or a chain (a
+        /// freehand line) those of its line: its System.Drawing path drawn and filled over a mask.
+        /// Pixels left of or above the origin are left out. Null for any other shape.
         /// </summary>
         internal static global::System.Collections.Generic.List<global::System.Drawing.Point> Pixels(IShapeND shape, bool fill)
         {
@@ -121,6 +121,7 @@ namespace Jaltevio.Images
                 Jaltevio.Geometry.TwoD.CircleF circle = shape as Jaltevio.Geometry.TwoD.CircleF;
                 Jaltevio.Geometry.TwoD.PolygonF polygon = shape as Jaltevio.Geometry.TwoD.PolygonF;
                 Jaltevio.Geometry.TwoD.ChainF chain = shape as Jaltevio.Geometry.TwoD.ChainF;
+                Jaltevio.Geometry.TwoD.LineF line = shape as Jaltevio.Geometry.TwoD.LineF;
                 if (rectangle != null)
                     path.AddRectangle(new global::System.Drawing.RectangleF(rectangle.Left, rectangle.Top, rectangle.Right - rectangle.Left, rectangle.Bottom - rectangle.Top));
                 else if (ellipse != null)
@@ -134,7 +135,12 @@ namespace Jaltevio.Images
                     path.AddLines(global::System.Linq.Enumerable.ToArray(chain.Points));
                     closed = false;
                 }
-                else if (polygon == null && chain == null)
+                else if (line != null && line.Points != null && line.Points.Count > 1)
+                {
+                    path.AddLines(global::System.Linq.Enumerable.ToArray(line.Points));
+                    closed = false;
+                }
+                else if (polygon == null && chain == null && line == null)
                     return null;
                 global::System.Collections.Generic.List<global::System.Drawing.Point> pixels = new global::System.Collections.Generic.List<global::System.Drawing.Point>();
                 if (path.PointCount == 0)

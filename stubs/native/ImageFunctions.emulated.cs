@@ -67,8 +67,9 @@ namespace Jaltevio.ObjectSets.Utility
     public partial class Functions
     {
         /// <summary>
-        /// Draws the texts and the bitmap shapes that the attribute holds into image, their pixels
-        /// taking value (a shape's, its object's value when value is an attribute).
+        /// Draws the texts and the 2D shapes that the attribute holds into image, their pixels
+        /// (a bitmap shape's own, another shape's filled as EngineMask rasterizes it) taking value
+        /// (a shape's, its object's value when value is an attribute).
         /// </summary>
         public static void ToImage(IAttribute attribute, Jaltevio.Images.IImage image, object value)
         {
@@ -86,9 +87,9 @@ namespace Jaltevio.ObjectSets.Utility
                         if (text != null && text.String != null)
                             graphics.DrawString(text.String, font, global::System.Drawing.Brushes.White,
                                 (float)text.BoundingBox.Left, (float)text.BoundingBox.Top);
-                        Jaltevio.Geometry.TwoD.BitmapShape shape = attribute[key] as Jaltevio.Geometry.TwoD.BitmapShape;
-                        if (shape != null)
-                            foreach (global::System.Drawing.Point pixel in shape.Pixels)
+                        List<global::System.Drawing.Point> pixels = Jaltevio.Images.EngineMask.Pixels(attribute[key] as IShapeND, true);
+                        if (pixels != null)
+                            foreach (global::System.Drawing.Point pixel in pixels)
                                 if (pixel.X < width && pixel.Y < height)
                                     image[new Jaltevio.Geometry.Coordinates(pixel.X, pixel.Y)] = value is IAttribute ? ((IAttribute)value)[key] : value;
                     }

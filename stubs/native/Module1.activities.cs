@@ -4,8 +4,8 @@
 //   shape (TwoD.IShape) and one for a shape of any dimension (IShapeND), with the bitmap shape's
 //   shape measurements under the names the program and the classifier builder use
 //   ("Measurement.Shape.TwoD.…", "Measurement.Shape.ds.…"); the measuring (Measurer.Measure) gives
-//   what a 2D bitmap shape's own pixels give plainly, every other measurement asked for gets
-//   "not available".
+//   what a 2D shape's pixels (a bitmap shape's own, another shape's as EngineMask rasterizes it)
+//   give plainly, and a line its length; every other measurement asked for gets "not available".
 using TwoD = global::Jaltevio.Geometry.TwoD;
 using ThreeD = global::Jaltevio.Geometry.ThreeD;
 using global::Jaltevio.Measurements;
@@ -77,12 +77,13 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>
-    /// The measurer measures its measurements asked for: over an attribute of 2D bitmap shapes, each
-    /// object gets, in an attribute named as the measurement (or as its
-    /// Property.Measurement.AttributeName), its shape's pixel count, its area (the pixel count in the
-    /// unit of the attribute's resolution, which its callers set before measuring), and the mean,
-    /// minimum, maximum and standard deviation of the measurer's image (Property.Measurer.Image) under
-    /// its pixels (a pixel of several bands by the mean of its bands). Any other measurement is the
+    /// The measurer measures its measurements asked for: over an attribute of 2D shapes, each
+    /// object whose shape is of the measurer's type gets, in an attribute named as the measurement
+    /// (or as its Property.Measurement.AttributeName), its shape's pixel count, its area (the pixel
+    /// count in the unit of the attribute's resolution, which its callers set before measuring),
+    /// the mean, minimum, maximum and standard deviation of the measurer's image
+    /// (Property.Measurer.Image) under its pixels (a pixel of several bands by the mean of its
+    /// bands), and a line its length (in the resolution's unit). Any other measurement is the
     /// engine's: it gets no value and an exception saying so.
     /// </summary>
     internal static void Measure(Measurer measurer, object data, IMeasurementCollection asked)
@@ -96,7 +97,8 @@ internal static unsafe partial class Module1
                 continue;
             string name = MeasurementShortName(measurement.Name.Value);
             bool intensity = s_intensities.Contains(name);
-            if ((measurer.DataType != typeof(TwoD.IBitmapShape) && measurer.DataType != typeof(TwoD.IShape)) || attribute == null || (name != "PixelCount" && name != "Area" && !intensity) || (intensity && image == null))
+            bool length = name == "Length" && measurer.DataType == typeof(TwoD.ILineF);
+            if (!typeof(TwoD.IShape).IsAssignableFrom(measurer.DataType) || attribute == null || (name != "PixelCount" && name != "Area" && !intensity && !length) || (intensity && image == null))
             {
                 measurement.Value = null;
                 measurement.Exception = new global::Jaltevio.System.Exception(string.Format(global::Jaltevio.Library.LocalizedString("The engine measuring {0} is not available"), measurement.Name));
@@ -108,9 +110,21 @@ internal static unsafe partial class Module1
             var values = objectSet.Attributes.ContainsKey(valueName) ? objectSet.Attributes[valueName] : objectSet.Attributes.Add(measurement.ValueType, valueName);
             foreach (global::Jaltevio.ObjectSets.Key key in objectSet.Keys)
             {
-                var shape = attribute[key] as TwoD.BitmapShape;
-                if (shape != null)
-                    values[key] = Measure(name, shape.Pixels, image, (attribute as global::Jaltevio.Geometry.IShapeSet)?.Resolution);
+                var shape = attribute[key] as global::Jaltevio.Geometry.IShapeND;
+                if (shape == null || !measurer.DataType.IsInstanceOfType(shape))
+                    continue;
+                var resolution = (attribute as global::Jaltevio.Geometry.IShapeSet)?.Resolution;
+                if (length)
+                {
+                    if (shape is TwoD.LineF)
+                        values[key] = Length((TwoD.LineF)shape, resolution);
+                }
+                else
+                {
+                    var pixels = global::Jaltevio.Images.EngineMask.Pixels(shape, true);
+                    if (pixels != null)
+                        values[key] = Measure(name, pixels, image, resolution);
+                }
             }
             measurement.Value = null;
             measurement.Exception = null;
@@ -134,6 +148,22 @@ internal static unsafe partial class Module1
             case "Maximum": return levels.Max();
             default: return global::System.Math.Sqrt(levels.Sum(level => (level - mean) * (level - mean)) / levels.Count);
         }
+    }
+
+    /// <summary>
+    /// The distance from the line's first point to its last, each axis in the resolution's unit.
+    /// </summary>
+    private static double Length(TwoD.LineF line, IResolution resolution)
+    {
+        var first = line.Points[0];
+        var last = line.Points[line.Points.Count - 1];
+        double dx = last.X - first.X, dy = last.Y - first.Y;
+        if (resolution != null)
+        {
+            dx /= resolution[global::Jaltevio.Geometry.AxisEnum.X];
+            dy /= resolution[global::Jaltevio.Geometry.AxisEnum.Y];
+        }
+        return global::System.Math.Sqrt(dx * dx + dy * dy);
     }
 
     internal static double Intensity(object value)

@@ -124,7 +124,8 @@ namespace Jaltevio.Measurements
         }
 
         /// <summary>
-        /// Each measurer of the data's type (for an attribute, the type of its values) measures it
+        /// Each measurer of the data's type (for an attribute, the type of its values, or a type of
+        /// value that it may hold, as lines and rectangles in an attribute of 2D shapes) measures it
         /// into measurements.
         /// </summary>
         public virtual void Measure(object data, IMeasurementsDictionary measurements)
@@ -133,7 +134,7 @@ namespace Jaltevio.Measurements
             foreach (IMeasurer measurer in m_items)
             {
                 if (measurer.DataType != null && (measurer.DataType.IsInstanceOfType(data) ||
-                    (attribute != null && attribute.DataType != null && measurer.DataType.IsAssignableFrom(attribute.DataType))))
+                    (attribute != null && attribute.DataType != null && (measurer.DataType.IsAssignableFrom(attribute.DataType) || attribute.DataType.IsAssignableFrom(measurer.DataType)))))
                 {
                     measurer.Measure(data, measurements);
                 }

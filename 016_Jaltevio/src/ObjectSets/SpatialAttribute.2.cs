@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 
 using Jaltevio.Drawing;
 using Jaltevio.Geometry;
@@ -15,6 +16,40 @@ namespace Jaltevio.ObjectSets
 	{
 		private readonly List<IShapeND> m_shapes = new List<IShapeND>();
 		private Jaltevio.Measurements.IResolution m_resolution;
+
+		/// <summary>
+		/// The object that holds each shape added to a spatial attribute: its attribute and key.
+		/// </summary>
+		private sealed class Holder
+		{
+			internal SpatialAttribute Attribute;
+			internal Key Key;
+		}
+		private static readonly ConditionalWeakTable<object, Holder> s_holders = new ConditionalWeakTable<object, Holder>();
+
+		private void Hold(object shape, Key key)
+		{
+			s_holders.Remove(shape);
+			s_holders.Add(shape, new Holder { Attribute = this, Key = key });
+		}
+
+		/// <summary>
+		/// The attribute that holds the shape, null while it is held by none.
+		/// </summary>
+		internal static IAttribute AttributeOf(object shape)
+		{
+			Holder holder;
+			return s_holders.TryGetValue(shape, out holder) ? holder.Attribute : null;
+		}
+
+		/// <summary>
+		/// The key of the object that holds the shape, -1 while it is held by none.
+		/// </summary>
+		internal static Key KeyOf(object shape)
+		{
+			Holder holder;
+			return s_holders.TryGetValue(shape, out holder) ? holder.Key : new Key(-1);
+		}
 
 		/// <summary>
 		/// Wraps a native spatial attribute; the proxy stays empty, as the engine is not there.
@@ -73,6 +108,7 @@ namespace Jaltevio.ObjectSets
 		{
 			IShapeND previous = this[key] as IShapeND;
 			this[key] = value;
+			Hold(value, key);
 			int index = previous != null ? m_shapes.IndexOf(previous) : -1;
 			if (index >= 0)
 				this[index] = value;
@@ -105,10 +141,23 @@ namespace Jaltevio.ObjectSets
 			Insert(m_shapes.Count, item);
 		}
 
+		/// <summary>
+		/// A shape that no object of the attribute holds yet, as one the drawing tool adds, becomes
+		/// the shape of a new object; ItemAdding and ItemAdded tell of it, as the tools that
+		/// measure the shapes wait for them.
+		/// </summary>
 		public virtual void Insert(int index, IShapeND item)
 		{
+			raise_ItemAdding(this, new Jaltevio.System.Collections.CollectionEventArgs(Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemAdding, index, item));
+			if (AttributeOf(item) != this)
+			{
+				Key key = ObjectSet.Objects.Add();
+				this[key] = item;
+				Hold(item, key);
+			}
 			m_shapes.Insert(index, item);
 			m_dirty = true;
+			raise_ItemAdded(this, new Jaltevio.System.Collections.CollectionEventArgs(Jaltevio.System.Collections.CollectionEventTypeEnum.cetItemAdded, index, item));
 		}
 
 		public virtual bool Remove(IShapeND item)

@@ -50,6 +50,22 @@ namespace Jaltevio.Geometry.TwoD
 		}
 
 		/// <summary>
+		/// The attribute that holds the line, null while it is held by none.
+		/// </summary>
+		public override Jaltevio.ObjectSets.IAttribute Attribute
+		{
+			get { return Jaltevio.ObjectSets.SpatialAttribute.AttributeOf(this); }
+		}
+
+		/// <summary>
+		/// The key of the object whose shape this is, -1 while it is held by none.
+		/// </summary>
+		public override Jaltevio.ObjectSets.Key Key
+		{
+			get { return Jaltevio.ObjectSets.SpatialAttribute.KeyOf(this); }
+		}
+
+		/// <summary>
 		/// The smallest box holding both ends.
 		/// </summary>
 		public override Jaltevio.Drawing.RectangleD BoundingBox

@@ -9,7 +9,7 @@ namespace Jaltevio.Geometry.TwoD
 	/// and Moved, a change of a corner Resizing and Resized, and PropertyChanged with its name.
 	/// </summary>
 	[PropertyPage("Jaltevio.Drawing.StandardPropertiesView, Jaltevio.UI.1", "SpatialAttribute.General", 1)]
-	public class RectangleF : IRectangleF, IPropertyChangeEvents, IBitmapShapeConvertible
+	public class RectangleF : IRectangleF, IPropertyChangeEvents, IBitmapShapeConvertible, Jaltevio.ObjectSets.IAttributeValue
 	{
 		private AxisEnum m_axes;
 		private float m_x1;
@@ -53,12 +53,19 @@ namespace Jaltevio.Geometry.TwoD
 		}
 
 		/// <summary>
-		/// The key of the object whose shape this is; a shape held by no object set has the
-		/// default key.
+		/// The attribute that holds the rectangle, null while it is held by none.
+		/// </summary>
+		public virtual Jaltevio.ObjectSets.IAttribute Attribute
+		{
+			get { return Jaltevio.ObjectSets.SpatialAttribute.AttributeOf(this); }
+		}
+
+		/// <summary>
+		/// The key of the object whose shape this is, -1 while it is held by none.
 		/// </summary>
 		public virtual Jaltevio.ObjectSets.Key Key
 		{
-			get { return default(Jaltevio.ObjectSets.Key); }
+			get { return Jaltevio.ObjectSets.SpatialAttribute.KeyOf(this); }
 		}
 
 		public virtual IShapeSet ShapeSet

@@ -10,9 +10,13 @@ namespace Jaltevio.Geometry.TwoD
 
         public Text()
         {
+            // The shape base's events reach the native object through the proxy handle's field,
+            // which ProxyHandle makes.
+            global::System.GC.KeepAlive(ProxyHandle);
         }
 
         public Text(string text, float x, float y)
+            : this()
         {
             String = text;
             m_x = x;

@@ -1,0 +1,91 @@
+using System.Linq;
+using Jaltevio.Drawing;
+using Jaltevio.Geometry;
+using Jaltevio.Images;
+using Jaltevio.Measurements;
+using Jaltevio.ObjectSets;
+using Jaltevio.System;
+using Xunit;
+using PointF = System.Drawing.PointF;
+
+namespace Jaltevio.Tests
+{
+	public class InteractiveMeasurementsTests : global::System.IDisposable
+	{
+		readonly IExceptionHandler m_handler = Library.ExceptionHandler;
+
+		public void Dispose()
+		{
+			Library.ExceptionHandler = m_handler;
+			MainProgramTests.Leave();
+		}
+
+		static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(owner);
+		}
+
+		static void Draw(DrawingTool tool, DrawingModeEnum mode, PointF begin, PointF end)
+		{
+			tool.Commands.DrawingMode[mode].Execute();
+			tool.Commands.BeginDrawing[mode].Execute(begin, null);
+			tool.Commands.AddPoint.Execute(end, null);
+			tool.Commands.EndDrawing[mode].Execute();
+		}
+
+		/// <summary>
+		/// In the Measurements activity on a grey image (40, a 10 × 10 blob of 200 at (30, 10)), a line
+		/// from (100, 40) to (130, 80) and a rectangle from (28, 8) to (40, 20) drawn with the activity's
+		/// drawing tool are two rows of the Interactive Shape Measurements view with the measurements the
+		/// interactive settings give their type: the line's Length 50, the rectangle's Area (its 13 × 13
+		/// pixels). Resized to (52, 20) by the tool, the rectangle's row has its new Area; Compute gives it
+		/// the mean of the image under it, and ComputeGlobal adds one row to the global view.
+		/// </summary>
+		[Fact]
+		public void ShapesDrawnInTheMeasurementsActivityAreMeasuredAndListed()
+		{
+			MainProgramTests.MainFormShown();
+			Library.ExceptionHandler = ActivitiesTests.Errors;
+			ActivitiesTests.Errors.Exceptions.Clear();
+			var image = new Image(new Coordinates(200, 120), new UniformFormat(new StorageOrder("XY")));
+			for (int y = 0; y < 120; y++)
+				for (int x = 0; x < 200; x++)
+					image[new Coordinates(x, y)] = x >= 30 && x < 40 && y >= 10 && y < 20 ? 200 : 40;
+			Aphelion4.Application.Project.Images.Add(image);
+			global::System.Windows.Forms.Application.DoEvents();
+			var measurements = Aphelion4.Application.Activities.Find<Aphelion4.Activities.Measurements>();
+			Aphelion4.Application.CurrentActivity = measurements;
+			global::System.Windows.Forms.Application.DoEvents();
+			var drawingTool = Field<DrawingTool>(measurements, "m_drawingTool");
+
+			Draw(drawingTool, DrawingModeEnum.dmLine, new PointF(100, 40), new PointF(130, 80));
+			Draw(drawingTool, DrawingModeEnum.dmRectangle, new PointF(28, 8), new PointF(40, 20));
+
+			IObjectSet shapes = Field<ObjectSetView>(measurements, "m_interactiveObjectSetView").Data;
+			Key[] keys = shapes.Keys;
+			Assert.Equal(2, keys.Length);
+			var rows = keys.Select(key => new[] { shapes[new LIString("Length"), key], shapes[new LIString("Area"), key] });
+			Assert.Equal(new[] { new object[] { 50.0, null }, new object[] { null, 169.0 } }, rows);
+
+			// The drawing tool's resize gesture: the rectangle's corner moved, then Resized at its end.
+			var rectangle = (Jaltevio.Geometry.TwoD.RectangleF)shapes[new LIString("SHAPE"), keys[1]];
+			rectangle.X2 = 52;
+			drawingTool.raise_Resized(drawingTool, global::System.EventArgs.Empty);
+			Assert.Equal(25.0 * 13, shapes[new LIString("Area"), keys[1]]);
+
+			var tool = Field<MeasurementTool>(measurements, "m_drawnShapesMeasurementTool");
+			Assert.True(tool.Commands.Compute.Enabled);
+			tool.Commands.Compute.Execute();
+			Assert.Equal((100 * 200 + 225 * 40) / 325.0, (double)shapes[new LIString("Mean"), keys[1]], 6);
+			Assert.Equal(40.0, shapes[new LIString("Mean"), keys[0]]);
+
+			IObjectSet global = Aphelion4.Application.Project.InteractiveGlobalObjectSet;
+			int globalRows = global != null ? global.Objects.Count : 0;
+			tool.Commands.ComputeGlobal.Execute();
+			global = Aphelion4.Application.Project.InteractiveGlobalObjectSet;
+			Assert.Same(global, Field<ObjectSetView>(measurements, "m_interactiveGlobalObjectSetView").Data);
+			Assert.Equal(globalRows + 1, global.Objects.Count);
+			Assert.True(ActivitiesTests.Errors.Exceptions.Count == 0, string.Join("\n", ActivitiesTests.Errors.Exceptions));
+		}
+	}
+}
