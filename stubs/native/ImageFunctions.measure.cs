@@ -173,11 +173,14 @@ namespace Jaltevio.Images.IO
     /// <summary>
     /// The engine's writer of TIFF files (and of BMP, JPEG and PNG files, which AVI3DGenerator's
     /// recorder offers): the image's .NET bitmap, its values painted on it, is written by
-    /// System.Drawing on a managed stream (whose path Mono maps), in its extension's format.
+    /// System.Drawing on a managed stream (whose path Mono maps), in its extension's format; a JPEG
+    /// file at the quality the images settings give the writers of "jpg".
     /// </summary>
-    internal class EngineTIFFWriter : IBitmapWriter
+    internal class EngineTIFFWriter : IJPEGWriter
     {
         private readonly Jaltevio.System.IStringCollection m_extensions = new Jaltevio.System.StringCollection();
+
+        public byte Quality { get; set; } = 100;
 
         public EngineTIFFWriter()
         {
@@ -205,10 +208,18 @@ namespace Jaltevio.Images.IO
             using (global::System.IO.Stream stream = global::System.IO.File.Create(fileName))
             {
                 string extension = global::System.IO.Path.GetExtension(fileName).ToLowerInvariant();
-                bitmap.Save(stream, extension == ".bmp" ? global::System.Drawing.Imaging.ImageFormat.Bmp
-                    : extension == ".jpg" || extension == ".jpeg" ? global::System.Drawing.Imaging.ImageFormat.Jpeg
-                    : extension == ".png" ? global::System.Drawing.Imaging.ImageFormat.Png
-                    : global::System.Drawing.Imaging.ImageFormat.Tiff);
+                if (extension == ".jpg" || extension == ".jpeg")
+                {
+                    global::System.Drawing.Imaging.EncoderParameters parameters = new global::System.Drawing.Imaging.EncoderParameters(1);
+                    parameters.Param[0] = new global::System.Drawing.Imaging.EncoderParameter(global::System.Drawing.Imaging.Encoder.Quality, (long)Quality);
+                    bitmap.Save(stream, global::System.Drawing.Imaging.ImageCodecInfo.GetImageEncoders().First(codec => codec.FormatID == global::System.Drawing.Imaging.ImageFormat.Jpeg.Guid), parameters);
+                }
+                else
+                {
+                    bitmap.Save(stream, extension == ".bmp" ? global::System.Drawing.Imaging.ImageFormat.Bmp
+                        : extension == ".png" ? global::System.Drawing.Imaging.ImageFormat.Png
+                        : global::System.Drawing.Imaging.ImageFormat.Tiff);
+                }
             }
         }
     }

@@ -628,8 +628,7 @@ namespace Aphelion4.Settings
             return "";
         }
         /// <summary>
-        /// Only writers found for "jpg" that implement IJPEGWriter get the quality, and the cast is
-        /// to JPEGWriter specifically.
+        /// Only writers found for "jpg" that implement IJPEGWriter get the quality.
         /// </summary>
         private void ApplyJPEGQuality()
         {
