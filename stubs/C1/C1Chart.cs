@@ -143,7 +143,9 @@ namespace C1.Win.C1Chart
         internal ChartGroup(C1Chart chart) { m_chart = chart; }
         public ChartData ChartData { get; } = new ChartData();
         public Chart2DTypeEnum ChartType { get; set; } = Chart2DTypeEnum.XYPlot;
-        public bool Visible { get; set; } = true;
+        private bool m_visible = true;
+        /// <summary>Repaints the chart when set: ChartView hides and shows the groups around each data it gives the chart.</summary>
+        public bool Visible { get { return m_visible; } set { m_visible = value; m_chart.Invalidate(); } }
         public bool ShowOutline { get; set; }
         public Bar Bar { get; } = new Bar();
 
