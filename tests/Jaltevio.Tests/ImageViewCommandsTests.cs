@@ -112,5 +112,71 @@ namespace Jaltevio.Tests
 			Assert.Equal(5, Aphelion4.Application.Project.ObjectSets[sets].Objects.Count);
 			Assert.Empty(ActivitiesTests.Errors.Exceptions);
 		}
+
+		/// <summary>
+		/// Properties of the view's context menu after extraction of the five blobs, and again with two
+		/// ROI rectangles drawn with the Developer's ROI tool: its pages open with no error, Viewers among
+		/// them, whose tree has a node for the image, the set's BITMAP and the ROI set.
+		/// </summary>
+		[Fact]
+		public void PropertiesOfAViewShowingTheExtractedSetAndROIRectanglesListsThemInItsViewers()
+		{
+			var image = OpenBlobs();
+			var extraction = Aphelion4.Application.Activities.Find<ObjectExtraction>();
+			Aphelion4.Application.CurrentActivity = extraction;
+			global::System.Windows.Forms.Application.DoEvents();
+			var tool = extraction.FilteringSegmentationOptionsView.FilteringSegmentationTool;
+			tool.BandThreshold = true;
+			tool.BandThresholdMin = 128;
+			tool.BandThresholdMax = 255;
+			tool.Commands.Compute.Execute();
+			var view = Aphelion4.Application.ImageView(image);
+			var bitmap = Aphelion4.Application.Project.GetAutomaticObjectSet(view).Attributes[new LIString("BITMAP")];
+			var properties = Aphelion4.Application.MainForm.ImageViewPropertiesView;
+			var developer = Aphelion4.Application.Activities.Find<Developer>();
+			try
+			{
+				var viewers = Viewers(view);
+				Assert.Contains(bitmap, viewers);
+				Assert.Contains(image, viewers);
+
+				Aphelion4.Application.CurrentActivity = developer;
+				global::System.Windows.Forms.Application.DoEvents();
+				properties.Close();
+				developer.m_interactiveShapesTools.Commands.ROI.Execute();
+				var drawing = Aphelion4.Application.DrawingTool;
+				foreach (var corners in new[] { new[] { 5f, 5f, 40f, 30f }, new[] { 60f, 50f, 120f, 90f } })
+				{
+					drawing.Commands.DrawingMode[Jaltevio.Drawing.DrawingModeEnum.dmRectangle].Execute();
+					drawing.Commands.BeginDrawing[Jaltevio.Drawing.DrawingModeEnum.dmRectangle].Execute(new global::System.Drawing.PointF(corners[0], corners[1]), null);
+					drawing.Commands.AddPoint.Execute(new global::System.Drawing.PointF(corners[2], corners[3]), null);
+					drawing.Commands.EndDrawing[Jaltevio.Drawing.DrawingModeEnum.dmRectangle].Execute();
+				}
+				var roi = image.ROI();
+				Assert.Equal(2, roi.Count);
+				viewers = Viewers(view);
+				Assert.Contains(bitmap, viewers);
+				Assert.Contains(roi, viewers);
+				Assert.Empty(ActivitiesTests.Errors.Exceptions);
+			}
+			finally
+			{
+				developer.m_interactiveShapesTools.CurrentTool = null;
+				properties.Close();
+			}
+		}
+
+		/// <summary>
+		/// The data of the nodes of the Viewers page of the view's Properties, opened from its context menu.
+		/// </summary>
+		static object[] Viewers(Jaltevio.Windows.IWindow view)
+		{
+			ContextMenuOf(view).Items.Cast<ToolStripItem>().Single(i => i.Text == "Properties").PerformClick();
+			global::System.Windows.Forms.Application.DoEvents();
+			Assert.True(ActivitiesTests.Errors.Exceptions.Count == 0, string.Join("\n", ActivitiesTests.Errors.Exceptions));
+			var pages = ActivitiesTests.Field<Jaltevio.System.ObjectPropertiesView>(Aphelion4.Application.MainForm.ImageViewPropertiesView, "m_objectPropertiesView").Pages;
+			var tree = ActivitiesTests.Field<Crownwood.DotNetMagic.Controls.TreeControl>(pages.OfType<Jaltevio.Windows.ViewersView>().Single(), "m_treeControlViewers");
+			return tree.Nodes.Cast<Crownwood.DotNetMagic.Controls.Node>().Select(n => n.Tag is Jaltevio.Windows.IViewer ? ((Jaltevio.Windows.IViewer)n.Tag).Data : n.Tag).ToArray();
+		}
 	}
 }

@@ -174,6 +174,13 @@ namespace Jaltevio.Geometry
 		}
 
 		/// <summary>
+		/// Paints nothing, as the engine stand-in's viewers do.
+		/// </summary>
+		public virtual void Paint(Jaltevio.Windows.IWindow window, global::System.Drawing.Rectangle rectangle, ref Jaltevio.System.IException exception)
+		{
+		}
+
+		/// <summary>
 		/// The smallest rectangle holding the boxes of the 2D shapes; empty when there are none.
 		/// </summary>
 		internal static RectangleD Bounds(IEnumerable<IShapeND> shapes)

@@ -31,7 +31,7 @@ namespace Jaltevio.Geometry
     [PropertyPage("Jaltevio.Drawing.ArrowPropertiesView, Jaltevio.UI.1", "SpatialAttribute.Arrows", 4)]
     [PropertyPage("Jaltevio.Drawing.PointPropertiesView, Jaltevio.UI.1", "SpatialAttribute.Points", 5)]
     [PropertyPage("Jaltevio.Drawing.EllipsePropertiesView, Jaltevio.UI.1", "SpatialAttribute.Ellipses", 6)]
-    public partial class ShapeSet : global::System.ComponentModel.Component, IShapeSet, Jaltevio.Drawing.IDrawable, Jaltevio.System.IExtendedPropertiesContainer, Jaltevio.System.Collections.ICollectionEvents, Jaltevio.System.IPropertyChangeEvents, global::System.ICloneable, Jaltevio.Interop.IProxyContainer, Jaltevio.System.Serialization.Binary.ISerializable, Jaltevio.System.IDisableEvents
+    public partial class ShapeSet : global::System.ComponentModel.Component, IShapeSet, Jaltevio.Drawing.IDrawable, Jaltevio.System.IExtendedPropertiesContainer, Jaltevio.System.Collections.ICollectionEvents, Jaltevio.System.IPropertyChangeEvents, global::System.ICloneable, Jaltevio.Interop.IProxyContainer, Jaltevio.System.Serialization.Binary.ISerializable, Jaltevio.System.IDisableEvents, Jaltevio.Windows.IViewable
     {
 
 

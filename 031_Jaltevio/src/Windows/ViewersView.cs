@@ -959,7 +959,7 @@ namespace Jaltevio.Windows
 
                     int i = 0;
                     foreach(IShapeND viewer in viewable as IShapeSet) {                        
-                        IViewable subViewable = (IViewable)viewer;
+                        IViewable subViewable = viewer as IViewable;
 
                         if (subViewable == null)
                             continue;
