@@ -31,15 +31,18 @@ namespace Jaltevio.Tests
 			tool.Commands.BeginDrawing[mode].Execute(begin, null);
 			tool.Commands.AddPoint.Execute(end, null);
 			tool.Commands.EndDrawing[mode].Execute();
+			global::System.Windows.Forms.Application.DoEvents();
 		}
 
 		/// <summary>
-		/// In the Measurements activity on a grey image (40, a 10 × 10 blob of 200 at (30, 10)), a line
-		/// from (100, 40) to (130, 80) and a rectangle from (28, 8) to (40, 20) drawn with the activity's
-		/// drawing tool are two rows of the Interactive Shape Measurements view with the measurements the
-		/// interactive settings give their type: the line's Length 50, the rectangle's Area (its 13 × 13
-		/// pixels). Resized to (52, 20) by the tool, the rectangle's row has its new Area; Compute gives it
-		/// the mean of the image under it, and ComputeGlobal adds one row to the global view.
+		/// In the Measurements activity on a grey image (40, a 10 × 10 blob of 200 at (30, 10)), with the
+		/// Interactive Shape Measurements view showing its rows, a line from (100, 40) to (130, 80) and
+		/// rectangles from (28, 8) to (40, 20) and from (60, 60) to (70, 70) drawn with the activity's
+		/// drawing tool are three rows of the view with the measurements the interactive settings give
+		/// their type: the line's Length 50, the first rectangle's Area (its 13 × 13 pixels). Resized to
+		/// (52, 20) by the tool, the rectangle's row has its new Area; Compute gives it the mean of the
+		/// image under it, and ComputeGlobal adds one row to the global view. The line deleted with
+		/// Delete Selection takes its object and its row away.
 		/// </summary>
 		[Fact]
 		public void ShapesDrawnInTheMeasurementsActivityAreMeasuredAndListed()
@@ -57,18 +60,25 @@ namespace Jaltevio.Tests
 			Aphelion4.Application.CurrentActivity = measurements;
 			global::System.Windows.Forms.Application.DoEvents();
 			var drawingTool = Field<DrawingTool>(measurements, "m_drawingTool");
+			// The view's tab clicked: its content, docked by the main form, is activated.
+			var view = Field<ObjectSetView>(measurements, "m_interactiveObjectSetView");
+			view.Tag.GetType().GetMethod("Activate").Invoke(view.Tag, null);
+			global::System.Windows.Forms.Application.DoEvents();
 
 			Draw(drawingTool, DrawingModeEnum.dmLine, new PointF(100, 40), new PointF(130, 80));
 			Draw(drawingTool, DrawingModeEnum.dmRectangle, new PointF(28, 8), new PointF(40, 20));
+			Draw(drawingTool, DrawingModeEnum.dmRectangle, new PointF(60, 60), new PointF(70, 70));
 
-			IObjectSet shapes = Field<ObjectSetView>(measurements, "m_interactiveObjectSetView").Data;
+			IObjectSet shapes = view.Data;
 			Key[] keys = shapes.Keys;
-			Assert.Equal(2, keys.Length);
+			Assert.Equal(3, keys.Length);
+			Assert.Equal(3, Field<global::System.Collections.IDictionary>(view, "m_keyRowMap").Count);
 			var rows = keys.Select(key => new[] { shapes[new LIString("Length"), key], shapes[new LIString("Area"), key] });
-			Assert.Equal(new[] { new object[] { 50.0, null }, new object[] { null, 169.0 } }, rows);
+			Assert.Equal(new[] { new object[] { 50.0, null }, new object[] { null, 169.0 }, new object[] { null, 121.0 } }, rows);
 
-			// The drawing tool's resize gesture: the rectangle's corner moved, then Resized at its end.
+			// The drawing tool's resize gesture: the rectangle selected, its corner moved, then Resized at its end.
 			var rectangle = (Jaltevio.Geometry.TwoD.RectangleF)shapes[new LIString("SHAPE"), keys[1]];
+			drawingTool.Selection.Add(rectangle);
 			rectangle.X2 = 52;
 			drawingTool.raise_Resized(drawingTool, global::System.EventArgs.Empty);
 			Assert.Equal(25.0 * 13, shapes[new LIString("Area"), keys[1]]);
@@ -85,6 +95,16 @@ namespace Jaltevio.Tests
 			global = Aphelion4.Application.Project.InteractiveGlobalObjectSet;
 			Assert.Same(global, Field<ObjectSetView>(measurements, "m_interactiveGlobalObjectSetView").Data);
 			Assert.Equal(globalRows + 1, global.Objects.Count);
+
+			var line = shapes[new LIString("SHAPE"), keys[0]];
+			// Back to the view's tab, which ComputeGlobal left for the global one.
+			view.Tag.GetType().GetMethod("Activate").Invoke(view.Tag, null);
+			global::System.Windows.Forms.Application.DoEvents();
+			drawingTool.Selection.Clear();
+			drawingTool.Selection.Add((IShapeND)line);
+			drawingTool.Commands.DeleteSelection.Execute();
+			Assert.Equal(new[] { keys[1], keys[2] }, shapes.Keys);
+			Assert.Equal(new[] { keys[1], keys[2] }, Field<global::System.Collections.IDictionary>(view, "m_keyRowMap").Keys.Cast<Key>().OrderBy(key => key.Value));
 			Assert.True(ActivitiesTests.Errors.Exceptions.Count == 0, string.Join("\n", ActivitiesTests.Errors.Exceptions));
 		}
 	}

@@ -89,11 +89,10 @@ namespace Jaltevio.ObjectSets
 			{
 				throw new global::System.Exception(string.Format(Library.LocalizedString("Key {0} already exists"), key));
 			}
-			long index = m_keys.Count;
-			Raise(CollectionEventTypeEnum.cetItemAdding, index, value);
+			Raise(CollectionEventTypeEnum.cetItemAdding, key, value);
 			m_objects.Add(key, value);
 			m_keys.Add(key);
-			Raise(CollectionEventTypeEnum.cetItemAdded, index, value);
+			Raise(CollectionEventTypeEnum.cetItemAdded, key, value);
 		}
 
 		public virtual void Add(Key key)
@@ -127,12 +126,11 @@ namespace Jaltevio.ObjectSets
 			{
 				return false;
 			}
-			long index = m_keys.IndexOf(key);
-			Raise(CollectionEventTypeEnum.cetItemRemoving, index, item);
+			Raise(CollectionEventTypeEnum.cetItemRemoving, key, item);
 			m_objects.Remove(key);
 			m_keys.Remove(key);
 			DropValues(key);
-			Raise(CollectionEventTypeEnum.cetItemRemoved, index, item);
+			Raise(CollectionEventTypeEnum.cetItemRemoved, key, item);
 			return true;
 		}
 
@@ -197,13 +195,13 @@ namespace Jaltevio.ObjectSets
 			}
 		}
 
-		private void Raise(CollectionEventTypeEnum eventType, long index, IObject item)
+		private void Raise(CollectionEventTypeEnum eventType, Key key, IObject item)
 		{
 			if (m_disableEvents)
 			{
 				return;
 			}
-			CollectionEventArgs e = new CollectionEventArgs(eventType, index, item);
+			CollectionEventArgs e = new CollectionEventArgs(eventType, key, item);
 			switch (eventType)
 			{
 				case CollectionEventTypeEnum.cetItemAdding:

@@ -169,10 +169,19 @@ namespace Jaltevio.ObjectSets
 			return true;
 		}
 
+		/// <summary>
+		/// A shape removed takes with it the object that holds it in the attribute, as Insert made one for it.
+		/// </summary>
 		public virtual void RemoveAt(int index)
 		{
+			IShapeND item = m_shapes[index];
 			m_shapes.RemoveAt(index);
 			m_dirty = true;
+			if (AttributeOf(item) == this)
+			{
+				ObjectSet.Objects.Remove(KeyOf(item));
+				s_holders.Remove(item);
+			}
 		}
 
 		public virtual int IndexOf(IShapeND item)
