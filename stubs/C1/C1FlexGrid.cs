@@ -316,8 +316,10 @@ namespace C1.Win.C1FlexGrid
             base.OnMouseMove(e);
         }
 
+        /// <summary>The Paint event comes first, so the cells that its handlers set are those drawn.</summary>
         protected override void OnPaint(PaintEventArgs e)
         {
+            base.OnPaint(e);
             int h = global::System.Math.Max(1, Rows.DefaultSize);
             int y = 0;
             for (int r = 0; r < Rows.Count && y < ClientSize.Height; r++)
@@ -340,7 +342,6 @@ namespace C1.Win.C1FlexGrid
                 }
                 y += h;
             }
-            base.OnPaint(e);
         }
     }
 }

@@ -73,7 +73,9 @@ namespace Jaltevio.Tests
 			Key[] keys = shapes.Keys;
 			Assert.Equal(3, keys.Length);
 			Assert.Equal(3, Field<global::System.Collections.IDictionary>(view, "m_keyRowMap").Count);
-			var rows = keys.Select(key => new[] { shapes[new LIString("Length"), key], shapes[new LIString("Area"), key] });
+			// The rows in the grid's cells, which the view fills in when the grid paints.
+			var keyRows = Field<global::System.Collections.Generic.Dictionary<Key, C1.Win.C1FlexGrid.Row>>(view, "m_keyRowMap");
+			var rows = keys.Select(key => new[] { keyRows[key]["Length"], keyRows[key]["Area"] });
 			Assert.Equal(new[] { new object[] { 50.0, null }, new object[] { null, 169.0 }, new object[] { null, 121.0 } }, rows);
 
 			// The drawing tool's resize gesture: the rectangle selected, its corner moved, then Resized at its end.
@@ -82,6 +84,8 @@ namespace Jaltevio.Tests
 			rectangle.X2 = 52;
 			drawingTool.raise_Resized(drawingTool, global::System.EventArgs.Empty);
 			Assert.Equal(25.0 * 13, shapes[new LIString("Area"), keys[1]]);
+			global::System.Windows.Forms.Application.DoEvents();
+			Assert.Equal(25.0 * 13, keyRows[keys[1]]["Area"]);
 
 			var tool = Field<MeasurementTool>(measurements, "m_drawnShapesMeasurementTool");
 			Assert.True(tool.Commands.Compute.Enabled);
