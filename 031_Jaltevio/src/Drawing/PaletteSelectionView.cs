@@ -423,7 +423,9 @@ namespace Jaltevio.Drawing
                 components.Dispose();
             }
 
-            m_paletteView.Dispose();
+            // Only on Dispose: from the finalizer the palette view and its back buffer may be finalized already.
+            if (disposing)
+                m_paletteView.Dispose();
 
             base.Dispose(disposing);
         }
