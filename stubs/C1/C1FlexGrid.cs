@@ -200,6 +200,7 @@ namespace C1.Win.C1FlexGrid
         public int Col { get; set; } = -1;
         public int MouseRow { get; private set; } = -1;
         public int MouseCol { get; private set; } = -1;
+        /// <summary>The index of the first scrollable row shown (the rows before it, past the fixed ones, are scrolled out).</summary>
         public int TopRow { get; set; }
         public int LeftCol { get; set; }
 
@@ -285,7 +286,7 @@ namespace C1.Win.C1FlexGrid
         {
             row = -1; col = -1;
             int r = y / global::System.Math.Max(1, Rows.DefaultSize);
-            r = r < Rows.Fixed ? r : r + TopRow;
+            r = r < Rows.Fixed ? r : r + global::System.Math.Max(TopRow, Rows.Fixed) - Rows.Fixed;
             if (r >= 0 && r < Rows.Count) row = r;
             int left = 0;
             for (int c = 0; c < Cols.Count; c++)
@@ -324,7 +325,7 @@ namespace C1.Win.C1FlexGrid
             int y = 0;
             for (int r = 0; r < Rows.Count && y < ClientSize.Height; r++)
             {
-                if (r >= Rows.Fixed && r < Rows.Fixed + TopRow) continue;
+                if (r >= Rows.Fixed && r < TopRow) continue;
                 if (!Rows[r].Visible) continue;
                 int x = 0;
                 for (int c = 0; c < Cols.Count; c++)

@@ -42,7 +42,8 @@ namespace Jaltevio.Tests
 		/// their type: the line's Length 50, the first rectangle's Area (its 13 × 13 pixels). Resized to
 		/// (52, 20) by the tool, the rectangle's row has its new Area; Compute gives it the mean of the
 		/// image under it, and ComputeGlobal adds one row to the global view. The line deleted with
-		/// Delete Selection takes its object and its row away.
+		/// Delete Selection takes its object and its row away; the second rectangle's object deleted from
+		/// the view takes its shape away.
 		/// </summary>
 		[Fact]
 		public void ShapesDrawnInTheMeasurementsActivityAreMeasuredAndListed()
@@ -109,6 +110,18 @@ namespace Jaltevio.Tests
 			drawingTool.Commands.DeleteSelection.Execute();
 			Assert.Equal(new[] { keys[1], keys[2] }, shapes.Keys);
 			Assert.Equal(new[] { keys[1], keys[2] }, Field<global::System.Collections.IDictionary>(view, "m_keyRowMap").Keys.Cast<Key>().OrderBy(key => key.Value));
+
+			// The second rectangle's object deleted from the view: its row and its shape go; a rectangle drawn next is a row of its own.
+			var drawn = drawingTool.ShapeSets[0];
+			Assert.Same(shapes.Attributes["SHAPE"], drawn);
+			view.Commands.SelectObject.Execute(keys[2]);
+			view.Commands.DeleteSelectedObjects.Execute();
+			global::System.Windows.Forms.Application.DoEvents();
+			Assert.Equal(new[] { keys[1] }, Field<global::System.Collections.IDictionary>(view, "m_keyRowMap").Keys.Cast<Key>());
+			Assert.Equal(new[] { rectangle }, drawn.Cast<object>());
+			Draw(drawingTool, DrawingModeEnum.dmRectangle, new PointF(80, 60), new PointF(90, 70));
+			Assert.Equal(2, drawn.Count);
+			Assert.Equal(shapes.Keys, Field<global::System.Collections.IDictionary>(view, "m_keyRowMap").Keys.Cast<Key>().OrderBy(key => key.Value));
 			Assert.True(ActivitiesTests.Errors.Exceptions.Count == 0, string.Join("\n", ActivitiesTests.Errors.Exceptions));
 		}
 	}

@@ -27,13 +27,9 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
-		/// Five blobs (4 × 4, 10 × 6, 12 × 12, 20 × 10, 8 × 15) extracted and measured by Measurements >
-		/// Compute: the Area column alone enables Histogram, whose classes hold the five objects between
-		/// the smallest and largest area; Area and Mean enable Scatter Plot, charted with five points (area,
-		/// mean); the BITMAP column alone enables neither.
+		/// Five blobs (4 × 4, 10 × 6, 12 × 12, 20 × 10, 8 × 15) extracted and measured by Measurements > Compute.
 		/// </summary>
-		[Fact]
-		public void MeasuredAreaAndMeanColumnsGiveTheirHistogramAndScatterPlot()
+		Aphelion4.Activities.Measurements MeasuredExtraction()
 		{
 			MainProgramTests.MainFormShown();
 			Library.ExceptionHandler = ActivitiesTests.Errors;
@@ -61,6 +57,18 @@ namespace Jaltevio.Tests
 			global::System.Windows.Forms.Application.DoEvents();
 			Field<MeasurementTool>(measurements, "m_automaticMeasurementTool").Commands.Compute.Execute();
 			global::System.Windows.Forms.Application.DoEvents();
+			return measurements;
+		}
+
+		/// <summary>
+		/// The five blobs measured: the Area column alone enables Histogram, whose classes hold the five objects between
+		/// the smallest and largest area; Area and Mean enable Scatter Plot, charted with five points (area,
+		/// mean); the BITMAP column alone enables neither.
+		/// </summary>
+		[Fact]
+		public void MeasuredAreaAndMeanColumnsGiveTheirHistogramAndScatterPlot()
+		{
+			var measurements = MeasuredExtraction();
 			var view = Field<ObjectSetView>(measurements, "m_automaticObjectSetView");
 			var chart = Field<ChartView>(measurements, "m_chartView");
 			var attributes = view.Data.Attributes;
@@ -84,6 +92,38 @@ namespace Jaltevio.Tests
 			view.Commands.SelectAttribute.Execute(attributes["BITMAP"]);
 			Assert.False(view.Commands.Histogram.Enabled || view.Commands.ScatterPlot.Enabled);
 			view.Commands.DeselectAllAttributes.Execute();
+			Assert.True(ActivitiesTests.Errors.Exceptions.Count == 0, string.Join("\n", ActivitiesTests.Errors.Exceptions));
+		}
+
+		/// <summary>
+		/// The five blobs measured: two objects selected in the Object Measurements view, Delete Selected
+		/// Objects takes them, their rows and their BITMAP shapes; then Keep Selected Objects with one
+		/// selected leaves that one alone.
+		/// </summary>
+		[Fact]
+		public void SelectedObjectsDeletedOrKeptLeaveTheSetWithTheirRowsAndShapes()
+		{
+			var view = Field<ObjectSetView>(MeasuredExtraction(), "m_automaticObjectSetView");
+			IObjectSet set = view.Data;
+			var shapes = (Jaltevio.Geometry.IShapeSet)set.Attributes["BITMAP"];
+			var rows = Field<global::System.Collections.IDictionary>(view, "m_keyRowMap");
+			Key[] keys = set.Keys;
+			Assert.Equal(5, keys.Length);
+
+			view.Commands.SelectObject.Execute(keys[1]);
+			view.Commands.SelectObject.Execute(keys[3]);
+			view.Commands.DeleteSelectedObjects.Execute();
+			global::System.Windows.Forms.Application.DoEvents();
+			Assert.Equal(new[] { keys[0], keys[2], keys[4] }, set.Keys);
+			Assert.Equal(set.Keys, rows.Keys.Cast<Key>().OrderBy(key => key.Value));
+			Assert.Equal(set.Keys.Select(key => set.Attributes["BITMAP"][key]), shapes.Cast<object>());
+
+			view.Commands.SelectObject.Execute(keys[0]);
+			view.Commands.KeepSelectedObjects.Execute();
+			global::System.Windows.Forms.Application.DoEvents();
+			Assert.Equal(new[] { keys[0] }, set.Keys);
+			Assert.Equal(set.Keys, rows.Keys.Cast<Key>());
+			Assert.Equal(1, shapes.Count);
 			Assert.True(ActivitiesTests.Errors.Exceptions.Count == 0, string.Join("\n", ActivitiesTests.Errors.Exceptions));
 		}
 	}

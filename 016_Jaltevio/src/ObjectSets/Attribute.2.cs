@@ -173,7 +173,7 @@ namespace Jaltevio.ObjectSets
         /// <summary>
         /// Drops the value of the object of that key.
         /// </summary>
-        internal void RemoveValue(Key key)
+        internal virtual void RemoveValue(Key key)
         {
             m_values.Remove(key);
         }

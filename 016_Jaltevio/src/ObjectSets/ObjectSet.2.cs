@@ -216,7 +216,15 @@ namespace Jaltevio.ObjectSets
 			}
 			set
 			{
+				bool previous = m_disableEvents;
 				m_disableEvents = value;
+				// The objects raise no item events while the set's are off; once they come back on,
+				// PropertyChanged tells the set's views to catch up at once.
+				((IDisableEvents)m_objects).DisableEvents = value;
+				if (previous != value)
+				{
+					raise_PropertyChanged(this, new PropertyChangedEventArgs("DisableEvents", previous));
+				}
 			}
 		}
 

@@ -184,6 +184,20 @@ namespace Jaltevio.ObjectSets
 			}
 		}
 
+		/// <summary>
+		/// The shape of an object removed from the set leaves the attribute with it.
+		/// </summary>
+		internal override void RemoveValue(Key key)
+		{
+			IShapeND shape = this[key] as IShapeND;
+			base.RemoveValue(key);
+			if (shape != null && m_shapes.Remove(shape))
+			{
+				s_holders.Remove(shape);
+				m_dirty = true;
+			}
+		}
+
 		public virtual int IndexOf(IShapeND item)
 		{
 			return m_shapes.IndexOf(item);
