@@ -171,6 +171,8 @@ namespace Ceramic
             // Cancelling the close and hiding instead keeps the form and its control values alive,
             // so the getters below keep returning the last settings; the instance is never
             // disposed by the close button.
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
             e.Cancel = true;
             this.Visible = false;
         }
