@@ -62,7 +62,7 @@ namespace Jaltevio.Images.ZStacks
             // Index 0 is the reference frame and is forced to zero, so only later entries widen
             // the min/max bounds. A null (failed) shift is treated as zero and leaves the bounds
             // unchanged.
-            for (int i = 1; i < translations.Length; i++)
+            for (int i = 1; i < global::System.Math.Min(translations.Length, inFileNames.Length); i++)
             {
                 if (translations[i] != null)
                 {
@@ -139,7 +139,7 @@ namespace Jaltevio.Images.ZStacks
                 (singleImage as Image).Origin = origin;
             }
 
-            for (int i = 0; i < translations.Length; i++)
+            for (int i = 0; i < global::System.Math.Min(translations.Length, inFileNames.Length); i++)
             {
                 IImage img = GetImg(inFileNames, null, i);
 
