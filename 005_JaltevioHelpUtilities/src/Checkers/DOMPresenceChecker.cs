@@ -296,7 +296,7 @@ namespace Jaltevio.HelpUtilities.Checkers
                                                 case MemberTypes.Property:
                                                     PropertyInfo pi = memberInfo as PropertyInfo;
                                                     MethodInfo mInfo;
-                                                    if (pi.CanRead)
+                                                    if (pi.CanRead && pi.GetGetMethod() != null)
                                                     {
                                                         mInfo = pi.GetGetMethod();
                                                         string result = VerifyPresence(mInfo, MemberTypes.Method, type2, nameSearch, nameReplace);
@@ -314,7 +314,7 @@ namespace Jaltevio.HelpUtilities.Checkers
 
                                                         }
                                                     }
-                                                    if (pi.CanWrite)
+                                                    if (pi.CanWrite && pi.GetSetMethod() != null)
                                                     {
                                                         mInfo = pi.GetSetMethod();
                                                         string result = VerifyPresence(mInfo, MemberTypes.Method, type2, nameSearch, nameReplace);
