@@ -126,9 +126,15 @@ namespace Jaltevio.HelpUtilities.Checkers
                 PropertyInfo propertyInfo = memberInfo as PropertyInfo;
                 if (propertyInfo != null)
                 {
-                    // Looked up by name only, so a property name that appears more than once, such
-                    // as on several indexers, makes GetProperty throw AmbiguousMatchException.
-                    PropertyInfo pi = typeToVerify.GetProperty(propertyInfo.Name);
+                    // Looked up by name, type and index parameter types, so indexers that share
+                    // a name are told apart.
+                    ParameterInfo[] indexInfos = propertyInfo.GetIndexParameters();
+                    Type[] indexTypes = new Type[indexInfos.Length];
+                    for (int i = 0; i < indexInfos.Length; i++)
+                    {
+                        indexTypes[i] = indexInfos[i].ParameterType;
+                    }
+                    PropertyInfo pi = typeToVerify.GetProperty(propertyInfo.Name, propertyInfo.PropertyType, indexTypes);
                     if (pi != null)
                     {
                         if (pi.PropertyType == propertyInfo.PropertyType)
