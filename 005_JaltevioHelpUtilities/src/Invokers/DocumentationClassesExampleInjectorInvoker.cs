@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Drawing;
 using System.Reflection;
 using System.Collections.Generic;
@@ -24,7 +25,7 @@ namespace Jaltevio.HelpUtilities.Invokers
 
 		public DocumentationClassesExampleInjectorInvoker(string assemblyName, string sourcePath, string imagePath)
 		{
-			m_assemblyName = assemblyName;
+			m_assemblyName = Path.GetFullPath(assemblyName);
 			m_assembly = Assembly.LoadFrom(assemblyName);
 			m_modules = m_assembly.GetModules(false);
 			m_sourcePath = sourcePath;
@@ -142,8 +143,8 @@ namespace Jaltevio.HelpUtilities.Invokers
 				.Replace("object ", "Object ")
 				.Replace("out ", "")
 				.Replace("ref ", "")
-				.Replace("double", "Double")
-				.Replace("int", "Int32");
+				.Replace("double", "Double");
+			signatureLine = Regex.Replace(signatureLine, @"\bint\b", "Int32");
 
 			// Array brackets are masked as "@@" so the split on "[" and "]" does not cut "Int32[]"
 			// apart; they are restored right after.
