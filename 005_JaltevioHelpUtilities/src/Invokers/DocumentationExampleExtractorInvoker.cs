@@ -20,7 +20,7 @@ namespace Jaltevio.HelpUtilities.Invokers
 
 		public DocumentationExampleExtractorInvoker(string assemblyName, string sourcePath, string destinationPath)
 		{
-			m_assemblyName = assemblyName;
+			m_assemblyName = Path.GetFullPath(assemblyName);
 			m_assembly = Assembly.LoadFrom(assemblyName);
 			m_modules = m_assembly.GetModules(false);
 			m_sourcePath = sourcePath;
