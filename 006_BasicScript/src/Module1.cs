@@ -100,7 +100,7 @@ internal partial class Module1 {
     {
         // Unboxing requires a boxed bool.
         bool value = (bool) @object;
-        ebSetBool(lpArgs, nArg, (short) (value ? 1 : 0));
+        ebSetBool(lpArgs, nArg, (short) (value ? -1 : 0));
     }
     internal static unsafe CLROBJECT GetVariantArgument(ebHTHREAD__* hThread, void** lpArgs, int nArg, bool* isEmpty)
     {
@@ -274,7 +274,7 @@ internal partial class Module1 {
         countBand =0;
         double binValue;
         if (0 < bandCount){
-            int bounds = bandCount * 2;
+            int bounds = 2;
             do{
                 total =total + (((Jaltevio.Measurements.IHistogram) @object).Count[countBand] + bounds);
                 countBand =countBand + 1;
