@@ -337,7 +337,7 @@ namespace Aphelion4.Activities
                     move[2]++;
                     break;
                 case Keys.O:
-                    move[2] = -1;
+                    move[2]--;
                     break;
                 case Keys.Tab:
                     if (Microscope.Controls.ContainsKey(m_finePropertyName))
@@ -358,7 +358,7 @@ namespace Aphelion4.Activities
             RichPosition target = new RichPosition(Stage.Position);
             target.X += stageMove[0];
             target.Y += stageMove[1];
-            target.Z += stageMove[2];
+            target.Z += stageMove[2] - 1;
 
             // Stay within the stage limits
             if (target.X < Stage.MinPosition.X || target.X > Stage.MaxPosition.X)
@@ -3086,16 +3086,15 @@ namespace Aphelion4.Activities
 
             public void WriteCaptureImg(IImage image, string fileName, RichPosition requestedPosition, RichPosition positionBeforeSnap, RichPosition positionAfterSnap, bool writeInfo)
             {
-                // The info is written before the image, so a failed image write still leaves its
-                // position line.
+                // The image is written first, so the info can use the file name it was saved
+                // under.
+                ((Image)image).Resolution = Resolution;
+                image.Write(fileName);
                 if (writeInfo)
                 {                    
                     WriteInfoFile(image, requestedPosition, positionBeforeSnap, positionAfterSnap);
 
                 }
-
-                ((Image)image).Resolution = Resolution;
-                image.Write(fileName);
             }
 
             public void WriteInfoFile(IImage image, RichPosition requestedPosition, RichPosition positionBeforeSnap, RichPosition positionAfterSnap)
