@@ -73,7 +73,12 @@ namespace Aphelion4.Controls
                 if (m_multiFieldJob == value)
                     return;
                 if (m_multiFieldJob != null)
+                {
+                    this.Enter -= MultiFieldCaptureView_Enter;
                     m_multiFieldJob.PropertyChanged -= MultiFieldCaptureJob_PropertyChanged;
+                    m_multiFieldJob.CapturePolygon.ItemAdded -= CapturePolygonItemNbChanged;
+                    m_multiFieldJob.CapturePolygon.ItemRemoved -= CapturePolygonItemNbChanged;
+                }
                 m_multiFieldJob = value;
                 // UpdateControls runs after the field is set and does nothing when the new job is
                 // null.
