@@ -54,7 +54,11 @@ namespace Aphelion4.Controls
                     return;
 
                 if (m_multiFieldJob != null)
+                {
                     m_multiFieldJob.PropertyChanged -= MultiFieldCaptureJob_PropertyChanged;
+                    Enter -= MultiFieldFocusLimView_Enter;
+                    Activities.MultiFieldCapture.Stage.PositionChanged -= Stage_PositionChanged;
+                }
 
                 m_multiFieldJob = value;
                 // With a null job this leaves the labels and buttons as they were, because
@@ -163,6 +167,10 @@ namespace Aphelion4.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && m_multiFieldJob != null)
+            {
+                Activities.MultiFieldCapture.Stage.PositionChanged -= Stage_PositionChanged;
             }
             base.Dispose(disposing);
         }
