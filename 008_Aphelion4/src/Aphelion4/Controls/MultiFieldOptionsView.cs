@@ -101,8 +101,8 @@ namespace Aphelion4.Controls
             // Get the selected value from the microscope.
             m_comboBox.SelectedValue = GetMagnification(m_microscope, m_microscope.Magnification);
             // GetMagnification returns null when the microscope's value matches no listed item, so
-            // the first entry is picked instead; with an empty list, index 0 is out of range.
-            if (m_comboBox.SelectedValue == null)
+            // the first entry is picked instead; with an empty list, no entry is picked.
+            if (m_comboBox.SelectedValue == null && m_comboBox.Items.Count > 0)
                 m_comboBox.SelectedIndex = 0;
 
             // Update the microscope when the selected magnification changes.
