@@ -35,7 +35,7 @@ namespace Aphelion4.Controls
       this.UpdateControls();
 
       // The computation is refreshed only when a capture rectangle exists.
-      if (this.MultiFieldJob.CaptureRectangle != null)
+      if (this.MultiFieldJob != null && this.MultiFieldJob.CaptureRectangle != null)
       {
         this.MultiFieldJob.InitializeComputation();
       }
@@ -45,7 +45,7 @@ namespace Aphelion4.Controls
     {
       this.UpdateControls();
 
-      if (this.MultiFieldJob.CaptureRectangle != null)
+      if (this.MultiFieldJob != null && this.MultiFieldJob.CaptureRectangle != null)
       {
         this.MultiFieldJob.InitializeComputation();
       }
@@ -64,6 +64,7 @@ namespace Aphelion4.Controls
         {
           if (this.m_multiFieldJob != null)
           {
+            this.Enter -= this.MultiFieldsSamplingView_Enter;
             this.m_multiFieldJob.PropertyChanged -= MultiFieldJob_PropertyChanged;
           }
 
@@ -78,11 +79,8 @@ namespace Aphelion4.Controls
 
           if (this.m_multiFieldJob != null)
           {
-            // The combo's SelectedValueChanged is not wired in InitializeComponent, so the path
-            // loaded from settings is pushed to the job here explicitly.
+            // The path loaded from settings is pushed to the job here explicitly.
             this.m_multiFieldJob.SamplingPath = (SamplingPathEnum)this.m_CBoxSamplingPath.SelectedValue;
-            // This subscribes again on every non-null assignment and is never removed, so changing
-            // jobs repeatedly runs the Enter handler once per assignment.
             this.Enter += this.MultiFieldsSamplingView_Enter;
             this.m_multiFieldJob.PropertyChanged += this.MultiFieldJob_PropertyChanged;
           }
@@ -274,6 +272,7 @@ namespace Aphelion4.Controls
       this.m_CBoxSamplingPath.FormattingEnabled = true;
       this.m_CBoxSamplingPath.Name = "m_CBoxSamplingPath";
       this.m_CBoxSamplingPath.Type = null;
+      this.m_CBoxSamplingPath.SelectedValueChanged += new System.EventHandler(this.CBoxSamplingPath_SelectedValueChanged);
       // 
       // m_LblImgSize
       // 
