@@ -73,6 +73,7 @@ namespace Aphelion4.Controls
                 }
                 if (m_multiFieldJob != null)
                 {
+                    this.Enter -= MultiFieldsZoneView_Enter;
                     m_multiFieldJob.PropertyChanged -= MultiFieldJob_PropertyChanged;
                 }
 
@@ -129,7 +130,7 @@ namespace Aphelion4.Controls
                 case "SamplingXOffset":
                 case "SamplingYOffset":
                     // The sampling offsets only move the computed corner in column/row mode.
-                    if (MultiFieldJob.RectangleDefMethod == DefinitionMethodEnum.dmColRows)
+                    if (MultiFieldJob.RectangleDefMethod == DefinitionMethodEnum.dmColRows && MultiFieldJob.CapturePolygon.Count > 0)
                         UpdateBottomRightPoint();
                     break;
                 case "CaptureRectangle":
