@@ -244,9 +244,9 @@ namespace Aphelion4.Settings
             // The scanning path is stored under the tag "SamplingPath", not under the property
             // name.
             w.WriteElementString("SamplingPath", m_scanningPath.ToString());
-            w.WriteElementString("MinDelta", m_minDelta.ToString());
-            w.WriteElementString("AutoDelta", m_autoDelta.ToString());
-            w.WriteElementString("AutoWTrigDelta", m_autoWTrigDelta.ToString());
+            w.WriteElementString("MinDelta", m_minDelta.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            w.WriteElementString("AutoDelta", m_autoDelta.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            w.WriteElementString("AutoWTrigDelta", m_autoWTrigDelta.ToString(System.Globalization.CultureInfo.InvariantCulture));
             w.WriteFullEndElement();
         }
 
@@ -271,9 +271,9 @@ namespace Aphelion4.Settings
             // Helper.Read fills m_offset in place through the ref parameter.
             Jaltevio.System.Serialization.Xml.Helper.Read(r, ref m_offset, "FieldOffset", System.Globalization.CultureInfo.InvariantCulture);
             m_scanningPath = ReadSamplingPathXML(r, "SamplingPath");
-            m_minDelta = Double.Parse(r.ReadElementString("MinDelta"));
-            m_autoDelta = Double.Parse(r.ReadElementString("AutoDelta"));
-            m_autoWTrigDelta = Double.Parse(r.ReadElementString("AutoWTrigDelta"));
+            m_minDelta = Double.Parse(r.ReadElementString("MinDelta"), System.Globalization.CultureInfo.InvariantCulture);
+            m_autoDelta = Double.Parse(r.ReadElementString("AutoDelta"), System.Globalization.CultureInfo.InvariantCulture);
+            m_autoWTrigDelta = Double.Parse(r.ReadElementString("AutoWTrigDelta"), System.Globalization.CultureInfo.InvariantCulture);
             r.ReadEndElement();
         }
 
