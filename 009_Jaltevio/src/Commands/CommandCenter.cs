@@ -60,7 +60,7 @@ namespace Jaltevio.Commands
             {
                 // A node made this way takes its parent's options. This is how the options of an
                 // inner path node flow down to the nodes created under it.
-                m_nodeOptions = parent.NodeOptions;
+                NodeOptions = parent.NodeOptions;
             }
 
             public Node(string name)
