@@ -106,8 +106,18 @@ namespace Jaltevio.IO
 		public IStringCollection Patterns
 		{
 			get { return this.m_patterns; }
-			// Assigning a collection that is not a StringCollection leaves the patterns null.
-			set { this.m_patterns = value as StringCollection; }
+			// Assigning a collection that is not a StringCollection stores a copy of its patterns.
+			set
+			{
+				StringCollection patterns = value as StringCollection;
+				if (patterns == null && value != null)
+				{
+					patterns = new StringCollection();
+					foreach (string pattern in value)
+						patterns.Add(pattern);
+				}
+				this.m_patterns = patterns;
+			}
 		}
 		public bool CaseSensitive
 		{
