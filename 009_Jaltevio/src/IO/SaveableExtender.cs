@@ -124,7 +124,8 @@ namespace Jaltevio.IO
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			object value = this.Value;
+			return ( value == null ) ? 0 : global::System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode( value );
 		}
 
 
