@@ -141,6 +141,7 @@ namespace Jaltevio.IO
 		private static void OnSaveablesItemAdded( object sender, ICollectionEventArgs e )
 		{
             HandleEvents(e.Item as ISaveable, true);
+            if (SaveablesChanged != null) SaveablesChanged(null, EventArgs.Empty);
 		}
 
 		private static void OnSaveablesItemRemoved( object sender, ICollectionEventArgs e )
