@@ -34,7 +34,7 @@ namespace Jaltevio.Measurements
             Command m_selectionDialog =
                 new Command(
                     new LIString("Command.Mesurements.MeasurementTool.SelectionDialog", true),
-                    new InputEvent("Toolbar.Measurement.Compute"));
+                    new InputEvent("Toolbar.Measurement.SelectionDialog"));
 
             public Command Compute
             {
@@ -222,6 +222,8 @@ namespace Jaltevio.Measurements
             m_commands.Compute.Executing += OnCompute;
             m_commands.ComputeGlobal.Executing += OnComputeGlobal;
             m_commands.SelectionDialog.Executing += OnSelectionDialog;
+
+            HandleEvents(m_measurements, true);
         }
 
         /// <summary>
