@@ -479,7 +479,7 @@ namespace Jaltevio.System.Collections.Generic
 
 		void global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<K, V>>.Add(global::System.Collections.Generic.KeyValuePair<K, V> pair)
 		{
-			(m_dictionary as global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<K, V>>).Add(pair);
+			Add(pair.Key, pair.Value);
 		}
 
 		bool global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<K, V>>.Contains(global::System.Collections.Generic.KeyValuePair<K, V> pair)
@@ -494,7 +494,11 @@ namespace Jaltevio.System.Collections.Generic
 
 		bool global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<K, V>>.Remove(global::System.Collections.Generic.KeyValuePair<K, V> pair)
 		{
-			return (m_dictionary as global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<K, V>>).Remove(pair);
+			if(!(m_dictionary as global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<K, V>>).Contains(pair))
+			{
+				return false;
+			}
+			return Remove(pair.Key);
 		}
 
 		int global::System.Collections.Generic.ICollection<global::System.Collections.Generic.KeyValuePair<K, V>>.Count
@@ -512,12 +516,12 @@ namespace Jaltevio.System.Collections.Generic
 		{
 			foreach(K k in Keys)
 			{
-				if(this[k].Equals(value))
+				if(global::System.Collections.Generic.EqualityComparer<V>.Default.Equals(this[k], value))
 				{
 					return(k);
 				}
 			}
-			throw new Jaltevio.System.Exception(String.Format(Library.LocalizedString("The dictionary does not contain value: {0}"), value.ToString()));
+			throw new Jaltevio.System.Exception(String.Format(Library.LocalizedString("The dictionary does not contain value: {0}"), value));
 		}
 
 		public virtual K StringToKey(string str)
@@ -551,9 +555,20 @@ namespace Jaltevio.System.Collections.Generic
 
 			if(m_historicalAccess)
 			{
+				List<K> written = new List<K>();
 				foreach(V item in m_collection)
 				{
-					WriteXmlItem(w, Key(item));
+					K itemKey = default(K);
+					foreach(K k in Keys)
+					{
+						if(!written.Contains(k) && global::System.Collections.Generic.EqualityComparer<V>.Default.Equals(this[k], item))
+						{
+							itemKey = k;
+							break;
+						}
+					}
+					written.Add(itemKey);
+					WriteXmlItem(w, itemKey);
 				}
 			}
 			else
@@ -598,6 +613,11 @@ namespace Jaltevio.System.Collections.Generic
 		protected virtual void WriteXmlItem(XmlWriter w, K key)
 		{
 			V item = this[key];
+			// A null value has no type or value to record, so it is not written.
+			if(item == null)
+			{
+				return;
+			}
 
 			WriteXmlItemStartElement(item, ItemName, w);
 
@@ -669,7 +689,7 @@ namespace Jaltevio.System.Collections.Generic
 
 			m_lastType = t;
 
-			if(string.IsNullOrEmpty(value))
+			if(string.IsNullOrEmpty(value) && (value == null || t != typeof(string)))
 			{
 				bool readXmlRequired;
 				try
