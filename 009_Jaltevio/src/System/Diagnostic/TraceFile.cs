@@ -274,11 +274,12 @@ namespace Jaltevio.System.Diagnostic
                 m_stream = null;
             }
             string [] lines = global::System.IO.File.ReadAllLines (m_fileName);
-            string [] RecentLines = new string [m_maximumLineCount];
+            string [] RecentLines = new string [global::System.Math.Min (m_maximumLineCount, lines.Length)];
             // Keeps the last MaximumLineCount lines. It depends on the file holding at least that
             // many lines, which the doubled threshold in the callers normally ensures.
             Array.Copy (lines, lines.Length - RecentLines.Length, RecentLines, 0, RecentLines.Length);
             global::System.IO.File.WriteAllLines (m_fileName, RecentLines);
+            m_lineCount = RecentLines.Length;
         }
 
 #region Component Designer generated code
@@ -290,6 +291,11 @@ namespace Jaltevio.System.Diagnostic
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing && m_stream != null)
+            {
+                m_stream.Close ();
+                m_stream = null;
             }
             base.Dispose(disposing);
         }
