@@ -49,6 +49,14 @@ namespace Jaltevio.System
                 {
                     timer.FireTick (timer, e);
                 }
+                else
+                {
+                    // The wrapper is gone, so release its inner timer here on the UI thread.
+                    global::System.Windows.Forms.Timer inner = sender as global::System.Windows.Forms.Timer;
+                    inner.Stop ();
+                    inner.Tick -= new EventHandler (OnTimerTick);
+                    inner.Dispose ();
+                }
             }
 		}
 		private static Store m_store = new Store ();
@@ -58,7 +66,7 @@ namespace Jaltevio.System
         private WeakMulticastDelegate m_tick;
 
 		/// <summary>
-		/// Safe to call more than once, including from the finalizer; the inner timer is nulled
+		/// Safe to call more than once; the inner timer is nulled
 		/// after the first call.
 		/// </summary>
 		public void Dispose()
@@ -164,7 +172,8 @@ namespace Jaltevio.System
 
 		~Timer ()
 		{
-			Dispose ();
+			// The shared store and the inner timer are not touched from the finalizer thread;
+			// an enabled inner timer is released on its next tick on the UI thread.
 		}
 
         internal void FireTick(object sender, EventArgs e)
