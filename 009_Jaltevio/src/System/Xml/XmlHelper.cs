@@ -191,7 +191,7 @@ namespace Jaltevio.System.Xml
         public static XmlElement Add2DPointElement(XmlElement element, string childName, PointF point)
         {
             var pointElement = element.OwnerDocument.CreateElement(childName);
-            var textValue = string.Format("({0},{1})", point.X, point.Y);
+            var textValue = string.Format(CultureInfo.InvariantCulture, "({0},{1})", point.X, point.Y);
             pointElement.AppendChild(element.OwnerDocument.CreateTextNode(textValue));
             element.AppendChild(pointElement);
             return pointElement;
@@ -215,8 +215,8 @@ namespace Jaltevio.System.Xml
                 if (point.Length == 2)
                 {
                     float x, y;
-                    if (float.TryParse(point[0], out x) &&
-                        float.TryParse(point[1], out y))
+                    if (float.TryParse(point[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) &&
+                        float.TryParse(point[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
                     {
                         return new PointF(x, y);
                     }
@@ -241,11 +241,11 @@ namespace Jaltevio.System.Xml
             // two or three parts.
             if (point.Axes == AxisEnum.XY)
             {
-                textValue = string.Format("({0},{1})", point.X, point.Y);
+                textValue = string.Format(CultureInfo.InvariantCulture, "({0},{1})", point.X, point.Y);
             }
             else if (point.Axes == AxisEnum.XYZ)
             {
-                textValue = string.Format("({0},{1},{2})", point.X, point.Y, point.Z);
+                textValue = string.Format(CultureInfo.InvariantCulture, "({0},{1},{2})", point.X, point.Y, point.Z);
             }
             else
             {
@@ -275,8 +275,8 @@ namespace Jaltevio.System.Xml
                 if (point.Length == 2)
                 {
                     float x, y;
-                    if (float.TryParse(point[0], out x) &&
-                        float.TryParse(point[1], out y))
+                    if (float.TryParse(point[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) &&
+                        float.TryParse(point[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
                     {
                         return new CoordinatesF(x, y);
                     }
@@ -284,9 +284,9 @@ namespace Jaltevio.System.Xml
                 else if (point.Length == 3)
                 {
                     float x, y, z;
-                    if (float.TryParse(point[0], out x) &&
-                        float.TryParse(point[1], out y) &&
-                        float.TryParse(point[2], out z))
+                    if (float.TryParse(point[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) &&
+                        float.TryParse(point[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y) &&
+                        float.TryParse(point[2], NumberStyles.Float, CultureInfo.InvariantCulture, out z))
                     {
                         return new CoordinatesF(x, y, z);
                     }
@@ -541,7 +541,7 @@ namespace Jaltevio.System.Xml
 
             // Each comma-separated part must be a number in the invariant culture. One bad part
             // makes double.Parse throw, and no array is returned.
-            string[] values = element.InnerXml.Split(',');
+            string[] values = element.InnerXml.Length == 0 ? new string[0] : element.InnerXml.Split(',');
             double[] returnValues = new double[values.Length];
             for (int i = 0; i < values.Length; i++)
             {
@@ -657,8 +657,8 @@ namespace Jaltevio.System.Xml
             {
                 // maybe written as named color 
                 Color namedColor = Color.FromName(element.InnerXml);
-                // if color is not known, alpha is 0
-                if (namedColor.A == 0) return false;
+                // if color is not known, it is not a known color
+                if (!namedColor.IsKnownColor) return false;
                 value = namedColor;
             }
             return true;
