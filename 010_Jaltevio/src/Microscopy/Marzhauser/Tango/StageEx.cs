@@ -228,9 +228,9 @@ namespace Jaltevio.Microscopy.Marzhauser.Tango
                     if ((int)m_calibrate[m_axesArray[i]] != 0)
                     {
                         // Only axes that are calibrated and have no XML maximum get their range
-                        // measured. The AxisEnum value is added, which matches the 1/2/4/8 mask
-                        // only when the enum values do.
-                        measureaxes = measureaxes + (m_maximum[i] != null ? 0 : (int)m_axesArray[i]);
+                        // measured. X, Y and Z add their AxisEnum value (1/2/4); the auxiliary
+                        // axis always adds bit 8.
+                        measureaxes = measureaxes + (m_maximum[i] != null ? 0 : (m_axesArray[i] == m_axisAux ? 8 : (int)m_axesArray[i]));
                     }
                 }
             }
