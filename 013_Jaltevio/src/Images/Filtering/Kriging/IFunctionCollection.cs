@@ -37,11 +37,11 @@ namespace Jaltevio.Images.Filtering.Kriging
         
         public virtual void CopyTo(IFunction[] a, int index)
         {
-            // Copies from position index to the end into a starting at 0, so a must hold Count -
-            // index items; an index at or past Count copies nothing.
-            for (int i = index; i < Count; i++)
+            // Copies all items into a starting at position index, so a must hold index + Count
+            // items.
+            for (int i = 0; i < Count; i++)
             {
-                a[i - index] = this[i];
+                a[index + i] = this[i];
             }
         }
         
