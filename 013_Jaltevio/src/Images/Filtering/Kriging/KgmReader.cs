@@ -119,7 +119,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             {
                 throw (global::System.Exception) exception;
             }
-            model = new Model();
+            model = target as IModel ?? new Model();
             string fileVersion = ReadString(fileName, "Version", "Version", null);
             // Number fields are parsed strictly and a missing key throws from int.Parse; only
             // StepCount has a default, 30.
@@ -187,8 +187,8 @@ namespace Jaltevio.Images.Filtering.Kriging
             // The model is named after the file without its extension, e.g. "soil.kgm" gives
             // "soil".
             ExtendedPropertiesHelper.Name[model] = new LIString(Path.GetFileNameWithoutExtension(fileName), false);
-            // Overwrites the reference passed in, so an existing target object is not filled; only
-            // callers reading the returned value see the model.
+            // An IModel passed in as target is filled in place; otherwise the reference is set to
+            // the new model.
             target = model;
             GC.KeepAlive(this);
         }
