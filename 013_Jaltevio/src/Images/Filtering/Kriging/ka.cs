@@ -271,6 +271,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 			// Attributes must be read before ReadStartElement moves past the Sill tag. The first
 			// missing index ends the list: Value_0, Value_1, Value_3 gives two sills and Value_3
 			// is dropped; no Value_0 gives an empty list.
+			r.MoveToContent();
 			for( long i = 0; ; ++i )
 			{
 				string sValue = r.GetAttribute( string.Format( "Value_{0}", i ) );
@@ -409,11 +410,12 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
 			} // END try-finally
 		} // END public Linear( XmlReader xmlReader )
 		/// <summary>
-		/// m_proxy must be non-null here; the cast reaches the handle's own Dispose.
+		/// A null m_proxy is skipped; otherwise the cast reaches the handle's own Dispose.
 		/// </summary>
 		void DisposeProxy(  )
 		{
-			( (global::System.IDisposable)m_proxy ).Dispose();
+			if( m_proxy != null )
+				( (global::System.IDisposable)m_proxy ).Dispose();
 			GC.KeepAlive( this );
 		}
 		/// <summary>
