@@ -79,7 +79,7 @@ namespace Jaltevio.Classification.RandomForest
 			static public Node ReadLine(TextReader reader, bool classificationType)
 			{
 				Node	node = new Node();
-				string	line = reader.ReadLine().Trim();
+				string	line = (reader.ReadLine() ?? string.Empty).Trim();
 				if(string.IsNullOrEmpty(line))
 					return null;
 				string[]	parts = line.Split('\t');
