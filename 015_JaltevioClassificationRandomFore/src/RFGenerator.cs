@@ -257,6 +257,9 @@ namespace Jaltevio.Classification.RandomForest
                     Thread.Sleep(50);
                 }
 
+                // Waits until the redirected output and error streams have been fully read.
+                process.WaitForExit();
+
                 // Any text on standard error fails the run, even if the process exited on its own.
                 // In that case the reason stays Unknown.
                 if (!string.IsNullOrEmpty(m_error))
@@ -737,6 +740,14 @@ namespace Jaltevio.Classification.RandomForest
 
         void OnProgress(RFGenerator sender, RFGeneratorProgressEventArgs args)
         {
+            // Output lines arrive off the UI thread, so the call is posted back before touching
+            // the chart.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new RFGeneratorProgressHandler(OnProgress), new object[] { sender, args });
+                return;
+            }
+
             if (args != null)
             {
                 if (args.TreeCount == 0)
