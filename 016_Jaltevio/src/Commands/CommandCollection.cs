@@ -81,11 +81,11 @@ namespace Jaltevio.Commands
         {
             // Count is read once, so items added during the copy are not copied.
             int i, count = Count;
-            // Reads items index through Count - 1 and writes them from a[0]; with Count 5 and
-            // index 2, items 2, 3 and 4 go to a[0], a[1] and a[2].
-            for (i = index; i < count; ++i)
+            // Reads items 0 through Count - 1 and writes them from a[index]; with Count 3 and
+            // index 2, items 0, 1 and 2 go to a[2], a[3] and a[4].
+            for (i = 0; i < count; ++i)
             {
-                a[i - index] = this[i];
+                a[index + i] = this[i];
             }
         }
 
@@ -110,6 +110,7 @@ namespace Jaltevio.Commands
         {
             private int m_index;
             private int m_count;
+            private int m_generation;
             private CommandCollection m_collection;
 
             public Enumerator(CommandCollection collection)
@@ -117,6 +118,7 @@ namespace Jaltevio.Commands
                 m_index = -1;
                 // Count is fixed here, so the enumerator never reaches items added later.
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
             #region IEnumerator<ICommand> Members
@@ -145,7 +147,7 @@ namespace Jaltevio.Commands
             {
                 // Once the collection is marked dirty, moving further always throws, even at the
                 // end of the list.
-                if (m_collection.m_dirty)
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation)
                     throw new InvalidOperationException();
                 // The index moves forward even when it runs past the end, so Current then throws
                 // until Reset is called.
@@ -169,7 +171,7 @@ namespace Jaltevio.Commands
                 bool dirty = true;
                 int index = m_index;
                 var col = m_collection;
-                if (index >= 0 && index < m_count && col.m_dirty != dirty)
+                if (index >= 0 && index < m_count && col.m_dirty != dirty && col.m_generation == m_generation)
                 {
                     ICommand rv = col[index];
                     GC.KeepAlive(this);
@@ -234,6 +236,7 @@ namespace Jaltevio.Commands
         /// is true.
         /// </summary>
         private bool m_dirty = false;
+        private int m_generation;
         private WeakMulticastDelegate m_ItemAdding;
         private WeakMulticastDelegate m_ItemAdded;
         private WeakMulticastDelegate m_ItemChanging;
@@ -546,6 +549,8 @@ namespace Jaltevio.Commands
         {
             // Each new enumerator clears the dirty mark, so a fresh enumeration works even after
             // an earlier one was stopped.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new CommandCollection.Enumerator(this);
         }
@@ -553,6 +558,8 @@ namespace Jaltevio.Commands
         /// <inheritdoc/>
         public virtual IEnumerator GetUntypedEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new CommandCollection.Enumerator(this);
         }
