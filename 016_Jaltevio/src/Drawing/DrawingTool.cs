@@ -398,6 +398,7 @@ namespace Jaltevio.Drawing
         // From here on, the handle owns the proxy block, and ReleaseProxy frees it by clearing
         // this handle.
         this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)handle;
+        m_contourFinderIndexer = new DrawingTool.ContourFinderIndexer(this);
         // Turning the prompt dialog on at construction means the edit-text command is handled by
         // default whenever the dialog type can be loaded.
         this.HandleEditTextCommand = true;
@@ -839,6 +840,7 @@ namespace Jaltevio.Drawing
       /// while it is set.
       /// </summary>
       private bool m_dirty;
+      private int m_generation;
 
       private WeakMulticastDelegate m_ItemAdding;
       private WeakMulticastDelegate m_ItemAdded;
@@ -865,16 +867,15 @@ namespace Jaltevio.Drawing
       }
 
       /// <summary>
-      /// Copies the collection into the given array, starting from the item at index. An index at
-      /// or beyond Count copies nothing.
+      /// Copies every item of the collection into the given array, starting at slot index.
       /// </summary>
       public virtual void CopyTo(Jaltevio.Commands.ICommand[] array, int index)
       {
         int count = this.Count;
-        int position = index;
-        if (index < count)
+        int position = 0;
+        if (position < count)
         {
-          int offset = -index;
+          int offset = index;
           do
           {
             array[offset + position] = this[position];
@@ -894,8 +895,10 @@ namespace Jaltevio.Drawing
 
       public virtual IEnumerator<ICommand> GetEnumerator()
       {
-        // Getting a new enumerator clears the dirty flag. The flag is shared by the whole
-        // collection, so this also lets any older enumerator of the same collection continue.
+        // Getting a new enumerator clears the dirty flag. A change since the last clear
+        // moves m_generation on, so an older enumerator of the same collection stays invalid.
+        if (this.m_dirty)
+            this.m_generation++;
         this.m_dirty = false;
         return new DrawingTool.CommandCollection.Enumerator(
           this);
@@ -903,6 +906,8 @@ namespace Jaltevio.Drawing
 
       public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
       {
+        if (this.m_dirty)
+            this.m_generation++;
         this.m_dirty = false;
         return new DrawingTool.CommandCollection.Enumerator(
           this);
@@ -1396,6 +1401,7 @@ namespace Jaltevio.Drawing
         private int m_index;
 
         private int m_count;
+        private int m_generation;
 
         private DrawingTool.CommandCollection m_collection;
 
@@ -1404,6 +1410,7 @@ namespace Jaltevio.Drawing
           // Starts before the first item. Current throws until MoveNext has returned true.
           m_index = -1;
           m_count = collection.Count;
+          m_generation = collection.m_generation;
           m_collection = collection;
         }
 
@@ -1426,7 +1433,7 @@ namespace Jaltevio.Drawing
         public virtual bool MoveNext()
         {
           bool result;
-          if (m_collection.m_dirty)
+          if (m_collection.m_dirty || m_collection.m_generation != m_generation)
           {
             throw new InvalidOperationException();
           }
@@ -1445,7 +1452,7 @@ namespace Jaltevio.Drawing
         {
           // Current throws when read before the first MoveNext, after the last item, or while the
           // collection is dirty.
-          if (this.m_index >= 0 && this.m_index < this.m_count && !m_collection.m_dirty)
+          if (this.m_index >= 0 && this.m_index < this.m_count && !m_collection.m_dirty && m_collection.m_generation == m_generation)
           {
             ICommand result = m_collection[this.m_index];
             GC.KeepAlive(this);
