@@ -63,9 +63,9 @@ namespace Jaltevio.Drawing
 
         public virtual void CopyTo(IPalette[] a, int index) {
             int count = Count;
-            int index2 = index;
-            if (index < count) {
-                int na = -index;
+            int index2 = 0;
+            if (index2 < count) {
+                int na = index;
                 do {
                     a[na + index2] = this[index2];
                     index2 = index2 + 1;
@@ -133,11 +133,14 @@ namespace Jaltevio.Drawing
         /// read, and each new enumerator resets it to false.
         /// </summary>
         private bool m_dirty;
+        private int m_generation;
         /// <summary>Returns an enumerator that can iterate through the collection.</summary>
         public virtual IEnumerator<IPalette> GetEnumerator()
         {
-            // Starting a new enumeration clears the modified flag, so older enumerators become
-            // usable again.
+            // Starting a new enumeration clears the modified flag, and a change before it moves
+            // m_generation on, so older enumerators stay invalid.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new PaletteCollection.Enumerator(this);
         }
@@ -145,6 +148,8 @@ namespace Jaltevio.Drawing
         /// <summary>Returns an enumerator that can iterate through the collection.</summary>
         public virtual IEnumerator GetUntypedEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new PaletteCollection.Enumerator(this);
         }
@@ -527,12 +532,14 @@ namespace Jaltevio.Drawing
         {
             int m_index;
             int m_count;
+            int m_generation;
             PaletteCollection m_collection;
             public Enumerator(PaletteCollection collection)
             {
                 // Starts before the first item, so Current throws until MoveNext has been called.
                 m_index = -1;
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
             
@@ -574,7 +581,7 @@ namespace Jaltevio.Drawing
             {
                 // Checked before advancing, so after a modification even the final MoveNext throws
                 // instead of returning false.
-                if (m_collection.m_dirty) {
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation) {
                     throw new InvalidOperationException();
                 }
                 int next = m_index + 1;
@@ -596,7 +603,7 @@ namespace Jaltevio.Drawing
                     PaletteCollection collection = m_collection;
                     // Compares against true, so an item is returned only while the collection is
                     // not marked modified.
-                    if (collection.m_dirty != dirty) {
+                    if (collection.m_dirty != dirty && collection.m_generation == m_generation) {
                         IPalette current = collection[index];
                         GC.KeepAlive(this);
                         return current;
