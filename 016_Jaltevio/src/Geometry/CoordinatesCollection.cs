@@ -19,8 +19,9 @@ namespace Jaltevio.Geometry
     {
         #region Proxy Implementation ()
 
-        private Jaltevio.Interop.Template.ProxyHandleWrapper m_proxy;
+        private Jaltevio.Interop.Template.ProxyHandleWrapper m_proxy = new Jaltevio.Interop.Template.ProxyHandleWrapper();
         private bool m_dirty;
+        private int m_generation;
         private string m_itemsName;
         private string m_itemName;
         private Jaltevio.System.WeakMulticastDelegate m_ItemAdding;
@@ -83,11 +84,11 @@ namespace Jaltevio.Geometry
             int i;
 
             int count = this.Count;
-            i = index;
-            if (index < count)
+            i = 0;
+            if (i < count)
             do
             {
-                array[i - index] = this[i];
+                array[index + i] = this[i];
                 i = i + 1;
             }
             while (i < count);
@@ -111,6 +112,8 @@ namespace Jaltevio.Geometry
         {
             // Starting a new enumeration clears the dirty flag. Enumerators check this flag in
             // MoveNext and GetCurrent and throw while it is set.
+            if (this.m_dirty)
+                this.m_generation++;
             this.m_dirty = false;
             return new Jaltevio.Geometry.CoordinatesCollection.Enumerator(this);
         }
@@ -120,6 +123,8 @@ namespace Jaltevio.Geometry
         {
             // Same dirty reset as the generic GetEnumerator, so the typed and untyped paths behave
             // the same.
+            if (this.m_dirty)
+                this.m_generation++;
             this.m_dirty = false;
             IEnumerator enumerator;
 
@@ -827,6 +832,7 @@ namespace Jaltevio.Geometry
             /// </summary>
             private int m_index;
             private int m_count;
+            private int m_generation;
             private Jaltevio.Geometry.CoordinatesCollection m_collection;
 
 
@@ -839,6 +845,7 @@ namespace Jaltevio.Geometry
                 int count = collection.Count;
                 this.m_index = -1;
                 this.m_count = count;
+                this.m_generation = collection.m_generation;
                 this.m_collection = collection;
             }
 
@@ -868,7 +875,7 @@ namespace Jaltevio.Geometry
 
                 // While the collection is marked dirty, the enumerator stops and throws instead of
                 // reading items.
-                if (m_collection.m_dirty)
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation)
                 {
                     throw new InvalidOperationException();
                 }
@@ -908,7 +915,7 @@ namespace Jaltevio.Geometry
                     Jaltevio.Geometry.CoordinatesCollection collection = this.m_collection;
                     // The item is returned only while the collection is not dirty. Otherwise it
                     // falls through to the throw.
-                    if (collection.m_dirty != dirtyFlag)
+                    if (collection.m_dirty != dirtyFlag && collection.m_generation == m_generation)
                     {
 
                         Jaltevio.Geometry.ICoordinates item;
