@@ -62,24 +62,22 @@ namespace Jaltevio.Geometry
         // IList Implementation
         public virtual void CopyTo(IShapeND[] a, int index)
         {
-            // Copies elements from position index up to Count into the array starting at slot
-            // zero, not at slot index.
+            // Copies every element into the array starting at slot index.
             int end, i;
 
             end = this.Count;
-            i = index;
+            i = 0;
 
-            // When index is at or past Count nothing is copied and no exception is thrown; a
-            // negative index reads this[-1] and beyond.
-            if (index < end)
+            // When the set is empty nothing is copied and no exception is thrown.
+            if (i < end)
             {
-                // The offset shifts the source position back to array position zero, so with index
-                // 2 and Count 5 the elements 2, 3 and 4 land in a[0], a[1] and a[2].
-                int offset = -index;
+                // The offset shifts each source position forward to the array position, so with
+                // index 2 and Count 3 the elements 0, 1 and 2 land in a[2], a[3] and a[4].
+                int offset = index;
 
                 do
                 {
-                    // The array must hold at least Count minus index slots, or the array indexer
+                    // The array must hold at least index plus Count slots, or the array indexer
                     // throws partway through with some slots already written.
                     a[i + offset] = this[i];
                     i = i + 1;
@@ -99,6 +97,8 @@ namespace Jaltevio.Geometry
         {
             // Starting an enumeration clears the dirty flag, so a new enumerator never fails on a
             // change made before it was created.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
@@ -108,6 +108,8 @@ namespace Jaltevio.Geometry
         /// </summary>
         public virtual IEnumerator GetUntypedEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
@@ -125,6 +127,7 @@ namespace Jaltevio.Geometry
         {
             private int m_index;
             private int m_count;
+            private int m_generation;
             private ShapeSet m_collection;
 
             public Enumerator(ShapeSet collection)
@@ -133,6 +136,7 @@ namespace Jaltevio.Geometry
                 // The count is read once; if the set shrinks while the flag stays clear, Current
                 // can index past the new end.
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
 
@@ -150,7 +154,7 @@ namespace Jaltevio.Geometry
 
                 // Any change that sets the dirty flag on the set makes every open enumerator throw
                 // on its next move, whatever its position.
-                if (m_collection.m_dirty)
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation)
                     throw new InvalidOperationException();
 
                 // The index goes up even on the call that returns false, so repeated MoveNext past
@@ -181,7 +185,7 @@ namespace Jaltevio.Geometry
                 // returning null.
                 if (index >= 0 && index < m_count)
                 {
-                    if (collection.m_dirty == false)
+                    if (collection.m_dirty == false && collection.m_generation == m_generation)
                     {
                         IShapeND value = collection[index];
                         // Keeps the enumerator reachable until the element has been read.
@@ -1166,9 +1170,10 @@ namespace Jaltevio.Geometry
 
         /// <summary>
         /// Shared by every enumerator of this set; setting it invalidates them all, and starting
-        /// any new enumeration clears it for all of them.
+        /// any new enumeration clears it; m_generation keeps them invalid.
         /// </summary>
         private Boolean m_dirty;
+        private int m_generation;
 
         private Object m_tag;
 
