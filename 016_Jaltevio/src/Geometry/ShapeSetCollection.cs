@@ -13,6 +13,7 @@ namespace Jaltevio.Geometry
         /// Current on a live enumerator throw InvalidOperationException.
         /// </summary>
         private bool m_dirty;
+        private int m_generation;
 
         /// <summary>
         /// Weak multicast lists are created on first use, so an event nobody has subscribed to
@@ -74,22 +75,21 @@ namespace Jaltevio.Geometry
         }
 
         /// <summary>
-        /// Copies items from position index through Count - 1 into the same slots of array; earlier
-        /// slots are not written.
+        /// Copies all items into array starting at slot index; earlier slots are not written.
         /// </summary>
         public virtual void CopyTo(IShapeSet[] array, int index)
         {
             var count = Count;
-            var i = index;
-            // When index is at or past Count, nothing is copied and no exception is thrown.
-            if (index < count)
+            var i = 0;
+            // When the collection is empty, nothing is copied and no exception is thrown.
+            if (i < count)
             {
-                // offset + i always equals i, so item k lands in array[k], not array[k - index].
-                var offset = -index;
+                // Item k lands in array[index + k].
+                var offset = index;
                 do
                 {
-                    // An array shorter than Count throws IndexOutOfRangeException partway, leaving
-                    // the earlier slots already filled.
+                    // An array shorter than index + Count throws IndexOutOfRangeException partway,
+                    // leaving the earlier slots already filled.
                     array[offset + i] = this[i];
                     i++;
                 }
@@ -103,16 +103,20 @@ namespace Jaltevio.Geometry
         }
 
         /// <summary>
-        /// Each new enumeration clears m_dirty, which re-enables any earlier enumerators as well.
+        /// Each new enumeration clears m_dirty; m_generation keeps earlier enumerators invalid after a change.
         /// </summary>
         public virtual global::System.Collections.Generic.IEnumerator<IShapeSet> GetEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
 
         public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
