@@ -20,6 +20,7 @@ namespace Jaltevio.Geometry
             /// even if the collection grows.
             /// </summary>
             private int m_count;
+            private int m_generation;
             private StructuringElement m_collection;
 
             /// <inheritdoc/>
@@ -47,6 +48,7 @@ namespace Jaltevio.Geometry
                 // Snapshot of Count; MoveNext and GetCurrent compare against this, not the live
                 // count.
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
 
@@ -58,7 +60,7 @@ namespace Jaltevio.Geometry
                 {
                     // Any change flagged by m_dirty after the enumerator was obtained makes
                     // further iteration throw, as with the standard collections.
-                    if (m_collection.m_dirty)
+                    if (m_collection.m_dirty || m_collection.m_generation != m_generation)
                     {
                         throw new global::System.InvalidOperationException();
                     }
@@ -84,7 +86,7 @@ namespace Jaltevio.Geometry
                 int index = m_index;
                 // Before the first MoveNext (index -1), after the end (index equal to count), or
                 // once the collection is dirty, reading Current throws InvalidOperationException.
-                if (index >= 0 && index < m_count && !m_collection.m_dirty)
+                if (index >= 0 && index < m_count && !m_collection.m_dirty && m_collection.m_generation == m_generation)
                 {
                     StructuringElement collection = m_collection;
                     // Each read goes through the collection indexer, so the item is fetched again
@@ -107,7 +109,7 @@ namespace Jaltevio.Geometry
             }
         }
 
-        private Interop.Template.StructuringElementHandle m_proxy;
+        private Interop.Template.StructuringElementHandle m_proxy = new Interop.Template.StructuringElementHandle();
         [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Hidden)]
         [global::System.ComponentModel.Browsable(false)]
         public virtual global::Jaltevio . System.ILIStringCollection ThumbnailNames
@@ -123,15 +125,15 @@ namespace Jaltevio.Geometry
         {
             checked
             {
-                // Count is read once; copying runs from index up to that count, and nothing is
-                // copied when index is at or past it.
+                // Count is read once; every item from 0 up to that count is copied, starting at
+                // slot index of the array, and nothing is copied when the collection is empty.
                 int count = Count;
-                int num = index;
-                if (index < count)
+                int num = 0;
+                if (num < count)
                 {
-                    // The destination slot is num minus index, so source item index lands at a[0];
-                    // with index 2 and count 5, items 2..4 go to a[0..2].
-                    int num2 = -index;
+                    // The destination slot is num plus index, so source item 0 lands at a[index];
+                    // with index 2 and count 5, items 0..4 go to a[2..6].
+                    int num2 = index;
                     do
                     {
                         // The array is not checked for length up front; a too-short array throws
@@ -159,6 +161,8 @@ namespace Jaltevio.Geometry
         {
             // Getting an enumerator clears the dirty flag, so only changes made after this point
             // invalidate the new enumerator.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
@@ -168,6 +172,8 @@ namespace Jaltevio.Geometry
         {
             // Same reset of the dirty flag as the generic GetEnumerator, so both enumeration paths
             // behave alike.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
@@ -178,6 +184,7 @@ namespace Jaltevio.Geometry
         }
 
         private bool m_dirty;
+        private int m_generation;
         private global::Jaltevio . System.WeakMulticastDelegate m_ItemAdding;
 
         private global::Jaltevio . System.WeakMulticastDelegate GetItemAdding()
