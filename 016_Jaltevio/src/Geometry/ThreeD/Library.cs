@@ -14,6 +14,7 @@ namespace Jaltevio.Geometry.ThreeD
 		: ProxiedShapeBaseSecondary, ICollectionEvents, IPointFSet
 	{
 		private bool m_dirty;
+		private int m_generation;
 		private Jaltevio.System.WeakMulticastDelegate m_ItemAdding;
 		private Jaltevio.System.WeakMulticastDelegate m_ItemAdded;
 		private Jaltevio.System.WeakMulticastDelegate m_ItemChanging;
@@ -30,11 +31,11 @@ namespace Jaltevio.Geometry.ThreeD
 
 		public virtual void CopyTo(IPointF[] a, int index)
 		{
-			// Items from index to Count - 1 land at a[0] onward, so the array needs Count - index
-			// slots; with index 3 and Count 10, seven items fill a[0]..a[6].
+			// All items land at a[index] onward, so the array needs index + Count slots; with
+			// index 3 and Count 10, the ten items fill a[3]..a[12].
 			int count = Count;
-			for (int i = index; i < count; i++)
-				a[i - index] = this[i];
+			for (int i = 0; i < count; i++)
+				a[index + i] = this[i];
 		}
 
 		public virtual bool IsReadOnly
@@ -42,14 +43,18 @@ namespace Jaltevio.Geometry.ThreeD
 
 		public virtual IEnumerator<IPointF> GetEnumerator()
 		{
-			// Clearing the dirty flag here means any enumerator created earlier becomes usable
-			// again, not only the one returned.
+			// Clearing the dirty flag here lets only the returned enumerator run; a change
+			// before it moves m_generation on, so enumerators created earlier stay invalid.
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
 
 		public virtual IEnumerator GetUntypedEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
@@ -315,12 +320,14 @@ namespace Jaltevio.Geometry.ThreeD
 		{
 			private int m_index;
 			private int m_count;
+			private int m_generation;
 			private PointFSet m_collection;
 
 			public Enumerator(PointFSet collection)
 			{
 				m_index = -1;
 				m_count = collection.Count;
+				m_generation = collection.m_generation;
 				m_collection = collection;
 			}
 
@@ -334,7 +341,7 @@ namespace Jaltevio.Geometry.ThreeD
 			{
 				// Once the owning set is marked dirty, every further step throws rather than
 				// reading past a changed collection.
-				if (m_collection.m_dirty)
+				if (m_collection.m_dirty || m_collection.m_generation != m_generation)
 					throw new InvalidOperationException();
 
 				m_index++;
@@ -352,7 +359,7 @@ namespace Jaltevio.Geometry.ThreeD
 			{
 				// Current is only valid between a successful MoveNext and the end; before the
 				// first MoveNext the index is -1 and this throws.
-				if (m_index >= 0 && m_index < m_count && !m_collection.m_dirty)
+				if (m_index >= 0 && m_index < m_count && !m_collection.m_dirty && m_collection.m_generation == m_generation)
 					return m_collection[m_index];
 
 				throw new InvalidOperationException();
