@@ -188,10 +188,10 @@ namespace Jaltevio.Geometry.TwoD
         }
 
         /// <summary>
-        /// Holds the native handle. It is created lazily through ProxyHandle, so it can be null
-        /// until that getter has run.
+        /// Holds the native handle. It is created with the shape, so the event accessors can read
+        /// it before ProxyHandle has run.
         /// </summary>
-        internal Jaltevio.Interop.Template.PointFProxyHandle m_proxy;
+        internal Jaltevio.Interop.Template.PointFProxyHandle m_proxy = new Jaltevio.Interop.Template.PointFProxyHandle();
         /// <summary>
         /// Gets the axes (dimensions) used to determine spatial orientation.
         /// </summary>
@@ -724,7 +724,7 @@ namespace Jaltevio.Geometry.TwoD
         /// Same role as in ShapeBase4, but typed for point sets, which gives a different native
         /// record type.
         /// </summary>
-        internal Jaltevio.Interop.Template.PointFSetProxyHandle m_proxy;
+        internal Jaltevio.Interop.Template.PointFSetProxyHandle m_proxy = new Jaltevio.Interop.Template.PointFSetProxyHandle();
         /// <summary>
         /// Gets the axes (dimensions) used to determine spatial orientation.
         /// </summary>
