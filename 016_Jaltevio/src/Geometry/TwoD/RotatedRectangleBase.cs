@@ -30,10 +30,10 @@ namespace Jaltevio.Geometry.TwoD
         #region Members
 
         /// <summary>
-        /// Null until ProxyHandle is read; event accessors and GetProxy dereference it straight
+        /// Created with the shape; event accessors and GetProxy dereference it straight
         /// away.
         /// </summary>
-        internal RectangleProxyHandle m_proxy = null;
+        internal RectangleProxyHandle m_proxy = new RectangleProxyHandle();
 
         private WeakMulticastDelegate m_Moving;
 
