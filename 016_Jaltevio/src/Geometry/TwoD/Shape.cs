@@ -311,13 +311,13 @@ namespace Jaltevio.Geometry.TwoD
         return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
     }
     /// <summary>
-    /// Throws NullReferenceException if ProxyHandle has never been read, because m_proxy is created
+    /// Creates m_proxy here if ProxyHandle has never been read, because m_proxy is created
     /// lazily there. Every event add and remove goes through this.
     /// </summary>
     internal unsafe Jaltevio.Interop.NativeInteropRecord30* GetProxy()
 	{
         Jaltevio.Interop.Template.ShapeProxyHandle4 m;
-        m = this.m_proxy;
+        m = this.m_proxy ?? (this.m_proxy = new Jaltevio.Interop.Template.ShapeProxyHandle4());
         // The pointer stays valid only while the handle is alive; KeepAlive holds this object
         // until the pointer has been read.
         Jaltevio.Interop.NativeInteropRecord30* i = m.Proxy();
