@@ -341,11 +341,12 @@ namespace Jaltevio.Geometry.TwoD
 			return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
 		}
 		/// <summary>
-		/// Reading ProxyHandle first is what creates the handle. Calling this before that
-		/// dereferences a null m_proxy.
+		/// Reading ProxyHandle first is what creates the handle, so this reads it before
+		/// using m_proxy.
 		/// </summary>
 		internal global::Jaltevio.Interop.NativeInteropRecord27* GetProxy()
 		{
+			global::Jaltevio.Interop.SafeProxyHandle handle = ProxyHandle;
 			global::Jaltevio.Interop.NativeInteropRecord27* proxy = m_proxy.Proxy();
 			global::System.GC.KeepAlive(this);
 			return proxy;
