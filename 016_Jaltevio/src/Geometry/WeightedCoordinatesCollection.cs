@@ -71,23 +71,24 @@ namespace Jaltevio.Geometry
 				return;
 			}
 		}
-		private DefaultProxyHandle2 m_proxy;
+		private DefaultProxyHandle2 m_proxy = new DefaultProxyHandle2();
 		private bool m_dirty;
+		private int m_generation;
 		/// <summary>
-		/// Copies items index to Count-1 into a, starting at a[0], not at a[index]. With index 2
-		/// and Count 5, a[0..2] receives this[2..4]. Nothing is copied when index is at least
-		/// Count.
+		/// Copies items 0 to Count-1 into a, starting at a[index]. With index 2
+		/// and Count 5, a[2..6] receives this[0..4]. Nothing is copied when the collection is
+		/// empty.
 		/// </summary>
 		public virtual void CopyTo(IWeightedCoordinates[] a, int index)
 		{
 			{
 				int i;
 				int n = Count;
-				i = index;
-				if (index < n)
+				i = 0;
+				if (i < n)
 				{
-					// Shifts the source position to a destination position that starts at zero.
-					int offset = -index;
+					// Shifts the source position to a destination position that starts at index.
+					int offset = index;
 					do
 					{
 						a[(offset) + (i)] = this[i];
@@ -108,12 +109,16 @@ namespace Jaltevio.Geometry
 		{
 			// Clears the dirty flag, so only changes marked after this point make the new
 			// enumerator throw.
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			Enumerator result = new Enumerator(this);
 			return result;
 		}
 		public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			Enumerator result = new Enumerator(this);
 			return result;
@@ -571,10 +576,12 @@ namespace Jaltevio.Geometry
 				// Starts before the first item, so Current throws until MoveNext has been called.
 				m_index = -1;
 				m_count = collection.Count;
+				m_generation = collection.m_generation;
 				m_collection = collection;
 			}
 			private int m_index;
 			private int m_count;
+			private int m_generation;
 			private WeightedCoordinatesCollection m_collection;
 			private void ClearProxyHandle()
 			{
@@ -597,7 +604,7 @@ namespace Jaltevio.Geometry
 			public virtual bool MoveNext()
 			{
 				// Throws once the collection is marked dirty, even if items remain.
-				if (m_collection.m_dirty)
+				if (m_collection.m_dirty || m_collection.m_generation != m_generation)
 				{
 					throw new InvalidOperationException();
 				}
@@ -626,7 +633,7 @@ namespace Jaltevio.Geometry
 				{
 					WeightedCoordinatesCollection collection = m_collection;
 					// The bool removed is true, so this test means the collection is not dirty.
-					if (((collection.m_dirty) != (removed)))
+					if (((collection.m_dirty) != (removed)) && collection.m_generation == m_generation)
 					{
 						IWeightedCoordinates result0;
 						result0 = collection[index];
