@@ -32,6 +32,7 @@ namespace Jaltevio.Images.IO
         /// enumeration resets it to false.
         /// </summary>
         private bool m_dirty = false;
+        private int m_generation;
 
         /// <summary>
         /// Same allocation and ownership rules as the recorder constructor: a 160-byte native
@@ -74,14 +75,14 @@ namespace Jaltevio.Images.IO
         public virtual void CopyTo(
             global::Jaltevio.Images.IO.IBitmapReader[] a, int index)
         {
-            // i is set to minus the starting index, so the element at collection position index
-            // goes to a[i + index]. Example: called with index 2 and Count 5, this[2..4] are
-            // written to a[0..2].
-            for (int i = -index, count = this.Count;
-                        index < count;
-                        ++index)
+            // Every element is copied, and the element at collection position i goes to
+            // a[index + i]. Example: called with index 2 and Count 5, this[0..4] are
+            // written to a[2..6].
+            for (int i = 0, count = this.Count;
+                        i < count;
+                        ++i)
             {
-                a[i + index] = this[index];
+                a[index + i] = this[i];
             };
         }
 
@@ -98,14 +99,18 @@ namespace Jaltevio.Images.IO
 
         public virtual IEnumerator<global::Jaltevio.Images.IO.IBitmapReader> GetEnumerator()
         {
-            // Starting a new enumeration clears the dirty flag. Every enumerator shares this flag,
-            // so doing so also revalidates any older enumerator still in use.
+            // Starting a new enumeration clears the dirty flag. A change before it moves
+            // m_generation on, so an older enumerator still in use stays invalid.
+            if (this.m_dirty)
+                this.m_generation++;
             this.m_dirty = false;
             return new BitmapReaderCollection.Enumerator(this);
         }
 
         public virtual IEnumerator GetUntypedEnumerator()
         {
+            if (this.m_dirty)
+                this.m_generation++;
             this.m_dirty = false;
             return new BitmapReaderCollection.Enumerator(this);
         }
@@ -583,6 +588,7 @@ namespace Jaltevio.Images.IO
             private int m_index;
 
             private int m_count;
+            private int m_generation;
 
             private BitmapReaderCollection m_collection;
 
@@ -594,6 +600,7 @@ namespace Jaltevio.Images.IO
                 // Count is taken once at construction. A collection that grows or shrinks without
                 // setting the dirty flag still yields exactly this many indices.
                 this.m_count = collection.Count;
+                this.m_generation = collection.m_generation;
                 this.m_collection = collection;
             }
 
@@ -617,7 +624,7 @@ namespace Jaltevio.Images.IO
             {
                 // Any change that marked the collection dirty makes further iteration throw, even
                 // if the index is still in range.
-                if (this.m_collection.m_dirty)
+                if (this.m_collection.m_dirty || this.m_collection.m_generation != m_generation)
                 {
                     throw new InvalidOperationException();
                 }
@@ -642,7 +649,7 @@ namespace Jaltevio.Images.IO
                 {
                     BitmapReaderCollection c =
                                 this.m_collection;
-                    if (c.m_dirty != true)
+                    if (c.m_dirty != true && c.m_generation == m_generation)
                     {
                         global::Jaltevio.Images.IO.IBitmapReader result =
                                     c[i];
