@@ -290,6 +290,7 @@ public partial class InteractorCollection : IInteractorCollection, Jaltevio.Syst
     
     private Jaltevio.Interop.Template.InteractorCollectionProxyHandle m_proxy;
     private bool m_dirty;
+    private int m_generation;
 
     internal unsafe InteractorCollection(Jaltevio.System.Template.NativeHandle13* unmanagedObject)
     {
@@ -740,11 +741,11 @@ public partial class InteractorCollection : IInteractorCollection, Jaltevio.Syst
     public virtual void CopyTo(IInteractor[] a, int index)
     {
         int i;
-        // The loop runs only while i is below Count, so an index at or past Count copies nothing.
+        // Every item is copied, the first one landing at index in the destination array.
         int cnt = Count;
-        for (i = index; i < cnt; i++)
+        for (i = 0; i < cnt; i++)
         {
-            a[i - index] = this[i];
+            a[index + i] = this[i];
         }
     }
     
@@ -808,6 +809,8 @@ public partial class InteractorCollection : IInteractorCollection, Jaltevio.Syst
     {
         // Clearing the dirty flag here makes the new enumerator valid from this point. A mutation
         // that sets the flag afterwards makes MoveNext and Current throw.
+        if (this.m_dirty)
+            this.m_generation++;
         this.m_dirty = false;
         return new Enumerator(this);
     }
@@ -815,6 +818,8 @@ public partial class InteractorCollection : IInteractorCollection, Jaltevio.Syst
     public virtual IEnumerator GetUntypedEnumerator()
     {
         // Same reset as the typed GetEnumerator, so both enumerator kinds share one validity rule.
+        if (this.m_dirty)
+            this.m_generation++;
         this.m_dirty = false;
         return new Enumerator(this);
     }
@@ -830,6 +835,7 @@ public partial class InteractorCollection : IInteractorCollection, Jaltevio.Syst
     {
         private int m_index;
         private int m_count;
+        private int m_generation;
         private InteractorCollection m_collection;
 
         /// <summary>
@@ -840,6 +846,7 @@ public partial class InteractorCollection : IInteractorCollection, Jaltevio.Syst
         {
             this.m_index = -1;
             this.m_count = collection.Count;
+            this.m_generation = collection.m_generation;
             this.m_collection = collection;
         }
 
@@ -864,9 +871,9 @@ public partial class InteractorCollection : IInteractorCollection, Jaltevio.Syst
         {
             InteractorCollection c = this.m_collection;
             // The dirty flag is shared by every enumerator of this collection, and getting a new
-            // enumerator clears it. An enumerator made earlier can therefore resume after a change
-            // if a later GetEnumerator call reset the flag.
-            if (c.m_dirty)
+            // enumerator clears it. An enumerator made earlier stays invalid after a change
+            // through m_generation, even if a later GetEnumerator call reset the flag.
+            if (c.m_dirty || c.m_generation != m_generation)
             {
                 throw new InvalidOperationException();
             }
@@ -897,7 +904,7 @@ public partial class InteractorCollection : IInteractorCollection, Jaltevio.Syst
             if (index >= 0 && index < this.m_count)
             {
                 InteractorCollection c = this.m_collection;
-                if (c.m_dirty != True)
+                if (c.m_dirty != True && c.m_generation == m_generation)
                 {
                     IInteractor result = c[index];
                     GC.KeepAlive(this);
