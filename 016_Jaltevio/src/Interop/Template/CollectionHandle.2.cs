@@ -5,7 +5,7 @@ namespace Jaltevio.Interop.Template
     /// <summary>
     /// Adds nothing to SafeProxyHandle; only the distinct type sets it apart.
     /// </summary>
-    internal class CollectionHandle : global::Jaltevio.Interop.SafeProxyHandle
+    internal partial class CollectionHandle : global::Jaltevio.Interop.SafeProxyHandle
     {
     }
 }
