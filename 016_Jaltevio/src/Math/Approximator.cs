@@ -114,9 +114,9 @@ namespace Jaltevio.Math
 		public virtual bool IsInteger( System.Double v )
 		{
 			bool returnValue;
-			// Truncation toward zero via the Int64 cast; values outside the Int64 range give an
-			// unspecified cast result.
-			if ( System.Math.Abs( v - (System.Int64)v ) < m_epsilon )
+			// Distance is measured to the nearest integer, so values just below an integer also
+			// count.
+			if ( System.Math.Abs( v - System.Math.Round( v ) ) < m_epsilon )
 			{
 				returnValue = true;
 			}
