@@ -132,7 +132,9 @@ namespace Jaltevio.Math
             // reproduce the public member values
 
             ColCount = r.ReadElementContentAsInt();
+            r.MoveToContent();
             RowCount = r.ReadElementContentAsInt();
+            r.MoveToContent();
             for (long i = 0; i < ColCount; i++) {
                 for (long j = 0; j < RowCount; j++) {
                     // Attribute names must match the C{col}_R{row} pattern WriteXml produced, for
