@@ -92,14 +92,14 @@ namespace Jaltevio.Math
 
 
         /// <summary>
-        /// Values are converted to text with Convert.ChangeType, which uses the current culture.
+        /// Values are converted to text with XmlConvert, which uses invariant XML rules.
         /// </summary>
         public virtual void WriteXml(XmlWriter w)
         {
             // emit the public member values
 
-            w.WriteElementString("Minimum", (string)Convert.ChangeType(Minimum, typeof(string)));
-            w.WriteElementString("Maximum", (string)Convert.ChangeType(Maximum, typeof(string)));
+            w.WriteElementString("Minimum", XmlConvert.ToString(Minimum));
+            w.WriteElementString("Maximum", XmlConvert.ToString(Maximum));
 
             GC.KeepAlive(this);
         }
