@@ -768,9 +768,9 @@ namespace Jaltevio.Measurements
 			{
 				do
 				{
-					// The type name is resolved only in the executing assembly. A name that is not
-					// found gives a null key.
-					Type shapeType  = asm.GetType( r.GetAttribute( m_keyName));
+					// The type name is resolved first in the executing assembly, then in the other
+					// loaded assemblies. A name that is not found gives a null key.
+					Type shapeType  = ResolveShapeType( asm, r.GetAttribute( m_keyName));
 					// Container elements are written with full end tags by WriteXml. That keeps
 					// the reader on an EndElement for an empty list instead of on the next
 					// sibling.
@@ -797,6 +797,20 @@ namespace Jaltevio.Measurements
 			r.ReadEndElement();
 
 			GC.KeepAlive( this);
+		}
+
+		private static Type ResolveShapeType( Assembly asm, string typeName)
+		{
+			Type t = asm.GetType( typeName);
+			if (t != null)
+				return t;
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				t = a.GetType( typeName);
+				if (t != null)
+					return t;
+			}
+			return null;
 		}
 
 		public virtual void WriteXml( XmlWriter w)
