@@ -12,10 +12,10 @@ namespace Jaltevio.Measurements
 		public virtual void CopyTo(IMeasurer[] a, int index)
 		{
 			int j, i = Count;
-			j = index;
-			if(index < i)
+			j = 0;
+			if(j < i)
 			{
-				int offset = -index;
+				int offset = index;
 				do
 				{
 					a[offset + j] = this[j];
@@ -35,6 +35,8 @@ namespace Jaltevio.Measurements
 
 		public virtual global::System.Collections.Generic.IEnumerator<IMeasurer> GetEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
@@ -46,6 +48,8 @@ namespace Jaltevio.Measurements
 
 		public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
@@ -75,7 +79,7 @@ namespace Jaltevio.Measurements
 
 			public virtual bool MoveNext()
 			{
-				if(!(m_collection.m_dirty))
+				if(!(m_collection.m_dirty) && m_collection.m_generation == m_generation)
 				{
 					int index = m_index;
 					m_index = index + 1;
@@ -93,7 +97,7 @@ namespace Jaltevio.Measurements
 				int index = m_index;
 				if(index >= 0 && index < m_count)
 				{
-					if(collection.m_dirty != true)
+					if(collection.m_dirty != true && collection.m_generation == m_generation)
 					{
 						IMeasurer current = collection[index];
 						GC.KeepAlive(this);
@@ -126,11 +130,13 @@ namespace Jaltevio.Measurements
 				m_collection = collection;
 				m_index = -1;
 				m_count = collection.Count;
+				m_generation = collection.m_generation;
 			}
 
 			private int m_index;
 
 			private int m_count;
+			private int m_generation;
 
 			private MeasurerCollection m_collection;
 		}
@@ -138,6 +144,7 @@ namespace Jaltevio.Measurements
 		private Interop.Template.MeasurerProxyHandle m_proxy;
 
 		private bool m_dirty;
+		private int m_generation;
 
 		private WeakMulticastDelegate m_ItemAdding;
 
