@@ -23,6 +23,7 @@ namespace Jaltevio.Measurements
         /// InvalidOperationException.
         /// </summary>
         private bool m_dirty;
+        private int m_generation;
         private WeakMulticastDelegate m_ItemAdding;
         private WeakMulticastDelegate m_ItemAdded;
         private WeakMulticastDelegate m_ItemChanging;
@@ -69,18 +70,18 @@ namespace Jaltevio.Measurements
         }
 
         /// <summary>
-        /// Items from index onward are written starting at array[0], so array[num - index] receives
-        /// this[num]. For example, with Count 5 and index 2, array[0..2] receives items 2..4.
+        /// All items are written starting at array[index], so array[index + num] receives
+        /// this[num]. For example, with Count 5 and index 2, array[2..6] receives items 0..4.
         /// </summary>
         public virtual void CopyTo(IUnit[] array, int index)
         {
             int num;
             int count = this.Count;
-            // A negative index would read this[negative]; an index at or beyond Count copies
-            // nothing.
-            for (num = index; num < count; num++)
+            // A negative index would write array[negative]; the array must have room for Count
+            // items from index onward.
+            for (num = 0; num < count; num++)
             {
-                array[(-index + num)] = this[num];
+                array[(index + num)] = this[num];
             }
         }
 
@@ -97,12 +98,16 @@ namespace Jaltevio.Measurements
         /// </summary>
         public virtual IEnumerator<IUnit> GetEnumerator()
         {
+            if (this.m_dirty)
+                this.m_generation++;
             this.m_dirty = false;
             return new UnitCollection.Enumerator(this);
         }
 
         public virtual IEnumerator GetUntypedEnumerator()
         {
+            if (this.m_dirty)
+                this.m_generation++;
             this.m_dirty = false;
             return new UnitCollection.Enumerator(this);
         }
@@ -502,6 +507,7 @@ namespace Jaltevio.Measurements
         {
             private int m_index;
             private int m_count;
+            private int m_generation;
             private UnitCollection m_collection;
 
             public Enumerator(UnitCollection collection)
@@ -510,6 +516,7 @@ namespace Jaltevio.Measurements
                 // Count is fixed here, so items added after this point are not visited and removed
                 // items may make the indexer fail.
                 this.m_count = collection.Count;
+                this.m_generation = collection.m_generation;
                 this.m_collection = collection;
             }
 
@@ -529,7 +536,7 @@ namespace Jaltevio.Measurements
             public virtual bool MoveNext()
             {
                 // Throws as soon as the collection is marked dirty, even in the middle of a pass.
-                if (this.m_collection.m_dirty)
+                if (this.m_collection.m_dirty || this.m_collection.m_generation != m_generation)
                 {
                     throw new InvalidOperationException();
                 }
@@ -553,7 +560,7 @@ namespace Jaltevio.Measurements
                 UnitCollection m_collection = this.m_collection;
                 if ((index >= 0) && (index < this.m_count))
                 {
-                    if (m_collection.m_dirty != flag)
+                    if (m_collection.m_dirty != flag && m_collection.m_generation == m_generation)
                     {
                         IUnit unitAtIndex = m_collection[index];
                         GC.KeepAlive(this);
