@@ -459,8 +459,13 @@ namespace Jaltevio.System.Collections.Generic
                 }
                 if (m_minimizeEvents == false)
                 {
-                    // If the insert is vetoed or skipped as a duplicate after the removal, the old
-                    // item is already gone and the slot is not restored.
+                    // If the insert is vetoed after the removal, the old item is already gone and
+                    // the slot is not restored.
+                    if (m_allowMultipleInsertion == false && m_collection.Contains(value) && EqualityComparer<T_Item>.Default.Equals(item, value) == false)
+                    {
+                        GC.KeepAlive(this);
+                        return;
+                    }
                     RemoveAt(index);
                     Insert(index, value);
                 }
@@ -681,12 +686,15 @@ namespace Jaltevio.System.Collections.Generic
                     do
                     {
                         T_Item item = this[0];
-                        // A null first item cannot be found by Remove, so Compress is called to
-                        // take it out instead. The base Compress does nothing, which leaves the
-                        // loop spinning on a list led by null.
+                        // A null first item is given to Compress to take out. When Compress
+                        // leaves it in place, as the base one does, Remove takes it out.
                         if (item == null)
                         {
                             Compress();
+                            if (Count > 0 && this[0] == null)
+                            {
+                                Remove(item);
+                            }
                         }
                         else
                         {
@@ -953,6 +961,11 @@ namespace Jaltevio.System.Collections.Generic
                 while ((enumerator.MoveNext() == true))
                 {
                     item = enumerator.Current;
+                    // A null item has no type or value to record, so it is not written.
+                    if (item == null)
+                    {
+                        continue;
+                    }
 
                     WriteXmlItemStartElement(item, ItemName, w);
                     // Attributes must be written right after the start element and before
@@ -1139,6 +1152,7 @@ namespace Jaltevio.System.Collections.Generic
                     {
                         // The start tag has already been read here, so an empty element is fully
                         // consumed; for a non-empty one its end tag is not read by this path.
+                        m_lastType = null;
                         success = false;
                         return retValue;
                     }
@@ -1152,12 +1166,17 @@ namespace Jaltevio.System.Collections.Generic
                     throw new global::System.Exception(String.Format(Library.LocalizedString("Collection item type is not compatible with the collection ({0})"), new Object[] { typeStr }));
                 }
             }
+            else if (type == null && m_skipUnknownItemTypes == truecond)
+            {
+                success = false;
+                return retValue;
+            }
             // The resolved type is remembered even when it came from the previous item, so a run
             // of same-typed items resolves once.
             m_lastType = type;
             // An item with a Value attribute is rebuilt by conversion from that string; otherwise
             // an instance is created and, if needed, fills itself from the element content.
-            if (String.IsNullOrEmpty(valueStr) == truecond)
+            if (String.IsNullOrEmpty(valueStr) == truecond && (valueStr == null || type != typeof(string)))
             {
                 bool readXmlRequired;
 
