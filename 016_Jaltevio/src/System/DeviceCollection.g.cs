@@ -465,10 +465,10 @@ namespace Jaltevio.System
         {
             int counter;
             int count = this.Count;
-            counter = index;
-            if (index < count)
+            counter = 0;
+            if (counter < count)
             {
-                int toAdd = -index;
+                int toAdd = index;
                 do
                 {
                     array[toAdd + counter] = this[counter];
@@ -491,11 +491,15 @@ namespace Jaltevio.System
         }
         public virtual global::System.Collections.Generic.IEnumerator<global::Jaltevio.System.IDevice> GetEnumerator()
         {
+            if (this.m_dirty)
+                this.m_generation++;
             this.m_dirty = false;
             return new DeviceCollection.Enumerator(this);
         }
         public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
         {
+            if (this.m_dirty)
+                this.m_generation++;
             this.m_dirty = false;
             return new DeviceCollection.Enumerator(this);
         }
@@ -588,11 +592,13 @@ namespace Jaltevio.System
         {
             private int m_index;
             private int m_count;
+            private int m_generation;
             private DeviceCollection m_collection;
             public Enumerator(DeviceCollection collection)
             {
                 this.m_index = -1;
                 this.m_count = collection.Count;
+                this.m_generation = collection.m_generation;
                 this.m_collection = collection;
             }
             private void ___rundown()
@@ -615,7 +621,7 @@ namespace Jaltevio.System
             [return: MarshalAs(UnmanagedType.U1)]
             public virtual bool MoveNext()
             {
-                if (this.m_collection.m_dirty)
+                if (this.m_collection.m_dirty || this.m_collection.m_generation != m_generation)
                 {
                     throw new global::System.InvalidOperationException();
                 }
@@ -634,7 +640,7 @@ namespace Jaltevio.System
                 if (index >= 0 && index < this.m_count)
                 {
                     DeviceCollection coll = this.m_collection;
-                    if (!coll.m_dirty)
+                    if (!coll.m_dirty && coll.m_generation == m_generation)
                     {
                         IDevice result = coll[index];
                         GC.KeepAlive(this);
@@ -655,5 +661,6 @@ namespace Jaltevio.System
         }
         public global::System.Collections.Generic.List<IDevice> m_collection;
         private bool m_dirty;
+        private int m_generation;
     }
 }
