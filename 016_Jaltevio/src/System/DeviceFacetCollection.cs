@@ -22,6 +22,7 @@ namespace Jaltevio.System
         /// on MoveNext and Current.
         /// </summary>
         private bool m_dirty;
+        private int m_generation;
         /// <summary>
         /// Each event list is created on first use by its Get method, so an event nobody subscribes
         /// to never allocates one.
@@ -75,14 +76,14 @@ namespace Jaltevio.System
         }
 
         /// <summary>
-        /// Element i of the collection is written to a[i - index]; the loop runs from index up to
+        /// Element i of the collection is written to a[index + i]; the loop runs from zero up to
         /// Count.
         /// </summary>
         public virtual void CopyTo(IDeviceFacet[] a, int index)
         {
             int count = Count;
-            for (int i = index; i < count; i++)
-                a[i - index] = this[i];
+            for (int i = 0; i < count; i++)
+                a[index + i] = this[i];
         }
 
         public virtual bool IsReadOnly
@@ -93,12 +94,16 @@ namespace Jaltevio.System
         public virtual IEnumerator<IDeviceFacet> GetEnumerator()
         {
             // A fresh enumerator clears the dirty flag so it starts out valid.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
 
         public virtual IEnumerator GetUntypedEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
@@ -466,6 +471,7 @@ namespace Jaltevio.System
         {
             private int m_index;
             private int m_count;
+            private int m_generation;
             private DeviceFacetCollection m_collection;
 
             public Enumerator(DeviceFacetCollection collection)
@@ -474,6 +480,7 @@ namespace Jaltevio.System
                 // called.
                 m_index = -1;
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
 
@@ -491,7 +498,7 @@ namespace Jaltevio.System
             {
                 // Checked before advancing so a stale enumerator fails instead of indexing a
                 // changed collection.
-                if (m_collection.m_dirty)
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation)
                     throw new InvalidOperationException();
                 m_index++;
                 // Keeps returning false past the end while the index keeps growing.
@@ -506,7 +513,7 @@ namespace Jaltevio.System
             private IDeviceFacet GetCurrent()
             {
                 // Each read goes back to the collection by index rather than caching the item.
-                if (m_index >= 0 && m_index < m_count && !m_collection.m_dirty)
+                if (m_index >= 0 && m_index < m_count && !m_collection.m_dirty && m_collection.m_generation == m_generation)
                     return m_collection[m_index];
                 throw new InvalidOperationException();
             }
