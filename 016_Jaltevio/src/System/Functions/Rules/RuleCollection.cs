@@ -60,23 +60,23 @@ namespace Jaltevio.System.Functions.Rules
         #endregion
 
         bool m_dirty;
+        int m_generation;
 
         #endregion
 
 
         /// <summary>
-        /// Copies items index through Count-1 into array starting at slot 0, not at array[index];
-        /// with index 2 and Count 5, array[0..2] gets items 2..4. If index is at or past Count,
-        /// nothing is copied.
+        /// Copies all items into array starting at array[index];
+        /// with index 2 and Count 5, array[2..6] gets items 0..4.
         /// </summary>
         public virtual void CopyTo ( IRule [] array, Int32 index)
         {
-            Int32 i = index;
+            Int32 i = 0;
             Int32 c = Count;
 
             while (i < c)
             {
-                array[i - index] = this[i];
+                array[index + i] = this[i];
                 i++;
             }
         }
@@ -102,12 +102,16 @@ namespace Jaltevio.System.Functions.Rules
         /// </summary>
         public virtual IEnumerator<IRule> GetEnumerator ()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
 
         public virtual IEnumerator GetUntypedEnumerator ()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
@@ -593,11 +597,13 @@ namespace Jaltevio.System.Functions.Rules
                 // Count is read once; items added later are not visited, and items removed later
                 // can make the indexer fail.
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
 
             int m_index;
             int m_count;
+            int m_generation;
             RuleCollection m_collection;
 
             #region IEnumerator<IRule> Members
@@ -617,7 +623,7 @@ namespace Jaltevio.System.Functions.Rules
             [return: MarshalAs(UnmanagedType.U1)]
             public virtual bool MoveNext()
             {
-                if (m_collection.m_dirty)
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation)
                     throw new InvalidOperationException();
 
                 // Index grows past the end on repeated calls, so Current keeps throwing after
@@ -638,7 +644,7 @@ namespace Jaltevio.System.Functions.Rules
                 // dirty.
                 if (m_index >= 0 && m_index < m_count)
                 {
-                    if (!m_collection.m_dirty)
+                    if (!m_collection.m_dirty && m_collection.m_generation == m_generation)
                     {
                         return m_collection[m_index];
                     }
