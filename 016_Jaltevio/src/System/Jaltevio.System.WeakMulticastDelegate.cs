@@ -177,9 +177,12 @@ public class WeakMulticastDelegate
                     continue;
                 }
                 object target = weakReference.Target;
-                // Unlike the params overload, there is no null check here, so a target collected
-                // after pruning is passed as null to Invoke.
-                methods[i].Invoke(target, new object[2] { sender, args });
+                // As in the params overload, a target collected after pruning is skipped for this
+                // call.
+                if (target != null)
+                {
+                    methods[i].Invoke(target, new object[2] { sender, args });
+                }
             }
         }
         GC.KeepAlive(this);
