@@ -74,6 +74,8 @@ namespace Jaltevio.System.Serialization.Xml
             }
             using (XmlTextReader xmlTextReader = new XmlTextReader(fileName))
             {
+                xmlTextReader.DtdProcessing = DtdProcessing.Ignore;
+                xmlTextReader.XmlResolver = null;
                 xmlTextReader.WhitespaceHandling = WhitespaceHandling.None;
                 xmlTextReader.MoveToContent();
                 string typeName = xmlTextReader.GetAttribute("Type");
