@@ -92,8 +92,8 @@ namespace Jaltevio.System.Xml
 		public static XmlTextWriter GetMemoryXmlWriter(ref MemoryStream ms)
 		{
 			ms = new MemoryStream();
-			// This ASCII encoding must match the decoding in WriteMemoryXmlWriter.
-			XmlTextWriter mw = new XmlTextWriter(ms, Encoding.ASCII);
+			// This UTF-8 encoding must match the decoding in WriteMemoryXmlWriter.
+			XmlTextWriter mw = new XmlTextWriter(ms, new UTF8Encoding(false));
 			return mw;
 		}
 
@@ -109,7 +109,7 @@ namespace Jaltevio.System.Xml
 			// before the buffer is read.
 			mw.Close();
 			ms.Close();
-			XmlTextReader r = new XmlTextReader(Encoding.ASCII.GetString(ms.GetBuffer()), XmlNodeType.Element, m_context);
+			XmlTextReader r = new XmlTextReader(Encoding.UTF8.GetString(ms.ToArray()), XmlNodeType.Element, m_context);
 			r.Read();
 			// With defattr false, default attributes from a DTD or schema are not copied.
 			w.WriteNode(r, false);
