@@ -15,6 +15,7 @@ namespace Jaltevio.Windows
     {
         private Jaltevio.Interop.Template.InputEventCollectionHandle m_proxy;
         private bool m_dirty;
+        private int m_generation;
         private Jaltevio.System.WeakMulticastDelegate m_ItemAdding;
         private Jaltevio.System.WeakMulticastDelegate m_ItemAdded;
         private Jaltevio.System.WeakMulticastDelegate m_ItemChanging;
@@ -355,9 +356,9 @@ namespace Jaltevio.Windows
         public virtual void CopyTo(InputEvent[] a, int index)
         {
             int count = Count;
-            for (int position = index; position < count; position++)
+            for (int position = 0; position < count; position++)
             {
-                a[position - index] = this[position];
+                a[position + index] = this[position];
             }
         }
 
@@ -376,12 +377,16 @@ namespace Jaltevio.Windows
         /// </summary>
         public virtual IEnumerator<InputEvent> GetEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
 
         public virtual IEnumerator GetUntypedEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
@@ -604,6 +609,7 @@ namespace Jaltevio.Windows
         {
             private int m_index;
             private int m_count;
+            private int m_generation;
             private InputEventCollection m_collection;
             InputEvent global::System.Collections.Generic.IEnumerator<InputEvent>.Current
             {
@@ -627,6 +633,7 @@ namespace Jaltevio.Windows
                 // The count is captured once. Items added after the enumerator is created are not
                 // visited.
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
 
@@ -635,7 +642,7 @@ namespace Jaltevio.Windows
             {
                 // Throws InvalidOperationException once the collection is marked dirty, instead of
                 // continuing over a changed collection.
-                if (m_collection.m_dirty)
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation)
                 {
                     throw new InvalidOperationException();
                 }
@@ -659,7 +666,7 @@ namespace Jaltevio.Windows
                 if (index >= 0 && index < m_count)
                 {
                     InputEventCollection collection = m_collection;
-                    if (!collection.m_dirty)
+                    if (!collection.m_dirty && collection.m_generation == m_generation)
                     {
                         InputEvent result = collection[index];
                         GC.KeepAlive(this);
