@@ -77,8 +77,8 @@ namespace Jaltevio.Windows
         }
 
         /// <summary>
-        /// Both branches free the same block, so disposing twice would destroy and delete it twice;
-        /// the pointer is never cleared.
+        /// Both branches free the same block and then clear the pointer, so disposing twice frees
+        /// it only once.
         /// </summary>
         [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose(bool disposeAll)
@@ -105,6 +105,7 @@ namespace Jaltevio.Windows
         {
             Jaltevio_.Windows.InputState* ptr = m_inputState;
             if (ptr != null) {
+                m_inputState = null;
                 Module1.DestroyInputState(ptr);
                 Module1.delete(ptr, 40ul);
             }
@@ -115,6 +116,7 @@ namespace Jaltevio.Windows
         {
             Jaltevio_.Windows.InputState* ptr = m_inputState;
             if (ptr != null) {
+                m_inputState = null;
                 Module1.DestroyInputState(ptr);
                 Module1.delete(ptr, 40ul);
             }
@@ -183,7 +185,7 @@ namespace Jaltevio.Windows
         }
 
         /// <summary>
-        /// Each call destroys and deletes the block again, because m_inputEvent is not reset.
+        /// The first call destroys and deletes the block and resets m_inputEvent, so later calls do nothing.
         /// </summary>
         [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose(bool disposeAll)
@@ -206,6 +208,7 @@ namespace Jaltevio.Windows
         {
             Jaltevio_.Windows.InputEvent* ptr = m_inputEvent;
             if (ptr != null) {
+                m_inputEvent = null;
                 Module1.DestroyInputEvent(ptr);
                 Module1.delete(ptr, 152ul);
             }
@@ -216,6 +219,7 @@ namespace Jaltevio.Windows
         {
             Jaltevio_.Windows.InputEvent* ptr = m_inputEvent;
             if (ptr != null) {
+                m_inputEvent = null;
                 Module1.DestroyInputEvent(ptr);
                 Module1.delete(ptr, 152ul);
             }
