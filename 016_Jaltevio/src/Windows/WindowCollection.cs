@@ -22,6 +22,7 @@ namespace Jaltevio.Windows
 			/// </summary>
 			private int m_index;
 			private int m_count;
+			private int m_generation;
 			private Jaltevio.Windows.WindowCollection m_collection;
 			public virtual object Current
 			{
@@ -43,13 +44,14 @@ namespace Jaltevio.Windows
 				// Taken once here, so items added later are not visited and items removed later
 				// can give an index past the end.
 				m_count = collection.Count;
+				m_generation = collection.m_generation;
 				m_collection = collection;
 			}
 			public unsafe virtual bool MoveNext()
 			{
 				// Checked on every step so enumeration stops with an exception once the collection
 				// is marked dirty.
-				if (m_collection.m_dirty)
+				if (m_collection.m_dirty || m_collection.m_generation != m_generation)
 				{
 					throw new InvalidOperationException();
 				}
@@ -69,7 +71,7 @@ namespace Jaltevio.Windows
 					if (index < m_count)
 					{
 						Jaltevio.Windows.WindowCollection windowCollection = m_collection;
-						if (windowCollection.m_dirty != true)
+						if (windowCollection.m_dirty != true && windowCollection.m_generation == m_generation)
 						{
 							Jaltevio.Windows.IWindow result = windowCollection[index];
 							global::System.GC.KeepAlive((object)this);
@@ -102,6 +104,7 @@ namespace Jaltevio.Windows
 		/// </summary>
 		private Jaltevio.Interop.Template.ManagedProxyHandle3 m_proxy;
 		private bool m_dirty;
+		private int m_generation;
 		private WeakMulticastDelegate m_ItemAdding;
 		private WeakMulticastDelegate m_ItemAdded;
 		private WeakMulticastDelegate m_ItemChanging;
@@ -393,15 +396,15 @@ namespace Jaltevio.Windows
 			GC.KeepAlive((object)this);
 		}
 		/// <summary>
-		/// Copies items index through Count-1 to a from slot 0. For example, with Count 5 and index
-		/// 2, a[0..2] gets items 2, 3 and 4.
+		/// Copies items 0 through Count-1 to a from slot index. For example, with Count 3 and index
+		/// 2, a[2..4] gets items 0, 1 and 2.
 		/// </summary>
 		public virtual void CopyTo(IWindow[] a, int index)
 		{
 			int num = Count;
-			for (int i = index; i < num; i++)
+			for (int i = 0; i < num; i++)
 			{
-				a[i - index] = this[i];
+				a[index + i] = this[i];
 			}
 		}
 		global::System.Collections.IEnumerator IEnumerable.GetEnumerator()
@@ -413,6 +416,8 @@ namespace Jaltevio.Windows
 		public virtual IEnumerator<IWindow> GetEnumerator()
 		{
 			// Clears the dirty mark before the new enumerator takes its count.
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			IEnumerator<IWindow> result = new Jaltevio.Windows.WindowCollection.Enumerator(this);
 			global::System.GC.KeepAlive((object)this);
@@ -420,6 +425,8 @@ namespace Jaltevio.Windows
 		}
 		public virtual IEnumerator GetUntypedEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			IEnumerator result = new Jaltevio.Windows.WindowCollection.Enumerator(this);
 			global::System.GC.KeepAlive((object)this);
