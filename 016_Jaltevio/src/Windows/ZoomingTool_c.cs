@@ -233,6 +233,7 @@ namespace Jaltevio.Windows
 		{
 			private CommandCollectionProxyHandle m_proxy;
 			private Boolean m_dirty;
+			private Int32 m_generation;
 			private WeakMulticastDelegate m_ItemAdding;
 			private WeakMulticastDelegate m_ItemAdded;
 			private WeakMulticastDelegate m_ItemChanging;
@@ -253,10 +254,10 @@ namespace Jaltevio.Windows
 			{
 				int num;
 				int num2 = Count;
-				num = index;
-				if (index < num2)
+				num = 0;
+				if (num < num2)
 				{
-					Int32 num3 = -index;
+					Int32 num3 = index;
 					do
 					{
 						a[num3 + num] = this[num];
@@ -277,12 +278,16 @@ namespace Jaltevio.Windows
 
 			public virtual IEnumerator<Jaltevio.Commands.ICommand> GetEnumerator()
 			{
+				if (m_dirty)
+					m_generation++;
 				m_dirty = false;
 				return new ZoomingTool.CommandCollection.Enumerator(this);
 			}
 
 			public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
 			{
+				if (m_dirty)
+					m_generation++;
 				m_dirty = false;
 				return new ZoomingTool.CommandCollection.Enumerator(this);
 			}
@@ -817,12 +822,14 @@ namespace Jaltevio.Windows
 			{
 				private Int32 m_index;
 				private Int32 m_count;
+				private Int32 m_generation;
 				private ZoomingTool.CommandCollection m_collection;
 
 				public Enumerator(ZoomingTool.CommandCollection collection)
 				{
 					m_index = -1;
 					m_count = collection.Count;
+					m_generation = collection.m_generation;
 					m_collection = collection;
 				}
 
@@ -850,7 +857,7 @@ namespace Jaltevio.Windows
 				[return: MarshalAs(UnmanagedType.U1)]
 				public virtual Boolean MoveNext()
 				{
-					if (m_collection.m_dirty)
+					if (m_collection.m_dirty || m_collection.m_generation != m_generation)
 					{
 						throw new InvalidOperationException();
 					}
@@ -868,7 +875,7 @@ namespace Jaltevio.Windows
 					if ((index >= 0) && (index < m_count))
 					{
 						ZoomingTool.CommandCollection owner = m_collection;
-						if (owner.m_dirty != true)
+						if (owner.m_dirty != true && owner.m_generation == m_generation)
 						{
 							Jaltevio.Commands.ICommand command = owner[index];
 							GC.KeepAlive(this);
