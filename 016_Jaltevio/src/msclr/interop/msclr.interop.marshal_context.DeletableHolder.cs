@@ -21,6 +21,10 @@ internal class NativeBuffer : context_node_base, IDisposable
     [HandleProcessCorruptedStateExceptions]
     protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
+        if (_ptr == null)
+        {
+            return;
+        }
         if (disposing)
         {
             Module1.bppm(_ptr);
@@ -30,12 +34,13 @@ internal class NativeBuffer : context_node_base, IDisposable
         {
             ReleaseBuffer();
         }
+        _ptr = null;
     }
 
     public void Dispose()
     {
         Dispose(disposing: true);
-        // Repeated Dispose calls pass the same _ptr to the free call again.
+        // Repeated Dispose calls find _ptr cleared and free nothing.
         GC.SuppressFinalize(this);
         GC.KeepAlive(this);
     }
