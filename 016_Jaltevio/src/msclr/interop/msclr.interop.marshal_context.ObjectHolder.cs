@@ -23,11 +23,12 @@ internal class StringMarshaler : context_node_base, IDisposable
 
     private void FreeString()
     {
-        // The zero check covers only an unallocated handle. _ip is not cleared, so a second
-        // Dispose frees it again.
+        // The zero check covers an unallocated handle. _ip is cleared after freeing, so a second
+        // Dispose does nothing.
         if (_ip != IntPtr.Zero)
         {
             Marshal.FreeHGlobal(_ip);
+            _ip = IntPtr.Zero;
         }
         GC.KeepAlive(this);
     }
