@@ -21,6 +21,7 @@ internal class marshal_context : IDisposable
         {
             (item as IDisposable)?.Dispose();
         }
+        _clean_up_list.Clear();
         GC.KeepAlive(this);
     }
 
