@@ -246,10 +246,10 @@ namespace Aphelion4.Activities
 		{
 			// Outside shape-set mode the drawing tool is pinned back to ShapeSets[0], the
 			// interactive shape set put at index 0 by CurrentWindow and
-			// OnCurrentInteractiveObjectSetChanged; this throws if ShapeSets is empty.
+			// OnCurrentInteractiveObjectSetChanged; nothing is pinned while ShapeSets is empty.
 			if(e.PropertyName == "DrawingMode")
 			{
-				if(m_drawingTool.DrawingMode != DrawingModeEnum.dmShapeSet)
+				if(m_drawingTool.DrawingMode != DrawingModeEnum.dmShapeSet && m_drawingTool.ShapeSets.Count > 0)
 					m_drawingTool.CurrentShapeSet = m_drawingTool.ShapeSets[0];
 			}
 			else if(e.PropertyName == "CurrentShapeSet")
@@ -1134,7 +1134,7 @@ namespace Aphelion4.Activities
 					ExtendedPropertiesHelper.SetValue(m_lastActiveObjectSetView.Data, m_chartedAttribute2PropertyName, null, ExtendedPropertyFeaturesEnum.epfDefault);
 
 				HistogramInteractor histogramInteractor = m_chartView.Interactors[typeof(Histogram)] as HistogramInteractor;
-				histogramInteractor.ActiveInteractions = InteractionTypeEnum.itSelection | InteractionTypeEnum.itResizeRegion;
+				histogramInteractor.ActiveInteractions = InteractionTypeEnum.itSelection | InteractionTypeEnum.itResizeRange;
 			}
 		}
 
