@@ -29,6 +29,7 @@ namespace Aphelion4.Activities
 		private ToolbarCollection m_toolbars = new ToolbarCollection();
 		private CommandContainerCollection m_commandContainers = new CommandContainerCollection();
 		private Item m_currentMultiImageViewItem = null;
+		private ICollectionEvents m_handledData = null;
 
 		/// <summary>
 		/// The parameter named administratorOnly is a flags value, not a bool. It is stored as the
@@ -406,6 +407,8 @@ namespace Aphelion4.Activities
 			{
 				case "ImageViewWindow":
 					{
+						HandleEvents(m_currentMultiImageViewItem, false);
+						HandleEvents(m_currentMultiImageViewItem, true);
 						//To ensure to update theimage pane controls and make them to use the new window we reuse the notification of changing the pane
 						OnCurrentMultiImageViewItemChanged(m_currentMultiImageViewItem, m_currentMultiImageViewItem);
 						break;
@@ -424,17 +427,20 @@ namespace Aphelion4.Activities
 
             if (!handle)
             {
-                (item.ImageViewWindow.Data as ICollectionEvents).ItemAdding -= OnCurrentMultiImageViewItemDataChange;
-                (item.ImageViewWindow.Data as ICollectionEvents).ItemRemoving -= OnCurrentMultiImageViewItemDataChange;
-                (item.ImageViewWindow.Data as ICollectionEvents).ItemChanging -= OnCurrentMultiImageViewItemDataChange;
-                (item.ImageViewWindow.Data as ICollectionEvents).Clearing -= OnCurrentMultiImageViewItemDataChange;
-                (item.ImageViewWindow.Data as ICollectionEvents).ItemAdded -= OnCurrentMultiImageViewItemDataChange;
-                (item.ImageViewWindow.Data as ICollectionEvents).ItemRemoved -= OnCurrentMultiImageViewItemDataChange;
-                (item.ImageViewWindow.Data as ICollectionEvents).ItemChanged -= OnCurrentMultiImageViewItemDataChange;
-                (item.ImageViewWindow.Data as ICollectionEvents).Cleared -= OnCurrentMultiImageViewItemDataChange;
+                ICollectionEvents data = m_handledData ?? (item.ImageViewWindow.Data as ICollectionEvents);
+                m_handledData = null;
+                data.ItemAdding -= OnCurrentMultiImageViewItemDataChange;
+                data.ItemRemoving -= OnCurrentMultiImageViewItemDataChange;
+                data.ItemChanging -= OnCurrentMultiImageViewItemDataChange;
+                data.Clearing -= OnCurrentMultiImageViewItemDataChange;
+                data.ItemAdded -= OnCurrentMultiImageViewItemDataChange;
+                data.ItemRemoved -= OnCurrentMultiImageViewItemDataChange;
+                data.ItemChanged -= OnCurrentMultiImageViewItemDataChange;
+                data.Cleared -= OnCurrentMultiImageViewItemDataChange;
             }
             else
             {
+                m_handledData = item.ImageViewWindow.Data as ICollectionEvents;
                 (item.ImageViewWindow.Data as ICollectionEvents).ItemAdding += OnCurrentMultiImageViewItemDataChange;
                 (item.ImageViewWindow.Data as ICollectionEvents).ItemRemoving += OnCurrentMultiImageViewItemDataChange;
                 (item.ImageViewWindow.Data as ICollectionEvents).ItemChanging += OnCurrentMultiImageViewItemDataChange;
