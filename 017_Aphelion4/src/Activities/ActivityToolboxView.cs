@@ -160,7 +160,11 @@ namespace Aphelion4.Activities
                 // Checking a button in the panel unchecks the other buttons, so the selection
                 // follows changes made elsewhere. This also raises CheckedChanged, which sets
                 // CurrentActivity again to the same activity.
-                FindButton(Application.CurrentActivity).Checked = true;
+                RadioButton button = FindButton(Application.CurrentActivity);
+                if (button != null)
+                {
+                    button.Checked = true;
+                }
             }
         }
 
