@@ -241,6 +241,7 @@ namespace Aphelion4.Activities
                     m_bieTool.FlushToBinaryImage();
                     if (m_editedAttribute != null)
                     {
+                        FlushToolToEditedAttribute();
                         (m_editedAttribute as IDrawable).StandardProperties.Visible = true;
                     }
                 }
