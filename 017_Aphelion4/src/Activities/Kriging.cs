@@ -117,7 +117,7 @@ namespace Aphelion4.Activities
         (m_currentChartView.Controls[0] as C1.Win.C1Chart.C1Chart).ChartArea.AxisX.TickMinor = C1.Win.C1Chart.TickMarksEnum.Outside;
         (m_currentChartView.Controls[0] as C1.Win.C1Chart.C1Chart).ChartArea.AxisY.TickMajor = C1.Win.C1Chart.TickMarksEnum.Outside;
         (m_currentChartView.Controls[0] as C1.Win.C1Chart.C1Chart).ChartArea.AxisY.TickMinor = C1.Win.C1Chart.TickMarksEnum.Outside;
-        (m_currentChartView.Controls[0] as C1.Win.C1Chart.C1Chart).Draw(e.Graphics, e.ClipRectangle);
+        (m_currentChartView.Controls[0] as C1.Win.C1Chart.C1Chart).Draw(e.Graphics, ((Control)sender).ClientRectangle);
         (m_currentChartView.Controls[0] as C1.Win.C1Chart.C1Chart).Style.Border.BorderStyle = C1.Win.C1Chart.BorderStyleEnum.RaisedContour;
         (m_currentChartView.Controls[0] as C1.Win.C1Chart.C1Chart).ChartArea.AxisX.AnnoMethod = C1.Win.C1Chart.AnnotationMethodEnum.ValueLabels;
         (m_currentChartView.Controls[0] as C1.Win.C1Chart.C1Chart).ChartArea.AxisY.AnnoMethod = C1.Win.C1Chart.AnnotationMethodEnum.ValueLabels;
