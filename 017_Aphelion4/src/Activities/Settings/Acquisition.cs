@@ -155,8 +155,9 @@ namespace Aphelion4.Activities.Settings
 			{
 				// Setting SingleBand raises a capture tool change, which writes the band back into
 				// the same configuration.
-				CaptureTool.SingleBand = m_deviceSettings.CurrentConfiguration.Band != null;
-				if (CaptureTool.SingleBand) CaptureTool.Band = m_deviceSettings.CurrentConfiguration.Band.Value;
+				int? band = m_deviceSettings.CurrentConfiguration.Band;
+				CaptureTool.SingleBand = band != null;
+				if (CaptureTool.SingleBand) CaptureTool.Band = band.Value;
 			}
 		}
 
