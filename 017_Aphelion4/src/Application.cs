@@ -1144,6 +1144,7 @@ namespace Aphelion4
                 inputEvents.Clearing-= OnCommandInputEventsClearing;
                 m_inputEventsToCommandMap.Remove(inputEvents.ProxyHandle.GetHandle());
                 CommandsDictionary.Remove(cmd.Name.Value);
+                UpdateShortcuts(cmd, false);
             }
             // First throws if this container was never added through Add.
             CommandContainers.Remove(CommandContainers.First(t => t.Item2==commandContainer));
@@ -1977,7 +1978,7 @@ namespace Aphelion4
 			// null.
 			Commands.CopyROIToNewImage.Enabled= dimension==2 && image.ROI()!=null && image.ROI().Count>0;
 			Commands.CopyBandToNewImage.Enabled= dimension==2 && image.Size.B.HasValue && image.Size.B.Value>1 && band>=0;
-			Commands.ConvertToNewObjectSet.Enabled= dimension==2 && image.Category()==(object)m_binaryCategory;
+			Commands.ConvertToNewObjectSet.Enabled= dimension==2 && m_binaryCategory.Equals(image.Category());
 			Commands.UpdateAttributeConversionCommands(window, image);
 			Commands.IncrustCalibrationBarInNewImage.Enabled= ExtendedPropertiesHelper.Find(image, m_calibrationBarPropertyName)!=null;
 			// The image is passed to the handlers through a weak reference, so an image closed
