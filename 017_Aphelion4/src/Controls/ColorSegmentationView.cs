@@ -292,7 +292,7 @@ namespace Aphelion4.Controls
 
 		private void OnOpacityFloatTrackbarScroll(object sender, EventArgs e)
 		{
-			if (m_skipTrackbarScroll) return;
+			if (m_skipTrackbarScroll || m_filteringSegmentationTool == null) return;
 			// Trackbar 0..1 is scaled to alpha and truncated, so 0.7 * 255 = 178.5 gives 178. Only
 			// the alpha changes; the RGB part is kept.
 			m_filteringSegmentationTool.ColorSegmentationMaskColor = System.Drawing.Color.FromArgb(
