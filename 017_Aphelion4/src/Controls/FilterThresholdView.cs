@@ -87,13 +87,16 @@ namespace Aphelion4.Controls
                 // The tool stores a radius and the control shows an odd window size, for example
                 // radius 2 gives 5.
                 sizeNumericUpDown.Value = 2 * tool.FilterRadius + 1;
-                filterComboBox.DataSource = tool.FilterNames;
-                // Falls back to the first filter when the tool's type is not among the offered
-                // names.
-                if (tool.FilterNames.Contains(tool.FilterType))
-                    filterComboBox.SelectedIndex = tool.FilterNames.IndexOf(tool.FilterType);
-                else
-                    filterComboBox.SelectedIndex = 0;
+                using (new PropertyRestore(this, "m_skipEvent", true))
+                {
+                    filterComboBox.DataSource = tool.FilterNames;
+                    // Falls back to the first filter when the tool's type is not among the offered
+                    // names.
+                    if (tool.FilterNames.Contains(tool.FilterType))
+                        filterComboBox.SelectedIndex = tool.FilterNames.IndexOf(tool.FilterType);
+                    else
+                        filterComboBox.SelectedIndex = 0;
+                }
 
                 thresholdCheckBox.Enabled = true;
                 thresholdCheckBox.Checked = tool.BandThreshold;
@@ -145,7 +148,7 @@ namespace Aphelion4.Controls
 
         /// <summary>
         /// Read only by the handlers below. It is changed only through PropertyRestore while the
-        /// trackbar is being loaded.
+        /// filter list or the trackbar is being loaded.
         /// </summary>
         readonly bool m_skipEvent = false; 
 
