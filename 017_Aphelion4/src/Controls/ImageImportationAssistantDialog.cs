@@ -278,7 +278,7 @@ namespace Aphelion4.Controls
                 if (m_step1.Is3D)
                 {
                     m_image = null;
-                    m_step2.ImportationView.Import(out m_image);
+                    OnTimerTick(m_timer, EventArgs.Empty);
                     if (m_image != null)
                     {
                         Application.Project.Images.Add(m_image);
@@ -332,9 +332,17 @@ namespace Aphelion4.Controls
                     Image newImage = new Image(coordinates, format);
 
                     // Import the image
-                    Jaltevio.Images.IO.Functions.Import(newImage, m_step2.FileName, m_step1.PixelDataType, 
-                                     m_step1.HeaderSize, 0, m_step1.Interleaved, 
-                                     m_step1.SwapBytes);
+                    try
+                    {
+                        Jaltevio.Images.IO.Functions.Import(newImage, m_step2.FileName, m_step1.PixelDataType, 
+                                         m_step1.HeaderSize, 0, m_step1.Interleaved, 
+                                         m_step1.SwapBytes);
+                    }
+                    catch (Exception exception)
+                    {
+                        Jaltevio.Library.ExceptionHandler.HandleException(Jaltevio.Library.ExceptionHandler.GetException(exception));
+                        return;
+                    }
 
                     #endregion
 
@@ -367,8 +375,10 @@ namespace Aphelion4.Controls
         /// <param name="e">Event argument.</param>
         private void OnButtonBackClick(object sender, EventArgs e)
         {
-            // Back is enabled only above step 0, so this never goes below 0.
-            CurrentStep--;
+            // Back stays enabled on step 0, because the constructor's assignment of 0 changes
+            // nothing; there is no step before it.
+            if (CurrentStep > 0)
+                CurrentStep--;
         }
         #endregion
 
