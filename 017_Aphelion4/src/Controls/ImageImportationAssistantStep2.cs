@@ -154,6 +154,18 @@ namespace Aphelion4.Controls
                 FileName = m_openFileDialog.FileName;
             }
         }
+
+        /// <summary>
+        /// Called when the text of the file text box changes - the typed path becomes the file
+        /// name.
+        /// </summary>
+        /// <param name="sender">Event sender.</param>
+        /// <param name="e">Event argument.</param>
+        private void OnTextBoxFileTextChanged(object sender, EventArgs e)
+        {
+            if (m_textBoxFile.Text != m_fileName)
+                FileName = m_textBoxFile.Text;
+        }
         #endregion
 
         #region Events Handlers and Forwarders
@@ -173,8 +185,8 @@ namespace Aphelion4.Controls
         private void SetFileName(string value)
         {
             m_fileName = value;
-            // The text box only mirrors the name; nothing here copies typed text back into
-            // m_fileName.
+            // The text box mirrors the name; typed text comes back through
+            // OnTextBoxFileTextChanged.
             m_textBoxFile.Text = m_fileName;
         }
         #endregion
@@ -229,6 +241,7 @@ namespace Aphelion4.Controls
             m_textBoxFile.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.Suggest;
             m_textBoxFile.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.FileSystem;
             m_textBoxFile.Name = "m_textBoxFile";
+            m_textBoxFile.TextChanged += OnTextBoxFileTextChanged;
             // 
             // m_buttonSelectFile
             // 
