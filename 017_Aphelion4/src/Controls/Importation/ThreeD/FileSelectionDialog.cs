@@ -176,7 +176,7 @@ namespace Aphelion4.Controls.Importation.ThreeD
 
         /// <summary>
         /// Splits the name into folder, prefix, the last run of digits, suffix and extension, and
-        /// builds a regex mask from them. For example scan0042b.tif gives the mask scan\d{4}b.tif.
+        /// builds a regex mask from them. For example scan0042b.tif gives the mask ^scan\d{4}b\.tif$.
         /// It returns false when the name has no digit.
         /// </summary>
         private bool AnalyseFiles(string fullName)
@@ -232,13 +232,15 @@ namespace Aphelion4.Controls.Importation.ThreeD
 
             if (firstDigit > 0)
                 m_prefix = fileName.Substring(0, firstDigit);
+            else
+                m_prefix = "";
             // The digit count is exact, so slices numbered with a different width do not match.
             string digit = "\\d{" + digitCount.ToString() + "}";
             m_suffix = fileName.Substring(lastDigit + 1, fileName.Length - lastDigit - 1);
 
-            // The prefix, suffix and the dot before the extension are put into the regex as they
-            // are, not escaped.
-            m_mask = m_prefix + digit + m_suffix + "." + m_extention;
+            // The prefix, suffix and extension are escaped, and the mask is anchored to the whole
+            // file name.
+            m_mask = "^" + Regex.Escape(m_prefix) + digit + Regex.Escape(m_suffix) + "\\." + Regex.Escape(m_extention ?? "") + "$";
 
             return true;
         }
@@ -248,9 +250,9 @@ namespace Aphelion4.Controls.Importation.ThreeD
             m_files.Clear();
             Regex reg = new Regex(m_mask);
 
-            // The mask is not anchored and is tested against full paths, so any path containing
-            // the pattern matches. Files come back in the order the directory listing gives them.
-            IEnumerable<string> slices = Directory.GetFiles(m_folder).Where(filename => reg.IsMatch(filename));
+            // The mask is tested against the file name of each path. Files come back in the order
+            // the directory listing gives them.
+            IEnumerable<string> slices = Directory.GetFiles(m_folder).Where(filename => reg.IsMatch(Path.GetFileName(filename)));
 
             // This replaces m_files with a new list, so the caller must rebind the list box
             // afterwards.
