@@ -291,11 +291,18 @@ namespace Aphelion4.Controls.Importation.ThreeD
         private void setTrans2Abs()
         {
             var lastCorrectTranslationVectors = m_translations[m_nullTransFilesIndex[0]];
+            Jaltevio.Geometry.ICoordinatesD previousAdded = null;
 
             int j = 1;
             for (int i = m_nullTransFilesIndex[0] + 1; i < m_translations.Length; i++)
             {
-                m_translations[i] = Jaltevio.Geometry.CoordinatesD.Add(m_translations[i], lastCorrectTranslationVectors);
+                bool isCorrected = j < m_nullTransFilesIndex.Count && m_nullTransFilesIndex[j] == i;
+                // A corrected entry right after another corrected entry was chained on that entry's
+                // stored value, so it needs the same amount that entry received.
+                var added = (isCorrected && m_nullTransFilesIndex[j - 1] == i - 1) ? previousAdded : lastCorrectTranslationVectors;
+                if (added != null)
+                    m_translations[i] = Jaltevio.Geometry.CoordinatesD.Add(m_translations[i], added);
+                previousAdded = added;
 
                 if (j < m_nullTransFilesIndex.Count)
                 {
@@ -527,7 +534,8 @@ namespace Aphelion4.Controls.Importation.ThreeD
             else
             {
                 DispCurrTrans();
-                dispToolTip(m_firstImgView);
+                if (m_adjustEnabled)
+                    dispToolTip(m_firstImgView);
             }
         }
 
@@ -567,12 +575,13 @@ namespace Aphelion4.Controls.Importation.ThreeD
             }
             else
             {
-                if (m_checkBoxAutoAdjust.Checked)
+                if (m_adjustEnabled && m_checkBoxAutoAdjust.Checked)
                 {
                     AdjustClick();
                 }
                 DispCurrTrans();
-                dispToolTip(m_secondImgView);
+                if (m_adjustEnabled)
+                    dispToolTip(m_secondImgView);
             }
         }
 
@@ -685,6 +694,8 @@ namespace Aphelion4.Controls.Importation.ThreeD
                 {
                     SetCurrPics(m_nullTransFilesIndex[m_currIndex] - 1);
                 }
+                if (m_adjustEnabled)
+                    computeCorrImg();
                 m_firstTool.CurrentShapeSet.Clear();
                 m_secondTool.CurrentShapeSet.Clear();
                 DisplayImg();
