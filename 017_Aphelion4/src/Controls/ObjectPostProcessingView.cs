@@ -258,6 +258,7 @@ namespace Aphelion4.Controls
                 fillHolesCheckBox.Checked = tool.FillHoles;
                 split2CheckBox.Checked = tool.SplitFilledObjects;
                 filterCheckBox.Checked = tool.FilterObjects;
+                excludeCheckBox.Checked = tool.ExcludeFilteredObjects;
                 // An unknown measurer name falls back to the first entry. The SelectedIndexChanged
                 // handler then stores that entry's name in the tool.
                 if (m_measurerNames.Contains(tool.FilterMeasurerName))
