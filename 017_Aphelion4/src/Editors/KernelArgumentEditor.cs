@@ -164,6 +164,7 @@ namespace Aphelion4.Editors
                 if (!((currentImageAxes & ~Jaltevio.Geometry.AxisEnum.T) == (Jaltevio.Geometry.AxisEnum.X | Jaltevio.Geometry.AxisEnum.Y)))
                 {
                     this.Enabled = false;
+                    return;
                 }
             }
             this.Enabled = (imgValue != null);
