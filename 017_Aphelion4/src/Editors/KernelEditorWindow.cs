@@ -235,8 +235,8 @@ namespace Aphelion4.Editors
 			if (cancel)
 			{
 				Hide();
+				m_close = false;
 			}
-			m_close = false;
 		}
 
 		/// <summary>
@@ -250,7 +250,7 @@ namespace Aphelion4.Editors
 			if (!m_comboBoxName.Items.Contains(name))
 			{
 				m_comboBoxName.Items.Add(name);
-				m_comboBoxName.SelectedIndex = m_comboBoxName.FindString(name);
+				m_comboBoxName.SelectedIndex = m_comboBoxName.Items.IndexOf(name);
 			}
 			Hide();
 			m_close = false;
