@@ -48,7 +48,7 @@ namespace Aphelion4.Editors
             // Fill combo box
             foreach (IMatrixD matrix in Application.Project.Matrices)
             {
-                m_comboBoxName.Items.Add(matrix);
+                m_comboBoxName.Items.Add(ExtendedPropertiesHelper.Name[matrix].LocalizedString);
             }
 
             // Subscribed after the combo is filled so adding the items does not load a matrix into
@@ -238,11 +238,19 @@ namespace Aphelion4.Editors
             // added to the list below.
             string matrixName = m_comboBoxName.Text.Trim();
 
-            SaveMatrix(matrixName);
+            try
+            {
+                SaveMatrix(matrixName);
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("Every cell must contain a number.", "Info", MessageBoxButtons.OK);
+                return;
+            }
             if (m_comboBoxName.Items.Contains(m_comboBoxName.Text) == false)
             {
                 m_comboBoxName.Items.Add(m_comboBoxName.Text);
-                m_comboBoxName.SelectedIndex = m_comboBoxName.FindString(m_comboBoxName.Text);
+                m_comboBoxName.SelectedIndex = m_comboBoxName.Items.IndexOf(m_comboBoxName.Text);
             }
             Hide();
             // Set after Hide so the FormClosing raised by hiding, if any, skips the
@@ -256,8 +264,8 @@ namespace Aphelion4.Editors
             if (cancel == true)
             {
                 Hide();
+                m_close = false;
             }
-            m_close = false;
         }
 
         private void OnComboBoxName_SelectedIndexChanged(object sender, EventArgs e)
