@@ -25,8 +25,8 @@ namespace Aphelion4.Editors
         IContainer components = null;
 
         /// <summary>
-        /// The element last loaded from the project or built from the grid; stays null until the
-        /// user picks, saves or restores one.
+        /// The element last loaded from the project or built from the grid; stays null until one
+        /// is loaded at construction, or the user picks, saves or restores one.
         /// </summary>
         StructuringElement m_se;
         /// <summary>
@@ -77,6 +77,8 @@ namespace Aphelion4.Editors
             if (Application.Project.StructuringElements.Count > 0)
             {
                 m_comboBoxName.SelectedIndex = 0;
+                m_se = (StructuringElement)Application.Project.StructuringElements[0];
+                this.ShowStructuringElement(m_se);
             }
             else
             {
@@ -296,7 +298,7 @@ namespace Aphelion4.Editors
                 if (!m_comboBoxName.Items.Contains(m_comboBoxName.Text))
                 {
                     m_comboBoxName.Items.Add(m_comboBoxName.Text);
-                    m_comboBoxName.SelectedIndex = m_comboBoxName.FindString(m_comboBoxName.Text);
+                    m_comboBoxName.SelectedIndex = m_comboBoxName.Items.IndexOf(m_comboBoxName.Text);
                 }
 
 
