@@ -427,16 +427,16 @@ namespace Aphelion4
 
         public static double TotalRAMInMB()
         {
-            string Query = "SELECT MaxCapacity FROM Win32_PhysicalMemoryArray";
+            string Query = "SELECT Capacity FROM Win32_PhysicalMemory";
             System.Management.ManagementObjectSearcher searcher = new System.Management.ManagementObjectSearcher(Query);
+            double total = 0.0;
             foreach (System.Management.ManagementObject mo in searcher.Get())
             {
-                // MaxCapacity is in kilobytes and describes the largest memory the board supports,
-                // not what is installed; 8388608 gives 8192 MB. Only the first array is read.
-                return Convert.ToUInt32(mo.Properties["MaxCapacity"].Value) / 1024.0;
+                // Capacity is in bytes for each installed module; all modules are summed.
+                total += Convert.ToUInt64(mo.Properties["Capacity"].Value) / (1024.0 * 1024.0);
             }
-            // Returns 0 when WMI returns no memory array.
-            return 0.0;
+            // Returns 0 when WMI returns no memory module.
+            return total;
         }
         #endregion
     }
