@@ -134,9 +134,9 @@ namespace Aphelion4.Interactors
         m_image.Target = value;
         if (value != null)
         {
-          // This checks the view of the old image, so the view is switched only when replacing an
-          // image that was displayed.
-          if (Application.ImageView(oldImage) != null)
+          // This checks the view of the new image, so the view is switched only when the new
+          // image is displayed.
+          if (Application.ImageView(Image) != null)
           {
             Application.MainForm.CurrentImageView = Application.ImageView(Image);
           }
