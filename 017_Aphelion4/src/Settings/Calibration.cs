@@ -456,6 +456,7 @@ namespace Aphelion4.Settings
         /// <remarks>Writes an empty item if null calibration.</remarks>
         public void WriteXml(System.Xml.XmlWriter w)
         {
+            Initialize();
             w.WriteStartElement("Calibration");
             if (m_currentResolution != null)
             {
