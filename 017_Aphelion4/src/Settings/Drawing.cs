@@ -104,6 +104,8 @@ namespace Aphelion4.Settings
         /// </summary>
         public void WriteXml(XmlWriter w)
         {
+            Initialize();
+
             w.WriteStartElement("Drawing");
 
             w.WriteStartElement("DefaultStandardProperties");
@@ -242,11 +244,11 @@ namespace Aphelion4.Settings
                 // Update settings
                 m_standardProperties = StandardProperties.DefaultValues;
                 // From here on the settings fields point at the shared default objects, so later
-                // edits through these properties change the application-wide defaults at once. The
-                // center properties are not re-pointed.
+                // edits through these properties change the application-wide defaults at once.
                 m_arrowProperties = ArrowProperties.DefaultValues;
                 m_textProperties = TextProperties.DefaultValues;
                 m_pointProperties = PointProperties.DefaultValues;
+                m_centerProperties = CenterProperties.DefaultValues;
                 m_ellipseProperties = EllipseProperties.DefaultValues;
             }
         }
