@@ -160,8 +160,8 @@ namespace Aphelion4.Settings
         }
 
         /// <summary>
-        /// Rows without a library count as selected. Matching is a case-insensitive substring test,
-        /// so "Jaltevio_.Driver.IEEE1394" also matches a listed
+        /// Rows without a library count as selected. Matching is by file name, case-insensitive,
+        /// so "Jaltevio_.Driver.IEEE1394" does not match a listed
         /// "Jaltevio_.Driver.IEEE1394.AVT.dll".
         /// </summary>
         private bool IsInPluginsList(object assemblyNames)
@@ -175,7 +175,7 @@ namespace Aphelion4.Settings
             // Reads the default settings, not Application.Settings, which IsSelected(string) uses.
             foreach (string library in Application.DefaultSettings.Plugins.Libraries)
             {
-                if (library.ToLower().Contains(assemblyName.ToLower()))
+                if (IsLibrary(library, assemblyName))
                     return true;
             }
 
@@ -292,7 +292,7 @@ namespace Aphelion4.Settings
         }
 
         /// <summary>
-        /// Adding is skipped when a library containing the name is already listed, which keeps
+        /// Adding is skipped when a library with that name is already listed, which keeps
         /// duplicates out. Removing drops only the first matching library.
         /// </summary>
         internal static void SelectExtension(Plugins plugins, string pluginName, bool select)
@@ -310,7 +310,7 @@ namespace Aphelion4.Settings
 
                 foreach (string lib in plugins.Libraries)
                 {
-                    if (lib.ToLower().Contains(pluginName.ToLower()))
+                    if (IsLibrary(lib, pluginName))
                     {
                         s = lib;
                         break;
@@ -326,11 +326,18 @@ namespace Aphelion4.Settings
         {
             foreach (string lib in plugins.Libraries)
             {
-                if (lib.ToLower().Contains(pluginName.ToLower()))
+                if (IsLibrary(lib, pluginName))
                     return true;
             }
 
             return false;
+        }
+
+        private static bool IsLibrary(string lib, string pluginName)
+        {
+            string fileName = Path.GetFileName(lib);
+            return string.Equals(fileName, pluginName + ".dll", StringComparison.OrdinalIgnoreCase) ||
+                string.Equals(fileName, pluginName, StringComparison.OrdinalIgnoreCase);
         }
 
         internal static bool IsSelected(string pluginName)
