@@ -175,7 +175,7 @@ namespace Aphelion4.Settings
 			// user's settings override defaultsettings override factory's defaultsettings
 
 			// We should import settings only from user's settings
-			bool import = isDefault && IsDefaultSettingsFile(configFile);
+			bool import = isDefault && File.Exists(configFile) && IsDefaultSettingsFile(configFile);
 
 			// Read settings (XmlReader automatically checks user's settings override (but no settings override exist for user's settings)
 			if (File.Exists(configFile)) {
