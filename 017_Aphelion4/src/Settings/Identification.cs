@@ -216,7 +216,7 @@ namespace Aphelion4.Settings
             w.WriteElementString("Version", Version);
             w.WriteStartElement("Language");
             w.WriteAttributeString("Culture", GetCultureString(m_culture));
-            if (Jaltevio.Library.Translator.ForceEnglishTranslation)
+            if (m_forceEnglishTranslation)
             {
                 w.WriteAttributeString("ForceEnglishTranslation", true.ToString(CultureInfo.InvariantCulture));
             }
