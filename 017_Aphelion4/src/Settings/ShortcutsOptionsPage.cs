@@ -414,11 +414,16 @@ namespace Aphelion4.Settings
                 return;
 
             List<Jaltevio.Commands.ICommand> Commands = GetCommand(m_treeView.SelectedNode);
-            // Only the part after the last "+" is compared with each event's key, so modifiers
-            // play no part in choosing which event is removed.
-            string shrtct = this.cmb_short.Text.Split('+').Last();
+            // The whole shortcut text, modifiers included, is compared with each listed event's
+            // text; the first match in each command is removed, and commands without it are
+            // skipped.
+            string shrtct = this.cmb_short.Text;
             foreach (var cmd in Commands)
-                cmd.InputEvents.Remove(cmd.InputEvents.Where(k => k.Key.ToString() == shrtct).First());
+            {
+                var match = cmd.InputEvents.FirstOrDefault(k => k.EventType != InputEventTypeEnum.ietKeyword && KeysToString(k.Key, k.State.SpecialKeys) == shrtct);
+                if (match != null)
+                    cmd.InputEvents.Remove(match);
+            }
             LoadCommandEvent(Commands);
         }
 
