@@ -141,7 +141,7 @@ namespace Aphelion4.Settings
             // ReadOuterXml on a fresh reader returns nothing. Advancing first makes it copy the
             // first element.
             if (reader.NodeType == XmlNodeType.None)
-                reader.Read();
+                reader.MoveToContent();
 
             // Copies only the current element and its children and moves the source reader past
             // them.
