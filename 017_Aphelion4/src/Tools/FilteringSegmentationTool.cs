@@ -155,6 +155,8 @@ namespace Aphelion4.Tools
 			this.m_fullStep0 = null;
 			this.m_previewStep0Filtered = null;
 			this.m_previewStep1 = null;
+			if (m_rgbFilteredImage != null)
+				UpdateRgbFilteredImage();
 			m_dataLastModificationDate = new DateTime();
 			if (m_data != null)
 			{
