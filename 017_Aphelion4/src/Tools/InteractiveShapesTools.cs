@@ -328,7 +328,8 @@ namespace Aphelion4.Tools
 
                     // Pasted shapes go to whichever tool is current. PasteShapes is enabled only
                     // while a current tool exists.
-                    m_currentTool.Paste((ShapeCollection)shapesObject);
+                    if (m_currentTool != null)
+                        m_currentTool.Paste((ShapeCollection)shapesObject);
                 }
             }
         }
@@ -553,8 +554,8 @@ namespace Aphelion4.Tools
             // Range bounds come from the chart and can lie outside the profile. They are truncated
             // to int and clamped to [0, Count - 1]. For example, a minimum of -2.7 maps to index
             // 0, and a maximum of 999 on a 100-sample profile maps to index 99.
-            ICoordinates lowPoint = m_profile.Coordinates[(long)Math.Max(0, (int)range.Minimum)];
-            ICoordinates highPoint = m_profile.Coordinates[Math.Min(m_profile.Count - 1, (long)(int)range.Maximum)];
+            ICoordinates lowPoint = m_profile.Coordinates[Math.Min(m_profile.Count - 1, (long)Math.Max(0, (int)range.Minimum))];
+            ICoordinates highPoint = m_profile.Coordinates[Math.Max(0, Math.Min(m_profile.Count - 1, (long)(int)range.Maximum))];
 
             using (new SuspendUpdateRestorer(m_drawingTool.Window as ISuspendUpdate))
             {
