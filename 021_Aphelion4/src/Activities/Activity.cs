@@ -165,6 +165,7 @@ namespace Aphelion4.Activities
 		
 		protected bool m_active = false;
 		private Item m_currentMultiImageViewItem = null;
+		private ICollectionEvents m_currentMultiImageViewItemData = null;
 
 		public virtual bool Active
 		{
@@ -534,12 +535,16 @@ namespace Aphelion4.Activities
 		{
 			// process based upon value
 			if ( e.PropertyName == @"ImageViewWindow" )
+			{
+				this.HandleEvents( m_currentMultiImageViewItem, false );
+				this.HandleEvents( m_currentMultiImageViewItem, true );
 				this.OnCurrentMultiImageViewItemChanged( m_currentMultiImageViewItem, m_currentMultiImageViewItem );
+			}
 		}
 
 		/// <summary>
-		/// Nothing is done for a null item; both directions touch item.ImageViewWindow.Data, so
-		/// unhooking must run while the item still has its window.
+		/// Nothing is done for a null item; hooking touches item.ImageViewWindow.Data, and
+		/// unhooking uses the data collection recorded when it was hooked.
 		/// </summary>
 		private void HandleEvents( Item item, bool handle )
 		{
@@ -550,20 +555,22 @@ namespace Aphelion4.Activities
 			// event management
 			if ( !handle )
 			{
-				(item.ImageViewWindow.Data as ICollectionEvents).ItemAdding			-= OnCurrentMultiImageViewItemDataChange;	
-				(item.ImageViewWindow.Data as ICollectionEvents).ItemRemoving			-= OnCurrentMultiImageViewItemDataChange;	
-				(item.ImageViewWindow.Data as ICollectionEvents).ItemChanging			-= OnCurrentMultiImageViewItemDataChange;	
-				(item.ImageViewWindow.Data as ICollectionEvents).Clearing				-= OnCurrentMultiImageViewItemDataChange;	
+				m_currentMultiImageViewItemData.ItemAdding			-= OnCurrentMultiImageViewItemDataChange;	
+				m_currentMultiImageViewItemData.ItemRemoving			-= OnCurrentMultiImageViewItemDataChange;	
+				m_currentMultiImageViewItemData.ItemChanging			-= OnCurrentMultiImageViewItemDataChange;	
+				m_currentMultiImageViewItemData.Clearing				-= OnCurrentMultiImageViewItemDataChange;	
 
-				(item.ImageViewWindow.Data as ICollectionEvents).ItemAdded				-= OnCurrentMultiImageViewItemDataChange;	
-				(item.ImageViewWindow.Data as ICollectionEvents).ItemRemoved			-= OnCurrentMultiImageViewItemDataChange;	
-				(item.ImageViewWindow.Data as ICollectionEvents).ItemChanged			-= OnCurrentMultiImageViewItemDataChange;	
-				(item.ImageViewWindow.Data as ICollectionEvents).Cleared				-= OnCurrentMultiImageViewItemDataChange;	
+				m_currentMultiImageViewItemData.ItemAdded				-= OnCurrentMultiImageViewItemDataChange;	
+				m_currentMultiImageViewItemData.ItemRemoved			-= OnCurrentMultiImageViewItemDataChange;	
+				m_currentMultiImageViewItemData.ItemChanged			-= OnCurrentMultiImageViewItemDataChange;	
+				m_currentMultiImageViewItemData.Cleared				-= OnCurrentMultiImageViewItemDataChange;	
+				m_currentMultiImageViewItemData = null;
 				// Unhooking returns here so the subscribing code below runs only when handle is
 				// true.
 				return;
 			}
 
+			m_currentMultiImageViewItemData = item.ImageViewWindow.Data as ICollectionEvents;
 			(item.ImageViewWindow.Data as ICollectionEvents).ItemAdding			+= OnCurrentMultiImageViewItemDataChange;	
 			(item.ImageViewWindow.Data as ICollectionEvents).ItemRemoving			+= OnCurrentMultiImageViewItemDataChange;	
 			(item.ImageViewWindow.Data as ICollectionEvents).ItemChanging			+= OnCurrentMultiImageViewItemDataChange;	
