@@ -1411,12 +1411,12 @@ namespace Aphelion4
 		}
 
 		/// <summary>
-		/// Clear is handled on the ClearCalled phase, whose items are still enumerable here, so
+		/// Clear is handled on the CallingClear phase, whose items are still enumerable here, so
 		/// every command is unregistered one by one.
 		/// </summary>
 		static void OnCommandCollectionClearing(object sender, ICollectionEventArgs e)
 		{
-			if (e.EventType == CollectionEventTypeEnum.ClearCalled)
+			if (e.EventType == CollectionEventTypeEnum.CallingClear)
 			{
 				foreach (var item in sender as ICommandCollection)
 				{
@@ -1426,9 +1426,9 @@ namespace Aphelion4
 		}
 
 		/// <summary>
-		/// Undoes Add for one container. Only the command's own collection handlers and map entry
-		/// are dropped here, along with its entry in the commands dictionary by name. First throws
-		/// if the container was never added.
+		/// Undoes Add for one container. The command's own collection handlers, map entry and
+		/// shortcuts are dropped here, along with its entry in the commands dictionary by name.
+		/// First throws if the container was never added.
 		/// </summary>
 		public static void Remove(ICommandContainer commandContainer)
 		{
@@ -1444,6 +1444,8 @@ namespace Aphelion4
 
 				// No support for "undo"
 				CommandsDictionary.Remove(cmd.Name.Value);
+
+				UpdateShortcuts(cmd, false);
 			}
 
 			// Remove context menu
@@ -2060,8 +2062,12 @@ namespace Aphelion4
 				foreach (var item in collection)
 				{
 					string key = GetShortcutKey(item);
-					if (key != null)
-						Shortcuts.Remove(key);
+					if (key != null && Shortcuts.ContainsKey(key))
+					{
+						Shortcuts[key].Remove(cmd);
+						if (Shortcuts[key].Count == 0)
+							Shortcuts.Remove(key);
+					}
 				}
 			}
 		}
