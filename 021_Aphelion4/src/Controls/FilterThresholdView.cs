@@ -81,7 +81,8 @@ namespace Aphelion4.Controls
 				sizeNumericUpDown.Value = 2 * tool.FilterRadius + 1;
 
 				// An unknown FilterType falls back to the first filter name.
-				filterComboBox.DataSource = tool.FilterNames;
+				using (new PropertyRestore(this, "m_skipEvent", true))
+					filterComboBox.DataSource = tool.FilterNames;
 				if (tool.FilterNames.Contains(tool.FilterType))
 					filterComboBox.SelectedIndex = tool.FilterNames.IndexOf(tool.FilterType);
 				else
