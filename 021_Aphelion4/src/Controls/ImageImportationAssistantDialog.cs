@@ -143,7 +143,7 @@ namespace Aphelion4.Controls
                     // Cleared first so a failed or cancelled import is not added as a previous
                     // image.
                     this.m_image = null;
-                    this.m_step2.ImportationView.Import(out this.m_image);
+                    this.OnTimerTick(this.m_timer, EventArgs.Empty);
                     if (m_image != null)
                     {
                         Application.Project.Images.Add(this.m_image);
@@ -177,7 +177,15 @@ namespace Aphelion4.Controls
                     Jaltevio.Images.Image image = new Jaltevio.Images.Image(size, format);
                     // Raw read uses the header size and interleave/byte-swap options from step 1;
                     // the image takes its name from the file name without extension.
-                    Jaltevio.Images.IO.Functions.Import(image, this.m_step2.FileName, this.m_step1.PixelDataType, this.m_step1.HeaderSize, 0, this.m_step1.Interleaved, this.m_step1.SwapBytes);
+                    try
+                    {
+                        Jaltevio.Images.IO.Functions.Import(image, this.m_step2.FileName, this.m_step1.PixelDataType, this.m_step1.HeaderSize, 0, this.m_step1.Interleaved, this.m_step1.SwapBytes);
+                    }
+                    catch (Exception exception)
+                    {
+                        Jaltevio.Library.ExceptionHandler.HandleException(Jaltevio.Library.ExceptionHandler.GetException(exception));
+                        return;
+                    }
                     image.Name = new LIString(System.IO.Path.GetFileNameWithoutExtension(this.m_step2.FileName));
 
                     Application.Project.Images.Add(image);
@@ -196,7 +204,10 @@ namespace Aphelion4.Controls
 
         private void OnButtonBackClick(object sender, EventArgs e)
         {
-            this.CurrentStep -= 1;
+            if (this.CurrentStep > 0)
+            {
+                this.CurrentStep -= 1;
+            }
         }
 
         private void UpdateFinishButtonState()
