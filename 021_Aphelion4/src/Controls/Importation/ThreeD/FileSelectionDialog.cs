@@ -198,7 +198,7 @@ namespace Aphelion4.Controls.Importation.ThreeD
 		{
 			// Splits the name into folder, prefix, digit run, suffix and extension. Example:
 			// "C:\img\slice012a.tif" gives folder "C:\img", prefix "slice", 3 digits, suffix "a"
-			// and extension "tif", so the mask is "slice\d{3}a.tif".
+			// and extension "tif", so the mask is "^slice\d{3}a\.tif$".
 			int prefixIndex = 0;
 			int lastPrefixIndex = -1;
 			long number = 1;
@@ -255,10 +255,14 @@ namespace Aphelion4.Controls.Importation.ThreeD
 			{
 				m_prefix = file.Substring(0, prefixIndex);
 			}
+			else
+			{
+				m_prefix = "";
+			}
 			// Détermine le mask de la semence de fichiers
 			string regexNumber = "\\d{" + number.ToString() + "}";
 			m_suffix = file.Substring(lastPrefixIndex + 1, file.Length - lastPrefixIndex - 1);
-			m_mask = m_prefix + regexNumber + m_suffix + "." + m_extention;
+			m_mask = "^" + Regex.Escape(m_prefix) + regexNumber + Regex.Escape(m_suffix) + "\\." + Regex.Escape(m_extention ?? "") + "$";
 
 
 
@@ -272,10 +276,10 @@ namespace Aphelion4.Controls.Importation.ThreeD
 
 			// Obtient les nom des fichiers de la semence
 			Regex reg = new Regex(m_mask);
-			// The mask is tested against the full path returned by Directory.GetFiles, and the
+			// The mask is tested against the file name of each path returned by Directory.GetFiles, and the
 			// files keep the order that call gives.
 			var matchFiles = from filename in Directory.GetFiles(m_folder)
-				   where reg.IsMatch(filename)
+				   where reg.IsMatch(Path.GetFileName(filename))
 				   select filename;
 
 			// Ajoute les fichiers à la liste
