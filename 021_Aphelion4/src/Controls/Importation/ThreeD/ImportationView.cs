@@ -653,9 +653,10 @@ namespace Aphelion4.Controls.Importation.ThreeD
                         }
                         catch (Exception ex)
                         {
-                            // Errors are reported, and the import goes on with whatever positions
-                            // were produced.
+                            // Errors are reported, and the import stops with no image.
                             Jaltevio.Library.ExceptionHandler.HandleException(ex);
+                            m_progressBar.Visible = false;
+                            return;
                         }
                         m_progressBar.Visible = false;
                     }
@@ -764,10 +765,10 @@ namespace Aphelion4.Controls.Importation.ThreeD
                 format.NumericType = temporary.Format.NumericType;
                 image = new Image(new Coordinates(xWidth, yHeigth, zSpan, AxisEnum.X | AxisEnum.Y | AxisEnum.Z), format);
 
-                // With a sub-volume, slices run from the Z minimum up to, but not including, the Z
+                // With a sub-volume, slices run from the Z minimum up to and including the Z
                 // maximum.
                 int initialSlice = m_checkBoxSubVolume.Checked ? (int)m_rangeBarZ.Value.Minimum : 0;
-                int finalSlice = m_checkBoxSubVolume.Checked ? (int)m_rangeBarZ.Value.Maximum : m_files.Count;
+                int finalSlice = m_checkBoxSubVolume.Checked ? (int)m_rangeBarZ.Value.Maximum + 1 : m_files.Count;
 
                 int zIncrease = 0;
                 for (int i = initialSlice; i < finalSlice; i++)
@@ -791,7 +792,7 @@ namespace Aphelion4.Controls.Importation.ThreeD
                         // A slice is kept only when its absolute file index is a multiple of the Z
                         // factor, and kept slices are packed from zero. For example, factor 2 with
                         // files 0..5 keeps 0, 2 and 4.
-                        if (i % (int) m_upDownZSampling.Value == 0)
+                        if (i % (int) m_upDownZSampling.Value == 0 && zIncrease < zSpan)
                         {
                             double xScale = 1.0/(double) m_upDownXSampling.Value;
                             double yScale = 1.0 / (double) m_upDownYSampling.Value;
