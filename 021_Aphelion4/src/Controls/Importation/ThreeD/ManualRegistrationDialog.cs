@@ -277,15 +277,24 @@ namespace Aphelion4.Controls.Importation.ThreeD
 		private void setTrans2Abs()
 		{
 			ICoordinatesD tempOffset = m_translations[m_nullTransFilesIndex[0]];
+			ICoordinatesD prevAdded = null;
 			int index = 1;
 
 			for (int j = m_nullTransFilesIndex[0] + 1; j < m_translations.Length; j++)
 			{
-				m_translations[j] = CoordinatesD.Add(m_translations[j], tempOffset);
+				bool isNullSlice = (index < m_nullTransFilesIndex.Count) && (m_nullTransFilesIndex[index] == j);
+				// A null slice right after another null slice was chained on that slice's stored
+				// value, so it needs the same amount that slice received.
+				ICoordinatesD added = (isNullSlice && m_nullTransFilesIndex[index - 1] == j - 1) ? prevAdded : tempOffset;
+				if (added != null)
+				{
+					m_translations[j] = CoordinatesD.Add(m_translations[j], added);
+				}
+				prevAdded = added;
 
 				// Once a null slice has been made absolute, it becomes the base that later slices
 				// are offset from.
-				if ((index < m_nullTransFilesIndex.Count) && (m_nullTransFilesIndex[index] == j))
+				if (isNullSlice)
 				{
 					tempOffset = m_translations[j];
 					index++;
@@ -528,7 +537,10 @@ namespace Aphelion4.Controls.Importation.ThreeD
 			else
 			{
 				DispCurrTrans();
-				dispToolTip(m_firstImgView); //Tooltip just displays the crossCorrelation value at the dot position
+				if (m_adjustEnabled)
+				{
+					dispToolTip(m_firstImgView); //Tooltip just displays the crossCorrelation value at the dot position
+				}
 			}
 		}
 
@@ -567,12 +579,15 @@ namespace Aphelion4.Controls.Importation.ThreeD
 			}
 			else
 			{
-				if (m_checkBoxAutoAdjust.Checked)
+				if (m_adjustEnabled && m_checkBoxAutoAdjust.Checked)
 				{
 					AdjustClick();
 				}
 				DispCurrTrans();
-				dispToolTip(m_secondImgView);
+				if (m_adjustEnabled)
+				{
+					dispToolTip(m_secondImgView);
+				}
 			}
 		}
 
@@ -647,6 +662,10 @@ namespace Aphelion4.Controls.Importation.ThreeD
 				else
 				{
 					this.SetCurrPics(m_nullTransFilesIndex[m_currIndex] - 1);
+				}
+				if (m_adjustEnabled)
+				{
+					this.computeCorrImg();
 				}
 				m_firstTool.CurrentShapeSet.Clear();
 				m_secondTool.CurrentShapeSet.Clear();
