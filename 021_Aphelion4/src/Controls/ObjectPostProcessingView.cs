@@ -225,6 +225,7 @@ namespace Aphelion4.Controls
                 fillHolesCheckBox.Checked = tool.FillHoles;
                 split2CheckBox.Checked = tool.SplitFilledObjects;
                 filterCheckBox.Checked = tool.FilterObjects;
+                excludeCheckBox.Checked = tool.ExcludeFilteredObjects;
 
                 // A measurer name the list does not hold falls back to the first entry. Contains
                 // and IndexOf depend on how LIString defines equality.
