@@ -881,6 +881,7 @@ namespace Aphelion4
 				{
 					e.Cancel = true;
 					Program.m_restart = false;
+					Application.CurrentActivity.Active = true;
 					return;
 				}
 				Application.WriteSettings();
@@ -1325,6 +1326,12 @@ namespace Aphelion4
 
 					foreach (Jaltevio.Windows.Toolbar toolbar in activity.Toolbars)
 						m_toolStripContainer.RightToolStripPanel.Controls.Remove(toolbar);
+
+					foreach (Jaltevio.Commands.ICommandContainer commandContainer in activity.CommandContainers)
+					{
+						m_mainToolbar.Remove(commandContainer.Commands);
+						Menu.Remove(commandContainer.Commands);
+					}
 
 				}
                 // Leaving the settings and acquisition activities stops all captures when AutoStop
