@@ -92,8 +92,11 @@ namespace Aphelion4
 				m_windowState = state != null ? (FormWindowState)state : FormWindowState.Normal;
 
 				// Attributes are read before ReadStartElement, which moves the reader past the
-				// element.
+				// start tag; a full end tag is then consumed as well.
+				bool isEmpty = r.IsEmptyElement;
 				r.ReadStartElement();
+				if (!isEmpty)
+					r.ReadEndElement();
 			}
 
 			#endregion
