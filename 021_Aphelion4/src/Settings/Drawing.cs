@@ -9,7 +9,7 @@ namespace Aphelion4.Settings
 {
     /// <summary>
     /// Default drawing styles for shapes, shown expandable in a property grid. The property sets
-    /// stay null until Initialize runs from ReadXml or Apply.
+    /// stay null until Initialize runs from ReadXml, WriteXml or Apply.
     /// </summary>
     [System.ComponentModel.TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
     public class Drawing : SettingsCollectionItem, IPropertyChangeEvents
@@ -104,6 +104,8 @@ namespace Aphelion4.Settings
         //----------------------------------------------------------------------
         public void WriteXml(XmlWriter w)
         {
+            Initialize();
+
             // Element order here must match the order ReadXml expects. The standard, arrow, point
             // and text elements are read unconditionally.
             w.WriteStartElement("Drawing");
@@ -249,6 +251,7 @@ namespace Aphelion4.Settings
                 m_arrowProperties = Jaltevio.Drawing.ArrowProperties.DefaultValues;
                 m_textProperties = Jaltevio.Drawing.TextProperties.DefaultValues;
                 m_pointProperties = Jaltevio.Drawing.PointProperties.DefaultValues;
+                m_centerProperties = Jaltevio.Drawing.CenterProperties.DefaultValues;
                 m_ellipseProperties = Jaltevio.Drawing.EllipseProperties.DefaultValues;
             }
         }
