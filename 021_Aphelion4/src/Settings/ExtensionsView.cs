@@ -95,12 +95,12 @@ namespace Aphelion4.Settings
         }
         private bool IsInPluginsList(object assemblyNames)
         {
-            // Matching is a case-insensitive substring test, so "Jaltevio.Driver.IEEE1394" also
-            // matches a "Jaltevio.Driver.IEEE1394.AVT.dll" entry.
+            // Matching is by file name, case-insensitive, so "Jaltevio.Driver.IEEE1394" does not
+            // match a "Jaltevio.Driver.IEEE1394.AVT.dll" entry.
             if (assemblyNames == null) return true;
             string name = assemblyNames is string[] ? (assemblyNames as string[])[0] : (assemblyNames as string);
             foreach (string n in Application.DefaultSettings.Plugins.Libraries)
-                if (n.ToLower().Contains(name.ToLower())) return true;
+                if (IsLibrary(n, name)) return true;
             return false;
         }
         /// <summary>
@@ -168,8 +168,8 @@ namespace Aphelion4.Settings
         }
 
         /// <summary>
-        /// Adding skips names already matched by substring. Removal drops only the first matching
-        /// entry, so duplicates need repeated calls.
+        /// Adding skips names already listed under the same file name. Removal drops only the first
+        /// entry with that file name, so duplicates need repeated calls.
         /// </summary>
         internal static void SelectExtension(Plugins plugins, string pluginName, bool select)
         {
@@ -178,7 +178,7 @@ namespace Aphelion4.Settings
             {
                 string found = null;
                 foreach (string s in plugins.Libraries)
-                    if (s.ToLower().Contains(pluginName.ToLower()))
+                    if (IsLibrary(s, pluginName))
                     {
                         found = s;
                         break;
@@ -189,14 +189,20 @@ namespace Aphelion4.Settings
         }
 
         /// <summary>
-        /// Same case-insensitive substring rule as IsInPluginsList.
+        /// Same case-insensitive file name rule as IsInPluginsList.
         /// </summary>
         internal static bool IsSelected(Plugins plugins, string pluginName)
         {
             foreach (string s in plugins.Libraries)
-                if (s.ToLower().Contains(pluginName.ToLower()))
+                if (IsLibrary(s, pluginName))
                     return true;
             return false;
+        }
+
+        private static bool IsLibrary(string library, string pluginName)
+        {
+            string fileName = System.IO.Path.GetFileName(library);
+            return String.Equals(fileName, pluginName + ".dll", StringComparison.OrdinalIgnoreCase) || String.Equals(fileName, pluginName, StringComparison.OrdinalIgnoreCase);
         }
 
         internal static bool IsSelected(string pluginName)
