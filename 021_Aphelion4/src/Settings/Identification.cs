@@ -128,7 +128,7 @@ namespace Aphelion4.Settings
 
       w.WriteStartElement("Language");
       w.WriteAttributeString("Culture", GetCultureString(m_culture));
-      if(Library.Translator.ForceEnglishTranslation)
+      if(m_forceEnglishTranslation)
         w.WriteAttributeString("ForceEnglishTranslation", true.ToString(CultureInfo.InvariantCulture));
       w.WriteEndElement();
 
