@@ -127,8 +127,12 @@ namespace Aphelion4.Settings
             InitializeComponent();
 
             // Goes three levels above the executable's folder, so C:\a\b\c\d\app.exe gives
-            // C:\a\Plugins. It needs at least three parent folders.
-            m_pluginsEditor.OpenFileDialog.InitialDirectory = new System.IO.DirectoryInfo(System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath)).Parent.Parent.Parent.FullName + "\\Plugins";
+            // C:\a\Plugins. It needs at least three parent folders; otherwise the dialog keeps its default folder.
+            System.IO.DirectoryInfo pluginsRoot = new System.IO.DirectoryInfo(System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath));
+            for (int i = 0; i < 3 && pluginsRoot != null; i++)
+                pluginsRoot = pluginsRoot.Parent;
+            if (pluginsRoot != null)
+                m_pluginsEditor.OpenFileDialog.InitialDirectory = pluginsRoot.FullName + "\\Plugins";
             Helper.SetHelp(this, "Documentation.Settings.Options.Plugins");
         }
 
