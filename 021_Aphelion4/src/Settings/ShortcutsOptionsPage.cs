@@ -401,13 +401,14 @@ namespace Aphelion4.Settings
             if (m_treeView.SelectedNode == null || cmb_short.Text == "") return;
 
             List<ICommand> cmdlist = GetCommand(m_treeView.SelectedNode);
-            // Only the text after the last '+' is compared with each event's Key, so the modifiers
-            // are ignored; when two shortcuts share the same key, the first match in each command
-            // is removed. First() throws if a command holds no event with that key.
-            var removeKeys = cmb_short.Text.Split('+').Last();
+            // The whole shortcut text, modifiers included, is compared with each event's text;
+            // the first match in each command is removed, and commands without it are skipped.
+            var removeKeys = cmb_short.Text;
             foreach (var cmd in cmdlist)
             {
-                cmd.InputEvents.Remove(cmd.InputEvents.Where((k => k.Key.ToString() == removeKeys)).First());
+                var matches = cmd.InputEvents.Where(k => k.EventType != InputEventTypeEnum.None && KeysToString(k.Key, k.State.SpecialKeys) == removeKeys).Take(1).ToList();
+                foreach (var match in matches)
+                    cmd.InputEvents.Remove(match);
             }
 
             LoadCommandEvent(cmdlist);
