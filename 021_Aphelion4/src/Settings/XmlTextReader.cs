@@ -98,12 +98,12 @@ namespace Aphelion4.Settings {
 		#region Private {methods}
 
 		/// <summary>
-		/// Positions the source on its first node if unread, then copies that node and its subtree
+		/// Positions the source on its first content node if unread, then copies that node and its subtree
 		/// as text. This advances the source reader past the copied node.
 		/// </summary>
 		private static StringReader GetStringReader(XmlReader reader) {
 			if (reader.NodeType == XmlNodeType.None) {
-				reader.Read();
+				reader.MoveToContent();
 			}
 
 			return new StringReader(reader.ReadOuterXml());
