@@ -247,6 +247,10 @@ namespace Aphelion4.Tools
 			m_fullStep0 = null;
 			m_previewStep0Filtered = null;
 			m_previewStep1 = null;
+			if (m_rgbFilteredImage != null)
+			{
+				UpdateRgbFilteredImage();
+			}
 			m_dataLastModificationDate = default(DateTime);
 
 			if (m_data != null)
