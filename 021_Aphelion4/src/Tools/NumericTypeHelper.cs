@@ -25,13 +25,13 @@ namespace Aphelion4.Tools
 				case NumericTypeEnum.UInt2:
 					return 65535;
 				case NumericTypeEnum.SInt4:
-					return (double)Int32.MinValue - 1;
+					return Int32.MaxValue;
 				case NumericTypeEnum.UInt4:
-					return UInt32.MinValue;
+					return UInt32.MaxValue;
 				case NumericTypeEnum.SInt8:
-					return (double)Int32.MinValue - 1;
+					return Int64.MaxValue;
 				case NumericTypeEnum.UInt8:
-					return UInt64.MinValue;
+					return UInt64.MaxValue;
 				default:
 					return 1.0;
 			}
@@ -53,9 +53,9 @@ namespace Aphelion4.Tools
 				case NumericTypeEnum.SInt2:
 					return -32768;
 				case NumericTypeEnum.SInt4:
-					return (double)Int32.MaxValue + 1;
+					return Int32.MinValue;
 				case NumericTypeEnum.SInt8:
-					return (double)Int32.MaxValue + 1;
+					return Int64.MinValue;
 				default:
 					return 0.0;
 			}
