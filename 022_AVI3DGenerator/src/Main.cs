@@ -1015,6 +1015,12 @@ namespace AVI3DGenerator
         MessageBox.Show("The target filename is not set.\nPlease see the Tools\\Options menu.", "Options not set", MessageBoxButtons.OK, MessageBoxIcon.Information);
         return;
       }
+      int startAt = m_frameCounter;
+      if (!m_paused && m_recorderOptions.m_checkRecordToFiles.Checked && !int.TryParse(m_recorderOptions.m_textRecordStartAt.Text, out startAt))
+      {
+        MessageBox.Show("The start value is not a number.\nPlease see the Tools\\Recorder Options menu.", "Options not set", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        return;
+      }
       this.Start();
       m_recording = true;
 
@@ -1029,8 +1035,8 @@ namespace AVI3DGenerator
 
       if (!m_paused && m_recorderOptions.m_checkRecordToFiles.Checked)
       {
-        // Parse throws on a non-numeric start value before the timer starts.
-        m_frameCounter = int.Parse(m_recorderOptions.m_textRecordStartAt.Text);
+        // The start value was parsed before playing mode was entered.
+        m_frameCounter = startAt;
         if (!Directory.Exists(m_recorderOptions.m_textRecordFolder.Text))
           Directory.CreateDirectory(m_recorderOptions.m_textRecordFolder.Text);
         // The frame files are named folder\prefix + counter (formatted with the counter format) +
@@ -1237,13 +1243,13 @@ namespace AVI3DGenerator
       int middle = (first + last) / 2;
       if (middle == first || middle == last) return;
 
-      // The fraction is taken over the whole transition (middle / m_nbFrames), not over the
-      // sub-range.
-      double rf = (double)middle / (double)m_nbFrames;
+      // The fraction is taken over the sub-range; the distance uses the fraction over the whole
+      // transition (middle / m_nbFrames).
+      double rf = (double)(middle - first) / (double)(last - first);
       
       #region Calculating Focal position
 
-      double distModule = initialDist + (finalDist - initialDist) * rf;
+      double distModule = initialDist + (finalDist - initialDist) * ((double)middle / (double)m_nbFrames);
       ICoordinatesD p, pRel, pf;
       double u, dp;
       p = m_frames[middle].FocalPoint;
@@ -1256,7 +1262,7 @@ namespace AVI3DGenerator
         (double)(m_frames[first].Position.Y + (m_frames[last].Position.Y - m_frames[first].Position.Y) * rf), 
         (double)(m_frames[first].Position.Z + (m_frames[last].Position.Z - m_frames[first].Position.Z) * rf));
 
-      dp = GetPointDistance(m_imageView.Camera.FocalPoint, pf);
+      dp = GetPointDistance(m_frames[middle].FocalPoint, pf);
       
       pRel = new CoordinatesD((double)(pf.X - m_frames[middle].FocalPoint.X), (double)(pf.Y - m_frames[middle].FocalPoint.Y), (double)(pf.Z - m_frames[middle].FocalPoint.Z));
 
