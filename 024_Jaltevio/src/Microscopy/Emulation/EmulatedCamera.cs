@@ -470,25 +470,25 @@ namespace Jaltevio.Microscopy.Emulation {
       // again through their handlers. Each axis is clamped into the stage bounds.
       using (new PropertyRestore(this, "m_skipEvents", true)) {
         double X = global::System.Math.Max(
-            m_stage.m_bounds[0].X.Value,
+            global::System.Math.Min(m_stage.m_bounds[0].X.Value, m_stage.m_bounds[1].X.Value),
             global::System.Math.Min(
-              m_stage.m_bounds[1].X.Value,
+              global::System.Math.Max(m_stage.m_bounds[0].X.Value, m_stage.m_bounds[1].X.Value),
               m_stage.m_actualPosition.X.Value
             )
         );
 
         double Y = global::System.Math.Max(
-            m_stage.m_bounds[0].Y.Value,
+            global::System.Math.Min(m_stage.m_bounds[0].Y.Value, m_stage.m_bounds[1].Y.Value),
             global::System.Math.Min(
-              m_stage.m_bounds[1].Y.Value,
+              global::System.Math.Max(m_stage.m_bounds[0].Y.Value, m_stage.m_bounds[1].Y.Value),
               m_stage.m_actualPosition.Y.Value
             )
         );
 
         double Z = global::System.Math.Max(
-            m_stage.m_bounds[0].Z.Value,
+            global::System.Math.Min(m_stage.m_bounds[0].Z.Value, m_stage.m_bounds[1].Z.Value),
             global::System.Math.Min(
-              m_stage.m_bounds[1].Z.Value,
+              global::System.Math.Max(m_stage.m_bounds[0].Z.Value, m_stage.m_bounds[1].Z.Value),
               m_stage.m_actualPosition.Z.Value
             )
         );
