@@ -122,6 +122,7 @@ namespace Jaltevio.Microscopy.Emulation
 
 			// magnifications
 			xmlReader.ReadStartElement("Magnifications");
+			m_magnifications.Clear();
 			// Loops until the closing Magnifications tag; an empty but fully closed element reads
 			// as zero magnifications.
 			while(xmlReader.NodeType!=XmlNodeType.EndElement)
@@ -232,8 +233,8 @@ namespace Jaltevio.Microscopy.Emulation
 		}
 
 		/// <summary>
-		/// Writes only the magnifications and multipliers; the reference magnification, multiplier
-		/// and pixel size are not written here.
+		/// Writes the magnifications, multipliers and reference magnification; the reference
+		/// multiplier and pixel size are not written here.
 		/// </summary>
 		public void WriteXml(XmlWriter xmlWriter)
 		{
@@ -265,6 +266,11 @@ namespace Jaltevio.Microscopy.Emulation
 					xmlWriter.WriteEndElement();
 				}
 				xmlWriter.WriteFullEndElement();
+			}
+			// reference magnification
+			if (m_controls.ContainsKey(m_referenceMagnificationPropertyName))
+			{
+				xmlWriter.WriteElementString("ReferenceMagnification", ((Magnification)m_controls[m_referenceMagnificationPropertyName].Value).Name);
 			}
 
 			xmlWriter.WriteFullEndElement();
