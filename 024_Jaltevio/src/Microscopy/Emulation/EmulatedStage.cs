@@ -121,6 +121,8 @@ namespace Jaltevio.Microscopy.Emulation
             // Soft limits are reset to copies of the hardware limits, dropping any user narrowing.
             m_minPosition = new Position(m_hardwareMinPosition);
             m_maxPosition = new Position(m_hardwareMaxPosition);
+            m_minPosition.PropertyChanging += this.OnMinPositionPropertyChanging;
+            m_maxPosition.PropertyChanging += this.OnMaxPositionPropertyChanging;
 
             // Zeroing goes through the clamping handler, so an axis whose range excludes 0 ends at
             // the nearest limit.
