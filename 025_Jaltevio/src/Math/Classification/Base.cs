@@ -138,7 +138,7 @@ namespace Jaltevio.Math.Classification
 		{
 			if (disposing)
 			{
-				((IDisposable)m_proxy).Dispose();
+				((IDisposable)m_proxy)?.Dispose();
 				GC.KeepAlive(this);
 			}
 		}
