@@ -22,9 +22,9 @@ namespace Jaltevio.Math.Classification
 		public virtual IRangeD[] FeaturesLimits { get; set; }
 		public virtual IRangeD InputRange { get; set; }
 		/// <summary>
-		/// Get-only with no setter, so it reads zero unless a derived class overrides it.
+		/// Publicly get-only; derived classes may set it.
 		/// </summary>
-		public virtual int UsedClassesCount{ get; }
+		public virtual int UsedClassesCount{ get; protected set; }
 		public virtual bool[] UsableClasses { get; set; }
 		public virtual string[] FeaturesNames { get; set; }
 		public virtual string[] ClassNames { get; set; }
@@ -166,9 +166,9 @@ namespace Jaltevio.Math.Classification
 		public virtual global::System.ValueType[] SortedClassifiers{ get; }
 		private int m_usedClassesCount;
 		/// <summary>
-		/// Hides the base getter; writes here are not read back through the base UsedClassesCount.
+		/// Hides the base getter; writes here are also read back through the base UsedClassesCount.
 		/// </summary>
-		public new virtual int UsedClassesCount { set { m_usedClassesCount = value; } }
+		public new virtual int UsedClassesCount { set { m_usedClassesCount = value; base.UsedClassesCount = value; } }
 	}
 }
 namespace Jaltevio.Interop.Template
