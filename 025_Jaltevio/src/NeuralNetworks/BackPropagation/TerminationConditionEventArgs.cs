@@ -18,6 +18,10 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
         /// </summary>
         internal unsafe EventArgsNativeProxy* GetProxy()
         {
+            if (this.m_proxy is null)
+            {
+                this.m_proxy = new EventArgsProxy();
+            }
             EventArgsNativeProxy* proxy = this.m_proxy.Proxy();
             GC.KeepAlive(this);
             return proxy;
@@ -44,7 +48,7 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
         /// </summary>
         private void DisposeProxy()
         {
-            ((IDisposable) this.m_proxy).Dispose();
+            ((IDisposable) this.m_proxy)?.Dispose();
         }
 
         protected virtual void Dispose(bool disposing)
