@@ -11,6 +11,7 @@ namespace Jaltevio.NeuralNetworks
 	{
 		private Jaltevio.Interop.Template.NeuronLayerProxyHandle m_proxy;
 		private bool m_dirty;
+		private int m_generation;
 		private Jaltevio.System.WeakMulticastDelegate m_ItemAdding;
 		private Jaltevio.System.WeakMulticastDelegate m_ItemAdded;
 		private Jaltevio.System.WeakMulticastDelegate m_ItemChanging;
@@ -26,16 +27,16 @@ namespace Jaltevio.NeuralNetworks
 		}
 
 		/// <summary>
-		/// Copies items from position index to the end into the array starting at slot 0, so with
-		/// Count 5 and index 2 the array receives items 2, 3 and 4 in slots 0 to 2. The array must
-		/// hold at least Count minus index elements.
+		/// Copies all items into the array starting at slot index, so with Count 5 and index 2 the
+		/// array receives items 0 to 4 in slots 2 to 6. The array must hold at least index plus Count
+		/// elements.
 		/// </summary>
 		public virtual void CopyTo(INeuron[] a, int index)
 		{
 			int count = Count;
-			for (int i = index; i < count; i++)
+			for (int i = 0; i < count; i++)
 			{
-				a[i - index] = this[i];
+				a[index + i] = this[i];
 			}
 		}
 
@@ -48,12 +49,16 @@ namespace Jaltevio.NeuralNetworks
 		{
 			// Clears the modification flag so the new enumerator starts valid; any later change
 			// that sets m_dirty makes every outstanding enumerator throw.
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
 
 		public virtual IEnumerator GetUntypedEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
@@ -379,6 +384,7 @@ namespace Jaltevio.NeuralNetworks
 		{
 			private int m_index;
 			private int m_count;
+			private int m_generation;
 			private NeuronLayer m_collection;
 
 			public Enumerator(NeuronLayer collection)
@@ -387,6 +393,7 @@ namespace Jaltevio.NeuralNetworks
 				// The count is fixed when the enumerator is created; staleness is detected through
 				// m_dirty, not by comparing counts.
 				m_count = collection.Count;
+				m_generation = collection.m_generation;
 				m_collection = collection;
 			}
 
@@ -404,7 +411,7 @@ namespace Jaltevio.NeuralNetworks
 			{
 				// A modification since enumeration began makes MoveNext throw instead of returning
 				// items from a changed layer.
-				if (m_collection.m_dirty)
+				if (m_collection.m_dirty || m_collection.m_generation != m_generation)
 					throw new InvalidOperationException();
 				m_index++;
 				return m_index < m_count;
@@ -422,7 +429,7 @@ namespace Jaltevio.NeuralNetworks
 				// Current is valid only between a successful MoveNext and the end, and only while
 				// the layer is unmodified; before the first MoveNext, after the end, or after a
 				// change it throws.
-				if (m_index >= 0 && m_index < m_count && !m_collection.m_dirty)
+				if (m_index >= 0 && m_index < m_count && !m_collection.m_dirty && m_collection.m_generation == m_generation)
 				{
 					INeuron current = m_collection[m_index];
 					GC.KeepAlive(this);
@@ -508,11 +515,12 @@ namespace Jaltevio.NeuralNetworks
 
 		/// <summary>
 		/// Disposes the proxy handle directly; if the handle has never been created, m_proxy is
-		/// null and this throws, though the finally in Dispose still runs the base cleanup.
+		/// null and nothing is released here.
 		/// </summary>
 		private void ReleaseProxy()
 		{
-			((IDisposable)m_proxy).Dispose();
+			if (m_proxy != null)
+				((IDisposable)m_proxy).Dispose();
 			GC.KeepAlive(this);
 		}
 
