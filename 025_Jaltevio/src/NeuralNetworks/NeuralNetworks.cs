@@ -31,7 +31,7 @@ public partial class EpochCompletedEventArgs : EventArgs, IProxyContainer, IEpoc
 
     private void DisposeProxy()
     {
-        ((IDisposable)m_proxy).Dispose();
+        ((IDisposable)m_proxy)?.Dispose();
         GC.KeepAlive(this);
     }
 
@@ -174,7 +174,7 @@ public partial class LearningEngineViewer : IProxyContainer, ILearningEngineView
     {
         if(A_0)
         {
-            ((IDisposable)m_proxy).Dispose();
+            ((IDisposable)m_proxy)?.Dispose();
             GC.KeepAlive(this);
         }
     }
