@@ -110,7 +110,7 @@ public partial class Neuron : IProxyContainer, INeuron, Jaltevio.System.Serializ
     try
     {
       // The handle is released only on explicit disposal; a false argument leaves it untouched.
-      if ( disposing )
+      if ( disposing && m_proxy != null )
       {
         ( (IDisposable) m_proxy ).Dispose();
         GC.KeepAlive( this );
