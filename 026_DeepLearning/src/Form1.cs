@@ -474,7 +474,7 @@ namespace DeepLearning
 
 
             // Enable Grad cam buttons
-            if(m_classificationModelOutputAnHeatmap==true){
+            if(m_classificationModelOutputAnHeatmap==true && noSelectedObject){
                 m_view_gradCam_button.Enabled = true;
                 m_view_saliency_button.Enabled = true;
             }
