@@ -159,7 +159,7 @@ namespace Jaltevio.ClassifierBuilder {
                 // The old content is kept in memory as well as in ".bak" so the finally block can
                 // restore it.
                 previousFileContent = global::System.IO.File.ReadAllText(fileName);
-                global::System.IO.File.WriteAllText(fileName + ".bak", previousFileContent);
+                global::System.IO.File.WriteAllText(fileName + ".bak", previousFileContent, new global::System.Text.UnicodeEncoding());
             }
 
             string directoryName = global::System.IO.Path.GetDirectoryName(fileName);
@@ -184,7 +184,7 @@ namespace Jaltevio.ClassifierBuilder {
 
                 // A failed first write leaves nothing to restore, so the partial file stays.
                 if (writingException != null && previousFileContent != null) {
-                    global::System.IO.File.WriteAllText(fileName, previousFileContent);
+                    global::System.IO.File.WriteAllText(fileName, previousFileContent, new global::System.Text.UnicodeEncoding());
                 }
             }
 
