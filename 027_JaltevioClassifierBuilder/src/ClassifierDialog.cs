@@ -219,7 +219,7 @@ namespace Jaltevio.ClassifierBuilder
 								subNode.Tag = subAttribute;
 								node.Nodes.Add(subNode);
 								m_allNodes.Add(subNode);
-								subNode.Checked = Application.Project.Attributes.Contains(subAttribute.Name);
+								subNode.Checked = Application.Project.Attributes.Contains(subAttribute.Name) || Application.Project.Attributes.Contains(a.Name);
 								checkedChildren += subNode.Checked ? 1 : 0;
 							}
 							// A parent's tri-state comes from its children: none checked is
@@ -575,6 +575,15 @@ namespace Jaltevio.ClassifierBuilder
 				// current track bar value.
 				UpdateSelectedAttributes();
 			}
+			else if (e.Error != null)
+			{
+				Cursor = Cursors.Default;
+				m_treeControlAttributes.Enabled = true;
+				m_checkBoxHidePositionalAttributes.Enabled = true;
+				m_checkBoxAutoSelectAttributes.Enabled = true;
+				m_buttonGenerate.Enabled = true;
+				m_labelNbSelectedAttr.Enabled = true;
+			}
 			else
 			{
 				float resultTreshold = (float)(e.Result as object[])[0];
@@ -593,8 +602,24 @@ namespace Jaltevio.ClassifierBuilder
 					{
 						foreach (Node node in m_allNodes)
 						{
-							// Each node is checked by name, parents and children alike.
-							node.Checked = ac.Contains((node.Tag as Attribute).Name);
+							// Each node is checked by name; a child is also checked when its parent is.
+							node.Checked = ac.Contains((node.Tag as Attribute).Name) || (node.Parent != null && ac.Contains((node.Parent.Tag as Attribute).Name));
+						}
+						foreach (Node node in m_allNodes)
+						{
+							if (node.Nodes.Count > 0)
+							{
+								int checkedChildren = 0;
+								foreach (Node n in node.Nodes)
+								{
+									checkedChildren += n.Checked ? 1 : 0;
+								}
+								node.CheckState = checkedChildren == 0
+									? CheckState.Unchecked
+									: checkedChildren == node.Nodes.Count
+										? CheckState.Checked
+										: CheckState.Partial;
+							}
 						}
 						m_labelNbSelectedAttr.Text = String.Format(Library.LocalizedString("ClassifierDialog.ds.({0} attributes selected)"), ac.Count);
 					}
@@ -717,7 +742,7 @@ namespace Jaltevio.ClassifierBuilder
 					m_currentChart.ChartGroups.Group0.ChartData.SeriesList.Add(m_currentSeries);
 					m_newSeries = false;
 				}
-				else if ((m_epochCount % m_monnaGeneratorOptions.ChartRefreshPeriod) == 1)
+				else if ((m_epochCount % m_monnaGeneratorOptions.ChartRefreshPeriod) == 1 % m_monnaGeneratorOptions.ChartRefreshPeriod)
 				{
 					m_currentSeries.X.Add(m_epochCount/m_monnaGeneratorOptions.ChartRefreshPeriod);
 					m_currentSeries.Y.Add(e.Deviation);
