@@ -679,6 +679,9 @@ namespace Jaltevio.ClassifierBuilder
 		{
 			if (!CanCloseProject())
 				return;
+
+			if (AskAndSaveClassifyFiles() == DialogResult.Cancel)
+				return;
 			Application.Project = null;
 		}
 
@@ -1131,6 +1134,8 @@ namespace Jaltevio.ClassifierBuilder
 					else
 						files.Add(file.FullFileName);
 				}
+				if (AskAndSaveClassifyFiles() == DialogResult.Cancel)
+					return;
 				Application.Project.ClassifyFiles.Clear();
 				Classify(files.ToArray(), Application.Settings.Measurements.RemoveOSAttributes);
 			}
