@@ -934,9 +934,12 @@ namespace Jaltevio.Scripting.CSharp
 											// Invariant formatting keeps generated literals
 											// compilable regardless of the user's culture, for
 											// example 1.5 rather than 1,5.
-											parametersRecording[i][2] = (string)type.InvokeMember("ToString",
+											string text = (string)type.InvokeMember("ToString",
 												BindingFlags.Public | BindingFlags.InvokeMethod | BindingFlags.Instance,
 												null, arg, new object[] { NumberFormatInfo.InvariantInfo });
+											if (arg is float)
+												text += "f";
+											parametersRecording[i][2] = text;
 											gotIt = true;
 											break;
 										}
