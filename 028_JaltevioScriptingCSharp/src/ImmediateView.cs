@@ -236,6 +236,7 @@ namespace Jaltevio.Scripting.CSharp
             m_debuggerView.m_newImages.Clear();
             m_debuggerView.m_newObjectSets.Clear();
             m_debuggerView.m_newAttributes.Clear();
+            m_debuggerView.m_newPointClouds.Clear();
 
             // Attributes added to any object set during the call are tracked until the invoked
             // event removes these handlers.
