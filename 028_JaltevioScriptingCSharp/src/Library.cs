@@ -322,12 +322,12 @@ namespace Jaltevio.Scripting.CSharp
 		public static string ToText( string value )
 		{
 			// A value with a directory part is emitted as a verbatim string, so its backslashes
-			// stay literal. Other strings are quoted as plain strings with no escaping.
-			if( !string.IsNullOrEmpty( Path.GetDirectoryName( value ) ) )
+			// stay literal. Other strings are quoted as plain strings with escapes.
+			if( HasDirectoryPart( value ) )
 			{
-				return "@\"" + value + "\"";
+				return "@\"" + value.Replace( "\"", "\"\"" ) + "\"";
 			}
-			return "\"" + value + "\"";
+			return "\"" + ( value ?? "" ).Replace( "\\", "\\\\" ).Replace( "\"", "\\\"" ).Replace( "\r", "\\r" ).Replace( "\n", "\\n" ) + "\"";
 		}
 
 		[TextConverter]
@@ -352,7 +352,7 @@ namespace Jaltevio.Scripting.CSharp
 				string strArrayText = string.Format( "String[] {0} = new String[{1}]\n\t\t\t{{\n", StringArrayVariableName, value.Length );
 				for( int i = 0; i < value.Length; i++ )
 				{
-					strArrayText += "\t\t\t\t" + '@' + '\"' + value[i] + '\"' + @"" + ( i < value.Length - 1 ? ",\n" : "\n\t\t\t}" );
+					strArrayText += "\t\t\t\t" + '@' + '\"' + ( value[i] ?? "" ).Replace( "\"", "\"\"" ) + '\"' + @"" + ( i < value.Length - 1 ? ",\n" : "\n\t\t\t}" );
 				}
 				declarationText = new string[] { strArrayText };
 				variables.Item1[StringArrayVariableName] = new WeakReference( value );
@@ -419,11 +419,11 @@ namespace Jaltevio.Scripting.CSharp
 			// single-angle Theta constructor.
 			if( Jaltevio.Geometry.Helper.SpatialDimension( value.Center ) == 3 )
 			{
-				return string.Format( "new Jaltevio.Geometry.Rotation({0}, {1}, {2})", value.Elevation, value.Azimuth, value.Roll );
+				return string.Format( CultureInfo.InvariantCulture, "new Jaltevio.Geometry.Rotation({0}, {1}, {2})", value.Elevation, value.Azimuth, value.Roll );
 			}
 			else
 			{
-				return string.Format( "new Jaltevio.Geometry.Rotation({0})", value.Theta );
+				return string.Format( CultureInfo.InvariantCulture, "new Jaltevio.Geometry.Rotation({0})", value.Theta );
 			}
 		}
 
@@ -693,7 +693,7 @@ namespace Jaltevio.Scripting.CSharp
 			if( value.Dimension == 1 )
 			{
 				declarationText = new string[] { };
-				return string.Format( "new Jaltevio.Math.IntervalD({0}, {1})", value.Range[0].Minimum, value.Range[0].Maximum );
+				return string.Format( CultureInfo.InvariantCulture, "new Jaltevio.Math.IntervalD({0}, {1})", value.Range[0].Minimum, value.Range[0].Maximum );
 			}
 			else
 			{
@@ -715,7 +715,7 @@ namespace Jaltevio.Scripting.CSharp
 					dt.Add( string.Format( "Jaltevio.Math.IIntervalD {0} = new Jaltevio.Math.IntervalD({1})", variableName, value.Dimension ) );
 					for( int i = 0; i < value.Dimension; i++ )
 					{
-						dt.Add( string.Format( "{0}[{1}] = new Jaltevio.Math.RangeD({2}, {3})", variableName, i, value[i].Minimum, value[i].Maximum ) );
+						dt.Add( string.Format( CultureInfo.InvariantCulture, "{0}[{1}] = new Jaltevio.Math.RangeD({2}, {3})", variableName, i, value[i].Minimum, value[i].Maximum ) );
 					}
 					declarationText = dt.ToArray();
 					variables.Item1[variableName] = new WeakReference( value );
@@ -773,7 +773,7 @@ namespace Jaltevio.Scripting.CSharp
 		[TextConverter]
 		public static string ToText( IRangeD value )
 		{
-			return string.Format( "new Jaltevio.Math.RangeD({0}, {1})", value.Minimum, value.Maximum );
+			return string.Format( CultureInfo.InvariantCulture, "new Jaltevio.Math.RangeD({0}, {1})", value.Minimum, value.Maximum );
 		}
 
 		[TextConverter]
@@ -858,9 +858,9 @@ namespace Jaltevio.Scripting.CSharp
 				int varName = variables.Item1.Count + 1;
 				string variableName = string.Format( "{0}{1}", variables.Item2, varName );
 				string dTag = "Jaltevio.ObjectSets.Chains.Generation.EdgelsToChainsOptions " + variableName + " = new Jaltevio.ObjectSets.Chains.Generation.EdgelsToChainsOptions();\n";
-				dTag += string.Format( "\t\t\t{0}.EdgelToEdgelAngleWeight = {1};\n", variableName, value.EdgelToEdgelAngleWeight );
-				dTag += string.Format( "\t\t\t{0}.EdgelToLinkAngleWeight = {1};\n", variableName, value.EdgelToLinkAngleWeight );
-				dTag += string.Format( "\t\t\t{0}.LinkLengthWeight = {1};\n", variableName, value.LinkLengthWeight );
+				dTag += string.Format( CultureInfo.InvariantCulture, "\t\t\t{0}.EdgelToEdgelAngleWeight = {1};\n", variableName, value.EdgelToEdgelAngleWeight );
+				dTag += string.Format( CultureInfo.InvariantCulture, "\t\t\t{0}.EdgelToLinkAngleWeight = {1};\n", variableName, value.EdgelToLinkAngleWeight );
+				dTag += string.Format( CultureInfo.InvariantCulture, "\t\t\t{0}.LinkLengthWeight = {1};\n", variableName, value.LinkLengthWeight );
 				dTag += string.Format( "\t\t\t{0}.MemberEdgelsAttributeName = new Jaltevio.System.LIString(\"{1}\")", variableName, value.MemberEdgelsAttributeName );
 				declarationText = new string[] { dTag };
 				variables.Item1[variableName] = new WeakReference( value );
@@ -894,7 +894,7 @@ namespace Jaltevio.Scripting.CSharp
 				string strArrayText = string.Format( "Jaltevio.System.Collections.Generic.Pair<Jaltevio.Geometry.ICoordinatesD, Jaltevio.Geometry.ICoordinatesD>[] {0} = new Jaltevio.System.Collections.Generic.Pair<Jaltevio.Geometry.ICoordinatesD, Jaltevio.Geometry.ICoordinatesD>[{1}]\n\t\t\t{{\n", variableName, value.Length );
 				for( int i = 0; i < value.Length; i++ )
 				{
-					strArrayText += string.Format( "\t\t\t\tnew Jaltevio.System.Collections.Generic.Pair<Jaltevio.Geometry.ICoordinatesD, Jaltevio.Geometry.ICoordinatesD>(new Jaltevio.Geometry.CoordinatesD({0}, {1}), new Jaltevio.Geometry.CoordinatesD({2}, {3}))", value[i].First.X.Value, value[i].First.Y.Value, value[i].Second.X.Value, value[i].Second.Y.Value ) + ( i < value.Length - 1 ? ",\n" : "\n\t\t\t}" );
+					strArrayText += string.Format( CultureInfo.InvariantCulture, "\t\t\t\tnew Jaltevio.System.Collections.Generic.Pair<Jaltevio.Geometry.ICoordinatesD, Jaltevio.Geometry.ICoordinatesD>(new Jaltevio.Geometry.CoordinatesD({0}, {1}), new Jaltevio.Geometry.CoordinatesD({2}, {3}))", value[i].First.X.Value, value[i].First.Y.Value, value[i].Second.X.Value, value[i].Second.Y.Value ) + ( i < value.Length - 1 ? ",\n" : "\n\t\t\t}" );
 				}
 				declarationText = new string[] { strArrayText };
 				variables.Item1[variableName] = new WeakReference( value );
@@ -938,7 +938,7 @@ namespace Jaltevio.Scripting.CSharp
 
 			if( value.ScaleWeightingType == Jaltevio.Images.Reconstruction.ScaleWeightingTypeEnum.swtUser )
 			{
-				return "new Jaltevio.Images.Reconstruction.MultiFocusFromResiduesOptions(" + options + ", new double[] { " + string.Join<double>( ",", value.ScaleWeights ) + " })";
+				return "new Jaltevio.Images.Reconstruction.MultiFocusFromResiduesOptions(" + options + ", new double[] { " + string.Join( ",", value.ScaleWeights.Select( w => w.ToString( CultureInfo.InvariantCulture ) ) ) + " })";
 			}
 			else
 			{
@@ -1032,6 +1032,18 @@ namespace Jaltevio.Scripting.CSharp
 
 		#endregion
 
+		static bool HasDirectoryPart( string value )
+		{
+			try
+			{
+				return !string.IsNullOrEmpty( Path.GetDirectoryName( value ) );
+			}
+			catch( ArgumentException )
+			{
+				return false;
+			}
+		}
+
 		static string ToLowerCaseBool( string text )
 		{
 			// This is a plain substring replace, so it also changes words such as "TrueColor".
@@ -1063,9 +1075,10 @@ namespace Jaltevio.Scripting.CSharp
 
 			for( int i = 0; i < arr.Length; i++ )
 			{
-				// Enum elements are written fully qualified. Other elements use ToString as is, so
-				// strings are left unquoted and numbers are not culture-invariant.
-				string item = isEnum ? EnumToText( arr.GetValue( i ) ) : arr.GetValue( i ).ToString();
+				// Enum elements are written fully qualified. Other elements use invariant ToString, so
+				// strings are left unquoted; bools are lower case and floats carry their suffix.
+				object element = arr.GetValue( i );
+				string item = isEnum ? EnumToText( element ) : element is bool ? ToText( (bool)element ) : global::System.Convert.ToString( element, CultureInfo.InvariantCulture ) + ( element is float ? "f" : "" );
 				text += item + string.Format( "{0}", i == arr.Length - 1 ? "" : ", " );
 			}
 			text += " }";
