@@ -181,12 +181,13 @@ namespace Jaltevio.Scripting.Python
                     foreach (KeyValuePair<string, string> KeyValues in versions)
                     {
                         // Keys such as "3.11-32" are cut at the hyphen so they parse as Version; a
-                        // key that still fails to parse throws out of this method.
+                        // key that still fails to parse is skipped.
                         int hyphenLocation = KeyValues.Key.IndexOf("-");
                         string keyValue = (hyphenLocation > 0
                             ? KeyValues.Key.Substring(0, hyphenLocation)
                             : KeyValues.Key);
-                        global::System.Version currentVersion = new Version(keyValue);
+                        global::System.Version currentVersion;
+                        if (!global::System.Version.TryParse(keyValue, out currentVersion)) continue;
                         if (currentVersion > biggestVersion)
                         {
                             biggestVersion = currentVersion;
