@@ -48,6 +48,16 @@ namespace Jaltevio.Scripting.Python
 
                 // force requested color space and C-ordered layout
                 IFormat format = (image.Format as global::System.ICloneable).Clone() as IFormat;
+                if (image.Size.B.HasValue)
+                {
+                    // Channel-first storage order keeps each pixel's channels next to each other,
+                    // matching a C-ordered (height, width, channels) array.
+                    IFormat interleaved = format is IColorFormat
+                        ? (IFormat)new UniformColorFormat(new StorageOrder("BXY"))
+                        : (IFormat)new UniformFormat(new StorageOrder("BXY"));
+                    interleaved.NumericType = format.NumericType;
+                    format = interleaved;
+                }
                 // Alignment equal to the full size means rows carry no padding, so the pixel
                 // buffer is contiguous and laid out like a C-ordered NumPy array. That lets the
                 // raw byte copy below fill the array exactly.
