@@ -919,6 +919,7 @@ namespace Jaltevio.Charts
 			m_c1Chart.ChartGroups.Group0.ChartData.SeriesList.Clear();
 			m_c1Chart.ChartGroups.Group1.ChartData.SeriesList.Clear();
 			m_c1Chart.ChartGroups.Group0.ChartData.PointStylesList.Clear();
+			UpdateShowHideCommands();
 			m_c1Chart.ChartGroups.Group0.Visible = false;
 			m_c1Chart.ChartGroups.Group1.Visible = false;
 			m_c1Chart.ChartArea.Visible = false;
