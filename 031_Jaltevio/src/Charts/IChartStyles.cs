@@ -132,11 +132,11 @@ namespace Jaltevio.Charts
             if (obj == null)
                 return null;
             object value = property.GetValue(obj, null);
-            if (!index.HasValue)
+            if (!index.HasValue || value == null)
                 return value;
 
             // Indexed lookups read the property's value first, then call its "Item" indexer with
-            // the index; a null value throws here.
+            // the index; a null value returns null so the next level is tried.
             property = value.GetType().GetProperty("Item");
             return property.GetValue(value, new object[] { index.Value });
         }
