@@ -189,6 +189,11 @@ namespace Jaltevio.Charts.Interactor
                             // Finds the zone whose extents exactly equal the range's bounds. It
                             // returns null if no zone matches or the index is out of range.
                             m_selectZone = GetAlarmZone(m_mouseOverRangeIndex); //auxiliary AlarmZone for resizing visualization
+                            if (m_selectZone == null)
+                            {
+                                m_selectZone = m_selectedZoneStyle.CreateNewAlarmZone();
+                                m_c1Chart.ChartArea.PlotArea.AlarmZones.Add(m_selectZone);
+                            }
                             // The bounds are copied before the drag changes the range, so the
                             // resized event can report the former value.
                             m_initialRange = new RangeD(m_selectedRanges[m_mouseOverRangeIndex].Minimum, m_selectedRanges[m_mouseOverRangeIndex].Maximum);
@@ -298,6 +303,7 @@ namespace Jaltevio.Charts.Interactor
 
                     // Resize state is reset so the next press decides again from hover state.
                     m_mouseOverRangeIndex = -1;
+                    m_mouseOverRange = false;
                     m_duringResizing = false;
                     m_initialRange = null;
 
