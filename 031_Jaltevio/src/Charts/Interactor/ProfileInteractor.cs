@@ -107,6 +107,11 @@ namespace Jaltevio.Charts.Interactor
                 // Both lists are rebuilt with one style per series, so index i matches series i in
                 // the highlight methods below. Those methods loop over the current series count,
                 // so UpdateStyles has to run again whenever series are added.
+                for (int i = 0; i < m_startingCrossStyle.Count; i++)
+                {
+                    m_c1Chart.ChartGroups.Group0.ChartData.PointStylesList.Remove(m_startingCrossStyle[i]);
+                    m_c1Chart.ChartGroups.Group0.ChartData.PointStylesList.Remove(m_endingCrossStyle[i]);
+                }
                 m_startingCrossStyle.Clear();
                 m_endingCrossStyle.Clear();
 
@@ -123,8 +128,8 @@ namespace Jaltevio.Charts.Interactor
                     m_startingCrossStyle[i].SeriesIndex = i;
                     // PointIndex -1 leaves the new style hidden until a point is highlighted.
                     m_startingCrossStyle[i].PointIndex = -1;
-                    // Each style added here stays in the chart's PointStylesList, because Clear
-                    // above empties only the local lists.
+                    // Each style added here replaces the previous ones, which were removed from
+                    // the chart's PointStylesList above.
                     m_c1Chart.ChartGroups.Group0.ChartData.PointStylesList.Add(m_startingCrossStyle[i]);
 
                     //Ending of cross style
