@@ -255,8 +255,8 @@ namespace Jaltevio.Charts.Interactor
 
         /// <summary>
         /// Ending a selection stores the zone extents as a region. Ending a resize notifies
-        /// subscribers and resets the per-drag state. m_mouseOverRegion is not cleared here; the
-        /// next plain mouse move recomputes it.
+        /// subscribers and resets the per-drag state. m_mouseOverRegion is cleared with the index;
+        /// the next plain mouse move recomputes both.
         /// </summary>
         void IChartInteractor.OnMouseUp(object sender, MouseEventArgs e)
         {
@@ -279,6 +279,7 @@ namespace Jaltevio.Charts.Interactor
                         m_selectedRegionResized.Invoke(new object[] { m_mouseOverRegionIndex, m_initialRegion, m_selectedRegions[m_mouseOverRegionIndex] });
 
                     m_mouseOverRegionIndex = -1;
+                    m_mouseOverRegion = false;
                     m_duringResizing = false;
                     m_initialRegion = null;
                     m_lastIndexLeft = -1;
