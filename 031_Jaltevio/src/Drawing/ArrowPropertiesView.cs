@@ -34,10 +34,11 @@ namespace Jaltevio.Drawing
       if (m_drawable is IShapeND)
       {
         IArrowProperties parentProperties = null;
-        if ((m_drawable as IShapeND).ShapeSet != null)
+        if ((m_drawable as IShapeND).ShapeSet != null &&
+            ((m_drawable as IShapeND).ShapeSet as IDrawable).GraphicPropertiesCollection != null)
         {
-          // Assumes the shape set is an IDrawable with a non-null collection; the result may still
-          // be null when the layer has no arrow settings.
+          // Assumes the shape set is an IDrawable; the result may still be null when the layer
+          // has no arrow settings.
           parentProperties = ((m_drawable as IShapeND).ShapeSet as IDrawable).GraphicPropertiesCollection.Find<IArrowProperties>();
         }
         // The parent's changes must repaint this grid, because the placeholder shows parent values
