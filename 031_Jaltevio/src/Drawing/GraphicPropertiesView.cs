@@ -53,7 +53,9 @@ namespace Jaltevio.Drawing
       // fetched again and rebound.
       if (e.PropertyName == "GraphicPropertiesCollection")
       {
+        (GetGraphicProperties() as IPropertyChangeEvents).PropertyChanged -= new PropertyChangedEventHandler(OnGraphicPropertiesPropertyChanged);
         m_graphicProperties = GetProperties();
+        (GetGraphicProperties() as IPropertyChangeEvents).PropertyChanged += new PropertyChangedEventHandler(OnGraphicPropertiesPropertyChanged);
         m_propertyGrid.SelectedObject = m_graphicProperties;
       }
     }
