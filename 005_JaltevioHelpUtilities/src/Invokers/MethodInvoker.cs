@@ -22,10 +22,9 @@ namespace Jaltevio.HelpUtilities.Invokers
         /// <param name="assemblyName">Assembly Name</param>
         public MethodInvoker(string assemblyName)
         {
-            // Kept as given because Invoke only searches modules whose FullyQualifiedName equals
-            // this path, compared case-insensitively; a relative path will not match a module's
-            // full path and nothing is run.
-            m_assemblyName = assemblyName;
+            // Made full because Invoke only searches modules whose FullyQualifiedName equals
+            // this path, compared case-insensitively.
+            m_assemblyName = global::System.IO.Path.GetFullPath(assemblyName);
             m_assembly = Assembly.LoadFrom(assemblyName);
 
             // False leaves resource modules out, so only modules that can hold types are searched.
