@@ -94,6 +94,7 @@ namespace Aphelion4.Controls
 
                 UpdateControls();
                  
+                Enter -= MultiFieldGeneralView_Enter;
                 Enter += MultiFieldGeneralView_Enter;
             }
         }
@@ -245,7 +246,7 @@ namespace Aphelion4.Controls
                 m_CBoxMagnification.SelectedValue = GetMagnification(m_microscope, m_microscope.Magnification);
             }
 
-            if (m_CBoxMagnification.SelectedValue == null)
+            if (m_CBoxMagnification.SelectedValue == null && m_CBoxMagnification.Items.Count > 0)
             {
                 m_CBoxMagnification.SelectedIndex = 0;
             }
