@@ -66,6 +66,7 @@ namespace Jaltevio.Images.Filtering.Kriging
       List<Double> list = new List<Double>();
       // Attributes are read until the first missing index, so a gap ends the list. For example,
       // Value_0 and Value_2 without Value_1 yields one sill. No attributes yield zero sills.
+      r.MoveToContent();
       for (Int64 i = 0; r.GetAttribute(String.Format("Value_{0}", i)) != null; ++i)
         list.Add(Double.Parse(r.GetAttribute(String.Format("Value_{0}", i)), CultureInfo.InvariantCulture));
 
