@@ -65,6 +65,7 @@ namespace Jaltevio.Images.Filtering.Kriging
       List<Double> list = new List<Double>();
       // Reading stops at the first missing Value_n attribute. Later indices are ignored, and no
       // attributes mean zero sills.
+      r.MoveToContent();
       for (Int64 i = 0; r.GetAttribute(String.Format("Value_{0}", i)) != null; ++i)
         list.Add(Double.Parse(r.GetAttribute(String.Format("Value_{0}", i)), CultureInfo.InvariantCulture));
 
