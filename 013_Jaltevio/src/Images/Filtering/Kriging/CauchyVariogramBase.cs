@@ -184,6 +184,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             // Counting stops at the first missing index. With Value_0, Value_1 and Value_3, only
             // two sills are read. With no Value_0, the list is empty and the object is created
             // with zero variograms.
+            r.MoveToContent();
             while ((variogram = r.GetAttribute("Value_" + variogramCount)) != null)
             {
                 variogramCount++;
