@@ -114,6 +114,7 @@ namespace Jaltevio.Images.Filtering.Kriging
       // Sill attributes are read from index 0 upward until the first missing one, so a gap ends
       // the list: Value_0 and Value_2 without Value_1 yields one sill. With no Value_0 the list is
       // empty.
+      r.MoveToContent();
       for (long valueIndex = 0L; ; valueIndex++)
       {
         global::System.String valueText = r.GetAttribute(global::System.String.Format("Value_{0}", valueIndex));
