@@ -139,6 +139,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 			// Sill values come from the attributes Value_0, Value_1 and so on of the current
 			// element. Reading stops at the first missing index, so with Value_0, Value_1 and
 			// Value_3 only two sills are loaded.
+			r.MoveToContent();
 			while ((attribute = r.GetAttribute($"Value_{num}")) != null)
 			{
 				list.Add(double.Parse(attribute, CultureInfo.InvariantCulture));
