@@ -265,6 +265,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 			// Counting stops at the first missing Value_i attribute, so a gap truncates the list
 			// and no Value_0 gives zero sills; the attributes must be read before ReadStartElement
 			// moves off the Sill tag.
+			r.MoveToContent();
 			for( long i = 0; ; ++i )
 			{
 				string sValue = r.GetAttribute( string.Format( "Value_{0}", i ) );
