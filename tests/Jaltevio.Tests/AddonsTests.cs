@@ -114,8 +114,10 @@ namespace Jaltevio.Tests
 			}
 		}
 
-		[Fact]
-		public void AVariogramReadsBackTheXmlItWrites()
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void AVariogramReadsBackTheXmlItWrites(bool indent)
 		{
 			var text = new StringWriter();
 			using (var cubic = new Cubic(2))
@@ -124,7 +126,8 @@ namespace Jaltevio.Tests
 				cubic.Angle = 45;
 				cubic.Sill[0] = 1.5;
 				cubic.Sill[1] = 0.25;
-				using (var w = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
+				// Indented, the reader (which keeps whitespace) meets a whitespace node before the Sill element.
+				using (var w = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true, Indent = indent }))
 				{
 					w.WriteStartElement("Function");
 					cubic.WriteXml(w);

@@ -105,6 +105,7 @@ namespace Jaltevio.Tests
 			var errors = ActivitiesTests.Errors.Exceptions;
 			errors.Clear();
 			var shown = new List<string>();
+			double?[] moved = null;
 			// The administrator's activity, logged in for the while (as Program.Main reads its settings).
 			using (new PropertyRestore(typeof(Aphelion4.Administration.AdministrationTool), "m_logged", true))
 			{
@@ -123,6 +124,13 @@ namespace Jaltevio.Tests
 					if (tabs.TabPages[i].Controls[0].Visible)
 						shown.Add(tabs.TabPages[i].Controls[0].GetType().Name);
 				}
+				// The user moves the stage half a field right with the arrow key in the live image: the focus stays.
+				var stageEx = microscope.Facets.Find<IStageEx>();
+				double? x = stageEx.Position.X, z = stageEx.Position.Z;
+				plugin.GetType("Aphelion4.Activities.MultiFieldCapture").GetMethod("OnImageViewKeyDown", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance)
+					.Invoke(activity, new object[] { null, new KeyEventArgs(Keys.Right) });
+				global::System.Windows.Forms.Application.DoEvents();
+				moved = new[] { x, stageEx.Position.X, z, stageEx.Position.Z };
 			}
 			bool visible = activity.TopRightContextualViews[0].Visible;
 			Jaltevio.Library.ExceptionHandler = handler;
@@ -132,6 +140,8 @@ namespace Jaltevio.Tests
 			Assert.Empty(errors);
 			Assert.Equal(new[] { "MultiFieldGeneralView", "MultiFieldFocusLimView", "MultiFieldsZoneView", "MultiFieldsSamplingView", "MultiFieldCaptureView" }, shown);
 			Assert.True(visible);
+			Assert.True(moved[1] > moved[0]);
+			Assert.Equal(moved[2], moved[3]);
 		}
 	}
 }
