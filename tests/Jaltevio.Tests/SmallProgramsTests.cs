@@ -132,10 +132,33 @@ namespace Jaltevio.Tests
 			using (var main = new AVI3DGenerator.Main(new[] { "-f" + fileName }))
 			{
 				main.Show();
-				var recorder = Field<Form>(main, "m_recorderOptions");
+				var recorder = Field<AVI3DGenerator.RecorderOptions>(main, "m_recorderOptions");
 				recorder.Shown += delegate { recorder.Close(); };
-				Field<ToolStripButton>(main, "m_tsbRecord").PerformClick();
 				var timer = Field<Timer>(main, "m_timer");
+
+				// A start value that is not a number is told and refused before playing starts. The
+				// dialogs shown on the way (the options, the message) are closed as they show.
+				recorder.m_textRecordStartAt.Text = "first";
+				using (var closeDialogs = new Timer { Interval = 100 })
+				{
+					closeDialogs.Tick += delegate
+					{
+						foreach (Form form in Application.OpenForms)
+							if (form != main && form.Visible)
+							{
+								form.Close();
+								break;
+							}
+					};
+					closeDialogs.Start();
+					Field<ToolStripButton>(main, "m_tsbRecord").PerformClick();
+					Assert.False(timer.Enabled);
+					Assert.True(Field<ToolStripButton>(main, "m_tsbRecord").Enabled);
+					Assert.False(Directory.Exists(folder));
+					recorder.m_textRecordStartAt.Text = "0";
+
+					Field<ToolStripButton>(main, "m_tsbRecord").PerformClick();
+				}
 				for (int i = 0; i < 200 && timer.Enabled; i++)
 				{
 					Application.DoEvents();
@@ -147,6 +170,46 @@ namespace Jaltevio.Tests
 					global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.OrderBy(global::System.Linq.Enumerable.Select(Directory.GetFiles(folder), Path.GetFileName), n => n)));
 			}
 			Directory.Delete(folder, true);
+			File.Delete(fileName);
+		}
+
+		/// <summary>
+		/// A preview of a pan, where the camera and its focal point move side by side, puts each frame
+		/// of the transition its share of the way along and at the same distance from its focal point.
+		/// </summary>
+		[Fact]
+		public void AVI3DGeneratorPreviewsAPanWithEvenlySpacedFrames()
+		{
+			string fileName = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".mgp");
+			var options = new AVI3DGenerator.RecorderOptions { AviRecorder = new AVIRecorder() };
+			var project = new AVI3DGenerator.Project { RecorderOptions = options };
+			for (int i = 0; i < 2; i++)
+				project.Steps.Add(new AVI3DGenerator.Step { Duration = 1.0, BackColor = Color.Gray, FocalPoint = new CoordinatesD(8.0 * i, 0.0, 0.0), Position = new CoordinatesD(8.0 * i, -10.0, 0.0), ViewUp = new CoordinatesD(0.0, 0.0, 1.0) });
+			options.m_nUDRecordFPS.Value = 8;
+			project.Write(fileName);
+
+			using (var main = new AVI3DGenerator.Main(new[] { "-f" + fileName }))
+			{
+				main.Show();
+				var timer = Field<Timer>(main, "m_timer");
+				timer.Interval = 20;
+				Field<ToolStripButton>(main, "m_tsbPreview").PerformClick();
+				for (int i = 0; i < 200 && timer.Enabled; i++)
+				{
+					Application.DoEvents();
+					global::System.Threading.Thread.Sleep(20);
+				}
+
+				Assert.False(timer.Enabled);
+				var frames = Field<global::System.Collections.Generic.List<AVI3DGenerator.Step>>(main, "m_frames");
+				Assert.Equal(9, frames.Count);
+				for (int k = 0; k <= 8; k++)
+				{
+					Assert.Equal(k, frames[k].FocalPoint.X.Value, 6);
+					Assert.Equal(k, frames[k].Position.X.Value, 6);
+					Assert.Equal(-10.0, frames[k].Position.Y.Value, 6);
+				}
+			}
 			File.Delete(fileName);
 		}
 
