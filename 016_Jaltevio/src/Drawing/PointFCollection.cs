@@ -16,9 +16,10 @@ namespace Jaltevio.Drawing
 {
     public partial class PointFCollection : IPointFCollection, ICollectionEvents, global::System.ICloneable, IProxyContainer, IDisableEvents
     {
-        private PointFCollectionHandle m_proxy;
+        private PointFCollectionHandle m_proxy = new PointFCollectionHandle();
 
         private bool m_dirty;
+        private int m_generation;
 
         private WeakMulticastDelegate m_ItemAdding;
 
@@ -133,12 +134,16 @@ namespace Jaltevio.Drawing
         /// </summary>
         public virtual IEnumerator<PointF> GetEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
 
         public virtual IEnumerator GetUntypedEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
@@ -568,6 +573,7 @@ namespace Jaltevio.Drawing
             private int m_index;
 
             private int m_count;
+            private int m_generation;
 
             private PointFCollection m_collection;
 
@@ -577,6 +583,7 @@ namespace Jaltevio.Drawing
                 // The count is fixed here. An item added later is not visited, and a removal is
                 // detected only through the dirty flag.
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
 
@@ -601,7 +608,7 @@ namespace Jaltevio.Drawing
             {
                 // Throws as soon as the collection changes after the enumerator was obtained,
                 // instead of reading stale indices.
-                if (m_collection.m_dirty)
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation)
                 {
                     throw new InvalidOperationException();
                 }
@@ -619,7 +626,7 @@ namespace Jaltevio.Drawing
                 int index = m_index;
                 // Before the first MoveNext the index is -1, and after the end it equals the
                 // count; both cases throw, as does a dirty collection.
-                if (index >= 0 && index < m_count && !m_collection.m_dirty)
+                if (index >= 0 && index < m_count && !m_collection.m_dirty && m_collection.m_generation == m_generation)
                 {
                     PointF current = m_collection[index];
                     GC.KeepAlive(this);
