@@ -12,7 +12,7 @@ namespace Jaltevio.Geometry
 {
 	public partial class Box : IProxyContainer, IBox, IPropertyChangeEvents, IDisposable
 	{
-		private BoxProxyHandle m_proxy;
+		private BoxProxyHandle m_proxy = new BoxProxyHandle();
 		private WeakMulticastDelegate m_PropertyChanging;
 
 		/// <summary>
