@@ -12,7 +12,7 @@ namespace Jaltevio.Geometry
 {
 	public partial class BoxD : IProxyContainer, IBoxD, IPropertyChangeEvents, ICloneable, IFormattable, IDisposable
 	{
-		private BoxDProxyHandle m_proxy;
+		private BoxDProxyHandle m_proxy = new BoxDProxyHandle();
 		private WeakMulticastDelegate m_PropertyChanging;
 
 		private WeakMulticastDelegate GetPropertyChanging()
