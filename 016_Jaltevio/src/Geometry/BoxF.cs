@@ -12,7 +12,7 @@ namespace Jaltevio.Geometry
 {
 	public partial class BoxF : IProxyContainer, IBoxF, IPropertyChangeEvents, IDisposable
 	{
-		private BoxFProxyHandle m_proxy;
+		private BoxFProxyHandle m_proxy = new BoxFProxyHandle();
 		private WeakMulticastDelegate m_PropertyChanging;
 
 		private WeakMulticastDelegate GetPropertyChanging()
