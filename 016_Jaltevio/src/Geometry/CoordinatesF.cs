@@ -121,7 +121,7 @@ namespace Jaltevio.Geometry {
     public override string ToString() { return( ToString((string)(null), (IFormatProvider)(null)) ); }
     #endregion
     #region (object) object
-    private FloatCoordinatesProxyHandle m_proxy;
+    private FloatCoordinatesProxyHandle m_proxy = new FloatCoordinatesProxyHandle();
     private WeakMulticastDelegate m_PropertyChanging;
     private WeakMulticastDelegate m_PropertyChanged;
     	/// <summary>
