@@ -16,7 +16,7 @@ namespace Jaltevio.Geometry
 	, IProxyContainer
 	, IDisposable
 	{
-		private NeighborGraphProxyHandle m_proxy;
+		private NeighborGraphProxyHandle m_proxy = new NeighborGraphProxyHandle();
 
 		/// <summary>
 		/// The KeepAlive call keeps this wrapper reachable until the native pointer has been read
