@@ -18,7 +18,7 @@ namespace Jaltevio.Geometry.ThreeD
 	/// </summary>
 	public abstract class ProxyShape3D : Shape, Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, IBitmapShapeConvertible, Jaltevio.ObjectSets.IAttributeValue, IDisposable
 	{
-		internal Interop.Template.ShapeProxyHandle8 m_proxy;
+		internal Interop.Template.ShapeProxyHandle8 m_proxy = new Interop.Template.ShapeProxyHandle8();
 
 		private Jaltevio.System.WeakMulticastDelegate m_Moving;
 
