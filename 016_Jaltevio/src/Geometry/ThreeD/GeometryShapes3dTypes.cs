@@ -18,7 +18,7 @@ namespace Jaltevio.Geometry.ThreeD
 	/// </summary>
 	public abstract class ProxyLineShape3D : Shape, Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, IBitmapShapeConvertible, Jaltevio.ObjectSets.IAttributeValue, IDisposable
 	{
-		internal Interop.Template.LineProxyHandle m_proxy;
+		internal Interop.Template.LineProxyHandle m_proxy = new Interop.Template.LineProxyHandle();
 
 		private Jaltevio.System.WeakMulticastDelegate m_Moving;
 
