@@ -11,7 +11,7 @@ namespace Jaltevio.Geometry.ThreeD
 	public abstract class PolyhedronShapeBase : Jaltevio.Geometry.ThreeD.Shape, Jaltevio.Interop.IProxyContainer, Jaltevio.System.IPropertyChangeEvents, Jaltevio.Geometry.ThreeD.IBitmapShapeConvertible, Jaltevio.ObjectSets.IAttributeValue, IDisposable
 	{
 		// Data:
-		internal Jaltevio.Interop.Template.PolyhedronShapeProxy m_proxy;
+		internal Jaltevio.Interop.Template.PolyhedronShapeProxy m_proxy = new Jaltevio.Interop.Template.PolyhedronShapeProxy();
 		private Jaltevio.System.WeakMulticastDelegate m_Moving;
 		private Jaltevio.System.WeakMulticastDelegate m_Moved;
 		private Jaltevio.System.WeakMulticastDelegate m_PropertyChanging;
