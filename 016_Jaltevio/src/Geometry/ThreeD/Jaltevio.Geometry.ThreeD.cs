@@ -24,10 +24,10 @@ namespace Jaltevio.Geometry.ThreeD
     public abstract class ProxiedShapeBase : Shape, IProxyContainer, IPropertyChangeEvents, IBitmapShapeConvertible, IAttributeValue, IDisposable
     {
         /// <summary>
-        /// Created on first read of ProxyHandle. Members that read this field directly assume
-        /// ProxyHandle has already been read.
+        /// Created with the shape, so members can read this field directly before ProxyHandle is
+        /// read.
         /// </summary>
-        internal ShapeProxyHandle9 m_proxy;
+        internal ShapeProxyHandle9 m_proxy = new ShapeProxyHandle9();
 
         /// <summary>
         /// Each event list stays null until its getter first runs, so shapes that never get
