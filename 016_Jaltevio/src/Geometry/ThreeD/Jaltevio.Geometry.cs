@@ -22,9 +22,9 @@ namespace Jaltevio.Geometry.ThreeD
     public abstract class ProxiedShapeBaseSecondary : Shape, IProxyContainer, IPropertyChangeEvents, IBitmapShapeConvertible, IAttributeValue, IDisposable
     {
         /// <summary>
-        /// Created on first read of ProxyHandle. The event accessors read this field directly.
+        /// Created with the shape. The event accessors read this field directly.
         /// </summary>
-        internal PointFSetProxyHandle2 m_proxy;
+        internal PointFSetProxyHandle2 m_proxy = new PointFSetProxyHandle2();
 
         private WeakMulticastDelegate m_Moving;
 
