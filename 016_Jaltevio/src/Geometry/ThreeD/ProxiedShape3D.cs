@@ -32,7 +32,7 @@ public abstract class ProxiedShape3D :
         get;
     }
 
-    internal global::Jaltevio.Interop.Template.ShapeProxyHandle6 m_proxy;
+    internal global::Jaltevio.Interop.Template.ShapeProxyHandle6 m_proxy = new global::Jaltevio.Interop.Template.ShapeProxyHandle6();
     /// <summary>
     /// Creates the listener list on first use, so it is never null after this call.
     /// </summary>
@@ -54,8 +54,7 @@ public abstract class ProxiedShape3D :
         GetMoving().Add( value );
         if (!hadHandlers )
         {
-          // Uses m_proxy directly, so ProxyHandle or GetProxy must have created it before the
-          // first subscription, or this dereferences null.
+          // Uses m_proxy directly, which is created with the shape.
           Jaltevio.Interop.NativeInteropRecord15* proxy = m_proxy.Proxy();
           // Keeps this shape alive until the proxy pointer has been taken, so its handle cannot be
           // finalized mid-call.
