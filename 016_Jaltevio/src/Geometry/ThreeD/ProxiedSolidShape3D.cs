@@ -38,7 +38,7 @@ public abstract class ProxiedSolidShape3D :
         get;
     }
 
-    internal global::Jaltevio.Interop.Template.SolidShapeProxyHandle m_proxy;
+    internal global::Jaltevio.Interop.Template.SolidShapeProxyHandle m_proxy = new global::Jaltevio.Interop.Template.SolidShapeProxyHandle();
     private Jaltevio.System.WeakMulticastDelegate GetMoving()
     {
         if (m_Moving == null) {
