@@ -30,10 +30,9 @@ namespace Jaltevio.Geometry.TwoD
         #region Members
 
         /// <summary>
-        /// Stays null until ProxyHandle is first read, so events and GetProxy need ProxyHandle read
-        /// beforehand, or m_proxy.Proxy() meets a null reference.
+        /// Created with the shape, so events and GetProxy can read it before ProxyHandle is read.
         /// </summary>
-        internal EllipseProxyHandle m_proxy = null;
+        internal EllipseProxyHandle m_proxy = new EllipseProxyHandle();
 
         private WeakMulticastDelegate m_Moving;
 
