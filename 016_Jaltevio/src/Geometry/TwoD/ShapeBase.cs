@@ -48,10 +48,9 @@ namespace Jaltevio.Geometry.TwoD
 			get;
 		}
 		/// <summary>
-		/// Created lazily by ProxyHandle. The event accessors and GetProxy read this field
-		/// directly, so ProxyHandle must have been read before they run.
+		/// Created with the shape. The event accessors and GetProxy read this field directly.
 		/// </summary>
-		internal ResizableShapeProxyHandle m_proxy;
+		internal ResizableShapeProxyHandle m_proxy = new ResizableShapeProxyHandle();
 		private WeakMulticastDelegate m_Moving;
 		
 		/// <summary>
@@ -76,8 +75,7 @@ namespace Jaltevio.Geometry.TwoD
 				GetMoving().Add(value);
 				if (!(proxyBound))
 				{
-					// This reads m_proxy directly, not through ProxyHandle, and it is null if
-					// ProxyHandle has never been read.
+					// This reads m_proxy directly, not through ProxyHandle.
 					NativeInteropRecord22* proxy = m_proxy.Proxy();
 					GC.KeepAlive(this);
 					Module1.ConnectMoving(proxy);
@@ -364,8 +362,7 @@ namespace Jaltevio.Geometry.TwoD
 			return (IBitmapShapeND)Module1.ShapeToBitmapShape(GetProxy(), fill);
 		}
 		/// <summary>
-		/// The pointer comes from the field directly; ProxyHandle must have been read first or
-		/// m_proxy is null.
+		/// The pointer comes from the field directly, which is created with the shape.
 		/// </summary>
 		internal unsafe NativeInteropRecord22* GetProxy()
 		{
