@@ -5,7 +5,7 @@ namespace Jaltevio.Geometry
     /// </summary>
     public partial class WeightedCoordinates : global::Jaltevio . Interop.IProxyContainer, IWeightedCoordinates, global::Jaltevio . System.IPropertyChangeEvents, global::System.IFormattable, global::System.IDisposable
     {
-        private Interop.Template.WeightedCoordinatesHandle m_proxy;
+        private Interop.Template.WeightedCoordinatesHandle m_proxy = new Interop.Template.WeightedCoordinatesHandle();
         /// <inheritdoc/>
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         [global::System.ComponentModel.Browsable(false)]
