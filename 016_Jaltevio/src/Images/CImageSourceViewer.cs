@@ -255,10 +255,10 @@ namespace Jaltevio.Images {
   /// </summary>
   public abstract unsafe partial class ImageToScreenMap : IProxyContainer, IImageToScreenMap, IPropertyChangeEvents, IDisposable {
     /// <summary>
-    /// Internal rather than private, and created lazily by ProxyHandle. Each concrete map sets it
-    /// in its own constructor.
+    /// Internal rather than private, and created with the map, so the event accessors can read it
+    /// before ProxyHandle is read.
     /// </summary>
-    internal ImageToScreenMapHandle m_proxy;
+    internal ImageToScreenMapHandle m_proxy = new ImageToScreenMapHandle();
     private WeakMulticastDelegate m_PropertyChanging;
     private WeakMulticastDelegate m_PropertyChanged;
 
