@@ -5,19 +5,20 @@ namespace Jaltevio.Geometry
 	public partial class NgbGraph
 	{
 		private bool m_dirty;
+		private int m_generation;
 
 		/// <summary>
-		/// Copies the items from index up to Count - 1 into a, starting at a[0]. With Count 5 and
-		/// index 2, a[0..2] receives items 2, 3 and 4.
+		/// Copies all items into a, starting at a[index]. With Count 3 and index 2, a[2..4]
+		/// receives items 0, 1 and 2.
 		/// </summary>
 		public virtual void CopyTo(ICoordinates[] a, int index)
 		{
 			// Count is read once, so items added while copying are not included.
 			int count = (int) Count;
 			int i;
-			for (i = index; i < count; i++)
+			for (i = 0; i < count; i++)
 			{
-				a[i - index] = this[i];
+				a[index + i] = this[i];
 			}
 		}
 
@@ -34,12 +35,16 @@ namespace Jaltevio.Geometry
 		/// </summary>
 		public virtual IEnumerator<ICoordinates> GetEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
 
 		public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
@@ -52,6 +57,7 @@ namespace Jaltevio.Geometry
 		{
 			int m_index;
 			int m_count;
+			int m_generation;
 			NgbGraph m_collection;
 
 			public Enumerator(NgbGraph collection)
@@ -60,6 +66,7 @@ namespace Jaltevio.Geometry
 				// before that call throws.
 				this.m_index = -1;
 				this.m_count = (int) collection.Count;
+				this.m_generation = collection.m_generation;
 				this.m_collection = collection;
 			}
 
@@ -69,7 +76,7 @@ namespace Jaltevio.Geometry
 
 			public virtual bool MoveNext()
 			{
-				if (m_collection.m_dirty)
+				if (m_collection.m_dirty || m_collection.m_generation != m_generation)
 				{
 					throw new global::System.InvalidOperationException();
 				}
@@ -90,7 +97,7 @@ namespace Jaltevio.Geometry
 				var index = m_index;
 
 				if (index >= 0 && index < m_count
-					&& m_collection.m_dirty == false)
+					&& m_collection.m_dirty == false && m_collection.m_generation == m_generation)
 					return m_collection[index];
 
 				throw new global::System.InvalidOperationException();
