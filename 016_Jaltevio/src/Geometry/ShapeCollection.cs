@@ -24,6 +24,7 @@ namespace Jaltevio.Geometry
         /// enumerators throw once it is set.
         /// </summary>
         private bool m_dirty;
+        private int m_generation;
         private Jaltevio.System.WeakMulticastDelegate m_ItemAdding;
         private Jaltevio.System.WeakMulticastDelegate m_ItemAdded;
         private Jaltevio.System.WeakMulticastDelegate m_ItemChanging;
@@ -61,19 +62,18 @@ namespace Jaltevio.Geometry
         }
 
         /// <summary>
-        /// Copies the items from index up to Count into array, starting at array[0]. For example,
-        /// with Count 5 and index 2, items 2, 3 and 4 land in array[0], array[1] and array[2]. If
-        /// index is Count or more, nothing is copied.
+        /// Copies all items into array, starting at array[index]. For example, with Count 3 and
+        /// index 2, items 0, 1 and 2 land in array[2], array[3] and array[4].
         /// </summary>
         public virtual void CopyTo(Jaltevio.Geometry.IShapeND[] array, int index)
         {
             int position;
             int count = Count;
-            position = index;
-            if ((index < count)) {
-                int offset = (-index);
+            position = 0;
+            if ((position < count)) {
+                int offset = index;
                 do {
-                    // The offset is -index, so the destination is position - index, not position.
+                    // The offset is index, so the destination is position + index.
                     array[(offset + position)] = this[position];
                     position = (position + 1);
                 }
@@ -94,6 +94,8 @@ namespace Jaltevio.Geometry
         {
             // Starting an enumeration clears the dirty flag. A fresh enumerator therefore does not
             // fail because of changes made before it was created.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Jaltevio.Geometry.ShapeCollection.Enumerator(this);
         }
@@ -101,6 +103,8 @@ namespace Jaltevio.Geometry
         public virtual IEnumerator GetUntypedEnumerator()
         {
             // Same reset as the typed overload, so both enumerator kinds start clean.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Jaltevio.Geometry.ShapeCollection.Enumerator(this);
         }
@@ -582,6 +586,7 @@ namespace Jaltevio.Geometry
         {
             private int m_index;
             private int m_count;
+            private int m_generation;
             private Jaltevio.Geometry.ShapeCollection m_collection;
 
             public Enumerator(Jaltevio.Geometry.ShapeCollection collection)
@@ -589,6 +594,7 @@ namespace Jaltevio.Geometry
                 // Starts before the first item, so Current throws until MoveNext has been called.
                 this.m_index = (-1);
                 this.m_count = collection.Count;
+                this.m_generation = collection.m_generation;
                 this.m_collection = collection;
             }
 
@@ -608,7 +614,7 @@ namespace Jaltevio.Geometry
                 Jaltevio.Geometry.ShapeCollection collection = m_collection;
                 // Checked again on each read, so a change made after MoveNext still fails the next
                 // Current.
-                if (collection.m_dirty) {
+                if (collection.m_dirty || collection.m_generation != m_generation) {
                     throw new global::System.InvalidOperationException();
                 }
                 Jaltevio.Geometry.IShapeND item = collection[index];
@@ -637,7 +643,7 @@ namespace Jaltevio.Geometry
             {
                 // The dirty check runs before advancing, so a changed collection throws rather
                 // than returning false.
-                if (m_collection.m_dirty) {
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation) {
                     throw new global::System.InvalidOperationException();
                 }
                 int next = (m_index + 1);
