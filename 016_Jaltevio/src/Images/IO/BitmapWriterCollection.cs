@@ -17,6 +17,7 @@ namespace Jaltevio.Images.IO {
         /// collection throws from MoveNext and Current.
         /// </summary>
         private bool m_dirty;
+        private int m_generation;
 
         //  Constructors
         static BitmapWriterCollection() {
@@ -70,19 +71,19 @@ namespace Jaltevio.Images.IO {
         }
 
         /// <summary>
-        /// Copies items index through Count-1 into a starting at a[0]; an index at or past Count
-        /// copies nothing. Example: index 2, Count 5 fills a[0..2] with items 2, 3 and 4.
+        /// Copies all items into a starting at a[index]; an empty collection copies nothing.
+        /// Example: index 2, Count 3 fills a[2..4] with items 0, 1 and 2.
         /// </summary>
         public virtual void CopyTo(IBitmapWriter[] a, int index)
         {
-            int i = index;
+            int i = 0;
             int limit = Count;
 
-            if (index < limit)
+            if (i < limit)
             {
-                // Shifts the collection index down to the array position, so item i lands in a[i -
+                // Shifts the collection index up to the array position, so item i lands in a[i +
                 // index].
-                int offset = -index;
+                int offset = index;
                 do
                 {
                     a[offset + i] = this[i];
@@ -98,12 +99,16 @@ namespace Jaltevio.Images.IO {
         {
             // Starting a new enumeration clears the flag that would otherwise make enumerators
             // throw.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
 
         public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
@@ -497,11 +502,13 @@ namespace Jaltevio.Images.IO {
             int m_index;
             BitmapWriterCollection m_collection;
             int m_count;
+            int m_generation;
 
             public Enumerator(BitmapWriterCollection collection)
             {
                 m_index = -1;
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
 
@@ -513,7 +520,7 @@ namespace Jaltevio.Images.IO {
             [return: MarshalAs(UnmanagedType.U1)]
             public virtual bool MoveNext()
             {
-                if (m_collection.m_dirty)
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation)
                     throw new InvalidOperationException();
 
                 // Past the last item the index keeps rising, so MoveNext stays false until Reset.
@@ -527,7 +534,7 @@ namespace Jaltevio.Images.IO {
 
             private IBitmapWriter GetCurrent()
             {
-                if (m_collection.m_dirty is false)
+                if (m_collection.m_dirty is false && m_collection.m_generation == m_generation)
                 {
                     int i = m_index;
                     // Current is valid only after MoveNext returned true and before it returned
