@@ -10,6 +10,7 @@ namespace Jaltevio.Images
     {
         private ImageCollectionProxyHandle m_proxy;
         private bool m_dirty;
+        private int m_generation;
         private WeakMulticastDelegate m_ItemAdding;
         private WeakMulticastDelegate m_ItemAdded;
         private WeakMulticastDelegate m_ItemChanging;
@@ -63,15 +64,15 @@ namespace Jaltevio.Images
         }
 
         /// <summary>
-        /// Copies the items from position index up to Count-1 into array, starting at slot 0. For
-        /// example, index 2 with Count 5 writes items 2, 3 and 4 to array[0..2]. An index at or
-        /// past Count copies nothing, and the array must have at least Count-index slots.
+        /// Copies all items into array, starting at slot index. For example, index 2 with Count 3
+        /// writes items 0, 1 and 2 to array[2..4], and the array must have at least index+Count
+        /// slots.
         /// </summary>
         public virtual void CopyTo(Jaltevio.Images.IImage[] array,int index)
         {
             int count = this.Count;
-            int i = index;
-            for (int j = -index; i < count; ++i) array[j + i] = this[i];
+            int i = 0;
+            for (int j = index; i < count; ++i) array[j + i] = this[i];
         }
 
         public virtual bool IsReadOnly
@@ -85,8 +86,10 @@ namespace Jaltevio.Images
 
         public virtual global::System.Collections.Generic.IEnumerator<Jaltevio.Images.IImage> GetEnumerator()
         {
-            // Asking for an enumerator clears the dirty flag. Any enumerator still alive then sees
-            // the collection as unchanged again.
+            // Asking for an enumerator clears the dirty flag. A change before it moves
+            // m_generation on, so an enumerator still alive stays invalid.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Jaltevio.Images.ImageCollection.Enumerator(this);
         }
@@ -95,6 +98,8 @@ namespace Jaltevio.Images
         {
             // This clears the same flag as the generic GetEnumerator, so both enumerator kinds
             // share the rule.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Jaltevio.Images.ImageCollection.Enumerator(this);
         }
@@ -578,6 +583,7 @@ namespace Jaltevio.Images
         {
             private int m_index;
             private int m_count;
+            private int m_generation;
             private Jaltevio.Images.ImageCollection m_collection;
 
             public Enumerator(Jaltevio.Images.ImageCollection collection)
@@ -586,6 +592,7 @@ namespace Jaltevio.Images
                 // called.
                 m_index = -1;
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
 
@@ -602,8 +609,8 @@ namespace Jaltevio.Images
             [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
             public virtual bool MoveNext()
             {
-                // Throws once the collection is marked dirty, until a new enumerator is requested.
-                if (m_collection.m_dirty) throw new global::System.InvalidOperationException();
+                // Throws once the collection is marked dirty, even after a new enumerator is requested.
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation) throw new global::System.InvalidOperationException();
                 // The index keeps growing past the end. GetCurrent's range check then throws for
                 // any position at or beyond the snapshot Count.
                 int newindex = m_index = m_index + 1;
@@ -624,7 +631,7 @@ namespace Jaltevio.Images
                 if (newindex >= 0 && newindex < m_count)
                 {
                     var collection = m_collection;
-                    if (collection.m_dirty != true)
+                    if (collection.m_dirty != true && collection.m_generation == m_generation)
                     {
                         var result = collection[newindex];
                         global::System.GC.KeepAlive(this);
