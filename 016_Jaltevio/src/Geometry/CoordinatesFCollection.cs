@@ -74,18 +74,18 @@ namespace Jaltevio.Geometry
     /// Copies the elements of the collection to an array, starting at a particular array index.
     /// </summary>
     /// <param name="a">The array.</param>
-    /// <param name="index">The zero-based index in the collection at which copying begins.</param>
+    /// <param name="index">The zero-based index in the array at which copying begins.</param>
     public virtual void CopyTo(ICoordinatesF[] a, int index)
     {
       // Count is read once, so items added while copying are not copied.
       int h = this.Count;
-      int i = index;
-      // With index at or past Count nothing is copied; a negative index is not rejected here.
-      if (index < h)
+      int i = 0;
+      // With an empty collection nothing is copied; a negative index is not rejected here.
+      if (i < h)
       {
-        // The offset cancels the start index, so the item at index lands at a[0]; with index 2 and
-        // Count 5, items 2 to 4 go to a[0] to a[2].
-        var offset = -index;
+        // The offset moves each item to the start index, so the first item lands at a[index]; with
+        // index 2 and Count 3, items 0 to 2 go to a[2] to a[4].
+        var offset = index;
         do
         {
           a[offset + i] = this[i];
@@ -116,8 +116,10 @@ namespace Jaltevio.Geometry
     /// </summary>
     public virtual IEnumerator<ICoordinatesF> GetEnumerator()
     {
-      // Clearing the dirty flag lets the new enumerator run; any enumerator still open also
-      // becomes usable again.
+      // Clearing the dirty flag lets the new enumerator run; a change before it moves
+      // m_generation on, so an enumerator still open stays invalid.
+      if (this.m_dirty)
+        this.m_generation++;
       this.m_dirty = false;
       return (IEnumerator<ICoordinatesF>) new Enumerator(this);
     }
@@ -129,6 +131,8 @@ namespace Jaltevio.Geometry
     /// </summary>
     public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
     {
+      if (this.m_dirty)
+        this.m_generation++;
       this.m_dirty = false;
       return (global::System.Collections.IEnumerator) new Enumerator(this);
     }
@@ -706,6 +710,7 @@ namespace Jaltevio.Geometry
     /// back to false.
     /// </summary>
     private bool m_dirty;
+    private int m_generation;
     
     internal unsafe NativeTemplateRecord15* GetProxy()
     {
@@ -831,6 +836,7 @@ namespace Jaltevio.Geometry
         this.m_index = -1;
         // Count is taken once; items added afterward are not visited.
         this.m_count = collection.Count;
+        this.m_generation = collection.m_generation;
         this.m_collection = collection;
       }
       
@@ -861,7 +867,7 @@ namespace Jaltevio.Geometry
       public virtual bool MoveNext()
       {
         // Throws once the collection has been marked dirty, even partway through.
-        if (this.m_collection.m_dirty)
+        if (this.m_collection.m_dirty || this.m_collection.m_generation != m_generation)
           throw new InvalidOperationException();
         var i = this.m_index + 1;
         this.m_index = i;
@@ -888,7 +894,7 @@ namespace Jaltevio.Geometry
         if ((a >= 0) && (a < this.m_count))
         {
           global::Jaltevio.Geometry.CoordinatesFCollection d = this.m_collection;
-          if (d.m_dirty != c)
+          if (d.m_dirty != c && d.m_generation == m_generation)
           {
             // Each read goes to the collection indexer, so it reflects the current item at that
             // position.
@@ -925,6 +931,7 @@ namespace Jaltevio.Geometry
       private int m_index;
       
       private int m_count;
+      private int m_generation;
       
       private CoordinatesFCollection m_collection;
     }
