@@ -76,20 +76,19 @@ namespace Jaltevio.Geometry
         }
         
         /// <summary>
-        /// Copies the elements from index up to Count into array, starting at array[0]. With Count
-        /// 5 and index 2, items 2, 3 and 4 land in array[0..2]. An index at or past Count copies
-        /// nothing.
+        /// Copies all elements into array, starting at array[index]. With Count 3 and index 2,
+        /// items 0, 1 and 2 land in array[2..4]. An empty collection copies nothing.
         /// </summary>
         public virtual void CopyTo(ICoordinatesD[] array,int index)
         {
             int i;
             int count = Count;
-            i = index;
-            if (index < count)
+            i = 0;
+            if (i < count)
             {
-                // j + i is the offset into the destination. It starts at 0 and rises by one per
-                // item.
-                int j = - (index);
+                // j + i is the offset into the destination. It starts at index and rises by one
+                // per item.
+                int j = index;
                 do
                 {
                     array[(j + i)] = this[i];
@@ -111,12 +110,16 @@ namespace Jaltevio.Geometry
         {
             // Clearing the dirty flag here makes enumerators created from now on valid again. An
             // enumerator's MoveNext throws while the flag is set.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new CoordinatesDCollection.Enumerator(this);
         }
         
         public virtual IEnumerator GetUntypedEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new CoordinatesDCollection.Enumerator(this);
         }
@@ -581,8 +584,9 @@ namespace Jaltevio.Geometry
 {
     public partial class CoordinatesDCollection : ICoordinatesDCollection
     {
-        private Template.CollectionProxyHandle3 m_proxy;
+        private Template.CollectionProxyHandle3 m_proxy = new Template.CollectionProxyHandle3();
         private bool m_dirty;
+        private int m_generation;
         private string m_itemsName;
         private string m_itemName;
         private WeakMulticastDelegate m_ItemAdding;
@@ -702,12 +706,14 @@ namespace Jaltevio.Geometry
         {
             private int m_index;
             private int m_count;
+            private int m_generation;
             private CoordinatesDCollection m_collection;
 
             public Enumerator(CoordinatesDCollection collection)
             {
                 m_index = -1;
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
 
@@ -730,7 +736,7 @@ namespace Jaltevio.Geometry
             public virtual bool MoveNext()
             {
                 bool ret;
-                if (m_collection.m_dirty)
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation)
                 {
                     throw new InvalidOperationException();
                 }
@@ -760,7 +766,7 @@ namespace Jaltevio.Geometry
                     if (index < m_count)
                     {
                         CoordinatesDCollection collection = m_collection;
-                        if(collection.m_dirty != (bool)dirty)
+                        if(collection.m_dirty != (bool)dirty && collection.m_generation == m_generation)
                         {
                             ret = collection[index];
                             GC.KeepAlive(this);
