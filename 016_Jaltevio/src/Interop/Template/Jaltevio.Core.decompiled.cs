@@ -61,6 +61,7 @@ namespace Jaltevio.Drawing
 			private int m_index;
 
 			private int m_count;
+			private int m_generation;
 
 			private GraphicPropertiesCollection m_collection;
 
@@ -88,6 +89,7 @@ namespace Jaltevio.Drawing
 			{
 				m_index = -1;
 				m_count = collection.Count;
+				m_generation = collection.m_generation;
 				m_collection = collection;
 			}
 
@@ -95,7 +97,7 @@ namespace Jaltevio.Drawing
 			{
 				// Fails once the collection is marked dirty. GetEnumerator clears that flag, so
 				// only a change made after this enumerator was created trips this check.
-				if (m_collection.m_dirty)
+				if (m_collection.m_dirty || m_collection.m_generation != m_generation)
 				{
 					throw new InvalidOperationException();
 				}
@@ -123,7 +125,7 @@ namespace Jaltevio.Drawing
 					if (index < m_count)
 					{
 						GraphicPropertiesCollection graphicPropertiesCollection = m_collection;
-						if (graphicPropertiesCollection.m_dirty != true)
+						if (graphicPropertiesCollection.m_dirty != true && graphicPropertiesCollection.m_generation == m_generation)
 						{
 							IGraphicProperties item = graphicPropertiesCollection[index];
 							// Keeps the enumerator reachable until the indexer call has returned.
@@ -154,6 +156,7 @@ namespace Jaltevio.Drawing
 		private GraphicPropertiesHandle m_proxy;
 
 		private bool m_dirty;
+		private int m_generation;
 
 		private WeakMulticastDelegate m_ItemAdding;
 
@@ -215,17 +218,16 @@ namespace Jaltevio.Drawing
 		}
 
 		/// <summary>
-		/// Here index is the first source item to copy, not a position in the target. Items
-		/// index..Count-1 go to a[0]..a[Count-1-index]. For example, with Count 5 and index 2,
-		/// three items land in a[0..2]. If index &gt;= Count, nothing is copied. The array must
-		/// hold at least Count-index slots.
+		/// Here index is the first position in the target. Items 0..Count-1 go to
+		/// a[index]..a[index+Count-1]. For example, with Count 3 and index 2, the three items land
+		/// in a[2..4]. The array must hold at least index+Count slots.
 		/// </summary>
 		public virtual void CopyTo(IGraphicProperties[] a, int index)
 		{
 			int count = Count;
-			for (int i = index; i < count; i++)
+			for (int i = 0; i < count; i++)
 			{
-				a[i - index] = this[i];
+				a[index + i] = this[i];
 			}
 		}
 
@@ -244,12 +246,16 @@ namespace Jaltevio.Drawing
 		/// </summary>
 		public virtual global::System.Collections.Generic.IEnumerator<IGraphicProperties> GetEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
 
 		public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
@@ -812,7 +818,7 @@ namespace Jaltevio.Drawing
 
 		internal static bool m_initialized;
 
-		internal PaletteHandle m_proxy;
+		internal PaletteHandle m_proxy = new PaletteHandle();
 
 		private WeakMulticastDelegate m_ThumbnailsChanged;
 
