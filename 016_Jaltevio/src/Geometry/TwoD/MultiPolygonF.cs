@@ -68,13 +68,13 @@ namespace Jaltevio.Geometry.TwoD
                 }
             }
             /// <summary>
-            /// Returns the stored field as is; this property creates no indexer itself.
+            /// Creates the indexer on first use and returns it from then on.
             /// </summary>
             public virtual Jaltevio.System.Generic.IIndexer<bool, int> IsHole
             {
                 get
                 {
-                    return m_isHoleIndexer;
+                    return m_isHoleIndexer ?? (m_isHoleIndexer = new IsHoleIndexer(this));
                 }
             }
 
