@@ -150,8 +150,7 @@ namespace Jaltevio.Geometry.TwoD
             }
         }
         /// <summary>
-        /// IsHole returns this field as it is. It is not created lazily the way the handler lists
-        /// are.
+        /// IsHole creates this field on first use, the way the handler lists are.
         /// </summary>
         private BitmapShape.IsHoleIndexer m_isHoleIndexer;
         internal unsafe bool GetIsHole(int loopIndex)
@@ -170,7 +169,7 @@ namespace Jaltevio.Geometry.TwoD
         {
             get
             {
-                return this.m_isHoleIndexer;
+                return this.m_isHoleIndexer ?? (this.m_isHoleIndexer = new BitmapShape.IsHoleIndexer(this));
             }
         }
 	}
