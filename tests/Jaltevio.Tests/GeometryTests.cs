@@ -42,6 +42,23 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void ANewShapeTakesListenersBeforeItsHandleIsRead()
+		{
+			// As a property view does with the shape it shows: listen to it as soon as it is made.
+			int changed = 0;
+			Jaltevio.System.PropertyChangedEventHandler onChanged = (sender, e) => changed++;
+			MoveEventHandler onMoved = (sender, e) => changed++;
+			new RotatedRectangleF().PropertyChanged += onChanged;
+			new RotatedEllipseF().PropertyChanged += onChanged;
+			new MultiPolygonF().Moved += onMoved;
+			new PointFSet().Moved += onMoved;
+			new BitmapShape().PropertyChanged += onChanged;
+			new Jaltevio.Geometry.ThreeD.PointF().Moved += onMoved;
+
+			Assert.Equal(0, changed);
+		}
+
+		[Fact]
 		public void AResizeMovesOneCornerAndTheBoxFollowsInEitherCornerOrder()
 		{
 			RectangleF rectangle = new RectangleF(4, 6, 10, 20);
@@ -113,6 +130,9 @@ namespace Jaltevio.Tests
 			Assert.Same(set, first.ShapeSet);
 			RectangleD bounds = set.DataBounds;
 			Assert.Equal(new[] { -2.0, 6.0, 12.0, 24.0 }, new[] { bounds.Left, bounds.Top, bounds.Width, bounds.Height });
+			IShapeND[] copy = new IShapeND[3];
+			set.CopyTo(copy, 1);
+			Assert.Equal(new IShapeND[] { null, first, second }, copy);
 			IEnumerator<IShapeND> items = set.GetEnumerator();
 			Assert.True(items.MoveNext());
 			set.Remove(first);
