@@ -71,16 +71,15 @@ namespace Jaltevio.Windows
         }
 
         /// <summary>
-        /// Copies elements from position index to the end into the array, starting at array slot 0.
-        /// For example, with Count 5 and index 2, items 2..4 go to array[0..2]. An index at or
-        /// beyond Count copies nothing.
+        /// Copies all elements into the array, starting at array slot index.
+        /// For example, with Count 3 and index 2, items 0..2 go to array[2..4].
         /// </summary>
         public virtual void CopyTo(IViewer[] array, int index)
         {
             int count = Count;
-            for (int i = index; i < count; i++)
+            for (int i = 0; i < count; i++)
             {
-                array[i - index] = this[i];
+                array[index + i] = this[i];
             }
         }
 
@@ -88,12 +87,16 @@ namespace Jaltevio.Windows
         {
             // Clears the dirty flag at the start of each enumeration, so a new enumerator is valid
             // even after an earlier one was invalidated.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
 
         public virtual IEnumerator<IViewer> GetEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
@@ -429,6 +432,7 @@ namespace Jaltevio.Windows
         /// whenever a new enumerator is taken.
         /// </summary>
         private bool m_dirty;
+        private int m_generation;
 
         /// <summary>
         /// Only an explicit Dispose releases the native proxy. The finalizer path leaves it to the
@@ -544,6 +548,7 @@ namespace Jaltevio.Windows
             {
                 m_index = -1;
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
 
@@ -574,7 +579,7 @@ namespace Jaltevio.Windows
             {
                 // Throws when the collection was marked as changed after this enumerator was
                 // created.
-                if (m_collection.m_dirty)
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation)
                 {
                     throw new InvalidOperationException();
                 }
@@ -594,7 +599,7 @@ namespace Jaltevio.Windows
             {
                 // Throws before the first MoveNext, after the end, or once the collection is
                 // dirty.
-                if (m_index >= 0 && m_index < m_count && !m_collection.m_dirty)
+                if (m_index >= 0 && m_index < m_count && !m_collection.m_dirty && m_collection.m_generation == m_generation)
                 {
                     IViewer viewer = m_collection[m_index];
                     GC.KeepAlive(this);
@@ -616,6 +621,7 @@ namespace Jaltevio.Windows
 
             private int m_index;
             private int m_count;
+            private int m_generation;
             private ViewerCollection m_collection;
         }
     }
