@@ -25,6 +25,7 @@ namespace Jaltevio.Measurements
     private static LIString m_resolutionMagnificationPropertyName;
     private Jaltevio.Interop.Template.CollectionProxyHandle m_proxy;
     private bool m_dirty;
+    private int m_generation;
     private string m_itemsName;
     private string m_itemName;
     private WeakMulticastDelegate m_ItemAdding;
@@ -88,14 +89,14 @@ namespace Jaltevio.Measurements
     }
 
     /// <summary>
-    /// Copies items from index to the end into a starting at 0. For example, Count 5 and index 2
-    /// fill a[0..2]. The array must hold Count - index items.
+    /// Copies all items into a starting at index. For example, Count 3 and index 2
+    /// fill a[2..4]. The array must hold index + Count items.
     /// </summary>
     public virtual void CopyTo(IResolution[] a, int index)
       {
         int count = this.Count;
-        for (int i = index; i < count; i++)
-          a[i - index] = this[i];
+        for (int i = 0; i < count; i++)
+          a[index + i] = this[i];
       }
 
     public virtual bool IsReadOnly
@@ -113,12 +114,16 @@ namespace Jaltevio.Measurements
     /// </summary>
     public virtual IEnumerator<IResolution> GetEnumerator()
       {
+        if (this.m_dirty)
+            this.m_generation++;
         this.m_dirty = false;
         return (IEnumerator<IResolution>) new ResolutionCollection.Enumerator(this);
       }
 
     public virtual IEnumerator GetUntypedEnumerator()
       {
+        if (this.m_dirty)
+            this.m_generation++;
         this.m_dirty = false;
         return (IEnumerator) new ResolutionCollection.Enumerator(this);
       }
@@ -618,12 +623,14 @@ namespace Jaltevio.Measurements
     {
       private int m_index;
       private int m_count;
+      private int m_generation;
       private ResolutionCollection m_collection;
 
       public Enumerator(ResolutionCollection collection)
       {
         this.m_index = -1;
         this.m_count = collection.Count;
+        this.m_generation = collection.m_generation;
         this.m_collection = collection;
       }
 
@@ -648,7 +655,7 @@ namespace Jaltevio.Measurements
         {
           // The check happens before advancing, so once m_dirty is set MoveNext throws instead of
           // returning false.
-          return this.m_collection.m_dirty ? throw new InvalidOperationException() : ++this.m_index < this.m_count;
+          return this.m_collection.m_dirty || this.m_collection.m_generation != this.m_generation ? throw new InvalidOperationException() : ++this.m_index < this.m_count;
         }
 
       public virtual void Reset()
@@ -666,7 +673,7 @@ namespace Jaltevio.Measurements
           if (mIndex >= 0 && mIndex < this.m_count)
           {
             ResolutionCollection mCollection = this.m_collection;
-            if (mCollection.m_dirty != flag)
+            if (mCollection.m_dirty != flag && mCollection.m_generation == m_generation)
             {
               IResolution resolution = mCollection[mIndex];
               global::System.GC.KeepAlive((object) this);
