@@ -25,6 +25,7 @@ namespace Jaltevio.System
       private int m_index;
 
       private int m_count;
+      private int m_generation;
 
       private ExtendedPropertyCollection m_collection;
 
@@ -34,6 +35,7 @@ namespace Jaltevio.System
         // Count is read once here. Items added later are not visited unless the dirty flag stops
         // the walk.
         m_count = collection.Count;
+        m_generation = collection.m_generation;
         m_collection = collection;
       }
 
@@ -56,7 +58,7 @@ namespace Jaltevio.System
       [return: MarshalAs(UnmanagedType.U1)]
       public virtual bool MoveNext()
       {
-        if (m_collection.m_dirty)
+        if (m_collection.m_dirty || m_collection.m_generation != m_generation)
         {
           throw new global::System.InvalidOperationException();
         }
@@ -77,7 +79,7 @@ namespace Jaltevio.System
         int index = m_index;
         // Current is valid only between the first successful MoveNext and the end. Before
         // MoveNext, or after it returns false, this throws.
-        if (index >= 0 && index < m_count && !m_collection.m_dirty)
+        if (index >= 0 && index < m_count && !m_collection.m_dirty && m_collection.m_generation == m_generation)
         {
           IExtendedProperty current = m_collection[index];
           global::System.GC.KeepAlive(this);
@@ -101,6 +103,7 @@ namespace Jaltevio.System
     private Jaltevio.Interop.Template.ManagedProxyHandle4 m_proxy;
 
     private bool m_dirty;
+    private int m_generation;
 
     private WeakMulticastDelegate m_ItemAdding;
 
@@ -155,18 +158,17 @@ namespace Jaltevio.System
     }
 
     /// <summary>
-    /// Copies the items from position index up to Count into a, starting at a[0]. Example: with
-    /// Count 5 and index 2, a[0], a[1] and a[2] receive items 2, 3 and 4. When index is greater
-    /// than or equal to Count, nothing is copied. The array must hold at least Count - index slots.
+    /// Copies all items into a, starting at a[index]. Example: with Count 3 and index 2, a[2],
+    /// a[3] and a[4] receive items 0, 1 and 2. The array must hold at least index + Count slots.
     /// </summary>
     public virtual void CopyTo(IExtendedProperty[] a, int index)
     {
       int position;
       int count = Count;
-      position = index;
-      if (index < count)
+      position = 0;
+      if (position < count)
       {
-        int offset = -index;
+        int offset = index;
         do
         {
           a[offset + position] = this[position];
@@ -187,14 +189,18 @@ namespace Jaltevio.System
 
     public virtual global::System.Collections.Generic.IEnumerator<IExtendedProperty> GetEnumerator()
     {
-      // Getting a new enumerator clears the dirty flag. Any enumerator still open on this
-      // collection becomes usable again, even though it keeps its old Count.
+      // Getting a new enumerator clears the dirty flag. A change before it moves
+      // m_generation on, so an enumerator still open on this collection stays invalid.
+      if (m_dirty)
+        m_generation++;
       m_dirty = false;
       return new Enumerator(this);
     }
 
     public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
     {
+      if (m_dirty)
+        m_generation++;
       m_dirty = false;
       return new Enumerator(this);
     }
