@@ -64,13 +64,13 @@ namespace Jaltevio.IO
 			}
 		}
 		/// <summary>
-		/// Elements from index onward go to the start of a, so a[0] receives this[index]; with
-		/// Count 5 and index 2, a[0..2] get items 2..4. An index at or past Count copies nothing.
+		/// All elements go to a from slot index on, so a[index] receives this[0]; with
+		/// Count 3 and index 2, a[2..4] get items 0..2.
 		/// </summary>
 		public virtual unsafe void CopyTo(Jaltevio.IO.IExtendedPropertiesWriter[] a, int index) {
 			var dim = Count;
-			for (var i = index; i < dim; i++) {
-				a[i - index] = this[i];
+			for (var i = 0; i < dim; i++) {
+				a[index + i] = this[i];
 			}
 		}
 		public virtual bool IsReadOnly {
@@ -83,6 +83,8 @@ namespace Jaltevio.IO
 		public virtual unsafe global::System.Collections.Generic.IEnumerator<Jaltevio.IO.IExtendedPropertiesWriter> GetEnumerator() {
 			// Clearing the flag here lets each new enumeration start valid; a change that sets it
 			// makes every open enumerator throw.
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
@@ -90,11 +92,14 @@ namespace Jaltevio.IO
 		/// Non-generic path shares the enumerator and the flag reset with GetEnumerator.
 		/// </summary>
 		public virtual unsafe global::System.Collections.IEnumerator GetUntypedEnumerator() {
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
 		global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator() => this.GetUntypedEnumerator();
 		private bool m_dirty = false;
+		private int m_generation;
 	}
 }
 namespace Jaltevio.IO
@@ -432,10 +437,12 @@ namespace Jaltevio.IO
 				// Count is read once, so items added later are not visited; the dirty flag is what
 				// reports such changes.
 				m_count = collection.Count;
+				m_generation = collection.m_generation;
 				m_collection = collection;
 			}
 			private int m_index;
 			private int m_count;
+			private int m_generation;
 			private ExtendedPropertiesWriterCollection m_collection;
 			Jaltevio.IO.IExtendedPropertiesWriter global::System.Collections.Generic.IEnumerator<Jaltevio.IO.IExtendedPropertiesWriter>.Current => GetCurrent();
 			public virtual object Current => GetCurrent();
@@ -443,7 +450,7 @@ namespace Jaltevio.IO
 			public virtual bool MoveNext() {
 				// Throws on the next step after the collection was marked dirty, even when more
 				// items remain.
-				if ( m_collection.m_dirty ) throw new global::System.InvalidOperationException();
+				if ( m_collection.m_dirty || m_collection.m_generation != m_generation ) throw new global::System.InvalidOperationException();
 				// Passes the end once and keeps returning false, since the index only grows.
 				return ++m_index < m_count;
 			}
@@ -459,7 +466,7 @@ namespace Jaltevio.IO
 				// the collection is dirty.
 				if ( index >= 0 && index < m_count ) {
 					var collection = m_collection;
-					if ( collection.m_dirty != expected ) {
+					if ( collection.m_dirty != expected && collection.m_generation == m_generation ) {
 						var item = collection[index];
 						global::System.GC.KeepAlive( this );
 						return item;
