@@ -27,6 +27,7 @@ namespace Jaltevio.IO
         {
             private ReaderCollection m_collection;
             private int m_count;
+            private int m_generation;
             private int m_index;
 
             public Enumerator(ReaderCollection collection)
@@ -35,6 +36,7 @@ namespace Jaltevio.IO
                 // Count is read once here; MoveNext compares against this snapshot, not against
                 // the live count.
                 this.m_count = collection.Count;
+                this.m_generation = collection.m_generation;
                 this.m_collection = collection;
             }
 
@@ -64,7 +66,7 @@ namespace Jaltevio.IO
             {
                 // Any change that sets the collection's dirty flag invalidates every enumerator
                 // over it, including ones already part way through.
-                if (this.m_collection.m_dirty)
+                if (this.m_collection.m_dirty || this.m_collection.m_generation != m_generation)
                 {
                     throw new global::System.InvalidOperationException();
                 }
@@ -102,7 +104,7 @@ namespace Jaltevio.IO
 
                     // The dirty flag is checked again here, because the collection may change
                     // between MoveNext and reading Current.
-                    if (collection.m_dirty)
+                    if (collection.m_dirty || collection.m_generation != m_generation)
                     {
                         throw new global::System.InvalidOperationException();
                     }
@@ -165,6 +167,7 @@ namespace Jaltevio.IO
         /// Set false whenever an enumerator is requested; enumerators throw once it becomes true.
         /// </summary>
         private bool m_dirty;
+        private int m_generation;
         /// <summary>
         /// Each event's subscriber list is created lazily by its getter, so these fields stay null
         /// until first use.
@@ -215,25 +218,25 @@ namespace Jaltevio.IO
             GC.KeepAlive(this);
         }
 
-        /// <summary>Copies the items of the Jaltevio.IO.ReaderCollection, starting at the specified index, to the beginning of a compatible one-dimensional array.</summary>
+        /// <summary>Copies all items of the Jaltevio.IO.ReaderCollection to a compatible one-dimensional array, starting at the specified index of the array.</summary>
         /// <param name="array">The one-dimensional array that is the destination of the elements copied from Jaltevio.IO.ReaderCollection. The array must have zero-based indexing.</param>
-        /// <param name="index">The zero-based index in the collection at which copying begins.</param>
+        /// <param name="index">The zero-based index in array at which copying begins.</param>
         public virtual void CopyTo(IReader[] array, int index)
         {
-            // Copying starts at collection position index, and source walks up to the count.
-            var source = index;
+            // Copying starts at collection position 0, and source walks up to the count.
+            var source = 0;
             var count = this.Count;
 
-            // If index is at or past the count, nothing is copied and the array is left as it was.
-            if (index < count)
+            // An empty collection copies nothing and leaves the array as it was.
+            if (source < count)
             {
-                // The target offset makes the copy land at the start of the array: with index 2
-                // and count 5, items 2, 3 and 4 go to array slots 0, 1 and 2.
-                var target = -index;
+                // The target offset makes the copy land at slot index of the array: with index 2
+                // and count 3, items 0, 1 and 2 go to array slots 2, 3 and 4.
+                var target = index;
 
                 do
                 {
-                    // The array must hold at least count minus index elements, or the assignment
+                    // The array must hold at least index plus count elements, or the assignment
                     // throws IndexOutOfRangeException.
                     array[target + source] = this[source];
                 }
@@ -255,8 +258,10 @@ namespace Jaltevio.IO
         /// <returns>An enumerator that can be used to iterate through the collection</returns>
         public virtual IEnumerator<IReader> GetEnumerator()
         {
-            // Requesting an enumerator clears the dirty flag, which also revives any older
-            // enumerators over this collection.
+            // Requesting an enumerator clears the dirty flag, and a change before it moves
+            // m_generation on, so older enumerators over this collection stay invalid.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
@@ -267,6 +272,8 @@ namespace Jaltevio.IO
         {
             // Same rule as the typed enumerator: the dirty flag is cleared before the enumerator
             // takes its count snapshot.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
