@@ -20,6 +20,7 @@ namespace Jaltevio.IO
     {
         private DefaultProxyHandle3 m_proxy;
         private bool m_dirty;
+        private int m_generation;
         private WeakMulticastDelegate m_ItemAdding;
         private WeakMulticastDelegate m_ItemAdded;
         private WeakMulticastDelegate m_ItemChanging;
@@ -80,25 +81,24 @@ namespace Jaltevio.IO
         }
 
         /// <summary>
-        /// Copies from position index up to Count into a, starting at a[0], so a[0] gets
-        /// this[index]. For example, with Count 5 and index 2, a[0..2] gets items 2..4. When index
-        /// is at or past Count, nothing is copied.
+        /// Copies all items into a, starting at a[index], so a[index] gets this[0]. For example,
+        /// with Count 3 and index 2, a[2..4] gets items 0..2.
         /// </summary>
         public virtual void CopyTo(IExtendedPropertiesReader[] a, int index)
         {
             int count = Count;
-            index += 0;
-            if (index < count)
+            int position = 0;
+            if (position < count)
             {
-                // offset + index starts at 0 and goes up by one with each item copied.
-                int offset = 0 - index;
+                // offset + position starts at index and goes up by one with each item copied.
+                int offset = index;
 
                 do
                 {
-                    a[offset + index] = this[index];
-                    ++index;
+                    a[offset + position] = this[position];
+                    ++position;
                 }
-                while (index < count);
+                while (position < count);
             }
         }
 
@@ -118,12 +118,16 @@ namespace Jaltevio.IO
 /// </summary>
 public virtual IEnumerator<IExtendedPropertiesReader> GetEnumerator()
 {
+     if (m_dirty)
+       m_generation++;
      m_dirty = false;
      return new Enumerator(this);
 }
 
 public virtual IEnumerator GetUntypedEnumerator()
 {
+     if (m_dirty)
+       m_generation++;
      m_dirty = false;
      return new Enumerator(this);
 }
@@ -468,11 +472,13 @@ public void Dispose()
     {
         private int m_index;
         private int m_count;
+        private int m_generation;
         private ExtendedPropertiesReaderCollection m_collection;
         public Enumerator(ExtendedPropertiesReaderCollection collection)
         {
             m_index = -1;
             m_count = collection.Count;
+            m_generation = collection.m_generation;
             m_collection = collection;
         }
         IExtendedPropertiesReader IEnumerator<IExtendedPropertiesReader>.Current => GetCurrent();
@@ -484,7 +490,7 @@ public void Dispose()
         {
             // A change to the collection after this enumerator was created ends the enumeration
             // with an exception instead of giving stale items.
-            if (m_collection.m_dirty) throw new InvalidOperationException();
+            if (m_collection.m_dirty || m_collection.m_generation != m_generation) throw new InvalidOperationException();
             return ++m_index < m_count;
         }
 
@@ -500,7 +506,7 @@ public void Dispose()
             if (index < 0 || index >= m_count) throw new InvalidOperationException();
 
             var collection = m_collection;
-            if (collection.m_dirty) throw new InvalidOperationException();
+            if (collection.m_dirty || collection.m_generation != m_generation) throw new InvalidOperationException();
 
             var current = collection[index];
             GC.KeepAlive(this);
