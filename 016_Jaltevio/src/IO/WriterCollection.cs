@@ -29,6 +29,7 @@ namespace Jaltevio.IO
         /// any live Enumerator throw InvalidOperationException.
         /// </summary>
         private bool m_dirty = default;
+        private int m_generation;
         /// <summary>
         /// Each event keeps its handlers in a weak multicast delegate that is created on first use
         /// by the matching Get accessor.
@@ -89,21 +90,21 @@ namespace Jaltevio.IO
             GC.KeepAlive(this);
         }
         /// <summary>
-        /// Copies items from position index up to Count - 1 into array, starting at array slot 0.
-        /// For example, with index 2 and Count 5, items 2, 3 and 4 go to array[0], array[1] and
-        /// array[2].
+        /// Copies items 0 up to Count - 1 into array, starting at array slot index.
+        /// For example, with index 2 and Count 3, items 0, 1 and 2 go to array[2], array[3] and
+        /// array[4].
         /// </summary>
         public virtual void CopyTo(IWriter[] array, int index)
         {
             int i = default;
             int count = this.Count;
-            i = index;
-            // If index is at or past Count, nothing is copied and no exception is thrown. Argument
-            // checks are left to the array indexer and this[].
-            if ((index < count))
+            i = 0;
+            // An empty collection copies nothing and throws no exception. Argument checks are
+            // left to the array indexer and this[].
+            if ((i < count))
             {
-                // The offset moves the target position so it starts at 0 when i starts at index.
-                int offset = (-index);
+                // The offset moves the target position so it starts at index when i starts at 0.
+                int offset = (index);
                 do
                 {
                     array[(offset + i)] = this[i];
@@ -121,11 +122,13 @@ namespace Jaltevio.IO
             }
         }
         /// <summary>
-        /// Clears the dirty flag so that the new enumerator, and any older ones, can run until the
-        /// flag is set again.
+        /// Clears the dirty flag so that the new enumerator can run until the flag is set again; a
+        /// change before it moves m_generation on, so older enumerators stay invalid.
         /// </summary>
         public virtual IEnumerator<IWriter> GetEnumerator()
         {
+            if (this.m_dirty)
+                this.m_generation++;
             this.m_dirty = false;
             // The enumerator takes Count once, when it is created, so items added later are not
             // visited.
@@ -136,6 +139,8 @@ namespace Jaltevio.IO
         /// </summary>
         public virtual IEnumerator GetUntypedEnumerator()
         {
+            if (this.m_dirty)
+                this.m_generation++;
             this.m_dirty = false;
             return new Enumerator(this);
         }
@@ -598,11 +603,13 @@ namespace Jaltevio.IO
         {
             private int m_index = default;
             private int m_count = default;
+            private int m_generation;
             private WriterCollection m_collection = default;
             public Enumerator(WriterCollection collection) : base()
             {
                 this.m_index = (-1);
                 this.m_count = collection.Count;
+                this.m_generation = collection.m_generation;
                 this.m_collection = collection;
             }
             IWriter IEnumerator<IWriter>.Current
@@ -624,7 +631,7 @@ namespace Jaltevio.IO
             {
                 // Fails fast once the collection is marked dirty, so a stale enumerator cannot
                 // walk on.
-                if ((this.m_collection.m_dirty == true))
+                if ((this.m_collection.m_dirty == true || this.m_collection.m_generation != m_generation))
                     throw new InvalidOperationException();
                 int next = default;
                 next = (this.m_index + 1);
@@ -652,7 +659,7 @@ namespace Jaltevio.IO
                     if ((index < count)) {
                         WriterCollection collection = default;
                         collection = this.m_collection;
-                        if ((collection.m_dirty != dirtyValue)) {
+                        if ((collection.m_dirty != dirtyValue && collection.m_generation == m_generation)) {
                             IWriter item = default;
                             item = collection[index];
                             GC.KeepAlive(this);
