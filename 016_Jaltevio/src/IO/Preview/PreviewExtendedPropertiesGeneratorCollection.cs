@@ -24,6 +24,7 @@ namespace Jaltevio.IO.Preview {
         private PreviewCollectionProxyHandle m_proxy;
 
         private bool m_dirty;
+        private int m_generation;
 
         private WeakMulticastDelegate m_ItemAdding;
 
@@ -73,14 +74,13 @@ namespace Jaltevio.IO.Preview {
         }
 
         /// <summary>
-        /// Copies the items from position index up to Count into array, starting at slot 0. For
-        /// example, with Count 5 and index 2, items 2, 3 and 4 land in array[0], array[1] and
-        /// array[2].
+        /// Copies all items into array, starting at slot index. For example, with Count 3 and
+        /// index 2, items 0, 1 and 2 land in array[2], array[3] and array[4].
         /// </summary>
         public virtual void CopyTo(IPreviewExtendedPropertiesGenerator[] array, int index) {
             int count = Count;
-            for ( int i = index; i < count; i++ )
-                array[i - index] = this[i];
+            for ( int i = 0; i < count; i++ )
+                array[index + i] = this[i];
         }
 
         public virtual bool IsReadOnly {
@@ -90,11 +90,15 @@ namespace Jaltevio.IO.Preview {
         public virtual IEnumerator<IPreviewExtendedPropertiesGenerator> GetEnumerator() {
             // Resets the dirty flag so the new enumerator can run. Enumerators that are already
             // open see the same shared flag.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
 
         public virtual IEnumerator GetUntypedEnumerator() {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
@@ -406,12 +410,14 @@ namespace Jaltevio.IO.Preview {
             /// and MoveNext stops at this snapshot.
             /// </summary>
             private int m_count;
+            private int m_generation;
 
             private PreviewExtendedPropertiesGeneratorCollection m_collection;
 
             public Enumerator(PreviewExtendedPropertiesGeneratorCollection collection) {
                 m_index = -1;
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
 
@@ -426,7 +432,7 @@ namespace Jaltevio.IO.Preview {
             public virtual bool MoveNext() {
                 // Fails as soon as the owning collection is marked dirty, instead of returning
                 // stale positions.
-                if ( m_collection.m_dirty == true )
+                if ( m_collection.m_dirty == true || m_collection.m_generation != m_generation )
                     throw new InvalidOperationException();
                 // With a count of 0, the first call returns false and the position becomes 0,
                 // which Current then rejects.
@@ -457,7 +463,7 @@ namespace Jaltevio.IO.Preview {
                 int index = m_index;
                 // Reading before the first MoveNext, after the end, or once the collection is
                 // dirty throws instead of returning an item.
-                if ( index < 0 || index >= m_count || m_collection.m_dirty == true )
+                if ( index < 0 || index >= m_count || m_collection.m_dirty == true || m_collection.m_generation != m_generation )
                     throw new InvalidOperationException();
                 IPreviewExtendedPropertiesGenerator result = m_collection[index];
                 GC.KeepAlive(this);
