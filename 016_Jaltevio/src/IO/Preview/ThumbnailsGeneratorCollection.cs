@@ -21,6 +21,7 @@ namespace Jaltevio.IO.Preview
 		/// true, and requesting a new enumerator clears it.
 		/// </summary>
 		private System.Boolean m_dirty;
+		private int m_generation;
 		static ThumbnailsGeneratorCollection()
 		{
 			// Runs once per AppDomain before any instance exists, so the native library is ready
@@ -72,18 +73,18 @@ namespace Jaltevio.IO.Preview
 		}
 		#region IThumbnailsGeneratorCollection Members
 		/// <summary>
-		/// Copies items index through Count-1 into array starting at slot 0, not at slot index;
-		/// with Count 5 and index 2, items 2, 3 and 4 land in array[0], array[1] and array[2].
+		/// Copies items 0 through Count-1 into array starting at slot index;
+		/// with Count 3 and index 2, items 0, 1 and 2 land in array[2], array[3] and array[4].
 		/// </summary>
 		public virtual void CopyTo( IThumbnailsGenerator[] array, System.Int32 index )
 		{
 			int indexLocal;
 			int countLocal = Count;
-			indexLocal = index;
-			// An index at or past Count copies nothing and leaves array untouched.
-			if( index < countLocal )
+			indexLocal = 0;
+			// An empty collection copies nothing and leaves array untouched.
+			if( indexLocal < countLocal )
 			{
-				int indexDifference = ( 0 - index );
+				int indexDifference = index;
 				do
 				{
 					array[indexDifference+indexLocal] = this[indexLocal];
@@ -99,12 +100,16 @@ namespace Jaltevio.IO.Preview
 		public virtual System.Collections.Generic.IEnumerator<IThumbnailsGenerator> GetEnumerator()
 		{
 			// Clearing the flag here means only enumerators created before the next native change
-			// are invalidated; the flag is shared, so a fresh enumerator also revives older ones.
+			// are invalidated; a change before a fresh enumerator moves m_generation on, so older ones stay invalid.
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator( this );
 		}
 		public virtual System.Collections.IEnumerator GetUntypedEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator( this );
 		}
