@@ -89,6 +89,21 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void AStringCollectionKeepsItsItemsWhenOneIsSetToAnotherItHoldsAndReadsBackAnEmptyString()
+		{
+			var names = new Jaltevio.System.Collections.Generic.StrongCollection<string>(false, new string[] { "a", "", "b" });
+			names[0] = "b";
+			Assert.Equal(new string[] { "a", "", "b" }, names);
+
+			var text = new global::System.IO.StringWriter();
+			using (var w = new global::System.Xml.XmlTextWriter(text))
+				names.WriteXml(w);
+			var read = new Jaltevio.System.Collections.Generic.StrongCollection<string>();
+			read.ReadXml(new global::System.Xml.XmlTextReader(new global::System.IO.StringReader(text.ToString())));
+			Assert.Equal(new string[] { "a", "", "b" }, read);
+		}
+
+		[Fact]
 		public void AnEnumeratorOfACompositeControlVisitsOnlyTheChannelsItHadWhenMade()
 		{
 			var control = new CompositeDeviceControl();
