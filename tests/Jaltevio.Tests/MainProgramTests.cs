@@ -99,12 +99,17 @@ namespace Jaltevio.Tests
 		/// <summary>
 		/// The drawing settings do their work at the first settings step the program applies: the
 		/// values read become the shared defaults new shapes start from, and the settings then edit
-		/// those defaults themselves (the centre ones only by copy, centres hidden). Other steps do
-		/// nothing.
+		/// those defaults themselves (centres hidden). Other steps do nothing. Settings never read nor
+		/// applied are saved with their defaults.
 		/// </summary>
 		[Fact]
 		public void TheDrawingSettingsBecomeTheSharedDrawingDefaultsAtStepOneOnly()
 		{
+			var text = new StringWriter();
+			using (var writer = global::System.Xml.XmlWriter.Create(text))
+				new Aphelion4.Settings.Drawing().WriteXml(writer);
+			Assert.Contains("<DefaultCenterProperties>", text.ToString());
+
 			var drawing = new Aphelion4.Settings.Drawing();
 			drawing.Apply(2);
 			Assert.Null(drawing.DefaultStandardProperties);
@@ -113,7 +118,7 @@ namespace Jaltevio.Tests
 			Assert.Same(Jaltevio.Drawing.StandardProperties.DefaultValues, drawing.DefaultStandardProperties);
 			Assert.Same(Jaltevio.Drawing.ArrowProperties.DefaultValues, drawing.DefaultArrowProperties);
 			Assert.Same(Jaltevio.Drawing.EllipseProperties.DefaultValues, drawing.DefaultEllipseProperties);
-			Assert.NotSame(Jaltevio.Drawing.CenterProperties.DefaultValues, drawing.DefaultCenterProperties);
+			Assert.Same(Jaltevio.Drawing.CenterProperties.DefaultValues, drawing.DefaultCenterProperties);
 			Assert.False(Jaltevio.Drawing.CenterProperties.DefaultValues.CenterVisible);
 		}
 
@@ -301,6 +306,48 @@ namespace Jaltevio.Tests
 			timer.Dispose();
 			Assert.True(shown);
 			Leave();
+		}
+
+		/// <summary>
+		/// A 3D stack picked by one of its files holds the files of that series only, in its folder;
+		/// translations set by hand for two adjacent slices without one end up absolute, each slice
+		/// shifted once.
+		/// </summary>
+		[Fact]
+		public void AStackPickedByOneFileHoldsItsSeriesOnlyAndHandSetShiftsOfAdjacentSlicesAddOnce()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "m-e-stack-" + global::System.Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			try
+			{
+				foreach (string name in new[] { "cell01.tif", "cell02.tif", "xcell03.tif", "cell04.tif.bak" })
+					File.WriteAllText(Path.Combine(folder, name), "");
+				var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+				using (var selection = new Aphelion4.Controls.Importation.ThreeD.FileSelectionDialog())
+				{
+					var type = selection.GetType();
+					Assert.True((bool)type.GetMethod("AnalyseFiles", flags).Invoke(selection, new object[] { folder + "\\cell01.tif" }));
+					type.GetMethod("GetAllFiles", flags).Invoke(selection, null);
+					Assert.Equal(new[] { "cell01.tif", "cell02.tif" }, selection.Files.Select(Path.GetFileName).OrderBy(n => n));
+				}
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
+
+			using (var registration = new Aphelion4.Controls.Importation.ThreeD.ManualRegistrationDialog())
+			{
+				// Slices 2 and 3 had no translation: the hand-set ones are chained on slice 1, and slice
+				// 4's own is taken from slice 3.
+				registration.Translasions = new Jaltevio.Geometry.ICoordinatesD[] { new Jaltevio.Geometry.CoordinatesD(0, 0), new Jaltevio.Geometry.CoordinatesD(1, 0),
+					new Jaltevio.Geometry.CoordinatesD(2, 0), new Jaltevio.Geometry.CoordinatesD(3, 0), new Jaltevio.Geometry.CoordinatesD(1, 0) };
+				var type = registration.GetType();
+				var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+				((List<int>)type.GetField("m_nullTransFilesIndex", flags).GetValue(registration)).AddRange(new[] { 2, 3 });
+				type.GetMethod("setTrans2Abs", flags).Invoke(registration, null);
+				Assert.Equal(new[] { 0.0, 1, 2, 3, 4 }, registration.Translasions.Select(t => t.X.Value));
+			}
 		}
 
 		/// <summary>
