@@ -489,7 +489,7 @@ namespace Aphelion4
         /// <summary>
         /// Closing deactivates the current activity and then asks to save the project. Cancelling
         /// the save, or an ActionCanceledException, keeps the window open, turns off restart, and
-        /// the ActionCanceledException path reactivates the activity. Any other failure is reported
+        /// reactivates the activity. Any other failure is reported
         /// and closing goes on.
         /// </summary>
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
@@ -506,6 +506,7 @@ namespace Aphelion4
                 {
                     e.Cancel = true;
                     Program.m_restart = false;
+                    Application.CurrentActivity.Active = true;
                     return;
                 }
 
@@ -1126,6 +1127,12 @@ namespace Aphelion4
                             {
                                 m_toolStripContainer.RightToolStripPanel.Controls.Remove(toolbar);
                             }
+
+                            foreach (Jaltevio.Commands.ICommandContainer commandContainer in previousActivity.CommandContainers)
+                            {
+                                m_mainToolbar.Remove(commandContainer.Commands);
+                                m_mainMenu.Remove(commandContainer.Commands);
+                            }
                         }
 
                         if (Application.CurrentActivity != null)
@@ -1206,8 +1213,8 @@ namespace Aphelion4
                                 Add(toolbar, m_toolStripContainer.RightToolStripPanel);
                             }
 
-                            // Command containers are added to the menu and toolbar but never
-                            // removed when the activity changes.
+                            // Command containers are added to the menu and toolbar, and removed
+                            // again when the activity changes.
                             foreach (Jaltevio.Commands.ICommandContainer commandContainer in activity.CommandContainers)
                             {
                                 m_mainToolbar.Add(commandContainer.Commands);
