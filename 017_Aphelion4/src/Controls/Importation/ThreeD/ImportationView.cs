@@ -766,9 +766,11 @@ namespace Aphelion4.Controls.Importation.ThreeD
                             }
                             catch (Exception ex)
                             {
-                                // Registration errors are reported and import continues with
-                                // whatever translation holds.
+                                // Registration errors are reported and the import stops with
+                                // no image.
                                 Jaltevio.Library.ExceptionHandler.HandleException( ex );
+                                m_progressBar.Visible = false;
+                                return;
                             }
 
                             m_progressBar.Visible = false;
@@ -916,7 +918,7 @@ namespace Aphelion4.Controls.Importation.ThreeD
                         {
                             // A slice is kept when its absolute index is a multiple of the Z
                             // factor. Kept slices are packed by copyIndex.
-                            if (i % (int)m_upDownZSampling.Value == 0)
+                            if (i % (int)m_upDownZSampling.Value == 0 && copyIndex < height)
                             {
                                 // A factor of 1/sampling shrinks the slice. For example, sampling
                                 // 2 halves each axis.
