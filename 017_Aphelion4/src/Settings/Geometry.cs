@@ -59,8 +59,11 @@ namespace Aphelion4.Settings
             m_windowState = windowStateObj == null ? FormWindowState.Normal : (FormWindowState)windowStateObj;
 
             // The attributes must be read before this call, because it moves the reader past the
-            // start tag.
+            // start tag; a full end tag is then consumed as well.
+            bool isEmpty = r.IsEmptyElement;
             r.ReadStartElement();
+            if (!isEmpty)
+                r.ReadEndElement();
         }
 
         /// <summary>
