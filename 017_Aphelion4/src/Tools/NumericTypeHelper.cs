@@ -26,11 +26,13 @@ namespace Aphelion4.Tools
 				case NumericTypeEnum.ntUInt16:
 					return 65535.0;
 				case NumericTypeEnum.ntInt32:
+					return System.Int32.MaxValue;
 				case NumericTypeEnum.ntInt64:
-					return -2147483649;
+					return System.Int64.MaxValue;
 				case NumericTypeEnum.ntUInt32:
+					return System.UInt32.MaxValue;
 				case NumericTypeEnum.ntUInt64:
-					return 0;
+					return System.UInt64.MaxValue;
 				// Floating, complex and any unlisted value share the default maximum of 1.0, so
 				// together with the minimum of 0.0 they report a unit range.
 				case NumericTypeEnum.ntFloat:
@@ -61,9 +63,9 @@ namespace Aphelion4.Tools
 				case NumericTypeEnum.ntInt16:
 					return -32768.0;
 				case NumericTypeEnum.ntInt32:
-					return 2147483648;
+					return System.Int32.MinValue;
 				case NumericTypeEnum.ntInt64:
-					return 2147483648;
+					return System.Int64.MinValue;
 				// Floating, complex and unlisted types fall through to 0.0, pairing with the 1.0
 				// maximum.
 				case NumericTypeEnum.ntFloat:
