@@ -77,8 +77,12 @@ namespace Aphelion4.Settings
         {
             InitializeComponent();
             // The initial folder is a "Plugins" directory three levels above the executable's
-            // folder; Parent throws if the tree is shallower.
-            m_pluginsEditor.OpenFileDialog.InitialDirectory = new DirectoryInfo(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath)).Parent.Parent.Parent.FullName + @"\Plugins";
+            // folder; if the tree is shallower, the dialog keeps its default folder.
+            DirectoryInfo pluginsRoot = new DirectoryInfo(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath));
+            for (int i = 0; i < 3 && pluginsRoot != null; i++)
+                pluginsRoot = pluginsRoot.Parent;
+            if (pluginsRoot != null)
+                m_pluginsEditor.OpenFileDialog.InitialDirectory = pluginsRoot.FullName + @"\Plugins";
             Aphelion4.Helper.SetHelp(this, "Documentation.Settings.Options.Plugins");
         }
 
