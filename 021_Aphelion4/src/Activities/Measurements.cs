@@ -176,7 +176,7 @@ namespace Aphelion4.Activities
 			{
 				// Any mode other than Move returns to ShapeSets[0], the interactive shape set, so
 				// new shapes never go into automatic bitmaps.
-				if (m_drawingTool.DrawingMode != Jaltevio.Drawing.DrawingModeEnum.Move)
+				if (m_drawingTool.DrawingMode != Jaltevio.Drawing.DrawingModeEnum.Move && m_drawingTool.ShapeSets.Count > 0)
 				{
 					m_drawingTool.CurrentShapeSet = m_drawingTool.ShapeSets[0];
 				}
