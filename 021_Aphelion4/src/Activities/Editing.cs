@@ -206,6 +206,7 @@ namespace Aphelion4.Activities
 
                     if (m_editedAttribute != null)
                     {
+                        FlushToolToEditedAttribute();
                         (m_editedAttribute as IDrawable).StandardProperties.Visible = true;
                     }
                 }
