@@ -188,9 +188,10 @@ namespace Aphelion4.Activities.Settings
 			{
 				// A configuration with a band stored selects single-band capture on that band; a
 				// null band means all bands.
-				CaptureTool.SingleBand = m_deviceSettings.CurrentConfiguration.Band.HasValue;
+				int? band = m_deviceSettings.CurrentConfiguration.Band;
+				CaptureTool.SingleBand = band.HasValue;
 				if ( CaptureTool.SingleBand )
-					CaptureTool.Band = m_deviceSettings.CurrentConfiguration.Band.Value;
+					CaptureTool.Band = band.Value;
 			}
 		}
 
