@@ -390,7 +390,7 @@ namespace Aphelion4.Controls
 
         private void OnOpacityFloatTrackbarScroll(object sender, EventArgs e)
         {
-            if (m_skipTrackbarScroll)
+            if (m_skipTrackbarScroll || m_filteringSegmentationTool == null)
             {
                 return;
             }
