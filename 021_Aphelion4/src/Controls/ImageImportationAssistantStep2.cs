@@ -118,6 +118,13 @@ namespace Aphelion4.Controls
                 FileName = m_openFileDialog.FileName;
         }
 
+        // A path typed or autocompleted in the text box becomes the file name.
+        private void OnTextBoxFileTextChanged(object sender, EventArgs e)
+        {
+            if (m_textBoxFile.Text != m_fileName)
+                FileName = m_textBoxFile.Text;
+        }
+
         private void OnImportationViewPropertyChanged(object sender, IPropertyChangedEventArgs e)
         {
             if ((bool)m_propertyChanged)
@@ -167,6 +174,7 @@ namespace Aphelion4.Controls
             m_textBoxFile.AutoCompleteMode = AutoCompleteMode.Suggest;
             m_textBoxFile.AutoCompleteSource = AutoCompleteSource.FileSystem;
             m_textBoxFile.Name = "m_textBoxFile";
+            m_textBoxFile.TextChanged += OnTextBoxFileTextChanged;
             // 
             // m_buttonSelectFile
             // 
