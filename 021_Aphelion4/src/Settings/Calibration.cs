@@ -529,6 +529,7 @@ namespace Aphelion4.Settings
 
     public void WriteXml(XmlWriter w)
     {
+      Initialize();
       w.WriteStartElement("Calibration");
 
       if(m_currentResolution != null)
