@@ -285,19 +285,23 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
-		/// File > Import opens the image importation assistant, which is cancelled.
+		/// File > Import opens the image importation assistant, where a path typed in the file box
+		/// becomes the file to import; the assistant is then cancelled.
 		/// </summary>
 		[Fact]
 		public void FileImportOpensTheImportationAssistant()
 		{
 			MainFormShown();
 			bool shown = false;
+			string typed = null;
 			var timer = new global::System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += (s, e) =>
 			{
 				foreach (var dialog in global::System.Windows.Forms.Application.OpenForms.OfType<Aphelion4.Controls.ImageImportationAssistantDialog>().ToArray())
 				{
 					shown = true;
+					dialog.Controls.Find("m_textBoxFile", true).Single().Text = "typed.tif";
+					typed = dialog.Step2.FileName;
 					dialog.DialogResult = global::System.Windows.Forms.DialogResult.Cancel;
 				}
 			};
@@ -305,6 +309,7 @@ namespace Jaltevio.Tests
 			Aphelion4.Application.Project.Commands.ImportFile.Execute();
 			timer.Dispose();
 			Assert.True(shown);
+			Assert.Equal("typed.tif", typed);
 			Leave();
 		}
 
@@ -369,6 +374,9 @@ namespace Jaltevio.Tests
 			reader.MoveToContent();
 			read.ReadXml(reader);
 			Assert.Equal(new[] { "start.bas" }, ((Startup)read).Scripts);
+
+			// Fresh calibration settings, neither read nor applied, are written too.
+			Assert.Contains("<Calibration", Aphelion4.Settings.Helper.ToXml(new Calibration(), true));
 		}
 	}
 }
