@@ -219,6 +219,8 @@ namespace Jaltevio.Microscopy.Emulation
 				// range before centering.
 				m_minPosition = new Position(m_hardwareMinPosition);
 				m_maxPosition = new Position(m_hardwareMaxPosition);
+				(m_minPosition as IPropertyChangeEvents).PropertyChanging += OnMinPositionPropertyChanging;
+				(m_maxPosition as IPropertyChangeEvents).PropertyChanging += OnMaxPositionPropertyChanging;
 
 				// X, Y and Z are centered between the two bounds. Each assignment goes through
 				// OnPositionChanging/OnPositionChanged, so it is clamped and the matrices are
