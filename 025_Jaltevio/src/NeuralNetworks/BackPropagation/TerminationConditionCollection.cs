@@ -23,6 +23,7 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
         /// Current while it is true.
         /// </summary>
         private bool m_dirty;
+        private int m_generation;
         private WeakMulticastDelegate m_ItemAdding;
         private WeakMulticastDelegate m_ItemAdded;
         private WeakMulticastDelegate m_ItemChanging;
@@ -80,12 +81,20 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
         /// </summary>
         public virtual IEnumerator<ITerminationCondition> GetEnumerator()
         {
+            if (this.m_dirty)
+            {
+                this.m_generation++;
+            }
             this.m_dirty = false;
             return new Enumerator(this);
         }
 
         public virtual IEnumerator GetUntypedEnumerator()
         {
+            if (this.m_dirty)
+            {
+                this.m_generation++;
+            }
             this.m_dirty = false;
             return new Enumerator(this);
         }
@@ -489,12 +498,14 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
             private TerminationConditionCollection m_collection;
             private int m_count;
             private int m_index;
+            private int m_generation;
 
             public Enumerator(TerminationConditionCollection collection)
             {
                 // Starts before the first item, so Current throws until MoveNext has been called.
                 this.m_index = -1;
                 this.m_count = collection.Count;
+                this.m_generation = collection.m_generation;
                 this.m_collection = collection;
             }
 
@@ -507,7 +518,7 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
             [return: MarshalAs(UnmanagedType.U1)]
             public virtual bool MoveNext()
             {
-                if (this.m_collection.m_dirty)
+                if (this.m_collection.m_dirty || (this.m_collection.m_generation != this.m_generation))
                 {
                     throw new InvalidOperationException();
                 }
@@ -533,7 +544,7 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
                 TerminationConditionCollection m_collection = this.m_collection;
                 // Checked again here, because the collection can become dirty between MoveNext and
                 // reading Current.
-                if (m_collection.m_dirty)
+                if (m_collection.m_dirty || (m_collection.m_generation != this.m_generation))
                 {
                     throw new InvalidOperationException();
                 }
