@@ -51,7 +51,7 @@ namespace Jaltevio.NeuralNetworks.BackPropagation.TerminationConditions
         {
             if (disposing)
             {
-                ((IDisposable) this.m_proxy).Dispose();
+                ((IDisposable) this.m_proxy)?.Dispose();
             }
         }
 
