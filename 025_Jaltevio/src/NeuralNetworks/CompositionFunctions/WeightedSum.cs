@@ -55,14 +55,14 @@ namespace Jaltevio.NeuralNetworks.CompositionFunctions
 
 		}
 		/// <summary>
-		/// Only the disposing path releases the proxy; calling it before ProxyHandle was read
-		/// dereferences a null m_proxy.
+		/// Only the disposing path releases the proxy; if ProxyHandle was never read there is
+		/// no proxy to release.
 		/// </summary>
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			if (disposing)
 			{
-				((IDisposable)this.m_proxy).Dispose();
+				((IDisposable)this.m_proxy)?.Dispose();
 				GC.KeepAlive(this);
 			}
 		}
