@@ -49,11 +49,11 @@ public partial class DeviationsEvaluator : IDeviationsEvaluator, IProxyContainer
 
 	protected virtual void Dispose(bool disposing)
 	{
-		// m_proxy is used directly here, not through ProxyHandle, so it must already have been
-		// created before disposal.
+		// m_proxy is used directly here, not through ProxyHandle; if it was never created there is
+		// nothing to release.
 		if (disposing)
 		{
-			((IDisposable)m_proxy).Dispose();
+			((IDisposable)m_proxy)?.Dispose();
 			GC.KeepAlive(this);
 		}
 	}
