@@ -189,7 +189,7 @@ public partial class NeuralNetwork : IProxyContainer, INeuralNetwork, Jaltevio.S
     try
     {
       // The handle is released only on explicit disposal; a false argument leaves it untouched.
-      if ( disposing )
+      if ( disposing && m_proxy != null )
       {
         ( (IDisposable) m_proxy ).Dispose();
         GC.KeepAlive( this );
