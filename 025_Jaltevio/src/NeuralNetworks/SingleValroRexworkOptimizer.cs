@@ -63,7 +63,7 @@ namespace Jaltevio.NeuralNetworks
 		private static DefaultValuesClass m_defaultValues = new DefaultValuesClass();
 
 		private void DisposeProxy()
-		{		((IDisposable)m_proxy).Dispose();
+		{		((IDisposable)m_proxy)?.Dispose();
 			// Keeps this object reachable until the native release returns, so a finalizer cannot
 			// run mid-call.
 			GC.KeepAlive(this);
