@@ -54,11 +54,12 @@ namespace Jaltevio.Math.Classification
 		}
 
 		/// <summary>
-		/// Get-only with no setter, so it stays at its default unless a derived class overrides it.
+		/// Publicly get-only; derived classes may set it.
 		/// </summary>
 		public virtual Int32 UsedClassesCount
 		{
 			get;
+			protected set;
 		}
 
 		public virtual Boolean[] UsableClasses
