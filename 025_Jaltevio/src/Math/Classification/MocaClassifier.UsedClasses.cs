@@ -5,8 +5,8 @@ namespace Jaltevio.Math.Classification
 	{
 		private int m_usedClassesCount;
 		/// <summary>
-		/// Hides the base getter; writes here are not read back through the base UsedClassesCount.
+		/// Hides the base getter; writes here are also read back through the base UsedClassesCount.
 		/// </summary>
-		public new virtual int UsedClassesCount { set { m_usedClassesCount = value; } }
+		public new virtual int UsedClassesCount { set { m_usedClassesCount = value; base.UsedClassesCount = value; } }
 	}
 }
