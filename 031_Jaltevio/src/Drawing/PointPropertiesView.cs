@@ -42,9 +42,10 @@ namespace Jaltevio.Drawing
             {
                 IPointProperties parentProperties = null;
 
-                // The shape set is cast to IDrawable and its collection is used without a null
-                // check.
-                if ((m_drawable as IShapeND).ShapeSet != null)
+                // The shape set is cast to IDrawable and its collection is used only when it
+                // exists.
+                if ((m_drawable as IShapeND).ShapeSet != null &&
+                    ((m_drawable as IShapeND).ShapeSet as IDrawable).GraphicPropertiesCollection != null)
                 {
                     parentProperties = ((m_drawable as IShapeND).ShapeSet as
                         IDrawable).GraphicPropertiesCollection.
