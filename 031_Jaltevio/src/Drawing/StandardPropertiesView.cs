@@ -31,9 +31,8 @@ namespace Jaltevio.Drawing {
             // the editor always shows the same expandable layout for shapes.
             if(m_drawable is IShapeND) {
                 IStandardProperties parentProperties = null;
-                if((m_drawable as IShapeND).ShapeSet != null) {
-                    // The group's collection is used without a null check. A group whose
-                    // collection is null would throw here.
+                if((m_drawable as IShapeND).ShapeSet != null && ((m_drawable as IShapeND).ShapeSet as IDrawable).GraphicPropertiesCollection != null) {
+                    // The group's collection is used only when it exists.
                     parentProperties = ((m_drawable as IShapeND).ShapeSet as IDrawable).GraphicPropertiesCollection.Find<IStandardProperties>();
                 }
                 // Each call subscribes the handler again and never removes it. Repeated calls
