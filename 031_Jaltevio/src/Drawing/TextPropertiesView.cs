@@ -24,7 +24,8 @@ namespace Jaltevio.Drawing
             {
                 ITextProperties parentTextProperties = null;
 
-                if ((m_drawable as Jaltevio.Geometry.IShapeND).ShapeSet != null)
+                if ((m_drawable as Jaltevio.Geometry.IShapeND).ShapeSet != null &&
+                    ((m_drawable as Jaltevio.Geometry.IShapeND).ShapeSet as IDrawable).GraphicPropertiesCollection != null)
                     parentTextProperties = ((m_drawable as Jaltevio.Geometry.IShapeND).ShapeSet as IDrawable).GraphicPropertiesCollection.Find<ITextProperties>();
 
                 // Each call subscribes again and nothing here unsubscribes, so repeated calls add
