@@ -57,6 +57,26 @@ namespace Jaltevio.Tests
 			// A target beyond a bound stops at the bound.
 			stage.MoveTo(new Position(0, 0, 250.0));
 			Assert.Equal(100.0, stage.Position.Z);
+
+			// A limit set beyond the hardware range stops at its bound.
+			((IStageEx)stage).MaxPosition.Z = 250.0;
+			Assert.Equal(100.0, ((IStageEx)stage).MaxPosition.Z);
+		}
+
+		[Fact]
+		public void EmulatedMicroscopeSettingsAreWrittenAndReadBack()
+		{
+			IDevice device = OpenedMicroscope();
+			var microscope = (EmulatedMicroscope)device.Facets.Find<IMicroscope>();
+			var text = new global::System.IO.StringWriter();
+			using (var w = global::System.Xml.XmlWriter.Create(text))
+				microscope.WriteXml(w);
+
+			ReadSettings(microscope.ReadXml, text.ToString());
+
+			var magnifications = (Jaltevio.System.Collections.Generic.StrongCollection<Magnification>)((IDeviceControl)microscope.Controls[new LIString("Microscope.Magnifications")]).Value;
+			Assert.Equal(1, magnifications.Count);
+			Assert.Equal("10x", ((Magnification)((IDeviceControl)microscope.Controls[new LIString("Microscope.ReferenceMagnification")]).Value).Name);
 		}
 
 		[Fact]
