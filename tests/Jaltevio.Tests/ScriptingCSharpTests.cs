@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Jaltevio.Scripting.CSharp;
 using Xunit;
 
@@ -28,6 +30,27 @@ namespace Jaltevio.Tests
 				view.Run();
 
 				Assert.Equal(42, global::System.AppDomain.CurrentDomain.GetData("TwoLines"));
+			}
+		}
+
+		/// <summary>
+		/// A recorded call writes its arguments as C# literals: a text keeps its quotes, and a
+		/// fractional number keeps its point in a culture that writes a comma.
+		/// </summary>
+		[Fact]
+		public void RecordedArgumentsAreWrittenAsCSharpLiterals()
+		{
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+
+				Assert.Equal("\"a \\\"b\\\"\"", Jaltevio.Scripting.CSharp.Library.ToText("a \"b\""));
+				Assert.Equal("new Jaltevio.Math.RangeD(0.5, 1.5)", Jaltevio.Scripting.CSharp.Library.ToText((Jaltevio.Math.IRangeD)new Jaltevio.Math.RangeD(0.5, 1.5)));
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
 			}
 		}
 	}
