@@ -64,6 +64,12 @@ namespace Jaltevio.Tests
 			Assert.Equal(SeriesDisplayEnum.Show, line.Display);
 			Assert.Equal(new object[] { 0.0, 1.0, 2.0 }, line.X.Cast<object>());
 			Assert.Equal(new object[] { 6.0, 7.0, 8.0 }, line.Y.Cast<object>());
+
+			// Emptied, the chart's context menu opens with no series left to show or hide.
+			view.Data = null;
+			ContextMenuStrip menu = ((C1Chart)view.Controls[0]).ContextMenuStrip;
+			menu.Show(Point.Empty);
+			menu.Close();
 		}
 
 		[Fact]
