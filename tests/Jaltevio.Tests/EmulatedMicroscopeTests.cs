@@ -22,9 +22,9 @@ namespace Jaltevio.Tests
 
 		/// <summary>
 		/// The emulated optical microscope opened as its settings give it: a 10x objective, a camera
-		/// without a slide, whose frames show the stage position.
+		/// without a slide (or on the given one), whose frames show the stage position.
 		/// </summary>
-		static IDevice OpenedMicroscope()
+		static IDevice OpenedMicroscope(string slide = "")
 		{
 			IDevice device = new EmulatedOpticalMicroscope();
 			var microscope = device.Facets.Find<IMicroscope>();
@@ -32,7 +32,7 @@ namespace Jaltevio.Tests
 			var stage = device.Facets.Find<IStage>();
 			ReadSettings(((EmulatedMicroscope)microscope).ReadXml, "<EmulatedMicroscope><Magnifications><Magnification Name=\"10x\" Factor=\"10\" /></Magnifications>"
 				+ "<ReferenceMagnification>10x</ReferenceMagnification><ReferencePixelSize>0.001</ReferencePixelSize></EmulatedMicroscope>");
-			ReadSettings(((EmulatedCamera)camera).ReadXml, "<EmulatedCamera><VirtualImage></VirtualImage><Unit>mm</Unit><PixelSize>0.001</PixelSize>"
+			ReadSettings(((EmulatedCamera)camera).ReadXml, "<EmulatedCamera><VirtualImage>" + slide + "</VirtualImage><Unit>mm</Unit><PixelSize>0.001</PixelSize>"
 				+ "<ImageWidth>64</ImageWidth><ImageHeight>48</ImageHeight></EmulatedCamera>");
 			((IDeviceFacet)microscope).Open = true;
 			((IDeviceFacet)stage).Open = true;
@@ -61,6 +61,14 @@ namespace Jaltevio.Tests
 			// A limit set beyond the hardware range stops at its bound.
 			((IStageEx)stage).MaxPosition.Z = 250.0;
 			Assert.Equal(100.0, ((IStageEx)stage).MaxPosition.Z);
+
+			// On a slide, X and Y run from the slide's extent down to 0; the camera's controls
+			// still follow the stage.
+			IDevice onSlide = OpenedMicroscope(global::System.IO.Path.Combine(PadsTests.ShippedImages, "Pads.tif"));
+			onSlide.Facets.Find<IStage>().MoveTo(new Position(0.05, 0.02, 0));
+			var slideControls = onSlide.Facets.Find<IVideoCamera>().Mode.Controls;
+			Assert.Equal(0.05, (double)((IDeviceControl)slideControls[new LIString("X", false)]).Value, 3);
+			Assert.Equal(0.02, (double)((IDeviceControl)slideControls[new LIString("Y", false)]).Value, 3);
 		}
 
 		[Fact]
