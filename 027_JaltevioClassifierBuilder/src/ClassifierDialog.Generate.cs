@@ -190,16 +190,22 @@ namespace Jaltevio.ClassifierBuilder
 		}
 
 		/// <summary>
-		/// Each tree that R grows is reported; a click on the button stops the training.
+		/// Each tree that R grows is reported; a click on the button stops the training. R's output
+		/// lines arrive off the UI thread, so the call is posted back to it, and the generator is asked
+		/// to stop, which its wait loop does.
 		/// </summary>
 		private void OnRFGeneratorProgress(object sender, RFGeneratorProgressEventArgs e)
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new RFGeneratorProgressHandler(OnRFGeneratorProgress), new object[] { sender, e });
+				return;
+			}
 			m_labelProgress.Text = e.ToString();
-			global::System.Windows.Forms.Application.DoEvents();
 			if (m_cancel)
 			{
 				m_cancel = false;
-				throw new CancelException();
+				m_rfGenerator.RequestCancel();
 			}
 		}
 	}
