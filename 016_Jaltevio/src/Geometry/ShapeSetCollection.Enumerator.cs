@@ -11,6 +11,7 @@ namespace Jaltevio.Geometry
             private int m_index;
 
             private int m_count;
+            private int m_generation;
 
             private ShapeSetCollection m_collection;
 
@@ -19,6 +20,7 @@ namespace Jaltevio.Geometry
                 // Starts before the first item; Current throws until MoveNext has been called.
                 m_index = -1;
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
 
@@ -40,7 +42,7 @@ namespace Jaltevio.Geometry
             {
                 // A dirty collection fails fast instead of yielding items from a changed
                 // collection.
-                if (m_collection.m_dirty == true) { throw new global::System.InvalidOperationException(); }
+                if (m_collection.m_dirty == true || m_collection.m_generation != m_generation) { throw new global::System.InvalidOperationException(); }
                 var next = (m_index + 1);
                 m_index = next;
                 // Past the end, m_index keeps growing while MoveNext keeps returning false.
@@ -61,7 +63,7 @@ namespace Jaltevio.Geometry
                 if (index >= 0 && index < m_count)
                 {
                     var collection = m_collection;
-                    if (collection.m_dirty != dirty)
+                    if (collection.m_dirty != dirty && collection.m_generation == m_generation)
                     {
                         var item = collection[index];
                         global::System.GC.KeepAlive(this);
