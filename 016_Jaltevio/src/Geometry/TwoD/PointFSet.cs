@@ -20,6 +20,7 @@ namespace Jaltevio.Geometry.TwoD
 	public partial class PointFSet : GeometryBase, ICollectionEvents, IPointFSet
 	{
 		private bool m_dirty;
+		private int m_generation;
 		private WeakMulticastDelegate m_ItemAdding;
 		private WeakMulticastDelegate m_ItemAdded;
 		private WeakMulticastDelegate m_ItemChanging;
@@ -37,6 +38,7 @@ namespace Jaltevio.Geometry.TwoD
 		{
 			int m_index;
 			int m_count;
+			int m_generation;
 			PointFSet m_collection;
 
 			public Enumerator(PointFSet collection)
@@ -46,6 +48,7 @@ namespace Jaltevio.Geometry.TwoD
 				// never visited, and items removed later are still asked for by index unless the
 				// dirty flag stops it.
 				this.m_count = collection.Count;
+				this.m_generation = collection.m_generation;
 				this.m_collection = collection;
 			}
 
@@ -74,7 +77,7 @@ namespace Jaltevio.Geometry.TwoD
 			{
 				// A set dirty flag stops enumeration with InvalidOperationException, even before
 				// the first move.
-				if (m_collection.m_dirty)
+				if (m_collection.m_dirty || m_collection.m_generation != m_generation)
 				{
 					throw new global::System.InvalidOperationException();
 				}
@@ -112,7 +115,7 @@ namespace Jaltevio.Geometry.TwoD
 				{
 					PointFSet collection = m_collection;
 
-					if (!collection.m_dirty)
+					if (!collection.m_dirty && collection.m_generation == m_generation)
 					{
 						IPointF o = collection[i];
 						// Keeps the enumerator reachable until the indexer call has returned.
@@ -186,6 +189,8 @@ namespace Jaltevio.Geometry.TwoD
 	{
 		// Getting an enumerator clears the dirty flag, so only a change made after this call makes
 		// running enumerators throw.
+		if (m_dirty)
+			m_generation++;
 		m_dirty = false;
 		return new Enumerator(this);
     }
@@ -195,6 +200,8 @@ namespace Jaltevio.Geometry.TwoD
 	/// </summary>
     public virtual IEnumerator GetUntypedEnumerator()
 	{
+		if (m_dirty)
+			m_generation++;
 		m_dirty = false;
 		return new Enumerator(this);
     }
