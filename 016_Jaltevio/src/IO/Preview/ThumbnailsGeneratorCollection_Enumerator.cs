@@ -16,6 +16,7 @@ namespace Jaltevio.IO.Preview
 			#region Fields
 			private int m_index;
 			private int m_count;
+			private int m_generation;
 			private ThumbnailsGeneratorCollection m_collection;
 			#endregion
 			public Enumerator(ThumbnailsGeneratorCollection collection)
@@ -24,6 +25,7 @@ namespace Jaltevio.IO.Preview
 				// called once.
 				m_index = -1;
 				m_count = collection.Count;
+				m_generation = collection.m_generation;
 				m_collection = collection;
 			}
 			#region IEnumerator<IThumbnailsGenerator> Members
@@ -43,7 +45,7 @@ namespace Jaltevio.IO.Preview
 			{
 				// Checked before advancing so a change reported by native code is detected even on
 				// the first call.
-				if (m_collection.m_dirty)
+				if (m_collection.m_dirty || m_collection.m_generation != m_generation)
 				{
 					throw new System.InvalidOperationException();
 				}
@@ -66,7 +68,7 @@ namespace Jaltevio.IO.Preview
 				if ((index >= 0) && (index < m_count))
 				{
 					ThumbnailsGeneratorCollection collection = m_collection;
-					if (collection.m_dirty != Dirty)
+					if (collection.m_dirty != Dirty && collection.m_generation == m_generation)
 					{
 						IThumbnailsGenerator returnValue = collection[index];
 						GC.KeepAlive(this);
