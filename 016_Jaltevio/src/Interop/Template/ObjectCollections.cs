@@ -25,6 +25,7 @@ namespace Jaltevio.Geometry.TwoD
 	{
 		private global::Jaltevio.Interop.Template.LoopsProxyHandle m_proxy;
 		private bool m_dirty;
+		private int m_generation;
 		private global::Jaltevio.System.WeakMulticastDelegate m_ItemAdding;
 		private global::Jaltevio.System.WeakMulticastDelegate m_ItemAdded;
 		private global::Jaltevio.System.WeakMulticastDelegate m_ItemChanging;
@@ -79,17 +80,21 @@ namespace Jaltevio.Geometry.TwoD
 		}
 
 		/// <summary>
-		/// Clears the dirty flag so that a new enumerator starts valid. Any enumerator taken
-		/// earlier shares this flag, and it becomes usable again as well.
+		/// Clears the dirty flag so that a new enumerator starts valid. A change before it moves
+		/// m_generation on, so any enumerator taken earlier stays invalid.
 		/// </summary>
 		public virtual global::System.Collections.Generic.IEnumerator<global::Jaltevio.Drawing.IPointFCollection> GetEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
 
 		public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
@@ -517,6 +522,7 @@ namespace Jaltevio.Geometry.TwoD
 		{
 			private int m_index;
 			private int m_count;
+			private int m_generation;
 			private Loops m_collection;
 
 			public Enumerator(Loops collection)
@@ -526,6 +532,7 @@ namespace Jaltevio.Geometry.TwoD
 				// The count is captured once. If items are added or removed afterwards, that is
 				// not seen unless the dirty flag is set.
 				m_count = collection.Count;
+				m_generation = collection.m_generation;
 				m_collection = collection;
 			}
 
@@ -549,7 +556,7 @@ namespace Jaltevio.Geometry.TwoD
 			{
 				// Once the collection is marked dirty, every enumerator over it fails, even one
 				// that has already finished.
-				if (m_collection.m_dirty)
+				if (m_collection.m_dirty || m_collection.m_generation != m_generation)
 				{
 					throw new global::System.InvalidOperationException();
 				}
@@ -569,7 +576,7 @@ namespace Jaltevio.Geometry.TwoD
 				// Current is valid only between a successful MoveNext and the end of the
 				// collection, and only while it is not dirty. Any other state throws
 				// InvalidOperationException.
-				if (m_index >= 0 && m_index < m_count && !m_collection.m_dirty)
+				if (m_index >= 0 && m_index < m_count && !m_collection.m_dirty && m_collection.m_generation == m_generation)
 				{
 					global::Jaltevio.Drawing.IPointFCollection current = m_collection[m_index];
 					global::System.GC.KeepAlive(this);
