@@ -21,6 +21,7 @@ namespace Jaltevio.Measurements
 		private MeasurementCollectionProxyHandle m_proxy;
 
 		private bool m_dirty;
+		private int m_generation;
 
 		private WeakMulticastDelegate m_ItemAdding;
 
@@ -109,6 +110,8 @@ namespace Jaltevio.Measurements
 		/// </summary>
 		public virtual IEnumerator<IMeasurement> GetEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new MeasurementCollection.Enumerator(this);
 		}
@@ -118,6 +121,8 @@ namespace Jaltevio.Measurements
 		/// </summary>
 		public virtual IEnumerator GetUntypedEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new MeasurementCollection.Enumerator(this);
 		}
@@ -665,6 +670,7 @@ namespace Jaltevio.Measurements
 			private int m_index;
 
 			private int m_count;
+			private int m_generation;
 
 			private MeasurementCollection m_collection;
 
@@ -673,6 +679,7 @@ namespace Jaltevio.Measurements
 				// Starts before the first item; Current throws until MoveNext has been called.
 				m_index = -1;
 				m_count = collection.Count;
+				m_generation = collection.m_generation;
 				m_collection = collection;
 			}
 
@@ -696,7 +703,7 @@ namespace Jaltevio.Measurements
 			public virtual bool MoveNext()
 			{
 				// Throws once the collection has been marked dirty after enumeration began.
-				if (m_collection.m_dirty)
+				if (m_collection.m_dirty || m_collection.m_generation != m_generation)
 				{
 					throw new InvalidOperationException();
 				}
@@ -724,7 +731,7 @@ namespace Jaltevio.Measurements
 				if (index >= 0 && index < m_count)
 				{
 					MeasurementCollection collection = m_collection;
-					if (collection.m_dirty != expected)
+					if (collection.m_dirty != expected && collection.m_generation == m_generation)
 					{
 						IMeasurement result = collection[index];
 						GC.KeepAlive(this);
