@@ -26,6 +26,7 @@ namespace Jaltevio.ObjectSets
         /// while it is true. Each new enumerator clears it.
         /// </summary>
         private bool m_dirty;
+        private int m_generation;
 
         /// <summary>
         /// One weak delegate list per event, created on first use by its Get accessor. A null field
@@ -104,6 +105,8 @@ namespace Jaltevio.ObjectSets
 
             // Starting an enumeration clears the dirty mark, so only changes made after this point
             // can invalidate the new enumerator.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false ;
             ret = new KeyCollection.Enumerator (this) ;
 
@@ -117,6 +120,8 @@ namespace Jaltevio.ObjectSets
 
             // Same reset as the generic path, so typed and untyped enumerations keep the same
             // invalidation rule.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false ;
             ret = new KeyCollection.Enumerator (this) ;
 
@@ -1060,6 +1065,7 @@ namespace Jaltevio.ObjectSets
         {
             private int m_index;
             private int m_count;
+            private int m_generation;
             private Jaltevio.ObjectSets.KeyCollection m_collection;
 
             public
@@ -1069,6 +1075,7 @@ namespace Jaltevio.ObjectSets
                 // called once.
                 m_index = - 1 ;
                 m_count = collection.Count ;
+                m_generation = collection.m_generation;
                 m_collection = collection ;
             }
 
@@ -1090,7 +1097,7 @@ namespace Jaltevio.ObjectSets
             {
                 // Checks the dirty flag before advancing, so a changed collection is reported on
                 // the next step rather than through a stale index.
-                if (m_collection.m_dirty)
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation)
                     throw new InvalidOperationException () ;
                 else {
                     int ret ;
@@ -1135,7 +1142,7 @@ namespace Jaltevio.ObjectSets
 
                     collection = m_collection;
                     // A dirty collection makes Current throw too, so a stale index is never read.
-                    if (collection.m_dirty == flag)
+                    if (collection.m_dirty == flag || collection.m_generation != m_generation)
                         throw new InvalidOperationException () ;
                     else {
                         // Uses the collection's indexer with the position from the snapshot.
