@@ -20,6 +20,7 @@ namespace Jaltevio.ObjectSets
 		/// on MoveNext and Current, so code that changes the shape set must set it.
 		/// </summary>
 		private bool m_dirty;
+		private int m_generation;
         private object m_tag;
         private Jaltevio.System.WeakMulticastDelegate m_Invalidated;
 		private Jaltevio.System.WeakMulticastDelegate m_ItemAdding;
@@ -89,17 +90,21 @@ namespace Jaltevio.ObjectSets
 		}
 
 		/// <summary>
-		/// Clears the dirty flag so the new enumerator is valid; this also makes earlier
-		/// enumerators usable again, and those still carry their old count.
+		/// Clears the dirty flag so the new enumerator is valid; a change before it moves
+		/// m_generation on, so earlier enumerators, which carry their old count, stay invalid.
 		/// </summary>
 		public virtual IEnumerator<IShapeND> GetEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
 
 		public virtual IEnumerator GetUntypedEnumerator()
 		{
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new Enumerator(this);
 		}
@@ -405,6 +410,7 @@ namespace Jaltevio.ObjectSets
 		{
 			private int m_index;
 			private int m_count;
+			private int m_generation;
 			private SpatialAttribute m_collection;
 
 			public Enumerator(SpatialAttribute collection)
@@ -413,6 +419,7 @@ namespace Jaltevio.ObjectSets
 				// with a count of 0 the first MoveNext returns false.
 				m_index = -1;
 				m_count = collection.Count;
+				m_generation = collection.m_generation;
 				m_collection = collection;
 			}
 
@@ -436,7 +443,7 @@ namespace Jaltevio.ObjectSets
 			{
 				// Fails fast once the owner has been marked dirty, rather than reading indexes
 				// that may have shifted.
-				if (m_collection.m_dirty)
+				if (m_collection.m_dirty || m_collection.m_generation != m_generation)
 					throw new InvalidOperationException();
 				m_index++;
 				return m_index < m_count;
@@ -453,7 +460,7 @@ namespace Jaltevio.ObjectSets
 			{
 				// Throws both before the first MoveNext and after the last one, such as at index 3
 				// when the count is 3, as well as after a change.
-				if (m_index >= 0 && m_index < m_count && !m_collection.m_dirty)
+				if (m_index >= 0 && m_index < m_count && !m_collection.m_dirty && m_collection.m_generation == m_generation)
 				{
 					IShapeND current = m_collection[m_index];
 					GC.KeepAlive(this);
