@@ -20,6 +20,7 @@ namespace Jaltevio.PointClouds
 		}
 
 		private bool m_dirty = false;
+		private int m_generation;
 
 		#region ICollection implementation
 
@@ -57,6 +58,8 @@ namespace Jaltevio.PointClouds
 			// Clearing the dirty flag here is what lets the new enumerator run; once m_dirty is
 			// set again, MoveNext and Current throw InvalidOperationException on any enumerator
 			// that is still live.
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new PointCloudsShaderCollection.Enumerator(this);
 		}
@@ -67,6 +70,8 @@ namespace Jaltevio.PointClouds
 		public virtual global::System.Collections.IEnumerator GetUntypedEnumerator() {
 			// Same reset as the typed enumerator, so untyped and typed enumeration share the one
 			// dirty flag.
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new PointCloudsShaderCollection.Enumerator(this);
 		}
@@ -523,6 +528,7 @@ namespace Jaltevio.PointClouds
 		{
 			private int m_index;
 			private int m_count;
+			private int m_generation;
 			private PointCloudsShaderCollection m_collection;
 
 			/// <inheritdoc cref="global::System.Collections.Generic.IEnumerator{T}.Current"/>
@@ -539,6 +545,7 @@ namespace Jaltevio.PointClouds
 				// Count is read once, so items added after creation are not visited even if the
 				// dirty flag stays clear.
 				m_count = collection.Count;
+				m_generation = collection.m_generation;
 				m_collection = collection;
 			}
 
@@ -546,7 +553,7 @@ namespace Jaltevio.PointClouds
 			[return: MarshalAs(UnmanagedType.U1)]
 			public virtual bool MoveNext()
 			{
-				if (m_collection.m_dirty) {
+				if (m_collection.m_dirty || m_collection.m_generation != m_generation) {
 					// The enumerator is invalid once the collection has been marked dirty.
 					throw new InvalidOperationException();
 				}
@@ -571,7 +578,7 @@ namespace Jaltevio.PointClouds
 				// InvalidOperationException.
 				if (lcurrent >= 0 && lcurrent < m_count) {
 					var lcollection = m_collection;
-					if (!lcollection.m_dirty) {
+					if (!lcollection.m_dirty && lcollection.m_generation == m_generation) {
 						return lcollection[lcurrent];
 					}
 				}
