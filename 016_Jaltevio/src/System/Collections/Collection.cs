@@ -23,6 +23,7 @@ namespace Jaltevio.System.Collections
         /// it.
         /// </summary>
         private bool m_dirty;
+        private int m_generation;
         WeakMulticastDelegate m_ItemAdding;
         WeakMulticastDelegate m_ItemAdded;
         WeakMulticastDelegate m_ItemChanging;
@@ -80,12 +81,16 @@ namespace Jaltevio.System.Collections
         {
             // Clearing the flag here invalidates nothing already running but lets the new
             // enumerator proceed.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Collection.Enumerator(this);
         }
 
         public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Collection.Enumerator(this);
         }
@@ -628,6 +633,7 @@ namespace Jaltevio.System.Collections
         {
             int m_index;
             int m_count;
+            int m_generation;
             private Collection m_collection;
 
             public Enumerator(Collection collection)
@@ -637,6 +643,7 @@ namespace Jaltevio.System.Collections
                 // The count is fixed here; with 3 items, MoveNext returns true for indexes 0 to 2
                 // and false from 3 on.
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
 
@@ -664,7 +671,7 @@ namespace Jaltevio.System.Collections
             public virtual bool MoveNext()
             {
                 // Throws once the collection is marked dirty, before advancing the index.
-                if (m_collection.m_dirty)
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation)
                 { 
                     throw new global::System.InvalidOperationException();
                 }
@@ -688,7 +695,7 @@ namespace Jaltevio.System.Collections
                 if (index >= 0 && index < m_count)
                 {
                     Collection collection = m_collection;
-                    if (collection.m_dirty != bTrue)
+                    if (collection.m_dirty != bTrue && collection.m_generation == m_generation)
                     {
                         object returnValue = collection[index];
                         GC.KeepAlive(this);
