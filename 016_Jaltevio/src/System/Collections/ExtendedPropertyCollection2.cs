@@ -20,6 +20,7 @@ namespace Jaltevio.System.Collections
         /// when a new enumerator is requested.
         /// </summary>
         protected bool m_dirty;
+        protected int m_generation;
 
         // events..
         WeakMulticastDelegate m_ItemAdding;
@@ -56,6 +57,7 @@ namespace Jaltevio.System.Collections
         {
             int m_index;
             int m_count;
+            int m_generation;
             ExtendedPropertyCollection2 m_collection;
 
             public Enumerator(ExtendedPropertyCollection2 collection)
@@ -64,6 +66,7 @@ namespace Jaltevio.System.Collections
                 // Count is read once here; MoveNext and GetCurrent compare against this copy, not
                 // the live count.
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
             IExtendedProperty IEnumerator<IExtendedProperty>.Current
@@ -78,7 +81,7 @@ namespace Jaltevio.System.Collections
             {
                 // Checked before advancing, so a modification between steps throws here rather
                 // than yielding a stale index.
-                if (m_collection.m_dirty)
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation)
                     throw new InvalidOperationException();
                 // Starts at -1, so the first call moves to index 0; with a captured count of 0 the
                 // first call returns false.
@@ -103,7 +106,7 @@ namespace Jaltevio.System.Collections
 
                 // If the collection hasn't been modified, then it is better to check
                 // before using the index (which is better than letting the backend fail).
-                if (index >= 0 && index < m_count && m_collection.m_dirty == false)
+                if (index >= 0 && index < m_count && m_collection.m_dirty == false && m_collection.m_generation == m_generation)
                 {
                     IExtendedProperty p = m_collection[index];
                     // Keeps the enumerator reachable until the indexer call has returned.
@@ -131,15 +134,19 @@ namespace Jaltevio.System.Collections
         
         /// <summary>
         /// Clearing m_dirty here means only modifications after this call invalidate the returned
-        /// enumerator, and it also re-enables any older enumerator created before the modification.
+        /// enumerator, and m_generation keeps any older enumerator created before the modification invalid.
         /// </summary>
         public virtual IEnumerator<IExtendedProperty> GetEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return (new Enumerator(this));
         }
         public virtual IEnumerator GetUntypedEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return (new Enumerator(this));
         }
