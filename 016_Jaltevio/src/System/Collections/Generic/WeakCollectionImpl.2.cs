@@ -17,6 +17,7 @@ namespace Jaltevio.System.Collections.Generic
 			private WeakCollectionImpl<T_Item> m_collection;
 			private int m_index;
 			private int m_count;
+			private int m_generation;
 			private T_Item m_currentItem;
 
 			public Enumerator(WeakCollectionImpl<T_Item> collection)
@@ -29,6 +30,7 @@ namespace Jaltevio.System.Collections.Generic
 				m_collection.m_enumeratorCount++;
 				m_index = 0;
 				m_count = m_collection.Count;
+				m_generation = m_collection.m_generation;
 				GC.KeepAlive(this);
 			}
 
@@ -42,7 +44,7 @@ namespace Jaltevio.System.Collections.Generic
 			{
 				// Any change marked by m_dirty ends enumeration with an exception rather than a
 				// stale result.
-				if (m_collection.m_dirty)
+				if (m_collection.m_dirty || m_collection.m_generation != m_generation)
 				{
 					throw new InvalidOperationException();
 				}
@@ -81,7 +83,7 @@ namespace Jaltevio.System.Collections.Generic
 			{
 				// Current is valid only after a successful MoveNext and while the collection is
 				// unchanged.
-				if ((m_currentItem != null) && !m_collection.m_dirty)
+				if ((m_currentItem != null) && !m_collection.m_dirty && m_collection.m_generation == m_generation)
 				{
 					return m_currentItem;
 				}
