@@ -23,6 +23,7 @@ namespace Jaltevio.System.Collections.Generic
 		/// Set by Add, Insert and Remove, and cleared by GetEnumerator.
 		/// </summary>
 		private bool m_dirty = false;
+		private int m_generation;
 
 		[global::System.Runtime.CompilerServices.SpecialName]
 		public virtual T_Item get_Item(int index) 
@@ -196,9 +197,8 @@ namespace Jaltevio.System.Collections.Generic
 					modified = true;
 				}
 			}
-			// This overwrites the flag, so an unsuccessful remove also clears a dirty state left
-			// by an earlier Add.
-			this.m_dirty = modified;
+			// An unsuccessful remove leaves a dirty state left by an earlier Add.
+			this.m_dirty |= modified;
 			return modified;
 		}
 
@@ -216,6 +216,8 @@ namespace Jaltevio.System.Collections.Generic
 		public virtual global::System.Collections.Generic.IEnumerator<T_Item> GetEnumerator() 
 		{
 			// Handing out an enumerator resets the dirty flag.
+			if (m_dirty)
+				m_generation++;
 			m_dirty = false;
 			return new WeakCollectionImpl<T_Item>.Enumerator(this);
 		}
