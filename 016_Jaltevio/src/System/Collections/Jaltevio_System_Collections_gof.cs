@@ -13,6 +13,7 @@ namespace Jaltevio.System.Collections
     public abstract partial class ExtendedPropertyCollection3 : ExtendedProperty, ICompositeExtendedProperty, ICollectionEvents
     {
         protected bool m_dirty;
+        protected int m_generation;
 
         protected ExtendedPropertyCollection3()
         {
@@ -26,6 +27,8 @@ namespace Jaltevio.System.Collections
         {
             // Enumeration clears the dirty flag; any later change that sets it again makes
             // enumerators still in use throw.
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
@@ -34,6 +37,8 @@ namespace Jaltevio.System.Collections
         /// </summary>
         public virtual IEnumerator GetUntypedEnumerator()
         {
+            if (m_dirty)
+                m_generation++;
             m_dirty = false;
             return new Enumerator(this);
         }
@@ -49,6 +54,7 @@ namespace Jaltevio.System.Collections
         {
             private int m_index;
             private int m_count;
+            private int m_generation;
             private ExtendedPropertyCollection3 m_collection;
 
             public Enumerator(ExtendedPropertyCollection3 collection)
@@ -57,6 +63,7 @@ namespace Jaltevio.System.Collections
                 // The count is taken once, so an enumerator never sees items added after it was
                 // created; changes are detected through m_dirty instead.
                 m_count = collection.Count;
+                m_generation = collection.m_generation;
                 m_collection = collection;
             }
 
@@ -74,7 +81,7 @@ namespace Jaltevio.System.Collections
             {
                 // Throws when the collection was marked dirty after enumeration began, so
                 // iteration never continues over a modified collection.
-                if (m_collection.m_dirty) { throw new InvalidOperationException(); }
+                if (m_collection.m_dirty || m_collection.m_generation != m_generation) { throw new InvalidOperationException(); }
                 return ++m_index < m_count;
             }
 
@@ -91,7 +98,7 @@ namespace Jaltevio.System.Collections
                 if (index >= 0 && index < m_count)
                 {
                     var c = m_collection;
-                    if (!c.m_dirty)
+                    if (!c.m_dirty && c.m_generation == m_generation)
                     {
                         var result = c[index];
                         GC.KeepAlive(this);
