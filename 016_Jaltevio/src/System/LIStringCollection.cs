@@ -18,6 +18,7 @@ namespace Jaltevio.System
     private string m_itemsName;
     private string m_itemName;
     private bool m_dirty;
+    private int m_generation;
     private WeakMulticastDelegate m_ItemAdding;
     private WeakMulticastDelegate m_ItemAdded;
     private WeakMulticastDelegate m_ItemChanging;
@@ -88,12 +89,16 @@ namespace Jaltevio.System
     /// </summary>
     public virtual IEnumerator<LIString> GetEnumerator()
     {
+      if (m_dirty)
+        m_generation++;
       m_dirty = false;
       return (IEnumerator<LIString>) new LIStringCollection.Enumerator(this);
     }
 
     public virtual IEnumerator GetUntypedEnumerator()
     {
+      if (m_dirty)
+        m_generation++;
       m_dirty = false;
       return (IEnumerator) new LIStringCollection.Enumerator(this);
     }
@@ -592,12 +597,14 @@ namespace Jaltevio.System
     {
       private int m_index;
       private int m_count;
+      private int m_generation;
       private LIStringCollection m_collection;
 
       public Enumerator(LIStringCollection collection)
       {
         m_index = -1;
         m_count = collection.Count;
+        m_generation = collection.m_generation;
         m_collection = collection;
       }
 
@@ -608,7 +615,7 @@ namespace Jaltevio.System
       [return: MarshalAs(UnmanagedType.U1)]
       public virtual bool MoveNext()
       {
-        if (m_collection.m_dirty)
+        if (m_collection.m_dirty || m_collection.m_generation != m_generation)
           throw new InvalidOperationException();
         // The index keeps advancing past the end. MoveNext keeps returning false and Current
         // throws until Reset.
@@ -628,7 +635,7 @@ namespace Jaltevio.System
         if (mIndex >= 0 && mIndex < m_count)
         {
           LIStringCollection mCollection = m_collection;
-          if (!mCollection.m_dirty)
+          if (!mCollection.m_dirty && mCollection.m_generation == m_generation)
           {
             LIString lsString = mCollection[mIndex];
             GC.KeepAlive((object) this);
