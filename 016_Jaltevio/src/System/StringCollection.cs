@@ -30,6 +30,7 @@ namespace Jaltevio.System
         {
             private int m_index;
             private int m_count;
+            private int m_generation;
             private StringCollection m_collection;
             
             public Enumerator(StringCollection collection)
@@ -37,6 +38,7 @@ namespace Jaltevio.System
                 this.m_index = -1;
                 // The count is fixed here, so items added later are not visited.
                 this.m_count = collection.Count;
+                this.m_generation = collection.m_generation;
                 this.m_collection = collection;
             }
             
@@ -45,7 +47,7 @@ namespace Jaltevio.System
                 int num = this.m_index;
                 // Current is valid only after MoveNext has been called and before the end is
                 // reached, and only while the collection is not dirty. Any other state throws.
-                if (num >= 0 && num < this.m_count && this.m_collection.m_dirty == false)
+                if (num >= 0 && num < this.m_count && this.m_collection.m_dirty == false && this.m_collection.m_generation == m_generation)
                 {
                     StringCollection stringCollection = this.m_collection;
                     string result = stringCollection[num];
@@ -77,7 +79,7 @@ namespace Jaltevio.System
             {
                 // The dirty check comes before the index is advanced, so a stale enumerator throws
                 // instead of moving.
-                if (this.m_collection.m_dirty)
+                if (this.m_collection.m_dirty || this.m_collection.m_generation != m_generation)
                 {
                     throw new InvalidOperationException();
                 }
@@ -112,6 +114,7 @@ namespace Jaltevio.System
         /// while it is set.
         /// </summary>
         private bool m_dirty;
+        private int m_generation;
         private WeakMulticastDelegate m_ItemAdding;
         private WeakMulticastDelegate m_ItemAdded;
         private WeakMulticastDelegate m_ItemChanging;
@@ -293,14 +296,18 @@ namespace Jaltevio.System
         
         public virtual IEnumerator<string> GetEnumerator()
         {
-            // Creating an enumerator clears the dirty flag, which also revives any older
-            // enumerators.
+            // Creating an enumerator clears the dirty flag, and a change before it moves
+            // m_generation on, so older enumerators stay invalid.
+            if (this.m_dirty)
+                this.m_generation++;
             this.m_dirty = false;
             return new StringCollection.Enumerator(this);
         }
         
         public virtual IEnumerator GetUntypedEnumerator()
         {
+            if (this.m_dirty)
+                this.m_generation++;
             this.m_dirty = false;
             return new StringCollection.Enumerator(this);
         }
