@@ -138,6 +138,11 @@ namespace Jaltevio.Tests
 			set.Remove(first);
 			Assert.Null(first.ShapeSet);
 			Assert.Throws<global::System.InvalidOperationException>(() => items.MoveNext());
+			// A new enumeration works, and the old one stays stopped.
+			IEnumerator<IShapeND> again = set.GetEnumerator();
+			Assert.Throws<global::System.InvalidOperationException>(() => items.MoveNext());
+			Assert.True(again.MoveNext());
+			Assert.Same(second, again.Current);
 			set.DisableEvents = true;
 			set.Add(first);
 			Assert.Equal(2, added);
