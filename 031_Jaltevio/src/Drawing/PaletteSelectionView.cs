@@ -201,7 +201,7 @@ namespace Jaltevio.Drawing
             {
                 // Without a source, a blank palette is created. Otherwise the source is cloned, so
                 // it stays unchanged.
-                IPalette palette = m_newPaletteDialog.CopyFrom == null ? new InterpolatedPalette(266) : (m_newPaletteDialog.CopyFrom as ICloneable).Clone() as IPalette;
+                IPalette palette = m_newPaletteDialog.CopyFrom == null ? new InterpolatedPalette(256) : (m_newPaletteDialog.CopyFrom as ICloneable).Clone() as IPalette;
                 ExtendedPropertiesHelper.Name[palette] = new LIString(m_newPaletteDialog.PaletteName, false);
 
                 // Si la palette copie est en lecture seule, on la rend modifiable
