@@ -138,9 +138,13 @@ namespace Jaltevio
 			else if (obj is IAttribute)
 			{
 				IAttribute attr = obj as IAttribute;
-				// This recursion throws if the object set has no name, because Name then returns
-				// null.
-				string objectName = Name(attr.ObjectSet).LocalizedString;
+				// When the object set has no name, the attribute's own name is used alone.
+				LIString setName = Name(attr.ObjectSet);
+				if (setName == null)
+				{
+					return attr.Name;
+				}
+				string objectName = setName.LocalizedString;
 				string propertyName = attr.Name.LocalizedString;
 				// The false argument marks the composed text so that it is not localized again.
 				return new LIString(objectName + '.' + propertyName, false);
