@@ -254,9 +254,11 @@ public class Cell : UserControl, IO.ISaveableContainer
             if (m_dragBoxFromMouseDown != Rectangle.Empty &&
                 !m_dragBoxFromMouseDown.Contains(e.X, e.Y))
             {
-                // DoDragDrop blocks until the drag ends. The payload is Item, which may be null if
+                // DoDragDrop blocks until the drag ends. The payload is Item; no drag starts once
                 // the item has been collected.
-                DoDragDrop(this.Item, DragDropEffects.Move | DragDropEffects.Copy);
+                object item = this.Item;
+                if (item != null)
+                    DoDragDrop(item, DragDropEffects.Move | DragDropEffects.Copy);
             }
         }
     }
@@ -412,6 +414,14 @@ public class Cell : UserControl, IO.ISaveableContainer
     //
     protected override void Dispose( bool disposing )
     {
+        if (disposing)
+        {
+            object item = Item;
+            if (item is Preview.IThumbnailsProvider)
+                (item as Preview.IThumbnailsProvider).ThumbnailsChanged -= OnItemThumbnailsChanged;
+            if (item is Preview.IPreviewExtendedPropertiesProvider)
+                (item as Preview.IPreviewExtendedPropertiesProvider).PreviewExtendedPropertiesChanged -= OnPreviewExtendedPropertiesChanged;
+        }
         if( disposing && components != null )
         {
             components.Dispose();
