@@ -146,7 +146,11 @@ public class CellLayoutPanel : FlowLayoutPanel, IGalleryLayout
             if (m_galleryView.MultiSelect && ((Control.ModifierKeys & Keys.Shift) != 0))
             {
                 if ((Control.ModifierKeys & Keys.Control) == 0)
+                {
+                    Cell anchor = m_selectionStartCell;
                     m_galleryView.Selection.Clear();
+                    m_selectionStartCell = anchor;
+                }
 
                 // GetChildIndex with false returns -1 for null or a removed anchor. In that case
                 // the clicked cell becomes the anchor, so the range is only that cell.
