@@ -524,10 +524,10 @@ namespace Jaltevio.Gallery
 		}
 
 		/// <summary>
-		/// Every count change re-evaluates select-all, here from the count alone, without the focus
+		/// Every count change re-evaluates select-all, from the count together with the focus
 		/// check.
 		/// </summary>
-		private int ItemCount { get { return m_itemCount; } set { m_itemCount = value; m_commands.SelectAll.Enabled = m_itemCount > 0; } }
+		private int ItemCount { get { return m_itemCount; } set { m_itemCount = value; m_commands.SelectAll.Enabled = HasFocus && m_itemCount > 0; } }
 		#endregion
 	}
 }
