@@ -190,6 +190,19 @@ namespace Jaltevio.Gallery
 		}
 
 		/// <summary>
+		/// Finds the grid row index showing a <see cref="GridRow.DataRow"/>, or -1.
+		/// </summary>
+		private int FindRowIndex(global::System.Data.DataRow dataRow)
+		{
+			foreach (DataGridViewRow row in Rows)
+			{
+				var view = row.DataBoundItem as global::System.Data.DataRowView;
+				if (view != null && view.Row == dataRow) return row.Index;
+			}
+			return -1;
+		}
+
+		/// <summary>
 		/// Called between <see cref="PropertyRestore"/>, thus does not invoke <see cref="OnSelectionChanged"/>.
 		/// </summary>
 		private void OnSelectionItemAdded(object sender, ICollectionEventArgs e)
@@ -201,10 +214,9 @@ namespace Jaltevio.Gallery
 				if (m_rows.ContainsKey(e.Item))
 				{
 					GridRow cell = m_rows[e.Item];
-					// The position in the data table is used as the grid row index, which holds
-					// only while the grid view is neither sorted nor filtered.
-					int index = m_dataTable.Rows.IndexOf(cell.DataRow);
-					Rows[index].Selected = true;
+					// The grid row is looked up by its bound data row, so sorting does not matter.
+					int index = FindRowIndex(cell.DataRow);
+					if (index >= 0) Rows[index].Selected = true;
 				}
 			}
 		}
@@ -221,8 +233,8 @@ namespace Jaltevio.Gallery
 				if (m_rows.ContainsKey(e.Item))
 				{
 					GridRow cell = m_rows[e.Item];
-					int index = m_dataTable.Rows.IndexOf(cell.DataRow);
-					Rows[index].Selected = false;
+					int index = FindRowIndex(cell.DataRow);
+					if (index >= 0) Rows[index].Selected = false;
 				}
 			}
 		}
