@@ -121,11 +121,12 @@ namespace Jaltevio.Gallery
                     propertiesProvider.PreviewExtendedProperties(p_names);
 
                 ImageMetadata entry = new ImageMetadata();
-                // If the provider returns a dictionary of another type, the cast gives null and
-                // the merged entry carries no properties.
+                // If the provider returns null or a dictionary of another type, the cast gives
+                // null and nothing is merged.
                 entry.m_properties = previewProps as ExtendedPropertyDictionary;
 
-                missingMetadata.Merge(entry);
+                if (entry.m_properties != null)
+                    missingMetadata.Merge(entry);
             }
         }
 
