@@ -125,7 +125,9 @@ namespace Jaltevio.Geometry
 
 				// Subscribes to the editor of the argument that supplies the axes, so switching
 				// that argument between 2D and 3D reshapes this editor.
-				method.Editor(rotationAttribute.AxesProviderArgumentIndex).ValueChanged += OnAxesProviderValueChanged;
+				var axesEditor = method.Editor(rotationAttribute.AxesProviderArgumentIndex);
+				axesEditor.ValueChanged += OnAxesProviderValueChanged;
+				OnAxesProviderValueChanged(axesEditor, EventArgs.Empty);
 			}
 		}
 		#endregion IArgumentEditor Members
