@@ -752,7 +752,7 @@ namespace Jaltevio.Images.Capture
             {
                 // A new window is requested from RequestNewWindow subscribers. The subscriber sets
                 // args.Window, which then becomes the current window through the property.
-                if(m_currentWindow == null || m_currentWindow.Data.Count > 0 || m_currentWindow.Data.Contains(m_currentDevice) == false)
+                if(m_currentWindow == null || (m_currentWindow.Data.Count > 0 && m_currentWindow.Data.Contains(m_currentDevice) == false))
                 {
                     if (m_requestNewWindow != null)
                     {
