@@ -141,12 +141,14 @@ namespace Jaltevio.Images.Capture
         }
 
         /// <summary>
-        /// Runs on a worker thread. The histogram object is reused through ref, so m_histogram is
-        /// written here while the UI thread may still hand the previous instance to the chart.
+        /// Runs on a worker thread. Each run fills a fresh histogram object and returns it as the
+        /// result, so the instance the chart paints is never written here.
         /// </summary>
         private void OnHistogramWorkerDoWork(object sender, DoWorkEventArgs e)
         {
-            Jaltevio.Images.Measurements.Functions.Histogram(e.Argument as Images.IImage, ref m_histogram);
+            Jaltevio.Measurements.IHistogram histogram = null;
+            Jaltevio.Images.Measurements.Functions.Histogram(e.Argument as Images.IImage, ref histogram);
+            e.Result = histogram;
         }
 
         /// <summary>
@@ -156,6 +158,7 @@ namespace Jaltevio.Images.Capture
         /// </summary>
         private void OnHistogramWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error == null) m_histogram = e.Result as Jaltevio.Measurements.IHistogram;
             if (m_chartView != null)
             {
                 m_chartView.Data = m_histogram as Jaltevio.Charts.IChartable2D;
