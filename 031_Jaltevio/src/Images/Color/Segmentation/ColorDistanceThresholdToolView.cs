@@ -108,8 +108,6 @@ namespace Jaltevio.Images.Color.Segmentation
                 // tool.
                 using (PropertyRestore pr = new PropertyRestore(this, "m_skipDistanceChangedUIEvent", true))
                 {
-                    m_floatTrackbarDistance.Value = colorDistanceThresholdTool.Distance;
-                    m_numericUpDownDistance.Value = (decimal)colorDistanceThresholdTool.Distance;
                     if (colorDistanceThresholdTool.Output != null)
                     {
                         // Read maximum distance from output extended properties
@@ -118,16 +116,16 @@ namespace Jaltevio.Images.Color.Segmentation
                         // a zero maximum never collapses the slider to a single point.
                         if (value != null && (double)value > 0.0)
                         {
-                            // Do not use tool.Distance here, since it will be fixed already!
-                            double distance = m_floatTrackbarDistance.Value;
                             m_floatTrackbarDistance.Maximum = (double)value;
                             // The number box maximum is raised or lowered together with the slider
                             // so the two controls always accept the same range.
                             m_numericUpDownDistance.Maximum = (decimal)(double)value;
-                            m_floatTrackbarDistance.Value = global::System.Math.Min(distance, m_floatTrackbarDistance.Maximum);
-                            m_numericUpDownDistance.Value = (decimal)global::System.Math.Min(distance, m_floatTrackbarDistance.Maximum);
                         }
                     }
+                    // Both maxima are set before the values, so a distance above the old maximum
+                    // is not rejected; one above the current maximum shows as that maximum.
+                    m_floatTrackbarDistance.Value = colorDistanceThresholdTool.Distance;
+                    m_numericUpDownDistance.Value = (decimal)global::System.Math.Min(colorDistanceThresholdTool.Distance, m_floatTrackbarDistance.Maximum);
                     m_numericUpDownDistance.Refresh();
                 }
             }
