@@ -97,7 +97,8 @@ namespace Jaltevio.Images.Filtering.Kriging
         private void OnCheckedListBoxFunctionsSelectedIndexChanged(object sender, EventArgs e)
         {
             // Is there a legal selected index?
-            if (m_checkedListBoxFunctions.SelectedIndex > m_modelStepView.Model.Functions.Count - 1)
+            if (m_checkedListBoxFunctions.SelectedIndex < 0 ||
+                m_checkedListBoxFunctions.SelectedIndex > m_modelStepView.Model.Functions.Count - 1)
             {
                 // No - ignore event.
                 return;
