@@ -390,7 +390,10 @@ namespace Jaltevio.Images.Filtering.Kriging
 
                         // ...select first function
 
-                        SelectedFunction = m_model.Functions[0];
+                        if (m_model.Functions.Count > 0)
+                        {
+                            SelectedFunction = m_model.Functions[0];
+                        }
                     }
                 }
                 finally
