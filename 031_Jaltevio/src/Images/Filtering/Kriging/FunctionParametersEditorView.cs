@@ -180,15 +180,16 @@ namespace Jaltevio.Images.Filtering.Kriging
             // such method, GetMethod returns null and this line throws a NullReferenceException.
             methodInfo.Invoke(m_trackBarSill, null);
 
+            // Set possible range values.
+            m_trackBarRange.Set((Double)0.001, (Double)rangeMax);
+
             // Assign value of track bar based on parameter count.
             if (function.ParameterCount > 1) m_trackBarRange.Value = function.Parameter[1];
             // m_function is still null here, so any scroll handlers fired by these assignments do
             // not write back into the function.
             if (function.ParameterCount > 2) m_trackBarThird.Value = function.Parameter[2];
 
-            // Set possible range values.
-            m_trackBarRange.Set((Double)0.001, (Double)rangeMax);
-            m_trackBarAngle.Value = function.Angle;
+            m_trackBarAngle.Value = function.Angle * 180.0 / global::System.Math.PI;
             m_trackBarAnisotropy.Value = function.Anisotropy;
 
             // Store refrence to new function.
@@ -307,7 +308,7 @@ namespace Jaltevio.Images.Filtering.Kriging
                     }
                     break;
                 case "Angle":
-                    m_trackBarAngle.Value = m_function.Angle;
+                    m_trackBarAngle.Value = m_function.Angle * 180.0 / global::System.Math.PI;
                     break;
                 case "Anisotropy":
                     m_trackBarAnisotropy.Value = m_function.Anisotropy;
