@@ -427,7 +427,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 
 		private void OnToolStripButtonExportClick(object sender, EventArgs e)
 		{
-			if(m_modelWriter != null)
+			if(m_modelWriter != null && m_model != null)
 			{
 				SaveFileDialog fileDialog = new SaveFileDialog();
 				fileDialog.Filter = Library.LocalizedString("Kriging.ds.Kriging Model Files (*.xml)|*.xml");
