@@ -123,7 +123,7 @@ namespace Jaltevio.Images.Geometry
 									 
 			// Only when this check passes are the fields set and the handlers subscribed.
 			// Otherwise the control is built with no method attached.
-			if  (method.Parameters[1].ParameterType.Name == "IImage" && method.Parameters[2].ParameterType.Name != "IMatrixD")
+			if  (method.Parameters[imageArgIndex].ParameterType.Name == "IImage" && method.Parameters[warpPointsArgIndex].ParameterType.Name != "IMatrixD")
 			{
 				this.m_method = method;  
 				this.m_imageArgIndex = imageArgIndex;
