@@ -316,6 +316,8 @@ namespace Jaltevio.Images
     private bool ResolutionModified()
     {
       var image = m_image.Target as IImage;
+      // Without an application resolution collection the resolution cannot be edited.
+      if (m_resolutions == null) return false;
       // An image without a resolution is unchanged only while the "none" sentinel is selected.
       if (image.Resolution == null) return m_comboBoxResolution.SelectedValue != m_resolutionNone;
       return !m_comboBoxResolution.SelectedValue.Equals(image.Resolution);
