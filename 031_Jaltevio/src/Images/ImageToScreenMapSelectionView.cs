@@ -199,9 +199,12 @@ namespace Jaltevio.Images
 			m_radioButtonOverrideDefault.Checked = !m_radioButtonUseDefault.Checked;
 			if (imageToScreenMap != null)
 			{
-				// Mode reports mDefault while the default button is checked, so linear is shown as
-				// the fallback selection in that case.
-				m_comboBoxFunction.SelectedValue = Mode == ModeEnum.mDefault ? ModeEnum.mLinear : Mode;
+				// The selection follows the type of the map the viewable holds, with linear as the
+				// fallback for any other map.
+				if (imageToScreenMap is LogImageToScreenMap) m_comboBoxFunction.SelectedValue = ModeEnum.mLogarithmic;
+				else if (imageToScreenMap is GammaImageToScreenMap) m_comboBoxFunction.SelectedValue = ModeEnum.mGamma;
+				else if (imageToScreenMap is ModuloImageToScreenMap) m_comboBoxFunction.SelectedValue = ModeEnum.mModulo;
+				else m_comboBoxFunction.SelectedValue = ModeEnum.mLinear;
 			}
 			UpdateControlStates();
 		}
