@@ -223,6 +223,10 @@ namespace Jaltevio.Images
 					m_vRuler.MouseMove += new global::System.Windows.Forms.MouseEventHandler(OnRulerMouseMove);
 					m_hRuler.MouseLeave += new EventHandler(OnMouseLeave); 
 					m_vRuler.MouseLeave += new EventHandler(OnMouseLeave);
+					m_hRuler.SizeChanged += new global::System.EventHandler(OnRulerSizeChanged);
+					m_vRuler.SizeChanged += new global::System.EventHandler(OnRulerSizeChanged);
+					m_hRuler.GotFocus += new EventHandler(OnRulerGotFocus);
+					m_vRuler.GotFocus += new EventHandler(OnRulerGotFocus);
 				}
 				else
 				{
