@@ -91,7 +91,7 @@ namespace Jaltevio.Images.Matching
 
 			// A flagged method stays selectable but shows the error and clears the editor value,
 			// so no options object for it is passed on.
-			if (m_errorMessages.ContainsKey(SelectedValue))
+			if (SelectedValue != null && m_errorMessages.ContainsKey(SelectedValue))
 			{
 				m_errorProvider.SetError(this, m_errorMessages[SelectedValue]);
 				m_method.Editor(m_optionsArgIndex).Value = null;
