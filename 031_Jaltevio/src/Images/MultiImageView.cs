@@ -683,8 +683,8 @@ namespace Jaltevio.Images
 			// Initialize runs first so that SetItems can read title bar visibility, colors and
 			// ruler settings from the fields it sets.
 			SetItems(items,
-			         parentMultiImageViewTab != null ? parentMultiImageViewTab.RowCount : RowCount, 
-			         parentMultiImageViewTab != null ? parentMultiImageViewTab.ColumnCount : ColumnCount);
+			         parentMultiImageViewTab != null ? parentMultiImageViewTab.RowCount : DefaultValues.RowCount, 
+			         parentMultiImageViewTab != null ? parentMultiImageViewTab.ColumnCount : DefaultValues.ColumnCount);
 		}
 
 		internal void SetItems(Item[] items, int rowCount, int columnCount)
@@ -1440,6 +1440,7 @@ namespace Jaltevio.Images
 			/// </summary>
 			protected override void Dispose(bool disposing)
 			{
+				base.Dispose(disposing);
 			}
 
 			protected override void OnGotFocus(EventArgs e)
