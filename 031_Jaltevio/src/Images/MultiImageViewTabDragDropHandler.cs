@@ -98,13 +98,15 @@ namespace Jaltevio.Images
 						}
 
 						// If a matching attribute was not found, it is assumed that the object set to be displayed
-						// is represented by only one attribute.
+						// is represented by only one attribute, and the first one is used.
+						if (spatialAttribute == null)
+							spatialAttribute = spatialAttributes[0];
 						break;
 					}
 				}
 
-				// spatialAttribute stays null when several attributes exist and none matches
-				// DefaultAttribute, so this line then throws.
+				// When several attributes exist and none matches DefaultAttribute, the first one
+				// is used here.
 				if (spatialAttribute.Dimension == 3)
 				{
 					IViewer viewer = GetViewer(spatialAttribute, ThreeDViewerEnum.tdvIsoSurface);
