@@ -63,7 +63,12 @@ namespace Jaltevio.Images {
                     return;
 
                 m_value = ( Padding )value;
-                m_comboBox.SelectedItem = EnumArgumentEditor.FindItem( m_value.PaddingType, m_comboBox );
+                m_updatingComboBox = true;
+                try {
+                    m_comboBox.SelectedItem = EnumArgumentEditor.FindItem( m_value.PaddingType, m_comboBox );
+                } finally {
+                    m_updatingComboBox = false;
+                }
                 // The fill-value box is enabled only for the constant padding type.
                 m_numericUpDown.Enabled = m_value.PaddingType == PaddingTypeEnum.ptConstant;
                 if ( m_valueChanged != null ) {
@@ -94,6 +99,7 @@ namespace Jaltevio.Images {
         }
         #endregion
         private Padding m_value;
+        private bool m_updatingComboBox;
         private WeakMulticastDelegate m_valueChanged;
 
         private ComboBox m_comboBox;
@@ -120,6 +126,8 @@ namespace Jaltevio.Images {
         }
 
         private void OnComboBoxSelectedIndexChanged( object sender, EventArgs e ) {
+            if ( m_updatingComboBox )
+                return;
             PaddingTypeEnum type = (PaddingTypeEnum)((EnumArgumentEditor.Item)m_comboBox.SelectedItem).Value;
             // The number is read only for the constant type, so for other types a change in the
             // up-down box still produces a new Padding with no fill value.
