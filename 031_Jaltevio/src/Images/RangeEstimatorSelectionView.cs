@@ -161,6 +161,8 @@ namespace Jaltevio.Images
 
         private void OnRadioButtonUseDefaultCheckedChanged(object sender, EventArgs e)
         {
+            if ( m_skipEvents )
+                return;
             // Both UseDefault and Override raise CheckedChanged when the choice flips, so this
             // handler runs twice; each run sets the same estimator.
             if ( m_radioButtonOverrideDefault.Checked )
@@ -171,6 +173,8 @@ namespace Jaltevio.Images
 
         private void OnRadioButtonCheckedChanged(object sender, EventArgs e)
         {
+            if ( m_skipEvents )
+                return;
             // Inner buttons are ignored while the default is in use, and the unchecking button of
             // a pair is ignored below.
             if ( !m_radioButtonOverrideDefault.Checked )
@@ -244,8 +248,8 @@ namespace Jaltevio.Images
                     // set an estimator from a half-updated pair and recompute the sliders.
                     using ( new PropertyRestore(this, "m_skipEvents", true) )
                     {
-                        m_numericUpDownMinimum.Value = (decimal)minValue;
-                        m_numericUpDownMaximum.Value = (decimal)maxValue;
+                        m_numericUpDownMinimum.Value = (decimal)global::System.Math.Max(-m_decimalMaxValue, global::System.Math.Min(m_decimalMaxValue, minValue));
+                        m_numericUpDownMaximum.Value = (decimal)global::System.Math.Max(-m_decimalMaxValue, global::System.Math.Min(m_decimalMaxValue, maxValue));
                     }
                     SetRangeEstimator(GetOverridingRangeEstimator());
                 }
@@ -376,8 +380,9 @@ namespace Jaltevio.Images
                 else
                 {
                     // With no override the buttons show which estimator the default is. If that
-                    // default is manual, manualRangeEstimator is still null here.
+                    // default is manual, its limits are shown.
                     rangeEstimator = RangeEstimator.DefaultRangeEstimator;
+                    manualRangeEstimator = rangeEstimator as ManualRangeEstimator;
                     if      ( rangeEstimator is StandardRangeEstimator ) m_radioButtonStandard .Checked = true;
                     else if ( rangeEstimator is DataTypeRangeEstimator ) m_radioButtonDataType .Checked = true;
                     else if ( rangeEstimator is ExactRangeEstimator    ) m_radioButtonExact    .Checked = true;
