@@ -83,6 +83,18 @@ namespace Jaltevio.Images.ThreeD
 			{
 				components.Dispose();
 			}
+			if (disposing)
+			{
+				m_timer.Enabled = false;
+				m_timer.Tick -= new EventHandler(OnTimerTick);
+				if (m_imageView != null)
+				{
+					(m_imageView.Camera as System.IPropertyChangeEvents).PropertyChanged -=
+						new Jaltevio.System.PropertyChangedEventHandler(OnPropertyChanged);
+					(m_imageView.Axes as System.IPropertyChangeEvents).PropertyChanged -=
+						new Jaltevio.System.PropertyChangedEventHandler(OnPropertyChanged);
+				}
+			}
 			base.Dispose(disposing);
 		}
 
