@@ -17,6 +17,12 @@ namespace Jaltevio.Images.ThreeD
 
 		private Jaltevio.System.Timer m_timer = new Jaltevio.System.Timer();
 
+		/// <summary>
+		/// The sub-sampling, scale and clip box objects subscribed to; the viewer may replace them
+		/// later, so Dispose unsubscribes from these.
+		/// </summary>
+		private IPropertyChangeEvents[] m_parts;
+
 		private bool m_dirty = false;
 
 		private IContainer components = null;
@@ -36,6 +42,7 @@ namespace Jaltevio.Images.ThreeD
 			(viewer.SubSamplingFactors as IPropertyChangeEvents).PropertyChanged += OnPropertyChanged;
 			(viewer.ScaleFactors as IPropertyChangeEvents).PropertyChanged += OnPropertyChanged;
 			(viewer.ClipBox as IPropertyChangeEvents).PropertyChanged += OnPropertyChanged;
+			m_parts = new IPropertyChangeEvents[] { viewer.SubSamplingFactors as IPropertyChangeEvents, viewer.ScaleFactors as IPropertyChangeEvents, viewer.ClipBox as IPropertyChangeEvents };
 
 			// Changes only set a flag, and the grid is refreshed at most once a second, so bursts
 			// of changes cost one repaint.
@@ -60,6 +67,21 @@ namespace Jaltevio.Images.ThreeD
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				m_timer.Enabled = false;
+				m_timer.Tick -= OnTimerTick;
+				IViewer viewer = Viewer;
+				if (viewer != null)
+				{
+					(viewer as IPropertyChangeEvents).PropertyChanged -= OnPropertyChanged;
+				}
+				if (m_parts != null)
+				{
+					foreach (IPropertyChangeEvents part in m_parts)
+						part.PropertyChanged -= OnPropertyChanged;
+				}
+			}
 			if (disposing && components != null)
 			{
 				components.Dispose();
