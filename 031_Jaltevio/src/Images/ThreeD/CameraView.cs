@@ -21,6 +21,7 @@ namespace Jaltevio.Images.ThreeD
 			m_camera = imageView.Camera;
 			(m_camera as System.IPropertyChangeEvents).PropertyChanged +=
 				new Jaltevio.System.PropertyChangedEventHandler(OnCameraPropertyChanged);
+			this.Disposed += new EventHandler(OnCameraViewDisposed);
 			m_comboBoxProjectionType.SelectedValue = m_camera.ProjectionType;
 			// Called directly so the angle and scale controls are shown or hidden to match the
 			// current projection before any handler is attached.
@@ -76,6 +77,11 @@ namespace Jaltevio.Images.ThreeD
 		void OnButtonAutoAdjustClick(object sender, EventArgs e)
 		{
 			m_camera.AutoAdjust();
+		}
+		private void OnCameraViewDisposed(object sender, EventArgs e)
+		{
+			(m_camera as System.IPropertyChangeEvents).PropertyChanged -=
+				new Jaltevio.System.PropertyChangedEventHandler(OnCameraPropertyChanged);
 		}
 		void OnCameraPropertyChanged(object sender, Jaltevio.System.IPropertyChangedEventArgs e)
 		{
