@@ -575,6 +575,10 @@ namespace Jaltevio.Images.ThreeD
                         result = result == null ? bounds.BoundingBoxND : BoxD.Union(result, bounds.BoundingBoxND);
                     }
                 }
+                // No shape gives no extent; the clip box itself then serves as the limits, so the
+                // values already in it stay within them.
+                if (result == null)
+                    return Viewer.ClipBox;
                 // Corners are scaled in place on the union result, so both corners pick up the
                 // viewer's scale factors.
                 result.P1.X *= Viewer.ScaleFactors.X;
@@ -594,6 +598,8 @@ namespace Jaltevio.Images.ThreeD
                 {
                     result = result == null ? shape.BoundingBoxND : BoxD.Union(result, shape.BoundingBoxND);
                 }
+                if (result == null)
+                    return Viewer.ClipBox;
                 result.P1.X *= Viewer.ScaleFactors.X;
                 result.P1.Y *= Viewer.ScaleFactors.Y;
                 result.P1.Z *= Viewer.ScaleFactors.Z;
