@@ -174,6 +174,11 @@ namespace Jaltevio.Images.ThreeD
 
         protected override void Dispose(bool disposing)
         {
+            IsoSurfaceViewer viewer = Viewer;
+            if (disposing && viewer != null)
+            {
+                viewer.PropertyChanged -= OnIsoSurfaceViewerPropertyChanged;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
