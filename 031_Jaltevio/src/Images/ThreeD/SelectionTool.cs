@@ -572,6 +572,7 @@ namespace Jaltevio.Images.ThreeD
 		/// </summary>
 		bool UpdateCurrentShapeSet(IIsoSurfaceViewer viewer)
 		{
+			if (viewer == null) return false;
 			var shapeSet = viewer.Data as Jaltevio.Geometry.IShapeSet;
 			if (shapeSet == null) return false;
 
