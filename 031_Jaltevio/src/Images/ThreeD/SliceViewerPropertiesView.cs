@@ -40,6 +40,12 @@ namespace Jaltevio.Images.ThreeD
         /// </summary>
         private WeakReference m_viewer = new WeakReference(null);
         /// <summary>
+        /// The scale and subsampling objects subscribed to; the viewer may replace them later, so
+        /// Dispose unsubscribes from these.
+        /// </summary>
+        private ICoordinatesD m_scaleFactors;
+        private ICoordinates m_subSamplingFactors;
+        /// <summary>
         /// This is true only while the orientation handler rewrites the normal vector. The
         /// NormalVector notifications that result then skip UpdatePlaneOrientation, so the combo
         /// selection the user just made is not reclassified and reselected.
@@ -75,6 +81,8 @@ namespace Jaltevio.Images.ThreeD
             (viewer as IPropertyChangeEvents).PropertyChanged += OnSliceViewerPropertyChanged;
             (viewer.ScaleFactors as IPropertyChangeEvents).PropertyChanged += OnScaleFactorsPropertyChanged;
             (viewer.SubSamplingFactors as IPropertyChangeEvents).PropertyChanged += OnSubSamplingFactorsPropertyChanged;
+            m_scaleFactors = viewer.ScaleFactors;
+            m_subSamplingFactors = viewer.SubSamplingFactors;
             
             // The interactor checkboxes stay disabled until the orientation is poOther.
             m_panel.Enabled = false;
@@ -85,7 +93,11 @@ namespace Jaltevio.Images.ThreeD
             // toward zero or to ±10.
             var dataSize = GetDataSize();
 
+            // No first item is auto-selected: its handler would rewrite the viewer's normal before
+            // the combo is set from it.
+            m_comboBoxPlaneOrientation.AutoSelectFirstItem = false;
             m_comboBoxPlaneOrientation.Type = typeof(PlaneOrientationEnum);
+            UpdatePlaneOrientation();
 
             // The upper bound is the scaled size minus one scale step. For example, 256 voxels at
             // scale 2 give 512 - 2 = 510.
@@ -359,6 +371,15 @@ namespace Jaltevio.Images.ThreeD
         {
             if (disposing && (components != null)) {
                 components.Dispose();
+            }
+
+            if (disposing && Viewer != null) {
+                var viewer = Viewer;
+                (viewer as IPropertyChangeEvents).PropertyChanged -= OnSliceViewerPropertyChanged;
+            }
+            if (disposing && m_scaleFactors != null) {
+                (m_scaleFactors as IPropertyChangeEvents).PropertyChanged -= OnScaleFactorsPropertyChanged;
+                (m_subSamplingFactors as IPropertyChangeEvents).PropertyChanged -= OnSubSamplingFactorsPropertyChanged;
             }
 
             base.Dispose(disposing);
