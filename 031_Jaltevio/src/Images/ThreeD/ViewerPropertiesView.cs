@@ -57,6 +57,7 @@ namespace Jaltevio.Images.ThreeD
             m_checkBoxVisible.Checked = viewer.Visible;
             m_checkBoxPickable.Checked = viewer.Pickable;
             m_checkBoxOutlineVisible.Checked = viewer.OutlineVisible;
+            m_checkBoxFitScaleFactorsToResolution.Checked = viewer.FitScaleFactorsToResolution;
             // Only slice and volume viewers have UsePaletteAlpha.
             m_checkBoxUsePaletteAlpha.Enabled = (viewer is ISliceViewer) || (viewer is IVolumeViewer);
             m_checkBoxFitScaleFactorsToResolution.Enabled = (GetResolution(viewer) != null);
@@ -73,10 +74,12 @@ namespace Jaltevio.Images.ThreeD
                 m_numericUpDownSubsamplingFactor.Minimum = decimal.Zero;
                 m_numericUpDownSubsamplingFactor.Maximum = 100m;
             }
-            // The subsampling and palette-alpha handlers are attached in InitializeComponent, so
-            // these assignments already reach the viewer. Only the X factor is shown; the handler
-            // writes one factor to all three axes.
+            // The subsampling and palette-alpha handlers are attached in InitializeComponent; the
+            // subsampling handler is detached while loading so the viewer's factors are kept. Only
+            // the X factor is shown; the handler writes one factor to all three axes.
+            m_numericUpDownSubsamplingFactor.ValueChanged -= new EventHandler(OnNumericUpDownSubsamplingFactorValueChanged);
             m_numericUpDownSubsamplingFactor.Value = (decimal)viewer.SubSamplingFactors.X.Value;
+            m_numericUpDownSubsamplingFactor.ValueChanged += new EventHandler(OnNumericUpDownSubsamplingFactorValueChanged);
 
             // PointClouds don't interpolate
             m_comboBoxInterpolation.Enabled = m_labelInterpolation.Enabled = !(viewer is Jaltevio.PointClouds.IPointCloudsViewer);
@@ -181,6 +184,8 @@ namespace Jaltevio.Images.ThreeD
                 m_checkBoxPickable.Checked = Viewer.Pickable;
             else if (e.PropertyName == "OutlineVisible")
                 m_checkBoxOutlineVisible.Checked = Viewer.OutlineVisible;
+            else if (e.PropertyName == "FitScaleFactorsToResolution")
+                m_checkBoxFitScaleFactorsToResolution.Checked = Viewer.FitScaleFactorsToResolution;
             else if (e.PropertyName == "OutlineColor")
                 m_buttonOutlineColor.BackColor = Viewer.OutlineColor;
             else if (e.PropertyName == "Opacity")
@@ -245,6 +250,19 @@ namespace Jaltevio.Images.ThreeD
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                IViewer viewer = Viewer;
+                if (viewer != null)
+                {
+                    Jaltevio.System.IPropertyChangeEvents viewerEvents = viewer as Jaltevio.System.IPropertyChangeEvents;
+                    if (viewerEvents != null)
+                        viewerEvents.PropertyChanged -= new Jaltevio.System.PropertyChangedEventHandler(OnViewerPropertyChanged);
+                    Jaltevio.System.IPropertyChangeEvents dataEvents = viewer.Data as Jaltevio.System.IPropertyChangeEvents;
+                    if (dataEvents != null)
+                        dataEvents.PropertyChanged -= new Jaltevio.System.PropertyChangedEventHandler(OnDataPropertyChanged);
+                }
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
