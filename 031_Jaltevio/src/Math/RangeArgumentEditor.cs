@@ -55,11 +55,11 @@ namespace Jaltevio.Math
 				{
 					((IPropertyChangeEvents)m_value).PropertyChanged -= new PropertyChangedEventHandler(this.OnValuePropertyChanged);
 				}
-				if (m_value is IRange)
+				if (value is IRange)
 				{
 					m_value = (IRange)value;
 				}
-				else if (m_value is IRangeD)
+				else if (value is IRangeD || value == null)
 				{
 					m_value = (IRangeD)value;
 				}
