@@ -615,6 +615,14 @@ namespace Jaltevio.Measurements
                     IArrowProperties arrowProperties = m_shapeSet.GraphicPropertiesCollection.Find<IArrowProperties>();
                     arrowProperties.StartStyle = arrowProperties.EndStyle = ArrowStyleEnum.asCaliper;
                 }
+                else
+                {
+                    // The working set keeps the default arrow ends when no caliper is drawn.
+                    IArrowProperties arrowProperties = m_shapeSet.GraphicPropertiesCollection.Find<IArrowProperties>();
+                    IArrowProperties defaultArrowProperties = shapeSet.GraphicPropertiesCollection.Find<IArrowProperties>();
+                    arrowProperties.StartStyle = defaultArrowProperties.StartStyle;
+                    arrowProperties.EndStyle = defaultArrowProperties.EndStyle;
+                }
 
                 foreach (IShape item in shapeSet)
                 {
