@@ -309,7 +309,7 @@ namespace Jaltevio.Measurements
                 m_currentObjectsOS.Objects.Clear();
                 // The old shape is written back only if its object still exists in the drawing
                 // tool's set; a deleted object is not recreated.
-                if (m_drawingTool.CurrentShapeSet is IAttribute && (m_drawingTool.CurrentShapeSet as IAttribute).ObjectSet.Objects.ContainsKey(key))
+                if (m_drawingTool != null && m_drawingTool.CurrentShapeSet is IAttribute && (m_drawingTool.CurrentShapeSet as IAttribute).ObjectSet.Objects.ContainsKey(key))
                     (m_drawingTool.CurrentShapeSet as IAttribute)[key] = m_shape;
             }
 
