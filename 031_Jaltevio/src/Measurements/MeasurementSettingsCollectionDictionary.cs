@@ -27,7 +27,7 @@ namespace Jaltevio.Measurements
 			// callers must use the returned object.
 			MeasurementSettings ret = this[shapeType].Add(new MeasurementSettings(measurementName, displayMode, displayStyle));
 			// Until MeasurementsDictionary is first read, nothing is mirrored or hooked; the first
-			// read builds the list from all current settings.
+			// read builds the list from the selected settings.
 			if (m_measurementsDictionary != null)
 			{
 				m_measurementsDictionary.Add(MeasurementSettings.GetType(shapeType), ret.Measurement);
@@ -65,8 +65,8 @@ namespace Jaltevio.Measurements
 				if (m_measurementsDictionary == null)
 				{
 					m_measurementsDictionary = new MeasurementsDictionary ();
-					// Settings that exist before this point get no PropertyChanged handler, so
-					// toggling their Selected does not update the dictionary.
+					// Settings that exist before this point get their PropertyChanged handler
+					// hooked while the dictionary is built.
 					SynchronizeDictionary ();
 				}
 				return m_measurementsDictionary;
@@ -135,11 +135,13 @@ namespace Jaltevio.Measurements
 				Type st = MeasurementSettings.GetType (p.Key);
 				foreach ( MeasurementSettings ms in p.Value )
 				{
-					// Every setting is added here, whether Selected is true or false.
-					if ( m_measurementsDictionary.Find(st, ms.Measurement.Name) == null)
+					// Only selected settings are added here.
+					if ( ms.Selected && m_measurementsDictionary.Find(st, ms.Measurement.Name) == null)
 					{
 						m_measurementsDictionary.Add(st, ms.Measurement);
 					}
+					ms.PropertyChanged -= OnMeasurementSettingsPropertyChanged;
+					HandleEvents(ms, true);
 				}
 			}
 		}
