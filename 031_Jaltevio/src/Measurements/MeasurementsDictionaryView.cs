@@ -111,6 +111,7 @@ namespace Jaltevio.Measurements
 		#endregion
 
 		private global::System.ComponentModel.IContainer components = null;
+		private bool m_updating = false;
 
 		public MeasurementsDictionaryView()
 		{
@@ -238,8 +239,8 @@ namespace Jaltevio.Measurements
 			foreach (Type t in types)
 			{
 				if (!t.IsInterface) continue;
-				if (t.FullName.Length < 14) continue;
-				if (t.FullName.Substring(0, 14) != "Jaltevio.Geometry") continue;
+				if (t.FullName.Length < 17) continue;
+				if (t.FullName.Substring(0, 17) != "Jaltevio.Geometry") continue;
 				namedInterfaces.Add(t);
 			}
 
@@ -344,6 +345,7 @@ namespace Jaltevio.Measurements
             //
             // Update the check states.
             //
+			m_updating = true;
 			foreach (Node node in m_treeControlMeasurements.Nodes)
 			{
 				IMeasurement measurement = node.Tag as IMeasurement;
@@ -360,6 +362,7 @@ namespace Jaltevio.Measurements
 				}
 			}
 
+			m_updating = false;
 			m_treeControlMeasurements.ExpandAll();
 			m_treeControlMeasurements.ResumeLayout();
 		}
@@ -437,9 +440,10 @@ namespace Jaltevio.Measurements
 
 		private void OnTreeControlMeasurementsAfterCheck(TreeControl tc, NodeEventArgs e)
 		{
-			// Hooks a one-shot handler on the node that was just checked. The handler removes
-			// itself before acting, so setting Checked below does not re-enter it.
-			e.Node.CheckStateChanged += new EventHandler(OnNodeCheckStateChanged);
+			// Applies the change of the node that was just checked. Changes made by this view
+			// itself are ignored, so setting Checked below does not re-enter it.
+			if (m_updating) return;
+			OnNodeCheckStateChanged(e.Node, EventArgs.Empty);
 		}
 
 		private void OnNodeCheckStateChanged(object sender, EventArgs e)
@@ -475,7 +479,9 @@ namespace Jaltevio.Measurements
 					// When no entry for this name exists under the selected type, the tick is
 					// restored, so unticking here never removes a selection made under another
 					// type.
+					m_updating = true;
 					node.Checked = true;
+					m_updating = false;
 				}
 			}
 			catch
