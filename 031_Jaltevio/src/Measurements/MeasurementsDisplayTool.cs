@@ -47,6 +47,7 @@ namespace Jaltevio.Measurements
         {
           m_interactiveMeasurementsTool.PropertyChanged -= OnInteractiveMeasurementsToolPropertyChanged;
           m_interactiveMeasurementsTool.MeasurementsChanged -= OnInteractiveMeasurementsToolMeasurementsChanged;
+          if(m_interactiveMeasurementsTool.DrawingTool != null) m_interactiveMeasurementsTool.DrawingTool.Moving -= OnDrawingToolMoving;
           Attribute = null;
         }
 
@@ -56,6 +57,7 @@ namespace Jaltevio.Measurements
         {
           m_interactiveMeasurementsTool.PropertyChanged += OnInteractiveMeasurementsToolPropertyChanged;
           m_interactiveMeasurementsTool.MeasurementsChanged += OnInteractiveMeasurementsToolMeasurementsChanged;
+          if(m_interactiveMeasurementsTool.DrawingTool != null) m_interactiveMeasurementsTool.DrawingTool.Moving += OnDrawingToolMoving;
           Attribute = m_interactiveMeasurementsTool.Attribute;
         }
       }
@@ -346,6 +348,7 @@ namespace Jaltevio.Measurements
           if(labelKeys[iLabel].Value >= ls) break;
           keysToDelete.Add(labelKeys[iLabel]);
         }
+        if(iLabel < labelKeys.Length && labelKeys[iLabel].Value > ls) iLabel--;
       }
 
       // Deletions are collected first and removed afterwards, so the Keys array walked above stays
