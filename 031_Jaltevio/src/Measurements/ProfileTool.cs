@@ -111,7 +111,6 @@ namespace Jaltevio.Measurements
             get { return m_profileDrawingMode; }
             set
             {
-                m_profileDrawingMode = (ProfileDrawingModeEnum)(((int)m_profileDrawingMode + 1) % 4);
                 // Assign raises the changing and changed events and calls SetProfileDrawingMode by
                 // name, so renaming that method breaks this.
                 PropertyChangeEventsHelper.Assign(this, "ProfileDrawingMode", "SetProfileDrawingMode", value, m_propertyChanging, m_propertyChanged);
