@@ -236,7 +236,7 @@ namespace Jaltevio.ObjectSets
                 }
             }
 
-            if (m_dataType == null && m_typeProviderIndex<0 && !m_spatial.HasValue && !m_scalar.HasValue)
+            if (m_dataType == null && m_typeProviderIndex<0 && m_spatial != true && m_scalar != true)
             {
                 for (int i = 0; i < argIndex; i++)
                 {
@@ -611,6 +611,11 @@ namespace Jaltevio.ObjectSets
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing && m_method != null)
+            {
+                m_method.PropertyChanged -= OnMethodPropertyChanged;
+                HandleEvents(false);
             }
             base.Dispose(disposing);
         }
