@@ -283,6 +283,10 @@ namespace Jaltevio.ObjectSets {
       if(disposing && (components != null)) {
         components.Dispose();
       }
+      if(disposing && m_method != null) {
+        m_method.PropertyChanged -= new Jaltevio.System.PropertyChangedEventHandler(OnMethodPropertyChanged);
+        HandleEvents(false);
+      }
       base.Dispose(disposing);
     }
 
