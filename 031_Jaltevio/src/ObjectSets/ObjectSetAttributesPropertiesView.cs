@@ -78,7 +78,7 @@ namespace Jaltevio.ObjectSets
           // sets, so the cast below holds.
           foreach (LIString name in m_modifiedResolutions.Keys)
           {
-            (objectSet.Attributes[name] as IShapeSet).Resolution = m_modifiedResolutions[name];
+            (objectSet.Attributes[name] as IShapeSet).Resolution = m_modifiedResolutions[name] == (IResolution)m_resolutionNone ? null : m_modifiedResolutions[name];
           }
           m_modifiedResolutions.Clear();
         }
@@ -221,6 +221,7 @@ namespace Jaltevio.ObjectSets
     void OnComboBoxResolutionSelectedValueChanged(object sender, EventArgs e)
     {
       IAttribute attribute = m_attribute.Target as IAttribute;
+      if (!(attribute is IShapeSet) || m_comboBoxResolution.SelectedValue == null) return;
       Resolution currentResolution = (attribute as IShapeSet).Resolution as Resolution;
       // A missing resolution is compared as the placeholder, so leaving the placeholder selected
       // is not a change.
