@@ -2512,11 +2512,11 @@ namespace Jaltevio.ObjectSets
 
                     Row row;
 
-                    // With trailing rows enabled, UpdateTrailingRows above has already created at
-                    // least Keys.Length + 1 rows, so existing rows are reused instead of added.
-                    // This relies on SuspendUpdate being off, since UpdateTrailingRows returns
-                    // early otherwise.
-                    if (m_showTrailingRows) row = m_c1FlexGrid.Rows[rowIndex];
+                    // UpdateTrailingRows above has already created at least Keys.Length + 1 rows,
+                    // so existing rows are reused instead of added.
+                    // Rows are added only when missing, since UpdateTrailingRows returns early
+                    // while SuspendUpdate is on.
+                    if (rowIndex < m_c1FlexGrid.Rows.Count) row = m_c1FlexGrid.Rows[rowIndex];
                     else row = m_c1FlexGrid.Rows.Add();
 
                     // The map entry is overwritten rather than added, so a repeated key does not
