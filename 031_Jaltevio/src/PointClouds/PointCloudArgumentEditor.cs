@@ -383,8 +383,8 @@ namespace Jaltevio.PointClouds
 				if (item.PointCloud == value) return item;
 			}
 
-			// A value with no matching entry throws instead of leaving the selection undefined.
-			throw new Exception(string.Format(Library.LocalizedString("Item not found {0}"), value.ToString()));
+			// A value with no matching entry yields null, which leaves the selection empty.
+			return null;
 		}
 
         private Item FindItem(Item oldItem)
@@ -494,6 +494,12 @@ namespace Jaltevio.PointClouds
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && m_method != null)
+			{
+				m_method.PropertyChanged -= OnMethodPropertyChanged;
+				HandleEvents(false);
+			}
+
 			if (disposing && components != null)
 			{
 				components.Dispose();
