@@ -20,6 +20,12 @@ namespace Jaltevio.PointClouds
             // The viewer's event keeps a reference to this view, while the view holds the viewer
             // only weakly.
             viewer.PropertyChanged += OnPointCloudsViewerPropertyChanged;
+            Disposed += delegate
+            {
+                PointCloudsViewer current = Viewer;
+                if (current != null)
+                    current.PropertyChanged -= OnPointCloudsViewerPropertyChanged;
+            };
 
             // Both point-size controls share the range 0 to 3, narrower than the designer's 10.
             // Setting the up-down's Value outside that range throws, so the viewer's PointSize
@@ -261,8 +267,8 @@ namespace Jaltevio.PointClouds
 
         private void SetShader(IPointCloudsShader shader)
         {
-            // Reselecting the current shader leaves the code box untouched.
-            if (shader == GetShader())
+            // Reselecting the current shader leaves the code box untouched, except while loading.
+            if (shader == GetShader() && !m_skipSelection)
                 return;
 
             if (Viewer != null)
