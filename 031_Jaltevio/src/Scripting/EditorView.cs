@@ -417,6 +417,7 @@ namespace Jaltevio.Scripting
         m_watcher = null;
       }
 
+      SystemClipboard.Changed -= new global::System.EventHandler( OnClipboardChanged );
       FocusWatcher.FocusChanged -= new global::System.EventHandler( OnFocusChanged );
       base.Dispose( disposing );
     }
