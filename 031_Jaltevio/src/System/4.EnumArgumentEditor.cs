@@ -151,7 +151,11 @@ namespace Jaltevio.System
 
 		private void OnComboBoxSelectedValueChanged(object sender, EventArgs e)
 		{
-			Value = ((Item)m_comboBox.SelectedItem).Value;
+			Item selected = m_comboBox.SelectedItem as Item;
+			if (selected == null)
+				return;
+
+			Value = selected.Value;
 		}
 
 		private void UpdateComboBox()
