@@ -185,6 +185,9 @@ namespace Jaltevio.System
 					}
 
 					// Handling types.
+					if (extendedProperty.Value == null)
+						continue;
+
 					if (extendedProperty.Value.GetType() == typeof(bool))
 					{
 						BooleanExtendedPropertyEditor editor = new BooleanExtendedPropertyEditor(extendedProperty);
