@@ -184,10 +184,18 @@ namespace Jaltevio.System
 			{
 				m_resolutionName = new LIString(resolutionName, true);
 			}
+			else
+			{
+				m_resolutionName = null;
+			}
 
 			if (!string.IsNullOrEmpty(bandString))
 			{
 				m_band = int.Parse(bandString);
+			}
+			else
+			{
+				m_band = null;
 			}
 
 			// Grabbing is off and the stored mode is set on the imager while the mode's controls
@@ -209,6 +217,10 @@ namespace Jaltevio.System
 						}
 						catch { }
 					}
+					else
+					{
+						m_width = null;
+					}
 
 					if (!string.IsNullOrEmpty(heightString))
 					{
@@ -219,6 +231,15 @@ namespace Jaltevio.System
 						}
 						catch { }
 					}
+					else
+					{
+						m_height = null;
+					}
+				}
+				else
+				{
+					m_width = null;
+					m_height = null;
 				}
 
 				r.ReadStartElement();
@@ -342,8 +363,8 @@ namespace Jaltevio.System
 
 		/// <summary>
 		/// Recomputes the flag on every read. It compares the attribute XML first, then each
-		/// control's state and value against the snapshot, and stops at the first difference. Every
-		/// key must exist in the snapshot.
+		/// control's state and value against the snapshot, and stops at the first difference. A key
+		/// missing from the snapshot counts as a difference.
 		/// </summary>
 		public bool Modified
 		{
@@ -357,7 +378,11 @@ namespace Jaltevio.System
 					{
 						foreach (var key in m_controls.Keys)
 						{
-							if (m_controls[key].State != m_initialState[key].State)
+							if (Array.IndexOf(m_initialState.Keys, key) < 0)
+							{
+								modified = true;
+							}
+							else if (m_controls[key].State != m_initialState[key].State)
 							{
 								modified = true;
 							}
