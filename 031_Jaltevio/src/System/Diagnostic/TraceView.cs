@@ -118,6 +118,8 @@ namespace Jaltevio.System.Diagnostic
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			if(disposing)
+				Jaltevio.Library.TraceManager.Tracing-=new TracingEventHandler(OnTracing);
 			if(disposing && components!=null)
 			{
 				components.Dispose();
@@ -152,7 +154,7 @@ namespace Jaltevio.System.Diagnostic
       this.Controls.Add(this.m_listBox);
       this.Name = "TraceView";
       this.Size = new global::System.Drawing.Size(649, 211);
-      this.DoubleClick += new global::System.EventHandler(this.OnDoubleClick);
+      this.m_listBox.DoubleClick += new global::System.EventHandler(this.OnDoubleClick);
       this.ResumeLayout(false);
     }
 		#endregion
