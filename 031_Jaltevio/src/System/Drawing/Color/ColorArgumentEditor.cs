@@ -54,6 +54,7 @@ namespace Jaltevio.System.Drawing.Color
             // Any non-Color value throws on this cast, and null throws when unboxed. There is no
             // equality check, so every assignment raises ValueChanged.
             m_value = (global::System.Drawing.Color)value;
+            buttonColor.BackColor = m_value;
 
             if (m_valueChanged != null)
                m_valueChanged.Invoke(this, EventArgs.Empty);
