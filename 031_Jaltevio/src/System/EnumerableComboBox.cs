@@ -131,7 +131,7 @@ namespace Jaltevio.System
       UpdateComboBox();
       // Looks up without throwing; a vanished value leaves nothing selected, unless AutoPopulate
       // adds it back.
-      SelectedItem = FindItem(_oldValue, false);
+      SelectedItem = _oldValue == null ? null : FindItem(_oldValue, false);
 
       if (m_autoSelectFirstItem && SelectedValue == null && Items.Count > 0) {
         SelectedItem = Items[0];
