@@ -83,15 +83,16 @@ namespace Jaltevio.System
 				}
 				return Enum.ToObject(m_type, selectedValue);
 			}
-			// Checks every item sharing any bit with the value, so a value of 5 checks items 1, 4
-			// and 6 but not 2. A zero-valued item is never checked.
+			// Checks every item whose bits are all in the value, so a value of 5 checks items 1
+			// and 4 but not 2 or 6. A zero-valued item is never checked.
 			set
 			{
 				int intValue = (int)Convert.ChangeType(value, typeof(int));
 
 				for (int i = 0; i < m_items.Count; i++)
 				{
-					bool check = ((intValue & (int)Convert.ChangeType(m_items[i].Value, typeof(int))) != 0);
+					int itemInt = (int)Convert.ChangeType(m_items[i].Value, typeof(int));
+					bool check = (itemInt != 0 && (intValue & itemInt) == itemInt);
 					SetItemChecked(i, check);
 				}
 			}
