@@ -233,6 +233,9 @@ namespace Jaltevio.System
                     // becomes 0.45, and -0.456 becomes -0.45.
                     newValue = m_approximator.IntegralPart(newValue / m_smallChange) * m_smallChange;
                 }
+                // In integer mode the value moves to the next whole number in the direction of
+                // the change, so small steps still move it, without passing either bound.
+                if (m_isInteger) newValue = newValue > m_value ? global::System.Math.Min(m_maximum, global::System.Math.Ceiling(newValue)) : global::System.Math.Max(m_minimum, global::System.Math.Floor(newValue));
                 // Scroll fires only on a real change, so when rounding gives the same value,
                 // nothing is raised or redrawn.
                 if (newValue != m_value) {
@@ -654,7 +657,7 @@ namespace Jaltevio.System
             if (range != 0)
             {
                 // Assumes a positive range; Log10 of a negative number gives NaN.
-                Int32 exponent = (int)m_approximator.IntegralPart(global::System.Math.Log10(range));
+                Int32 exponent = (int)m_approximator.Floor(global::System.Math.Log10(range));
                 int   digits   = (int)m_approximator.IntegralPart(range / global::System.Math.Pow(10.0, exponent));
 
                 m_smallChange       = global::System.Math.Pow(10.0, exponent - 2);
