@@ -42,7 +42,7 @@ namespace Jaltevio.System
       public double Value
       {
          get { return m_floatTrackbar.Value; }
-         set { m_floatTrackbar.Value = value; }
+         set { m_floatTrackbar.Value = value; m_textBox.Text = m_floatTrackbar.Value.ToString(); }
       }
 
       [Category("Behavior")]
@@ -228,8 +228,8 @@ namespace Jaltevio.System
       #region Event Handlers
       private void OnFloatTrackbarScroll(object sender, EventArgs e)
       {
-         // Setting Value from code does not come through here, so the text changes only when the
-         // trackbar raises Scroll.
+         // Setting Value from code comes through here only when the value changes, so the Value
+         // setter refreshes the text itself.
          m_textBox.Text = Value.ToString();
          if(m_scroll!=null)
             m_scroll.Invoke(this,EventArgs.Empty);
