@@ -120,9 +120,12 @@ namespace Jaltevio.System
             pb.Click -= OnPictureBox_Click;
             pb.MouseEnter -= OnPictureBox_MouseEnter;
             pb.MouseLeave -= OnPictureBox_MouseLeave;
-            pb = null;
 
             m_panelDown.Controls.RemoveAt(index);
+            m_toolTip.SetToolTip(pb, null);
+            if (pb.Image != null) pb.Image.Dispose();
+            pb.Dispose();
+            pb = null;
 
             RefreshAll();
         }
@@ -310,9 +313,9 @@ namespace Jaltevio.System
                 if (m_selectedIndex == value) return;
 
                 m_selectedIndex = value;
-                // Indexes past the last picture box become -1. The bound is the box count, not
-                // Items.Count.
-                if (m_selectedIndex > m_panelDown.Controls.Count - 1) m_selectedIndex = -1;
+                // Indexes past the last item become -1. The bound is Items.Count, not the box
+                // count.
+                if (m_selectedIndex > m_items.Count - 1) m_selectedIndex = -1;
 
                 if (SelectionChanged != null) SelectionChanged(this, new EventArgs());
             }
