@@ -16,20 +16,22 @@ namespace Jaltevio.System
         {
             InitializeComponent();
 
-            // Keys start at 1. Values are cast to long when read, and a value beyond long.MaxValue
-            // makes that cast throw OverflowException.
+            // Keys start at 1. Values are cast to long when read, so the box stops at long.MaxValue.
             numericUpDown.Minimum = 1;
-            numericUpDown.Maximum = decimal.MaxValue;
+            numericUpDown.Maximum = long.MaxValue;
         }
 
         Key m_value;
         WeakMulticastDelegate m_valueChanged;
+        bool m_settingValue;
 
         private void OnNumericUpDown_ValueChanged(object sender, EventArgs e)
         {
-            // Editing in the box updates the value but raises no ValueChanged; only the Value
-            // setter raises it.
+            // Editing in the box updates the value and raises ValueChanged; changes made by the
+            // Value setter are raised by the setter itself.
+            if (m_settingValue) return;
             m_value = new Key((long)numericUpDown.Value);
+            if (m_valueChanged != null) m_valueChanged.Invoke(this, EventArgs.Empty);
         }
 
         #region IArgumentEditor Members
@@ -46,7 +48,9 @@ namespace Jaltevio.System
             {
                 m_value = (Key)value;
 
-                numericUpDown.Value = m_value.Value;
+                m_settingValue = true;
+                try { numericUpDown.Value = m_value.Value; }
+                finally { m_settingValue = false; }
 
                 if (m_valueChanged != null) m_valueChanged.Invoke(this, EventArgs.Empty);
             }
