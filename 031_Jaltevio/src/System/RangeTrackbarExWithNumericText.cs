@@ -28,6 +28,8 @@ namespace Jaltevio.System
 		public RangeTrackbarExWithNumericText()
 		{
 			InitializeComponent();
+			m_numericMin.Maximum = m_numericMax.Maximum = KeepInDecimalRange( m_rangeTrackbar.Maximum );
+			m_numericMin.Minimum = m_numericMax.Minimum = KeepInDecimalRange( m_rangeTrackbar.Minimum );
 			HandleEvents( m_rangeTrackbar.Value, true ); 
 			m_numericMin.ValueChanged += new EventHandler( OnNumericMin_ValueChanged );
 			m_numericMax.ValueChanged += new EventHandler( OnNumericMax_ValueChanged );
@@ -202,6 +204,7 @@ namespace Jaltevio.System
 				else
 					m_rangeTrackbar.Value = value;
 				HandleEvents( m_rangeTrackbar.Value, true );
+				OnRange_PropertyChanged( this, null );
 			}
 		}
 
