@@ -101,6 +101,7 @@ namespace Jaltevio.System
                 }
                 else
                 {
+                    this.SetUIControlsParameters();
                     LoadCombo(val);
                 }
 
@@ -182,9 +183,9 @@ namespace Jaltevio.System
                 m_floatTrackbar.Left = showControl ? 18 : 0;
                 m_floatTrackbar.Width = m_numericUpDown.Left - m_floatTrackbar.Left - m_numericUpDown.Margin.Left;
                 m_comboBox.Left = showControl ? 18 : 0;
-                // This subtracts from the current width rather than setting it, so repeated
-                // assignments keep narrowing the combo.
-                m_comboBox.Width -= m_comboBox.Left;
+                // The width is set from the control's client width, so repeated assignments give
+                // the same result.
+                m_comboBox.Width = ClientSize.Width - m_comboBox.Left;
 
                 ((IPropertyChangeEvents)m_scalarExtendedProperty).PropertyChanged += new PropertyChangedEventHandler(OnScalarExtendedProperty_PropertyChanged);
 
@@ -260,7 +261,7 @@ namespace Jaltevio.System
                 // current range. The handler stays attached to the old Range instance.
                 OnRangePropertyChanged(null, null);
             }
-            else if (e.PropertyName == "State")
+            else if (e.PropertyName == "State" && m_scalarControl != null)
             {
                 // State changes update only the checks for features the device offers. Auto is
                 // updated only when it is also enabled.
@@ -353,7 +354,9 @@ namespace Jaltevio.System
         private void OnComboBoxSelectedIndexChanged(object sender, global::System.EventArgs e)
         {
             // Combo items are added in AllowedValues order, so the selected index maps directly to
-            // an entry. An index of -1 would throw here.
+            // an entry. An index of -1 means no selection and is ignored.
+            if (m_comboBox.SelectedIndex < 0)
+                return;
             SetValue(((IExtendedProperty)m_scalarExtendedProperty).AllowedValues[m_comboBox.SelectedIndex].First);
         }
 
@@ -494,10 +497,10 @@ namespace Jaltevio.System
             try
             {
                 double dvalue = (double)Convert.ChangeType(value, typeof(double));
-                // This check runs after clamping, so it only matters when the range has zero
-                // bounds, which acts as "no range". A non-zero value then fails the check, and the
-                // controls are re-synced from the property instead of writing the value.
-                if (m_scalarExtendedProperty.Range != null)
+                // This check runs after clamping. A range with zero bounds acts as "no range" and
+                // is skipped. A failing value re-syncs the controls from the property instead of
+                // writing the value.
+                if (m_scalarExtendedProperty.Range != null && (m_scalarExtendedProperty.Range.Minimum != 0 || m_scalarExtendedProperty.Range.Maximum != 0))
                 {
                     if (dvalue > m_scalarExtendedProperty.Range.Maximum ||
                      dvalue < m_scalarExtendedProperty.Range.Minimum)
@@ -637,7 +640,9 @@ namespace Jaltevio.System
                 {
                     m_commands.OnePush.Enabled = true;
                 }
-                m_floatTrackbar.Enabled = !m_commands.Auto.Checked;
+                m_floatTrackbar.Enabled = !m_commands.Auto.Checked &&
+                    (m_scalarExtendedProperty.IsInteger ||
+                     (m_scalarExtendedProperty.Range != null && (m_scalarExtendedProperty.Range.Minimum != 0 || m_scalarExtendedProperty.Range.Maximum != 0)));
                 m_numericUpDown.Enabled = !m_commands.Auto.Checked;
             }
             else
@@ -650,8 +655,18 @@ namespace Jaltevio.System
         }
         private void SetRangeFromType()
         {
-            // The type checks are independent ifs. Types that are not listed, such as byte, keep
-            // the up-down's previous bounds.
+            // The type checks are independent ifs. Types that are not listed keep the up-down's
+            // previous bounds.
+            if (((IExtendedProperty)m_scalarExtendedProperty).Value.GetType() == typeof(byte))
+            {
+                m_numericUpDown.Minimum = 0;
+                m_numericUpDown.Maximum = byte.MaxValue;
+            }
+            if (((IExtendedProperty)m_scalarExtendedProperty).Value.GetType() == typeof(sbyte))
+            {
+                m_numericUpDown.Minimum = sbyte.MinValue;
+                m_numericUpDown.Maximum = sbyte.MaxValue;
+            }
             if (((IExtendedProperty)m_scalarExtendedProperty).Value.GetType() == typeof(char))
             {
                 m_numericUpDown.Minimum = 0;
