@@ -375,7 +375,7 @@ namespace Jaltevio.Windows
         {
             // When updates are suspended, the rebuild is deferred and the flag is left for
             // OnWindowPropertyChanged to pick up.
-            if (!m_window.SuspendUpdate)
+            if (m_window == null || !m_window.SuspendUpdate)
             {
                 UpdateRangeEstimator();
             }
@@ -508,7 +508,11 @@ namespace Jaltevio.Windows
         void UpdateImageViewer()
         {
             IImageViewer oldValue = ImageViewer;
-            if (m_viewableIndex >= 0)
+            if (m_window == null)
+            {
+                ImageViewer = null;
+            }
+            else if (m_viewableIndex >= 0)
             {
                 // An index past the end of the data gives no viewer rather than throwing.
                 ImageViewer = m_window.Data.Count > m_viewableIndex ? m_window.Viewables()[m_viewableIndex] as IImageViewer : null;
