@@ -134,6 +134,7 @@ namespace Jaltevio.Windows
 				{
 					m_currentTickPosition = value;
 					m_thumbRectangle.X = CurrentTickXCoordinate() - m_thumbRectangle.Width / 2;
+					Invalidate();
 					OnScroll(EventArgs.Empty);
 				}
             }
@@ -196,7 +197,7 @@ namespace Jaltevio.Windows
             m_infoRectangle.Y = m_trackRectangle.Y + m_trackRectangle.Height;
             m_infoRectangle.Width = m_trackRectangle.Width;
 			// Recomputed here because the info width follows the control width on every layout.
-			m_infoSpace = m_infoRectangle.Width / (NumberTicks - 1.0f);
+			m_infoSpace = m_infoRectangle.Width / Math.Max(1.0f, NumberTicks - 1.0f);
         }
 
         /// <summary>
@@ -243,9 +244,9 @@ namespace Jaltevio.Windows
             if (position < m_minValue) return left;
             if (position > m_maxValue) return left + m_trackRectangle.Width;
 
-			// Position p maps to left + width * (p - min) / NumberTicks, rounded; e.g. track width
-			// 282, range 0..9, position 9 gives left + 254.
-			return left + (int)(Math.Round(1.0 * m_trackRectangle.Width * (position - m_minValue) / NumberTicks));
+			// Position p maps to left + width * (p - min) / (max - min), rounded; e.g. track width
+			// 282, range 0..9, position 9 gives left + 282.
+			return left + (int)(Math.Round(1.0 * m_trackRectangle.Width * (position - m_minValue) / Math.Max(1, m_maxValue - m_minValue)));
         }
 
         private int CurrentTickXCoordinate() => GetXCoordinate(m_currentTickPosition);
