@@ -30,13 +30,14 @@ namespace Jaltevio.Windows
 
         public static void OnDragDrop(Control control, DragEventArgs e)
         {
-            e.Effect = DragDropEffects.None;
+            DragDropEffects agreed = e.Effect;
 
             // look up the parent chain for a control that allows a drop
             for (Control c = control.Parent; c != null; c = c.Parent)
             {
                 if (c.AllowDrop)
                 {
+                    e.Effect = agreed;
                     ((IDropTarget)c).OnDragDrop(e);
                     // Only the first accepting ancestor receives the drop.
                     if (e.Effect != DragDropEffects.None)
