@@ -73,10 +73,12 @@ namespace Jaltevio.Windows
         {
             get
             {
-                return m_checkBox.Visible;
+                return m_checkBoxesDisp;
             }
             set
             {
+                m_checkBoxesDisp = value;
+
                 for (int i = 0; i < m_tableLayoutPanel.RowCount; i++)
                 {
                     // Each row holds exactly six controls in column order, so the check box of row
@@ -203,6 +205,11 @@ namespace Jaltevio.Windows
         private bool m_editButtonDisp = false;
 
         /// <summary>
+        /// Flag to indicate if selection check boxes are displayed.
+        /// </summary>
+        private bool m_checkBoxesDisp = false;
+
+        /// <summary>
         /// Required designer variable.
         /// </summary>
         private global::System.ComponentModel.IContainer components = null;
@@ -256,8 +263,9 @@ namespace Jaltevio.Windows
                 return;
 
             m_tableLayoutPanel.SuspendLayout();
-            // Drops every row except the first; row 0 is the designer row and is never removed, so
-            // the template controls stay around for AddRow to copy.
+            // Drops every row except the first. Row 0 need not hold the designer controls any more
+            // (deleting the first entry removes them), so its text box is looked up by position; the
+            // designer controls stay around for AddRow to copy.
             while (m_tableLayoutPanel.RowCount > 1)
             {
                 RemoveRow(m_tableLayoutPanel.GetControlFromPosition(1, m_tableLayoutPanel.RowCount - 1));
@@ -267,7 +275,7 @@ namespace Jaltevio.Windows
             // new empty row; the flag stops those writes from re-entering this handler.
             using (new PropertyRestore(this, "m_skipCollectionEvents", true))
             {
-                m_textBoxName.Text = "";
+                (m_tableLayoutPanel.GetControlFromPosition(1, 0) as TextBox).Text = "";
                 foreach (string fileName in m_fileNames)
                 {
                     // The last row is always the empty entry row, so each name goes into it and
@@ -528,7 +536,7 @@ namespace Jaltevio.Windows
             cb.Size = m_checkBox.Size;
             cb.Margin = m_checkBox.Margin;
             cb.Dock = m_checkBox.Dock;
-            cb.Visible = m_checkBox.Visible;
+            cb.Visible = m_checkBoxesDisp;
             // The trailing row is empty, so nothing can be selected there until a name is entered.
             cb.Enabled = false;
             cb.CheckedChanged += this.OnCheckBoxCheckedChanged;
