@@ -103,6 +103,7 @@ namespace Jaltevio.Windows
         {
             // The control is kept exactly as tall as the numeric box.
             this.Height = m_numericUpDown.Height;
+            this.Width = NumericUpDownLeft + NumericUpDownWidth;
         }
 
         private int NumericUpDownLeft
