@@ -320,7 +320,9 @@ namespace Jaltevio.Windows
             // Rendering the panel raises its Paint event, which runs DrawControl. The picture box
             // then shows the result, so every change repaints the whole ruler.
             m_panel.DrawToBitmap(bitmap, new Rectangle(new Point(0, 0), bitmap.Size));
+            Image previous = m_pictureBox.Image;
             m_pictureBox.Image = bitmap;
+            if (previous != null) previous.Dispose();
         }
 
         void DrawControl(Graphics g)
@@ -395,7 +397,7 @@ namespace Jaltevio.Windows
                         Control label =
                             GetLabel(g,
                                 number.ToString("0.###"),
-                                new Point(x, (int)m_alignment == 0 ? Height - m_label.Height : 0)
+                                new Point(x, (int)m_alignment == 0 ? GetHeight() - m_label.Height : 0)
                             );
                         label.Visible = true;
                         m_labels.Add(label);
