@@ -47,7 +47,7 @@ namespace Jaltevio.Windows
         /// </summary>
         public int TextBoxWidth
         {
-            set { m_textBox.Width = value; }
+            set { m_textBox.Width = value; Width = TextBoxLeft + TextBoxWidth; }
             get { return m_textBox.Width; }
         }
 
