@@ -636,12 +636,13 @@ namespace Jaltevio.Windows
                     int newHeight = CellsMargin.Height + newRowCount * CellHeightPlusMargin;
                     // The content is taller than the view, so the scroll bar will take space on
                     // the right. Column and row counts are recomputed with that width removed.
-                    // newHeight keeps the first-pass value.
+                    // newHeight is recomputed with the new row count.
                     if (newHeight > this.Height)
                     {
                         // This time we will need scroll bars, check with scroll bar width reduced
                         newColCount = Math.Max((Width - m_scrollBar.Width - CellsMargin.Width) / CellWidthPlusMargin, 1);
                         newRowCount = (m_itemsInfo.VisibleItems.Count + newColCount - 1) / newColCount;
+                        newHeight = CellsMargin.Height + newRowCount * CellHeightPlusMargin;
                     }
 
                     // Update row and col count
@@ -716,7 +717,7 @@ namespace Jaltevio.Windows
                     SuspendDrawing(this);
 
                     // No previous layout, so every visible row is built from scratch.
-                    if (previousColCount <= 0 && previousRowCount <= 0)
+                    if (previousColCount <= 0 || previousRowCount <= 0)
                     {
                         // No cell, create
                         int count = lastRow - firstRow + 1;
@@ -913,8 +914,11 @@ namespace Jaltevio.Windows
 
                     // Insert at the front so on-screen items are computed before the rest of the
                     // queue. delayedItems is inserted last, so it ends up ahead of delayedItems2.
-                    m_itemsInfo.m_processQueue.InsertRange(0, delayedItems2);
-                    m_itemsInfo.m_processQueue.InsertRange(0, delayedItems);
+                    lock (m_itemsInfo.m_processQueueLock)
+                    {
+                        m_itemsInfo.m_processQueue.InsertRange(0, delayedItems2);
+                        m_itemsInfo.m_processQueue.InsertRange(0, delayedItems);
+                    }
                 }
 
                 // Tasks are started only when none are running. Each task exits when the queue is
@@ -1131,6 +1135,7 @@ namespace Jaltevio.Windows
                 if (m_itemsProvider != null)
                 {
                     // The current items and cells are detached before switching providers.
+                    m_itemsProvider.ItemsChanged -= OnItemsChanged;
                     OnItemsChanged(null, null);
                     m_colCount = -1;
                 }
