@@ -28,7 +28,7 @@ namespace Jaltevio.ObjectSets.Classification
 
     /// <summary>
     /// Adding a name already present is ignored, but a sub-attribute whose name is already a key
-    /// makes Dictionary.Add throw after the item is in the list.
+    /// makes the call throw before anything is added.
     /// </summary>
     public override void Add (Attribute item)
     {
@@ -36,12 +36,22 @@ namespace Jaltevio.ObjectSets.Classification
       {
         return;
       }
-      base.Add (item);
-      m_dictionary.Add (item.Name, item);
+      global::System.Collections.Generic.Dictionary<LIString, Attribute> entries = new global::System.Collections.Generic.Dictionary<LIString, Attribute> ();
+      entries.Add (item.Name, item);
 
       foreach (Attribute subAttribute in item.SubAttributes)
       {
-        m_dictionary.Add (subAttribute.Name, subAttribute);
+        if (m_dictionary.ContainsKey (subAttribute.Name))
+        {
+          throw new ArgumentException ("An attribute with the same name has already been added.");
+        }
+        entries.Add (subAttribute.Name, subAttribute);
+      }
+
+      base.Add (item);
+      foreach (KeyValuePair<LIString, Attribute> entry in entries)
+      {
+        m_dictionary.Add (entry.Key, entry.Value);
       }
     }
 
