@@ -455,9 +455,9 @@ namespace Jaltevio.ObjectSets.Classification
                   m_imageProperties.Add (extendedProperty);
                 }
 
-                // Returns at the first image property found, so later measurement names of this
-                // slot are not processed.
-                return;
+                // Stops at the first image property found for this measurer; later measurement
+                // names of this slot are still processed.
+                break;
               }
             }
           }
