@@ -47,8 +47,7 @@ namespace Jaltevio.Microscopy
 				xr.ReadStartElement("DeviceFacets");
 				while (xr.NodeType != XmlNodeType.EndElement)
 				{
-					// An element name not matched here is never consumed, so the loop would not
-					// advance past it.
+					// A node not matched here is skipped along with its children.
 					switch (xr.Name)
 					{
 						case "Stage":
@@ -80,6 +79,9 @@ namespace Jaltevio.Microscopy
 								(microscope as Jaltevio.System.Serialization.Xml.ISerializable).ReadXml(xr);
 							Facets.Add(microscope);
 							xr.ReadEndElement();
+							break;
+						default:
+							xr.Skip();
 							break;
 					}
 				}
