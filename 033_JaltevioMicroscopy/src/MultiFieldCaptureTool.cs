@@ -597,6 +597,7 @@ namespace Jaltevio.Microscopy
         var directory = path.Substring(0, separator);
         if(!global::System.IO.Directory.Exists(directory)) global::System.IO.Directory.CreateDirectory(directory);
       }
+      if(!m_overwrite && global::System.IO.File.Exists(path)) return;
       image.Write(path);
     }
 
@@ -661,7 +662,17 @@ namespace Jaltevio.Microscopy
 
           // Focus completion is expected through FocusSucceeded or FocusFailed; the task snaps
           // only from those handlers, and the returned position replaces the field's position.
-          m_field.Position = m_focusMethod.Focus(m_field, m_owner.Device, m_previousPosition, Helper.SamplePlaneEquation(m_field.Region));
+          try
+          {
+            m_field.Position = m_focusMethod.Focus(m_field, m_owner.Device, m_previousPosition, Helper.SamplePlaneEquation(m_field.Region));
+          }
+          catch(global::System.Exception exception)
+          {
+            m_focusMethod.FocusSucceeded -= OnFocusSucceeded;
+            m_focusMethod.FocusFailed -= OnFocusFailed;
+            m_owner.OnFailure(exception, m_field);
+            FireCompleted();
+          }
         }
         else Snap();
       }
