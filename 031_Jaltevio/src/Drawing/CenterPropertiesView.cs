@@ -36,8 +36,8 @@ namespace Jaltevio.Drawing
                     Find<ICenterProperties>();
             }
 
-            // Shapes get a place holder that reads from the shape set's settings until the shape
-            // overrides any of its own.
+            // Shapes get a place holder that reads from the shape set's settings each value the
+            // shape does not override.
             if (m_drawable is IShapeND)
             {
                 ICenterProperties parentProperties = null;
@@ -125,13 +125,14 @@ namespace Jaltevio.Drawing
             }
             get
             {
-                // Once any bit in OverriddenProperties is set, all values come from the own
-                // settings, including those that were never set.
+                // Once any bit in OverriddenProperties is set, values come from the own
+                // settings, and those that were never set come from the parent.
                 return
                     ((m_properties.OverriddenProperties == 0 &&
                     m_parentProperties != null) ?
                     m_parentProperties.CenterVisible :
-                    m_properties.CenterVisible);
+                    (m_properties.CenterVisible ??
+                    (m_parentProperties != null ? m_parentProperties.CenterVisible : null)));
             }
         }
 
@@ -146,7 +147,8 @@ namespace Jaltevio.Drawing
                 return
                     ((m_properties.OverriddenProperties == 0 && 
                     m_parentProperties != null) ?
-                    m_parentProperties.Symbol : m_properties.Symbol);
+                    m_parentProperties.Symbol : (m_properties.Symbol ??
+                    (m_parentProperties != null ? m_parentProperties.Symbol : null)));
             }
             set
             {
@@ -165,7 +167,8 @@ namespace Jaltevio.Drawing
                 return
                     ((m_properties.OverriddenProperties == 0 &&
                     m_parentProperties != null) ?
-                    m_parentProperties.Size : m_properties.Size);
+                    m_parentProperties.Size : (m_properties.Size ??
+                    (m_parentProperties != null ? m_parentProperties.Size : null)));
             }
             set
             {
@@ -186,7 +189,8 @@ namespace Jaltevio.Drawing
                 return
                     ((m_properties.OverriddenProperties == 0 &&
                     m_parentProperties != null) ?
-                    m_parentProperties.InnerSize : m_properties.InnerSize);
+                    m_parentProperties.InnerSize : (m_properties.InnerSize ??
+                    (m_parentProperties != null ? m_parentProperties.InnerSize : null)));
             }
             set
             {
@@ -207,7 +211,8 @@ namespace Jaltevio.Drawing
                 return
                     ((m_properties.OverriddenProperties == 0 &&
                     m_parentProperties != null) ?
-                    m_parentProperties.AutoScale : m_properties.AutoScale);
+                    m_parentProperties.AutoScale : (m_properties.AutoScale ??
+                    (m_parentProperties != null ? m_parentProperties.AutoScale : null)));
             }
             set
             {
@@ -228,7 +233,8 @@ namespace Jaltevio.Drawing
                 return
                     ((m_properties.OverriddenProperties == 0 &&
                     m_parentProperties != null) ?
-                    m_parentProperties.ApplyToLines : m_properties.ApplyToLines);
+                    m_parentProperties.ApplyToLines : (m_properties.ApplyToLines ??
+                    (m_parentProperties != null ? m_parentProperties.ApplyToLines : null)));
             }
             set
             {
