@@ -13,7 +13,7 @@ namespace Jaltevio.Drawing
 
   /// <summary>
   /// Property panel for arrow settings. For a shape inside a shape set it shows a placeholder that
-  /// falls back to the set's own arrow settings until the shape overrides any of them.
+  /// falls back to the set's own arrow settings for each one the shape does not override.
   /// </summary>
   public class ArrowPropertiesView : GraphicPropertiesView<IArrowProperties>
   {
@@ -93,50 +93,50 @@ namespace Jaltevio.Drawing
     #region IArrowProperties Members
 
     /// <summary>
-    /// Each getter reads the parent only while the local object has no overridden properties and a
-    /// parent exists. One override switches every field to local values, not just the overridden
-    /// one. Setters always write locally.
+    /// Each getter reads the parent while the local object has no overridden properties and a
+    /// parent exists; otherwise a field the local object leaves unset still comes from the parent.
+    /// Setters always write locally.
     /// </summary>
     [Description("Indicates whether tips should scale automatically")]
     public bool? AutoScale
     {
-      get { return m_properties.OverriddenProperties == 0 && m_parentProperties != null ? m_parentProperties.AutoScale : m_properties.AutoScale; }
+      get { return m_properties.OverriddenProperties == 0 && m_parentProperties != null ? m_parentProperties.AutoScale : (m_properties.AutoScale ?? (m_parentProperties != null ? m_parentProperties.AutoScale : null)); }
       set { m_properties.AutoScale = value; }
     }
     [Description("The size of the arrow terminal tip")]
     public float? EndSize
     {
-      get { return m_properties.OverriddenProperties == 0 && m_parentProperties != null ? m_parentProperties.EndSize : m_properties.EndSize; }
+      get { return m_properties.OverriddenProperties == 0 && m_parentProperties != null ? m_parentProperties.EndSize : (m_properties.EndSize ?? (m_parentProperties != null ? m_parentProperties.EndSize : null)); }
       set { m_properties.EndSize = value; }
     }
     [Description("The style used to draw the arrow terminal tip")]
     public ArrowStyleEnum? EndStyle
     {
-      get { return m_properties.OverriddenProperties == 0 && m_parentProperties != null ? m_parentProperties.EndStyle : m_properties.EndStyle; }
+      get { return m_properties.OverriddenProperties == 0 && m_parentProperties != null ? m_parentProperties.EndStyle : (m_properties.EndStyle ?? (m_parentProperties != null ? m_parentProperties.EndStyle : null)); }
       set { m_properties.EndStyle = value; }
     }
     [Description("The proportion between the tip sizes and the arrow length")]
     public float? Proportion
     {
-      get { return m_properties.OverriddenProperties == 0 && m_parentProperties != null ? m_parentProperties.Proportion : m_properties.Proportion; }
+      get { return m_properties.OverriddenProperties == 0 && m_parentProperties != null ? m_parentProperties.Proportion : (m_properties.Proportion ?? (m_parentProperties != null ? m_parentProperties.Proportion : null)); }
       set { m_properties.Proportion = value; }
     }
     [Description("Indicates whether tips should be drawn proportional to the arrow length")]
     public bool? ProportionalSize
     {
-      get { return m_properties.OverriddenProperties == 0 && m_parentProperties != null ? m_parentProperties.ProportionalSize : m_properties.ProportionalSize; }
+      get { return m_properties.OverriddenProperties == 0 && m_parentProperties != null ? m_parentProperties.ProportionalSize : (m_properties.ProportionalSize ?? (m_parentProperties != null ? m_parentProperties.ProportionalSize : null)); }
       set { m_properties.ProportionalSize = value; }
     }
     [Description("The size of the arrow start tip")]
     public float? StartSize
     {
-      get { return m_properties.OverriddenProperties == 0 && m_parentProperties != null ? m_parentProperties.StartSize : m_properties.StartSize; }
+      get { return m_properties.OverriddenProperties == 0 && m_parentProperties != null ? m_parentProperties.StartSize : (m_properties.StartSize ?? (m_parentProperties != null ? m_parentProperties.StartSize : null)); }
       set { m_properties.StartSize = value; }
     }
     [Description("The style used to draw the arrow start tip")]
     public ArrowStyleEnum? StartStyle
     {
-      get { return m_properties.OverriddenProperties == 0 && m_parentProperties != null ? m_parentProperties.StartStyle : m_properties.StartStyle; }
+      get { return m_properties.OverriddenProperties == 0 && m_parentProperties != null ? m_parentProperties.StartStyle : (m_properties.StartStyle ?? (m_parentProperties != null ? m_parentProperties.StartStyle : null)); }
       set { m_properties.StartStyle = value; }
     }
 
