@@ -164,8 +164,12 @@ namespace Jaltevio.Tests
 			IArrowProperties shown = view.GetProperties();
 			Assert.Equal(5f, shown.StartSize);
 			shown.EndSize = 2;
-			Assert.Null(shown.StartSize);
+			Assert.Equal(5f, shown.StartSize);
 			Assert.Equal(2f, shown.EndSize);
+			set.GraphicPropertiesCollection.Add(new PointProperties { Symbol = PointSymbolEnum.psRing });
+			IPointProperties point = new PointPropertiesView(rectangle).GetProperties();
+			point.Size = 3;
+			Assert.Equal(PointSymbolEnum.psRing, point.Symbol);
 			Assert.Null(set.GraphicPropertiesCollection.Find<ITextProperties>());
 		}
 

@@ -212,6 +212,8 @@ namespace Jaltevio.Tests
 
 			Assert.Equal(new[] { 1L, 2L }, new[] { first.Value, second.Value });
 			Assert.Null(area[first]);
+			// A set without a name leaves its attribute named alone.
+			Assert.Equal("Area", area.Name().LocalizedString);
 			Assert.Equal(4f, objectSet[new LIString("Area"), second]);
 			Assert.Throws<global::System.Exception>(() => objectSet[new LIString("Area"), first]);
 			Assert.Throws<global::System.Exception>(() => objectSet[new LIString("Perimeter"), second]);
