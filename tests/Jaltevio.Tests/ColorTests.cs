@@ -44,5 +44,24 @@ namespace Jaltevio.Tests
 			tool.ColorSpace = Jaltevio.Images.Color.Globals.ColorSpaces["RGB"];
 			Assert.Equal("RGB", ColorIntervalThresholdToolView.GetColorSpace(tool).Symbol);
 		}
+
+		/// <summary>
+		/// A distance above the panel's first maximum (100) but within the output's maximum distance
+		/// is shown as it is: the maxima are raised before the values are set.
+		/// </summary>
+		[Fact]
+		public void TheDistancePanelShowsADistanceAboveItsOldMaximumOnceTheOutputRaisesIt()
+		{
+			ColorDistanceThresholdTool tool = new ColorDistanceThresholdTool();
+			Image output = new Image(new Coordinates(4, 3, AxisEnum.X | AxisEnum.Y), new UniformFormat(new StorageOrder("XY")));
+			Jaltevio.System.ExtendedPropertiesHelper.Value[output, new Jaltevio.System.LIString("Property.Image.ColorDistanceThreshold.MaximumDistance")] = 441.0;
+			tool.Output = output;
+			tool.Distance = 300;
+			using (ColorDistanceThresholdToolView view = new ColorDistanceThresholdToolView())
+			{
+				view.ApplyToolState(tool);
+				Assert.Equal(300m, ((global::System.Windows.Forms.NumericUpDown)view.Controls.Find("m_numericUpDownDistance", true)[0]).Value);
+			}
+		}
 	}
 }

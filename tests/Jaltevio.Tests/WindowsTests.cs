@@ -178,11 +178,44 @@ namespace Jaltevio.Tests
 
 			public object Tag { get; set; }
 
+			public object Data { get; set; }
+
+			public Jaltevio.Images.IRangeEstimator RangeEstimator { get; set; }
+
 			public event Jaltevio.Windows.InvalidateEventHandler Invalidated;
 
 			public void Paint(IWindow window, Rectangle rectangle, ref IException exception)
 			{
 				PaintedWindow = window;
+			}
+		}
+
+		/// <summary>
+		/// The Intensity Range page, refreshed after the viewer was given an estimator, keeps that
+		/// very estimator rather than clearing it or putting a new one of the checked kind.
+		/// </summary>
+		[Fact]
+		public void IntensityRangePageKeepsTheEstimatorTheViewerWasGiven()
+		{
+			var viewable = new RecordingViewable();
+			using (var view = new Jaltevio.Images.RangeEstimatorSelectionView(viewable))
+			{
+				var exact = new Jaltevio.Images.ExactRangeEstimator();
+				viewable.RangeEstimator = exact;
+				view.SuspendUpdate = true;
+				view.SuspendUpdate = false;
+				Assert.Same(exact, viewable.RangeEstimator);
+			}
+		}
+
+		/// <summary>A padding given to its editor keeps its fill value.</summary>
+		[Fact]
+		public void APaddingGivenToItsEditorKeepsItsFillValue()
+		{
+			using (var editor = new Jaltevio.Images.PaddingArgumentEditor())
+			{
+				editor.Value = new Jaltevio.Images.Padding(Jaltevio.Images.PaddingTypeEnum.ptConstant, 7.0);
+				Assert.Equal(7.0, ((Jaltevio.Images.Padding)editor.Value).PaddingValue);
 			}
 		}
 
