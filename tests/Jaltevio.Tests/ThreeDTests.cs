@@ -60,6 +60,15 @@ namespace Jaltevio.Tests
 			using (var view = new ClipView(new VolumeViewer(image)))
 				Assert.Equal(false, view.Tag);
 		}
+
+		[Fact]
+		public void AClipPageOpensOnAnEmptyShapeSetWithItsBoxAsTheLimits()
+		{
+			var viewer = new IsoSurfaceViewer(new Jaltevio.Geometry.ShapeSet());
+			viewer.ClipBox = new Jaltevio.Geometry.BoxD(0, 0, 0, 10, 10, 10, Jaltevio.Geometry.AxisEnum.XYZ);
+			using (var view = new ClipView(viewer))
+				Assert.Equal(10m, ((global::System.Windows.Forms.NumericUpDown)view.Controls.Find("m_numericUpDownXMax", true)[0]).Maximum);
+		}
 	}
 
 	public class ObjectSetFunctionsTests
