@@ -62,6 +62,20 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void OpeningViewerPagesKeepsTheSliceNormalAndTheSubsamplingFactors()
+		{
+			var image = new Jaltevio.Images.Image(new Jaltevio.Geometry.Coordinates(4, 3, 2), new Jaltevio.Images.UniformFormat(new Jaltevio.Images.StorageOrder("XYZ")));
+			var viewer = new SliceViewer(image);
+			viewer.NormalVector = new Jaltevio.Geometry.CoordinatesD(1.0, 0.0, 0.0);
+			viewer.SubSamplingFactors = new Jaltevio.Geometry.Coordinates(2, 2, 1);
+			using (var view = new SliceViewerPropertiesView(viewer))
+				Assert.Equal(PlaneOrientationEnum.poYZ, ((EnumComboBox)view.Controls.Find("m_comboBoxPlaneOrientation", true)[0]).SelectedValue);
+			Assert.Equal(new double?[] { 1, 0, 0 }, new[] { viewer.NormalVector.X, viewer.NormalVector.Y, viewer.NormalVector.Z });
+			using (new ViewerPropertiesView(viewer))
+				Assert.Equal(1L, viewer.SubSamplingFactors.Z.Value);
+		}
+
+		[Fact]
 		public void AClipPageOpensOnAnEmptyShapeSetWithItsBoxAsTheLimits()
 		{
 			var viewer = new IsoSurfaceViewer(new Jaltevio.Geometry.ShapeSet());
