@@ -162,7 +162,7 @@ namespace Jaltevio.System
           m_combo.SelectedItem = FindWrapper(m_extendedProperty.Value);  
         }   
       }
-      else if (e.PropertyName == "State") {
+      else if (e.PropertyName == "State" && m_enumControl != null) {
         // The On state drives the OnOff check only when the control supports OnOff.
         if ((m_enumControl.Features & DeviceControlFeaturesEnum.dcfOnOff) != 0) {
           m_commands.OnOff.Checked = ((m_enumControl.State & DeviceControlStateEnum.dcsOn) != 0);
