@@ -31,6 +31,10 @@ namespace Jaltevio.Tests
 			configuration.Modified = false;
 			Assert.False(configuration.Modified);
 			Assert.Equal(3.0, configuration[new LIString("Gain", true)].Value);
+
+			// A control added after the baseline counts as a modification.
+			configuration.Controls.Add(new DeviceControl(new LIString("Offset", true), 0.0, DeviceControlFeaturesEnum.dcfReadWrite));
+			Assert.True(configuration.Modified);
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Jaltevio.Charts;
 using Jaltevio.System;
@@ -227,10 +228,26 @@ namespace Jaltevio.Tests
 
 			Assert.IsType<NumberArgumentEditor>(method.Editor(0));
 			Assert.IsType<EnumArgumentEditor>(method.Editor(1));
+			// A value missing from the list is kept, with nothing selected.
+			method.Editor(1).Value = WindowsTestFunctions.Mode.Exact;
+			method.Editor(1).Value = null;
+			Assert.Null(method.Editor(1).Value);
 			Assert.IsType<FlagsEnumArgumentEditor>(method.Editor(2));
 			Assert.IsType<OutputArgumentEditor>(method.Editor(3));
 			// Without a translation the label is made from the parameter's name.
 			Assert.Equal(new[] { "Kernel Size", "Mode", "Parts", "Result" }, method.ParameterNames);
+		}
+
+		[Fact]
+		public void AScalarControlWhoseRangeIsZeroTakesTheValueTypedInItsEditor()
+		{
+			var gain = new ScalarDeviceControl(new LIString("Gain", false), 0.0, DeviceControlFeaturesEnum.dcfReadWrite, DeviceControlStateEnum.dcsNone, new Jaltevio.Math.RangeD(0, 0), 1);
+			gain.AllowedValues = new Jaltevio.System.Collections.Generic.Pair<object, LIString>[0];
+			using (var editor = new ScalarExtendedPropertyEditor(gain))
+			{
+				editor.Controls.OfType<NumericUpDown>().Single().Value = 5;
+				Assert.Equal(5.0, gain.Value);
+			}
 		}
 	}
 
