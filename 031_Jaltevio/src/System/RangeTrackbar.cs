@@ -770,7 +770,7 @@ namespace Jaltevio.System
 
       double valueRange=m_maximum-m_minimum;
 
-      int logExponent=(int)m_approximator.IntegralPart(global::System.Math.Log10(valueRange));
+      int logExponent=(int)m_approximator.Floor(global::System.Math.Log10(valueRange));
       int digits=(int)m_approximator.IntegralPart(valueRange/global::System.Math.Pow(10, logExponent));
 
       m_smallChange=global::System.Math.Pow(10, (logExponent-2));
