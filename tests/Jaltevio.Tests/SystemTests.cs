@@ -211,5 +211,28 @@ namespace Jaltevio.Tests
 				global::System.IO.File.Delete(path);
 			}
 		}
+
+		[Fact]
+		public void AnEnumerableComboBoxWithNothingSelectedTakesAnItemAddedToItsSource()
+		{
+			var names = new Jaltevio.System.Collections.Generic.StrongCollection<string>();
+			using (var combo = new EnumerableComboBox { AutoPopulate = true, Enumerable = names })
+			{
+				names.Add("a");
+				Assert.Equal("a", combo.SelectedValue);
+			}
+		}
+
+		[Fact]
+		public void ARangeTrackbarWithNumericTextShowsTheEndsOfTheRangeItIsGiven()
+		{
+			using (var bar = new RangeTrackbarExWithNumericText())
+			{
+				bar.Value.Maximum = 200;
+				bar.Value = new Jaltevio.Math.RangeD(20, 150);
+				Assert.Equal(20m, ((global::System.Windows.Forms.NumericUpDown)bar.Controls.Find("m_numericMin", true)[0]).Value);
+				Assert.Equal(150m, ((global::System.Windows.Forms.NumericUpDown)bar.Controls.Find("m_numericMax", true)[0]).Value);
+			}
+		}
 	}
 }
