@@ -739,6 +739,7 @@ namespace Jaltevio.Scripting.BasicScript
         private unsafe void DisposeDebuggerWindow()
         {
             Jaltevio.Windows.FocusWatcher.FocusChanged -= new EventHandler(this.OnFocusChanged);
+            Jaltevio.System.Clipboard.Changed -= new EventHandler(this.OnClipboardChanged);
             // The registry key is the window handle cut to 32 bits. It must match the key used
             // when the view was registered, or the entry stays in the static dictionary.
             m_debuggerViews.Remove((uint)((UIntPtr)((void*)this.m_debuggerWindowHandle)));
@@ -748,6 +749,7 @@ namespace Jaltevio.Scripting.BasicScript
         private unsafe void FinalizeDebuggerWindow()
         {
             Jaltevio.Windows.FocusWatcher.FocusChanged -= new EventHandler(this.OnFocusChanged);
+            Jaltevio.System.Clipboard.Changed -= new EventHandler(this.OnClipboardChanged);
             m_debuggerViews.Remove((uint)((UIntPtr)((void*)this.m_debuggerWindowHandle)));
             Module1.DestroyWindow(this.m_debuggerWindowHandle);
         }
