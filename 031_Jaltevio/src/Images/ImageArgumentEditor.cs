@@ -479,6 +479,12 @@ namespace Jaltevio.Images
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && m_method != null)
+			{
+				m_method.PropertyChanged -= OnMethodPropertyChanged;
+				HandleEvents(false);
+			}
+
 			if (disposing && components != null)
 			{
 				components.Dispose();
