@@ -81,6 +81,9 @@ namespace Jaltevio.Tests
 			settings.Add(Jaltevio.Measurements.ShapeTypeEnum.stLine, "Length",
 				Jaltevio.Measurements.MeasurementDisplayModeEnum.mdmSelection, Jaltevio.Measurements.MeasurementDisplayStyleEnum.mdsText);
 			area.Selected = false;
+			// Only selected settings are measured, and ticking one adds it.
+			var polygon = Jaltevio.Measurements.MeasurementSettings.GetType(Jaltevio.Measurements.ShapeTypeEnum.stPolygon);
+			Assert.Null(settings.MeasurementsDictionary.Find(polygon, "Area"));
 
 			var view = new Jaltevio.Measurements.MeasurementSettingsCollectionDictionaryView(settings);
 			view.DefaultDisplayMode = Jaltevio.Measurements.MeasurementDisplayModeEnum.mdmAlways;
@@ -90,6 +93,7 @@ namespace Jaltevio.Tests
 
 			grid.Rows[0].Cells[1].Value = true;
 			Assert.True(area.Selected);
+			Assert.NotNull(settings.MeasurementsDictionary.Find(polygon, "Area"));
 			Assert.Equal(Jaltevio.Measurements.MeasurementDisplayModeEnum.mdmAlways, area.DisplayMode);
 
 			view.SelectedShapeType = Jaltevio.Measurements.ShapeTypeEnum.All;

@@ -82,6 +82,11 @@ namespace Jaltevio.Tests
 				Assert.Equal("Composite Test", microscope.Name.Value);
 				Assert.Same(stage, microscope.Facets.Find<IStage>());
 
+				// An element it does not know is passed over.
+				global::System.IO.File.WriteAllText(fileName,
+					"<Device><Drivers></Drivers><DeviceFacets><Objective Magnification=\"10\" /><Stage DeviceName=\"Test Stage\"></Stage></DeviceFacets></Device>");
+				Assert.Same(stage, new CompositeMicroscope(fileName).Facets.Find<IStage>());
+
 				// A device name that no device has stops the reading.
 				global::System.IO.File.WriteAllText(fileName,
 					"<Device><Drivers></Drivers><DeviceFacets><Stage DeviceName=\"Other Stage\"></Stage></DeviceFacets></Device>");

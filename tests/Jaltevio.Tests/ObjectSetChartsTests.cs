@@ -109,6 +109,11 @@ namespace Jaltevio.Tests
 			var rows = Field<global::System.Collections.IDictionary>(view, "m_keyRowMap");
 			Key[] keys = set.Keys;
 			Assert.Equal(5, keys.Length);
+			// Without trailing rows, each key's row holds that object's values.
+			view.ShowTrailingRows = false;
+			view.GetType().GetMethod("RefreshData", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).Invoke(view, null);
+			Assert.All(keys, key => Assert.Equal(set.Attributes["Area"][key], ((C1.Win.C1FlexGrid.Row)rows[key])["Area"]));
+			view.ShowTrailingRows = true;
 
 			view.Commands.SelectObject.Execute(keys[1]);
 			view.Commands.SelectObject.Execute(keys[3]);
