@@ -48,7 +48,9 @@ namespace Jaltevio.Windows
             Bitmap bitmap = new Bitmap(m_label.Width, m_label.Height);
             m_label.DrawToBitmap(bitmap, new Rectangle(new Point(0, 0), m_label.Size));
             bitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+            Image previous = m_pictureBox.Image;
             m_pictureBox.Image = bitmap;
+            if (previous != null) previous.Dispose();
         }
     }
 }
