@@ -249,6 +249,40 @@ namespace Jaltevio.Tests
 				Assert.Equal(5.0, gain.Value);
 			}
 		}
+
+		[Fact]
+		public void ThumbnailGalleryScrollsToItsLastRowAndShowsNewItemsOfTheSameCount()
+		{
+			using (var form = new Form { Size = new Size(400, 400) })
+			{
+				// 290 pixels hold two columns of cells, but only one once the scroll bar takes its width.
+				var view = new ThumbnailGalleryView { Size = new Size(290, 300), BackgroundTaskCount = 0 };
+				var provider = new ImageCollectionThumbnailGalleryItemsProvider(GalleryImages()) { ComputeThumbnailDelegate = (image, size, interpolation) => null };
+				view.ItemsProvider = provider;
+				form.Controls.Add(view);
+				form.Show();
+				try
+				{
+					view.Refresh();
+					view.ScrollBar.Value = view.ScrollBar.Maximum - view.ScrollBar.LargeChange + 1;
+					view.Refresh();
+					Assert.NotNull(provider.Items[5].Cell);
+
+					provider.SetImages(GalleryImages());
+					view.Refresh();
+					Assert.Contains(view.Controls.OfType<ThumbnailGalleryView.ICell>(), cell => ((Control)cell).Visible);
+				}
+				finally
+				{
+					// Detached so its delayed-load timer finds no items once the form is gone.
+					view.ItemsProvider = null;
+				}
+			}
+		}
+
+		static global::System.Collections.Generic.List<Jaltevio.Images.IImage> GalleryImages() =>
+			Enumerable.Range(0, 6).Select(i => (Jaltevio.Images.IImage)new Jaltevio.Images.Image(new Jaltevio.Geometry.Coordinates(8, 8), new Jaltevio.Images.UniformFormat(new Jaltevio.Images.StorageOrder("XY")))).ToList();
+
 	}
 
 	[Group("Tests.Windows")]
