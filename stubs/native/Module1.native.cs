@@ -1,6 +1,6 @@
-// Stand-in of the native engine: members that 016's Module1.6.cs calls in forms the engine's other
+// Stand-in of the native engine: members that 016's Module1.Arrays.cs calls in forms the engine's other
 // files do not define (the object vector of another native layout). It does what the project's own
-// overloads in Module1.7.cs do for their layouts.
+// overloads in Module1.Preview.cs do for their layouts.
 using System;
 using System.Runtime.InteropServices;
 
@@ -17,8 +17,8 @@ internal static unsafe partial class Module1
         return array;
     }
 
-    /// <summary>One inner int vector of Module1.5.cs's nested converter: the conversion that
-    /// Module1.6.cs holds as IntArrayFromNativeArray.</summary>
+    /// <summary>One inner int vector of Module1.Images.cs's nested converter: the conversion that
+    /// Module1.Arrays.cs holds as IntArrayFromNativeArray.</summary>
     internal static int[] ToManagedIntArray(global::NativeLayouts.NativeBlock42* unmanagedArray)
     {
         return IntArrayFromNativeArray(unmanagedArray);
