@@ -313,9 +313,9 @@ namespace Jaltevio.Images.Filtering.Kriging
     /// <summary>
     /// Clears the handle only on explicit disposal; on finalization (false) nothing is done here.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         this.ClearProxyHandle();
       }
