@@ -93,11 +93,11 @@ namespace Jaltevio.NeuralNetworks
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // The finally block makes sure base.Dispose(true) runs even if clearing the handle
             // throws; the finalizer path skips the local handle work.
-            if (A_0)
+            if (disposing)
                 try
                 {
                     DisposeProxy();

@@ -93,11 +93,11 @@ namespace Jaltevio.NeuralNetworks
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // On the disposing path the handle is cleared before base.Dispose runs, and the
             // finally block makes sure base cleanup still happens if clearing throws.
-            if (A_0)
+            if (disposing)
                 try
                 {
                     DisposeProxy();

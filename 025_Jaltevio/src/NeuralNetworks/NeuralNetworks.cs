@@ -38,9 +38,9 @@ public partial class EpochCompletedEventArgs : EventArgs, IProxyContainer, IEpoc
     /// <summary>
     /// Only the disposing path releases the handle; a call with false does nothing.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-        if(A_0)
+        if(disposing)
         {
             DisposeProxy();
         }
@@ -170,9 +170,9 @@ public partial class LearningEngineViewer : IProxyContainer, ILearningEngineView
     internal void OnBeforeImageAvailable(IImageAvailableEventArgs e)
         => raise_BeforeImageAvailable(this, e);
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-        if(A_0)
+        if(disposing)
         {
             ((IDisposable)m_proxy)?.Dispose();
             GC.KeepAlive(this);

@@ -61,11 +61,11 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Clearing the handle is inside the try block, so base cleanup in the finally block
             // still runs if it throws.
-            if (A_0)
+            if (disposing)
                 try
                 {
                     DisposeProxy();

@@ -60,11 +60,11 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // The handle is cleared first, then base disposal runs in a finally block, so every
             // level of the chain releases its state even if an earlier step throws.
-            if (A_0)
+            if (disposing)
                 try
                 {
                     DisposeProxy();

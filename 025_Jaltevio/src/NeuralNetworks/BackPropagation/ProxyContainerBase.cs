@@ -35,10 +35,10 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
             GC.KeepAlive(this);
         }
 
-        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // On the finalizer path (false) nothing is done here.
-            if (A_0)
+            if (disposing)
             {
                 ProxyHandle.Handle = null;
                 GC.KeepAlive(this);
