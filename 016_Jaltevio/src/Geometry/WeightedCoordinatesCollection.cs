@@ -548,12 +548,12 @@ namespace Jaltevio.Geometry
 			GC.KeepAlive(this);
 		}
 		/// <summary>
-		/// A_0 true clears the native handle. A_0 false does nothing, so the proxy handle is left
+		/// disposing true clears the native handle. disposing false does nothing, so the proxy handle is left
 		/// untouched in that case.
 		/// </summary>
-		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				ProxyHandle.Handle = null;
 				GC.KeepAlive(this);
@@ -643,7 +643,7 @@ namespace Jaltevio.Geometry
 				}
 				throw new InvalidOperationException();
 			}
-			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 			{
 			}
 			public void Dispose()

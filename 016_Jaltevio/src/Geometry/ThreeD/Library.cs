@@ -293,9 +293,9 @@ namespace Jaltevio.Geometry.ThreeD
 
 		/// <inheritdoc/>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				// The finally makes base disposal run even if releasing the proxy throws.
 				try
@@ -365,7 +365,7 @@ namespace Jaltevio.Geometry.ThreeD
 				throw new InvalidOperationException();
 			}
 
-			protected virtual void Dispose(bool A_0)
+			protected virtual void Dispose(bool disposing)
 			{
 			}
 
@@ -510,11 +510,11 @@ namespace Jaltevio.System
 			}
 		}
 
-		protected virtual void Dispose(bool A_0)
+		protected virtual void Dispose(bool disposing)
 		{
 			// Only explicit disposal restores; when finalized, the object being restored may
 			// already be gone.
-			if (A_0)
+			if (disposing)
 				Restore();
 		}
 
@@ -561,9 +561,9 @@ namespace Jaltevio.System
 			}
 		}
 
-		protected virtual void Dispose(bool A_0)
+		protected virtual void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 				Restore();
 		}
 

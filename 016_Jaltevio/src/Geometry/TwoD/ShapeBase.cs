@@ -413,12 +413,12 @@ namespace Jaltevio.Geometry.TwoD
 		{
 		}
 		/// <summary>
-		/// A_0 true clears the native handle, and afterwards this peer can no longer reach its
-		/// native object. A_0 false does nothing.
+		/// disposing true clears the native handle, and afterwards this peer can no longer reach its
+		/// native object. disposing false does nothing.
 		/// </summary>
-		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				ProxyHandle.Handle = null;
 				GC.KeepAlive(this);
