@@ -74,9 +74,9 @@ namespace Jaltevio.IO
         GC.KeepAlive((object)this);
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0) {
+            if (disposing) {
                 // Clearing the handle releases the native reader; it is done only on an explicit
                 // Dispose, not from a finalizer.
                 ProxyHandle.Handle = null;

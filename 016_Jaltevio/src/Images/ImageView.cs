@@ -252,9 +252,9 @@ namespace Jaltevio.Images
 		#region Event Listeners
 		/// <inheritdoc/>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

@@ -237,9 +237,9 @@ namespace Jaltevio.Images.ThreeD
         GC.KeepAlive((object)this);
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0) {
+            if (disposing) {
                 // Clearing the handle releases the native viewer proxy; it is done only on an
                 // explicit Dispose, not from a finalizer.
                 ProxyHandle.Handle = null;
