@@ -585,9 +585,9 @@ namespace Jaltevio.Windows
         /// The native record is detached only on an explicit Dispose. Nothing is released when the
         /// argument is false.
         /// </summary>
-        protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 ProxyHandle.Handle = null;
                 GC.KeepAlive(this);
@@ -676,7 +676,7 @@ namespace Jaltevio.Windows
                 throw new InvalidOperationException();
             }
 
-            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
             {
             }
 

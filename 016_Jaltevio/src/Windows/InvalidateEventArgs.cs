@@ -87,9 +87,9 @@ namespace Jaltevio.Windows
         /// <summary>
         /// Detaches the native record only on an explicit Dispose.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 ReleaseHandle();
             }
