@@ -586,8 +586,8 @@ namespace Jaltevio.System.Template
 	{
 		private long m_value;
 
-		public static unsafe void Destroy(NativeMouseArgs* A_0)
-			=> Module1.DestroyMouseArgs(A_0);
+		public static unsafe void Destroy(NativeMouseArgs* args)
+			=> Module1.DestroyMouseArgs(args);
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
@@ -596,8 +596,8 @@ namespace Jaltevio.System.Template
 	{
 		private long m_value;
 
-		public static unsafe void Destroy(NativeKeyArgs* A_0)
-			=> Module1.DestroyKeyArgs(A_0);
+		public static unsafe void Destroy(NativeKeyArgs* args)
+			=> Module1.DestroyKeyArgs(args);
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
@@ -606,8 +606,8 @@ namespace Jaltevio.System.Template
 	{
 		private long m_value;
 
-		public static unsafe void Destroy(NativeBufferHandle* A_0)
-			=> Module1.DestroyBufferHandle(A_0);
+		public static unsafe void Destroy(NativeBufferHandle* handle)
+			=> Module1.DestroyBufferHandle(handle);
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
@@ -616,8 +616,8 @@ namespace Jaltevio.System.Template
 	{
 		private long m_value;
 
-		public static unsafe void Destroy(NativeSurfaceHandle* A_0)
-			=> Module1.DestroySurfaceHandle(A_0);
+		public static unsafe void Destroy(NativeSurfaceHandle* handle)
+			=> Module1.DestroySurfaceHandle(handle);
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 8)]
@@ -626,7 +626,7 @@ namespace Jaltevio.System.Template
 	{
 		private long m_value;
 
-		public static unsafe void Destroy(NativeStateHandle* A_0)
-			=> Module1.DestroyStateHandle(A_0);
+		public static unsafe void Destroy(NativeStateHandle* handle)
+			=> Module1.DestroyStateHandle(handle);
 	}
 }
