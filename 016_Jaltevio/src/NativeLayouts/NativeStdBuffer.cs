@@ -17,19 +17,19 @@ namespace NativeLayouts
 		private long data;
 
 		[SpecialName]
-		public static unsafe void CopyFrom(NativeStdBuffer* A_0, NativeStdBuffer* A_1)
+		public static unsafe void CopyFrom(NativeStdBuffer* target, NativeStdBuffer* source)
 		{
 			// A null destination is skipped, so nothing is copied into it.
-			if (A_0 != null)
+			if (target != null)
 			{
-				Module1.bppj(A_0, A_1);
+				Module1.bppj(target, source);
 			}
 		}
 
 		[SpecialName]
-		public static unsafe void ReleaseBuffer(NativeStdBuffer* A_0)
+		public static unsafe void ReleaseBuffer(NativeStdBuffer* buffer)
 		{
-			Module1.bppl(A_0);
+			Module1.bppl(buffer);
 		}
 	}
 }
