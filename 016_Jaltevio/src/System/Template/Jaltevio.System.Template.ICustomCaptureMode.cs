@@ -21,9 +21,9 @@ namespace Jaltevio.System.Template
 		/// Releases the native block through the library. The pointer must not be used afterwards.
 		/// </summary>
 		[SpecialName]
-		public static unsafe void ReleaseNativeBlock(NativeSizedBlock* A_0)
+		public static unsafe void ReleaseNativeBlock(NativeSizedBlock* block)
 		{
-			Module1.btfm(A_0);
+			Module1.btfm(block);
 		}
 	}
 }

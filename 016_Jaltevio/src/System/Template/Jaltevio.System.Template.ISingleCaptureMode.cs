@@ -21,9 +21,9 @@ namespace Jaltevio.System.Template
 		/// Releases the native object through the library. The pointer must not be used afterwards.
 		/// </summary>
 		[SpecialName]
-		public static unsafe void ReleaseNativeObject(NativeHandleBlock* A_0)
+		public static unsafe void ReleaseNativeObject(NativeHandleBlock* block)
 		{
-			Module1.btfo(A_0);
+			Module1.btfo(block);
 		}
 	}
 }
