@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall01(NativeStub01* A_0)
+		public static unsafe void NativeCall01(NativeStub01* instance)
 		{
-			Module1.bouw(A_0);
+			Module1.bouw(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall02(NativeStub02* A_0)
+		public static unsafe void NativeCall02(NativeStub02* instance)
 		{
-			Module1.bouq(A_0);
+			Module1.bouq(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall03(NativeStub03* A_0)
+		public static unsafe void NativeCall03(NativeStub03* instance)
 		{
-			Module1.bous(A_0);
+			Module1.bous(instance);
 		}
 	}
 }

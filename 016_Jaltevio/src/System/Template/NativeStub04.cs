@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall04(NativeStub04* A_0)
+		public static unsafe void NativeCall04(NativeStub04* instance)
 		{
-			Module1.boum(A_0);
+			Module1.boum(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall05(NativeStub05* A_0)
+		public static unsafe void NativeCall05(NativeStub05* instance)
 		{
-			Module1.bouo(A_0);
+			Module1.bouo(instance);
 		}
 	}
 }

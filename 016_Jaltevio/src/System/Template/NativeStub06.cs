@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall06(NativeStub06* A_0)
+		public static unsafe void NativeCall06(NativeStub06* instance)
 		{
-			Module1.bpsc(A_0);
+			Module1.bpsc(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall07(NativeStub07* A_0)
+		public static unsafe void NativeCall07(NativeStub07* instance)
 		{
-			Module1.bpyb(A_0);
+			Module1.bpyb(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall08(NativeStub08* A_0)
+		public static unsafe void NativeCall08(NativeStub08* instance)
 		{
-			Module1.bpse(A_0);
+			Module1.bpse(instance);
 		}
 	}
 }

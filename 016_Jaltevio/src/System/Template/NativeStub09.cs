@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall09(NativeStub09* A_0)
+		public static unsafe void NativeCall09(NativeStub09* instance)
 		{
-			Module1.bqns(A_0);
+			Module1.bqns(instance);
 		}
 	}
 }

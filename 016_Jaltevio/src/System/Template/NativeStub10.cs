@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall10(NativeStub10* A_0)
+		public static unsafe void NativeCall10(NativeStub10* instance)
 		{
-			Module1.brfa(A_0);
+			Module1.brfa(instance);
 		}
 	}
 }

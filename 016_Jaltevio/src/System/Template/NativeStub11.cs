@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall11(NativeStub11* A_0)
+		public static unsafe void NativeCall11(NativeStub11* instance)
 		{
-			Module1.brff(A_0);
+			Module1.brff(instance);
 		}
 	}
 }

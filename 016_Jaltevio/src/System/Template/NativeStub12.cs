@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall12(NativeStub12* A_0)
+		public static unsafe void NativeCall12(NativeStub12* instance)
 		{
-			Module1.bpov(A_0);
+			Module1.bpov(instance);
 		}
 	}
 }

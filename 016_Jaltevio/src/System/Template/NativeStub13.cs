@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall13(NativeStub13* A_0)
+		public static unsafe void NativeCall13(NativeStub13* instance)
 		{
-			Module1.bqto(A_0);
+			Module1.bqto(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall14(NativeStub14* A_0)
+		public static unsafe void NativeCall14(NativeStub14* instance)
 		{
-			Module1.bqtk(A_0);
+			Module1.bqtk(instance);
 		}
 	}
 }

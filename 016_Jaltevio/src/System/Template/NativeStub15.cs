@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall15(NativeStub15* A_0)
+		public static unsafe void NativeCall15(NativeStub15* instance)
 		{
-			Module1.bqtm(A_0);
+			Module1.bqtm(instance);
 		}
 	}
 }

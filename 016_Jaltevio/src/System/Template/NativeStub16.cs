@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall16(NativeStub16* A_0)
+		public static unsafe void NativeCall16(NativeStub16* instance)
 		{
-			Module1.bqif(A_0);
+			Module1.bqif(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall17(NativeStub17* A_0)
+		public static unsafe void NativeCall17(NativeStub17* instance)
 		{
-			Module1.bqth(A_0);
+			Module1.bqth(instance);
 		}
 	}
 }

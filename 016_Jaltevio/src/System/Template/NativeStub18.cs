@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall18(NativeStub18* A_0)
+		public static unsafe void NativeCall18(NativeStub18* instance)
 		{
-			Module1.bqtf(A_0);
+			Module1.bqtf(instance);
 		}
 	}
 }

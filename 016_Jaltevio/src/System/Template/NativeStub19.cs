@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall19(NativeStub19* A_0)
+		public static unsafe void NativeCall19(NativeStub19* instance)
 		{
-			Module1.bqtv(A_0);
+			Module1.bqtv(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall20(NativeStub20* A_0)
+		public static unsafe void NativeCall20(NativeStub20* instance)
 		{
-			Module1.bpky(A_0);
+			Module1.bpky(instance);
 		}
 	}
 }

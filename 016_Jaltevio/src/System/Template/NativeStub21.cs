@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall21(NativeStub21* A_0)
+		public static unsafe void NativeCall21(NativeStub21* instance)
 		{
-			Module1.bqtx(A_0);
+			Module1.bqtx(instance);
 		}
 	}
 }

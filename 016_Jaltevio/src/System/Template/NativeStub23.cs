@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall23(NativeStub23* A_0)
+		public static unsafe void NativeCall23(NativeStub23* instance)
 		{
-			Module1.bqps(A_0);
+			Module1.bqps(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall24(NativeStub24* A_0)
+		public static unsafe void NativeCall24(NativeStub24* instance)
 		{
-			Module1.bqpt(A_0);
+			Module1.bqpt(instance);
 		}
 	}
 }

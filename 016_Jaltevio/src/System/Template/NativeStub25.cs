@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall25(NativeStub25* A_0)
+		public static unsafe void NativeCall25(NativeStub25* instance)
 		{
-			Module1.bqtt(A_0);
+			Module1.bqtt(instance);
 		}
 	}
 }

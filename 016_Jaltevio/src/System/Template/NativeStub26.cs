@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall26(NativeStub26* A_0)
+		public static unsafe void NativeCall26(NativeStub26* instance)
 		{
-			Module1.bqts(A_0);
+			Module1.bqts(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall27(NativeStub27* A_0)
+		public static unsafe void NativeCall27(NativeStub27* instance)
 		{
-			Module1.bpti(A_0);
+			Module1.bpti(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall28(NativeStub28* A_0)
+		public static unsafe void NativeCall28(NativeStub28* instance)
 		{
-			Module1.bptv(A_0);
+			Module1.bptv(instance);
 		}
 	}
 }

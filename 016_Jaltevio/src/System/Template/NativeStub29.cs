@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall29(NativeStub29* A_0)
+		public static unsafe void NativeCall29(NativeStub29* instance)
 		{
-			Module1.bptc(A_0);
+			Module1.bptc(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall30(NativeStub30* A_0)
+		public static unsafe void NativeCall30(NativeStub30* instance)
 		{
-			Module1.bptt(A_0);
+			Module1.bptt(instance);
 		}
 	}
 }

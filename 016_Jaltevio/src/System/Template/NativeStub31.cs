@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall31(NativeStub31* A_0)
+		public static unsafe void NativeCall31(NativeStub31* instance)
 		{
-			Module1.bpsy(A_0);
+			Module1.bpsy(instance);
 		}
 	}
 }

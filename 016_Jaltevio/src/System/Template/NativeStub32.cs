@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall32(NativeStub32* A_0)
+		public static unsafe void NativeCall32(NativeStub32* instance)
 		{
-			Module1.bpta(A_0);
+			Module1.bpta(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall33(NativeStub33* A_0)
+		public static unsafe void NativeCall33(NativeStub33* instance)
 		{
-			Module1.bpsu(A_0);
+			Module1.bpsu(instance);
 		}
 	}
 }

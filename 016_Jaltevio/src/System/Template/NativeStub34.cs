@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall34(NativeStub34* A_0)
+		public static unsafe void NativeCall34(NativeStub34* instance)
 		{
-			Module1.bpsw(A_0);
+			Module1.bpsw(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall35(NativeStub35* A_0)
+		public static unsafe void NativeCall35(NativeStub35* instance)
 		{
-			Module1.bpss(A_0);
+			Module1.bpss(instance);
 		}
 	}
 }

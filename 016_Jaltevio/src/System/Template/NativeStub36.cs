@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall36(NativeStub36* A_0)
+		public static unsafe void NativeCall36(NativeStub36* instance)
 		{
-			Module1.bpsq(A_0);
+			Module1.bpsq(instance);
 		}
 	}
 }

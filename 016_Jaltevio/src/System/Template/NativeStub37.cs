@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall37(NativeStub37* A_0)
+		public static unsafe void NativeCall37(NativeStub37* instance)
 		{
-			Module1.bptr(A_0);
+			Module1.bptr(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall38(NativeStub38* A_0)
+		public static unsafe void NativeCall38(NativeStub38* instance)
 		{
-			Module1.bpso(A_0);
+			Module1.bpso(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall39(NativeStub39* A_0)
+		public static unsafe void NativeCall39(NativeStub39* instance)
 		{
-			Module1.bpsm(A_0);
+			Module1.bpsm(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall40(NativeStub40* A_0)
+		public static unsafe void NativeCall40(NativeStub40* instance)
 		{
-			Module1.bptg(A_0);
+			Module1.bptg(instance);
 		}
 	}
 }

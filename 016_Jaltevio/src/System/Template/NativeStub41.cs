@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall41(NativeStub41* A_0)
+		public static unsafe void NativeCall41(NativeStub41* instance)
 		{
-			Module1.bpsk(A_0);
+			Module1.bpsk(instance);
 		}
 	}
 }

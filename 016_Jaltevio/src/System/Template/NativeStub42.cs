@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall42(NativeStub42* A_0)
+		public static unsafe void NativeCall42(NativeStub42* instance)
 		{
-			Module1.bpte(A_0);
+			Module1.bpte(instance);
 		}
 	}
 }

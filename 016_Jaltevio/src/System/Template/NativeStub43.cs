@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall43(NativeStub43* A_0)
+		public static unsafe void NativeCall43(NativeStub43* instance)
 		{
-			Module1.bpsg(A_0);
+			Module1.bpsg(instance);
 		}
 	}
 }

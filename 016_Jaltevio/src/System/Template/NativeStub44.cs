@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall44(NativeStub44* A_0)
+		public static unsafe void NativeCall44(NativeStub44* instance)
 		{
-			Module1.bpsi(A_0);
+			Module1.bpsi(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall45(NativeStub45* A_0)
+		public static unsafe void NativeCall45(NativeStub45* instance)
 		{
-			Module1.brol(A_0);
+			Module1.brol(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall46(NativeStub46* A_0)
+		public static unsafe void NativeCall46(NativeStub46* instance)
 		{
-			Module1.bpry(A_0);
+			Module1.bpry(instance);
 		}
 	}
 }

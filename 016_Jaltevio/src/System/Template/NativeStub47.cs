@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall47(NativeStub47* A_0)
+		public static unsafe void NativeCall47(NativeStub47* instance)
 		{
-			Module1.bpsa(A_0);
+			Module1.bpsa(instance);
 		}
 	}
 }

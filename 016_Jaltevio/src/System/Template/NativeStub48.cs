@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall48(NativeStub48* A_0)
+		public static unsafe void NativeCall48(NativeStub48* instance)
 		{
-			Module1.bpru(A_0);
+			Module1.bpru(instance);
 		}
 	}
 }

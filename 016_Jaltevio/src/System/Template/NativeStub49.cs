@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall49(NativeStub49* A_0)
+		public static unsafe void NativeCall49(NativeStub49* instance)
 		{
-			Module1.bprw(A_0);
+			Module1.bprw(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall50(NativeStub50* A_0)
+		public static unsafe void NativeCall50(NativeStub50* instance)
 		{
-			Module1.bprq(A_0);
+			Module1.bprq(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall51(NativeStub51* A_0)
+		public static unsafe void NativeCall51(NativeStub51* instance)
 		{
-			Module1.bprs(A_0);
+			Module1.bprs(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall52(NativeStub52* A_0)
+		public static unsafe void NativeCall52(NativeStub52* instance)
 		{
-			Module1.bprm(A_0);
+			Module1.bprm(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall53(NativeStub53* A_0)
+		public static unsafe void NativeCall53(NativeStub53* instance)
 		{
-			Module1.bpro(A_0);
+			Module1.bpro(instance);
 		}
 	}
 }

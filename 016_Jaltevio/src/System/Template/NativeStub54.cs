@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall54(NativeStub54* A_0)
+		public static unsafe void NativeCall54(NativeStub54* instance)
 		{
-			Module1.bpri(A_0);
+			Module1.bpri(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall55(NativeStub55* A_0)
+		public static unsafe void NativeCall55(NativeStub55* instance)
 		{
-			Module1.bprk(A_0);
+			Module1.bprk(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall56(NativeStub56* A_0)
+		public static unsafe void NativeCall56(NativeStub56* instance)
 		{
-			Module1.bpre(A_0);
+			Module1.bpre(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall57(NativeStub57* A_0)
+		public static unsafe void NativeCall57(NativeStub57* instance)
 		{
-			Module1.bprg(A_0);
+			Module1.bprg(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall58(NativeStub58* A_0)
+		public static unsafe void NativeCall58(NativeStub58* instance)
 		{
-			Module1.bpra(A_0);
+			Module1.bpra(instance);
 		}
 	}
 }

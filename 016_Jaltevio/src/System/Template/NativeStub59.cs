@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall59(NativeStub59* A_0)
+		public static unsafe void NativeCall59(NativeStub59* instance)
 		{
-			Module1.bprc(A_0);
+			Module1.bprc(instance);
 		}
 	}
 }

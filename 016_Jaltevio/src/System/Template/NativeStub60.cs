@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall60(NativeStub60* A_0)
+		public static unsafe void NativeCall60(NativeStub60* instance)
 		{
-			Module1.bpqw(A_0);
+			Module1.bpqw(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall61(NativeStub61* A_0)
+		public static unsafe void NativeCall61(NativeStub61* instance)
 		{
-			Module1.bpqy(A_0);
+			Module1.bpqy(instance);
 		}
 	}
 }

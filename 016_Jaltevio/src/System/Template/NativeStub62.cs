@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall62(NativeStub62* A_0)
+		public static unsafe void NativeCall62(NativeStub62* instance)
 		{
-			Module1.bpqu(A_0);
+			Module1.bpqu(instance);
 		}
 	}
 }

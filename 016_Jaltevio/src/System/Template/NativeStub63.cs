@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall63(NativeStub63* A_0)
+		public static unsafe void NativeCall63(NativeStub63* instance)
 		{
-			Module1.bpve(A_0);
+			Module1.bpve(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall64(NativeStub64* A_0)
+		public static unsafe void NativeCall64(NativeStub64* instance)
 		{
-			Module1.bpqq(A_0);
+			Module1.bpqq(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall65(NativeStub65* A_0)
+		public static unsafe void NativeCall65(NativeStub65* instance)
 		{
-			Module1.bpqs(A_0);
+			Module1.bpqs(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall66(NativeStub66* A_0)
+		public static unsafe void NativeCall66(NativeStub66* instance)
 		{
-			Module1.bpqo(A_0);
+			Module1.bpqo(instance);
 		}
 	}
 }

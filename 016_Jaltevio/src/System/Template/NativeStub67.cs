@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall67(NativeStub67* A_0)
+		public static unsafe void NativeCall67(NativeStub67* instance)
 		{
-			Module1.bpqm(A_0);
+			Module1.bpqm(instance);
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall68(NativeStub68* A_0)
+		public static unsafe void NativeCall68(NativeStub68* instance)
 		{
-			Module1.bpqi(A_0);
+			Module1.bpqi(instance);
 		}
 	}
 }

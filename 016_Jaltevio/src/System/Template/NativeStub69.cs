@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall69(NativeStub69* A_0)
+		public static unsafe void NativeCall69(NativeStub69* instance)
 		{
-			Module1.bpqk(A_0);
+			Module1.bpqk(instance);
 		}
 	}
 }

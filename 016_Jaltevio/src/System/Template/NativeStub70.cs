@@ -16,9 +16,9 @@ namespace Jaltevio.System.Template
 		private long data;
 
 		[SpecialName]
-		public static unsafe void NativeCall70(NativeStub70* A_0)
+		public static unsafe void NativeCall70(NativeStub70* instance)
 		{
-			Module1.bpqe(A_0);
+			Module1.bpqe(instance);
 		}
 	}
 }
