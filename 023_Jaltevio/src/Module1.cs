@@ -12,8 +12,8 @@ internal partial class Module1 {
   /// <summary>
   /// Returns s itself so the call can be chained, the way a constructor result is used.
   /// </summary>
-  internal static unsafe NativeLayouts.vl* ConstructFromRange(NativeLayouts.vl* s, uint* A_0, NativeLayouts._Container_base12* A_1) {
-    rkj((NativeLayouts.vk*)s, A_0, A_1);
+  internal static unsafe NativeLayouts.vl* ConstructFromRange(NativeLayouts.vl* s, uint* container, NativeLayouts._Container_base12* parent) {
+    rkj((NativeLayouts.vk*)s, container, parent);
     return s;
   }
   /// <summary>
@@ -102,11 +102,11 @@ internal partial class Module1 {
   /// target back.
   /// </summary>
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.alq* CopyAlq(NativeLayouts.alq* s, NativeLayouts.alq* A_0) {
+  internal static unsafe NativeLayouts.alq* CopyAlq(NativeLayouts.alq* s, NativeLayouts.alq* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.amp* CopyAmp(NativeLayouts.amp* s, NativeLayouts.amp* A_0) {
+  internal static unsafe NativeLayouts.amp* CopyAmp(NativeLayouts.amp* s, NativeLayouts.amp* source) {
     return s;
   }
   internal static unsafe void DestroyAnl(NativeLayouts.anl* s) {
@@ -118,40 +118,40 @@ internal partial class Module1 {
   /// <summary>
   /// Assignment goes through the base part. Returns s so assignments can be chained.
   /// </summary>
-  internal static unsafe NativeLayouts.anl* AssignAnl(NativeLayouts.anl* s, NativeLayouts.anl* A_0) {
-    xsv((NativeLayouts.anm*)s, (NativeLayouts.anm*)A_0);
+  internal static unsafe NativeLayouts.anl* AssignAnl(NativeLayouts.anl* s, NativeLayouts.anl* source) {
+    xsv((NativeLayouts.anm*)s, (NativeLayouts.anm*)source);
     return s;
   }
   internal static unsafe void DestroyAno(NativeLayouts.ano* s) {
     rzj((NativeLayouts._Iterator_base12*)s);
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.wg* CopyWg(NativeLayouts.wg* s, NativeLayouts.wg* A_0) {
+  internal static unsafe NativeLayouts.wg* CopyWg(NativeLayouts.wg* s, NativeLayouts.wg* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.vr* CopyVr(NativeLayouts.vr* s, NativeLayouts.vr* A_0) {
+  internal static unsafe NativeLayouts.vr* CopyVr(NativeLayouts.vr* s, NativeLayouts.vr* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.ann* CopyAnn(NativeLayouts.ann* s, NativeLayouts.ann* A_0) {
+  internal static unsafe NativeLayouts.ann* CopyAnn(NativeLayouts.ann* s, NativeLayouts.ann* source) {
     // Copies through the base part, then returns the destination.
-    rhl((NativeLayouts.ano*)s, (NativeLayouts.ano*)A_0);
+    rhl((NativeLayouts.ano*)s, (NativeLayouts.ano*)source);
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.anl* CopyAnl(NativeLayouts.anl* s, NativeLayouts.anl* A_0) {
-    rhh((NativeLayouts.anm*)s, (NativeLayouts.anm*)A_0);
+  internal static unsafe NativeLayouts.anl* CopyAnl(NativeLayouts.anl* s, NativeLayouts.anl* source) {
+    rhh((NativeLayouts.anm*)s, (NativeLayouts.anm*)source);
     return s;
   }
   /// <summary>
   /// Same flag rule as DestroyLocale. Bit 1 frees the memory, and bit 4 selects the sized delete of
   /// 80 bytes instead of sdf.
   /// </summary>
-  internal static unsafe void* DestroyDirIteratorImpl(boost.filesystem.detail.dir_itr_imp* s, uint A_0) {
+  internal static unsafe void* DestroyDirIteratorImpl(boost.filesystem.detail.dir_itr_imp* s, uint flags) {
     sde((boost.filesystem.detail.dir_itr_imp*)s);
-    if (((int)A_0 & 1) != 0) {
-      if (((int)A_0 & 4) == 0) {
+    if (((int)flags & 1) != 0) {
+      if (((int)flags & 4) == 0) {
         sdf((void*)s);
       } else {
         delete((void*)s, 80UL);
@@ -161,121 +161,121 @@ internal partial class Module1 {
     return t;
   }
   /// <summary>
-  /// Bit 1 of A_0 frees the 48-byte block after teardown. Other bits are ignored here, and A_0 = 0
+  /// Bit 1 of flags frees the 48-byte block after teardown. Other bits are ignored here, and flags = 0
   /// only runs the teardown.
   /// </summary>
-  internal static unsafe void* DestroyRecursiveDirIteratorImpl(boost.filesystem.detail.recur_dir_itr_imp* s, uint A_0) {
+  internal static unsafe void* DestroyRecursiveDirIteratorImpl(boost.filesystem.detail.recur_dir_itr_imp* s, uint flags) {
     rjg((boost.filesystem.detail.recur_dir_itr_imp*)s);
-    if (((int)A_0 & 1) != 0) {
+    if (((int)flags & 1) != 0) {
       delete((void*)s, 48UL);
     }
     void* t = (void*)s;
     return t;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.aja* CopyAja(NativeLayouts.aja* s, NativeLayouts.aja* A_0) {
+  internal static unsafe NativeLayouts.aja* CopyAja(NativeLayouts.aja* s, NativeLayouts.aja* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.ajb* CopyAjb(NativeLayouts.ajb* s, NativeLayouts.ajb* A_0) {
+  internal static unsafe NativeLayouts.ajb* CopyAjb(NativeLayouts.ajb* s, NativeLayouts.ajb* source) {
     return s;
   }
   /// <summary>
-  /// Finalizes the implementation, then frees its 104 bytes only when bit 1 of A_0 is set. The
+  /// Finalizes the implementation, then frees its 104 bytes only when bit 1 of flags is set. The
   /// pointer is returned even after it has been freed, so callers must not use it in that case.
   /// </summary>
-  internal static unsafe void* DestroyFunctionImplementation(Jaltevio_.System.Functions.Template.zo.Implementation* s, uint A_0) {
+  internal static unsafe void* DestroyFunctionImplementation(Jaltevio_.System.Functions.Template.zo.Implementation* s, uint flags) {
     FinalizeFunctionImplementation((Jaltevio_.System.Functions.Template.zo.Implementation*)s);
-    if (((int)A_0 & 1) != 0) {
+    if (((int)flags & 1) != 0) {
       delete((void*)s, 104UL);
     }
     void* t = (void*)s;
     return t;
   }
   /// <summary>
-  /// Teardown always runs. The 8-byte block is freed only when bit 1 of A_0 is set.
+  /// Teardown always runs. The 8-byte block is freed only when bit 1 of flags is set.
   /// </summary>
-  internal static unsafe void* DestroyTemplateAah(Jaltevio_.System.Template.aah* s, uint A_0) {
+  internal static unsafe void* DestroyTemplateAah(Jaltevio_.System.Template.aah* s, uint flags) {
     scm((Jaltevio_.System.Template.aah*)s);
-    if (((int)A_0 & 1) != 0) {
+    if (((int)flags & 1) != 0) {
       delete((void*)s, 8UL);
     }
     void* t = (void*)s;
     return t;
   }
   /// <summary>
-  /// Teardown always runs. The 160-byte block is freed only when bit 1 of A_0 is set.
+  /// Teardown always runs. The 160-byte block is freed only when bit 1 of flags is set.
   /// </summary>
-  internal static unsafe void* DestroyIoDetailVh(boost.io.detail.vh* s, uint A_0) {
+  internal static unsafe void* DestroyIoDetailVh(boost.io.detail.vh* s, uint flags) {
     rjt((boost.io.detail.vh*)s);
-    if (((int)A_0 & 1) != 0) {
+    if (((int)flags & 1) != 0) {
       delete((void*)s, 160UL);
     }
     void* t = (void*)s;
     return t;
   }
   /// <summary>
-  /// Teardown always runs. The 8-byte iterator is freed only when bit 1 of A_0 is set.
+  /// Teardown always runs. The 8-byte iterator is freed only when bit 1 of flags is set.
   /// </summary>
-  internal static unsafe void* DestroyDirectoryIterator(boost.filesystem.directory_iterator* s, uint A_0) {
+  internal static unsafe void* DestroyDirectoryIterator(boost.filesystem.directory_iterator* s, uint flags) {
     sad((boost.filesystem.directory_iterator*)s);
-    if (((int)A_0 & 1) != 0) {
+    if (((int)flags & 1) != 0) {
       delete((void*)s, 8UL);
     }
     void* t = (void*)s;
     return t;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.aiy* CopyAiy(NativeLayouts.aiy* s, NativeLayouts.aiy* A_0) {
+  internal static unsafe NativeLayouts.aiy* CopyAiy(NativeLayouts.aiy* s, NativeLayouts.aiy* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.aiz* CopyAiz(NativeLayouts.aiz* s, NativeLayouts.aiz* A_0) {
+  internal static unsafe NativeLayouts.aiz* CopyAiz(NativeLayouts.aiz* s, NativeLayouts.aiz* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.wo* CopyWo(NativeLayouts.wo* s, NativeLayouts.wo* A_0) {
+  internal static unsafe NativeLayouts.wo* CopyWo(NativeLayouts.wo* s, NativeLayouts.wo* source) {
     return s;
   }
   internal static unsafe void FinalizeFunctionImplementation(Jaltevio_.System.Functions.Template.zo.Implementation* s) {
     sda((Jaltevio_.System.Functions.Detail.Implementation*)s);
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.atu* CopyAtu(NativeLayouts.atu* s, NativeLayouts.atu* A_0) {
+  internal static unsafe NativeLayouts.atu* CopyAtu(NativeLayouts.atu* s, NativeLayouts.atu* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.atw* CopyAtw(NativeLayouts.atw* s, NativeLayouts.atw* A_0) {
+  internal static unsafe NativeLayouts.atw* CopyAtw(NativeLayouts.atw* s, NativeLayouts.atw* source) {
     return s;
   }
   /// <summary>
   /// Delegates down the base chain from vl to vk and then to vn, so all three share one assignment
   /// routine.
   /// </summary>
-  internal static unsafe NativeLayouts.vl* AssignVl(NativeLayouts.vl* s, NativeLayouts.vl* A_0) {
-    AssignVk((NativeLayouts.vk*)s, (NativeLayouts.vk*)A_0);
+  internal static unsafe NativeLayouts.vl* AssignVl(NativeLayouts.vl* s, NativeLayouts.vl* source) {
+    AssignVk((NativeLayouts.vk*)s, (NativeLayouts.vk*)source);
     return s;
   }
-  internal static unsafe NativeLayouts.vk* AssignVk(NativeLayouts.vk* s, NativeLayouts.vk* A_0) {
-    xtb((NativeLayouts.vn*)s, (NativeLayouts.vn*)A_0);
+  internal static unsafe NativeLayouts.vk* AssignVk(NativeLayouts.vk* s, NativeLayouts.vk* source) {
+    xtb((NativeLayouts.vn*)s, (NativeLayouts.vn*)source);
     return s;
   }
   /// <summary>
   /// Copy construction goes through the vn base, the same routine used for vk and vl.
   /// </summary>
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.vj* CopyVj(NativeLayouts.vj* s, NativeLayouts.vj* A_0) {
-    rkk((NativeLayouts.vn*)s, (NativeLayouts.vn*)A_0);
+  internal static unsafe NativeLayouts.vj* CopyVj(NativeLayouts.vj* s, NativeLayouts.vj* source) {
+    rkk((NativeLayouts.vn*)s, (NativeLayouts.vn*)source);
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.vl* CopyVl(NativeLayouts.vl* s, NativeLayouts.vl* A_0) {
-    CopyVk((NativeLayouts.vk*)s, (NativeLayouts.vk*)A_0);
+  internal static unsafe NativeLayouts.vl* CopyVl(NativeLayouts.vl* s, NativeLayouts.vl* source) {
+    CopyVk((NativeLayouts.vk*)s, (NativeLayouts.vk*)source);
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.vk* CopyVk(NativeLayouts.vk* s, NativeLayouts.vk* A_0) {
-    rkk((NativeLayouts.vn*)s, (NativeLayouts.vn*)A_0);
+  internal static unsafe NativeLayouts.vk* CopyVk(NativeLayouts.vk* s, NativeLayouts.vk* source) {
+    rkk((NativeLayouts.vn*)s, (NativeLayouts.vn*)source);
     return s;
   }
   internal static unsafe void DestroyAup(NativeLayouts.aup* s) {
@@ -285,28 +285,28 @@ internal partial class Module1 {
     rzj((NativeLayouts._Iterator_base12*)s);
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.aup* CopyAup(NativeLayouts.aup* s, NativeLayouts.aup* A_0) {
-    rkn((NativeLayouts.auq*)s, (NativeLayouts.auq*)A_0);
+  internal static unsafe NativeLayouts.aup* CopyAup(NativeLayouts.aup* s, NativeLayouts.aup* source) {
+    rkn((NativeLayouts.auq*)s, (NativeLayouts.auq*)source);
     return s;
   }
-  internal static unsafe NativeLayouts.aup* AssignAup(NativeLayouts.aup* s, NativeLayouts.aup* A_0) {
-    xtc((NativeLayouts.auq*)s, (NativeLayouts.auq*)A_0);
+  internal static unsafe NativeLayouts.aup* AssignAup(NativeLayouts.aup* s, NativeLayouts.aup* source) {
+    xtc((NativeLayouts.auq*)s, (NativeLayouts.auq*)source);
     return s;
   }
   /// <summary>
   /// Same shape as ConstructFromRange: it builds from a uint range and a container base, and
   /// returns s.
   /// </summary>
-  internal static unsafe NativeLayouts.aup* ConstructAupFromRange(NativeLayouts.aup* s, uint* A_0, NativeLayouts._Container_base12* A_1) {
-    rkn((NativeLayouts.auq*)s, (uint*)A_0, (NativeLayouts._Container_base12*)A_1);
+  internal static unsafe NativeLayouts.aup* ConstructAupFromRange(NativeLayouts.aup* s, uint* container, NativeLayouts._Container_base12* parent) {
+    rkn((NativeLayouts.auq*)s, (uint*)container, (NativeLayouts._Container_base12*)parent);
     return s;
   }
   /// <summary>
-  /// Teardown always runs. The 40-byte string object is freed only when bit 1 of A_0 is set.
+  /// Teardown always runs. The 40-byte string object is freed only when bit 1 of flags is set.
   /// </summary>
-  internal static unsafe void* DestroyUnmanagedString(NativeLayouts.su* s, uint A_0) {
+  internal static unsafe void* DestroyUnmanagedString(NativeLayouts.su* s, uint flags) {
     scw((NativeLayouts.su*)s);
-    if (((int)A_0 & 1) != 0) {
+    if (((int)flags & 1) != 0) {
       delete((void*)s, 40UL);
     }
     void* t = (void*)s;
@@ -321,15 +321,15 @@ internal partial class Module1 {
     return t;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe boost.uj* CopyOptional(boost.uj* s, boost.uj* A_0) {
-    sdc((boost.optional_detail.uk*)s, (boost.optional_detail.uk*)A_0);
+  internal static unsafe boost.uj* CopyOptional(boost.uj* s, boost.uj* source) {
+    sdc((boost.optional_detail.uk*)s, (boost.optional_detail.uk*)source);
     return s;
   }
   /// <summary>
   /// Assigns through the optional's storage, with the same return rule as AssignOptional.
   /// </summary>
-  internal static unsafe boost.uj* AssignOptionalValue(boost.uj* s, boost.uj* A_0) {
-    xti((boost.optional_detail.uk*)s, (boost.optional_detail.uk*)A_0);
+  internal static unsafe boost.uj* AssignOptionalValue(boost.uj* s, boost.uj* source) {
+    xti((boost.optional_detail.uk*)s, (boost.optional_detail.uk*)source);
     return s;
   }
   /// <summary>
@@ -378,11 +378,11 @@ internal partial class Module1 {
     return t;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.azn* CopyAzn(NativeLayouts.azn* s, NativeLayouts.azn* A_0) {
+  internal static unsafe NativeLayouts.azn* CopyAzn(NativeLayouts.azn* s, NativeLayouts.azn* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.azu* CopyAzu(NativeLayouts.azu* s, NativeLayouts.azu* A_0) {
+  internal static unsafe NativeLayouts.azu* CopyAzu(NativeLayouts.azu* s, NativeLayouts.azu* source) {
     return s;
   }
   internal static unsafe void* @new(ulong __unnamed000, void* _Where, aj.__clr_placement_new_t __unnamed002) {
@@ -412,53 +412,53 @@ internal partial class Module1 {
     sjp((Jaltevio_.System.Detail.AnyHolderBase*)s);
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.bkr* CopyBkr(NativeLayouts.bkr* s, NativeLayouts.bkr* A_0) {
+  internal static unsafe NativeLayouts.bkr* CopyBkr(NativeLayouts.bkr* s, NativeLayouts.bkr* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.bkt* CopyBkt(NativeLayouts.bkt* s, NativeLayouts.bkt* A_0) {
+  internal static unsafe NativeLayouts.bkt* CopyBkt(NativeLayouts.bkt* s, NativeLayouts.bkt* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.bkv* CopyBkv(NativeLayouts.bkv* s, NativeLayouts.bkv* A_0) {
+  internal static unsafe NativeLayouts.bkv* CopyBkv(NativeLayouts.bkv* s, NativeLayouts.bkv* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.bkx* CopyBkx(NativeLayouts.bkx* s, NativeLayouts.bkx* A_0) {
+  internal static unsafe NativeLayouts.bkx* CopyBkx(NativeLayouts.bkx* s, NativeLayouts.bkx* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.bkz* CopyBkz(NativeLayouts.bkz* s, NativeLayouts.bkz* A_0) {
+  internal static unsafe NativeLayouts.bkz* CopyBkz(NativeLayouts.bkz* s, NativeLayouts.bkz* source) {
     return s;
   }
   /// <summary>
-  /// Teardown always runs. The 8-byte block is freed only when bit 1 of A_0 is set.
+  /// Teardown always runs. The 8-byte block is freed only when bit 1 of flags is set.
   /// </summary>
-  internal static unsafe void* DestroyTemplateZt(Jaltevio_.System.Template.zt* s, uint A_0) {
+  internal static unsafe void* DestroyTemplateZt(Jaltevio_.System.Template.zt* s, uint flags) {
     sby((Jaltevio_.System.Template.zt*)s);
-    if (((int)A_0 & 1) != 0) {
+    if (((int)flags & 1) != 0) {
       delete((void*)s, 8UL);
     }
     void* t = (void*)s;
     return t;
   }
   /// <summary>
-  /// Teardown always runs. The 8-byte block is freed only when bit 1 of A_0 is set.
+  /// Teardown always runs. The 8-byte block is freed only when bit 1 of flags is set.
   /// </summary>
-  internal static unsafe void* DestroyTemplateZu(Jaltevio_.System.Template.zu* s, uint A_0) {
+  internal static unsafe void* DestroyTemplateZu(Jaltevio_.System.Template.zu* s, uint flags) {
     sbw((Jaltevio_.System.Template.zu*)s);
-    if (((int)A_0 & 1) != 0) {
+    if (((int)flags & 1) != 0) {
       delete((void*)s, 8UL);
     }
     void* t = (void*)s;
     return t;
   }
   /// <summary>
-  /// Teardown always runs. The 8-byte block is freed only when bit 1 of A_0 is set.
+  /// Teardown always runs. The 8-byte block is freed only when bit 1 of flags is set.
   /// </summary>
-  internal static unsafe void* DestroyTemplateZv(Jaltevio_.System.Template.zv* s, uint A_0) {
+  internal static unsafe void* DestroyTemplateZv(Jaltevio_.System.Template.zv* s, uint flags) {
     sbu((Jaltevio_.System.Template.zv*)s);
-    if (((int)A_0 & 1) != 0) {
+    if (((int)flags & 1) != 0) {
       delete((void*)s, 8UL);
     }
     void* t = (void*)s;
@@ -475,11 +475,11 @@ internal partial class Module1 {
     sjp((Jaltevio_.System.Detail.AnyHolderBase*)s);
   }
   /// <summary>
-  /// Teardown always runs. The 48-byte block is freed only when bit 1 of A_0 is set.
+  /// Teardown always runs. The 48-byte block is freed only when bit 1 of flags is set.
   /// </summary>
-  internal static unsafe void* DestroyAix(NativeLayouts.aix* s, uint A_0) {
+  internal static unsafe void* DestroyAix(NativeLayouts.aix* s, uint flags) {
     rns((NativeLayouts.aix*)s);
-    if (((int)A_0 & 1) != 0) {
+    if (((int)flags & 1) != 0) {
       delete((void*)s, 48UL);
     }
     void* t = (void*)s;
@@ -496,15 +496,15 @@ internal partial class Module1 {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.bqr* CopyBqr(NativeLayouts.bqr* s, NativeLayouts.bqr* A_0) {
+  internal static unsafe NativeLayouts.bqr* CopyBqr(NativeLayouts.bqr* s, NativeLayouts.bqr* source) {
     return s;
   }
   /// <summary>
-  /// Teardown always runs. The 8-byte block is freed only when bit 1 of A_0 is set.
+  /// Teardown always runs. The 8-byte block is freed only when bit 1 of flags is set.
   /// </summary>
-  internal static unsafe void* DestroyTemplateBeo(Jaltevio_.System.Template.beo* s, uint A_0) {
+  internal static unsafe void* DestroyTemplateBeo(Jaltevio_.System.Template.beo* s, uint flags) {
     shb((Jaltevio_.System.Template.beo*)s);
-    if (((int)A_0 & 1) != 0) {
+    if (((int)flags & 1) != 0) {
       delete((void*)s, 8UL);
     }
     void* t = (void*)s;
@@ -614,31 +614,31 @@ internal partial class Module1 {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.cgd* CopyCgd(NativeLayouts.cgd* s, NativeLayouts.cgd* A_0) {
+  internal static unsafe NativeLayouts.cgd* CopyCgd(NativeLayouts.cgd* s, NativeLayouts.cgd* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.cge* CopyCge(NativeLayouts.cge* s, NativeLayouts.cge* A_0) {
+  internal static unsafe NativeLayouts.cge* CopyCge(NativeLayouts.cge* s, NativeLayouts.cge* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.cgf* CopyCgf(NativeLayouts.cgf* s, NativeLayouts.cgf* A_0) {
+  internal static unsafe NativeLayouts.cgf* CopyCgf(NativeLayouts.cgf* s, NativeLayouts.cgf* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.cgg* CopyCgg(NativeLayouts.cgg* s, NativeLayouts.cgg* A_0) {
+  internal static unsafe NativeLayouts.cgg* CopyCgg(NativeLayouts.cgg* s, NativeLayouts.cgg* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.cgh* CopyCgh(NativeLayouts.cgh* s, NativeLayouts.cgh* A_0) {
+  internal static unsafe NativeLayouts.cgh* CopyCgh(NativeLayouts.cgh* s, NativeLayouts.cgh* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.cgi* CopyCgi(NativeLayouts.cgi* s, NativeLayouts.cgi* A_0) {
+  internal static unsafe NativeLayouts.cgi* CopyCgi(NativeLayouts.cgi* s, NativeLayouts.cgi* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.cgj* CopyCgj(NativeLayouts.cgj* s, NativeLayouts.cgj* A_0) {
+  internal static unsafe NativeLayouts.cgj* CopyCgj(NativeLayouts.cgj* s, NativeLayouts.cgj* source) {
     return s;
   }
   internal static unsafe void DisposeAnyHolderCih(Jaltevio_.System.Detail.cih* s) {
@@ -651,15 +651,15 @@ internal partial class Module1 {
     sjp((Jaltevio_.System.Detail.AnyHolderBase*)s);
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.ckp* CopyCkp(NativeLayouts.ckp* s, NativeLayouts.ckp* A_0) {
+  internal static unsafe NativeLayouts.ckp* CopyCkp(NativeLayouts.ckp* s, NativeLayouts.ckp* source) {
     return s;
   }
   /// <summary>
-  /// Teardown always runs. The 8-byte block is freed only when bit 1 of A_0 is set.
+  /// Teardown always runs. The 8-byte block is freed only when bit 1 of flags is set.
   /// </summary>
-  internal static unsafe void* DestroyTemplateAbz(Jaltevio_.System.Template.abz* s, uint A_0) {
+  internal static unsafe void* DestroyTemplateAbz(Jaltevio_.System.Template.abz* s, uint flags) {
     sov((Jaltevio_.System.Template.abz*)s);
-    if (((int)A_0 & 1) != 0) {
+    if (((int)flags & 1) != 0) {
       delete((void*)s, 8UL);
     }
     void* t = (void*)s;
@@ -755,11 +755,11 @@ internal partial class Module1 {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.diy* CopyDiy(NativeLayouts.diy* s, NativeLayouts.diy* A_0) {
+  internal static unsafe NativeLayouts.diy* CopyDiy(NativeLayouts.diy* s, NativeLayouts.diy* source) {
     return s;
   }
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe NativeLayouts.dja* CopyDja(NativeLayouts.dja* s, NativeLayouts.dja* A_0) {
+  internal static unsafe NativeLayouts.dja* CopyDja(NativeLayouts.dja* s, NativeLayouts.dja* source) {
     return s;
   }
   internal static unsafe void delete(void* A_0, void* A_1, h.__clr_placement_new_t A_2) {}
