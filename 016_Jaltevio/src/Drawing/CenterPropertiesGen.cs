@@ -60,11 +60,11 @@ namespace Jaltevio.Drawing
 			remove
 			{
 				// Records whether the list was non-empty before the removal.
-				bool flag2 = GetPropertyChanging();
+				bool hadHandlers = GetPropertyChanging();
 				GetPropertyChanging().Remove(value);
 				// Unhooks natively only when this removal empties a list that held handlers;
 				// removing an unknown handler from an empty list does nothing natively.
-				if (flag2 && !(bool)GetPropertyChanging())
+				if (hadHandlers && !(bool)GetPropertyChanging())
 				{
 					Jaltevio.Interop.Template.CacheMap* ptr = m_proxy.Proxy();
 					global::System.GC.KeepAlive(this);
@@ -111,10 +111,10 @@ namespace Jaltevio.Drawing
 			}
 			remove
 			{
-				bool flag2 = GetPropertyChanged();
+				bool hadHandlers = GetPropertyChanged();
 				GetPropertyChanged().Remove(value);
 				// Unhooks the native changed notification only when the last handler leaves.
-				if (flag2 && !(bool)GetPropertyChanged())
+				if (hadHandlers && !(bool)GetPropertyChanged())
 				{
 					Jaltevio.Interop.Template.CacheMap* ptr = m_proxy.Proxy();
 					global::System.GC.KeepAlive(this);

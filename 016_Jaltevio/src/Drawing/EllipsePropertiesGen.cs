@@ -47,10 +47,10 @@ namespace Jaltevio.Drawing
 			}
 			remove
 			{
-				bool flag2 = GetPropertyChanging();
+				bool hadHandlers = GetPropertyChanging();
 				GetPropertyChanging().Remove(value);
 				// Unhooks natively only when this removal empties a list that held handlers.
-				if (flag2 && !(bool)GetPropertyChanging())
+				if (hadHandlers && !(bool)GetPropertyChanging())
 				{
 					Jaltevio.Interop.Template.CacheDescriptor* ptr = m_proxy.Proxy();
 					global::System.GC.KeepAlive(this);
@@ -94,10 +94,10 @@ namespace Jaltevio.Drawing
 			}
 			remove
 			{
-				bool flag2 = GetPropertyChanged();
+				bool hadHandlers = GetPropertyChanged();
 				GetPropertyChanged().Remove(value);
 				// Unhooks natively only when the last changed handler is removed.
-				if (flag2 && !(bool)GetPropertyChanged())
+				if (hadHandlers && !(bool)GetPropertyChanged())
 				{
 					Jaltevio.Interop.Template.CacheDescriptor* ptr = m_proxy.Proxy();
 					global::System.GC.KeepAlive(this);

@@ -190,10 +190,10 @@ namespace Jaltevio.Drawing
                 // Native notification is switched off only when this removal takes the list from
                 // having subscribers to empty. Removing from an already empty list calls nothing
                 // native.
-                bool flag = true;
-                bool flag2 = GetItemAdding();
+                bool expected = true;
+                bool hadHandlers = GetItemAdding();
                 GetItemAdding().Remove(value);
-                if (flag2 == flag && !GetItemAdding())
+                if (hadHandlers == expected && !GetItemAdding())
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -237,10 +237,10 @@ namespace Jaltevio.Drawing
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetItemAdded();
+                bool expected = true;
+                bool hadHandlers = GetItemAdded();
                 GetItemAdded().Remove(value);
-                if (flag2 == flag && !GetItemAdded())
+                if (hadHandlers == expected && !GetItemAdded())
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -282,10 +282,10 @@ namespace Jaltevio.Drawing
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetItemChanging();
+                bool expected = true;
+                bool hadHandlers = GetItemChanging();
                 GetItemChanging().Remove(value);
-                if (flag2 == flag && !GetItemChanging())
+                if (hadHandlers == expected && !GetItemChanging())
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -327,10 +327,10 @@ namespace Jaltevio.Drawing
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetItemChanged();
+                bool expected = true;
+                bool hadHandlers = GetItemChanged();
                 GetItemChanged().Remove(value);
-                if (flag2 == flag && !GetItemChanged())
+                if (hadHandlers == expected && !GetItemChanged())
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -372,10 +372,10 @@ namespace Jaltevio.Drawing
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetItemRemoving();
+                bool expected = true;
+                bool hadHandlers = GetItemRemoving();
                 GetItemRemoving().Remove(value);
-                if (flag2 == flag && !GetItemRemoving())
+                if (hadHandlers == expected && !GetItemRemoving())
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -417,10 +417,10 @@ namespace Jaltevio.Drawing
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetItemRemoved();
+                bool expected = true;
+                bool hadHandlers = GetItemRemoved();
                 GetItemRemoved().Remove(value);
-                if (flag2 == flag && !GetItemRemoved())
+                if (hadHandlers == expected && !GetItemRemoved())
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -462,10 +462,10 @@ namespace Jaltevio.Drawing
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetClearing();
+                bool expected = true;
+                bool hadHandlers = GetClearing();
                 GetClearing().Remove(value);
-                if (flag2 == flag && !GetClearing())
+                if (hadHandlers == expected && !GetClearing())
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -507,10 +507,10 @@ namespace Jaltevio.Drawing
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetCleared();
+                bool expected = true;
+                bool hadHandlers = GetCleared();
                 GetCleared().Remove(value);
-                if (flag2 == flag && !GetCleared())
+                if (hadHandlers == expected && !GetCleared())
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);

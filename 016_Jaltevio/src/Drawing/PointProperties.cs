@@ -52,10 +52,10 @@ namespace Jaltevio.Drawing
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetPropertyChanging();
+                bool expected = true;
+                bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Remove(value);
-                if (flag2 == flag && !GetPropertyChanging())
+                if (hadHandlers == expected && !GetPropertyChanging())
                 {
                     PointPropertiesHandle proxy = m_proxy;
                     BufferState* p = proxy.Proxy();
@@ -103,10 +103,10 @@ namespace Jaltevio.Drawing
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetPropertyChanged();
+                bool expected = true;
+                bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Remove(value);
-                if (flag2 == flag && !GetPropertyChanged())
+                if (hadHandlers == expected && !GetPropertyChanged())
                 {
                     PointPropertiesHandle proxy = m_proxy;
                     BufferState* p = proxy.Proxy();
