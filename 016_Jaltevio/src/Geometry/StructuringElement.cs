@@ -221,12 +221,12 @@ namespace Jaltevio.Geometry
                 // The native listener is disconnected only when handlers existed before the
                 // removal and none remain after it, so removing from an already empty list does
                 // not disconnect twice.
-                bool flag = true;
-                bool flag2 = GetItemAdding();
+                bool expected = true;
+                bool hadHandlers = GetItemAdding();
                 global::Jaltevio . System.WeakMulticastDelegate itemAdding = GetItemAdding();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 itemAdding.Remove(value2);
-                if (flag2 == flag && !GetItemAdding())
+                if (hadHandlers == expected && !GetItemAdding())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.DisconnectItemAdding((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -271,12 +271,12 @@ namespace Jaltevio.Geometry
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetItemAdded();
+                bool expected = true;
+                bool hadHandlers = GetItemAdded();
                 global::Jaltevio . System.WeakMulticastDelegate itemAdded = GetItemAdded();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 itemAdded.Remove(value2);
-                if (flag2 == flag && !GetItemAdded())
+                if (hadHandlers == expected && !GetItemAdded())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.DisconnectItemAdded((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -319,12 +319,12 @@ namespace Jaltevio.Geometry
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetItemChanging();
+                bool expected = true;
+                bool hadHandlers = GetItemChanging();
                 global::Jaltevio . System.WeakMulticastDelegate itemChanging = GetItemChanging();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 itemChanging.Remove(value2);
-                if (flag2 == flag && !GetItemChanging())
+                if (hadHandlers == expected && !GetItemChanging())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.DisconnectItemChanging((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -367,12 +367,12 @@ namespace Jaltevio.Geometry
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetItemChanged();
+                bool expected = true;
+                bool hadHandlers = GetItemChanged();
                 global::Jaltevio . System.WeakMulticastDelegate itemChanged = GetItemChanged();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 itemChanged.Remove(value2);
-                if (flag2 == flag && !GetItemChanged())
+                if (hadHandlers == expected && !GetItemChanged())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.DisconnectItemChanged((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -415,12 +415,12 @@ namespace Jaltevio.Geometry
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetItemRemoving();
+                bool expected = true;
+                bool hadHandlers = GetItemRemoving();
                 global::Jaltevio . System.WeakMulticastDelegate itemRemoving = GetItemRemoving();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 itemRemoving.Remove(value2);
-                if (flag2 == flag && !GetItemRemoving())
+                if (hadHandlers == expected && !GetItemRemoving())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.DisconnectItemRemoving((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -463,12 +463,12 @@ namespace Jaltevio.Geometry
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetItemRemoved();
+                bool expected = true;
+                bool hadHandlers = GetItemRemoved();
                 global::Jaltevio . System.WeakMulticastDelegate itemRemoved = GetItemRemoved();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 itemRemoved.Remove(value2);
-                if (flag2 == flag && !GetItemRemoved())
+                if (hadHandlers == expected && !GetItemRemoved())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.DisconnectItemRemoved((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -511,12 +511,12 @@ namespace Jaltevio.Geometry
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetClearing();
+                bool expected = true;
+                bool hadHandlers = GetClearing();
                 global::Jaltevio . System.WeakMulticastDelegate clearing = GetClearing();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 clearing.Remove(value2);
-                if (flag2 == flag && !GetClearing())
+                if (hadHandlers == expected && !GetClearing())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.DisconnectClearing((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -559,12 +559,12 @@ namespace Jaltevio.Geometry
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetCleared();
+                bool expected = true;
+                bool hadHandlers = GetCleared();
                 global::Jaltevio . System.WeakMulticastDelegate cleared = GetCleared();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 cleared.Remove(value2);
-                if (flag2 == flag && !GetCleared())
+                if (hadHandlers == expected && !GetCleared())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.DisconnectCleared((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -610,12 +610,12 @@ namespace Jaltevio.Geometry
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetPropertyChanging();
+                bool expected = true;
+                bool hadHandlers = GetPropertyChanging();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanging = GetPropertyChanging();
                 global::Jaltevio . System.PropertyChangingEventHandler value2 = value;
                 propertyChanging.Remove(value2);
-                if (flag2 == flag && !GetPropertyChanging())
+                if (hadHandlers == expected && !GetPropertyChanging())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.DisconnectStructuringElementPropertyChanging(proxy);
@@ -658,12 +658,12 @@ namespace Jaltevio.Geometry
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetPropertyChanged();
+                bool expected = true;
+                bool hadHandlers = GetPropertyChanged();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanged = GetPropertyChanged();
                 global::Jaltevio . System.PropertyChangedEventHandler value2 = value;
                 propertyChanged.Remove(value2);
-                if (flag2 == flag && !GetPropertyChanged())
+                if (hadHandlers == expected && !GetPropertyChanged())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.DisconnectStructuringElementPropertyChanged(proxy);

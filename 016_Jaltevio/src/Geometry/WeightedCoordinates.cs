@@ -60,12 +60,12 @@ namespace Jaltevio.Geometry
             {
                 // Disconnects the native listener only when the last handler is removed, keeping
                 // one connection per non-empty handler list.
-                bool flag = true;
-                bool flag2 = GetPropertyChanging();
+                bool expected = true;
+                bool hadHandlers = GetPropertyChanging();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanging = GetPropertyChanging();
                 global::Jaltevio . System.PropertyChangingEventHandler value2 = value;
                 propertyChanging.Remove(value2);
-                if (flag2 == flag && !GetPropertyChanging())
+                if (hadHandlers == expected && !GetPropertyChanging())
                 {
                     Interop.Template.SlotDescriptor* proxy = m_proxy.Proxy();
                     Module1.DisconnectWeightedCoordinatesPropertyChanging(proxy);
@@ -108,12 +108,12 @@ namespace Jaltevio.Geometry
             }
             remove
             {
-                bool flag = true;
-                bool flag2 = GetPropertyChanged();
+                bool expected = true;
+                bool hadHandlers = GetPropertyChanged();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanged = GetPropertyChanged();
                 global::Jaltevio . System.PropertyChangedEventHandler value2 = value;
                 propertyChanged.Remove(value2);
-                if (flag2 == flag && !GetPropertyChanged())
+                if (hadHandlers == expected && !GetPropertyChanged())
                 {
                     Interop.Template.SlotDescriptor* proxy = m_proxy.Proxy();
                     Module1.DisconnectWeightedCoordinatesPropertyChanged(proxy);
