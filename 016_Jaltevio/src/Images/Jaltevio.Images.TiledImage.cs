@@ -107,14 +107,14 @@ namespace Jaltevio.Images
 			}
 			remove
 			{
-				bool flag2 = (bool)GetPropertyChanging();
+				bool hadHandlers = (bool)GetPropertyChanging();
 				try
 				{
 					GetPropertyChanging().Remove(value);
 					// The native call runs only when this removal emptied a list that was
 					// non-empty. Removing an unknown handler, or removing from an empty list,
 					// leaves the native side alone.
-					if (flag2 && !(bool)GetPropertyChanging())
+					if (hadHandlers && !(bool)GetPropertyChanging())
 					{
 						unsafe
 						{
@@ -180,11 +180,11 @@ namespace Jaltevio.Images
 			}
 			remove
 			{
-				bool flag2 = (bool)GetPropertyChanged();
+				bool hadHandlers = (bool)GetPropertyChanged();
 				try
 				{
 					GetPropertyChanged().Remove(value);
-					if (flag2 && !(bool)GetPropertyChanged())
+					if (hadHandlers && !(bool)GetPropertyChanged())
 					{
 						unsafe
 						{

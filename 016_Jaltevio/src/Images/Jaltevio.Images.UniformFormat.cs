@@ -60,13 +60,13 @@ namespace Jaltevio.Images
 			}
 			remove
 			{
-				bool flag2 = (bool)GetPropertyChanging();
+				bool hadHandlers = (bool)GetPropertyChanging();
 				try
 				{
 					GetPropertyChanging().Remove(value);
 					// Unsubscribes natively only when this removal emptied a previously non-empty
 					// list.
-					if (flag2 && !(bool)GetPropertyChanging())
+					if (hadHandlers && !(bool)GetPropertyChanging())
 					{
 						StreamChunk* proxy = GetProxy();
 						GC.KeepAlive(this);
@@ -123,12 +123,12 @@ namespace Jaltevio.Images
 			}
 			remove
 			{
-				bool flag2 = (bool)GetPropertyChanged();
+				bool hadHandlers = (bool)GetPropertyChanged();
 				try
 				{
 					GetPropertyChanged().Remove(value);
 					// Same last-subscriber rule for PropertyChanged.
-					if (flag2 && !(bool)GetPropertyChanged())
+					if (hadHandlers && !(bool)GetPropertyChanged())
 					{
 						StreamChunk* proxy = GetProxy();
 						GC.KeepAlive(this);

@@ -56,13 +56,13 @@ namespace Jaltevio.Images.Capture
 			}
 			remove
 			{
-				bool flag2 = (bool)GetPropertyChanging();
+				bool hadHandlers = (bool)GetPropertyChanging();
 				try
 				{
 					GetPropertyChanging().Remove(value);
 					// The native call runs only when this removal empties a previously non-empty
 					// list.
-					if (flag2 && !(bool)GetPropertyChanging())
+					if (hadHandlers && !(bool)GetPropertyChanging())
 					{
 						HandleMap* proxy = GetProxy();
 						GC.KeepAlive(this);
@@ -119,12 +119,12 @@ namespace Jaltevio.Images.Capture
 			}
 			remove
 			{
-				bool flag2 = (bool)GetPropertyChanged();
+				bool hadHandlers = (bool)GetPropertyChanged();
 				try
 				{
 					GetPropertyChanged().Remove(value);
 					// Same last-subscriber rule for PropertyChanged.
-					if (flag2 && !(bool)GetPropertyChanged())
+					if (hadHandlers && !(bool)GetPropertyChanged())
 					{
 						HandleMap* proxy = GetProxy();
 						GC.KeepAlive(this);
