@@ -192,10 +192,10 @@ namespace Jaltevio.Measurements
         // native.
         remove
           {
-            bool flag1 = true;
-            bool flag2 = (bool) this.GetItemAdding();
+            bool expected = true;
+            bool hadHandlers = (bool) this.GetItemAdding();
             this.GetItemAdding().Remove((Delegate) value);
-            if (flag2 == flag1 && !(bool) this.GetItemAdding())
+            if (hadHandlers == expected && !(bool) this.GetItemAdding())
               Module1.bajl(this.m_proxy.Proxy());
             global::System.GC.KeepAlive((object) this);
           }
@@ -236,10 +236,10 @@ namespace Jaltevio.Measurements
 
         remove
           {
-            bool flag1 = true;
-            bool flag2 = (bool) this.GetItemAdded();
+            bool expected = true;
+            bool hadHandlers = (bool) this.GetItemAdded();
             this.GetItemAdded().Remove((Delegate) value);
-            if (flag2 == flag1 && !(bool) this.GetItemAdded())
+            if (hadHandlers == expected && !(bool) this.GetItemAdded())
               Module1.bajj(this.m_proxy.Proxy());
             global::System.GC.KeepAlive((object) this);
           }
@@ -276,10 +276,10 @@ namespace Jaltevio.Measurements
 
         remove
           {
-            bool flag1 = true;
-            bool flag2 = (bool) this.GetItemChanging();
+            bool expected = true;
+            bool hadHandlers = (bool) this.GetItemChanging();
             this.GetItemChanging().Remove((Delegate) value);
-            if (flag2 == flag1 && !(bool) this.GetItemChanging())
+            if (hadHandlers == expected && !(bool) this.GetItemChanging())
               Module1.bajd(this.m_proxy.Proxy());
             global::System.GC.KeepAlive((object) this);
           }
@@ -316,10 +316,10 @@ namespace Jaltevio.Measurements
 
         remove
           {
-            bool flag1 = true;
-            bool flag2 = (bool) this.GetItemChanged();
+            bool expected = true;
+            bool hadHandlers = (bool) this.GetItemChanged();
             this.GetItemChanged().Remove((Delegate) value);
-            if (flag2 == flag1 && !(bool) this.GetItemChanged())
+            if (hadHandlers == expected && !(bool) this.GetItemChanged())
               Module1.bajb(this.m_proxy.Proxy());
             global::System.GC.KeepAlive((object) this);
           }
@@ -356,10 +356,10 @@ namespace Jaltevio.Measurements
 
         remove
           {
-            bool flag1 = true;
-            bool flag2 = (bool) this.GetItemRemoving();
+            bool expected = true;
+            bool hadHandlers = (bool) this.GetItemRemoving();
             this.GetItemRemoving().Remove((Delegate) value);
-            if (flag2 == flag1 && !(bool) this.GetItemRemoving())
+            if (hadHandlers == expected && !(bool) this.GetItemRemoving())
               Module1.bajh(this.m_proxy.Proxy());
             global::System.GC.KeepAlive((object) this);
           }
@@ -396,10 +396,10 @@ namespace Jaltevio.Measurements
 
         remove
           {
-            bool flag1 = true;
-            bool flag2 = (bool) this.GetItemRemoved();
+            bool expected = true;
+            bool hadHandlers = (bool) this.GetItemRemoved();
             this.GetItemRemoved().Remove((Delegate) value);
-            if (flag2 == flag1 && !(bool) this.GetItemRemoved())
+            if (hadHandlers == expected && !(bool) this.GetItemRemoved())
               Module1.bajf(this.m_proxy.Proxy());
             global::System.GC.KeepAlive((object) this);
           }
@@ -436,10 +436,10 @@ namespace Jaltevio.Measurements
 
         remove
           {
-            bool flag1 = true;
-            bool flag2 = (bool) this.GetClearing();
+            bool expected = true;
+            bool hadHandlers = (bool) this.GetClearing();
             this.GetClearing().Remove((Delegate) value);
-            if (flag2 == flag1 && !(bool) this.GetClearing())
+            if (hadHandlers == expected && !(bool) this.GetClearing())
               Module1.baiz(this.m_proxy.Proxy());
             global::System.GC.KeepAlive((object) this);
           }
@@ -476,10 +476,10 @@ namespace Jaltevio.Measurements
 
         remove
           {
-            bool flag1 = true;
-            bool flag2 = (bool) this.GetCleared();
+            bool expected = true;
+            bool hadHandlers = (bool) this.GetCleared();
             this.GetCleared().Remove((Delegate) value);
-            if (flag2 == flag1 && !(bool) this.GetCleared())
+            if (hadHandlers == expected && !(bool) this.GetCleared())
               Module1.baix(this.m_proxy.Proxy());
             global::System.GC.KeepAlive((object) this);
           }

@@ -102,10 +102,10 @@ namespace Jaltevio.Measurements
             {
                 // Disconnects from native only when the store had handlers before the removal and
                 // has none after, so each connect is paired with one disconnect.
-                bool flag = true;
-                bool flag2 = this.GetPropertyChanging();
+                bool expected = true;
+                bool hadHandlers = this.GetPropertyChanging();
                 this.GetPropertyChanging().Remove(value);
-                if ((flag2 == flag) && !this.GetPropertyChanging())
+                if ((hadHandlers == expected) && !this.GetPropertyChanging())
                 {
                     TokenState* proxy = (TokenState*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -148,10 +148,10 @@ namespace Jaltevio.Measurements
             {
                 // The native notification is dropped only on the transition from some handlers to
                 // none.
-                bool flag = true;
-                bool flag2 = this.GetPropertyChanged();
+                bool expected = true;
+                bool hadHandlers = this.GetPropertyChanged();
                 this.GetPropertyChanged().Remove(value);
-                if ((flag2 == flag) && !this.GetPropertyChanged())
+                if ((hadHandlers == expected) && !this.GetPropertyChanged())
                 {
                     TokenState* proxy = (TokenState*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);

@@ -137,10 +137,10 @@ namespace Jaltevio.Measurements
             remove
             {
                 // Disconnects native ItemAdding only when the last handler is removed.
-                bool flag = true;
-                bool flag2 = this.GetItemAdding();
+                bool expected = true;
+                bool hadHandlers = this.GetItemAdding();
                 this.GetItemAdding().Remove(value);
-                if ((flag2 == flag) && !this.GetItemAdding())
+                if ((hadHandlers == expected) && !this.GetItemAdding())
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -179,10 +179,10 @@ namespace Jaltevio.Measurements
             remove
             {
                 // Disconnects only when the handler count goes from some to none.
-                bool flag = true;
-                bool flag2 = this.GetItemAdded();
+                bool expected = true;
+                bool hadHandlers = this.GetItemAdded();
                 this.GetItemAdded().Remove(value);
-                if ((flag2 == flag) && !this.GetItemAdded())
+                if ((hadHandlers == expected) && !this.GetItemAdded())
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -221,10 +221,10 @@ namespace Jaltevio.Measurements
             remove
             {
                 // Disconnects when the last ItemChanging handler is removed.
-                bool flag = true;
-                bool flag2 = this.GetItemChanging();
+                bool expected = true;
+                bool hadHandlers = this.GetItemChanging();
                 this.GetItemChanging().Remove(value);
-                if ((flag2 == flag) && !this.GetItemChanging())
+                if ((hadHandlers == expected) && !this.GetItemChanging())
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -263,10 +263,10 @@ namespace Jaltevio.Measurements
             remove
             {
                 // Disconnects when the last ItemChanged handler is removed.
-                bool flag = true;
-                bool flag2 = this.GetItemChanged();
+                bool expected = true;
+                bool hadHandlers = this.GetItemChanged();
                 this.GetItemChanged().Remove(value);
-                if ((flag2 == flag) && !this.GetItemChanged())
+                if ((hadHandlers == expected) && !this.GetItemChanged())
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -305,10 +305,10 @@ namespace Jaltevio.Measurements
             remove
             {
                 // Disconnects when the last ItemRemoving handler is removed.
-                bool flag = true;
-                bool flag2 = this.GetItemRemoving();
+                bool expected = true;
+                bool hadHandlers = this.GetItemRemoving();
                 this.GetItemRemoving().Remove(value);
-                if ((flag2 == flag) && !this.GetItemRemoving())
+                if ((hadHandlers == expected) && !this.GetItemRemoving())
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -347,10 +347,10 @@ namespace Jaltevio.Measurements
             remove
             {
                 // Disconnects when the last ItemRemoved handler is removed.
-                bool flag = true;
-                bool flag2 = this.GetItemRemoved();
+                bool expected = true;
+                bool hadHandlers = this.GetItemRemoved();
                 this.GetItemRemoved().Remove(value);
-                if ((flag2 == flag) && !this.GetItemRemoved())
+                if ((hadHandlers == expected) && !this.GetItemRemoved())
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -389,10 +389,10 @@ namespace Jaltevio.Measurements
             remove
             {
                 // Disconnects when the last Clearing handler is removed.
-                bool flag = true;
-                bool flag2 = this.GetClearing();
+                bool expected = true;
+                bool hadHandlers = this.GetClearing();
                 this.GetClearing().Remove(value);
-                if ((flag2 == flag) && !this.GetClearing())
+                if ((hadHandlers == expected) && !this.GetClearing())
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -431,10 +431,10 @@ namespace Jaltevio.Measurements
             remove
             {
                 // Disconnects when the last Cleared handler is removed.
-                bool flag = true;
-                bool flag2 = this.GetCleared();
+                bool expected = true;
+                bool hadHandlers = this.GetCleared();
                 this.GetCleared().Remove(value);
-                if ((flag2 == flag) && !this.GetCleared())
+                if ((hadHandlers == expected) && !this.GetCleared())
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
