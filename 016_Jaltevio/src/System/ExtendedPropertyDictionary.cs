@@ -117,11 +117,11 @@ namespace Jaltevio.System
                 // The native disconnect happens only when the list had handlers before Remove and
                 // has none after, so removing a handler that was never added does not disconnect
                 // twice.
-                bool flag;
-                bool flag2 = true;
-                flag = this.GetItemAdding();
+                bool hadHandlers;
+                bool expected = true;
+                hadHandlers = this.GetItemAdding();
                 this.GetItemAdding().Remove(value);
-                if (flag == flag2 && !this.GetItemAdding())
+                if (hadHandlers == expected && !this.GetItemAdding())
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -186,11 +186,11 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                bool flag2 = true;
-                flag = this.GetItemAdded();
+                bool hadHandlers;
+                bool expected = true;
+                hadHandlers = this.GetItemAdded();
                 this.GetItemAdded().Remove(value);
-                if (flag == flag2 && !this.GetItemAdded())
+                if (hadHandlers == expected && !this.GetItemAdded())
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -251,11 +251,11 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                bool flag2 = true;
-                flag = this.GetItemChanging();
+                bool hadHandlers;
+                bool expected = true;
+                hadHandlers = this.GetItemChanging();
                 this.GetItemChanging().Remove(value);
-                if (flag == flag2 && !this.GetItemChanging())
+                if (hadHandlers == expected && !this.GetItemChanging())
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -316,11 +316,11 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                bool flag2 = true;
-                flag = this.GetItemChanged();
+                bool hadHandlers;
+                bool expected = true;
+                hadHandlers = this.GetItemChanged();
                 this.GetItemChanged().Remove(value);
-                if (flag == flag2 && !this.GetItemChanged())
+                if (hadHandlers == expected && !this.GetItemChanged())
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -381,11 +381,11 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                bool flag2 = true;
-                flag = this.GetItemRemoving();
+                bool hadHandlers;
+                bool expected = true;
+                hadHandlers = this.GetItemRemoving();
                 this.GetItemRemoving().Remove(value);
-                if (flag == flag2 && !this.GetItemRemoving())
+                if (hadHandlers == expected && !this.GetItemRemoving())
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -446,11 +446,11 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                bool flag2 = true;
-                flag = this.GetItemRemoved();
+                bool hadHandlers;
+                bool expected = true;
+                hadHandlers = this.GetItemRemoved();
                 this.GetItemRemoved().Remove(value);
-                if (flag == flag2 && !this.GetItemRemoved())
+                if (hadHandlers == expected && !this.GetItemRemoved())
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -511,11 +511,11 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                bool flag2 = true;
-                flag = this.GetClearing();
+                bool hadHandlers;
+                bool expected = true;
+                hadHandlers = this.GetClearing();
                 this.GetClearing().Remove(value);
-                if (flag == flag2 && !this.GetClearing())
+                if (hadHandlers == expected && !this.GetClearing())
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -576,11 +576,11 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                bool flag2 = true;
-                flag = this.GetCleared();
+                bool hadHandlers;
+                bool expected = true;
+                hadHandlers = this.GetCleared();
                 this.GetCleared().Remove(value);
-                if (flag == flag2 && !this.GetCleared())
+                if (hadHandlers == expected && !this.GetCleared())
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -719,11 +719,11 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                bool flag2 = true;
-                flag = this.GetPropertyChanging();
+                bool hadHandlers;
+                bool expected = true;
+                hadHandlers = this.GetPropertyChanging();
                 this.GetPropertyChanging().Remove(value);
-                if (flag == flag2 && !this.GetPropertyChanging())
+                if (hadHandlers == expected && !this.GetPropertyChanging())
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -784,11 +784,11 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                bool flag2 = true;
-                flag = this.GetPropertyChanged();
+                bool hadHandlers;
+                bool expected = true;
+                hadHandlers = this.GetPropertyChanged();
                 this.GetPropertyChanged().Remove(value);
-                if (flag == flag2 && !this.GetPropertyChanged())
+                if (hadHandlers == expected && !this.GetPropertyChanged())
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
