@@ -134,16 +134,16 @@ namespace Jaltevio.Images.Filtering.Kriging
 			double angle = double.Parse(r.ReadElementString(), CultureInfo.InvariantCulture);
 			double anisotropy = double.Parse(r.ReadElementString(), CultureInfo.InvariantCulture);
 			list = new List<double>();
-			long num = 0L;
+			long index = 0L;
 			string attribute;
 			// Sill values come from the attributes Value_0, Value_1 and so on of the current
 			// element. Reading stops at the first missing index, so with Value_0, Value_1 and
 			// Value_3 only two sills are loaded.
 			r.MoveToContent();
-			while ((attribute = r.GetAttribute($"Value_{num}")) != null)
+			while ((attribute = r.GetAttribute($"Value_{index}")) != null)
 			{
 				list.Add(double.Parse(attribute, CultureInfo.InvariantCulture));
-				num++;
+				index++;
 			}
 			// The attributes are read before this call because ReadStartElement moves the reader
 			// past the element that carries them.
@@ -155,11 +155,11 @@ namespace Jaltevio.Images.Filtering.Kriging
 			Angle = angle;
 			Anisotropy = anisotropy;
 			Filter = filter;
-			int num2 = 0;
-			while (num2 < list.Count)
+			int i = 0;
+			while (i < list.Count)
 			{
-				SetSill(num2, list[num2]);
-				num2++;
+				SetSill(i, list[i]);
+				i++;
 			}
 			// Parameter 0 is never taken from XML. The first value goes to index 1 and the second
 			// to index 2, each only if the model has that many parameters. With ParameterCount 2,
