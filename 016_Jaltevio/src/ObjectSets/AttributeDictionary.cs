@@ -652,17 +652,17 @@ namespace Jaltevio.ObjectSets
       {
         // The array must hold Count items starting at index. For example, Count 3 and index 2 need
         // a length of at least 5.
-        int num = this.Count + index;
-        if (_array.Length < num)
+        int end = this.Count + index;
+        if (_array.Length < end)
         {
           throw new Exception(Library.LocalizedString("Array is too small"));
         }
-        int num2 = index;
+        int position = index;
         // Goes through this view's enumerator, so items are copied in index order.
         foreach (IAttribute attribute in ((IEnumerable<IAttribute>)this))
         {
-          _array[num2] = attribute;
-          num2++;
+          _array[position] = attribute;
+          position++;
         }
         
         GC.KeepAlive(this);

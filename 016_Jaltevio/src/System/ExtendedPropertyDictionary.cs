@@ -1015,20 +1015,20 @@ namespace Jaltevio.System
             {
                 // Needs Count free slots starting at index; for example Count 3 and index 2 need a
                 // length of at least 5.
-                int num = this.Count + index;
-                if (_array.Length < num)
+                int end = this.Count + index;
+                if (_array.Length < end)
                 {
                     throw new global::System.Exception(Library.LocalizedString("Array is too small"));
                 }
-                int num2 = index;
+                int position = index;
                 IEnumerator<IExtendedProperty> enumerator = this.GetEnumerator();
                 try
                 {
                     while (enumerator.MoveNext())
                     {
                         IExtendedProperty current = enumerator.Current;
-                        _array[num2] = current;
-                        num2++;
+                        _array[position] = current;
+                        position++;
                     }
                 }
                 finally

@@ -264,23 +264,23 @@ namespace Jaltevio.System
                 throw new ArgumentOutOfRangeException();
             }
             
-            // num is the last valid slot. An item that would land past it throws
+            // last is the last valid slot. An item that would land past it throws
             // ArgumentException, and by then earlier items have already been written to the array.
-            int num = _array.Length - 1;
-            int num2 = arrayIndex;
+            int last = _array.Length - 1;
+            int position = arrayIndex;
             IEnumerator<string> enumerator = this.GetEnumerator();
             try
             {
                 while (enumerator.MoveNext())
                 {
                     string str = enumerator.Current;
-                    if (num2 > num)
+                    if (position > last)
                     {
                         throw new ArgumentException();
                     }
                     
-                    _array[num2] = str;
-                    num2 = num2 + 1;
+                    _array[position] = str;
+                    position = position + 1;
                 }
             }
             finally

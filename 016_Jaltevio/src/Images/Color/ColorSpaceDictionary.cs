@@ -190,12 +190,12 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		{
 			// The index is not checked for being negative, so a negative index fails on the first
 			// write rather than here.
-			int num = Count + index;
-			if (_array.Length < num)
+			int end = Count + index;
+			if (_array.Length < end)
 			{
 				throw new global::System.Exception(Library.LocalizedString("Array is too small"));
 			}
-			int num2 = index;
+			int position = index;
 			// Items are copied in enumeration order. The enumerator's count snapshot fixes how
 			// many are written.
 			IEnumerator<IColorSpace?> enumerator = ((IEnumerable<IColorSpace>)this).GetEnumerator();
@@ -204,8 +204,8 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 				while (enumerator.MoveNext())
 				{
 					IColorSpace? current = enumerator.Current;
-					_array[num2] = current;
-					num2++;
+					_array[position] = current;
+					position++;
 				}
 			}
 			finally
