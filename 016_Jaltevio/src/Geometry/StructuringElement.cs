@@ -128,20 +128,20 @@ namespace Jaltevio.Geometry
                 // Count is read once; every item from 0 up to that count is copied, starting at
                 // slot index of the array, and nothing is copied when the collection is empty.
                 int count = Count;
-                int num = 0;
-                if (num < count)
+                int i = 0;
+                if (i < count)
                 {
-                    // The destination slot is num plus index, so source item 0 lands at a[index];
+                    // The destination slot is i plus index, so source item 0 lands at a[index];
                     // with index 2 and count 5, items 0..4 go to a[2..6].
-                    int num2 = index;
+                    int offset = index;
                     do
                     {
                         // The array is not checked for length up front; a too-short array throws
                         // IndexOutOfRangeException partway, leaving earlier slots written.
-                        a[num2 + num] = this[num];
-                        num++;
+                        a[offset + i] = this[i];
+                        i++;
                     }
-                    while (num < count);
+                    while (i < count);
                 }
             }
         }
