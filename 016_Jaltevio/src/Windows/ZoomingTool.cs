@@ -252,18 +252,18 @@ namespace Jaltevio.Windows
 
 			public virtual void CopyTo(Jaltevio.Commands.ICommand[] a, Int32 index)
 			{
-				int num;
-				int num2 = Count;
-				num = 0;
-				if (num < num2)
+				int i;
+				int count = Count;
+				i = 0;
+				if (i < count)
 				{
-					Int32 num3 = index;
+					Int32 offset = index;
 					do
 					{
-						a[num3 + num] = this[num];
-						num++;
+						a[offset + i] = this[i];
+						i++;
 					}
-					while (num < num2);
+					while (i < count);
 				}
 			}
 
