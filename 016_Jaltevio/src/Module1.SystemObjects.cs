@@ -675,11 +675,11 @@ internal partial class Module1
 		Pair<Jaltevio.ObjectSets.Key, double>[] array = new Pair<Jaltevio.ObjectSets.Key, double>[(int)GetNativeArraySize(unmanagedArray)];
 		// Walks from the last index down to 0; each slot is written exactly once, so the result
 		// matches a forward copy. For a size of 3 the indices visited are 2, 1, 0.
-		for (long num2 = (long)GetNativeArraySize(unmanagedArray) - 1L; num2 >= 0L; num2--)
+		for (long index = (long)GetNativeArraySize(unmanagedArray) - 1L; index >= 0L; index--)
 		{
 			// Each native element is converted into its own Pair before being stored.
-			Pair<Jaltevio.ObjectSets.Key, double> pair = PairFromNative(GetNativeArrayElement(unmanagedArray, (ulong)num2));
-			array[num2] = pair;
+			Pair<Jaltevio.ObjectSets.Key, double> pair = PairFromNative(GetNativeArrayElement(unmanagedArray, (ulong)index));
+			array[index] = pair;
 		}
 		return array;
 	}
