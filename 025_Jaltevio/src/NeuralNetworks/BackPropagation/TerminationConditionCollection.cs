@@ -47,20 +47,20 @@ namespace Jaltevio.NeuralNetworks.BackPropagation
         public virtual void CopyTo(ITerminationCondition[] a, int index)
         {
             int count = this.Count;
-            int num2 = 0;
+            int offset = 0;
             // Nothing is written when index is at or past Count, including an empty collection, so
             // the do-while body never runs with an out-of-range index.
             if (index >= count)
             {
                 return;
             }
-            // num2 holds minus the starting index, so index + num2 counts from zero as index
+            // offset holds minus the starting index, so index + offset counts from zero as index
             // advances.
-            num2 -= index;
+            offset -= index;
             do
             {
-                int num3 = index + num2;
-                a[num3] = this[index];
+                int slot = index + offset;
+                a[slot] = this[index];
                 index++;
             }
             while (index < count);
