@@ -17,24 +17,24 @@ namespace Jaltevio.Interop
       {
         // The inner finally frees the raw block only if bmnk throws before returning.
         PropertyChangedEventTarget* ptr1 = (PropertyChangedEventTarget*) Module1.@new(64UL);
-        bool flag1 = false;
+        bool constructed = false;
         PropertyChangedEventTarget* ptr2;
         try
         {
           if (ptr1 != null)
           {
             ptr2 = Module1.bmnk(ptr1);
-            flag1 = true;
+            constructed = true;
           }
           else
           {
             ptr2 = null;
-            flag1 = true;
+            constructed = true;
           }
         }
         finally
         {
-          if (!flag1)
+          if (!constructed)
             Module1.delete((void*) ptr1, 64UL);
         }
         IntPtr num = new IntPtr((void*) ptr2);
