@@ -174,17 +174,17 @@ public class AdministrationTool : ICommandContainer, IPropertyChangeEvents
 
     private void OnShowOptions(object sender, IExecutionEventArgs e)
     {
-        string text = Settings.Helper.ToXml(Aphelion4.Application.Settings, true);
+        string old = Settings.Helper.ToXml(Aphelion4.Application.Settings, true);
         using (new PropertyRestore(typeof(Aphelion4.Application), "ShortcutsEnabled", false))
         {
             if (m_optionsDialog.ShowDialog(Aphelion4.Application.MainForm) == DialogResult.Cancel)
             {
-                string text2 = Settings.Helper.ToXml(Aphelion4.Application.Settings, true);
-                if (text2 != text)
+                string current = Settings.Helper.ToXml(Aphelion4.Application.Settings, true);
+                if (current != old)
                 {
                     using (new PropertyRestore(Aphelion4.Application.Settings.Items, "m_isDefault", true))
                     {
-                        Aphelion4.Application.Settings.ReadXml(new XmlTextReader(new System.IO.StringReader(text), true));
+                        Aphelion4.Application.Settings.ReadXml(new XmlTextReader(new System.IO.StringReader(old), true));
                     }
                     for (int i = 1; i <= 4; i++)
                     {
