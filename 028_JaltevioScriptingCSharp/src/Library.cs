@@ -568,14 +568,14 @@ namespace Jaltevio.Scripting.CSharp
 
 				// A second statement is emitted only when Size differs from 1.0, which this code
 				// treats as the default.
-				string text2 =
+				string sizeText =
 					value.Size != 1.0 ?
 					string.Format( "{0}.Size = {1}", variableName, value.Size ) :
 					null;
 
-				declarationText = text2 == null
+				declarationText = sizeText == null
 					? new string[] { text }
-					: new string[] { text, text2 };
+					: new string[] { text, sizeText };
 				variables.Item1[variableName] = new WeakReference( value );
 				return variableName;
 			}
