@@ -321,8 +321,8 @@ namespace Jaltevio.Images.Segmentation
                 control.DrawToBitmap(b, new Rectangle(new Point(0, 0), control.Size));
             }
 
-            IntervalD i1 = m_interval1Editor.Value as IntervalD;
-            IntervalD i2 = m_interval2Editor.Value as IntervalD;
+            IntervalD interval1 = m_interval1Editor.Value as IntervalD;
+            IntervalD interval2 = m_interval2Editor.Value as IntervalD;
 
             Jaltevio.Images.IImage min = new Jaltevio.Images.Image(new Coordinates(2, 1, AxisEnum.XY));
 
@@ -332,29 +332,29 @@ namespace Jaltevio.Images.Segmentation
             IRangeD typeRange = System.Helper.NumericTypeRange(min.Format.NumericType);
 
             // Only band 0 is used here, and only the type bounds are clamped.
-            if (i1.Range[0].Minimum < typeRange.Minimum)
+            if (interval1.Range[0].Minimum < typeRange.Minimum)
                 min[new Coordinates(0, 0)] = Convert.ChangeType(typeRange.Minimum, valueType);
             else
-                min[new Coordinates(0, 0)] = Convert.ChangeType(i1.Range[0].Minimum, valueType);
+                min[new Coordinates(0, 0)] = Convert.ChangeType(interval1.Range[0].Minimum, valueType);
 
-            if (i1.Range[0].Maximum > typeRange.Maximum)
+            if (interval1.Range[0].Maximum > typeRange.Maximum)
                 min[new Coordinates(1, 0)] = Convert.ChangeType(typeRange.Maximum, valueType);
             else
-                min[new Coordinates(1, 0)] = Convert.ChangeType(i1.Range[0].Maximum, valueType);
+                min[new Coordinates(1, 0)] = Convert.ChangeType(interval1.Range[0].Maximum, valueType);
 
             Jaltevio.Images.IImage scrmin = ImageToScreenMap(imageView, viewer).Map(min);
             uint v1min = Convert.ToUInt32(scrmin[new Coordinates(0, 0)]);
             uint v1max = Convert.ToUInt32(scrmin[new Coordinates(1, 0)]);
 
-            if (i2.Range[0].Minimum < typeRange.Minimum)
+            if (interval2.Range[0].Minimum < typeRange.Minimum)
                 min[new Coordinates(0, 0)] = Convert.ChangeType(typeRange.Minimum, valueType);
             else
-                min[new Coordinates(0, 0)] = Convert.ChangeType(i2.Range[0].Minimum, valueType);
+                min[new Coordinates(0, 0)] = Convert.ChangeType(interval2.Range[0].Minimum, valueType);
 
-            if (i2.Range[0].Maximum > typeRange.Maximum)
+            if (interval2.Range[0].Maximum > typeRange.Maximum)
                 min[new Coordinates(1, 0)] = Convert.ChangeType(typeRange.Maximum, valueType);
             else
-                min[new Coordinates(1, 0)] = Convert.ChangeType(i2.Range[0].Maximum, valueType);
+                min[new Coordinates(1, 0)] = Convert.ChangeType(interval2.Range[0].Maximum, valueType);
 
             scrmin = ImageToScreenMap(imageView, viewer).Map(min);
             uint v2min = Convert.ToUInt32(scrmin[new Coordinates(0, 0)]);
