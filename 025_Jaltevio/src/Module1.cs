@@ -36,24 +36,24 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int[] ReadIntArray(std.SizedRecord120* unmanagedArray)
 	{
-		int num = (int)aext(unmanagedArray);
-		int[] array = new int[num];
+		int size = (int)aext(unmanagedArray);
+		int[] array = new int[size];
 		// The index runs from Count - 1 down to 0, and the count is read a second time here.
 		// Widening to long before subtracting 1 makes an empty vector give -1, so the loop body is
 		// skipped and an empty array is returned. Both reads must agree; if the count changed
 		// between them, the index could fall outside the array.
-		long num2 = (long)aext(unmanagedArray) - 1L;
-		if (num2 >= 0)
+		long index = (long)aext(unmanagedArray) - 1L;
+		if (index >= 0)
 		{
 			do
 			{
-				long num3 = *aexs(unmanagedArray, (ulong)num2);
+				long value = *aexs(unmanagedArray, (ulong)index);
 				// Each element is read as a long and narrowed to int. Values outside the int range
 				// keep only their low 32 bits.
-				array[(int)num2] = (int)num3;
-				num2--;
+				array[(int)index] = (int)value;
+				index--;
 			}
-			while (num2 >= 0);
+			while (index >= 0);
 		}
 		return array;
 	}
@@ -213,18 +213,18 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe double[] ToDoubleArray2(std.SizedRecord126* unmanagedArray)
 	{
-		int num = (int)aezd(unmanagedArray);
-		double[] array = new double[num];
-		long num2 = (long)aezd(unmanagedArray) - 1L;
-		if (num2 >= 0)
+		int size = (int)aezd(unmanagedArray);
+		double[] array = new double[size];
+		long index = (long)aezd(unmanagedArray) - 1L;
+		if (index >= 0)
 		{
 			do
 			{
-				double num3 = *algk(unmanagedArray, (ulong)num2);
-				array[(int)num2] = num3;
-				num2--;
+				double value = *algk(unmanagedArray, (ulong)index);
+				array[(int)index] = value;
+				index--;
 			}
-			while (num2 >= 0);
+			while (index >= 0);
 		}
 		return array;
 	}
@@ -513,18 +513,18 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe string[] ToStringArray(std.SizedRecord127* unmanagedArray)
 	{
-		int num = (int)afeq(unmanagedArray);
-		string[] array = new string[num];
-		long num2 = (long)afeq(unmanagedArray) - 1L;
-		if (num2 >= 0)
+		int size = (int)afeq(unmanagedArray);
+		string[] array = new string[size];
+		long index = (long)afeq(unmanagedArray) - 1L;
+		if (index >= 0)
 		{
 			do
 			{
-				string text = new string(afff(afeb(unmanagedArray, (ulong)num2)));
-				array[(int)num2] = text;
-				num2--;
+				string text = new string(afff(afeb(unmanagedArray, (ulong)index)));
+				array[(int)index] = text;
+				index--;
 			}
-			while (num2 >= 0);
+			while (index >= 0);
 		}
 		return array;
 	}
@@ -535,18 +535,18 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe bool[] ToBoolArray(std.SizedRecord121* unmanagedArray)
 	{
-		int num = (int)afgb(unmanagedArray);
-		bool[] array = new bool[num];
-		long num2 = (long)afgb(unmanagedArray) - 1L;
-		if (num2 >= 0)
+		int size = (int)afgb(unmanagedArray);
+		bool[] array = new bool[size];
+		long index = (long)afgb(unmanagedArray) - 1L;
+		if (index >= 0)
 		{
 			do
 			{
-				bool flag = afef(unmanagedArray, (ulong)num2);
-				array[(int)num2] = flag;
-				num2--;
+				bool flag = afef(unmanagedArray, (ulong)index);
+				array[(int)index] = flag;
+				index--;
 			}
-			while (num2 >= 0);
+			while (index >= 0);
 		}
 		return array;
 	}
@@ -557,17 +557,17 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int[][] ToJaggedIntArray(std.TimingRecord* unmanagedArray)
 	{
-		int num = (int)afdz(unmanagedArray);
-		int[][] array = new int[num][];
-		long num2 = (long)afdz(unmanagedArray) - 1L;
-		if (num2 >= 0)
+		int size = (int)afdz(unmanagedArray);
+		int[][] array = new int[size][];
+		long index = (long)afdz(unmanagedArray) - 1L;
+		if (index >= 0)
 		{
 			do
 			{
-				array[(int)num2] = ToIntArray2(afdy(unmanagedArray, (ulong)num2));
-				num2--;
+				array[(int)index] = ToIntArray2(afdy(unmanagedArray, (ulong)index));
+				index--;
 			}
-			while (num2 >= 0);
+			while (index >= 0);
 		}
 		return array;
 	}
@@ -578,18 +578,18 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int[] ToIntArray2(std.SizedRecord120* unmanagedArray)
 	{
-		int num = (int)aext(unmanagedArray);
-		int[] array = new int[num];
-		long num2 = (long)aext(unmanagedArray) - 1L;
-		if (num2 >= 0)
+		int size = (int)aext(unmanagedArray);
+		int[] array = new int[size];
+		long index = (long)aext(unmanagedArray) - 1L;
+		if (index >= 0)
 		{
 			do
 			{
-				long num3 = *aexs(unmanagedArray, (ulong)num2);
-				array[(int)num2] = (int)num3;
-				num2--;
+				long value = *aexs(unmanagedArray, (ulong)index);
+				array[(int)index] = (int)value;
+				index--;
 			}
-			while (num2 >= 0);
+			while (index >= 0);
 		}
 		return array;
 	}
@@ -744,27 +744,27 @@ internal partial class Module1
 
 	internal static unsafe double[][][] ToJaggedDoubleArray3(Jaltevio.Interop.Template.BufferDescriptor* unmanagedArray)
 	{
-		uint num = (uint)afhb(unmanagedArray);
-		double[][][] array = new double[num][][];
-		if (num == 0)
+		uint size = (uint)afhb(unmanagedArray);
+		double[][][] array = new double[size][][];
+		if (size == 0)
 		{
 			return array;
 		}
 		// Counts down with unsigned arithmetic. Adding uint.MaxValue wraps, so it is the same as
-		// subtracting 1. After index 0 is handled, num3 wraps to uint.MaxValue and the loop stops.
-		// The num == 0 check above is required: without it, Count - 1 would wrap to uint.MaxValue
+		// subtracting 1. After index 0 is handled, next wraps to uint.MaxValue and the loop stops.
+		// The size == 0 check above is required: without it, Count - 1 would wrap to uint.MaxValue
 		// and the first store would fall outside the array.
-		uint num2 = (uint)afhb(unmanagedArray) - 1;
-		uint num3;
+		uint index = (uint)afhb(unmanagedArray) - 1;
+		uint next;
 		while (true)
 		{
-			array[(int)num2] = ToJaggedDoubleArray(afha(unmanagedArray, num2));
-			num3 = num2 + uint.MaxValue;
-			if (num3 == uint.MaxValue)
+			array[(int)index] = ToJaggedDoubleArray(afha(unmanagedArray, index));
+			next = index + uint.MaxValue;
+			if (next == uint.MaxValue)
 			{
 				break;
 			}
-			num2 = num3;
+			index = next;
 		}
 		return array;
 	}
@@ -798,17 +798,17 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe double[][] ToJaggedDoubleArray(std.HandleWrapper* unmanagedArray)
 	{
-		int num = (int)afhj(unmanagedArray);
-		double[][] array = new double[num][];
-		long num2 = (long)afhj(unmanagedArray) - 1L;
-		if (num2 >= 0)
+		int size = (int)afhj(unmanagedArray);
+		double[][] array = new double[size][];
+		long index = (long)afhj(unmanagedArray) - 1L;
+		if (index >= 0)
 		{
 			do
 			{
-				array[(int)num2] = ToDoubleArray2(afhk(unmanagedArray, (ulong)num2));
-				num2--;
+				array[(int)index] = ToDoubleArray2(afhk(unmanagedArray, (ulong)index));
+				index--;
 			}
-			while (num2 >= 0);
+			while (index >= 0);
 		}
 		return array;
 	}
