@@ -112,10 +112,10 @@ partial class Module1
 	{
 		// The new buffer simply overwrites the slot, so any earlier pointer is not released here.
 		sbyte* ptr2 = (sbyte*)afes(_size);
-		long num3 = (long)ptr2;
+		long address = (long)ptr2;
 		long* ptr4 = (long*)e;
 		long* ptr5 = ptr4;
-		*ptr5 = num3;
+		*ptr5 = address;
 		msclr.interop.details.abj* result = e;
 		return result;
 	}
@@ -134,8 +134,8 @@ partial class Module1
 		{
 			// Bit 2 picks between two ways of freeing. When it is clear the storage goes through
 			// afbq. When it is set it is freed as a single 16-byte block.
-			bool flag2 = (flags & 4U) == 0U;
-			if (flag2)
+			bool unsizedDelete = (flags & 4U) == 0U;
+			if (unsizedDelete)
 			{
 				NativeLayouts.locale* ptr3 = ptr;
 				NativeLayouts.locale* ptr4 = ptr3;
@@ -225,8 +225,8 @@ partial class Module1
 		{
 			// This follows the same flag rule as DisposeLocale, except that a set bit 2 frees an
 			// 80-byte block.
-			bool flag2 = (flags & 4U) == 0U;
-			if (flag2)
+			bool unsizedDelete = (flags & 4U) == 0U;
+			if (unsizedDelete)
 			{
 				boost.filesystem.detail.dir_itr_imp* ptr3 = ptr;
 				boost.filesystem.detail.dir_itr_imp* ptr4 = ptr3;
@@ -403,22 +403,22 @@ partial class Module1
 	internal static unsafe BBFAffineMatchingOptions ToManaged(Jaltevio_.Images.Matching.BBFAffineMatchingOptions* umValue)
 	{
 		BBFAffineMatchingOptions bbfaffineMatchingOptions = new BBFAffineMatchingOptions();
-		bool flag = affl(umValue);
-		bbfaffineMatchingOptions.Deterministic = flag;
-		double num = affk(umValue);
+		bool deterministic = affl(umValue);
+		bbfaffineMatchingOptions.Deterministic = deterministic;
+		double hessianThreshold = affk(umValue);
 		// The native value is a double, and the cast to int drops the fractional part. For
 		// example, 2.9 becomes 2 and -2.9 becomes -2. Values outside the int range give an
 		// unspecified result in unchecked code.
-		bbfaffineMatchingOptions.HessianThreshold = (int)num;
-		bool flag2 = affj(umValue);
-		bbfaffineMatchingOptions.KeepKeyPointOrientation = flag2;
-		double num2 = affi(umValue);
+		bbfaffineMatchingOptions.HessianThreshold = (int)hessianThreshold;
+		bool keepKeyPointOrientation = affj(umValue);
+		bbfaffineMatchingOptions.KeepKeyPointOrientation = keepKeyPointOrientation;
+		double threshold = affi(umValue);
 		// This is the same truncation as for HessianThreshold. A threshold of 0.5 becomes 0.
-		bbfaffineMatchingOptions.Threshold = (int)num2;
-		bool flag3 = affh(umValue);
-		bbfaffineMatchingOptions.RetrieveMatchedKeyPoints = flag3;
-		bool flag4 = affg(umValue);
-		bbfaffineMatchingOptions.DirectSimilarity = flag4;
+		bbfaffineMatchingOptions.Threshold = (int)threshold;
+		bool retrieveMatchedKeyPoints = affh(umValue);
+		bbfaffineMatchingOptions.RetrieveMatchedKeyPoints = retrieveMatchedKeyPoints;
+		bool directSimilarity = affg(umValue);
+		bbfaffineMatchingOptions.DirectSimilarity = directSimilarity;
 		BBFAffineMatchingOptions result2 = bbfaffineMatchingOptions;
 		return result2;
 	}
@@ -447,22 +447,22 @@ partial class Module1
 		NativeLayouts.bco* ptr2 = ptr;
 		// The size is read once for the array and once for the loop. The container must not change
 		// in between, or the indices would pass the array's end.
-		ulong num = afie(ptr2);
+		ulong size = afie(ptr2);
 		// If the size exceeds int.MaxValue, the cast wraps in unchecked code. An empty container
 		// gives an empty array, and the loop never runs.
-		Point[] array = new Point[(int)num];
-		ulong num2 = afie(unmanagedArray);
+		Point[] array = new Point[(int)size];
+		ulong loopSize = afie(unmanagedArray);
 		// Elements are filled from the last index down to 0. The order has no effect on the result
 		// because each index is written exactly once. For example, a size of 3 visits 2, then 1,
 		// then 0.
-		for (long num3 = (long)num2 - 1L; num3 >= 0L; num3 += -1L)
+		for (long index = (long)loopSize - 1L; index >= 0L; index += -1L)
 		{
 			NativeLayouts.bco* ptr3 = unmanagedArray;
 			NativeLayouts.bco* ptr4 = ptr3;
-			ulong num4 = (ulong)num3;
-			Jaltevio_.Drawing.Template.IntBlock8* element = afid(ptr4, num4);
+			ulong nativeIndex = (ulong)index;
+			Jaltevio_.Drawing.Template.IntBlock8* element = afid(ptr4, nativeIndex);
 			Point point = ToManaged(element);
-			array[(int)num3] = point;
+			array[(int)index] = point;
 		}
 		return array;
 	}
@@ -839,19 +839,19 @@ partial class Module1
 		NativeLayouts.abh* ptr2 = ptr;
 		// The size is read twice here as well. The same rules for an empty container and for the
 		// int cast apply as in ToPointArray.
-		ulong num = afxa(ptr2);
-		double[] array = new double[(int)num];
-		ulong num2 = afxa(unmanagedArray);
-		// The loop runs backwards over the same range. A size of 0 makes num3 start at -1, so the
+		ulong size = afxa(ptr2);
+		double[] array = new double[(int)size];
+		ulong loopSize = afxa(unmanagedArray);
+		// The loop runs backwards over the same range. A size of 0 makes index start at -1, so the
 		// loop body is skipped.
-		for (long num3 = (long)num2 - 1L; num3 >= 0L; num3 += -1L)
+		for (long index = (long)loopSize - 1L; index >= 0L; index += -1L)
 		{
 			NativeLayouts.abh* ptr3 = unmanagedArray;
 			NativeLayouts.abh* ptr4 = ptr3;
-			ulong num4 = (ulong)num3;
-			double* ptr5 = afxb(ptr4, num4);
+			ulong nativeIndex = (ulong)index;
+			double* ptr5 = afxb(ptr4, nativeIndex);
 			double value = ToManaged(*ptr5);
-			array[(int)num3] = value;
+			array[(int)index] = value;
 		}
 		return array;
 	}
@@ -1027,17 +1027,17 @@ partial class Module1
 		Jaltevio.Images.Matching.DAMatchingOptions daMatchingOptions = new Jaltevio.Images.Matching.DAMatchingOptions();
 		// The native value is narrowed to int and then to ushort before the enum cast. A value
 		// with no matching member is still stored, as a plain number.
-		ushort num = (ushort)(int)agdb(umValue);
-		daMatchingOptions.ImagesType = (Jaltevio.Images.Matching.DAMatchingOptions.ImageTypeEnum)num;
-		ushort num2 = (ushort)(int)agda(umValue);
-		daMatchingOptions.LayoutType = (Jaltevio.Images.Matching.DAMatchingOptions.LayoutTypeEnum)num2;
-		double num3 = agcz(umValue);
+		ushort imagesType = (ushort)(int)agdb(umValue);
+		daMatchingOptions.ImagesType = (Jaltevio.Images.Matching.DAMatchingOptions.ImageTypeEnum)imagesType;
+		ushort layoutType = (ushort)(int)agda(umValue);
+		daMatchingOptions.LayoutType = (Jaltevio.Images.Matching.DAMatchingOptions.LayoutTypeEnum)layoutType;
+		double aggressiveRegistrationPref = agcz(umValue);
 		// A fractional preference is truncated toward zero by this int cast.
-		daMatchingOptions.AggressiveRegistrationPref = (int)num3;
-		double num4 = agcy(umValue);
-		daMatchingOptions.LayoutPrefForAuto = (int)num4;
-		bool flag = agcx(umValue);
-		daMatchingOptions.UseDistortionCorrection = flag;
+		daMatchingOptions.AggressiveRegistrationPref = (int)aggressiveRegistrationPref;
+		double layoutPrefForAuto = agcy(umValue);
+		daMatchingOptions.LayoutPrefForAuto = (int)layoutPrefForAuto;
+		bool useDistortionCorrection = agcx(umValue);
+		daMatchingOptions.UseDistortionCorrection = useDistortionCorrection;
 		return daMatchingOptions;
 	}
 	internal static unsafe Jaltevio.Images.Matching.DAMatchingResults ToManaged(Jaltevio_.Images.Matching.DAMatchingResults* umValue)
@@ -1054,22 +1054,22 @@ partial class Module1
 	internal static unsafe Jaltevio.Images.Matching.OpticalFlowMatchingOptions ToManaged(Jaltevio_.Images.Matching.OpticalFlowMatchingOptions* umValue)
 	{
 		Jaltevio.Images.Matching.OpticalFlowMatchingOptions opticalFlowMatchingOptions = new Jaltevio.Images.Matching.OpticalFlowMatchingOptions();
-		bool flag = ageb(umValue);
-		opticalFlowMatchingOptions.ImageMeanCorrection = flag;
-		bool flag2 = agea(umValue);
-		opticalFlowMatchingOptions.GridKeypoints = flag2;
-		double num = agdz(umValue);
+		bool imageMeanCorrection = ageb(umValue);
+		opticalFlowMatchingOptions.ImageMeanCorrection = imageMeanCorrection;
+		bool gridKeypoints = agea(umValue);
+		opticalFlowMatchingOptions.GridKeypoints = gridKeypoints;
+		double numKeypoints = agdz(umValue);
 		// The keypoint count arrives as a double and is truncated. For example, 500.7 becomes 500.
-		opticalFlowMatchingOptions.NumKeypoints = (int)num;
-		double num2 = agdy(umValue);
+		opticalFlowMatchingOptions.NumKeypoints = (int)numKeypoints;
+		double keypointsStep = agdy(umValue);
 		// The step is truncated in the same way, so a native value of 0.9 becomes a step of 0.
-		opticalFlowMatchingOptions.KeypointsStep = (int)num2;
-		bool flag3 = agdx(umValue);
-		opticalFlowMatchingOptions.Ransac = flag3;
-		bool flag4 = agdw(umValue);
-		opticalFlowMatchingOptions.PartialAffine = flag4;
-		bool flag5 = agdv(umValue);
-		opticalFlowMatchingOptions.Scale = Convert.ToSingle(flag5);
+		opticalFlowMatchingOptions.KeypointsStep = (int)keypointsStep;
+		bool ransac = agdx(umValue);
+		opticalFlowMatchingOptions.Ransac = ransac;
+		bool partialAffine = agdw(umValue);
+		opticalFlowMatchingOptions.PartialAffine = partialAffine;
+		bool scale = agdv(umValue);
+		opticalFlowMatchingOptions.Scale = Convert.ToSingle(scale);
 		return opticalFlowMatchingOptions;
 	}
 	internal static unsafe void @delete(void* _Where, void* placement, d.__clr_placement_new_t placement2)
