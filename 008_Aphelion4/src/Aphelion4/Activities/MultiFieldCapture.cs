@@ -1859,7 +1859,7 @@ namespace Aphelion4.Activities
                                         if (SaveROIOnly && RectangleOfInterest != null)
                                         {
                                             IRectangleF roi = RectangleOfInterest;
-                                            ((Image)imageToSave).ROI = new ShapeSet(new RectangleF((float)roi.X1, (float)roi.Y1, (float)roi.X2, (float)roi.Y2, Jaltevio.Geometry.AxisEnum.XY));
+                                            ((Image)imageToSave).ROI = new ShapeSet(new RectangleF(roi.X1, roi.Y1, roi.X2, roi.Y2, Jaltevio.Geometry.AxisEnum.XY));
                                             Image imageToStore = new Image();
                                             // Copy and clip by ROI
                                             Jaltevio.Images.Utility.Functions.SubCopy(imageToSave, imageToStore, true);
@@ -2098,8 +2098,8 @@ namespace Aphelion4.Activities
                     m_capturedImage = null;
 
                     // Add 2 tiles for alignment
-                    int colCount = (int)new Jaltevio.Math.Approximator(2.0 / (FieldOffsetInPixels.X.Value +  SamplingXOffset)).Ceil(((double)CapturePolygonSizeInPixels.X.Value + FieldOffsetInPixels.X.Value)/(FieldOffsetInPixels.X.Value + SamplingXOffset));
-                    int rowCount = (int)new Jaltevio.Math.Approximator(2.0 / (FieldOffsetInPixels.Y.Value + SamplingYOffset)).Ceil(((double)CapturePolygonSizeInPixels.Y.Value + FieldOffsetInPixels.Y.Value)/(FieldOffsetInPixels.Y.Value + SamplingYOffset));
+                    int colCount = (int)new Jaltevio.Math.Approximator(2.0 / (FieldOffsetInPixels.X.Value +  SamplingXOffset)).Ceil((CapturePolygonSizeInPixels.X.Value + FieldOffsetInPixels.X.Value)/(FieldOffsetInPixels.X.Value + SamplingXOffset));
+                    int rowCount = (int)new Jaltevio.Math.Approximator(2.0 / (FieldOffsetInPixels.Y.Value + SamplingYOffset)).Ceil((CapturePolygonSizeInPixels.Y.Value + FieldOffsetInPixels.Y.Value)/(FieldOffsetInPixels.Y.Value + SamplingYOffset));
                     
                     // The field count is the full grid, skipped fields included, and it is checked
                     // against MaximumFieldCount before any positions are allocated.
@@ -2912,8 +2912,8 @@ namespace Aphelion4.Activities
                         detectorName = LocalizedString(value.GetType().FullName + "." + value.ToString());
                     }
 
-                    int colCount = (int)ColCount;
-                    int rowCount = (int)RowCount;
+                    int colCount = ColCount;
+                    int rowCount = RowCount;
                     int offsetX = (int)UsedFieldSizeInPixels.X.Value - (int)OverlapSize.X.Value;
                     int offsetY = (int)UsedFieldSizeInPixels.Y.Value - (int)OverlapSize.Y.Value;
                     int roiOriginX = 0, roiOriginY = 0;
@@ -3326,54 +3326,54 @@ namespace Aphelion4.Activities
 
                 // Write position
                 if ((position.Axes & AxisEnum.aX) != 0)
-                    xmlWriter.WriteAttributeString("X", ((double)position.X.Value).ToString(NumberFormatInfo.InvariantInfo));
+                    xmlWriter.WriteAttributeString("X", position.X.Value.ToString(NumberFormatInfo.InvariantInfo));
                 if ((position.Axes & AxisEnum.aY) != 0)
-                    xmlWriter.WriteAttributeString("Y", ((double)position.Y.Value).ToString(NumberFormatInfo.InvariantInfo));
+                    xmlWriter.WriteAttributeString("Y", position.Y.Value.ToString(NumberFormatInfo.InvariantInfo));
                 if ((position.Axes & AxisEnum.aZ) != 0)
-                    xmlWriter.WriteAttributeString("Z", ((double)position.Z.Value).ToString(NumberFormatInfo.InvariantInfo));
+                    xmlWriter.WriteAttributeString("Z", position.Z.Value.ToString(NumberFormatInfo.InvariantInfo));
                 if ((position.Axes & AxisEnum.aR) != 0)
-                    xmlWriter.WriteAttributeString("R", ((double)position.R.Value).ToString(NumberFormatInfo.InvariantInfo));
+                    xmlWriter.WriteAttributeString("R", position.R.Value.ToString(NumberFormatInfo.InvariantInfo));
                 if ((position.Axes & AxisEnum.aTX) != 0)
-                    xmlWriter.WriteAttributeString("TX", ((double)position.TX.Value).ToString(NumberFormatInfo.InvariantInfo));
+                    xmlWriter.WriteAttributeString("TX", position.TX.Value.ToString(NumberFormatInfo.InvariantInfo));
                 if ((position.Axes & AxisEnum.aTY) != 0)
-                    xmlWriter.WriteAttributeString("TY", ((double)position.TY.Value).ToString(NumberFormatInfo.InvariantInfo));
+                    xmlWriter.WriteAttributeString("TY", position.TY.Value.ToString(NumberFormatInfo.InvariantInfo));
                 if ((position.Axes & AxisEnum.aM) != 0)
-                    xmlWriter.WriteAttributeString("M", ((double)position.M.Value).ToString(NumberFormatInfo.InvariantInfo));
+                    xmlWriter.WriteAttributeString("M", position.M.Value.ToString(NumberFormatInfo.InvariantInfo));
                 // Before-snap and after-snap positions are written only when they are different
                 // objects from the requested one.
                 if (position1 != position)
                 {
                     if ((position1.Axes & AxisEnum.aX) != 0)
-                        xmlWriter.WriteAttributeString("X1", ((double)position1.X.Value).ToString(NumberFormatInfo.InvariantInfo));
+                        xmlWriter.WriteAttributeString("X1", position1.X.Value.ToString(NumberFormatInfo.InvariantInfo));
                     if ((position1.Axes & AxisEnum.aY) != 0)
-                        xmlWriter.WriteAttributeString("Y1", ((double)position1.Y.Value).ToString(NumberFormatInfo.InvariantInfo));
+                        xmlWriter.WriteAttributeString("Y1", position1.Y.Value.ToString(NumberFormatInfo.InvariantInfo));
                     if ((position1.Axes & AxisEnum.aZ) != 0)
-                        xmlWriter.WriteAttributeString("Z1", ((double)position1.Z.Value).ToString(NumberFormatInfo.InvariantInfo));
+                        xmlWriter.WriteAttributeString("Z1", position1.Z.Value.ToString(NumberFormatInfo.InvariantInfo));
                     if ((position1.Axes & AxisEnum.aR) != 0)
-                        xmlWriter.WriteAttributeString("R1", ((double)position1.R.Value).ToString(NumberFormatInfo.InvariantInfo));
+                        xmlWriter.WriteAttributeString("R1", position1.R.Value.ToString(NumberFormatInfo.InvariantInfo));
                     if ((position1.Axes & AxisEnum.aTX) != 0)
-                        xmlWriter.WriteAttributeString("TX1", ((double)position1.TX.Value).ToString(NumberFormatInfo.InvariantInfo));
+                        xmlWriter.WriteAttributeString("TX1", position1.TX.Value.ToString(NumberFormatInfo.InvariantInfo));
                     if ((position1.Axes & AxisEnum.aTY) != 0)
-                        xmlWriter.WriteAttributeString("TY1", ((double)position1.TY.Value).ToString(NumberFormatInfo.InvariantInfo));
+                        xmlWriter.WriteAttributeString("TY1", position1.TY.Value.ToString(NumberFormatInfo.InvariantInfo));
                     if ((position1.Axes & AxisEnum.aM) != 0)
-                        xmlWriter.WriteAttributeString("M1", ((double)position1.M.Value).ToString(NumberFormatInfo.InvariantInfo));
+                        xmlWriter.WriteAttributeString("M1", position1.M.Value.ToString(NumberFormatInfo.InvariantInfo));
                 }
                 if (position2 != position)
                 {
                     if ((position2.Axes & AxisEnum.aX) != 0)
-                        xmlWriter.WriteAttributeString("X2", ((double)position2.X.Value).ToString(NumberFormatInfo.InvariantInfo));
+                        xmlWriter.WriteAttributeString("X2", position2.X.Value.ToString(NumberFormatInfo.InvariantInfo));
                     if ((position2.Axes & AxisEnum.aY) != 0)
-                        xmlWriter.WriteAttributeString("Y2", ((double)position2.Y.Value).ToString(NumberFormatInfo.InvariantInfo));
+                        xmlWriter.WriteAttributeString("Y2", position2.Y.Value.ToString(NumberFormatInfo.InvariantInfo));
                     if ((position2.Axes & AxisEnum.aZ) != 0)
-                        xmlWriter.WriteAttributeString("Z2", ((double)position2.Z.Value).ToString(NumberFormatInfo.InvariantInfo));
+                        xmlWriter.WriteAttributeString("Z2", position2.Z.Value.ToString(NumberFormatInfo.InvariantInfo));
                     if ((position2.Axes & AxisEnum.aR) != 0)
-                        xmlWriter.WriteAttributeString("R2", ((double)position2.R.Value).ToString(NumberFormatInfo.InvariantInfo));
+                        xmlWriter.WriteAttributeString("R2", position2.R.Value.ToString(NumberFormatInfo.InvariantInfo));
                     if ((position2.Axes & AxisEnum.aTX) != 0)
-                        xmlWriter.WriteAttributeString("TX2", ((double)position2.TX.Value).ToString(NumberFormatInfo.InvariantInfo));
+                        xmlWriter.WriteAttributeString("TX2", position2.TX.Value.ToString(NumberFormatInfo.InvariantInfo));
                     if ((position2.Axes & AxisEnum.aTY) != 0)
-                        xmlWriter.WriteAttributeString("TY2", ((double)position2.TY.Value).ToString(NumberFormatInfo.InvariantInfo));
+                        xmlWriter.WriteAttributeString("TY2", position2.TY.Value.ToString(NumberFormatInfo.InvariantInfo));
                     if ((position2.Axes & AxisEnum.aM) != 0)
-                        xmlWriter.WriteAttributeString("M2", ((double)position2.M.Value).ToString(NumberFormatInfo.InvariantInfo));
+                        xmlWriter.WriteAttributeString("M2", position2.M.Value.ToString(NumberFormatInfo.InvariantInfo));
                 }
                 if (position.WD != null)
                 {
