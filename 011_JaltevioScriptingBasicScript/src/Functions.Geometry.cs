@@ -195,7 +195,7 @@ namespace Jaltevio.Scripting.BasicScript
             }
 
             // Create a new palette
-            Palette palette = new Palette((int)rgbValues.m_sizes[0]);
+            Palette palette = new Palette(rgbValues.m_sizes[0]);
             for (int i = 0, index = 0; i < rgbValues.m_sizes[0]; ++i)
             {
                 int r = rgbValues.m_values[index++];
