@@ -182,7 +182,7 @@ namespace Jaltevio.Drawing
 			bool centerVisibleValue;
 			bool? applyToLinesCheck;
 			bool? autoScale;
-			if (((bool?)CenterVisible).HasValue == hasValue)
+			if (CenterVisible.HasValue == hasValue)
 			{
 				centerVisible = CenterVisible;
 				centerVisibleValue = centerVisible.Value;

@@ -227,8 +227,8 @@ namespace Jaltevio.Geometry
         public virtual void raise_ItemAdding(object sender,ICollectionEventArgs e)
         {
             object[] args = new object[2];
-            args[0] = (object)sender;
-            args[1] = (object)e;
+            args[0] = sender;
+            args[1] = e;
             GetItemAdding().Invoke(args);
             GC.KeepAlive(this);
         }
@@ -275,8 +275,8 @@ namespace Jaltevio.Geometry
         public virtual void raise_ItemAdded(object sender,ICollectionEventArgs e)
         {
             object[] args = new object[2];
-            args[0] = (object)sender;
-            args[1] = (object)e;
+            args[0] = sender;
+            args[1] = e;
             GetItemAdded().Invoke(args);
             GC.KeepAlive(this);
         }
@@ -323,8 +323,8 @@ namespace Jaltevio.Geometry
         public virtual void raise_ItemChanging(object sender,ICollectionEventArgs e)
         {
             object[] args = new object[2];
-            args[0] = (object)sender;
-            args[1] = (object)e;
+            args[0] = sender;
+            args[1] = e;
             GetItemChanging().Invoke(args);
             GC.KeepAlive(this);
         }
@@ -371,8 +371,8 @@ namespace Jaltevio.Geometry
         public virtual void raise_ItemChanged(object sender,ICollectionEventArgs e)
         {
             object[] args = new object[2];
-            args[0] = (object)sender;
-            args[1] = (object)e;
+            args[0] = sender;
+            args[1] = e;
             GetItemChanged().Invoke(args);
             GC.KeepAlive(this);
         }
@@ -418,8 +418,8 @@ namespace Jaltevio.Geometry
         public virtual void raise_ItemRemoving(object sender,ICollectionEventArgs e)
         {
             object[] args = new object[2];
-            args[0] = (object)sender;
-            args[1] = (object)e;
+            args[0] = sender;
+            args[1] = e;
             GetItemRemoving().Invoke(args);
             GC.KeepAlive(this);
         }
@@ -465,8 +465,8 @@ namespace Jaltevio.Geometry
         public virtual void raise_ItemRemoved(object sender,ICollectionEventArgs e)
         {
             object[] args = new object[2];
-            args[0] = (object)sender;
-            args[1] = (object)e;
+            args[0] = sender;
+            args[1] = e;
             GetItemRemoved().Invoke(args);
             GC.KeepAlive(this);
         }
@@ -513,8 +513,8 @@ namespace Jaltevio.Geometry
         public virtual void raise_Clearing(object sender,ICollectionEventArgs e)
         {
             object[] args = new object[2];
-            args[0] = (object)sender;
-            args[1] = (object)e;
+            args[0] = sender;
+            args[1] = e;
             GetClearing().Invoke((object[])args);
             GC.KeepAlive(this);
         }
@@ -561,8 +561,8 @@ namespace Jaltevio.Geometry
         public virtual void raise_Cleared(object sender,ICollectionEventArgs e)
         {
             object[] args = new object[2];
-            args[0] = (object)sender;
-            args[1] = (object)e;
+            args[0] = sender;
+            args[1] = e;
             GetCleared().Invoke((object[])args);
             GC.KeepAlive(this);
         }
@@ -766,7 +766,7 @@ namespace Jaltevio.Geometry
                     if (index < m_count)
                     {
                         CoordinatesDCollection collection = m_collection;
-                        if(collection.m_dirty != (bool)dirty && collection.m_generation == m_generation)
+                        if(collection.m_dirty != dirty && collection.m_generation == m_generation)
                         {
                             ret = collection[index];
                             GC.KeepAlive(this);

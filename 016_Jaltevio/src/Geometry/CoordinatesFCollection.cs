@@ -872,7 +872,7 @@ namespace Jaltevio.Geometry
         var i = this.m_index + 1;
         this.m_index = i;
         // With an empty collection the first MoveNext already returns false.
-        return (i < this.m_count) ? ((bool) true): ((bool) false);
+        return (i < this.m_count) ? true : false;
       }
       
       /// <summary>

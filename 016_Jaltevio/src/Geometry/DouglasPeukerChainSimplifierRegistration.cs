@@ -80,8 +80,8 @@ namespace Jaltevio.Geometry
         public virtual void raise_PropertyChanging(object sender,IPropertyChangingEventArgs e)
         {
             object[] args = new object[2];
-            args[0] = (object)sender;
-            args[1] = (object)e;
+            args[0] = sender;
+            args[1] = e;
             GetPropertyChanging() . Invoke (args );
             GC.KeepAlive(this);
         }
@@ -126,8 +126,8 @@ namespace Jaltevio.Geometry
         public virtual void raise_PropertyChanged(object sender,IPropertyChangedEventArgs e)
         {
             object[] args = new object[2];
-            args[0] = (object)sender;
-            args[1] = (object)e;
+            args[0] = sender;
+            args[1] = e;
             GetPropertyChanged() . Invoke (args );
             GC.KeepAlive(this);
         }

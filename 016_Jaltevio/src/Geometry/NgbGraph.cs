@@ -14,7 +14,7 @@ namespace Jaltevio.Geometry
 		public virtual void CopyTo(ICoordinates[] a, int index)
 		{
 			// Count is read once, so items added while copying are not included.
-			int count = (int) Count;
+			int count = Count;
 			int i;
 			for (i = 0; i < count; i++)
 			{
@@ -65,7 +65,7 @@ namespace Jaltevio.Geometry
 				// The index starts at -1, so the first MoveNext moves to item 0. Reading Current
 				// before that call throws.
 				this.m_index = -1;
-				this.m_count = (int) collection.Count;
+				this.m_count = collection.Count;
 				this.m_generation = collection.m_generation;
 				this.m_collection = collection;
 			}

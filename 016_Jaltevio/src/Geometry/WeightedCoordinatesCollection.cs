@@ -180,7 +180,7 @@ namespace Jaltevio.Geometry
 		{
 			// Sender and args are passed boxed in an object array to the weak delegate list.
 			GetItemAdding().Invoke(new object[] {
-			((object) sender),((object) e)});
+			sender, e});
 			GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate m_ItemAdded;
@@ -227,7 +227,7 @@ namespace Jaltevio.Geometry
 		public virtual void raise_ItemAdded(object sender, ICollectionEventArgs e)
 		{
 			GetItemAdded().Invoke(new object[] {
-			((object) sender),((object) e)});
+			sender, e});
 			GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate m_ItemChanging;
@@ -274,7 +274,7 @@ namespace Jaltevio.Geometry
 		public virtual void raise_ItemChanging(object sender, ICollectionEventArgs e)
 		{
 			GetItemChanging().Invoke(new object[] {
-			((object) sender),((object) e)});
+			sender, e});
 			GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate m_ItemChanged;
@@ -321,7 +321,7 @@ namespace Jaltevio.Geometry
 		public virtual void raise_ItemChanged(object sender, ICollectionEventArgs e)
 		{
 			GetItemChanged().Invoke(new object[] {
-			((object) sender),((object) e)});
+			sender, e});
 			GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate m_ItemRemoving;
@@ -368,7 +368,7 @@ namespace Jaltevio.Geometry
 		public virtual void raise_ItemRemoving(object sender, ICollectionEventArgs e)
 		{
 			GetItemRemoving().Invoke(new object[] {
-			((object) sender),((object) e)});
+			sender, e});
 			GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate m_ItemRemoved;
@@ -415,7 +415,7 @@ namespace Jaltevio.Geometry
 		public virtual void raise_ItemRemoved(object sender, ICollectionEventArgs e)
 		{
 			GetItemRemoved().Invoke(new object[] {
-			((object) sender),((object) e)});
+			sender, e});
 			GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate m_Clearing;
@@ -462,7 +462,7 @@ namespace Jaltevio.Geometry
 		public virtual void raise_Clearing(object sender, ICollectionEventArgs e)
 		{
 			GetClearing().Invoke(new object[] {
-			((object) sender),((object) e)});
+			sender, e});
 			GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate m_Cleared;
@@ -509,7 +509,7 @@ namespace Jaltevio.Geometry
 		public virtual void raise_Cleared(object sender, ICollectionEventArgs e)
 		{
 			GetCleared().Invoke(new object[] {
-			((object) sender),((object) e)});
+			sender, e});
 			GC.KeepAlive(this);
 		}
 		/// <summary>

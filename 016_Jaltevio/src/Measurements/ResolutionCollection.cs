@@ -211,7 +211,7 @@ namespace Jaltevio.Measurements
         this.GetItemAdding().Invoke(new object[2]
         {
           sender,
-          (object) e
+          e
         });
         global::System.GC.KeepAlive((object) this);
       }
@@ -251,7 +251,7 @@ namespace Jaltevio.Measurements
         this.GetItemAdded().Invoke(new object[2]
         {
           sender,
-          (object) e
+          e
         });
         global::System.GC.KeepAlive((object) this);
       }
@@ -291,7 +291,7 @@ namespace Jaltevio.Measurements
         this.GetItemChanging().Invoke(new object[2]
         {
           sender,
-          (object) e
+          e
         });
         global::System.GC.KeepAlive((object) this);
       }
@@ -331,7 +331,7 @@ namespace Jaltevio.Measurements
         this.GetItemChanged().Invoke(new object[2]
         {
           sender,
-          (object) e
+          e
         });
         global::System.GC.KeepAlive((object) this);
       }
@@ -371,7 +371,7 @@ namespace Jaltevio.Measurements
         this.GetItemRemoving().Invoke(new object[2]
         {
           sender,
-          (object) e
+          e
         });
         global::System.GC.KeepAlive((object) this);
       }
@@ -411,7 +411,7 @@ namespace Jaltevio.Measurements
         this.GetItemRemoved().Invoke(new object[2]
         {
           sender,
-          (object) e
+          e
         });
         global::System.GC.KeepAlive((object) this);
       }
@@ -451,7 +451,7 @@ namespace Jaltevio.Measurements
         this.GetClearing().Invoke(new object[2]
         {
           sender,
-          (object) e
+          e
         });
         global::System.GC.KeepAlive((object) this);
       }
@@ -491,7 +491,7 @@ namespace Jaltevio.Measurements
         this.GetCleared().Invoke(new object[2]
         {
           sender,
-          (object) e
+          e
         });
         global::System.GC.KeepAlive((object) this);
       }

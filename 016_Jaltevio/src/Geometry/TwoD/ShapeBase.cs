@@ -105,7 +105,7 @@ namespace Jaltevio.Geometry.TwoD
 			// The handler list holds its delegates weakly, so raising the event goes through the
 			// list.
 			GetMoving().Invoke(new object[] {
-			((object) sender),((object) e)});
+			sender, e});
 			GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate m_Moved;
@@ -152,7 +152,7 @@ namespace Jaltevio.Geometry.TwoD
 		public virtual void raise_Moved(object sender, IMoveEventArgs e)
 		{
 			GetMoved().Invoke(new object[] {
-			((object) sender),((object) e)});
+			sender, e});
 			GC.KeepAlive(this);
 		}
 		public virtual RectangleD BoundingBox
@@ -222,7 +222,7 @@ namespace Jaltevio.Geometry.TwoD
 		public virtual void raise_Invalidated(object sender, IInvalidateEventArgs e)
 		{
 			GetInvalidated().Invoke(new object[] {
-			((object) sender),((object) e)});
+			sender, e});
 			GC.KeepAlive(this);
 		}
 		public virtual IGraphicPropertiesCollection GraphicPropertiesCollection
@@ -289,7 +289,7 @@ namespace Jaltevio.Geometry.TwoD
 		public virtual void raise_PropertyChanging(object sender, IPropertyChangingEventArgs e)
 		{
 			GetPropertyChanging().Invoke(new object[] {
-			((object) sender),((object) e)});
+			sender, e});
 			GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate m_PropertyChanged;
@@ -336,7 +336,7 @@ namespace Jaltevio.Geometry.TwoD
 		public virtual void raise_PropertyChanged(object sender, IPropertyChangedEventArgs e)
 		{
 			GetPropertyChanged().Invoke(new object[] {
-			((object) sender),((object) e)});
+			sender, e});
 			GC.KeepAlive(this);
 		}
 		public virtual Jaltevio.ObjectSets.IAttribute Attribute
