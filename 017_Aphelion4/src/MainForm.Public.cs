@@ -53,7 +53,7 @@ namespace Aphelion4
         /// This is the Win32 message that turns redrawing of a window on or off. wParam 0 disables
         /// redrawing and 1 enables it again.
         /// </summary>
-        const int WM_SETREDRAW = (int)0x000B;
+        const int WM_SETREDRAW = 0x000B;
         [System.Runtime.InteropServices.DllImport("user32.dll", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         public static extern int SendMessage(nint hwnd, int wMsg, uint wParam, uint lParam);
 

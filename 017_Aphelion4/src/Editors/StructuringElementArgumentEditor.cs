@@ -203,7 +203,7 @@ namespace Aphelion4.Editors
         {
             // Size edits go straight onto the element, which is the project's own instance, and
             // raise no ValueChanged here.
-            if (m_value != null) m_value.Size = (int)(decimal)m_numericUpDownSize.Value;
+            if (m_value != null) m_value.Size = (int)m_numericUpDownSize.Value;
         }          
 
         #region Component Designer generated code

@@ -328,13 +328,13 @@ namespace Aphelion4.Interactors
             // Maps an argument value v to a histogram column: (ln(v+1) - origin) / resolution.
             // With v = 100, origin 0 and resolution 0.01: ln(101) is about 4.615, giving column
             // about 461.5. Values at or below the origin clamp to 0.
-            if (System.Math.Log(m_xWhite + 1) > ((double)histOrigin.X.Value))
-                m_xWhite = (System.Math.Log(m_xWhite + 1) - (double)histOrigin.X.Value) / m_xResolution;
+            if (System.Math.Log(m_xWhite + 1) > histOrigin.X.Value)
+                m_xWhite = (System.Math.Log(m_xWhite + 1) - histOrigin.X.Value) / m_xResolution;
             else
                 m_xWhite = 0;
 
-            if (System.Math.Log(m_yWhite + 1) > ((double)histOrigin.Y.Value))
-                m_yWhite = (System.Math.Log(m_yWhite + 1) - (double)histOrigin.Y.Value) / m_yResolution;
+            if (System.Math.Log(m_yWhite + 1) > histOrigin.Y.Value)
+                m_yWhite = (System.Math.Log(m_yWhite + 1) - histOrigin.Y.Value) / m_yResolution;
             else
                 m_yWhite = 0;
 
@@ -497,10 +497,10 @@ namespace Aphelion4.Interactors
         /// </summary>
         private void ResetValues()
         {
-            m_angle1Editor.Value = (int)(-180);
-            m_angle2Editor.Value = (int)(-90);
-            m_xWhiteEditor.Value = (int)100;
-            m_yWhiteEditor.Value = (int)100;
+            m_angle1Editor.Value = -180;
+            m_angle2Editor.Value = -90;
+            m_xWhiteEditor.Value = 100;
+            m_yWhiteEditor.Value = 100;
         }
 
         /// <summary>
@@ -566,8 +566,8 @@ namespace Aphelion4.Interactors
                 m_angle1Editor.ValueChanged -= OnAngleEditorValueChanged;
                 m_angle2Editor.ValueChanged -= OnAngleEditorValueChanged;
             }
-            m_xWhiteEditor.Value = System.Math.Exp(m_xWhite * m_xResolution + (double)histOrigin.X.Value) - 1;
-            m_yWhiteEditor.Value = System.Math.Exp(m_yWhite * m_yResolution + (double)histOrigin.Y.Value) - 1;
+            m_xWhiteEditor.Value = System.Math.Exp(m_xWhite * m_xResolution + histOrigin.X.Value) - 1;
+            m_yWhiteEditor.Value = System.Math.Exp(m_yWhite * m_yResolution + histOrigin.Y.Value) - 1;
             m_angle1Editor.Value = m_angle1;
             m_angle2Editor.Value = m_angle2;
             if (m_method.Selected)

@@ -575,7 +575,7 @@ namespace Aphelion4.Controls.Importation.ThreeD
                     // first. For example, 12 with the range 3..9 becomes 9.
                     m_currentSliceIndex = System.Math.Max(m_currentSliceIndex, m_trackBar.Minimum);
                     m_currentSliceIndex = System.Math.Min(m_currentSliceIndex, m_trackBar.Maximum);
-                    m_trackBar.Value = (int)m_currentSliceIndex;
+                    m_trackBar.Value = m_currentSliceIndex;
 
                     m_groupBoxSubSampling.Enabled = true;
                     m_groupBoxSubVolume.Enabled = true;
