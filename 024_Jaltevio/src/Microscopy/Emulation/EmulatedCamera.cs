@@ -572,10 +572,10 @@ namespace Jaltevio.Microscopy.Emulation {
       // The box is cut to whole pixels by taking integral parts of the origin and the size
       // separately, so the far edge is origin plus truncated size rather than the truncated far
       // coordinate.
-      long ix0 = (long)m_approximator.IntegralPart(box0.P1.X.Value);
-      long iy0 = (long)m_approximator.IntegralPart(box0.P1.Y.Value);
-      long ax0 = ix0 + (long)m_approximator.IntegralPart(box0.Size.X.Value);
-      long ay0 = iy0 + (long)m_approximator.IntegralPart(box0.Size.Y.Value);
+      long ix0 = m_approximator.IntegralPart(box0.P1.X.Value);
+      long iy0 = m_approximator.IntegralPart(box0.P1.Y.Value);
+      long ax0 = ix0 + m_approximator.IntegralPart(box0.Size.X.Value);
+      long ay0 = iy0 + m_approximator.IntegralPart(box0.Size.Y.Value);
 
       Box box = new Box(ix0, iy0, ax0, ay0, AxisEnum.XY);
 

@@ -887,7 +887,7 @@ namespace Jaltevio.Microscopy.Emulation
 				// (1024/1024) * (500/1000) gives 5E-5 at magnification 1000. This runs after every
 				// control change, so the value stays current.
 				double pixelSize = m_owner.m_stage.m_sample.m_pixelSize[0] *
-					((double)m_owner.m_videoCamera.m_size0.X.Value / m_owner.m_videoCamera.Mode.Size.X.Value) *
+					(m_owner.m_videoCamera.m_size0.X.Value / m_owner.m_videoCamera.Mode.Size.X.Value) *
 					(m_owner.m_videoCamera.m_magification0 / m_owner.m_sem.Magnification);
 				(Controls[m_pixelSizeControlName] as DeviceControl).SetReadOnlyValue(new double[] {pixelSize, pixelSize});
 				m_owner.m_videoCamera.m_image = null;
@@ -1022,8 +1022,8 @@ namespace Jaltevio.Microscopy.Emulation
 				// This is half the field of view at the current magnification, signed to match the
 				// stage axes. For example, the field is 1024 * 1E-4 = 0.1024 wide at 500, so dx =
 				// 0.0512 at 500 and 0.0256 at 1000.
-				double dx = m_owner.m_xSign * 0.5 * (double)m_fieldSize0.X.Value * (m_magification0 / m_owner.m_sem.Magnification);
-				double dy = m_owner.m_ySign * 0.5 * (double)m_fieldSize0.Y.Value * (m_magification0 / m_owner.m_sem.Magnification);
+				double dx = m_owner.m_xSign * 0.5 * m_fieldSize0.X.Value * (m_magification0 / m_owner.m_sem.Magnification);
+				double dy = m_owner.m_ySign * 0.5 * m_fieldSize0.Y.Value * (m_magification0 / m_owner.m_sem.Magnification);
 				double[][] pp = new double[][] { new double[] {-dx, -dy, 0, 1}, new double[] {dx, -dy, 0, 1}, new double[] {-dx, dy, 0, 1}, new double[] {dx, dy, 0, 1}};
 				BoxD cbox = new BoxD(double.MaxValue, double.MaxValue, double.MinValue, double.MinValue, Jaltevio.Geometry.AxisEnum.XY);
 				// The four field corners are mapped into sample pixel coordinates, and their
@@ -1068,10 +1068,10 @@ namespace Jaltevio.Microscopy.Emulation
 				int[,] pps = new int[4, 2];
 				for (int k = 0; k < 4; k++) {
 					for (int i = 0; i < 2; i++) {
-						pps[k, i] = (int)m_owner.m_approximator.IntegralPart(a * ((double)pp[k][i] - cbox.P1[i]));
+						pps[k, i] = (int)m_owner.m_approximator.IntegralPart(a * (pp[k][i] - cbox.P1[i]));
 					}
 				}
-				double angle = (double)m_owner.Sample.m_position.R.Value + (double)m_owner.m_stage.Position.R.Value;
+				double angle = m_owner.Sample.m_position.R.Value + m_owner.m_stage.Position.R.Value;
 				// The rotation is the sum of the sample rotation and the stage rotation, applied
 				// about the center of the corner quad. The result is then shifted so corner 0 is
 				// the origin and scaled so corners 0 to 1 and 0 to 2 fill the mode size.
@@ -1125,8 +1125,8 @@ namespace Jaltevio.Microscopy.Emulation
 				Resolution res = new Resolution(Jaltevio.Geometry.AxisEnum.XY);
 				// Resolution is pixels per stage unit. For example, 1024 * 500 / 0.1024 =
 				// 5,000,000 per mm at magnification 500.
-				res[Jaltevio.Geometry.AxisEnum.X] = (double)m_mode.Size.X * m_owner.m_sem.Magnification / (double)m_fieldSize0.X.Value;
-				res[Jaltevio.Geometry.AxisEnum.Y] = (double)m_mode.Size.Y * m_owner.m_sem.Magnification / (double)m_fieldSize0.Y.Value;
+				res[Jaltevio.Geometry.AxisEnum.X] = (double)m_mode.Size.X * m_owner.m_sem.Magnification / m_fieldSize0.X.Value;
+				res[Jaltevio.Geometry.AxisEnum.Y] = (double)m_mode.Size.Y * m_owner.m_sem.Magnification / m_fieldSize0.Y.Value;
 				res.Unit[Jaltevio.Geometry.AxisEnum.X] = m_owner.m_stage.Unit[AxisEnum.aX];
 				res.Unit[Jaltevio.Geometry.AxisEnum.Y] = m_owner.m_stage.Unit[AxisEnum.aY];
 				ExtendedPropertiesHelper.Value[m_image, new LIString("Property.Image.Resolution")] = res;
