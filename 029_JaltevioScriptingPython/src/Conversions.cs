@@ -146,7 +146,7 @@ namespace Jaltevio.Scripting.Python
                 long target = (long)array.__array_interface__["data"][0].As<long>();
                 // An int cannot hold NaN, so the default undefined value becomes 0 for int
                 // attributes. For float and double attributes, NaN is kept.
-                if (type == typeof(int)) CopyValues<int>(attribute, target, Double.IsNaN(undefined_value)? (int)0 : (int)undefined_value);
+                if (type == typeof(int)) CopyValues<int>(attribute, target, Double.IsNaN(undefined_value)? 0 : (int)undefined_value);
                 else if (type == typeof(float)) CopyValues<float>(attribute, target, Double.IsNaN(undefined_value)? Single.NaN : (float)undefined_value);
                 else if (type == typeof(double)) CopyValues<double>(attribute, target, undefined_value);
                     
