@@ -99,7 +99,7 @@ namespace Jaltevio.Geometry
       {
         // Bits 8 to 11 of each enum value hold its dimension; for example, 0x2xx is shown only for
         // dimension 2.
-        if (((Convert.ToInt32(value) & (int)0xF00) >> 8) != dimension)
+        if (((Convert.ToInt32(value) & 0xF00) >> 8) != dimension)
         {
           continue;
         }

@@ -31,7 +31,7 @@ namespace Jaltevio.Measurements
                 // Enabled is set directly because CheckedChanged fires only when Checked actually
                 // changes.
                 m_numericUpDownMultiplerFactor.Enabled = m_checkBoxMultiplierFactor.Checked;
-                m_numericUpDownMultiplerFactor.Value = m_measurementSettings.MultiplierFactor != null ? (decimal)m_measurementSettings.MultiplierFactor.Value : (decimal)1.0m;
+                m_numericUpDownMultiplerFactor.Value = m_measurementSettings.MultiplierFactor != null ? (decimal)m_measurementSettings.MultiplierFactor.Value : 1.0m;
             }
         }
 

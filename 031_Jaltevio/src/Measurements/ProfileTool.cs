@@ -227,8 +227,8 @@ namespace Jaltevio.Measurements
                 IPointF point = ShapeSet[ShapeSet.Count - 1] as IPointF;
                 Jaltevio.Images.IImage image = (Image as Jaltevio.Images.IImage);
                 ILineF line = (ProfileDrawingMode == ProfileDrawingModeEnum.pdmHorizontalLine) ?
-                    new LineF(0, (float)point.Y, image.Size.X.Value - 1, (float)point.Y, (image.Size.Axes & ~AxisEnum.Z)) : 
-                    new LineF((float)point.X, 0, (float)point.X, (image.Size.Y.Value - 1), (image.Size.Axes & ~AxisEnum.Z)) ;
+                    new LineF(0, point.Y, image.Size.X.Value - 1, point.Y, (image.Size.Axes & ~AxisEnum.Z)) : 
+                    new LineF(point.X, 0, point.X, (image.Size.Y.Value - 1), (image.Size.Axes & ~AxisEnum.Z)) ;
 
                 ShapeSet[ShapeSet.Count - 1] = line;
                 

@@ -202,10 +202,10 @@ namespace Jaltevio.Charts.Interactor
                         {
                             // The zone is synced to the stored region, and the region is copied
                             // before any move changes it.
-                            m_regionZones[m_mouseOverRegionIndex].NearExtent = (double)m_selectedRegions[m_mouseOverRegionIndex].P1.X.Value;
-                            m_regionZones[m_mouseOverRegionIndex].FarExtent = (double)m_selectedRegions[m_mouseOverRegionIndex].P2.X.Value;
-                            m_regionZones[m_mouseOverRegionIndex].LowerExtent = (double)m_selectedRegions[m_mouseOverRegionIndex].P2.Y.Value;
-                            m_regionZones[m_mouseOverRegionIndex].UpperExtent = (double)m_selectedRegions[m_mouseOverRegionIndex].P1.Y.Value;
+                            m_regionZones[m_mouseOverRegionIndex].NearExtent = m_selectedRegions[m_mouseOverRegionIndex].P1.X.Value;
+                            m_regionZones[m_mouseOverRegionIndex].FarExtent = m_selectedRegions[m_mouseOverRegionIndex].P2.X.Value;
+                            m_regionZones[m_mouseOverRegionIndex].LowerExtent = m_selectedRegions[m_mouseOverRegionIndex].P2.Y.Value;
+                            m_regionZones[m_mouseOverRegionIndex].UpperExtent = m_selectedRegions[m_mouseOverRegionIndex].P1.Y.Value;
                             m_initialRegion = new BoxD(m_selectedRegions[m_mouseOverRegionIndex].P1, m_selectedRegions[m_mouseOverRegionIndex].P2);
 
                             int dummyIndex = 0;
@@ -215,13 +215,13 @@ namespace Jaltevio.Charts.Interactor
                             // data index with X or Y focus. This fills the m_lastIndex* fields.
                             // dummyIndex takes the series and the NaN-adjusted index, which are
                             // not used.
-                            m_c1Chart.ChartGroups.Group0.DataCoordToCoord((double)m_selectedRegions[m_mouseOverRegionIndex].P1.X.Value, 0, ref pixelValueX, ref pixelValueY);
+                            m_c1Chart.ChartGroups.Group0.DataCoordToCoord(m_selectedRegions[m_mouseOverRegionIndex].P1.X.Value, 0, ref pixelValueX, ref pixelValueY);
                             m_c1Chart.ChartGroups.Group0.CoordToDataIndex(pixelValueX, pixelValueY, CoordinateFocusEnum.X, ref dummyIndex, ref m_lastIndexLeft, ref dummyIndex);
-                            m_c1Chart.ChartGroups.Group0.DataCoordToCoord((double)m_selectedRegions[m_mouseOverRegionIndex].P2.X.Value, 0, ref pixelValueX, ref pixelValueY);
+                            m_c1Chart.ChartGroups.Group0.DataCoordToCoord(m_selectedRegions[m_mouseOverRegionIndex].P2.X.Value, 0, ref pixelValueX, ref pixelValueY);
                             m_c1Chart.ChartGroups.Group0.CoordToDataIndex(pixelValueX, pixelValueY, CoordinateFocusEnum.X, ref dummyIndex, ref m_lastIndexRight, ref dummyIndex);
-                            m_c1Chart.ChartGroups.Group0.DataCoordToCoord((double)m_selectedRegions[m_mouseOverRegionIndex].P1.Y.Value, 0, ref pixelValueX, ref pixelValueY);
+                            m_c1Chart.ChartGroups.Group0.DataCoordToCoord(m_selectedRegions[m_mouseOverRegionIndex].P1.Y.Value, 0, ref pixelValueX, ref pixelValueY);
                             m_c1Chart.ChartGroups.Group0.CoordToDataIndex(pixelValueX, pixelValueY, CoordinateFocusEnum.Y, ref dummyIndex, ref m_lastIndexTop, ref dummyIndex);
-                            m_c1Chart.ChartGroups.Group0.DataCoordToCoord((double)m_selectedRegions[m_mouseOverRegionIndex].P2.Y.Value, 0, ref pixelValueX, ref pixelValueY);
+                            m_c1Chart.ChartGroups.Group0.DataCoordToCoord(m_selectedRegions[m_mouseOverRegionIndex].P2.Y.Value, 0, ref pixelValueX, ref pixelValueY);
                             m_c1Chart.ChartGroups.Group0.CoordToDataIndex(pixelValueX, pixelValueY, CoordinateFocusEnum.Y, ref dummyIndex, ref m_lastIndexBottom, ref dummyIndex);
                         }
                         else

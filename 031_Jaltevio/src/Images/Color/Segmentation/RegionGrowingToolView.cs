@@ -176,7 +176,7 @@ namespace Jaltevio.Images.Color.Segmentation
         {
             if (m_segmentationTool != null)
             {
-                m_segmentationTool.Distance = (double)m_floatTrackbarDistance.Value;
+                m_segmentationTool.Distance = m_floatTrackbarDistance.Value;
              }
          }
         private void OnNumericUpDownDistanceValueChanged(object sender, EventArgs e)

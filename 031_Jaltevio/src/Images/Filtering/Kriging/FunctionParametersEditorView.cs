@@ -181,7 +181,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             methodInfo.Invoke(m_trackBarSill, null);
 
             // Set possible range values.
-            m_trackBarRange.Set((Double)0.001, (Double)rangeMax);
+            m_trackBarRange.Set(0.001, (Double)rangeMax);
 
             // Assign value of track bar based on parameter count.
             if (function.ParameterCount > 1) m_trackBarRange.Value = function.Parameter[1];
