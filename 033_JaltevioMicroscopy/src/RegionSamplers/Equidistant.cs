@@ -106,8 +106,8 @@ namespace Jaltevio.Microscopy.RegionSamplers
                 {
                     // Field centres start half a field in from the top-left corner.
                     ICoordinatesD coordinates = new CoordinatesD(
-                        rectangle.X1 + (double)fieldSize.X.Value / 2.0 + col * x,
-                        rectangle.Y1 + (double)fieldSize.Y.Value / 2.0 + row * y,
+                        rectangle.X1 + fieldSize.X.Value / 2.0 + col * x,
+                        rectangle.Y1 + fieldSize.Y.Value / 2.0 + row * y,
                         Jaltevio.Geometry.AxisEnum.X | Jaltevio.Geometry.AxisEnum.Y);
                     // Without a camera-stage matrix, positions stay in camera coordinates.
                     if (cameraStageMatrix != null) { coordinates = Helper.Multiply(cameraStageMatrix, coordinates); }
