@@ -28,7 +28,7 @@ namespace Jaltevio.IO
         internal Jaltevio.Interop.Template.NativeBlock83* GetProxy()
         {
             var r = m_proxy.Proxy();
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return r;
         }
 
@@ -60,7 +60,7 @@ namespace Jaltevio.IO
                     // clause must not free it.
                     isFreeOnFailure = true;
                     ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)wrapper;
-                    GC.KeepAlive((object)this);
+                    GC.KeepAlive(this);
                     return;
                 }
                 isFreeOnFailure = true;
@@ -71,7 +71,7 @@ namespace Jaltevio.IO
                     Module1.delete((void*)pWrapper, 96ul);
             }
             ProxyHandle.Handle = null;
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
         }
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -80,15 +80,15 @@ namespace Jaltevio.IO
                 // Clearing the handle releases the native reader; it is done only on an explicit
                 // Dispose, not from a finalizer.
                 ProxyHandle.Handle = null;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
         public void Dispose()
         {
             Dispose(true);
-            GC.SuppressFinalize((object)this);
-            GC.KeepAlive((object)this);
+            GC.SuppressFinalize(this);
+            GC.KeepAlive(this);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace Jaltevio.Interop
         }
         IntPtr num = new IntPtr((void*) ptr2);
         handle = num;
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
         flag = true;
       }
       finally
@@ -57,7 +57,7 @@ namespace Jaltevio.Interop
       get
       {
         bool a0 = handle == IntPtr.Zero;
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
         return a0;
       }
     }

@@ -160,7 +160,7 @@ namespace Jaltevio.Measurements
             this.m_itemName = value;
             if (this.m_itemsName == null && value != null)
               this.m_itemsName = string.Concat(this.m_itemName, "s");
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
       }
 
@@ -184,7 +184,7 @@ namespace Jaltevio.Measurements
             this.GetItemAdding().Add((Delegate) value);
             if (!flag)
               Module1.bajm(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
 
         // The native side is unsubscribed only when the list goes from having handlers to having
@@ -197,7 +197,7 @@ namespace Jaltevio.Measurements
             this.GetItemAdding().Remove((Delegate) value);
             if (hadHandlers == expected && !(bool) this.GetItemAdding())
               Module1.bajl(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
       }
 
@@ -213,7 +213,7 @@ namespace Jaltevio.Measurements
           sender,
           e
         });
-        global::System.GC.KeepAlive((object) this);
+        global::System.GC.KeepAlive(this);
       }
 
     private WeakMulticastDelegate GetItemAdded()
@@ -231,7 +231,7 @@ namespace Jaltevio.Measurements
             this.GetItemAdded().Add((Delegate) value);
             if (!flag)
               Module1.bajk(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
 
         remove
@@ -241,7 +241,7 @@ namespace Jaltevio.Measurements
             this.GetItemAdded().Remove((Delegate) value);
             if (hadHandlers == expected && !(bool) this.GetItemAdded())
               Module1.bajj(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
       }
 
@@ -253,7 +253,7 @@ namespace Jaltevio.Measurements
           sender,
           e
         });
-        global::System.GC.KeepAlive((object) this);
+        global::System.GC.KeepAlive(this);
       }
 
     private WeakMulticastDelegate GetItemChanging()
@@ -271,7 +271,7 @@ namespace Jaltevio.Measurements
             this.GetItemChanging().Add((Delegate) value);
             if (!flag)
               Module1.baje(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
 
         remove
@@ -281,7 +281,7 @@ namespace Jaltevio.Measurements
             this.GetItemChanging().Remove((Delegate) value);
             if (hadHandlers == expected && !(bool) this.GetItemChanging())
               Module1.bajd(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
       }
 
@@ -293,7 +293,7 @@ namespace Jaltevio.Measurements
           sender,
           e
         });
-        global::System.GC.KeepAlive((object) this);
+        global::System.GC.KeepAlive(this);
       }
 
     private WeakMulticastDelegate GetItemChanged()
@@ -311,7 +311,7 @@ namespace Jaltevio.Measurements
             this.GetItemChanged().Add((Delegate) value);
             if (!flag)
               Module1.bajc(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
 
         remove
@@ -321,7 +321,7 @@ namespace Jaltevio.Measurements
             this.GetItemChanged().Remove((Delegate) value);
             if (hadHandlers == expected && !(bool) this.GetItemChanged())
               Module1.bajb(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
       }
 
@@ -333,7 +333,7 @@ namespace Jaltevio.Measurements
           sender,
           e
         });
-        global::System.GC.KeepAlive((object) this);
+        global::System.GC.KeepAlive(this);
       }
 
     private WeakMulticastDelegate GetItemRemoving()
@@ -351,7 +351,7 @@ namespace Jaltevio.Measurements
             this.GetItemRemoving().Add((Delegate) value);
             if (!flag)
               Module1.baji(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
 
         remove
@@ -361,7 +361,7 @@ namespace Jaltevio.Measurements
             this.GetItemRemoving().Remove((Delegate) value);
             if (hadHandlers == expected && !(bool) this.GetItemRemoving())
               Module1.bajh(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
       }
 
@@ -373,7 +373,7 @@ namespace Jaltevio.Measurements
           sender,
           e
         });
-        global::System.GC.KeepAlive((object) this);
+        global::System.GC.KeepAlive(this);
       }
 
     private WeakMulticastDelegate GetItemRemoved()
@@ -391,7 +391,7 @@ namespace Jaltevio.Measurements
             this.GetItemRemoved().Add((Delegate) value);
             if (!flag)
               Module1.bajg(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
 
         remove
@@ -401,7 +401,7 @@ namespace Jaltevio.Measurements
             this.GetItemRemoved().Remove((Delegate) value);
             if (hadHandlers == expected && !(bool) this.GetItemRemoved())
               Module1.bajf(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
       }
 
@@ -413,7 +413,7 @@ namespace Jaltevio.Measurements
           sender,
           e
         });
-        global::System.GC.KeepAlive((object) this);
+        global::System.GC.KeepAlive(this);
       }
 
     private WeakMulticastDelegate GetClearing()
@@ -431,7 +431,7 @@ namespace Jaltevio.Measurements
             this.GetClearing().Add((Delegate) value);
             if (!flag)
               Module1.baja(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
 
         remove
@@ -441,7 +441,7 @@ namespace Jaltevio.Measurements
             this.GetClearing().Remove((Delegate) value);
             if (hadHandlers == expected && !(bool) this.GetClearing())
               Module1.baiz(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
       }
 
@@ -453,7 +453,7 @@ namespace Jaltevio.Measurements
           sender,
           e
         });
-        global::System.GC.KeepAlive((object) this);
+        global::System.GC.KeepAlive(this);
       }
 
     private WeakMulticastDelegate GetCleared()
@@ -471,7 +471,7 @@ namespace Jaltevio.Measurements
             this.GetCleared().Add((Delegate) value);
             if (!flag)
               Module1.baiy(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
 
         remove
@@ -481,7 +481,7 @@ namespace Jaltevio.Measurements
             this.GetCleared().Remove((Delegate) value);
             if (hadHandlers == expected && !(bool) this.GetCleared())
               Module1.baix(this.m_proxy.Proxy());
-            global::System.GC.KeepAlive((object) this);
+            global::System.GC.KeepAlive(this);
           }
       }
 
@@ -493,7 +493,7 @@ namespace Jaltevio.Measurements
           sender,
           e
         });
-        global::System.GC.KeepAlive((object) this);
+        global::System.GC.KeepAlive(this);
       }
 
     /// <summary>
@@ -503,7 +503,7 @@ namespace Jaltevio.Measurements
     internal unsafe Jaltevio.Interop.Template.NativeTemplateRecord35* GetProxy()
       {
         Jaltevio.Interop.Template.NativeTemplateRecord35* dlgPtr = this.m_proxy.Proxy();
-        global::System.GC.KeepAlive((object) this);
+        global::System.GC.KeepAlive(this);
         return dlgPtr;
       }
 
@@ -541,7 +541,7 @@ namespace Jaltevio.Measurements
           w.WriteFullEndElement();
         }
         w.WriteFullEndElement();
-        global::System.GC.KeepAlive((object) this);
+        global::System.GC.KeepAlive(this);
       }
 
     /// <summary>
@@ -580,7 +580,7 @@ namespace Jaltevio.Measurements
           while (r.NodeType != XmlNodeType.EndElement);
         }
         r.ReadEndElement();
-        global::System.GC.KeepAlive((object) this);
+        global::System.GC.KeepAlive(this);
       }
 
     /// <summary>
@@ -604,15 +604,15 @@ namespace Jaltevio.Measurements
         if (disposing)
         {
           this.ProxyHandle.Handle = null;
-          global::System.GC.KeepAlive((object) this);
+          global::System.GC.KeepAlive(this);
         }
       }
 
     public void Dispose()
       {
         this.Dispose(true);
-        global::System.GC.SuppressFinalize((object) this);
-        global::System.GC.KeepAlive((object) this);
+        global::System.GC.SuppressFinalize(this);
+        global::System.GC.KeepAlive(this);
       }
 
     /// <summary>
@@ -646,7 +646,7 @@ namespace Jaltevio.Measurements
         {
           get
             {
-              return (object) this.GetCurrent();
+              return this.GetCurrent();
             }
         }
 
@@ -676,7 +676,7 @@ namespace Jaltevio.Measurements
             if (mCollection.m_dirty != flag && mCollection.m_generation == m_generation)
             {
               IResolution resolution = mCollection[mIndex];
-              global::System.GC.KeepAlive((object) this);
+              global::System.GC.KeepAlive(this);
               return resolution;
             }
           }
@@ -690,8 +690,8 @@ namespace Jaltevio.Measurements
       public void Dispose()
         {
           this.Dispose(true);
-          global::System.GC.SuppressFinalize((object) this);
-          global::System.GC.KeepAlive((object) this);
+          global::System.GC.SuppressFinalize(this);
+          global::System.GC.KeepAlive(this);
         }
     }
   }

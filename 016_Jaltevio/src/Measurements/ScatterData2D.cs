@@ -59,7 +59,7 @@ namespace Jaltevio.Measurements
     internal unsafe Jaltevio.Interop.Template.NativeBlock28* GetProxy()
       {
         Jaltevio.Interop.Template.NativeBlock28* dlsPtr = this.m_proxy.Proxy();
-        global::System.GC.KeepAlive((object) this);
+        global::System.GC.KeepAlive(this);
         return dlsPtr;
       }
 
@@ -117,15 +117,15 @@ namespace Jaltevio.Measurements
         if (disposing)
         {
           this.ProxyHandle.Handle = null;
-          global::System.GC.KeepAlive((object) this);
+          global::System.GC.KeepAlive(this);
         }
       }
 
     public void Dispose()
       {
         this.Dispose(true);
-        global::System.GC.SuppressFinalize((object) this);
-        global::System.GC.KeepAlive((object) this);
+        global::System.GC.SuppressFinalize(this);
+        global::System.GC.KeepAlive(this);
       }
 
     /// <summary>
@@ -145,7 +145,7 @@ namespace Jaltevio.Measurements
           get
             {
               double[] series = this.m_owner.GetSeries(seriesIndex);
-              global::System.GC.KeepAlive((object) this);
+              global::System.GC.KeepAlive(this);
               return series;
             }
         }
@@ -165,7 +165,7 @@ namespace Jaltevio.Measurements
           get
             {
               double[] xSeries = this.m_owner.GetXSeries(seriesIndex);
-              global::System.GC.KeepAlive((object) this);
+              global::System.GC.KeepAlive(this);
               return xSeries;
             }
         }
@@ -189,7 +189,7 @@ namespace Jaltevio.Measurements
           get
             {
               IRangeD bounds = this.m_owner.GetBounds(seriesIndex);
-              global::System.GC.KeepAlive((object) this);
+              global::System.GC.KeepAlive(this);
               return bounds;
             }
           set
@@ -216,7 +216,7 @@ namespace Jaltevio.Measurements
           get
             {
               IRangeD xbounds = this.m_owner.GetXBounds(seriesIndex);
-              global::System.GC.KeepAlive((object) this);
+              global::System.GC.KeepAlive(this);
               return xbounds;
             }
           set

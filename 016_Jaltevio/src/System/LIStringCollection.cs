@@ -48,7 +48,7 @@ namespace Jaltevio.System
         m_itemName = value;
         if (m_itemsName == null && value != null)
           m_itemsName = m_itemName + "s";
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
@@ -78,7 +78,7 @@ namespace Jaltevio.System
           ++index;
         }
       }
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     public virtual bool IsReadOnly => false;
@@ -131,10 +131,10 @@ namespace Jaltevio.System
           // The wrapper is kept reachable while the raw proxy pointer is fetched, so the handle
           // cannot be finalized in between.
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmkc(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
       remove
       {
@@ -146,10 +146,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmkb(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
@@ -161,7 +161,7 @@ namespace Jaltevio.System
     public virtual void raise_ItemAdding(object sender, ICollectionEventArgs e)
     {
       GetItemAdding().Invoke(new object[] { sender, e });
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     private WeakMulticastDelegate GetItemAdded()
@@ -181,10 +181,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmka(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
       remove
       {
@@ -194,10 +194,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmjz(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
@@ -205,7 +205,7 @@ namespace Jaltevio.System
     public virtual void raise_ItemAdded(object sender, ICollectionEventArgs e)
     {
       GetItemAdded().Invoke(new object[] { sender, e });
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     private WeakMulticastDelegate GetItemChanging()
@@ -225,10 +225,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmju(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
       remove
       {
@@ -238,10 +238,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmjt(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
@@ -249,7 +249,7 @@ namespace Jaltevio.System
     public virtual void raise_ItemChanging(object sender, ICollectionEventArgs e)
     {
       GetItemChanging().Invoke(new object[] { sender, e });
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     private WeakMulticastDelegate GetItemChanged()
@@ -269,10 +269,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmjs(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
       remove
       {
@@ -282,10 +282,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmjr(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
@@ -293,7 +293,7 @@ namespace Jaltevio.System
     public virtual void raise_ItemChanged(object sender, ICollectionEventArgs e)
     {
       GetItemChanged().Invoke(new object[] { sender, e });
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     private WeakMulticastDelegate GetItemRemoving()
@@ -313,10 +313,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmjy(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
       remove
       {
@@ -326,10 +326,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmjx(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
@@ -337,7 +337,7 @@ namespace Jaltevio.System
     public virtual void raise_ItemRemoving(object sender, ICollectionEventArgs e)
     {
       GetItemRemoving().Invoke(new object[] { sender, e });
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     private WeakMulticastDelegate GetItemRemoved()
@@ -357,10 +357,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmjw(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
       remove
       {
@@ -370,10 +370,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmjv(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
@@ -381,7 +381,7 @@ namespace Jaltevio.System
     public virtual void raise_ItemRemoved(object sender, ICollectionEventArgs e)
     {
       GetItemRemoved().Invoke(new object[] { sender, e });
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     private WeakMulticastDelegate GetClearing()
@@ -401,10 +401,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmjq(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
       remove
       {
@@ -414,10 +414,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmjp(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
@@ -425,7 +425,7 @@ namespace Jaltevio.System
     public virtual void raise_Clearing(object sender, ICollectionEventArgs e)
     {
       GetClearing().Invoke(new object[] { sender, e });
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     private WeakMulticastDelegate GetCleared()
@@ -445,10 +445,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmjo(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
       remove
       {
@@ -458,10 +458,10 @@ namespace Jaltevio.System
         {
           LIStringCollection stringCollection = this;
           NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
-          GC.KeepAlive((object) stringCollection);
+          GC.KeepAlive(stringCollection);
           Module1.bmjn(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
@@ -469,7 +469,7 @@ namespace Jaltevio.System
     public virtual void raise_Cleared(object sender, ICollectionEventArgs e)
     {
       GetCleared().Invoke(new object[] { sender, e });
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -491,7 +491,7 @@ namespace Jaltevio.System
         while (r.NodeType != XmlNodeType.EndElement);
       }
       r.ReadEndElement();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     public virtual void WriteXml(XmlWriter w)
@@ -502,13 +502,13 @@ namespace Jaltevio.System
       foreach (LIString lsString in (IEnumerable<LIString>) this)
         Jaltevio.System.Xml.Helper.WriteElementLIString(w, m_itemName, lsString);
       w.WriteFullEndElement();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     internal unsafe NativeTemplateRecord44* GetProxy()
     {
       NativeTemplateRecord44* intPtr = m_proxy.Proxy();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
       return intPtr;
     }
 
@@ -566,7 +566,7 @@ namespace Jaltevio.System
       }
       NativeTemplateRecord44* handle = ptr2;
       ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*) handle;
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -578,15 +578,15 @@ namespace Jaltevio.System
       if (disposing)
       {
         ProxyHandle.Handle = null;
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
     public void Dispose()
     {
       Dispose(true);
-      GC.SuppressFinalize((object) this);
-      GC.KeepAlive((object) this);
+      GC.SuppressFinalize(this);
+      GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -610,7 +610,7 @@ namespace Jaltevio.System
 
       LIString IEnumerator<LIString>.Current => this.GetCurrent();
 
-      public virtual object Current => (object) this.GetCurrent();
+      public virtual object Current => this.GetCurrent();
 
       [return: MarshalAs(UnmanagedType.U1)]
       public virtual bool MoveNext()
@@ -638,7 +638,7 @@ namespace Jaltevio.System
           if (!mCollection.m_dirty && mCollection.m_generation == m_generation)
           {
             LIString lsString = mCollection[mIndex];
-            GC.KeepAlive((object) this);
+            GC.KeepAlive(this);
             return lsString;
           }
         }
@@ -652,8 +652,8 @@ namespace Jaltevio.System
       public void Dispose()
       {
         Dispose(true);
-        GC.SuppressFinalize((object) this);
-        GC.KeepAlive((object) this);
+        GC.SuppressFinalize(this);
+        GC.KeepAlive(this);
       }
     }
   }

@@ -48,7 +48,7 @@ namespace Jaltevio.System
       }
       RouteInfo* handle = ptr2;
       ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*) handle;
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     private WeakMulticastDelegate GetPropertyChanging()
@@ -70,10 +70,10 @@ namespace Jaltevio.System
         {
           Memory memory = this;
           RouteInfo* ptr1 = memory.m_proxy.Proxy();
-          GC.KeepAlive((object) memory);
+          GC.KeepAlive(memory);
           Module1.bmma(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
       remove
       {
@@ -83,10 +83,10 @@ namespace Jaltevio.System
         {
           Memory memory = this;
           RouteInfo* ptr1 = memory.m_proxy.Proxy();
-          GC.KeepAlive((object) memory);
+          GC.KeepAlive(memory);
           Module1.bmlz(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
@@ -94,7 +94,7 @@ namespace Jaltevio.System
     public virtual void raise_PropertyChanging(object sender, IPropertyChangingEventArgs e)
     {
       GetPropertyChanging().Invoke(new object[] { sender, e });
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     private WeakMulticastDelegate GetPropertyChanged()
@@ -114,10 +114,10 @@ namespace Jaltevio.System
         {
           Memory memory = this;
           RouteInfo* ptr1 = memory.m_proxy.Proxy();
-          GC.KeepAlive((object) memory);
+          GC.KeepAlive(memory);
           Module1.bmly(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
       remove
       {
@@ -127,10 +127,10 @@ namespace Jaltevio.System
         {
           Memory memory = this;
           RouteInfo* ptr1 = memory.m_proxy.Proxy();
-          GC.KeepAlive((object) memory);
+          GC.KeepAlive(memory);
           Module1.bmlx(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
@@ -138,13 +138,13 @@ namespace Jaltevio.System
     public virtual void raise_PropertyChanged(object sender, IPropertyChangedEventArgs e)
     {
       GetPropertyChanged().Invoke(new object[] { sender, e });
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     internal unsafe RouteInfo* GetProxy()
     {
       RouteInfo* intPtr = m_proxy.Proxy();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
       return intPtr;
     }
 
@@ -173,15 +173,15 @@ namespace Jaltevio.System
       {
         FreeBlock();
         ProxyHandle.Handle = null;
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
     public void Dispose()
     {
       Dispose(true);
-      GC.SuppressFinalize((object) this);
-      GC.KeepAlive((object) this);
+      GC.SuppressFinalize(this);
+      GC.KeepAlive(this);
     }
   }
 }

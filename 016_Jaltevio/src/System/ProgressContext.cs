@@ -42,10 +42,10 @@ namespace Jaltevio.System
         {
           ProgressContext progressContext = this;
           Bucket* ptr1 = progressContext.m_proxy.Proxy();
-          GC.KeepAlive((object) progressContext);
+          GC.KeepAlive(progressContext);
           Module1.bmnr(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
       remove
       {
@@ -55,10 +55,10 @@ namespace Jaltevio.System
         {
           ProgressContext progressContext = this;
           Bucket* ptr1 = progressContext.m_proxy.Proxy();
-          GC.KeepAlive((object) progressContext);
+          GC.KeepAlive(progressContext);
           Module1.bmnq(ptr1);
         }
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
@@ -66,13 +66,13 @@ namespace Jaltevio.System
     public virtual void raise_Progress(object sender, EventArgs e)
     {
       GetProgress().Invoke(sender, e);
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     internal unsafe Bucket* GetProxy()
     {
       Bucket* intPtr = m_proxy.Proxy();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
       return intPtr;
     }
 
@@ -126,7 +126,7 @@ namespace Jaltevio.System
       // Disposed becomes true before the handle is cleared, and stays true.
       m_disposed = true;
       ProxyHandle.Handle = null;
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     public bool Disposed
@@ -146,8 +146,8 @@ namespace Jaltevio.System
     public void Dispose()
     {
       Dispose(true);
-      GC.SuppressFinalize((object) this);
-      GC.KeepAlive((object) this);
+      GC.SuppressFinalize(this);
+      GC.KeepAlive(this);
     }
   }
 }

@@ -74,7 +74,7 @@ namespace Jaltevio.Windows
 						if (windowCollection.m_dirty != true && windowCollection.m_generation == m_generation)
 						{
 							Jaltevio.Windows.IWindow result = windowCollection[index];
-							global::System.GC.KeepAlive((object)this);
+							global::System.GC.KeepAlive(this);
 							return result;
 						}
 					}
@@ -95,8 +95,8 @@ namespace Jaltevio.Windows
 			public void Dispose()
 			{
 				this.Dispose(true);
-				GC.SuppressFinalize((object)this);
-				global::System.GC.KeepAlive((object)this);
+				GC.SuppressFinalize(this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		/// <summary>
@@ -126,10 +126,10 @@ namespace Jaltevio.Windows
 					// The native pointer is read before KeepAlive, so this object stays reachable
 					// while the pointer is fetched.
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.HookItemAdding(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -140,10 +140,10 @@ namespace Jaltevio.Windows
 				if (func && !(bool)GetItemAdding())
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.UnhookItemAdding(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		public virtual unsafe event CollectionEventHandler ItemAdded
@@ -155,10 +155,10 @@ namespace Jaltevio.Windows
 				if (!func)
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.HookItemAdded(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -167,10 +167,10 @@ namespace Jaltevio.Windows
 				if (func && !(bool)GetItemAdded())
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.UnhookItemAdded(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		public virtual unsafe event CollectionEventHandler ItemChanging
@@ -182,10 +182,10 @@ namespace Jaltevio.Windows
 				if (!func)
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.HookItemChanging(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -194,10 +194,10 @@ namespace Jaltevio.Windows
 				if (func && !(bool)GetItemChanging())
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.UnhookItemChanging(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		public virtual unsafe event CollectionEventHandler ItemChanged
@@ -209,10 +209,10 @@ namespace Jaltevio.Windows
 				if (!func)
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.HookItemChanged(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -221,10 +221,10 @@ namespace Jaltevio.Windows
 				if (func && !(bool)GetItemChanged())
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.UnhookItemChanged(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		public virtual unsafe event CollectionEventHandler ItemRemoving
@@ -236,10 +236,10 @@ namespace Jaltevio.Windows
 				if (!func)
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.HookItemRemoving(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -248,10 +248,10 @@ namespace Jaltevio.Windows
 				if (func && !(bool)GetItemRemoving())
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.UnhookItemRemoving(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		public virtual unsafe event CollectionEventHandler ItemRemoved
@@ -263,10 +263,10 @@ namespace Jaltevio.Windows
 				if (!func)
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.HookItemRemoved(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -275,10 +275,10 @@ namespace Jaltevio.Windows
 				if (func && !(bool)GetItemRemoved())
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.UnhookItemRemoved(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		public virtual unsafe event CollectionEventHandler Clearing
@@ -290,10 +290,10 @@ namespace Jaltevio.Windows
 				if (!func)
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.HookClearing(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -302,10 +302,10 @@ namespace Jaltevio.Windows
 				if (func && !(bool)GetClearing())
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.UnhookClearing(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		public virtual unsafe event CollectionEventHandler Cleared
@@ -317,10 +317,10 @@ namespace Jaltevio.Windows
 				if (!func)
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.HookCleared(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -329,10 +329,10 @@ namespace Jaltevio.Windows
 				if (func && !(bool)GetCleared())
 				{
 					global::Jaltevio.Interop.Template.PageState* ptr = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.UnhookCleared(ptr);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[ReadOnly(true), Browsable(false), DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -393,7 +393,7 @@ namespace Jaltevio.Windows
 			// The handle takes the constructed proxy only after construction has fully succeeded.
 			SafeProxyHandle handle = ProxyHandle;
 			handle.Handle = (global::Jaltevio_.Interop.IProxy*)ptr2;
-			GC.KeepAlive((object)this);
+			GC.KeepAlive(this);
 		}
 		/// <summary>
 		/// Copies items 0 through Count-1 to a from slot index. For example, with Count 3 and index
@@ -410,7 +410,7 @@ namespace Jaltevio.Windows
 		global::System.Collections.IEnumerator IEnumerable.GetEnumerator()
 		{
 			IEnumerator enumerator = GetUntypedEnumerator();
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 			return enumerator;
 		}
 		public virtual IEnumerator<IWindow> GetEnumerator()
@@ -420,7 +420,7 @@ namespace Jaltevio.Windows
 				m_generation++;
 			m_dirty = false;
 			IEnumerator<IWindow> result = new Jaltevio.Windows.WindowCollection.Enumerator(this);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 			return result;
 		}
 		public virtual IEnumerator GetUntypedEnumerator()
@@ -429,7 +429,7 @@ namespace Jaltevio.Windows
 				m_generation++;
 			m_dirty = false;
 			IEnumerator result = new Jaltevio.Windows.WindowCollection.Enumerator(this);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 			return result;
 		}
 		/// <summary>
@@ -452,7 +452,7 @@ namespace Jaltevio.Windows
 				sender,
 				e
 			});
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate GetItemAdded()
 		{
@@ -466,7 +466,7 @@ namespace Jaltevio.Windows
 				sender,
 				e
 			});
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate GetItemChanging()
 		{
@@ -480,7 +480,7 @@ namespace Jaltevio.Windows
 				sender,
 				e
 			});
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate GetItemChanged()
 		{
@@ -494,7 +494,7 @@ namespace Jaltevio.Windows
 				sender,
 				e
 			});
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate GetItemRemoving()
 		{
@@ -508,7 +508,7 @@ namespace Jaltevio.Windows
 				sender,
 				e
 			});
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate GetItemRemoved()
 		{
@@ -522,7 +522,7 @@ namespace Jaltevio.Windows
 				sender,
 				e
 			});
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate GetClearing()
 		{
@@ -536,7 +536,7 @@ namespace Jaltevio.Windows
 				sender,
 				e
 			});
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		private WeakMulticastDelegate GetCleared()
 		{
@@ -550,12 +550,12 @@ namespace Jaltevio.Windows
 				sender,
 				e
 			});
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		internal unsafe global::Jaltevio.Interop.Template.PageState* GetProxy()
 		{
 			global::Jaltevio.Interop.Template.PageState* result = m_proxy.Proxy();
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 			return result;
 		}
 		/// <summary>
@@ -568,14 +568,14 @@ namespace Jaltevio.Windows
 			{
 				SafeProxyHandle handle = ProxyHandle;
 				handle.Handle = null;
-				GC.KeepAlive((object)this);
+				GC.KeepAlive(this);
 			}
 		}
 		public void Dispose()
 		{
 			this.Dispose(true);
-			GC.SuppressFinalize((object)this);
-			global::System.GC.KeepAlive((object)this);
+			GC.SuppressFinalize(this);
+			global::System.GC.KeepAlive(this);
 		}
 		/// <summary>
 		/// Clears the native proxy without the Dispose path or SuppressFinalize.
@@ -583,7 +583,7 @@ namespace Jaltevio.Windows
 		private unsafe void ReleaseProxy()
 		{
 			ProxyHandle.Handle = null;
-			GC.KeepAlive((object)this);
+			GC.KeepAlive(this);
 		}
 	}
 }

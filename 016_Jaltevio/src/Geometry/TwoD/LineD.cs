@@ -35,7 +35,7 @@ namespace Jaltevio.Geometry.TwoD
 				}
 				// Keeps this object reachable until the accessor has finished, so it cannot be
 				// collected while its native proxy is still in use.
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -48,7 +48,7 @@ namespace Jaltevio.Geometry.TwoD
 				{
 					Module1.bduu(GetProxy());
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		/// <summary>
@@ -64,7 +64,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetResizing().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		private global::Jaltevio.System.WeakMulticastDelegate GetResized()
 		{
@@ -84,7 +84,7 @@ namespace Jaltevio.Geometry.TwoD
 				{
 					Module1.bdut(GetProxy());
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -94,7 +94,7 @@ namespace Jaltevio.Geometry.TwoD
 				{
 					Module1.bdus(GetProxy());
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -104,7 +104,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetResized().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		public virtual global::System.Single X1
 		{
@@ -198,12 +198,12 @@ namespace Jaltevio.Geometry.TwoD
 					// The pointer is taken from the proxy handle. The KeepAlive that follows stops
 					// this object from being collected before that read completes.
 					Jaltevio.Interop.NativeInteropRecord25* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					// Runs only for the first Moving listener. The remove accessor makes the
 					// matching call when the last one leaves.
 					Module1.bdxo(proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -214,10 +214,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (hadHandlers && !(global::System.Boolean)GetMoving())
 				{
 					Jaltevio.Interop.NativeInteropRecord25* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.bdxn(proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -227,7 +227,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetMoving().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		private global::Jaltevio.System.WeakMulticastDelegate GetMoved()
 		{
@@ -246,10 +246,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (!hadHandlers)
 				{
 					Jaltevio.Interop.NativeInteropRecord25* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.bdxm(proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -258,10 +258,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (hadHandlers && !(global::System.Boolean)GetMoved())
 				{
 					Jaltevio.Interop.NativeInteropRecord25* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.bdxl(proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -271,7 +271,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetMoved().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		public virtual global::Jaltevio.Drawing.RectangleD BoundingBox
 		{
@@ -312,10 +312,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (!hadHandlers)
 				{
 					Jaltevio.Interop.NativeInteropRecord25* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.bdxg(proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -324,10 +324,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (hadHandlers && !(global::System.Boolean)GetInvalidated())
 				{
 					Jaltevio.Interop.NativeInteropRecord25* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.bdxf(proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -337,7 +337,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetInvalidated().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		public virtual Jaltevio.Drawing.IGraphicPropertiesCollection GraphicPropertiesCollection
 		{
@@ -374,12 +374,12 @@ namespace Jaltevio.Geometry.TwoD
 				if (!hadHandlers)
 				{
 					Jaltevio.Interop.NativeInteropRecord25* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					// The proxy pointer is cast to the pointer type that this native entry point
 					// takes.
 					Module1.bdxs((Jaltevio.Interop.Template.IndexEntry*)proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -388,10 +388,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (hadHandlers && !(global::System.Boolean)GetPropertyChanging())
 				{
 					Jaltevio.Interop.NativeInteropRecord25* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.bdxr((Jaltevio.Interop.Template.IndexEntry*)proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -401,7 +401,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetPropertyChanging().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		private global::Jaltevio.System.WeakMulticastDelegate GetPropertyChanged()
 		{
@@ -420,10 +420,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (!hadHandlers)
 				{
 					Jaltevio.Interop.NativeInteropRecord25* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.bdxq((Jaltevio.Interop.Template.IndexEntry*)proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -432,10 +432,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (hadHandlers && !(global::System.Boolean)GetPropertyChanged())
 				{
 					Jaltevio.Interop.NativeInteropRecord25* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.bdxp((Jaltevio.Interop.Template.IndexEntry*)proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -445,7 +445,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetPropertyChanged().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		public virtual Jaltevio.ObjectSets.IAttribute Attribute
 		{
@@ -478,7 +478,7 @@ namespace Jaltevio.Geometry.TwoD
 			// This reads m_proxy directly. If ProxyHandle has not yet been read, m_proxy may still
 			// be null here.
 			Jaltevio.Interop.NativeInteropRecord25* proxy = m_proxy.Proxy();
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 			return proxy;
 		}
 		[global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -504,12 +504,12 @@ namespace Jaltevio.Geometry.TwoD
 		internal virtual unsafe void OnResizing(Jaltevio_.System.Template.NativeHandle63* e)
 		{
 			Module1.bovy(e);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		internal virtual unsafe void OnResized(Jaltevio_.System.Template.NativeHandle63* e)
 		{
 			Module1.bovy(e);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		public EditableShapeBase()
 		{
@@ -524,7 +524,7 @@ namespace Jaltevio.Geometry.TwoD
 				// Goes through ProxyHandle rather than m_proxy, so a handle that was never created
 				// is created and then cleared. This avoids a null dereference.
 				ProxyHandle.Handle = null;
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		/// <summary>
@@ -534,8 +534,8 @@ namespace Jaltevio.Geometry.TwoD
 		public void Dispose()
 		{
 			Dispose(true);
-			global::System.GC.SuppressFinalize((object)this);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.SuppressFinalize(this);
+			global::System.GC.KeepAlive(this);
 		}
 	}
 	/// <summary>
@@ -566,7 +566,7 @@ namespace Jaltevio.Geometry.TwoD
 					// the whole native call.
 					Module1.bdxk(GetProxy());
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -576,7 +576,7 @@ namespace Jaltevio.Geometry.TwoD
 				{
 					Module1.bdxj(GetProxy());
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -586,7 +586,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetResizing().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		private global::Jaltevio.System.WeakMulticastDelegate GetResized()
 		{
@@ -606,7 +606,7 @@ namespace Jaltevio.Geometry.TwoD
 				{
 					Module1.bdxi(GetProxy());
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -616,7 +616,7 @@ namespace Jaltevio.Geometry.TwoD
 				{
 					Module1.bdxh(GetProxy());
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -626,7 +626,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetResized().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		public virtual global::System.Single X1
 		{
@@ -719,12 +719,12 @@ namespace Jaltevio.Geometry.TwoD
 				if (!hadHandlers)
 				{
 					Jaltevio.Interop.NativeInteropRecord26* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					// Hooks the native move notice only for the first Moving listener. beac undoes
 					// it when the last listener leaves.
 					Module1.bead(proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -733,10 +733,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (hadHandlers && !(global::System.Boolean)GetMoving())
 				{
 					Jaltevio.Interop.NativeInteropRecord26* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.beac(proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -746,7 +746,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetMoving().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		private global::Jaltevio.System.WeakMulticastDelegate GetMoved()
 		{
@@ -765,10 +765,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (!hadHandlers)
 				{
 					Jaltevio.Interop.NativeInteropRecord26* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.beab(proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -777,10 +777,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (hadHandlers && !(global::System.Boolean)GetMoved())
 				{
 					Jaltevio.Interop.NativeInteropRecord26* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.beaa(proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -790,7 +790,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetMoved().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		public virtual global::Jaltevio.Drawing.RectangleD BoundingBox
 		{
@@ -828,10 +828,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (!hadHandlers)
 				{
 					Jaltevio.Interop.NativeInteropRecord26* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.bdzv(proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -840,10 +840,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (hadHandlers && !(global::System.Boolean)GetInvalidated())
 				{
 					Jaltevio.Interop.NativeInteropRecord26* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.bdzu(proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -853,7 +853,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetInvalidated().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		public virtual Jaltevio.Drawing.IGraphicPropertiesCollection GraphicPropertiesCollection
 		{
@@ -890,12 +890,12 @@ namespace Jaltevio.Geometry.TwoD
 				if (!hadHandlers)
 				{
 					Jaltevio.Interop.NativeInteropRecord26* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					// The cast matches the pointer type that the native entry point takes, which
 					// differs from the one used by EditableShapeBase.
 					Module1.beah((Jaltevio.Interop.Template.IndexLayout*)proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -904,10 +904,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (hadHandlers && !(global::System.Boolean)GetPropertyChanging())
 				{
 					Jaltevio.Interop.NativeInteropRecord26* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.beag((Jaltevio.Interop.Template.IndexLayout*)proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -917,7 +917,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetPropertyChanging().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		private global::Jaltevio.System.WeakMulticastDelegate GetPropertyChanged()
 		{
@@ -936,10 +936,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (!hadHandlers)
 				{
 					Jaltevio.Interop.NativeInteropRecord26* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.beaf((Jaltevio.Interop.Template.IndexLayout*)proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -948,10 +948,10 @@ namespace Jaltevio.Geometry.TwoD
 				if (hadHandlers && !(global::System.Boolean)GetPropertyChanged())
 				{
 					Jaltevio.Interop.NativeInteropRecord26* proxy = m_proxy.Proxy();
-					global::System.GC.KeepAlive((object)this);
+					global::System.GC.KeepAlive(this);
 					Module1.beae((Jaltevio.Interop.Template.IndexLayout*)proxy);
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -961,7 +961,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetPropertyChanged().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		public virtual Jaltevio.ObjectSets.IAttribute Attribute
 		{
@@ -988,7 +988,7 @@ namespace Jaltevio.Geometry.TwoD
 		internal unsafe Jaltevio.Interop.NativeInteropRecord26* GetProxy()
 		{
 			Jaltevio.Interop.NativeInteropRecord26* proxy = m_proxy.Proxy();
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 			return proxy;
 		}
 		[global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -1010,12 +1010,12 @@ namespace Jaltevio.Geometry.TwoD
 		internal virtual unsafe void OnResizing(Jaltevio_.System.Template.NativeHandle63* e)
 		{
 			Module1.bovy(e);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		internal virtual unsafe void OnResized(Jaltevio_.System.Template.NativeHandle63* e)
 		{
 			Module1.bovy(e);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		public EllipseShapeBase()
 		{
@@ -1026,14 +1026,14 @@ namespace Jaltevio.Geometry.TwoD
 				// Clearing the handle value detaches the shape from its native object. Using the
 				// shape afterwards operates on a zero handle.
 				ProxyHandle.Handle = null;
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		public void Dispose()
 		{
 			Dispose(true);
-			global::System.GC.SuppressFinalize((object)this);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.SuppressFinalize(this);
+			global::System.GC.KeepAlive(this);
 		}
 	}
 	/// <summary>
@@ -1062,7 +1062,7 @@ namespace Jaltevio.Geometry.TwoD
 				{
 					Module1.bdzz(GetProxy());
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -1074,7 +1074,7 @@ namespace Jaltevio.Geometry.TwoD
 				{
 					Module1.bdzy(GetProxy());
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -1084,7 +1084,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetResizing().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		private global::Jaltevio.System.WeakMulticastDelegate GetResized()
 		{
@@ -1104,7 +1104,7 @@ namespace Jaltevio.Geometry.TwoD
 				{
 					Module1.bdzx(GetProxy());
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 			remove
 			{
@@ -1114,7 +1114,7 @@ namespace Jaltevio.Geometry.TwoD
 				{
 					Module1.bdzw(GetProxy());
 				}
-				global::System.GC.KeepAlive((object)this);
+				global::System.GC.KeepAlive(this);
 			}
 		}
 		[global::System.Runtime.CompilerServices.SpecialName]
@@ -1124,7 +1124,7 @@ namespace Jaltevio.Geometry.TwoD
 			args[0] = sender;
 			args[1] = e;
 			GetResized().Invoke(args);
-			global::System.GC.KeepAlive((object)this);
+			global::System.GC.KeepAlive(this);
 		}
 		public virtual global::System.Single X1
 		{

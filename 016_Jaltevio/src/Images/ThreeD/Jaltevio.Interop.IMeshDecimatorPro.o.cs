@@ -46,10 +46,10 @@ namespace Jaltevio.Images.ThreeD
                     var p = m_proxy.Proxy();
                     // Keeps this wrapper reachable until the native pointer has been fetched, so
                     // its handle cannot be finalized mid-call.
-                    GC.KeepAlive((object)this);
+                    GC.KeepAlive(this);
                     Module1.MeshDecimatorProAttachPropertyChanging(p);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
 
             remove
@@ -60,10 +60,10 @@ namespace Jaltevio.Images.ThreeD
                 // removing an unknown handler from an empty list makes no native call.
                 if ((f == true) && ((bool)GetPropertyChanging() == false)) {
                     var p = m_proxy.Proxy();
-                    GC.KeepAlive((object)this);
+                    GC.KeepAlive(this);
                     Module1.MeshDecimatorProDetachPropertyChanging(p);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
@@ -72,7 +72,7 @@ namespace Jaltevio.Images.ThreeD
             // Handlers are passed as an object array of sender and event args; the list holds them
             // weakly, so an unreferenced subscriber may not be called.
             GetPropertyChanging().Invoke(new object[]{sender, e});
-            GC.KeepAlive((object)this); return;
+            GC.KeepAlive(this); return;
         }
 
         private Jaltevio.System.WeakMulticastDelegate m_PropertyChanged;
@@ -87,10 +87,10 @@ namespace Jaltevio.Images.ThreeD
                 GetPropertyChanged().Add(value);
                 if (f == false) {
                     var p = m_proxy.Proxy();
-                    GC.KeepAlive((object)this);
+                    GC.KeepAlive(this);
                     Module1.MeshDecimatorProAttachPropertyChanged(p);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
 
             remove
@@ -99,17 +99,17 @@ namespace Jaltevio.Images.ThreeD
                 GetPropertyChanged().Remove(value);
                 if ((f == true) && ((bool)GetPropertyChanged() == false)) {
                     var p = m_proxy.Proxy();
-                    GC.KeepAlive((object)this);
+                    GC.KeepAlive(this);
                     Module1.MeshDecimatorProDetachPropertyChanged(p);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
         public virtual void raise_PropertyChanged(object sender, Jaltevio.System.IPropertyChangedEventArgs e)
         {
             GetPropertyChanged().Invoke(new object[]{sender, e});
-            GC.KeepAlive((object)this); return;
+            GC.KeepAlive(this); return;
         }
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace Jaltevio.Images.ThreeD
         internal Jaltevio.Interop.Template.BlockLayout* GetProxy()
         {
             var r = m_proxy.Proxy();
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return r;
         }
 
@@ -158,7 +158,7 @@ namespace Jaltevio.Images.ThreeD
                     // clause must not free it.
                     isFreeOnFailure = true;
                     ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)wrapper;
-                    GC.KeepAlive((object)this);
+                    GC.KeepAlive(this);
                     return;
                 }
                 isFreeOnFailure = true;
@@ -169,7 +169,7 @@ namespace Jaltevio.Images.ThreeD
                     Module1.delete((void*)pWrapper, 160ul);
             }
             ProxyHandle.Handle = null;
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
         }
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -178,15 +178,15 @@ namespace Jaltevio.Images.ThreeD
                 // Clearing the handle is what releases the native proxy; it is done only on an
                 // explicit Dispose, not from a finalizer.
                 ProxyHandle.Handle = null;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
         public void Dispose()
         {
             Dispose(true);
-            GC.SuppressFinalize((object)this);
-            GC.KeepAlive((object)this);
+            GC.SuppressFinalize(this);
+            GC.KeepAlive(this);
         }
     }
 }

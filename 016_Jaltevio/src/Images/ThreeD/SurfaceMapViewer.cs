@@ -64,10 +64,10 @@ namespace Jaltevio.Images.ThreeD
                     var p = m_proxy.Proxy();
                     // Keeps this wrapper reachable until the native pointer has been fetched, so
                     // its handle cannot be finalized mid-call.
-                    GC.KeepAlive((object)this);
+                    GC.KeepAlive(this);
                     Module1.SurfaceMapViewerAttachInvalidated(p);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
 
             remove
@@ -78,10 +78,10 @@ namespace Jaltevio.Images.ThreeD
                 // handlers; a removal that changes nothing makes no native call.
                 if ((f == true) && ((bool)GetInvalidated() == false)) {
                     var p = m_proxy.Proxy();
-                    GC.KeepAlive((object)this);
+                    GC.KeepAlive(this);
                     Module1.SurfaceMapViewerDetachInvalidated(p);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
@@ -90,7 +90,7 @@ namespace Jaltevio.Images.ThreeD
             // Handlers are held weakly, so a subscriber that is otherwise unreferenced can be
             // collected and will not be called.
             GetInvalidated().Invoke(new object[]{sender, e});
-            GC.KeepAlive((object)this); return;
+            GC.KeepAlive(this); return;
         }
 
         private Jaltevio.System.WeakMulticastDelegate m_PropertyChanging;
@@ -107,12 +107,12 @@ namespace Jaltevio.Images.ThreeD
                 GetPropertyChanging().Add(value);
                 if (f == false) {
                     var p = m_proxy.Proxy();
-                    GC.KeepAlive((object)this);
+                    GC.KeepAlive(this);
                     // The change hooks take the proxy as a StreamHeader pointer, so the stored
                     // pointer is cast before the call.
                     Module1.SurfaceMapViewerAttachPropertyChanging((Jaltevio.Interop.Template.StreamHeader*)p);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
 
             remove
@@ -123,17 +123,17 @@ namespace Jaltevio.Images.ThreeD
                 // attaches and detaches stays balanced.
                 if ((f == true) && ((bool)GetPropertyChanging() == false)) {
                     var p = m_proxy.Proxy();
-                    GC.KeepAlive((object)this);
+                    GC.KeepAlive(this);
                     Module1.SurfaceMapViewerDetachPropertyChanging((Jaltevio.Interop.Template.StreamHeader*)p);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
         public virtual void raise_PropertyChanging(object sender, Jaltevio.System.IPropertyChangingEventArgs e)
         {
             GetPropertyChanging().Invoke(new object[]{sender, e});
-            GC.KeepAlive((object)this); return;
+            GC.KeepAlive(this); return;
         }
 
         private Jaltevio.System.WeakMulticastDelegate m_PropertyChanged;
@@ -150,10 +150,10 @@ namespace Jaltevio.Images.ThreeD
                 GetPropertyChanged().Add(value);
                 if (f == false) {
                     var p = m_proxy.Proxy();
-                    GC.KeepAlive((object)this);
+                    GC.KeepAlive(this);
                     Module1.SurfaceMapViewerAttachPropertyChanged((Jaltevio.Interop.Template.StreamHeader*)p);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
 
             remove
@@ -164,17 +164,17 @@ namespace Jaltevio.Images.ThreeD
                 // attaches it again.
                 if ((f == true) && ((bool)GetPropertyChanged() == false)) {
                     var p = m_proxy.Proxy();
-                    GC.KeepAlive((object)this);
+                    GC.KeepAlive(this);
                     Module1.SurfaceMapViewerDetachPropertyChanged((Jaltevio.Interop.Template.StreamHeader*)p);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
         public virtual void raise_PropertyChanged(object sender, Jaltevio.System.IPropertyChangedEventArgs e)
         {
             GetPropertyChanged().Invoke(new object[]{sender, e});
-            GC.KeepAlive((object)this); return;
+            GC.KeepAlive(this); return;
         }
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace Jaltevio.Images.ThreeD
         internal Jaltevio.Interop.Template.LayerState* GetProxy()
         {
             var r = m_proxy.Proxy();
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return r;
         }
 
@@ -223,7 +223,7 @@ namespace Jaltevio.Images.ThreeD
                     // clause must not free it.
                     isFreeOnFailure = true;
                     ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)wrapper;
-                    GC.KeepAlive((object)this);
+                    GC.KeepAlive(this);
                     return;
                 }
                 isFreeOnFailure = true;
@@ -234,7 +234,7 @@ namespace Jaltevio.Images.ThreeD
                     Module1.delete((void*)pWrapper, 160ul);
             }
             ProxyHandle.Handle = null;
-        GC.KeepAlive((object)this);
+        GC.KeepAlive(this);
         }
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -243,15 +243,15 @@ namespace Jaltevio.Images.ThreeD
                 // Clearing the handle releases the native viewer proxy; it is done only on an
                 // explicit Dispose, not from a finalizer.
                 ProxyHandle.Handle = null;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
         public void Dispose()
         {
             Dispose(true);
-            GC.SuppressFinalize((object)this);
-            GC.KeepAlive((object)this);
+            GC.SuppressFinalize(this);
+            GC.KeepAlive(this);
         }
     }
 }
