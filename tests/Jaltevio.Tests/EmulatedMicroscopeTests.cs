@@ -52,7 +52,7 @@ namespace Jaltevio.Tests
 
 			Assert.Equal(12.5, stage.Position.Z);
 			// The camera's Z control follows the stage.
-			Assert.Equal(12.5, (double)((IDeviceControl)camera.Mode.Controls[new LIString("Z", false)]).Value);
+			Assert.Equal(12.5, (double)camera.Mode.Controls[new LIString("Z", false)].Value);
 
 			// A target beyond a bound stops at the bound.
 			stage.MoveTo(new Position(0, 0, 250.0));
@@ -67,8 +67,8 @@ namespace Jaltevio.Tests
 			IDevice onSlide = OpenedMicroscope(global::System.IO.Path.Combine(PadsTests.ShippedImages, "Pads.tif"));
 			onSlide.Facets.Find<IStage>().MoveTo(new Position(0.05, 0.02, 0));
 			var slideControls = onSlide.Facets.Find<IVideoCamera>().Mode.Controls;
-			Assert.Equal(0.05, (double)((IDeviceControl)slideControls[new LIString("X", false)]).Value, 3);
-			Assert.Equal(0.02, (double)((IDeviceControl)slideControls[new LIString("Y", false)]).Value, 3);
+			Assert.Equal(0.05, (double)slideControls[new LIString("X", false)].Value, 3);
+			Assert.Equal(0.02, (double)slideControls[new LIString("Y", false)].Value, 3);
 		}
 
 		[Fact]
@@ -82,9 +82,9 @@ namespace Jaltevio.Tests
 
 			ReadSettings(microscope.ReadXml, text.ToString());
 
-			var magnifications = (Jaltevio.System.Collections.Generic.StrongCollection<Magnification>)((IDeviceControl)microscope.Controls[new LIString("Microscope.Magnifications")]).Value;
+			var magnifications = (Jaltevio.System.Collections.Generic.StrongCollection<Magnification>)microscope.Controls[new LIString("Microscope.Magnifications")].Value;
 			Assert.Equal(1, magnifications.Count);
-			Assert.Equal("10x", ((Magnification)((IDeviceControl)microscope.Controls[new LIString("Microscope.ReferenceMagnification")]).Value).Name);
+			Assert.Equal("10x", ((Magnification)microscope.Controls[new LIString("Microscope.ReferenceMagnification")].Value).Name);
 		}
 
 		[Fact]

@@ -79,7 +79,7 @@ namespace Jaltevio.Tests
 		/// <summary>The item of the set's context menu under that entry (ShowHide or Edit).</summary>
 		static ToolStripMenuItem MenuItem(string entry, string attribute)
 		{
-			var menu = (ContextMenuStrip)Aphelion4.Application.MainForm.ObjectSetGallery.ContextMenuStrip;
+			var menu = Aphelion4.Application.MainForm.ObjectSetGallery.ContextMenuStrip;
 			typeof(ToolStripDropDown).GetMethod("OnOpening", Instance).Invoke(menu, new object[] { new global::System.ComponentModel.CancelEventArgs() });
 			return menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == entry).DropDownItems.Cast<ToolStripMenuItem>().Single(i => i.Text == attribute);
 		}
