@@ -116,9 +116,7 @@ namespace Jaltevio.IO.Preview
         #region Valeurs de miniatures par défaut
 		private static LIString DefaultThumbnail()
 		{
-			LIString name = new LIString("Image.Thumbnail.Default");
-
-			return name;
+			return new LIString("Image.Thumbnail.Default");
 		}
 		#endregion
 
