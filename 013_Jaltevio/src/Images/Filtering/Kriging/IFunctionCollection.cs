@@ -53,9 +53,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                bool result = false;
-                
-                return result;
+                return false;
             }
         }
         
@@ -68,9 +66,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             // Clearing the dirty flag here lets a new enumeration start after a change;
             // enumerators already running keep the item count they took at creation.
             m_dirty = false;
-            IEnumerator<IFunction> result = new FunctionCollection.Enumerator(this);
-            
-            return result;
+            return new FunctionCollection.Enumerator(this);
         }
 
         /// <summary>
@@ -82,9 +78,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             // Same reset as the typed enumerator, so both kinds of enumeration see the same dirty
             // state.
             m_dirty = false;
-            IEnumerator result = new FunctionCollection.Enumerator(this);
-            
-            return result;
+            return new FunctionCollection.Enumerator(this);
         }
         IEnumerator IEnumerable.GetEnumerator()
         {
@@ -103,9 +97,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             {
                 // Falls back to "Items" when no container name was set or it was set to an empty
                 // string.
-                string result = string.IsNullOrEmpty(m_itemsName) ? "Items" : m_itemsName;
-                
-                return result;
+                return string.IsNullOrEmpty(m_itemsName) ? "Items" : m_itemsName;
             }
             set // Proxy Property Setter
             {
@@ -120,9 +112,7 @@ namespace Jaltevio.Images.Filtering.Kriging
         {
             get // Proxy Property Getter
             {
-                string result = m_itemName;
-                
-                return result;
+                return m_itemName;
             }
             set // Proxy Property Setter
             {
@@ -574,8 +564,7 @@ namespace Jaltevio.Images.Filtering.Kriging
                     m_proxy = new Jaltevio.Interop.Template.DefaultProxyHandle();
                 }
                 
-                SafeProxyHandle result = m_proxy;
-                return result;
+                return m_proxy;
             }
         }
 
@@ -695,9 +684,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             {
                 get
                 {
-                    IFunction result = GetCurrent();
-
-                    return result;
+                    return GetCurrent();
                 }
             }
 
@@ -705,8 +692,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             {
                 get
                 {
-                    object result = GetCurrent();
-                    return result;
+                    return GetCurrent();
                 }
             }
             
@@ -720,8 +706,7 @@ namespace Jaltevio.Images.Filtering.Kriging
                     throw new global::System.InvalidOperationException();
                 }
                 m_index++;
-                bool result = (m_index < m_count);
-                return result;
+                return (m_index < m_count);
             }
 
             public virtual void Reset()

@@ -57,8 +57,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             get
             {
                 // Collection of file extensions
-                IStringCollection result = m_extensions;
-                return result;
+                return m_extensions;
             }
         }
 
@@ -241,8 +240,7 @@ namespace Jaltevio.Images.Filtering.Kriging
         	passByrefLocal_ = target;
         	Read(fileName, ref passByrefLocal_, true);
         	target = passByrefLocal_;
-        	object result = target;
-        	return result;
+        	return target;
         }
 
         /// <summary>
@@ -253,8 +251,7 @@ namespace Jaltevio.Images.Filtering.Kriging
         /// <returns>The read object instance</returns>
         public virtual object Read(string fileName, ConversionOptionsEnum conversionOptions)
         {
-            object result = Read(fileName, conversionOptions, null);
-            return result;
+            return Read(fileName, conversionOptions, null);
         }
 
         /// <summary>
@@ -264,8 +261,7 @@ namespace Jaltevio.Images.Filtering.Kriging
         /// <returns>The read object instance</returns>
         public virtual object Read(string fileName)
         {
-            object result = Read(fileName, ConversionOptionsEnum.Content, null);
-            return result;
+            return Read(fileName, ConversionOptionsEnum.Content, null);
         }
 
         /// <summary>
@@ -277,9 +273,7 @@ namespace Jaltevio.Images.Filtering.Kriging
             get
             {
                 // This reader has no writer; the setter ignores any value.
-                IWriter result = null;
-                
-                return result;
+                return null;
             }
             set
             {
@@ -290,8 +284,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 		{
             get
             {
-                SafeProxyHandle result = m_proxyHandle;
-                return result;
+                return m_proxyHandle;
             }
         }
         

@@ -37,8 +37,7 @@ namespace Jaltevio.Images.Filtering.Kriging
     {
       get
       {
-        global::Jaltevio.System.Generic.IReadOnlyIndexer<global::Jaltevio.System.LIString, int> local_1 = this.m_parameterNameIndexer;
-        return local_1;
+        return this.m_parameterNameIndexer;
       }
     }
     
@@ -46,8 +45,7 @@ namespace Jaltevio.Images.Filtering.Kriging
     {
       get
       {
-        global::Jaltevio.System.Generic.IIndexer<double, int> local_1 = this.m_parameterIndexer;
-        return local_1;
+        return this.m_parameterIndexer;
       }
     }
     
@@ -55,8 +53,7 @@ namespace Jaltevio.Images.Filtering.Kriging
     {
       get
       {
-        global::Jaltevio.System.Generic.IIndexer<double, int> local_1 = this.m_sillIndexer;
-        return local_1;
+        return this.m_sillIndexer;
       }
     }
     
@@ -157,8 +154,7 @@ namespace Jaltevio.Images.Filtering.Kriging
       {
         this.m_PropertyChanging = new global::Jaltevio.System.WeakMulticastDelegate();
       }
-      global::Jaltevio.System.WeakMulticastDelegate local_1 = this.m_PropertyChanging;
-      return local_1;
+      return this.m_PropertyChanging;
     }
     
     /// <summary>
@@ -209,8 +205,7 @@ namespace Jaltevio.Images.Filtering.Kriging
       {
         this.m_PropertyChanged = new global::Jaltevio.System.WeakMulticastDelegate();
       }
-      global::Jaltevio.System.WeakMulticastDelegate local_1 = this.m_PropertyChanged;
-      return local_1;
+      return this.m_PropertyChanged;
     }
     
     /// <summary>
@@ -276,8 +271,7 @@ namespace Jaltevio.Images.Filtering.Kriging
         {
           this.m_proxy = new global::Jaltevio.Interop.Template.SphericalProxyHandle();
         }
-        global::Jaltevio.Interop.SafeProxyHandle local_1 = this.m_proxy;
-        return local_1;
+        return this.m_proxy;
       }
     }
     
@@ -347,8 +341,7 @@ namespace Jaltevio.Images.Filtering.Kriging
         {
           global::Jaltevio.System.LIString local_1 = this.m_owner.GetParameterName(axis);
           global::System.GC.KeepAlive(this);
-          global::Jaltevio.System.LIString local_2 = local_1;
-          return local_2;
+          return local_1;
         }
       }
     }
@@ -368,8 +361,7 @@ namespace Jaltevio.Images.Filtering.Kriging
         {
           double local_2 = this.m_owner.GetParameter(axis);
           global::System.GC.KeepAlive(this);
-          double local_1 = local_2;
-          return local_1;
+          return local_2;
         }
         set
         {
@@ -393,8 +385,7 @@ namespace Jaltevio.Images.Filtering.Kriging
         {
           double local_2 = this.m_owner.GetSill(axis);
           global::System.GC.KeepAlive(this);
-          double local_1 = local_2;
-          return local_1;
+          return local_2;
         }
         set
         {

@@ -53,8 +53,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 		{
 			get
 			{
-				IReadOnlyIndexer<LIString, int> parameterNameIndexer = m_parameterNameIndexer;
-				return parameterNameIndexer;
+				return m_parameterNameIndexer;
 			}
 		}
 
@@ -66,8 +65,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 		{
 			get
 			{
-				IIndexer<double, int> parameterIndexer = m_parameterIndexer;
-				return parameterIndexer;
+				return m_parameterIndexer;
 			}
 		}
 
@@ -79,8 +77,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 		{
 			get
 			{
-				IIndexer<double, int> sillIndexer = m_sillIndexer;
-				return sillIndexer;
+				return m_sillIndexer;
 			}
 		}
 
@@ -182,8 +179,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 			{
 				m_PropertyChanging = new WeakMulticastDelegate();
 			}
-			WeakMulticastDelegate propertyChanging = m_PropertyChanging;
-			return propertyChanging;
+			return m_PropertyChanging;
 		}
 
 		public virtual unsafe event Jaltevio.System.PropertyChangingEventHandler PropertyChanging
@@ -230,8 +226,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 			{
 				m_PropertyChanged = new WeakMulticastDelegate();
 			}
-			WeakMulticastDelegate propertyChanged = m_PropertyChanged;
-			return propertyChanged;
+			return m_PropertyChanged;
 		}
 
 		public virtual unsafe event Jaltevio.System.PropertyChangedEventHandler PropertyChanged
@@ -284,8 +279,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 				{
 					m_proxy = new GaussianProxyHandle();
 				}
-				SafeProxyHandle result = m_proxy;
-				return result;
+				return m_proxy;
 			}
 		}
 
