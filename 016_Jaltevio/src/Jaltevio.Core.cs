@@ -46,8 +46,7 @@ internal partial class Module1
 	/// </summary>
 	internal static global::Jaltevio.Images.IImageCollection CreateImageCollection()
 	{
-		var managedInstance = new global::Jaltevio.Images.ImageCollection();
-		return managedInstance;
+		return new global::Jaltevio.Images.ImageCollection();
 	}
 
 	/// <summary>

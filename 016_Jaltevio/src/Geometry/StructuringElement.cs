@@ -91,8 +91,7 @@ namespace Jaltevio.Geometry
                     StructuringElement collection = m_collection;
                     // Each read goes through the collection indexer, so the item is fetched again
                     // on every access rather than cached.
-                    ICoordinates result = collection[index];
-                    return result;
+                    return collection[index];
                 }
                 throw new global::System.InvalidOperationException();
             }

@@ -112,16 +112,14 @@ namespace Jaltevio.Geometry
 			if (m_dirty)
 				m_generation++;
 			m_dirty = false;
-			Enumerator result = new Enumerator(this);
-			return result;
+			return new Enumerator(this);
 		}
 		public virtual global::System.Collections.IEnumerator GetUntypedEnumerator()
 		{
 			if (m_dirty)
 				m_generation++;
 			m_dirty = false;
-			Enumerator result = new Enumerator(this);
-			return result;
+			return new Enumerator(this);
 		}
 		global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator()
 		{ return this.GetUntypedEnumerator(); }private WeakMulticastDelegate m_ItemAdding;

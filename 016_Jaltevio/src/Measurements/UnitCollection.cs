@@ -527,8 +527,7 @@ namespace Jaltevio.Measurements
             {
                 get
                 {
-                    object current = this.GetCurrent();
-                    return current;
+                    return this.GetCurrent();
                 }
             }
 

@@ -225,8 +225,7 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 
 		IEnumerator IEnumerable.GetEnumerator()
 		{
-			IEnumerator iEnumerator = GetUntypedEnumerator()!;
-			return iEnumerator;
+			return GetUntypedEnumerator()!;
 		}
 
 		public virtual IEnumerator? GetUntypedEnumerator()

@@ -42,8 +42,7 @@ namespace Jaltevio.System.Collections
         {
             get
             {
-                var value = PropertyBag[index];
-                return value;
+                return PropertyBag[index];
             }
             set => PropertyBag[index] = value;
         }

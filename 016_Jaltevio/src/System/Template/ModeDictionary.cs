@@ -619,8 +619,7 @@ namespace Jaltevio.Images.Capture
 			{
 				get
 				{
-					int _result = m_dictionary.Count;
-					return _result;
+					return m_dictionary.Count;
 				}
 			}
 
@@ -636,8 +635,7 @@ namespace Jaltevio.Images.Capture
 
 			public virtual bool Contains(IMode item)
 			{
-				bool _result = m_dictionary.Contains(item);
-				return _result;
+				return m_dictionary.Contains(item);
 			}
 
 			public virtual bool Remove(IMode item)
@@ -696,8 +694,7 @@ namespace Jaltevio.Images.Capture
 			{
 				get
 				{
-					IMode _result = m_dictionary.GetItem(index);
-					return _result;
+					return m_dictionary.GetItem(index);
 				}
 
 				set
@@ -773,8 +770,7 @@ namespace Jaltevio.Images.Capture
 					// Throws before the first MoveNext and after the end, as the IEnumerator
 					// contract requires.
 					if ((_index >= 0) && (_index < m_count)) {
-						IMode _result = m_collection[_index];
-						return _result;
+						return m_collection[_index];
 					}
 
 					throw new global::System.InvalidOperationException();
@@ -801,8 +797,7 @@ namespace Jaltevio.Images.Capture
 			/// </summary>
 			public virtual int IndexOf(IMode item)
 			{
-				int _result = m_dictionary.IndexOf(item);
-				return _result;
+				return m_dictionary.IndexOf(item);
 			}
 
 			public virtual void RemoveAt(int index)

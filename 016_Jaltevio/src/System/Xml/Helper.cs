@@ -93,8 +93,7 @@ namespace Jaltevio.System.Xml
 		{
 			ms = new MemoryStream();
 			// This UTF-8 encoding must match the decoding in WriteMemoryXmlWriter.
-			XmlTextWriter mw = new XmlTextWriter(ms, new UTF8Encoding(false));
-			return mw;
+			return new XmlTextWriter(ms, new UTF8Encoding(false));
 		}
 
 		/// <summary>
