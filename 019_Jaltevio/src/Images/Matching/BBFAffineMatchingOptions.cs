@@ -35,8 +35,7 @@ namespace Jaltevio.Images.Matching
          [return: MarshalAs(UnmanagedType.U1)]
          get
          {
-            bool k= m_deterministic;
-            return k;
+            return m_deterministic;
          }
          // The setter takes the same one-byte form as the getter, so both directions of the
          // property agree.
@@ -54,8 +53,7 @@ namespace Jaltevio.Images.Matching
       {
          get
          {
-            int k = m_hessianThreshold;
-            return k;
+            return m_hessianThreshold;
          }
          set
          {
@@ -71,8 +69,7 @@ namespace Jaltevio.Images.Matching
          [return: MarshalAs(UnmanagedType.U1)]
          get
          {
-            bool k = m_keepKeyPointOrientation;
-            return k;
+            return m_keepKeyPointOrientation;
          }
          [param: MarshalAs(UnmanagedType.U1)]
             set
@@ -88,8 +85,7 @@ namespace Jaltevio.Images.Matching
       {
          get
          {
-            int k = m_threshold;
-            return k;
+            return m_threshold;
          }
          set
          {
@@ -105,8 +101,7 @@ namespace Jaltevio.Images.Matching
          [return: MarshalAs(UnmanagedType.U1)]
          get
          {
-            bool k = m_retrieveMatchedKeyPoints;
-            return k;
+            return m_retrieveMatchedKeyPoints;
          }
          [param: MarshalAs(UnmanagedType.U1)]
             set
@@ -129,8 +124,7 @@ namespace Jaltevio.Images.Matching
          [return: MarshalAs(UnmanagedType.U1)]
          get
          {
-            bool k = m_directSimilarity;
-            return k;
+            return m_directSimilarity;
          }
          [param: MarshalAs(UnmanagedType.U1)]
             set

@@ -32,8 +32,7 @@ namespace Jaltevio.Images.Matching
       {
          get
          {
-            int k = m_keyPointCount1;
-            return k;
+            return m_keyPointCount1;
          }
          set
          {
@@ -48,8 +47,7 @@ namespace Jaltevio.Images.Matching
       {
          get
          {
-            int k = m_keyPointCount2;
-            return k;
+            return m_keyPointCount2;
          }
          set
          {
@@ -64,8 +62,7 @@ namespace Jaltevio.Images.Matching
       {
          get
          {
-            int k = m_matchCount;
-            return k;
+            return m_matchCount;
          }
          set
          {
@@ -80,8 +77,7 @@ namespace Jaltevio.Images.Matching
       {
          get
          {
-            int k = m_outlierCount;
-            return k;
+            return m_outlierCount;
          }
          set
          {
@@ -96,8 +92,7 @@ namespace Jaltevio.Images.Matching
       {
          get
          {
-            int k = m_error;
-            return k;
+            return m_error;
          }
          set
          {

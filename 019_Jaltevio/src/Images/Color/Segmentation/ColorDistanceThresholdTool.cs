@@ -77,8 +77,7 @@ namespace Jaltevio.Images.Color.Segmentation
             {
                m_proxy = new Jaltevio.Interop.Template.NativeProxyHandle();
             }
-            Jaltevio.Interop.SafeProxyHandle k = m_proxy;
-            return k;
+            return m_proxy;
          }
       }
 
@@ -96,8 +95,7 @@ namespace Jaltevio.Images.Color.Segmentation
          {
             m_PropertyChanging = new WeakMulticastDelegate();
          }
-         WeakMulticastDelegate k = m_PropertyChanging;
-         return k;
+         return m_PropertyChanging;
       }
 
       /// <summary>
@@ -160,8 +158,7 @@ namespace Jaltevio.Images.Color.Segmentation
          {
             m_PropertyChanged = new WeakMulticastDelegate();
          }
-         WeakMulticastDelegate k = m_PropertyChanged;
-         return k;
+         return m_PropertyChanged;
       }
 
       /// <summary>
