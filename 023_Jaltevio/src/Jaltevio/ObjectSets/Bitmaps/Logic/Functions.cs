@@ -84,8 +84,7 @@ namespace Jaltevio.ObjectSets.Skeletons
 		{
 			get
 			{
-				double result = m_filterSize;
-				return result;
+				return m_filterSize;
 			}
 			set
 			{
@@ -97,8 +96,7 @@ namespace Jaltevio.ObjectSets.Skeletons
 		{
 			get
 			{
-				TipAspectEnum tipAspect = m_tipAspect;
-				return tipAspect;
+				return m_tipAspect;
 			}
 			set
 			{
