@@ -257,8 +257,7 @@ namespace Jaltevio.Scripting.Python
             }
             public string ReadStream()
             {
-                string result = string.Join("", m_buffer);
-                return result;
+                return string.Join("", m_buffer);
             }
             public void write(string str)
             {
