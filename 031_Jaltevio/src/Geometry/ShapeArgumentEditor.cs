@@ -59,8 +59,7 @@ namespace Jaltevio.Geometry
 			{
 				// The shape is held weakly, so Value returns null once the shape has been
 				// collected.
-				object target = m_value.Target;
-				return target;
+				return m_value.Target;
 			}
 			set
 			{

@@ -54,8 +54,7 @@ namespace Jaltevio.Images
 		{
 			get
 			{
-				object value = (m_value != null) ? m_value.Target : null;
-				return value;
+				return (m_value != null) ? m_value.Target : null;
 			}
 			set
 			{

@@ -21,7 +21,7 @@ namespace Jaltevio.ObjectSets {
       remove { if(m_valueChanged != null) m_valueChanged.Remove(value); }
     }
     public object Value {
-      get { object value = m_value == null ? null : m_value.Target; return value;  }
+      get { return m_value == null ? null : m_value.Target; }
       set {
         IObjectSet oldObjectSet = this.Value                as IObjectSet;
         IObjectSet newObjectSet = value                     as IObjectSet;

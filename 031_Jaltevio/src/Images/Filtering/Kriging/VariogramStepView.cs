@@ -812,8 +812,7 @@ namespace Jaltevio.Images.Filtering.Kriging
         points.Add(new global::System.Drawing.PointF((float)(res[0] + originX), (float)(res[1] + originY)));
       }
 
-      PolygonF polygon = new PolygonF(points, AxisEnum.X | AxisEnum.Y);
-      return polygon;
+      return new PolygonF(points, AxisEnum.X | AxisEnum.Y);
     }
 
     /// <summary> 
