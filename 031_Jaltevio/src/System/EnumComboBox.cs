@@ -21,8 +21,8 @@ namespace Jaltevio.System
         m_type = value;
         Items.Clear();
         if (m_type != null) {
-          foreach (object value2 in Enum.GetValues(m_type)) {
-            Item item = new Item(GetItemString, value2);
+          foreach (object enumValue in Enum.GetValues(m_type)) {
+            Item item = new Item(GetItemString, enumValue);
             // An empty caption hides that enumeration value from the list.
             if (String.IsNullOrEmpty(item.ToString())) continue;
             Items.Add(item);

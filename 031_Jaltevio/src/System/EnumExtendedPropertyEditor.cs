@@ -191,8 +191,8 @@ namespace Jaltevio.System
         using (new PropertyRestore(this, "m_fromExtendedProperty", true)) {
           // Lists every member of the current value's enumeration type, so the property must not
           // hold a null value.
-          foreach (object value2 in Enum.GetValues(m_extendedProperty.Value.GetType())) {
-            m_combo.Items.Add(new EnumWrapper(value2));
+          foreach (object enumValue in Enum.GetValues(m_extendedProperty.Value.GetType())) {
+            m_combo.Items.Add(new EnumWrapper(enumValue));
           }
           m_combo.SelectedItem = FindWrapper(m_extendedProperty.Value);
         }

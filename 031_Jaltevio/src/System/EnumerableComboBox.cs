@@ -30,12 +30,12 @@ namespace Jaltevio.System
         Items.Clear();
         m_values.Clear();
         if (m_enumerable != null) {
-          foreach (object value2 in m_enumerable) {
-            Item item = new Item(this, value2);
+          foreach (object element in m_enumerable) {
+            Item item = new Item(this, element);
             if (String.IsNullOrEmpty(item.ToString())) continue;
             Items.Add(item);
             // Values stays parallel to Items: only values that produced a caption are added.
-            m_values.Add(value2);
+            m_values.Add(element);
           }
         }
 
@@ -169,11 +169,11 @@ namespace Jaltevio.System
       m_values.Clear();
 
       // Assumes m_enumerable is set; only reached from events of the current source.
-      foreach (object value2 in m_enumerable) {
-        Item item = new Item(this, value2);
+      foreach (object element in m_enumerable) {
+        Item item = new Item(this, element);
         if (String.IsNullOrEmpty(item.ToString())) continue;
         Items.Add(item);
-        m_values.Add(value2);
+        m_values.Add(element);
       }
     }
 
