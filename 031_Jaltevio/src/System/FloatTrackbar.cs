@@ -667,12 +667,12 @@ namespace Jaltevio.System
                 m_largeTickFrequency = global::System.Math.Pow(10.0, (digits == 1) ? exponent - 1 : exponent);
                 // Pixels between large ticks: under 15 hides the small ticks, over 40 splits each
                 // gap into 10, otherwise into 5.
-                Double num          = this.Width * m_largeTickFrequency / (maximum - minimum);
-                if (num < 15)
+                Double largeTickSpacing = this.Width * m_largeTickFrequency / (maximum - minimum);
+                if (largeTickSpacing < 15)
                 {
                     m_smallTickFrequency = 0;
                 }
-                else if (num > 40)
+                else if (largeTickSpacing > 40)
                 {
                     m_smallTickFrequency = m_largeTickFrequency / 10;
                 }

@@ -227,18 +227,18 @@ namespace Jaltevio.System
                 // in inverted mode.
                 if (!InvertRangeDisplay)
                 {
-                    Brush brush2 = new LinearGradientBrush(new Point(0, 0), new Point(0, Height), Color.Gray, Color.LightGray);
+                    Brush constrainedBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, Height), Color.Gray, Color.LightGray);
                     if (!m_fixedMinimum)
                         if (m_constrainedMinimum > m_minimum)
                         {
                             Rectangle minConstrainPlacement = new Rectangle(new Point(0, 1), new Size((int)m_approximator.IntegralPart((m_constrainedMinimum - m_minimum) * scale), Height - 2));
-                            gr.FillRectangle(brush2, minConstrainPlacement);
+                            gr.FillRectangle(constrainedBrush, minConstrainPlacement);
                         }
                     if (!m_fixedMaximum)
                         if (m_constrainedMaximum < m_maximum)
                         {
                             Rectangle maxConstrainPlacement = new Rectangle(new Point((int)m_approximator.IntegralPart((m_constrainedMaximum - m_minimum) * scale), 1), new Size((int)m_approximator.IntegralPart((m_maximum - m_constrainedMaximum) * scale + 1), Height - 2));
-                            gr.FillRectangle(brush2, maxConstrainPlacement);
+                            gr.FillRectangle(constrainedBrush, maxConstrainPlacement);
                         }
                 }
 			}

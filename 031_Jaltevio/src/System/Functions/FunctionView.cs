@@ -1179,13 +1179,13 @@ namespace Jaltevio.System.Functions
          catch (global::System.Exception ex)
          {
             e.Successful = false;
-            global::System.Exception ex2 = Jaltevio.Library.ExceptionHandler.GetException(ex);
+            global::System.Exception libraryException = Jaltevio.Library.ExceptionHandler.GetException(ex);
             // The innermost stack trace is stored on the library exception so the script-side
             // error shows where it really failed.
-            if (ex2 is IException)
+            if (libraryException is IException)
             {
                while (ex.InnerException != null) ex = ex.InnerException;
-               (ex2 as IException).ManagedContext = ex.StackTrace;
+               (libraryException as IException).ManagedContext = ex.StackTrace;
             }
             // Invoked handlers are still told about the failure, with Successful false. If a
             // handler throws, the original error is thrown instead of the handler's.
@@ -1197,12 +1197,12 @@ namespace Jaltevio.System.Functions
                }
                catch
                {
-                  throw ex2;
+                  throw libraryException;
                }
             }
-            if (ex2 is IException)
+            if (libraryException is IException)
             {
-               throw ex2;
+               throw libraryException;
             }
             // Rethrows the original exception with its stack unchanged when it has no library
             // wrapper.
