@@ -429,10 +429,10 @@ public class Toolbar : ToolStripEx, ICommandCenter
 			// the earlier child as the default run by a main-part click.
 			if (toolStripItem is ToolStripMenuItem && node.Checked && node.Bitmap != null) {
 				toolStripItem.OwnerItem.Image = node.Bitmap;
-				CommandCenter.Node node2 = toolStripItem.OwnerItem.Tag as CommandCenter.Node;
-				ToolStripMenuItem toolStripMenuItem = this.FindTag<ToolStripMenuItem>(node2);
-				if (toolStripMenuItem != null) node2.Tags.Remove(toolStripMenuItem);
-				node2.Tags.Add(toolStripItem);
+				CommandCenter.Node ownerNode = toolStripItem.OwnerItem.Tag as CommandCenter.Node;
+				ToolStripMenuItem toolStripMenuItem = this.FindTag<ToolStripMenuItem>(ownerNode);
+				if (toolStripMenuItem != null) ownerNode.Tags.Remove(toolStripMenuItem);
+				ownerNode.Tags.Add(toolStripItem);
 			}
 			break;
 		case "Bitmap":

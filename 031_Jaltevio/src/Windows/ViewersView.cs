@@ -401,16 +401,16 @@ namespace Jaltevio.Windows
                         this.m_viewablesToDispose.Add(selectedViewable);
                 }
 
-                object[] list2 = this.m_selectedViewable.GetType().GetCustomAttributes(typeof(PropertyPageAttribute), true);
+                object[] pageAttributes = this.m_selectedViewable.GetType().GetCustomAttributes(typeof(PropertyPageAttribute), true);
                 // Sorting relies on PropertyPageAttribute being comparable; the resulting order
                 // decides the tab order and the index at which new pages are inserted.
-                Array.Sort(list2);
+                Array.Sort(pageAttributes);
                 
                 // i follows the attribute's position in the sorted list, so a newly created page
                 // is inserted at the same index as its attribute while reused pages keep their
                 // slots.
                 int i = 0;
-                foreach(PropertyPageAttribute page in list2) {
+                foreach(PropertyPageAttribute page in pageAttributes) {
                     Type type = Type.GetType(page.PropertyPageTypeName);
                     Control control = ViewersView.FindPage(type, this.m_selectedViewable);
 
