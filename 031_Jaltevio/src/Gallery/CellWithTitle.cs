@@ -85,10 +85,10 @@ namespace Jaltevio.Gallery
             m_showContextualMenuButton = showContextualMenuButton;
             InitializeComponent();
             // In case of reuse of the cell to display an item with a longer title, the label is resized
-            Size size1 = TextRenderer.MeasureText("Text", Font);
+            Size lineSize = TextRenderer.MeasureText("Text", Font);
             // This is one line in the cell's font. With AutoSize off and AutoEllipsis on, a longer
             // title is cut with an ellipsis.
-            titleLabel.Height = size1.Height;
+            titleLabel.Height = lineSize.Height;
         }
 
 
