@@ -419,9 +419,9 @@ namespace Jaltevio.Measurements
                             // This maps 10^minPow10 back to pixels, rounded to the nearest pixel.
                             // If it lands exactly on minLength, that power of ten sits on the
                             // lower bound and is used without searching.
-                            int length1 = (int)(unit.Convert(Math.Pow(10, minPow10), resolution.Unit[AxisEnum.Y]) * resolution.Value[AxisEnum.Y] + 0.5);
+                            int pixelLength = (int)(unit.Convert(Math.Pow(10, minPow10), resolution.Unit[AxisEnum.Y]) * resolution.Value[AxisEnum.Y] + 0.5);
 
-                            if (length1 == minLength)
+                            if (pixelLength == minLength)
                             {
                                 length = Math.Pow(10, minPow10);
                             }
@@ -494,11 +494,11 @@ namespace Jaltevio.Measurements
                 RectangleD textBoundging = textObject.BoundingBox;
                 RectangleD shapeSetBoundging = shapeSet.DataBounds;
 
-                // The margin is 10% of the bar width. width1 is the average character width, used
+                // The margin is 10% of the bar width. charWidth is the average character width, used
                 // as the gap between bar and text. height is 20% of the text height, used as the
                 // vertical gap. An empty text gives a zero gap instead of a division by zero.
                 int margin = (int)(width * 0.1);
-                int width1 = text.Length == 0 ? 0 : (int)(textBoundging.Width / text.Length);
+                int charWidth = text.Length == 0 ? 0 : (int)(textBoundging.Width / text.Length);
                 int height = (int)(textBoundging.Height * 0.2);
                 // x and x1 centre the narrower of the bar and the text within the combined width.
                 // Max(0, …) stops the wider one from getting a negative offset.
@@ -521,13 +521,13 @@ namespace Jaltevio.Measurements
                     case TextPlacementEnum.tpLeft:
 
                         textObject.Move(new SizeD(margin, margin));
-                        lineF.Move(new SizeD((int)(textObject.X + textBoundging.Width + width1), margin + (int)(textBoundging.Height / 2.0)));
+                        lineF.Move(new SizeD((int)(textObject.X + textBoundging.Width + charWidth), margin + (int)(textBoundging.Height / 2.0)));
 
                         break;
                     case TextPlacementEnum.tpRight:
 
                         lineF.Move(new SizeD(margin, margin + (int)(textBoundging.Height / 2.0)));
-                        textObject.Move(new SizeD(lineF.X2 + width1, margin));
+                        textObject.Move(new SizeD(lineF.X2 + charWidth, margin));
 
                         break;
                 }
