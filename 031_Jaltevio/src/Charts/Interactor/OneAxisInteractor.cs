@@ -321,7 +321,7 @@ namespace Jaltevio.Charts.Interactor
             int pointIndex = 0;
             int dataIndex = 0;
             // The press and hover logic below does not depend on this hit test.
-            bool flag = group.CoordToDataIndex(e.X, e.Y, CoordinateFocusEnum.XandYCoord, ref seriesIndex, ref pointIndex, ref dataIndex);
+            bool hit = group.CoordToDataIndex(e.X, e.Y, CoordinateFocusEnum.XandYCoord, ref seriesIndex, ref pointIndex, ref dataIndex);
            
 
             #region Highlight
