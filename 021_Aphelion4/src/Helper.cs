@@ -180,12 +180,12 @@ namespace Aphelion4
                 // Falls back to the object set stored on the image's extended properties under the
                 // project's automatic object set property name, then looks for its "BITMAP"
                 // attribute.
-                IObjectSet os1 = Jaltevio.System.ExtendedPropertiesHelper.Value[image, Application.Project.AutomaticObjectSetPropertyName] as IObjectSet;
+                IObjectSet automaticObjectSet = Jaltevio.System.ExtendedPropertiesHelper.Value[image, Application.Project.AutomaticObjectSetPropertyName] as IObjectSet;
                 Jaltevio.System.LIString defaultAttributeName = new Jaltevio.System.LIString("BITMAP");
 
-                if (os1 != null && os1.Attributes.ContainsKey(defaultAttributeName))
+                if (automaticObjectSet != null && automaticObjectSet.Attributes.ContainsKey(defaultAttributeName))
                 {
-                    return os1.Attributes[defaultAttributeName] as ISpatialAttribute;
+                    return automaticObjectSet.Attributes[defaultAttributeName] as ISpatialAttribute;
                 }
             }
 

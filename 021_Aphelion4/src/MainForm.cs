@@ -1159,11 +1159,11 @@ namespace Aphelion4
 
             if (e.PropertyName == "ExtendedProperties")
 			{
-				object value2 = e.ForwardedArgs;
-				object value3 = e.ForwardedArgsSender;
+				object forwardedArgs = e.ForwardedArgs;
+				object forwardedArgsSender = e.ForwardedArgsSender;
 				// Only a change to the object's name extended property triggers renaming, so names
 				// stay unique within the project.
-				if (value2 is Jaltevio.System.IPropertyChangedEventArgs && (value3 as Jaltevio.System.IExtendedProperty).Name == m_namePropertyName)
+				if (forwardedArgs is Jaltevio.System.IPropertyChangedEventArgs && (forwardedArgsSender as Jaltevio.System.IExtendedProperty).Name == m_namePropertyName)
 					AssignUniqueName(image, true);
 			}
 			else if (e.PropertyName == "Bitmap")

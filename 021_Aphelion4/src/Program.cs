@@ -296,23 +296,23 @@ namespace Aphelion4
                 // the new microscope are dropped, so the last file read wins. They are collected
                 // first because the list cannot change while it is being enumerated.
                 List<IDevice> list = new List<IDevice>();
-                foreach (IDevice microscope2 in Globals.Devices)
+                foreach (IDevice device in Globals.Devices)
                 {
-                    if (microscope2 != microscope)
+                    if (device != microscope)
                     {
-                        foreach (IDeviceFacet facet in microscope2.Facets)
+                        foreach (IDeviceFacet facet in device.Facets)
                         {
                             if (microscope.Facets.Contains(facet))
                             {
-                                list.Add(microscope2);
+                                list.Add(device);
                                 break;
                             }
                         }
                     }
                 }
-                foreach (IDevice microscope2 in list)
+                foreach (IDevice device in list)
                 {
-                    Globals.Devices.Remove(microscope2);
+                    Globals.Devices.Remove(device);
                 }
                 try
                 {
