@@ -51,15 +51,15 @@ namespace Aphelion4.Controls
                     {
                         Jaltevio.Windows.ViewersView viewers = control as Jaltevio.Windows.ViewersView;
 
-                        foreach (Control control2 in viewers.Pages)
+                        foreach (Control page in viewers.Pages)
                         {
-                            if (control2 is RangeEstimatorSelectionView)
+                            if (page is RangeEstimatorSelectionView)
                             {
                                 // The tab is selected only when the view sits directly in a
                                 // TabPage. The mode is switched either way.
-                                if (control2.Parent is TabPage)
-                                    viewers.SelectedPage = control2.Parent as TabPage;
-                                (control2 as RangeEstimatorSelectionView).Mode = RangeEstimatorSelectionView.ModeEnum.Manual;
+                                if (page.Parent is TabPage)
+                                    viewers.SelectedPage = page.Parent as TabPage;
+                                (page as RangeEstimatorSelectionView).Mode = RangeEstimatorSelectionView.ModeEnum.Manual;
                                 break;
                             }
                         }
