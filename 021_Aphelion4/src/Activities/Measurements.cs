@@ -689,8 +689,8 @@ namespace Aphelion4.Activities
 					m_drawnShapesMeasurementTool.Data = interactiveAttribute as IShapeSet;
 					m_interactiveObjectSetView.Data = interactiveOS;
 
-					IAttribute attr1 = Helper.GetDefaultAutomaticAttribute(m_currentWindow);
-					IObjectSet autoOS = attr1 != null ? attr1.ObjectSet : null;
+					IAttribute automaticAttribute = Helper.GetDefaultAutomaticAttribute(m_currentWindow);
+					IObjectSet autoOS = automaticAttribute != null ? automaticAttribute.ObjectSet : null;
 					OnCurrentAutomaticObjectSetChanged(null, autoOS);
 
 					using (PropertyRestore skipRestore = new PropertyRestore(this, "m_skipCurrentMultiImageViewItemDataChanged", true))
