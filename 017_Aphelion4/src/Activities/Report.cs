@@ -180,8 +180,8 @@ namespace Aphelion4.Activities
 		{
 			get
 			{
-				Jaltevio.ObjectSets.IAttribute obj = Helper.GetDefaultAutomaticAttribute(m_currentWindow);
-				return obj != null ? obj.ObjectSet : null;
+				Jaltevio.ObjectSets.IAttribute automaticAttribute = Helper.GetDefaultAutomaticAttribute(m_currentWindow);
+				return automaticAttribute != null ? automaticAttribute.ObjectSet : null;
 			}
 		}
 
