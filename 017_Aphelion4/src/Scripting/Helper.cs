@@ -29,10 +29,10 @@ namespace Aphelion4.Scripting
 
             // Throws below if the file does not load as a command container or has no command
             // named "Run".
-            object obj = Jaltevio.IO.Globals.Readers.Read(fileName, ConversionOptionsEnum.RunMacro);
-            if (obj is ICommandContainer)
+            object macro = Jaltevio.IO.Globals.Readers.Read(fileName, ConversionOptionsEnum.RunMacro);
+            if (macro is ICommandContainer)
             {
-                ICommandCollection commandCollection = (obj as ICommandContainer).Commands;
+                ICommandCollection commandCollection = (macro as ICommandContainer).Commands;
                 foreach (ICommand command in commandCollection)
                 {
                     // Matching uses the default (non-localized) name, so it works the same in any
@@ -43,8 +43,8 @@ namespace Aphelion4.Scripting
                         // form at zero size, so it is invisible but parented there.
                         if (!m_allowNonModalDialogs)
                         {
-                            (obj as Control).Size = new System.Drawing.Size(0, 0);
-                            Aphelion4.Application.MainForm.Controls.Add((Control)obj);
+                            (macro as Control).Size = new System.Drawing.Size(0, 0);
+                            Aphelion4.Application.MainForm.Controls.Add((Control)macro);
                         }
                         try
                         {
@@ -56,7 +56,7 @@ namespace Aphelion4.Scripting
                         }
                         // Removal runs after Execute whether or not it threw. Only the first Run
                         // command is executed.
-                        Aphelion4.Application.MainForm.Controls.Remove((Control)obj);
+                        Aphelion4.Application.MainForm.Controls.Remove((Control)macro);
                         return 0;
                     }
                 }
