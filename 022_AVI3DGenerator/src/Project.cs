@@ -448,9 +448,9 @@ namespace AVI3DGenerator
       string fileName = reader.ReadElementString();
       if (fileName == "null")
         return null;
-      object obj = null;
-      new Reader(fileName).Read(ref obj);
-      return obj as Jaltevio.Drawing.IPalette;
+      object palette = null;
+      new Reader(fileName).Read(ref palette);
+      return palette as Jaltevio.Drawing.IPalette;
     }
 
     private void WriteCoordinates(XmlTextWriter w, string fieldName, ICoordinates coord)
