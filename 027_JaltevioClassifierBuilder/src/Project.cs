@@ -247,7 +247,7 @@ namespace Jaltevio.ClassifierBuilder
       foreach (Attribute attribute in Application.Project.AvailableScalarAttributes)
       {
         double sum = 0.0;
-        double num = 0.0;
+        double objectCount = 0.0;
         double sig2Sum = 0.0;
         double m2Sum = 0.0;
         foreach (PhysicalFile file in Application.Project.TrainingFiles)
@@ -256,19 +256,19 @@ namespace Jaltevio.ClassifierBuilder
           Jaltevio.ObjectSets.Measurements.Functions.Moments(attribute.GetAttribute(file.ObjectSet), ref m);
 
           sum += file.ObjectCount * m.Mean;
-          num += file.ObjectCount;
+          objectCount += file.ObjectCount;
           sig2Sum += file.ObjectCount * m.StandardDeviation * m.StandardDeviation;
           m2Sum += file.ObjectCount * m.Mean * m.Mean;
         }
 
         // n ends as the object total of the last attribute; the data buffer below assumes every
         // attribute sees the same object count.
-        n = (int)num;
-        double mu = sum / num;
+        n = (int)objectCount;
+        double mu = sum / objectCount;
         // Pooled variance from per-file moments: mean of per-file variances plus variance of
         // per-file means. Example: two files of 10 objects, means 1 and 3, deviations 0, give mu 2
         // and variance 0 + (10+90)/20 - 4 = 1.
-        double sigma = sig2Sum/num + m2Sum/num - mu*mu;
+        double sigma = sig2Sum/objectCount + m2Sum/objectCount - mu*mu;
         // Attributes with a standard deviation under sigmaTol (variance under 0.000025) are
         // skipped, which also keeps the later division by sigma away from zero.
         if (sigma < sigmaTol * sigmaTol)
