@@ -345,11 +345,11 @@ namespace Jaltevio.Scripting.Python
         /// </summary>
         private static unsafe void CopyBytes(nint source, long target, long count)
         {
-            byte* ptr1 = (byte*)(void*)source;
-            byte* ptr2 = (byte*)target;
+            byte* sourceBytes = (byte*)(void*)source;
+            byte* targetBytes = (byte*)target;
             for (long i = 0; i < count; i++)
             {
-                ptr2[i] = ptr1[i];
+                targetBytes[i] = sourceBytes[i];
             }
         }
         
