@@ -68,15 +68,15 @@ namespace Clocks
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = OnExitToolStripMenuItem_Click;
+                EventHandler handler = OnExitToolStripMenuItem_Click;
                 if (_m_exitToolStripMenuItem != null)
                 {
-                    _m_exitToolStripMenuItem.Click -= obj;
+                    _m_exitToolStripMenuItem.Click -= handler;
                 }
                 _m_exitToolStripMenuItem = value;
                 if (_m_exitToolStripMenuItem != null)
                 {
-                    _m_exitToolStripMenuItem.Click += obj;
+                    _m_exitToolStripMenuItem.Click += handler;
                 }
             }
         }
@@ -107,15 +107,15 @@ namespace Clocks
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = OnClocksToolStripMenuItem_Click;
+                EventHandler handler = OnClocksToolStripMenuItem_Click;
                 if (_m_clocksToolStripMenuItem != null)
                 {
-                    _m_clocksToolStripMenuItem.Click -= obj;
+                    _m_clocksToolStripMenuItem.Click -= handler;
                 }
                 _m_clocksToolStripMenuItem = value;
                 if (_m_clocksToolStripMenuItem != null)
                 {
-                    _m_clocksToolStripMenuItem.Click += obj;
+                    _m_clocksToolStripMenuItem.Click += handler;
                 }
             }
         }
@@ -206,15 +206,15 @@ namespace Clocks
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = OnAboutToolStripMenuItem_Click;
+                EventHandler handler = OnAboutToolStripMenuItem_Click;
                 if (_m_aboutToolStripMenuItem != null)
                 {
-                    _m_aboutToolStripMenuItem.Click -= obj;
+                    _m_aboutToolStripMenuItem.Click -= handler;
                 }
                 _m_aboutToolStripMenuItem = value;
                 if (_m_aboutToolStripMenuItem != null)
                 {
-                    _m_aboutToolStripMenuItem.Click += obj;
+                    _m_aboutToolStripMenuItem.Click += handler;
                 }
             }
         }
@@ -230,15 +230,15 @@ namespace Clocks
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = OnDisplayOptionToolStripMenuItem_Click;
+                EventHandler handler = OnDisplayOptionToolStripMenuItem_Click;
                 if (_m_displayOptionToolStripMenuItem != null)
                 {
-                    _m_displayOptionToolStripMenuItem.Click -= obj;
+                    _m_displayOptionToolStripMenuItem.Click -= handler;
                 }
                 _m_displayOptionToolStripMenuItem = value;
                 if (_m_displayOptionToolStripMenuItem != null)
                 {
-                    _m_displayOptionToolStripMenuItem.Click += obj;
+                    _m_displayOptionToolStripMenuItem.Click += handler;
                 }
             }
         }
