@@ -24,14 +24,14 @@ partial class Module1
 	{
 		NativeLayouts.wf* ptr = _ThisObj;
 		NativeLayouts.wf* result = ptr;
-		NativeLayouts.wf* ptr2 = ptr;
+		NativeLayouts.wf* iterator = ptr;
 		uint* container = _Cont_;
 		uint* p = container;
 		NativeLayouts._Container_base12* parent = _Parent_;
-		NativeLayouts._Container_base12* ptr3 = parent;
+		NativeLayouts._Container_base12* parentContainer = parent;
 		// The container and the parent are forwarded unchanged. The iterator is built in place at
 		// _ThisObj, and the same address is returned.
-		advc((NativeLayouts.we*)ptr2, p, (NativeLayouts._Container_base12*)ptr3);
+		advc((NativeLayouts.we*)iterator, p, (NativeLayouts._Container_base12*)parentContainer);
 		return result;
 	}
 	internal static unsafe void DestroyContainerNode(NativeLayouts.we* e)
@@ -85,11 +85,11 @@ partial class Module1
 		long* ptr = (long*)e;
 		// This reads the stored string pointer and then zeroes the slot, which hands ownership to
 		// the caller. After this, FreeStringPointer on the same holder sees no pointer.
-		sbyte* ptr2 = (sbyte*)*ptr;
-		long* ptr3 = (long*)e;
-		long* ptr4 = ptr3;
-		*ptr4 = 0L;
-		sbyte* result = ptr2;
+		sbyte* str = (sbyte*)*ptr;
+		long* slot = (long*)e;
+		long* destination = slot;
+		*destination = 0L;
+		sbyte* result = str;
 		return result;
 	}
 	internal static unsafe sbyte* PeekStringPointer(msclr.interop.details.abj* e)
@@ -104,42 +104,42 @@ partial class Module1
 		long* ptr = (long*)e;
 		// This frees whatever pointer the slot holds, but it never clears the slot. Calling it
 		// twice, or calling it after AssignStringPointer, needs care.
-		long num = *ptr;
-		sbyte* p = (sbyte*)num;
+		long address = *ptr;
+		sbyte* p = (sbyte*)address;
 		afbe(p);
 	}
 	internal static unsafe msclr.interop.details.abj* AssignStringPointer(msclr.interop.details.abj* e, ulong _size)
 	{
 		// The new buffer simply overwrites the slot, so any earlier pointer is not released here.
-		sbyte* ptr2 = (sbyte*)afes(_size);
-		long address = (long)ptr2;
-		long* ptr4 = (long*)e;
-		long* ptr5 = ptr4;
-		*ptr5 = address;
+		sbyte* buffer = (sbyte*)afes(_size);
+		long address = (long)buffer;
+		long* slot = (long*)e;
+		long* destination = slot;
+		*destination = address;
 		msclr.interop.details.abj* result = e;
 		return result;
 	}
 	internal static unsafe void* DisposeLocale(NativeLayouts.locale* e, uint flags)
 	{
 		NativeLayouts.locale* ptr = e;
-		NativeLayouts.locale* ptr2 = ptr;
+		NativeLayouts.locale* instance = ptr;
 		// Teardown always runs first, whatever the flags, so the object's members are released
 		// before its storage can go.
-		afbr(ptr2);
+		afbr(instance);
 		// Bit 0 of flags asks for the storage to be freed after the object is torn down. Without
 		// it only the teardown runs, which suits objects that live inside other storage or on the
 		// stack.
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			// Bit 2 picks between two ways of freeing. When it is clear the storage goes through
 			// afbq. When it is set it is freed as a single 16-byte block.
 			bool unsizedDelete = (flags & 4U) == 0U;
 			if (unsizedDelete)
 			{
-				NativeLayouts.locale* ptr3 = ptr;
-				NativeLayouts.locale* ptr4 = ptr3;
-				afbq(ptr4);
+				NativeLayouts.locale* freed = ptr;
+				NativeLayouts.locale* storage = freed;
+				afbq(storage);
 			}
 			else
 			{
@@ -180,8 +180,8 @@ partial class Module1
 	internal static unsafe NativeLayouts.aof* AssignFileEntry(NativeLayouts.aof* e, NativeLayouts.aof* p)
 	{
 		NativeLayouts.aog* ptr = (NativeLayouts.aog*)e;
-		NativeLayouts.aog* ptr2 = (NativeLayouts.aog*)p;
-		ands(ptr, ptr2);
+		NativeLayouts.aog* right = (NativeLayouts.aog*)p;
+		ands(ptr, right);
 		return e;
 	}
 	internal static unsafe void DestroyIteratorAlt(NativeLayouts.aoi* e)
@@ -218,19 +218,19 @@ partial class Module1
 	internal static unsafe void* DisposeDirectoryIterator(boost.filesystem.detail.dir_itr_imp* e, uint flags)
 	{
 		boost.filesystem.detail.dir_itr_imp* ptr = e;
-		boost.filesystem.detail.dir_itr_imp* ptr2 = ptr;
-		afet(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		boost.filesystem.detail.dir_itr_imp* instance = ptr;
+		afet(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			// This follows the same flag rule as DisposeLocale, except that a set bit 2 frees an
 			// 80-byte block.
 			bool unsizedDelete = (flags & 4U) == 0U;
 			if (unsizedDelete)
 			{
-				boost.filesystem.detail.dir_itr_imp* ptr3 = ptr;
-				boost.filesystem.detail.dir_itr_imp* ptr4 = ptr3;
-				afeu(ptr4);
+				boost.filesystem.detail.dir_itr_imp* freed = ptr;
+				boost.filesystem.detail.dir_itr_imp* storage = freed;
+				afeu(storage);
 			}
 			else
 			{
@@ -242,12 +242,12 @@ partial class Module1
 	internal static unsafe void* DisposeRecursiveDirectoryIterator(boost.filesystem.detail.recur_dir_itr_imp* e, uint flags)
 	{
 		boost.filesystem.detail.recur_dir_itr_imp* ptr = e;
-		boost.filesystem.detail.recur_dir_itr_imp* ptr2 = ptr;
-		adub(ptr2);
+		boost.filesystem.detail.recur_dir_itr_imp* instance = ptr;
+		adub(instance);
 		// Only bit 0 is tested here, and bit 2 has no effect. The 48 passed to @delete must match
 		// the size the object was allocated with.
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 48UL);
 		}
@@ -266,10 +266,10 @@ partial class Module1
 	internal static unsafe void* DisposeAaiImplementation(Jaltevio_.System.Functions.Template.aai.Implementation* e, uint flags)
 	{
 		Jaltevio_.System.Functions.Template.aai.Implementation* ptr = e;
-		Jaltevio_.System.Functions.Template.aai.Implementation* ptr2 = ptr;
-		DestroyAaiImplementation(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Functions.Template.aai.Implementation* instance = ptr;
+		DestroyAaiImplementation(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 104UL);
 		}
@@ -278,10 +278,10 @@ partial class Module1
 	internal static unsafe void* DisposeAbbObject(Jaltevio_.System.Template.abb* e, uint flags)
 	{
 		Jaltevio_.System.Template.abb* ptr = e;
-		Jaltevio_.System.Template.abb* ptr2 = ptr;
-		afee(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.abb* instance = ptr;
+		afee(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 8UL);
 		}
@@ -290,10 +290,10 @@ partial class Module1
 	internal static unsafe void* DisposeDirectoryIteratorHandle(boost.filesystem.directory_iterator* e, uint flags)
 	{
 		boost.filesystem.directory_iterator* ptr = e;
-		boost.filesystem.directory_iterator* ptr2 = ptr;
-		afbv(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		boost.filesystem.directory_iterator* instance = ptr;
+		afbv(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 8UL);
 		}
@@ -332,39 +332,39 @@ partial class Module1
 	internal static unsafe NativeLayouts.wf* AssignWfContainer(NativeLayouts.wf* e, NativeLayouts.wf* _Right)
 	{
 		NativeLayouts.we* ptr = (NativeLayouts.we*)e;
-		NativeLayouts.we* ptr2 = (NativeLayouts.we*)_Right;
-		AssignWeContainer(ptr, ptr2);
+		NativeLayouts.we* right = (NativeLayouts.we*)_Right;
+		AssignWeContainer(ptr, right);
 		return e;
 	}
 	internal static unsafe NativeLayouts.we* AssignWeContainer(NativeLayouts.we* e, NativeLayouts.we* _Right)
 	{
 		NativeLayouts.Opaque32Block43* ptr = (NativeLayouts.Opaque32Block43*)e;
-		NativeLayouts.Opaque32Block43* ptr2 = (NativeLayouts.Opaque32Block43*)_Right;
-		andx(ptr, ptr2);
+		NativeLayouts.Opaque32Block43* right = (NativeLayouts.Opaque32Block43*)_Right;
+		andx(ptr, right);
 		return e;
 	}
 	[SpecialName]
 	internal static unsafe NativeLayouts.Opaque32Block44* AssignWdHandle(NativeLayouts.Opaque32Block44* e, NativeLayouts.Opaque32Block44* _Right)
 	{
 		NativeLayouts.Opaque32Block43* ptr = (NativeLayouts.Opaque32Block43*)e;
-		NativeLayouts.Opaque32Block43* ptr2 = (NativeLayouts.Opaque32Block43*)_Right;
-		advd(ptr, ptr2);
+		NativeLayouts.Opaque32Block43* right = (NativeLayouts.Opaque32Block43*)_Right;
+		advd(ptr, right);
 		return e;
 	}
 	[SpecialName]
 	internal static unsafe NativeLayouts.wf* CopyWfIterator(NativeLayouts.wf* e, NativeLayouts.wf* _Right)
 	{
 		NativeLayouts.we* ptr = (NativeLayouts.we*)e;
-		NativeLayouts.we* ptr2 = (NativeLayouts.we*)_Right;
-		CopyWeContainer(ptr, ptr2);
+		NativeLayouts.we* right = (NativeLayouts.we*)_Right;
+		CopyWeContainer(ptr, right);
 		return e;
 	}
 	[SpecialName]
 	internal static unsafe NativeLayouts.we* CopyWeContainer(NativeLayouts.we* e, NativeLayouts.we* _Right)
 	{
 		NativeLayouts.Opaque32Block43* ptr = (NativeLayouts.Opaque32Block43*)e;
-		NativeLayouts.Opaque32Block43* ptr2 = (NativeLayouts.Opaque32Block43*)_Right;
-		advd(ptr, ptr2);
+		NativeLayouts.Opaque32Block43* right = (NativeLayouts.Opaque32Block43*)_Right;
+		advd(ptr, right);
 		return e;
 	}
 	internal static unsafe void DestroyAviIterator(NativeLayouts.avi* e)
@@ -383,10 +383,10 @@ partial class Module1
 	internal static unsafe void* DisposeTpObject(NativeLayouts.tp* e, uint flags)
 	{
 		NativeLayouts.tp* ptr = e;
-		NativeLayouts.tp* ptr2 = ptr;
-		afem(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		NativeLayouts.tp* instance = ptr;
+		afem(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 40UL);
 		}
@@ -419,16 +419,16 @@ partial class Module1
 		bbfaffineMatchingOptions.RetrieveMatchedKeyPoints = retrieveMatchedKeyPoints;
 		bool directSimilarity = affg(umValue);
 		bbfaffineMatchingOptions.DirectSimilarity = directSimilarity;
-		BBFAffineMatchingOptions result2 = bbfaffineMatchingOptions;
-		return result2;
+		BBFAffineMatchingOptions result = bbfaffineMatchingOptions;
+		return result;
 	}
 	internal static unsafe Point ToManaged(Jaltevio_.Drawing.Template.IntBlock8* point)
 	{
 		Point result = default(Point);
 		// The first accessor gives X and the second gives Y, which matches the order affs is
 		// called with in ToNative.
-		Point point2 = new Point(affr(point), affq(point));
-		result = point2;
+		Point managedPoint = new Point(affr(point), affq(point));
+		result = managedPoint;
 		return result;
 	}
 	internal static unsafe Jaltevio_.Drawing.Template.IntBlock8* ToNative(Jaltevio_.Drawing.Template.IntBlock8* e, Point point)
@@ -444,10 +444,10 @@ partial class Module1
 	internal static unsafe Point[] ToPointArray(NativeLayouts.bco* unmanagedArray)
 	{
 		NativeLayouts.bco* ptr = unmanagedArray;
-		NativeLayouts.bco* ptr2 = ptr;
+		NativeLayouts.bco* container = ptr;
 		// The size is read once for the array and once for the loop. The container must not change
 		// in between, or the indices would pass the array's end.
-		ulong size = afie(ptr2);
+		ulong size = afie(container);
 		// If the size exceeds int.MaxValue, the cast wraps in unchecked code. An empty container
 		// gives an empty array, and the loop never runs.
 		Point[] array = new Point[(int)size];
@@ -457,10 +457,10 @@ partial class Module1
 		// then 0.
 		for (long index = (long)loopSize - 1L; index >= 0L; index += -1L)
 		{
-			NativeLayouts.bco* ptr3 = unmanagedArray;
-			NativeLayouts.bco* ptr4 = ptr3;
+			NativeLayouts.bco* elementContainer = unmanagedArray;
+			NativeLayouts.bco* elementSource = elementContainer;
 			ulong nativeIndex = (ulong)index;
-			Jaltevio_.Drawing.Template.IntBlock8* element = afid(ptr4, nativeIndex);
+			Jaltevio_.Drawing.Template.IntBlock8* element = afid(elementSource, nativeIndex);
 			Point point = ToManaged(element);
 			array[(int)index] = point;
 		}
@@ -504,10 +504,10 @@ partial class Module1
 	internal static unsafe void* DisposeInputEvent(Jaltevio_.Windows.InputEvent* e, uint flags)
 	{
 		Jaltevio_.Windows.InputEvent* ptr = e;
-		Jaltevio_.Windows.InputEvent* ptr2 = ptr;
-		afih(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.Windows.InputEvent* instance = ptr;
+		afih(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 184UL);
 		}
@@ -516,10 +516,10 @@ partial class Module1
 	internal static unsafe void* DisposeAanObject(Jaltevio_.System.Template.aan* e, uint flags)
 	{
 		Jaltevio_.System.Template.aan* ptr = e;
-		Jaltevio_.System.Template.aan* ptr2 = ptr;
-		afdq(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.aan* instance = ptr;
+		afdq(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 8UL);
 		}
@@ -528,10 +528,10 @@ partial class Module1
 	internal static unsafe void* DisposeAaoObject(Jaltevio_.System.Template.aao* e, uint flags)
 	{
 		Jaltevio_.System.Template.aao* ptr = e;
-		Jaltevio_.System.Template.aao* ptr2 = ptr;
-		afdo(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.aao* instance = ptr;
+		afdo(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 8UL);
 		}
@@ -540,10 +540,10 @@ partial class Module1
 	internal static unsafe void* DisposeAapObject(Jaltevio_.System.Template.aap* e, uint flags)
 	{
 		Jaltevio_.System.Template.aap* ptr = e;
-		Jaltevio_.System.Template.aap* ptr2 = ptr;
-		afdm(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.aap* instance = ptr;
+		afdm(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 8UL);
 		}
@@ -599,9 +599,9 @@ partial class Module1
 		// slot, or a second free, reaches GCHandle.Free on an invalid handle.
 		GCHandle gchandle = (GCHandle)intPtr;
 		gchandle.Free();
-		long* ptr2 = (long*)e;
-		long* ptr3 = ptr2;
-		*ptr3 = 0L;
+		long* slot = (long*)e;
+		long* destination = slot;
+		*destination = 0L;
 	}
 	[SecuritySafeCritical]
 	internal static unsafe WeakReference GetWeakReferenceTarget(Token* e)
@@ -624,9 +624,9 @@ partial class Module1
 		// As in FreeGcHandle, the slot must hold a live handle, because zero is not checked before
 		// Free.
 		gchandle.Free();
-		long* ptr2 = (long*)e;
-		long* ptr3 = ptr2;
-		*ptr3 = 0L;
+		long* slot = (long*)e;
+		long* destination = slot;
+		*destination = 0L;
 	}
 	[SpecialName]
 	internal static unsafe NativeLayouts.bsa* AssignBsaHandle(NativeLayouts.bsa* e, NativeLayouts.bsa* t)
@@ -641,9 +641,9 @@ partial class Module1
 		// This allocates a normal handle with no target, so the object is not kept alive until
 		// SetGcHandleTarget assigns one.
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		long* ptr2 = (long*)ptr;
-		long* ptr4 = ptr2;
-		*ptr4 = (long)intPtr;
+		long* slot = (long*)ptr;
+		long* destination = slot;
+		*destination = (long)intPtr;
 		return ptr;
 	}
 	internal static unsafe Token* AllocateWeakGcHandle(Token* ptr, WeakReference value)
@@ -655,18 +655,18 @@ partial class Module1
 		// collected.
 		GCHandle gchandle = GCHandle.Alloc(target);
 		IntPtr intPtr = (IntPtr)gchandle;
-		long* ptr2 = (long*)ptr;
-		long* ptr4 = ptr2;
-		*ptr4 = (long)intPtr;
+		long* slot = (long*)ptr;
+		long* destination = slot;
+		*destination = (long)intPtr;
 		return result;
 	}
 	internal static unsafe void* DisposeBomObject(NativeLayouts.bom* e, uint flags)
 	{
 		NativeLayouts.bom* ptr = e;
-		NativeLayouts.bom* ptr2 = ptr;
-		DestroyBomContents(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		NativeLayouts.bom* instance = ptr;
+		DestroyBomContents(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 40UL);
 		}
@@ -695,10 +695,10 @@ partial class Module1
 	internal static unsafe void* DisposeBtmObject(Jaltevio_.System.Template.btm* e, uint flags)
 	{
 		Jaltevio_.System.Template.btm* ptr = e;
-		Jaltevio_.System.Template.btm* ptr2 = ptr;
-		afvw(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.btm* instance = ptr;
+		afvw(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 48UL);
 		}
@@ -707,10 +707,10 @@ partial class Module1
 	internal static unsafe void* DisposeBtnObject(Jaltevio_.System.Template.btn* e, uint flags)
 	{
 		Jaltevio_.System.Template.btn* ptr = e;
-		Jaltevio_.System.Template.btn* ptr2 = ptr;
-		afvv(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.btn* instance = ptr;
+		afvv(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 48UL);
 		}
@@ -719,10 +719,10 @@ partial class Module1
 	internal static unsafe void* DisposeBtvObject(Jaltevio_.System.Template.Ledger* e, uint flags)
 	{
 		Jaltevio_.System.Template.Ledger* ptr = e;
-		Jaltevio_.System.Template.Ledger* ptr2 = ptr;
-		afvx(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.Ledger* instance = ptr;
+		afvx(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 8UL);
 		}
@@ -731,10 +731,10 @@ partial class Module1
 	internal static unsafe void* DisposeBltObject(Jaltevio_.System.Template.blt* e, uint flags)
 	{
 		Jaltevio_.System.Template.blt* ptr = e;
-		Jaltevio_.System.Template.blt* ptr2 = ptr;
-		afoj(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.blt* instance = ptr;
+		afoj(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 8UL);
 		}
@@ -743,10 +743,10 @@ partial class Module1
 	internal static unsafe void* DisposeLiStringObject(Jaltevio_.System.LIString* e, uint flags)
 	{
 		Jaltevio_.System.LIString* ptr = e;
-		Jaltevio_.System.LIString* ptr2 = ptr;
-		afwp(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.LIString* instance = ptr;
+		afwp(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 48UL);
 		}
@@ -755,27 +755,27 @@ partial class Module1
 	internal static unsafe boost.ve* AssignBoostVeCopy(boost.ve* ves, boost.ve* rhs)
 	{
 		boost.optional_detail.vf* ptr = (boost.optional_detail.vf*)ves;
-		boost.optional_detail.vf* ptr2 = (boost.optional_detail.vf*)rhs;
-		afwl(ptr, ptr2);
+		boost.optional_detail.vf* right = (boost.optional_detail.vf*)rhs;
+		afwl(ptr, right);
 		return ves;
 	}
 	internal static unsafe NativeLayouts.Opaque24Block47* AssignAvhCopy(NativeLayouts.Opaque24Block47* _ThisObj, NativeLayouts.Opaque24Block47* _AssignThis)
 	{
 		NativeLayouts.avi* ptr = (NativeLayouts.avi*)_ThisObj;
-		NativeLayouts.avi* ptr2 = (NativeLayouts.avi*)_AssignThis;
-		andy(ptr, ptr2);
+		NativeLayouts.avi* right = (NativeLayouts.avi*)_AssignThis;
+		andy(ptr, right);
 		return _ThisObj;
 	}
 	internal static unsafe NativeLayouts.Opaque24Block47* ConstructAvhIterator(NativeLayouts.Opaque24Block47* _ThisObj, uint* _Cont_, NativeLayouts._Container_base12* _Parent_)
 	{
 		NativeLayouts.Opaque24Block47* ptr = _ThisObj;
 		NativeLayouts.Opaque24Block47* result = ptr;
-		NativeLayouts.Opaque24Block47* ptr2 = ptr;
+		NativeLayouts.Opaque24Block47* iterator = ptr;
 		uint* container = _Cont_;
 		uint* p = container;
 		NativeLayouts._Container_base12* parent = _Parent_;
-		NativeLayouts._Container_base12* ptr3 = parent;
-		advf((NativeLayouts.avi*)ptr2, p, ptr3);
+		NativeLayouts._Container_base12* parentContainer = parent;
+		advf((NativeLayouts.avi*)iterator, p, parentContainer);
 		return result;
 	}
 	internal static unsafe void DestroyAvhIterator(NativeLayouts.Opaque24Block47* e)
@@ -793,10 +793,10 @@ partial class Module1
 	internal static unsafe void* DisposeAnyObject(Jaltevio_.System.Any* e, uint flags)
 	{
 		Jaltevio_.System.Any* ptr = e;
-		Jaltevio_.System.Any* ptr2 = ptr;
-		afcu(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Any* instance = ptr;
+		afcu(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 16UL);
 		}
@@ -810,10 +810,10 @@ partial class Module1
 	internal static unsafe void* DisposeAjrObject(NativeLayouts.ajr* e, uint flags)
 	{
 		NativeLayouts.ajr* ptr = e;
-		NativeLayouts.ajr* ptr2 = ptr;
-		aeba(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		NativeLayouts.ajr* instance = ptr;
+		aeba(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 48UL);
 		}
@@ -822,10 +822,10 @@ partial class Module1
 	internal static unsafe string ToManaged(NativeLayouts.tp* unmanagedString)
 	{
 		NativeLayouts.tp* ptr = unmanagedString;
-		NativeLayouts.tp* ptr2 = ptr;
+		NativeLayouts.tp* nativeString = ptr;
 		// The returned pointer is copied into a new managed string up to its terminating null.
 		// Changing the native string afterwards does not affect the result.
-		string result = new string(afwz(ptr2));
+		string result = new string(afwz(nativeString));
 		return result;
 	}
 	internal static double ToManaged(double value)
@@ -836,21 +836,21 @@ partial class Module1
 	internal static unsafe double[] ToDoubleArray(NativeLayouts.abh* unmanagedArray)
 	{
 		NativeLayouts.abh* ptr = unmanagedArray;
-		NativeLayouts.abh* ptr2 = ptr;
+		NativeLayouts.abh* container = ptr;
 		// The size is read twice here as well. The same rules for an empty container and for the
 		// int cast apply as in ToPointArray.
-		ulong size = afxa(ptr2);
+		ulong size = afxa(container);
 		double[] array = new double[(int)size];
 		ulong loopSize = afxa(unmanagedArray);
 		// The loop runs backwards over the same range. A size of 0 makes index start at -1, so the
 		// loop body is skipped.
 		for (long index = (long)loopSize - 1L; index >= 0L; index += -1L)
 		{
-			NativeLayouts.abh* ptr3 = unmanagedArray;
-			NativeLayouts.abh* ptr4 = ptr3;
+			NativeLayouts.abh* elementContainer = unmanagedArray;
+			NativeLayouts.abh* elementSource = elementContainer;
 			ulong nativeIndex = (ulong)index;
-			double* ptr5 = afxb(ptr4, nativeIndex);
-			double value = ToManaged(*ptr5);
+			double* element = afxb(elementSource, nativeIndex);
+			double value = ToManaged(*element);
 			array[(int)index] = value;
 		}
 		return array;
@@ -863,10 +863,10 @@ partial class Module1
 	internal static unsafe void* DisposeWbObject(boost.io.detail.wb* e, uint flags)
 	{
 		boost.io.detail.wb* ptr = e;
-		boost.io.detail.wb* ptr2 = ptr;
-		aebd(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		boost.io.detail.wb* instance = ptr;
+		aebd(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 160UL);
 		}
@@ -889,10 +889,10 @@ partial class Module1
 	internal static unsafe void* DisposeAbmObject(Jaltevio_.System.Template.abm* e, uint flags)
 	{
 		Jaltevio_.System.Template.abm* ptr = e;
-		Jaltevio_.System.Template.abm* ptr2 = ptr;
-		afzq(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.abm* instance = ptr;
+		afzq(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 8UL);
 		}
@@ -901,10 +901,10 @@ partial class Module1
 	internal static unsafe void* DisposeBwkObject(Jaltevio_.System.Template.bwk* e, uint flags)
 	{
 		Jaltevio_.System.Template.bwk* ptr = e;
-		Jaltevio_.System.Template.bwk* ptr2 = ptr;
-		afzl(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.bwk* instance = ptr;
+		afzl(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 48UL);
 		}
@@ -913,10 +913,10 @@ partial class Module1
 	internal static unsafe void* DisposeBwlObject(Jaltevio_.System.Template.bwl* e, uint flags)
 	{
 		Jaltevio_.System.Template.bwl* ptr = e;
-		Jaltevio_.System.Template.bwl* ptr2 = ptr;
-		afzk(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.bwl* instance = ptr;
+		afzk(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 48UL);
 		}
@@ -952,10 +952,10 @@ partial class Module1
 	internal static unsafe void* DisposeByiObject(Jaltevio_.System.Template.byi* e, uint flags)
 	{
 		Jaltevio_.System.Template.byi* ptr = e;
-		Jaltevio_.System.Template.byi* ptr2 = ptr;
-		agbr(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.byi* instance = ptr;
+		agbr(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 48UL);
 		}
@@ -964,10 +964,10 @@ partial class Module1
 	internal static unsafe void* DisposeByjObject(Jaltevio_.System.Template.byj* e, uint flags)
 	{
 		Jaltevio_.System.Template.byj* ptr = e;
-		Jaltevio_.System.Template.byj* ptr2 = ptr;
-		agbq(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.byj* instance = ptr;
+		agbq(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 48UL);
 		}
@@ -993,10 +993,10 @@ partial class Module1
 	internal static unsafe void* DisposeBzeObject(Jaltevio_.System.Template.bze* e, uint flags)
 	{
 		Jaltevio_.System.Template.bze* ptr = e;
-		Jaltevio_.System.Template.bze* ptr2 = ptr;
-		agcl(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.bze* instance = ptr;
+		agcl(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 48UL);
 		}
@@ -1005,10 +1005,10 @@ partial class Module1
 	internal static unsafe void* DisposeBzfObject(Jaltevio_.System.Template.bzf* e, uint flags)
 	{
 		Jaltevio_.System.Template.bzf* ptr = e;
-		Jaltevio_.System.Template.bzf* ptr2 = ptr;
-		agck(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.bzf* instance = ptr;
+		agck(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 48UL);
 		}
@@ -1045,8 +1045,8 @@ partial class Module1
 		Jaltevio.Images.Matching.DAMatchingResults daMatchingResults = new Jaltevio.Images.Matching.DAMatchingResults();
 		// The narrowing here works as it does for ImagesType, and an undefined number passes
 		// through unchecked.
-		ushort num = (ushort)(int)agdj(umValue);
-		daMatchingResults.TransformType = (Jaltevio.Images.Matching.DAMatchingResults.TransformTypeEnum)num;
+		ushort transformType = (ushort)(int)agdj(umValue);
+		daMatchingResults.TransformType = (Jaltevio.Images.Matching.DAMatchingResults.TransformTypeEnum)transformType;
 		double qualityMeasure = agdi(umValue);
 		daMatchingResults.QualityMeasure = qualityMeasure;
 		return daMatchingResults;
@@ -1220,10 +1220,10 @@ partial class Module1
 	internal static unsafe void* DisposeBlmObject(Jaltevio_.System.Template.blm* e, uint flags)
 	{
 		Jaltevio_.System.Template.blm* ptr = e;
-		Jaltevio_.System.Template.blm* ptr2 = ptr;
-		afpv(ptr2);
-		bool flag = (flags & 1U) > 0U;
-		if (flag)
+		Jaltevio_.System.Template.blm* instance = ptr;
+		afpv(instance);
+		bool freeStorage = (flags & 1U) > 0U;
+		if (freeStorage)
 		{
 			@delete(ptr, 8UL);
 		}
