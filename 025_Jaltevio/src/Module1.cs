@@ -259,9 +259,9 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe sbyte* ReleaseHandleValue(msclr.interop.details.ahn* a)
 	{
-		long num = *(long*)a;
+		long address = *(long*)a;
 		*(long*)a = 0L;
-		return (sbyte*)num;
+		return (sbyte*)address;
 	}
 
 	internal static unsafe sbyte* GetHandleValue(msclr.interop.details.ahn* a)
@@ -542,8 +542,8 @@ internal partial class Module1
 		{
 			do
 			{
-				bool flag = afef(unmanagedArray, (ulong)index);
-				array[(int)index] = flag;
+				bool value = afef(unmanagedArray, (ulong)index);
+				array[(int)index] = value;
 				index--;
 			}
 			while (index >= 0);
