@@ -36,10 +36,10 @@ namespace Jaltevio.Math.Classification
 		{
 			// Copies the delegate first so an unsubscribe between the check and the call cannot
 			// cause a null call.
-			MOCAGeneratorEventHandler local0 = m_innerClassifierLearning;
-			if (local0 != null)
+			MOCAGeneratorEventHandler eventListener = m_innerClassifierLearning;
+			if (eventListener != null)
 			{
-				local0(value0, value1);
+				eventListener(value0, value1);
 			}
 		}
 
@@ -64,10 +64,10 @@ namespace Jaltevio.Math.Classification
 		[SpecialName]
 		protected virtual void raise_InnerClassifierLearned(object value0, IMOCAGeneratorEventArgs value1)
 		{
-			MOCAGeneratorEventHandler local1 = m_innerClassifierLearned;
-			if (local1 != null)
+			MOCAGeneratorEventHandler eventListener = m_innerClassifierLearned;
+			if (eventListener != null)
 			{
-				local1(value0, value1);
+				eventListener(value0, value1);
 			}
 		}
 
@@ -92,10 +92,10 @@ namespace Jaltevio.Math.Classification
 		[SpecialName]
 		protected virtual void raise_InnerClassifiersLearnFinished(object value0, IMOCAGeneratorEventArgs value1)
 		{
-			MOCAGeneratorEventHandler local2 = m_innerClassifiersLearnFinished;
-			if (local2 != null)
+			MOCAGeneratorEventHandler eventListener = m_innerClassifiersLearnFinished;
+			if (eventListener != null)
 			{
-				local2(value0, value1);
+				eventListener(value0, value1);
 			}
 		}
 
