@@ -164,15 +164,15 @@ namespace Jaltevio.ObjectSets.IO
 		[Jaltevio.System.FileName(1, IsOutput = true, Filter = "Text Files|*.txt")]
 		public static void Export(IObjectSet inOS, string fileName, bool writeHeader, string delimiter)
 		{
-			bool flag = true;
+			bool expected = true;
 			IAttributeDictionary attributeDictionary = null;
 			Jaltevio.System.LIString[] array = null;
-			Key[] array2 = null;
+			Key[] objectKeys = null;
 			StreamWriter streamWriter = null;
-			object obj = null;
+			object attributeValue = null;
 			attributeDictionary = inOS.Attributes;
 			array = attributeDictionary.Keys;
-			array2 = inOS.Objects.Keys;
+			objectKeys = inOS.Objects.Keys;
 			// Attribute keys are sorted in place so the header and every row list columns in the
 			// same order, independent of the dictionary's own order.
 			Array.Sort(array);
@@ -181,7 +181,7 @@ namespace Jaltevio.ObjectSets.IO
 			streamWriter = File.CreateText(fileName);
 			try
 			{
-				if (writeHeader == flag)
+				if (writeHeader == expected)
 				{
 					streamWriter.Write("Key");
 					for (int i = 0; i < array.Length; i++)
@@ -196,9 +196,9 @@ namespace Jaltevio.ObjectSets.IO
 					}
 					streamWriter.WriteLine("");
 				}
-				for (int j = 0; j < array2.Length; j++)
+				for (int j = 0; j < objectKeys.Length; j++)
 				{
-					Key key = array2[j];
+					Key key = objectKeys[j];
 					streamWriter.Write(key.ToString());
 					for (int k = 0; k < array.Length; k++)
 					{
@@ -208,11 +208,11 @@ namespace Jaltevio.ObjectSets.IO
 						{
 							// A missing value for this object gives null, which becomes a single
 							// space below so the column count per row stays equal to the header's.
-							obj = attributeDictionary[array[k]][key];
+							attributeValue = attributeDictionary[array[k]][key];
 							string value;
-							if (obj != null)
+							if (attributeValue != null)
 							{
-								value = delimiter + Jaltevio.System.StringConversionHelper.ToString(obj);
+								value = delimiter + Jaltevio.System.StringConversionHelper.ToString(attributeValue);
 							}
 							else
 							{
