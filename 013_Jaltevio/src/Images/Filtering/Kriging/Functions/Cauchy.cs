@@ -58,15 +58,15 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
         {
             // If ReadXml throws, the partly built object is disposed before the exception
             // propagates, so its proxy is not left holding native resources.
-            bool flag = false;
+            bool loaded = false;
             try
             {
                 ReadXml(xmlReader);
-                flag = true;
+                loaded = true;
             }
             finally
             {
-                if (!flag)
+                if (!loaded)
                 {
                     base.Dispose(true);
                 }

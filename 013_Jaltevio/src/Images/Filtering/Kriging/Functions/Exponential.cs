@@ -18,15 +18,15 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
 		/// </summary>
 		public Exponential(XmlReader xmlReader)
 		{
-			bool flag = false;
+			bool loaded = false;
 			try
 			{
 				ReadXml(xmlReader);
-				flag = true;
+				loaded = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!loaded)
 				{
 					base.Dispose(disposing: true);
 				}
