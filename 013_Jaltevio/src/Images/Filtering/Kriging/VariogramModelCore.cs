@@ -125,8 +125,8 @@ namespace Jaltevio.Images.Filtering.Kriging
 		{
 			List<double> list = null;
 			bool filter = bool.Parse(r.ReadElementString());
-			double value = double.Parse(r.ReadElementString(), CultureInfo.InvariantCulture);
-			double value2 = double.Parse(r.ReadElementString(), CultureInfo.InvariantCulture);
+			double parameter1 = double.Parse(r.ReadElementString(), CultureInfo.InvariantCulture);
+			double parameter2 = double.Parse(r.ReadElementString(), CultureInfo.InvariantCulture);
 			bool isAnisotropic = bool.Parse(r.ReadElementString());
 			double angle = double.Parse(r.ReadElementString(), CultureInfo.InvariantCulture);
 			double anisotropy = double.Parse(r.ReadElementString(), CultureInfo.InvariantCulture);
@@ -163,11 +163,11 @@ namespace Jaltevio.Images.Filtering.Kriging
 			// the second value is dropped.
 			if (ParameterCount > 1)
 			{
-				SetParameter(1, value);
+				SetParameter(1, parameter1);
 			}
 			if (ParameterCount > 2)
 			{
-				SetParameter(2, value2);
+				SetParameter(2, parameter2);
 			}
 		}
 
@@ -188,9 +188,9 @@ namespace Jaltevio.Images.Filtering.Kriging
 			{
 				// The flag holds the delegate list's boolean conversion taken before the add. The
 				// native attach runs only when that conversion was false.
-				bool flag = GetPropertyChanging();
+				bool hadHandlers = GetPropertyChanging();
 				GetPropertyChanging().Add(value);
-				if (!flag)
+				if (!hadHandlers)
 				{
 					NativeMethods.AttachPropertyChanging(GetProxy());
 				}
@@ -200,9 +200,9 @@ namespace Jaltevio.Images.Filtering.Kriging
 			{
 				// The native detach runs only when the conversion was true before the remove and
 				// false after it.
-				bool flag = GetPropertyChanging();
+				bool hadHandlers = GetPropertyChanging();
 				GetPropertyChanging().Remove(value);
-				if (flag && !GetPropertyChanging())
+				if (hadHandlers && !GetPropertyChanging())
 				{
 					NativeMethods.DetachPropertyChanging(GetProxy());
 				}
@@ -233,9 +233,9 @@ namespace Jaltevio.Images.Filtering.Kriging
 		{
 			add
 			{
-				bool flag = GetPropertyChanged();
+				bool hadHandlers = GetPropertyChanged();
 				GetPropertyChanged().Add(value);
-				if (!flag)
+				if (!hadHandlers)
 				{
 					NativeMethods.AttachPropertyChanged(GetProxy());
 				}
@@ -243,9 +243,9 @@ namespace Jaltevio.Images.Filtering.Kriging
 			}
 			remove
 			{
-				bool flag = GetPropertyChanged();
+				bool hadHandlers = GetPropertyChanged();
 				GetPropertyChanged().Remove(value);
-				if (flag && !GetPropertyChanged())
+				if (hadHandlers && !GetPropertyChanged())
 				{
 					NativeMethods.DetachPropertyChanged(GetProxy());
 				}
