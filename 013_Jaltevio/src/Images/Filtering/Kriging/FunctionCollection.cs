@@ -172,12 +172,12 @@ namespace Jaltevio.Images.Filtering.Kriging
             {
                 unsafe
                 {
-                    bool flag = true;
+                    bool expected = true;
                     // Reads the list state before removal; the native signal is disconnected only
                     // when the list goes from holding handlers to holding none.
                     bool last = (GetItemAdding());
                     (GetItemAdding()).Remove(value);
-                    if (last == flag && (!(GetItemAdding()))) ValaLibrary_.FunctionCollection_disconnect_ItemAdding_(GetProxy());
+                    if (last == expected && (!(GetItemAdding()))) ValaLibrary_.FunctionCollection_disconnect_ItemAdding_(GetProxy());
                     GC.KeepAlive(this);
                 }
             }
@@ -227,10 +227,10 @@ namespace Jaltevio.Images.Filtering.Kriging
             {
                 unsafe
                 {
-                    bool flag = true;
+                    bool expected = true;
                     bool last = (GetItemAdded());
                     (GetItemAdded()).Remove(value);
-                    if (last == flag && (!(GetItemAdded()))) ValaLibrary_.FunctionCollection_disconnect_ItemAdded_(GetProxy());
+                    if (last == expected && (!(GetItemAdded()))) ValaLibrary_.FunctionCollection_disconnect_ItemAdded_(GetProxy());
                     GC.KeepAlive(this);
                 }
             }
@@ -276,10 +276,10 @@ namespace Jaltevio.Images.Filtering.Kriging
             {
                 unsafe
                 {
-                    bool flag = true;
+                    bool expected = true;
                     bool last = (GetItemChanging());
                     (GetItemChanging()).Remove(value);
-                    if (last == flag && (!(GetItemChanging()))) ValaLibrary_.FunctionCollection_disconnect_ItemChanging_(GetProxy());
+                    if (last == expected && (!(GetItemChanging()))) ValaLibrary_.FunctionCollection_disconnect_ItemChanging_(GetProxy());
                     GC.KeepAlive(this);
                 }
             }
@@ -325,10 +325,10 @@ namespace Jaltevio.Images.Filtering.Kriging
             {
                 unsafe
                 {
-                    bool flag = true;
+                    bool expected = true;
                     bool last = (GetItemChanged());
                     (GetItemChanged()).Remove(value);
-                    if (last == flag && (!(GetItemChanged()))) ValaLibrary_.FunctionCollection_disconnect_ItemChanged_(GetProxy());
+                    if (last == expected && (!(GetItemChanged()))) ValaLibrary_.FunctionCollection_disconnect_ItemChanged_(GetProxy());
                     GC.KeepAlive(this);
                 }
             }
@@ -374,10 +374,10 @@ namespace Jaltevio.Images.Filtering.Kriging
             {
                 unsafe
                 {
-                    bool flag = true;
+                    bool expected = true;
                     bool last = (GetItemRemoving());
                     (GetItemRemoving()).Remove(value);
-                    if (last == flag && (!(GetItemRemoving()))) ValaLibrary_.FunctionCollection_disconnect_ItemRemoving_(GetProxy());
+                    if (last == expected && (!(GetItemRemoving()))) ValaLibrary_.FunctionCollection_disconnect_ItemRemoving_(GetProxy());
                     GC.KeepAlive(this);
                 }
             }
@@ -423,10 +423,10 @@ namespace Jaltevio.Images.Filtering.Kriging
             {
                 unsafe
                 {
-                    bool flag = true;
+                    bool expected = true;
                     bool last = (GetItemRemoved());
                     (GetItemRemoved()).Remove(value);
-                    if (last == flag && (!(GetItemRemoved()))) ValaLibrary_.FunctionCollection_disconnect_ItemRemoved_(GetProxy());
+                    if (last == expected && (!(GetItemRemoved()))) ValaLibrary_.FunctionCollection_disconnect_ItemRemoved_(GetProxy());
                     GC.KeepAlive(this);
                 }
             }
@@ -472,10 +472,10 @@ namespace Jaltevio.Images.Filtering.Kriging
             {
                 unsafe
                 {
-                    bool flag = true;
+                    bool expected = true;
                     bool last = (GetClearing());
                     (GetClearing()).Remove(value);
-                    if (last == flag && (!(GetClearing()))) ValaLibrary_.FunctionCollection_disconnect_Clearing_(GetProxy());
+                    if (last == expected && (!(GetClearing()))) ValaLibrary_.FunctionCollection_disconnect_Clearing_(GetProxy());
                     GC.KeepAlive(this);
                 }
             }
@@ -521,10 +521,10 @@ namespace Jaltevio.Images.Filtering.Kriging
             {
                 unsafe
                 {
-                    bool flag = true;
+                    bool expected = true;
                     bool last = (GetCleared());
                     (GetCleared()).Remove(value);
-                    if (last == flag && (!(GetCleared()))) ValaLibrary_.FunctionCollection_disconnect_Cleared_(GetProxy());
+                    if (last == expected && (!(GetCleared()))) ValaLibrary_.FunctionCollection_disconnect_Cleared_(GetProxy());
                     GC.KeepAlive(this);
                 }
             }
@@ -716,10 +716,10 @@ namespace Jaltevio.Images.Filtering.Kriging
 
             private IFunction GetCurrent()
             {
-                bool flag = true;
+                bool expected = true;
                 // Current is invalid before the first MoveNext, after the last item, or once the
                 // collection is marked changed.
-                if (m_index < 0 || m_index >= m_count || m_collection.m_dirty == flag) 
+                if (m_index < 0 || m_index >= m_count || m_collection.m_dirty == expected) 
                 {
                     throw new global::System.InvalidOperationException();
                 }
