@@ -307,15 +307,15 @@ namespace Jaltevio.Images.Utility
 				// and it keeps its previous contents.
 				if (imageView.Viewables().Length > 0)
 				{
-					ImageView imageView2 = new ImageView();
+					ImageView offscreenView = new ImageView();
 					// Only the first viewable sets the size; later viewables are added to the same
 					// view but are clipped if they extend beyond it.
-					imageView2.Width = (int)imageView.Viewables()[0].DataBounds.Width;
-					imageView2.Height = (int)imageView.Viewables()[0].DataBounds.Height;
+					offscreenView.Width = (int)imageView.Viewables()[0].DataBounds.Width;
+					offscreenView.Height = (int)imageView.Viewables()[0].DataBounds.Height;
 					// Scroll bars are hidden so they take no client space; otherwise the client
 					// area would be smaller than the data and the capture would be cut short.
-					imageView2.HScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
-					imageView2.VScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
+					offscreenView.HScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
+					offscreenView.VScrollBarVisible = Jaltevio.Windows.ScrollBarVisibleEnum.sbvNever;
 
 					Jaltevio.Windows.IViewable b;
 
@@ -325,22 +325,22 @@ namespace Jaltevio.Images.Utility
 					for (int i = 0; i < viewables.Length; i++)
 					{
 						b = viewables[i];
-						imageView2.Data.Add(b);
+						offscreenView.Data.Add(b);
 					}
 
 					// The zoom rectangle spans the whole control in data units, mapping one data
 					// unit to one pixel so the capture shows the data at its actual size instead
 					// of the on-screen zoom.
-					Jaltevio.Drawing.RectangleD zoomRectangle = new Jaltevio.Drawing.RectangleD(0.0, 0.0, (double)imageView2.Width, (double)imageView2.Height);
-					imageView2.ZoomRectangle = zoomRectangle;
+					Jaltevio.Drawing.RectangleD zoomRectangle = new Jaltevio.Drawing.RectangleD(0.0, 0.0, (double)offscreenView.Width, (double)offscreenView.Height);
+					offscreenView.ZoomRectangle = zoomRectangle;
 
 					// The capture is taken from the off-screen copy, so its size is the first
 					// viewable's data bounds rather than the on-screen view size. With bounds of
 					// 640.7 by 480.2, the cast truncates to a 640 by 480 bitmap.
-					Jaltevio.Images.Image image = new Jaltevio.Images.Image(ControlToBitmap(imageView2, true));
+					Jaltevio.Images.Image image = new Jaltevio.Images.Image(ControlToBitmap(offscreenView, true));
 					((Jaltevio.Images.Color.IColorFormat)image.Format).ColorSpace = Jaltevio.Images.Color.Globals.ColorSpaces["BGR"];
 					Copy(image, outIm);
-					imageView2?.Dispose();
+					offscreenView?.Dispose();
 					image?.Dispose();
 				}
 			}
