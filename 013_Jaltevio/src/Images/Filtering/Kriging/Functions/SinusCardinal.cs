@@ -24,15 +24,15 @@ namespace Jaltevio.Images.Filtering.Kriging.Functions
     /// </summary>
     public SinusCardinal(global::System.Xml.XmlReader xmlReader) : base()
     {
-      bool local_1 = false;
+      bool loaded = false;
       try
       {
         this.ReadXml(xmlReader);
-        local_1 = true;
+        loaded = true;
       }
       finally
       {
-        if (!local_1)
+        if (!loaded)
         {
           base.Dispose(true);
         }
