@@ -192,10 +192,10 @@ namespace Jaltevio.Images.Filtering.Kriging
     [SpecialName]
     public virtual void raise_PropertyChanging(object sender, Jaltevio.System.IPropertyChangingEventArgs e)
     {
-      object[] local_1 = new object[2];
-      local_1[0] = sender;
-      local_1[1] = e;
-      this.GetPropertyChanging().Invoke(local_1);
+      object[] args = new object[2];
+      args[0] = sender;
+      args[1] = e;
+      this.GetPropertyChanging().Invoke(args);
       global::System.GC.KeepAlive(this);
     }
     
@@ -239,10 +239,10 @@ namespace Jaltevio.Images.Filtering.Kriging
     [SpecialName]
     public virtual void raise_PropertyChanged(object sender, Jaltevio.System.IPropertyChangedEventArgs e)
     {
-      object[] local_1 = new object[2];
-      local_1[0] = sender;
-      local_1[1] = e;
-      this.GetPropertyChanged().Invoke(local_1);
+      object[] args = new object[2];
+      args[0] = sender;
+      args[1] = e;
+      this.GetPropertyChanged().Invoke(args);
       global::System.GC.KeepAlive(this);
     }
     
@@ -252,10 +252,10 @@ namespace Jaltevio.Images.Filtering.Kriging
     /// </summary>
     internal unsafe Jaltevio.Interop.Template.SinusCardinalProxy* GetProxy()
     {
-      Jaltevio.Interop.Template.SinusCardinalProxy* local_1 = this.m_proxy.Proxy();
+      Jaltevio.Interop.Template.SinusCardinalProxy* proxy = this.m_proxy.Proxy();
       global::System.GC.KeepAlive(this);
-      Jaltevio.Interop.Template.SinusCardinalProxy* local_2 = local_1;
-      return local_2;
+      Jaltevio.Interop.Template.SinusCardinalProxy* result = proxy;
+      return result;
     }
     
     [global::System.ComponentModel.ReadOnly(true)]
@@ -339,9 +339,9 @@ namespace Jaltevio.Images.Filtering.Kriging
       {
         get
         {
-          global::Jaltevio.System.LIString local_1 = this.m_owner.GetParameterName(axis);
+          global::Jaltevio.System.LIString name = this.m_owner.GetParameterName(axis);
           global::System.GC.KeepAlive(this);
-          return local_1;
+          return name;
         }
       }
     }
@@ -359,9 +359,9 @@ namespace Jaltevio.Images.Filtering.Kriging
       {
         get
         {
-          double local_2 = this.m_owner.GetParameter(axis);
+          double parameter = this.m_owner.GetParameter(axis);
           global::System.GC.KeepAlive(this);
-          return local_2;
+          return parameter;
         }
         set
         {
@@ -383,9 +383,9 @@ namespace Jaltevio.Images.Filtering.Kriging
       {
         get
         {
-          double local_2 = this.m_owner.GetSill(axis);
+          double sill = this.m_owner.GetSill(axis);
           global::System.GC.KeepAlive(this);
-          return local_2;
+          return sill;
         }
         set
         {
