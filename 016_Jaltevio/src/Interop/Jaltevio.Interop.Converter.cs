@@ -112,12 +112,12 @@ public partial class Converter
 
     public unsafe static void Register(string unmanagedTypeName, IntPtr toManagedFunction)
     {
-        bool flag = true;
+        bool expected = true;
         // Strips the "class " prefix so keys match however the native type name was written.
         unmanagedTypeName = unmanagedTypeName.Replace("class ", "");
         ToManagedFunction entry = new ToManagedFunction((delegate*<Jaltevio_.System.Template.NativeCell01*, object>)toManagedFunction.ToPointer());
         // Registering a name again replaces the earlier converter; the last registration wins.
-        if (m_toManagedDictionary.ContainsKey(unmanagedTypeName) == flag)
+        if (m_toManagedDictionary.ContainsKey(unmanagedTypeName) == expected)
         {
             m_toManagedDictionary[unmanagedTypeName] = entry;
         }
@@ -129,12 +129,12 @@ public partial class Converter
 
     public unsafe static void Register(Type managedType, IntPtr toUnmanagedFunction)
     {
-        bool flag = true;
+        bool expected = true;
         ToUnmanagedFunction entry = new ToUnmanagedFunction((delegate*<object, Jaltevio_.Interop.IProxy*>)toUnmanagedFunction.ToPointer());
         string fullName = managedType.FullName;
         // Keyed by the managed full name; a later registration for the same type replaces the
         // earlier one.
-        if (m_toUnmanagedDictionary.ContainsKey(fullName) == flag)
+        if (m_toUnmanagedDictionary.ContainsKey(fullName) == expected)
         {
             m_toUnmanagedDictionary[fullName] = entry;
         }

@@ -12,41 +12,41 @@ namespace Jaltevio.Interop
     public unsafe PropertyChangedEventTargetSafeHandle()
       : base(IntPtr.Zero, true)
     {
-      bool flag = false;
+      bool initialized = false;
       try
       {
         // The inner finally frees the raw block only if bmnk throws before returning.
-        PropertyChangedEventTarget* ptr1 = (PropertyChangedEventTarget*) Module1.@new(64UL);
+        PropertyChangedEventTarget* memory = (PropertyChangedEventTarget*) Module1.@new(64UL);
         bool constructed = false;
-        PropertyChangedEventTarget* ptr2;
+        PropertyChangedEventTarget* target;
         try
         {
-          if (ptr1 != null)
+          if (memory != null)
           {
-            ptr2 = Module1.bmnk(ptr1);
+            target = Module1.bmnk(memory);
             constructed = true;
           }
           else
           {
-            ptr2 = null;
+            target = null;
             constructed = true;
           }
         }
         finally
         {
           if (!constructed)
-            Module1.delete((void*) ptr1, 64UL);
+            Module1.delete((void*) memory, 64UL);
         }
-        IntPtr num = new IntPtr((void*) ptr2);
-        handle = num;
+        IntPtr pointer = new IntPtr((void*) target);
+        handle = pointer;
         GC.KeepAlive(this);
-        flag = true;
+        initialized = true;
       }
       finally
       {
         // If anything fails before the handle is stored, the handle is disposed at once rather
         // than left half built.
-        if (!flag)
+        if (!initialized)
           Dispose(true);
       }
     }
@@ -56,9 +56,9 @@ namespace Jaltevio.Interop
       [return: MarshalAs(UnmanagedType.U1)]
       get
       {
-        bool a0 = handle == IntPtr.Zero;
+        bool invalid = handle == IntPtr.Zero;
         GC.KeepAlive(this);
-        return a0;
+        return invalid;
       }
     }
 

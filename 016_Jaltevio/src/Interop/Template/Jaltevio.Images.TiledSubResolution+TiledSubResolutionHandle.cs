@@ -24,10 +24,10 @@ namespace Jaltevio.Images
 		{
 			// The function pointer is boxed as an IntPtr because Converter.Register takes the
 			// factory as a native address.
-			IntPtr value = new IntPtr((void*)(delegate*<Jaltevio_.System.Template.NativeCell01*, object>)(&Module1.bglw));
-			Converter.Register("Jaltevio::Images::CTiledImage::CSubResolution", value);
-			IntPtr value2 = new IntPtr((void*)(delegate*<Jaltevio_.System.Template.NativeCell01*, object>)(&Module1.bglw));
-			Converter.Register("Jaltevio::Images::CTiledImage::CFullResolution", value2);
+			IntPtr subResolution = new IntPtr((void*)(delegate*<Jaltevio_.System.Template.NativeCell01*, object>)(&Module1.bglw));
+			Converter.Register("Jaltevio::Images::CTiledImage::CSubResolution", subResolution);
+			IntPtr fullResolution = new IntPtr((void*)(delegate*<Jaltevio_.System.Template.NativeCell01*, object>)(&Module1.bglw));
+			Converter.Register("Jaltevio::Images::CTiledImage::CFullResolution", fullResolution);
 		}
 	}
 }
