@@ -54,30 +54,30 @@ namespace Jaltevio.Measurements
     internal unsafe ResolutionCollection(Jaltevio_.System.Template.NativeBlock14* unmanagedObject)
     {
       this.m_dirty = false;
-      Jaltevio.Interop.Template.NativeTemplateRecord35* num = (Jaltevio.Interop.Template.NativeTemplateRecord35*)(IntPtr)Module1.@new(160UL);
-      // flag stays false only if bajn throws; the finally block then frees the block, so a failed
+      Jaltevio.Interop.Template.NativeTemplateRecord35* memory = (Jaltevio.Interop.Template.NativeTemplateRecord35*)(IntPtr)Module1.@new(160UL);
+      // constructed stays false only if bajn throws; the finally block then frees the block, so a failed
       // construction leaves no native allocation behind.
-      bool flag = false;
+      bool constructed = false;
       Jaltevio.Interop.Template.NativeTemplateRecord35* proxy;
       try
       {
-        if (num != null)
+        if (memory != null)
         {
-          proxy = (Jaltevio.Interop.Template.NativeTemplateRecord35*)Module1.bajn(num, (object)this, unmanagedObject, 1);
-          flag = true;
+          proxy = (Jaltevio.Interop.Template.NativeTemplateRecord35*)Module1.bajn(memory, (object)this, unmanagedObject, 1);
+          constructed = true;
         }
         else
         {
           // If allocation returned null, the handle is set to null rather than throwing, so later
           // proxy calls see an empty handle.
           proxy = (Jaltevio.Interop.Template.NativeTemplateRecord35*)null;
-          flag = true;
+          constructed = true;
         }
       }
       finally
       {
-        if (!flag)
-          Module1.delete((void*)num, 160UL);
+        if (!constructed)
+          Module1.delete((void*)memory, 160UL);
       }
       // ProxyHandle creates m_proxy on first access, so the handle exists before the proxy pointer
       // is stored in it.
@@ -180,9 +180,9 @@ namespace Jaltevio.Measurements
       {
         add
           {
-            bool flag = (bool) this.GetItemAdding();
+            bool hadHandlers = (bool) this.GetItemAdding();
             this.GetItemAdding().Add((Delegate) value);
-            if (!flag)
+            if (!hadHandlers)
               Module1.bajm(this.m_proxy.Proxy());
             global::System.GC.KeepAlive(this);
           }
@@ -227,9 +227,9 @@ namespace Jaltevio.Measurements
       {
         add
           {
-            bool flag = (bool) this.GetItemAdded();
+            bool hadHandlers = (bool) this.GetItemAdded();
             this.GetItemAdded().Add((Delegate) value);
-            if (!flag)
+            if (!hadHandlers)
               Module1.bajk(this.m_proxy.Proxy());
             global::System.GC.KeepAlive(this);
           }
@@ -267,9 +267,9 @@ namespace Jaltevio.Measurements
       {
         add
           {
-            bool flag = (bool) this.GetItemChanging();
+            bool hadHandlers = (bool) this.GetItemChanging();
             this.GetItemChanging().Add((Delegate) value);
-            if (!flag)
+            if (!hadHandlers)
               Module1.baje(this.m_proxy.Proxy());
             global::System.GC.KeepAlive(this);
           }
@@ -307,9 +307,9 @@ namespace Jaltevio.Measurements
       {
         add
           {
-            bool flag = (bool) this.GetItemChanged();
+            bool hadHandlers = (bool) this.GetItemChanged();
             this.GetItemChanged().Add((Delegate) value);
-            if (!flag)
+            if (!hadHandlers)
               Module1.bajc(this.m_proxy.Proxy());
             global::System.GC.KeepAlive(this);
           }
@@ -347,9 +347,9 @@ namespace Jaltevio.Measurements
       {
         add
           {
-            bool flag = (bool) this.GetItemRemoving();
+            bool hadHandlers = (bool) this.GetItemRemoving();
             this.GetItemRemoving().Add((Delegate) value);
-            if (!flag)
+            if (!hadHandlers)
               Module1.baji(this.m_proxy.Proxy());
             global::System.GC.KeepAlive(this);
           }
@@ -387,9 +387,9 @@ namespace Jaltevio.Measurements
       {
         add
           {
-            bool flag = (bool) this.GetItemRemoved();
+            bool hadHandlers = (bool) this.GetItemRemoved();
             this.GetItemRemoved().Add((Delegate) value);
-            if (!flag)
+            if (!hadHandlers)
               Module1.bajg(this.m_proxy.Proxy());
             global::System.GC.KeepAlive(this);
           }
@@ -427,9 +427,9 @@ namespace Jaltevio.Measurements
       {
         add
           {
-            bool flag = (bool) this.GetClearing();
+            bool hadHandlers = (bool) this.GetClearing();
             this.GetClearing().Add((Delegate) value);
-            if (!flag)
+            if (!hadHandlers)
               Module1.baja(this.m_proxy.Proxy());
             global::System.GC.KeepAlive(this);
           }
@@ -467,9 +467,9 @@ namespace Jaltevio.Measurements
       {
         add
           {
-            bool flag = (bool) this.GetCleared();
+            bool hadHandlers = (bool) this.GetCleared();
             this.GetCleared().Add((Delegate) value);
-            if (!flag)
+            if (!hadHandlers)
               Module1.baiy(this.m_proxy.Proxy());
             global::System.GC.KeepAlive(this);
           }
@@ -530,13 +530,13 @@ namespace Jaltevio.Measurements
         w.WriteStartElement(this.m_itemsName);
         foreach (IResolution itResolution in (IEnumerable<IResolution>) this)
         {
-          double num = Convert.ToDouble(ExtendedPropertiesHelper.Value[itResolution, ResolutionCollection.m_resolutionMagnificationPropertyName]);
+          double magnification = Convert.ToDouble(ExtendedPropertiesHelper.Value[itResolution, ResolutionCollection.m_resolutionMagnificationPropertyName]);
           w.WriteStartElement(this.m_itemName);
           // Attributes must all be written before the item's own WriteXml adds child content.
           Helper.WriteAttributeLIString(w, "Name", ExtendedPropertiesHelper.Name[itResolution]);
           this.WriteAttributes(w, itResolution);
-          if (num != 0.0)
-            w.WriteAttributeString("Magnification", num.ToString((IFormatProvider) CultureInfo.InvariantCulture));
+          if (magnification != 0.0)
+            w.WriteAttributeString("Magnification", magnification.ToString((IFormatProvider) CultureInfo.InvariantCulture));
           ((Jaltevio.System.Serialization.Xml.ISerializable) itResolution).WriteXml(w);
           w.WriteFullEndElement();
         }
@@ -668,12 +668,12 @@ namespace Jaltevio.Measurements
       /// </summary>
       private IResolution GetCurrent()
         {
-          bool flag = true;
+          bool dirty = true;
           int mIndex = this.m_index;
           if (mIndex >= 0 && mIndex < this.m_count)
           {
             ResolutionCollection mCollection = this.m_collection;
-            if (mCollection.m_dirty != flag && mCollection.m_generation == m_generation)
+            if (mCollection.m_dirty != dirty && mCollection.m_generation == m_generation)
             {
               IResolution resolution = mCollection[mIndex];
               global::System.GC.KeepAlive(this);

@@ -82,26 +82,26 @@ namespace Jaltevio.Measurements
     /// </summary>
     internal unsafe ScatterData2D(Jaltevio_.System.Template.NativeBlock15* unmanagedObject)
       {
-        Jaltevio.Interop.Template.NativeBlock28* num = (Jaltevio.Interop.Template.NativeBlock28*)(IntPtr)global::Module1.@new(96UL);
-        bool flag = false;
+        Jaltevio.Interop.Template.NativeBlock28* memory = (Jaltevio.Interop.Template.NativeBlock28*)(IntPtr)global::Module1.@new(96UL);
+        bool constructed = false;
         Jaltevio.Interop.Template.NativeBlock28* proxy;
         try
         {
-          if (num != null)
+          if (memory != null)
           {
-            proxy = (Jaltevio.Interop.Template.NativeBlock28*)global::Module1.balo(num, (object)this, unmanagedObject, true, 1);
-            flag = true;
+            proxy = (Jaltevio.Interop.Template.NativeBlock28*)global::Module1.balo(memory, (object)this, unmanagedObject, true, 1);
+            constructed = true;
           }
           else
           {
             proxy = (Jaltevio.Interop.Template.NativeBlock28*)null;
-            flag = true;
+            constructed = true;
           }
         }
         finally
         {
-          if (!flag)
-            global::Module1.delete((void*)num, 96UL);
+          if (!constructed)
+            global::Module1.delete((void*)memory, 96UL);
         }
         this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
         // Indexers are created after the handle is set, because each one forwards straight to

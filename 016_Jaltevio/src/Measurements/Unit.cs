@@ -74,9 +74,9 @@ namespace Jaltevio.Measurements
         /// </summary>
         internal unsafe TokenState* GetProxy()
         {
-            TokenState* objPtr1 = this.m_proxy.Proxy();
+            TokenState* proxy = this.m_proxy.Proxy();
             GC.KeepAlive(this);
-            return objPtr1;
+            return proxy;
         }
 
         private WeakMulticastDelegate GetPropertyChanging() => 
@@ -88,9 +88,9 @@ namespace Jaltevio.Measurements
             {
                 // The store converts to true once it already holds a handler, so the native event
                 // is connected only when the first handler is added.
-                bool flag = this.GetPropertyChanging();
+                bool hadHandlers = this.GetPropertyChanging();
                 this.GetPropertyChanging().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     TokenState* proxy = (TokenState*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -134,9 +134,9 @@ namespace Jaltevio.Measurements
             {
                 // Same first-subscriber rule as PropertyChanging: only the first added handler
                 // connects the native notification.
-                bool flag = this.GetPropertyChanged();
+                bool hadHandlers = this.GetPropertyChanged();
                 this.GetPropertyChanged().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     TokenState* proxy = (TokenState*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -185,14 +185,14 @@ namespace Jaltevio.Measurements
             }
             if (!this.IsCompatible((IUnit) obj))
             {
-                object[] objArray1 = new object[] { this.Name, ((IUnit) obj).Name };
-                throw new Exception(string.Format(Library.LocalizedString("Units {0} and {1} cannot be compared"), objArray1));
+                object[] args = new object[] { this.Name, ((IUnit) obj).Name };
+                throw new Exception(string.Format(Library.LocalizedString("Units {0} and {1} cannot be compared"), args));
             }
             // Orders units by their SI multiplier only, so two different units with equal
             // multipliers compare as 0. For example, multipliers 0.001 and 1 give -1.
-            int num = (this.SIMultiplier != ((IUnit) obj).SIMultiplier) ? ((this.SIMultiplier < ((IUnit) obj).SIMultiplier) ? -1 : 1) : 0;
+            int result = (this.SIMultiplier != ((IUnit) obj).SIMultiplier) ? ((this.SIMultiplier < ((IUnit) obj).SIMultiplier) ? -1 : 1) : 0;
             GC.KeepAlive(this);
-            return num;
+            return result;
         }
 
         /// <summary>

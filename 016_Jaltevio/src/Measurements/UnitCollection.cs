@@ -70,18 +70,18 @@ namespace Jaltevio.Measurements
         }
 
         /// <summary>
-        /// All items are written starting at array[index], so array[index + num] receives
-        /// this[num]. For example, with Count 5 and index 2, array[2..6] receives items 0..4.
+        /// All items are written starting at array[index], so array[index + i] receives
+        /// this[i]. For example, with Count 5 and index 2, array[2..6] receives items 0..4.
         /// </summary>
         public virtual void CopyTo(IUnit[] array, int index)
         {
-            int num;
+            int i;
             int count = this.Count;
             // A negative index would write array[negative]; the array must have room for Count
             // items from index onward.
-            for (num = 0; num < count; num++)
+            for (i = 0; i < count; i++)
             {
-                array[(index + num)] = this[num];
+                array[(index + i)] = this[i];
             }
         }
 
@@ -124,9 +124,9 @@ namespace Jaltevio.Measurements
             {
                 // The store is true only when it already has handlers, so the native ItemAdding is
                 // connected only once, on the first handler.
-                bool flag = this.GetItemAdding();
+                bool hadHandlers = this.GetItemAdding();
                 this.GetItemAdding().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -166,9 +166,9 @@ namespace Jaltevio.Measurements
             add
             {
                 // Connects native ItemAdded only when the first handler is added.
-                bool flag = this.GetItemAdded();
+                bool hadHandlers = this.GetItemAdded();
                 this.GetItemAdded().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -208,9 +208,9 @@ namespace Jaltevio.Measurements
             add
             {
                 // Native ItemChanging is connected when the first handler is added.
-                bool flag = this.GetItemChanging();
+                bool hadHandlers = this.GetItemChanging();
                 this.GetItemChanging().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -250,9 +250,9 @@ namespace Jaltevio.Measurements
             add
             {
                 // Native ItemChanged is connected on the first handler.
-                bool flag = this.GetItemChanged();
+                bool hadHandlers = this.GetItemChanged();
                 this.GetItemChanged().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -292,9 +292,9 @@ namespace Jaltevio.Measurements
             add
             {
                 // Native ItemRemoving is connected on the first handler.
-                bool flag = this.GetItemRemoving();
+                bool hadHandlers = this.GetItemRemoving();
                 this.GetItemRemoving().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -334,9 +334,9 @@ namespace Jaltevio.Measurements
             add
             {
                 // Native ItemRemoved is connected on the first handler.
-                bool flag = this.GetItemRemoved();
+                bool hadHandlers = this.GetItemRemoved();
                 this.GetItemRemoved().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -376,9 +376,9 @@ namespace Jaltevio.Measurements
             add
             {
                 // Native Clearing is connected on the first handler.
-                bool flag = this.GetClearing();
+                bool hadHandlers = this.GetClearing();
                 this.GetClearing().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -418,9 +418,9 @@ namespace Jaltevio.Measurements
             add
             {
                 // Native Cleared is connected on the first handler.
-                bool flag = this.GetCleared();
+                bool hadHandlers = this.GetCleared();
                 this.GetCleared().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord36* proxy = (NativeTemplateRecord36*) this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -457,9 +457,9 @@ namespace Jaltevio.Measurements
         /// </summary>
         internal unsafe NativeTemplateRecord36* GetProxy()
         {
-            NativeTemplateRecord36* objPtr1 = this.m_proxy.Proxy();
+            NativeTemplateRecord36* proxy = this.m_proxy.Proxy();
             GC.KeepAlive(this);
-            return objPtr1;
+            return proxy;
         }
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never), ReadOnly(true), Browsable(false)]
@@ -554,12 +554,12 @@ namespace Jaltevio.Measurements
             /// </summary>
             private IUnit GetCurrent()
             {
-                bool flag = true;
+                bool dirty = true;
                 int index = this.m_index;
                 UnitCollection m_collection = this.m_collection;
                 if ((index >= 0) && (index < this.m_count))
                 {
-                    if (m_collection.m_dirty != flag && m_collection.m_generation == m_generation)
+                    if (m_collection.m_dirty != dirty && m_collection.m_generation == m_generation)
                     {
                         IUnit unitAtIndex = m_collection[index];
                         GC.KeepAlive(this);
