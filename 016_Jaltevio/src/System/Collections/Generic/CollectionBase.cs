@@ -529,9 +529,9 @@ namespace Jaltevio.System.Collections.Generic
         /// </summary>
         public virtual void Insert(int index, T_Item item)
         {
-            bool flag;
-            flag = true;
-            if ((m_allowMultipleInsertion == false && m_collection.Contains(item) == flag))
+            bool expected;
+            expected = true;
+            if ((m_allowMultipleInsertion == false && m_collection.Contains(item) == expected))
             {
                 GC.KeepAlive(this);
                 return;
@@ -623,9 +623,9 @@ namespace Jaltevio.System.Collections.Generic
         /// </summary>
         public virtual void Add(T_Item item)
         {
-            bool flag;
-            flag = true;
-            if ((m_allowMultipleInsertion == false && m_collection.Contains(item) == flag))
+            bool expected;
+            expected = true;
+            if ((m_allowMultipleInsertion == false && m_collection.Contains(item) == expected))
             {
                 GC.KeepAlive(this);
                 return;
@@ -1001,8 +1001,8 @@ namespace Jaltevio.System.Collections.Generic
         /// </summary>
         public virtual void ReadXml(XmlReader r)
         {
-            bool flag;
-            flag = true;
+            bool expected;
+            expected = true;
 
             Clear();
             m_lastType = null;
@@ -1024,7 +1024,7 @@ namespace Jaltevio.System.Collections.Generic
                     item = ReadXmlItem(outer, out get);
                     // Items whose type was unknown and skipped come back with get false and are
                     // not added.
-                    if ((get == flag))
+                    if ((get == expected))
                     {
                         // Items are added through AddItem, so duplicate rules and add events apply
                         // during loading as well.
@@ -1072,9 +1072,9 @@ namespace Jaltevio.System.Collections.Generic
         /// </summary>
         protected virtual void WriteXmlItemData(T_Item item, XmlWriter w)
         {
-            bool flag;
-            flag = true;
-            if ((Helper.IsDerivedFrom(item.GetType(), typeof(ISerializable)) == flag))
+            bool expected;
+            expected = true;
+            if ((Helper.IsDerivedFrom(item.GetType(), typeof(ISerializable)) == expected))
             {
                 ((ISerializable)(item)).WriteXml(w);
             }

@@ -49,11 +49,11 @@ namespace Jaltevio.System.Collections.Generic {
         /// Uses string representations returned by the ToString method of its elements.
         /// </summary>
         public override string ToString() {
-            T2 temp1 = m_second;
-            T1 temp2 = m_first;
+            T2 second = m_second;
+            T1 first = m_first;
             // Format slot 0 is the separator, so the output is "(first; second)" under the default
             // separator. The elements use their own ToString, not StringConversionHelper.
-            return String.Format("({1}{0}{2})", StringConversionHelper.ListSeparator, temp2, temp1);
+            return String.Format("({1}{0}{2})", StringConversionHelper.ListSeparator, first, second);
         }
     }
 }
