@@ -40,7 +40,7 @@ namespace Jaltevio.System.Serialization.Binary
         internal unsafe Reader(Jaltevio.System.Template.NativeStub23* unmanagedObject)
         {
             NativeBlock672* proxy;
-            bool flag = false;
+            bool constructed = false;
             NativeBlock672* memory = (NativeBlock672*) Module1.@new(96ul);
             try
             {
@@ -52,11 +52,11 @@ namespace Jaltevio.System.Serialization.Binary
                 {
                     proxy = null;
                 }
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     Module1.delete(memory, 96ul);
                 }

@@ -40,9 +40,9 @@ namespace Jaltevio.System.Serialization.Xml
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool CanRead(string fileName, ref Jaltevio.IO.ConversionOptionsEnum conversionOptions, ref IException exception)
         {
-            bool flag = this.CanRead(fileName, ref conversionOptions, ref exception, ((ICollection<string>) this.Extensions).Contains(Path.GetExtension(fileName).Replace(".", "").ToLower()));
+            bool canRead = this.CanRead(fileName, ref conversionOptions, ref exception, ((ICollection<string>) this.Extensions).Contains(Path.GetExtension(fileName).Replace(".", "").ToLower()));
             GC.KeepAlive(this);
-            return flag;
+            return canRead;
         }
 
         /// <summary>
@@ -82,8 +82,8 @@ namespace Jaltevio.System.Serialization.Xml
                 Type type = Jaltevio.System.Helper.GetType(typeName);
                 if (type == null || !typeof(ISerializable).IsAssignableFrom(type))
                 {
-                    Exception exception4 = new Exception(string.Format(Library.LocalizedString("Target type ({0}) should implement Jaltevio.System.Serialization.Xml.ISerializable"), typeName));
-                    throw exception4;
+                    Exception notSerializable = new Exception(string.Format(Library.LocalizedString("Target type ({0}) should implement Jaltevio.System.Serialization.Xml.ISerializable"), typeName));
+                    throw notSerializable;
                 }
                 ConstructorInfo info = type.GetConstructor(new Type[0]);
                 if (target == null)
@@ -92,18 +92,18 @@ namespace Jaltevio.System.Serialization.Xml
                 }
                 else if (!target.GetType().Equals(type))
                 {
-                    Exception exception2 = new Exception(string.Format(Library.LocalizedString("Target type ({0}) does not match expected type ({1})"), target.GetType().FullName, typeName));
-                    throw exception2;
+                    Exception typeMismatch = new Exception(string.Format(Library.LocalizedString("Target type ({0}) does not match expected type ({1})"), target.GetType().FullName, typeName));
+                    throw typeMismatch;
                 }
                 ISerializable serializable = target as ISerializable;
                 if (serializable == null)
                 {
-                    Exception exception3 = new Exception(string.Format(Library.LocalizedString("Target type ({0}) should implement Jaltevio.System.Serialization.Xml.ISerializable"), target.GetType().FullName));
-                    throw exception3;
+                    Exception notSerializable = new Exception(string.Format(Library.LocalizedString("Target type ({0}) should implement Jaltevio.System.Serialization.Xml.ISerializable"), target.GetType().FullName));
+                    throw notSerializable;
                 }
                 serializable.ReadXml(xmlTextReader);
-                object obj2 = target;
-                if ((obj2 is IExtendedPropertiesContainer) && ((object) ExtendedPropertiesHelper.Name[obj2] == null))
+                object loaded = target;
+                if ((loaded is IExtendedPropertiesContainer) && ((object) ExtendedPropertiesHelper.Name[loaded] == null))
                 {
                     ExtendedPropertiesHelper.Name[target] = new LIString(Path.GetFileNameWithoutExtension(fileName), false);
                 }
