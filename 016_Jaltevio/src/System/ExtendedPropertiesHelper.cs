@@ -60,13 +60,13 @@ namespace Jaltevio.System
 		
 		public static Jaltevio.System.IExtendedProperty Find(object obj, LIString propertyName)
 		{
-			bool flag = true;
+			bool expected = true;
 			Jaltevio.System.IExtendedPropertiesContainer extendedPropertiesContainer = obj as Jaltevio.System.IExtendedPropertiesContainer;
 			if (extendedPropertiesContainer != null)
 			{
 				Jaltevio.System.IExtendedPropertyDictionary extendedProperties = extendedPropertiesContainer.ExtendedProperties;
 				// Unlike the string overload, this one also tolerates a null property dictionary.
-				if (extendedProperties != null && extendedProperties.ContainsKey(propertyName) == flag)
+				if (extendedProperties != null && extendedProperties.ContainsKey(propertyName) == expected)
 				{
 					return extendedProperties[propertyName];
 				}

@@ -124,36 +124,36 @@ namespace Jaltevio.System
     internal unsafe ExtendedPropertyCollection(Jaltevio_.System.Template.NativeCollection2* unmanagedObject)
     {
       m_dirty = false;
-      // The 160-byte block is handed to the proxy constructor. If that call throws, flag stays
+      // The 160-byte block is handed to the proxy constructor. If that call throws, constructed stays
       // false and the finally block frees the block, so nothing leaks.
-      Jaltevio.Interop.Template.NativeTemplateRecord42* ptr = (Jaltevio.Interop.Template.NativeTemplateRecord42*)Module1.@new(160uL);
-      bool flag = false;
-      Jaltevio.Interop.Template.NativeTemplateRecord42* ptr2;
+      Jaltevio.Interop.Template.NativeTemplateRecord42* memory = (Jaltevio.Interop.Template.NativeTemplateRecord42*)Module1.@new(160uL);
+      bool constructed = false;
+      Jaltevio.Interop.Template.NativeTemplateRecord42* proxy;
       try
       {
-        if (ptr != null)
+        if (memory != null)
         {
-          ptr2 = Module1.ConstructExtendedPropertyCollectionProxy(ptr, this, unmanagedObject, 1);
-          flag = true;
+          proxy = Module1.ConstructExtendedPropertyCollectionProxy(memory, this, unmanagedObject, 1);
+          constructed = true;
         }
         else
         {
           // A failed allocation leaves the proxy pointer null. The handle is then set to null and
           // no native object is attached.
-          ptr2 = null;
-          flag = true;
+          proxy = null;
+          constructed = true;
         }
       }
       finally
       {
-        if (!flag)
+        if (!constructed)
         {
-          Module1.delete(ptr, 160uL);
+          Module1.delete(memory, 160uL);
         }
       }
       // The handle takes the new proxy. Later calls reach the native collection through
       // m_proxy.Proxy().
-      ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)ptr2;
+      ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
       global::System.GC.KeepAlive(this);
     }
 

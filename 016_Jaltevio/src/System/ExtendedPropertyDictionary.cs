@@ -88,15 +88,15 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                // flag holds the delegate list converted to bool, which is taken here to mean
+                // hadHandlers holds the delegate list converted to bool, which is taken here to mean
                 // "already has handlers"; it must be read before Add or the first subscriber would
                 // never connect.
-                bool flag;
-                flag = this.GetItemAdding();
+                bool hadHandlers;
+                hadHandlers = this.GetItemAdding();
                 // GetItemAdding creates the list on first use, so the native side is only hooked
                 // once someone subscribes.
                 this.GetItemAdding().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     // m_proxy is read directly, so ProxyHandle must already have created it; the
                     // constructor sets it before any handler can subscribe.
@@ -169,10 +169,10 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                flag = this.GetItemAdded();
+                bool hadHandlers;
+                hadHandlers = this.GetItemAdded();
                 this.GetItemAdded().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -234,10 +234,10 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                flag = this.GetItemChanging();
+                bool hadHandlers;
+                hadHandlers = this.GetItemChanging();
                 this.GetItemChanging().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -299,10 +299,10 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                flag = this.GetItemChanged();
+                bool hadHandlers;
+                hadHandlers = this.GetItemChanged();
                 this.GetItemChanged().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -364,10 +364,10 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                flag = this.GetItemRemoving();
+                bool hadHandlers;
+                hadHandlers = this.GetItemRemoving();
                 this.GetItemRemoving().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -429,10 +429,10 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                flag = this.GetItemRemoved();
+                bool hadHandlers;
+                hadHandlers = this.GetItemRemoved();
                 this.GetItemRemoved().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -494,10 +494,10 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                flag = this.GetClearing();
+                bool hadHandlers;
+                hadHandlers = this.GetClearing();
                 this.GetClearing().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -559,10 +559,10 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                flag = this.GetCleared();
+                bool hadHandlers;
+                hadHandlers = this.GetCleared();
                 this.GetCleared().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -626,7 +626,7 @@ namespace Jaltevio.System
             // The size passed to new must match the size passed to delete below, since both name
             // 160 bytes.
             FrameHeader* memory = (FrameHeader*)Module1.@new(160ul);
-            FrameHeader* unmanagedObject1;
+            FrameHeader* proxy;
             bool constructed = false;
             // If ConstructDictionaryProxy throws, the raw memory is freed here; once constructed
             // is set, ownership of the memory passes to the proxy.
@@ -634,7 +634,7 @@ namespace Jaltevio.System
             {
                 // A null allocation leaves the proxy null instead of calling the constructor on a
                 // null block.
-                unmanagedObject1 = (memory != null) ? Module1.ConstructDictionaryProxy(memory, this, unmanagedObject, 1) : null;
+                proxy = (memory != null) ? Module1.ConstructDictionaryProxy(memory, this, unmanagedObject, 1) : null;
                 constructed = true;
             }
             finally
@@ -644,7 +644,7 @@ namespace Jaltevio.System
                     Module1.delete((void*)memory, 160ul);
                 }
             }
-            this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)unmanagedObject1;
+            this.ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
             this.m_values = new ValuesCollection(this);
         }
 
@@ -702,10 +702,10 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                flag = this.GetPropertyChanging();
+                bool hadHandlers;
+                hadHandlers = this.GetPropertyChanging();
                 this.GetPropertyChanging().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -767,10 +767,10 @@ namespace Jaltevio.System
               unsafe
               {
                 
-                bool flag;
-                flag = this.GetPropertyChanged();
+                bool hadHandlers;
+                hadHandlers = this.GetPropertyChanged();
                 this.GetPropertyChanged().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     FrameHeader* proxy = this.m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -1000,9 +1000,9 @@ namespace Jaltevio.System
             [return: MarshalAs(UnmanagedType.U1)]
             public virtual bool Contains(IExtendedProperty item)
             {
-                bool flag = this.m_dictionary.Contains(item);
+                bool contains = this.m_dictionary.Contains(item);
                 GC.KeepAlive(this);
-                return flag;
+                return contains;
             }
 
             [return: MarshalAs(UnmanagedType.U1)]
@@ -1086,9 +1086,9 @@ namespace Jaltevio.System
 
             public virtual int IndexOf(IExtendedProperty item)
             {
-                int num = this.m_dictionary.IndexOf(item);
+                int index = this.m_dictionary.IndexOf(item);
                 GC.KeepAlive(this);
-                return num;
+                return index;
             }
 
             public virtual void RemoveAt(int index)

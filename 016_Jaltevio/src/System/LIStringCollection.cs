@@ -63,7 +63,7 @@ namespace Jaltevio.System
         throw new ArgumentNullException();
       if (arrayIndex < 0)
         throw new ArgumentOutOfRangeException();
-      int num = _array.Length - 1;
+      int lastIndex = _array.Length - 1;
       int index = arrayIndex;
       using (IEnumerator<LIString> enumerator = this.GetEnumerator())
       {
@@ -72,7 +72,7 @@ namespace Jaltevio.System
           LIString current = enumerator.Current;
           // The check runs per item, so an empty collection never throws here, even when
           // arrayIndex is past the end.
-          if (index > num)
+          if (index > lastIndex)
             throw new ArgumentException();
           _array[index] = current;
           ++index;
@@ -123,31 +123,31 @@ namespace Jaltevio.System
       {
         // The state is read before the change, so adding a second handler makes no extra native
         // call.
-        bool flag = (bool) GetItemAdding();
+        bool hadHandlers = (bool) GetItemAdding();
         GetItemAdding().Add(value);
-        if (!flag)
+        if (!hadHandlers)
         {
           LIStringCollection stringCollection = this;
           // The wrapper is kept reachable while the raw proxy pointer is fetched, so the handle
           // cannot be finalized in between.
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmkc(ptr1);
+          Module1.bmkc(proxy);
         }
         GC.KeepAlive(this);
       }
       remove
       {
-        bool flag = (bool) GetItemAdding();
+        bool hadHandlers = (bool) GetItemAdding();
         GetItemAdding().Remove(value);
         // Both the before and after states are needed. Removing a handler that was never added,
         // from an empty list, must not unsubscribe natively.
-        if (flag && !(bool) GetItemAdding())
+        if (hadHandlers && !(bool) GetItemAdding())
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmkb(ptr1);
+          Module1.bmkb(proxy);
         }
         GC.KeepAlive(this);
       }
@@ -175,27 +175,27 @@ namespace Jaltevio.System
     {
       add
       {
-        bool flag = (bool) GetItemAdded();
+        bool hadHandlers = (bool) GetItemAdded();
         GetItemAdded().Add(value);
-        if (!flag)
+        if (!hadHandlers)
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmka(ptr1);
+          Module1.bmka(proxy);
         }
         GC.KeepAlive(this);
       }
       remove
       {
-        bool flag = (bool) GetItemAdded();
+        bool hadHandlers = (bool) GetItemAdded();
         GetItemAdded().Remove(value);
-        if (flag && !(bool) GetItemAdded())
+        if (hadHandlers && !(bool) GetItemAdded())
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmjz(ptr1);
+          Module1.bmjz(proxy);
         }
         GC.KeepAlive(this);
       }
@@ -219,27 +219,27 @@ namespace Jaltevio.System
     {
       add
       {
-        bool flag = (bool) GetItemChanging();
+        bool hadHandlers = (bool) GetItemChanging();
         GetItemChanging().Add(value);
-        if (!flag)
+        if (!hadHandlers)
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmju(ptr1);
+          Module1.bmju(proxy);
         }
         GC.KeepAlive(this);
       }
       remove
       {
-        bool flag = (bool) GetItemChanging();
+        bool hadHandlers = (bool) GetItemChanging();
         GetItemChanging().Remove(value);
-        if (flag && !(bool) GetItemChanging())
+        if (hadHandlers && !(bool) GetItemChanging())
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmjt(ptr1);
+          Module1.bmjt(proxy);
         }
         GC.KeepAlive(this);
       }
@@ -263,27 +263,27 @@ namespace Jaltevio.System
     {
       add
       {
-        bool flag = (bool) GetItemChanged();
+        bool hadHandlers = (bool) GetItemChanged();
         GetItemChanged().Add(value);
-        if (!flag)
+        if (!hadHandlers)
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmjs(ptr1);
+          Module1.bmjs(proxy);
         }
         GC.KeepAlive(this);
       }
       remove
       {
-        bool flag = (bool) GetItemChanged();
+        bool hadHandlers = (bool) GetItemChanged();
         GetItemChanged().Remove(value);
-        if (flag && !(bool) GetItemChanged())
+        if (hadHandlers && !(bool) GetItemChanged())
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmjr(ptr1);
+          Module1.bmjr(proxy);
         }
         GC.KeepAlive(this);
       }
@@ -307,27 +307,27 @@ namespace Jaltevio.System
     {
       add
       {
-        bool flag = (bool) GetItemRemoving();
+        bool hadHandlers = (bool) GetItemRemoving();
         GetItemRemoving().Add(value);
-        if (!flag)
+        if (!hadHandlers)
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmjy(ptr1);
+          Module1.bmjy(proxy);
         }
         GC.KeepAlive(this);
       }
       remove
       {
-        bool flag = (bool) GetItemRemoving();
+        bool hadHandlers = (bool) GetItemRemoving();
         GetItemRemoving().Remove(value);
-        if (flag && !(bool) GetItemRemoving())
+        if (hadHandlers && !(bool) GetItemRemoving())
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmjx(ptr1);
+          Module1.bmjx(proxy);
         }
         GC.KeepAlive(this);
       }
@@ -351,27 +351,27 @@ namespace Jaltevio.System
     {
       add
       {
-        bool flag = (bool) GetItemRemoved();
+        bool hadHandlers = (bool) GetItemRemoved();
         GetItemRemoved().Add(value);
-        if (!flag)
+        if (!hadHandlers)
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmjw(ptr1);
+          Module1.bmjw(proxy);
         }
         GC.KeepAlive(this);
       }
       remove
       {
-        bool flag = (bool) GetItemRemoved();
+        bool hadHandlers = (bool) GetItemRemoved();
         GetItemRemoved().Remove(value);
-        if (flag && !(bool) GetItemRemoved())
+        if (hadHandlers && !(bool) GetItemRemoved())
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmjv(ptr1);
+          Module1.bmjv(proxy);
         }
         GC.KeepAlive(this);
       }
@@ -395,27 +395,27 @@ namespace Jaltevio.System
     {
       add
       {
-        bool flag = (bool) GetClearing();
+        bool hadHandlers = (bool) GetClearing();
         GetClearing().Add(value);
-        if (!flag)
+        if (!hadHandlers)
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmjq(ptr1);
+          Module1.bmjq(proxy);
         }
         GC.KeepAlive(this);
       }
       remove
       {
-        bool flag = (bool) GetClearing();
+        bool hadHandlers = (bool) GetClearing();
         GetClearing().Remove(value);
-        if (flag && !(bool) GetClearing())
+        if (hadHandlers && !(bool) GetClearing())
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmjp(ptr1);
+          Module1.bmjp(proxy);
         }
         GC.KeepAlive(this);
       }
@@ -439,27 +439,27 @@ namespace Jaltevio.System
     {
       add
       {
-        bool flag = (bool) GetCleared();
+        bool hadHandlers = (bool) GetCleared();
         GetCleared().Add(value);
-        if (!flag)
+        if (!hadHandlers)
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmjo(ptr1);
+          Module1.bmjo(proxy);
         }
         GC.KeepAlive(this);
       }
       remove
       {
-        bool flag = (bool) GetCleared();
+        bool hadHandlers = (bool) GetCleared();
         GetCleared().Remove(value);
-        if (flag && !(bool) GetCleared())
+        if (hadHandlers && !(bool) GetCleared())
         {
           LIStringCollection stringCollection = this;
-          NativeTemplateRecord44* ptr1 = stringCollection.m_proxy.Proxy();
+          NativeTemplateRecord44* proxy = stringCollection.m_proxy.Proxy();
           GC.KeepAlive(stringCollection);
-          Module1.bmjn(ptr1);
+          Module1.bmjn(proxy);
         }
         GC.KeepAlive(this);
       }
@@ -540,31 +540,31 @@ namespace Jaltevio.System
     {
       m_itemName = "Item";
       m_dirty = false;
-      NativeTemplateRecord44* ptr1 = (NativeTemplateRecord44*) Module1.@new(160UL);
+      NativeTemplateRecord44* memory = (NativeTemplateRecord44*) Module1.@new(160UL);
       // The flag becomes true only after construction returns. If bmkd throws, the finally block
       // frees the raw block so it does not leak.
-      bool flag = false;
-      NativeTemplateRecord44* ptr2;
+      bool constructed = false;
+      NativeTemplateRecord44* proxy;
       try
       {
-        if (ptr1 != null)
+        if (memory != null)
         {
-          ptr2 = Module1.bmkd(ptr1, this, unmanagedObject, 1);
-          flag = true;
+          proxy = Module1.bmkd(memory, this, unmanagedObject, 1);
+          constructed = true;
         }
         else
         {
           // If allocation returned null, the handle is set to null rather than failing here.
-          ptr2 = null;
-          flag = true;
+          proxy = null;
+          constructed = true;
         }
       }
       finally
       {
-        if (!flag)
-          Module1.delete((void*) ptr1, 160UL);
+        if (!constructed)
+          Module1.delete((void*) memory, 160UL);
       }
-      NativeTemplateRecord44* handle = ptr2;
+      NativeTemplateRecord44* handle = proxy;
       ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*) handle;
       GC.KeepAlive(this);
     }
@@ -619,9 +619,9 @@ namespace Jaltevio.System
           throw new InvalidOperationException();
         // The index keeps advancing past the end. MoveNext keeps returning false and Current
         // throws until Reset.
-        int num = m_index + 1;
-        m_index = num;
-        return num < m_count;
+        int index = m_index + 1;
+        m_index = index;
+        return index < m_count;
       }
 
       public virtual void Reset() => m_index = -1;

@@ -44,13 +44,13 @@ namespace Jaltevio.System
             
             private string GetCurrent()
             {
-                int num = this.m_index;
+                int index = this.m_index;
                 // Current is valid only after MoveNext has been called and before the end is
                 // reached, and only while the collection is not dirty. Any other state throws.
-                if (num >= 0 && num < this.m_count && this.m_collection.m_dirty == false && this.m_collection.m_generation == m_generation)
+                if (index >= 0 && index < this.m_count && this.m_collection.m_dirty == false && this.m_collection.m_generation == m_generation)
                 {
                     StringCollection stringCollection = this.m_collection;
-                    string result = stringCollection[num];
+                    string result = stringCollection[index];
                     GC.KeepAlive(this);
                     return result;
                 }
@@ -351,10 +351,10 @@ namespace Jaltevio.System
             }
             remove
             {
-                bool flag = true;
+                bool expected = true;
                 // The native side is unsubscribed only when removing a handler leaves the list
                 // empty. Removing from an empty list never calls the native side.
-                if ((bool)this.GetItemAdding() == flag)
+                if ((bool)this.GetItemAdding() == expected)
                 {
                     this.GetItemAdding().Remove(value);
                     if (!(bool)this.GetItemAdding())
@@ -419,9 +419,9 @@ namespace Jaltevio.System
             }
             remove
             {
-                bool flag = true;
+                bool expected = true;
                 // The native side is unsubscribed only when the last handler is removed.
-                if ((bool)this.GetItemAdded() == flag)
+                if ((bool)this.GetItemAdded() == expected)
                 {
                     this.GetItemAdded().Remove(value);
                     if (!(bool)this.GetItemAdded())
@@ -483,9 +483,9 @@ namespace Jaltevio.System
             }
             remove
             {
-                bool flag = true;
+                bool expected = true;
                 // Native unsubscription happens only when the list becomes empty.
-                if ((bool)this.GetItemChanging() == flag)
+                if ((bool)this.GetItemChanging() == expected)
                 {
                     this.GetItemChanging().Remove(value);
                     if (!(bool)this.GetItemChanging())
@@ -547,9 +547,9 @@ namespace Jaltevio.System
             }
             remove
             {
-                bool flag = true;
+                bool expected = true;
                 // Native unsubscription happens only when the list becomes empty.
-                if ((bool)this.GetItemChanged() == flag)
+                if ((bool)this.GetItemChanged() == expected)
                 {
                     this.GetItemChanged().Remove(value);
                     if (!(bool)this.GetItemChanged())
@@ -611,9 +611,9 @@ namespace Jaltevio.System
             }
             remove
             {
-                bool flag = true;
+                bool expected = true;
                 // Native unsubscription happens only when the list becomes empty.
-                if ((bool)this.GetItemRemoving() == flag)
+                if ((bool)this.GetItemRemoving() == expected)
                 {
                     this.GetItemRemoving().Remove(value);
                     if (!(bool)this.GetItemRemoving())
@@ -675,9 +675,9 @@ namespace Jaltevio.System
             }
             remove
             {
-                bool flag = true;
+                bool expected = true;
                 // Native unsubscription happens only when the list becomes empty.
-                if ((bool)this.GetItemRemoved() == flag)
+                if ((bool)this.GetItemRemoved() == expected)
                 {
                     this.GetItemRemoved().Remove(value);
                     if (!(bool)this.GetItemRemoved())
@@ -739,9 +739,9 @@ namespace Jaltevio.System
             }
             remove
             {
-                bool flag = true;
+                bool expected = true;
                 // Native unsubscription happens only when the list becomes empty.
-                if ((bool)this.GetClearing() == flag)
+                if ((bool)this.GetClearing() == expected)
                 {
                     this.GetClearing().Remove(value);
                     if (!(bool)this.GetClearing())
@@ -803,9 +803,9 @@ namespace Jaltevio.System
             }
             remove
             {
-                bool flag = true;
+                bool expected = true;
                 // Native unsubscription happens only when the list becomes empty.
-                if ((bool)this.GetCleared() == flag)
+                if ((bool)this.GetCleared() == expected)
                 {
                     this.GetCleared().Remove(value);
                     if (!(bool)this.GetCleared())
