@@ -41,13 +41,13 @@ namespace Jaltevio.System
 		/// image type enumeration, or null.</returns>
 		public static Type GetType(NumericTypeEnum numericType)
 		{
-			ushort numericType1 = (ushort)numericType;
+			ushort code = (ushort)numericType;
 			// Codes not listed below return null rather than throwing. For example, 4127 maps to
 			// float and 4159 to double. GetDataTypeRange uses 4127 as its bound between integer
 			// and floating-point types.
-			if (numericType1 <= 32)
+			if (code <= 32)
 			{
-				switch (numericType1)
+				switch (code)
 				{
 				case 32:
 					return typeof(uint);
@@ -60,14 +60,14 @@ namespace Jaltevio.System
 				case 16:
 					return typeof(ushort);
 				}
-				if (numericType1 == 31)
+				if (code == 31)
 				{
 					return typeof(int);
 				}
 			}
 			else
 			{
-				switch (numericType1)
+				switch (code)
 				{
 				case 63:
 					return typeof(long);
@@ -121,16 +121,16 @@ namespace Jaltevio.System
 		public static bool IsDerivedFrom(Type type, Type[] baseTypes)
 		{
 			bool optimized = true;
-			int num = 0;
+			int i = 0;
 			// An empty baseTypes array yields false, and a null one throws.
-			while (num < baseTypes.Length)
+			while (i < baseTypes.Length)
 			{
-				Type baseType = baseTypes[num];
+				Type baseType = baseTypes[i];
 				if (Helper.IsDerivedFrom(type, baseType) == optimized)
 				{
 					return true;
 				}
-				num = num + 1;
+				i = i + 1;
 			}
 			return false;
 		}
@@ -158,16 +158,16 @@ namespace Jaltevio.System
 			{
 				return true;
 			}
-			int num;
+			int hasInterface;
 			if (type.GetInterface(baseType.FullName) != null)
 			{
-				num = 1;
+				hasInterface = 1;
 			}
 			else
 			{
-				num = 0;
+				hasInterface = 0;
 			}
-			return num != 0;
+			return hasInterface != 0;
 		}
 
 		/// <summary>
@@ -256,14 +256,14 @@ namespace Jaltevio.System
 			if (image != null)
 			{
 				numericType = image.Format.NumericType;
-				int num;
+				int integerType;
 				// Numeric codes below 4127, the float code, count as integer; float and double do
 				// not.
 				if ((ushort)numericType < 4127u)
-					num = 1;
+					integerType = 1;
 				else
-					num = 0;
-				isInteger = num != 0;
+					integerType = 0;
+				isInteger = integerType != 0;
 				return Helper.NumericTypeRange(numericType);
 			}
 			// Non-image objects get the range 0 to 0, and shape sets and shapes get 0 to 1.

@@ -25,28 +25,28 @@ namespace Jaltevio.System
     /// </summary>
     internal unsafe Memory(Jaltevio.System.Template.NativeStub19* unmanagedObject)
     {
-      RouteInfo* ptr1 = (RouteInfo*) Module1.@new(160UL);
-      bool flag = false;
-      RouteInfo* ptr2;
+      RouteInfo* memory = (RouteInfo*) Module1.@new(160UL);
+      bool constructed = false;
+      RouteInfo* proxy;
       try
       {
-        if (ptr1 != null)
+        if (memory != null)
         {
-          ptr2 = Module1.bmmb(ptr1, this, unmanagedObject, true, 1);
-          flag = true;
+          proxy = Module1.bmmb(memory, this, unmanagedObject, true, 1);
+          constructed = true;
         }
         else
         {
-          ptr2 = null;
-          flag = true;
+          proxy = null;
+          constructed = true;
         }
       }
       finally
       {
-        if (!flag)
-          Module1.delete((void*) ptr1, 160UL);
+        if (!constructed)
+          Module1.delete((void*) memory, 160UL);
       }
-      RouteInfo* handle = ptr2;
+      RouteInfo* handle = proxy;
       ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*) handle;
       GC.KeepAlive(this);
     }
@@ -64,27 +64,27 @@ namespace Jaltevio.System
       {
         // Native forwarding is switched on only on the first handler, and off in remove only when
         // the last one goes.
-        bool flag = (bool) GetPropertyChanging();
+        bool hadHandlers = (bool) GetPropertyChanging();
         GetPropertyChanging().Add(value);
-        if (!flag)
+        if (!hadHandlers)
         {
           Memory memory = this;
-          RouteInfo* ptr1 = memory.m_proxy.Proxy();
+          RouteInfo* proxy = memory.m_proxy.Proxy();
           GC.KeepAlive(memory);
-          Module1.bmma(ptr1);
+          Module1.bmma(proxy);
         }
         GC.KeepAlive(this);
       }
       remove
       {
-        bool flag = (bool) GetPropertyChanging();
+        bool hadHandlers = (bool) GetPropertyChanging();
         GetPropertyChanging().Remove(value);
-        if (flag && !(bool) GetPropertyChanging())
+        if (hadHandlers && !(bool) GetPropertyChanging())
         {
           Memory memory = this;
-          RouteInfo* ptr1 = memory.m_proxy.Proxy();
+          RouteInfo* proxy = memory.m_proxy.Proxy();
           GC.KeepAlive(memory);
-          Module1.bmlz(ptr1);
+          Module1.bmlz(proxy);
         }
         GC.KeepAlive(this);
       }
@@ -108,27 +108,27 @@ namespace Jaltevio.System
     {
       add
       {
-        bool flag = (bool) GetPropertyChanged();
+        bool hadHandlers = (bool) GetPropertyChanged();
         GetPropertyChanged().Add(value);
-        if (!flag)
+        if (!hadHandlers)
         {
           Memory memory = this;
-          RouteInfo* ptr1 = memory.m_proxy.Proxy();
+          RouteInfo* proxy = memory.m_proxy.Proxy();
           GC.KeepAlive(memory);
-          Module1.bmly(ptr1);
+          Module1.bmly(proxy);
         }
         GC.KeepAlive(this);
       }
       remove
       {
-        bool flag = (bool) GetPropertyChanged();
+        bool hadHandlers = (bool) GetPropertyChanged();
         GetPropertyChanged().Remove(value);
-        if (flag && !(bool) GetPropertyChanged())
+        if (hadHandlers && !(bool) GetPropertyChanged())
         {
           Memory memory = this;
-          RouteInfo* ptr1 = memory.m_proxy.Proxy();
+          RouteInfo* proxy = memory.m_proxy.Proxy();
           GC.KeepAlive(memory);
-          Module1.bmlx(ptr1);
+          Module1.bmlx(proxy);
         }
         GC.KeepAlive(this);
       }

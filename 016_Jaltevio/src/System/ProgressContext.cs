@@ -36,27 +36,27 @@ namespace Jaltevio.System
       {
         // The native progress callback is hooked only on the first handler and unhooked only after
         // the last removal.
-        bool flag = (bool) GetProgress();
+        bool hadHandlers = (bool) GetProgress();
         GetProgress().Add(value);
-        if (!flag)
+        if (!hadHandlers)
         {
           ProgressContext progressContext = this;
-          Bucket* ptr1 = progressContext.m_proxy.Proxy();
+          Bucket* proxy = progressContext.m_proxy.Proxy();
           GC.KeepAlive(progressContext);
-          Module1.bmnr(ptr1);
+          Module1.bmnr(proxy);
         }
         GC.KeepAlive(this);
       }
       remove
       {
-        bool flag = (bool) GetProgress();
+        bool hadHandlers = (bool) GetProgress();
         GetProgress().Remove(value);
-        if (flag && !(bool) GetProgress())
+        if (hadHandlers && !(bool) GetProgress())
         {
           ProgressContext progressContext = this;
-          Bucket* ptr1 = progressContext.m_proxy.Proxy();
+          Bucket* proxy = progressContext.m_proxy.Proxy();
           GC.KeepAlive(progressContext);
-          Module1.bmnq(ptr1);
+          Module1.bmnq(proxy);
         }
         GC.KeepAlive(this);
       }
@@ -104,13 +104,13 @@ namespace Jaltevio.System
     }
 
     [SpecialName]
-    protected static void raise_PropertyChanged(object value0, IPropertyChangedEventArgs value1)
+    protected static void raise_PropertyChanged(object sender, IPropertyChangedEventArgs e)
     {
       // The handler is copied to a local first, so a concurrent removal cannot null it between the
       // check and the call.
       PropertyChangedEventHandler propertyChangedEventHandler = ProgressContext.m_PropertyChanged;
       if (propertyChangedEventHandler != null)
-        propertyChangedEventHandler(value0, value1);
+        propertyChangedEventHandler(sender, e);
     }
 
     static ProgressContext()
