@@ -43,11 +43,11 @@ namespace Jaltevio.Drawing
 			{
 				// Records whether any handler was listed before this add, using the list's bool
 				// conversion.
-				bool flag = GetPropertyChanging();
+				bool hadHandlers = GetPropertyChanging();
 				GetPropertyChanging().Add(value);
 				// The native side is hooked only on the first subscription, so it is not hooked
 				// twice for several handlers.
-				if (!flag)
+				if (!hadHandlers)
 				{
 					Jaltevio.Interop.Template.CacheMap* ptr = m_proxy.Proxy();
 					// Keeps this object alive until the raw pointer has been taken, so the handle
@@ -99,9 +99,9 @@ namespace Jaltevio.Drawing
 			{
 				// Same first-subscriber rule as PropertyChanging, but for the changed
 				// notification.
-				bool flag = GetPropertyChanged();
+				bool hadHandlers = GetPropertyChanged();
 				GetPropertyChanged().Add(value);
-				if (!flag)
+				if (!hadHandlers)
 				{
 					Jaltevio.Interop.Template.CacheMap* ptr = m_proxy.Proxy();
 					global::System.GC.KeepAlive(this);

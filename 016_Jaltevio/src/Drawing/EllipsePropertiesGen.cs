@@ -35,9 +35,9 @@ namespace Jaltevio.Drawing
 			add
 			{
 				// Hooks the native changing notification only on the first subscription.
-				bool flag = GetPropertyChanging();
+				bool hadHandlers = GetPropertyChanging();
 				GetPropertyChanging().Add(value);
-				if (!flag)
+				if (!hadHandlers)
 				{
 					Jaltevio.Interop.Template.CacheDescriptor* ptr = m_proxy.Proxy();
 					global::System.GC.KeepAlive(this);
@@ -82,9 +82,9 @@ namespace Jaltevio.Drawing
 			add
 			{
 				// Hooks the native changed notification only on the first subscription.
-				bool flag = GetPropertyChanged();
+				bool hadHandlers = GetPropertyChanged();
 				GetPropertyChanged().Add(value);
-				if (!flag)
+				if (!hadHandlers)
 				{
 					Jaltevio.Interop.Template.CacheDescriptor* ptr = m_proxy.Proxy();
 					global::System.GC.KeepAlive(this);

@@ -173,9 +173,9 @@ namespace Jaltevio.Drawing
                 // Converts the delegate holder to bool, meaning whether it already had
                 // subscribers. Native notification is switched on only for the first subscriber,
                 // so it is not enabled twice.
-                bool flag = GetItemAdding();
+                bool hadHandlers = GetItemAdding();
                 GetItemAdding().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     // Keeps this wrapper reachable until the native pointer has been taken, so
@@ -225,9 +225,9 @@ namespace Jaltevio.Drawing
         {
             add
             {
-                bool flag = GetItemAdded();
+                bool hadHandlers = GetItemAdded();
                 GetItemAdded().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -270,9 +270,9 @@ namespace Jaltevio.Drawing
         {
             add
             {
-                bool flag = GetItemChanging();
+                bool hadHandlers = GetItemChanging();
                 GetItemChanging().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -315,9 +315,9 @@ namespace Jaltevio.Drawing
         {
             add
             {
-                bool flag = GetItemChanged();
+                bool hadHandlers = GetItemChanged();
                 GetItemChanged().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -360,9 +360,9 @@ namespace Jaltevio.Drawing
         {
             add
             {
-                bool flag = GetItemRemoving();
+                bool hadHandlers = GetItemRemoving();
                 GetItemRemoving().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -405,9 +405,9 @@ namespace Jaltevio.Drawing
         {
             add
             {
-                bool flag = GetItemRemoved();
+                bool hadHandlers = GetItemRemoved();
                 GetItemRemoved().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -450,9 +450,9 @@ namespace Jaltevio.Drawing
         {
             add
             {
-                bool flag = GetClearing();
+                bool hadHandlers = GetClearing();
                 GetClearing().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);
@@ -495,9 +495,9 @@ namespace Jaltevio.Drawing
         {
             add
             {
-                bool flag = GetCleared();
+                bool hadHandlers = GetCleared();
                 GetCleared().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeTemplateRecord11* p = m_proxy.Proxy();
                     GC.KeepAlive(this);

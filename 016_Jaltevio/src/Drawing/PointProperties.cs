@@ -37,9 +37,9 @@ namespace Jaltevio.Drawing
             {
                 // As in the collection, native change notification is enabled only on the first
                 // subscriber and disabled when the last one leaves.
-                bool flag = GetPropertyChanging();
+                bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     // m_proxy is read directly rather than through ProxyHandle, so this relies on
                     // the constructor having created the handle.
@@ -90,9 +90,9 @@ namespace Jaltevio.Drawing
         {
             add
             {
-                bool flag = GetPropertyChanged();
+                bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     PointPropertiesHandle proxy = m_proxy;
                     BufferState* p = proxy.Proxy();
