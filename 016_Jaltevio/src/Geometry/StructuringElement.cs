@@ -203,13 +203,13 @@ namespace Jaltevio.Geometry
                 // The delegate list converts to false while it has no handlers; this is read
                 // before the add so the native listener is connected only for the first
                 // subscriber.
-                bool flag = GetItemAdding();
+                bool hadHandlers = GetItemAdding();
                 global::Jaltevio . System.WeakMulticastDelegate itemAdding = GetItemAdding();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 itemAdding.Add(value2);
                 // Only the transition from no handlers to one connects the native listener; later
                 // subscriptions reuse the existing connection.
-                if (!flag)
+                if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.ConnectItemAdding((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -258,11 +258,11 @@ namespace Jaltevio.Geometry
         {
             add
             {
-                bool flag = GetItemAdded();
+                bool hadHandlers = GetItemAdded();
                 global::Jaltevio . System.WeakMulticastDelegate itemAdded = GetItemAdded();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 itemAdded.Add(value2);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.ConnectItemAdded((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -306,11 +306,11 @@ namespace Jaltevio.Geometry
         {
             add
             {
-                bool flag = GetItemChanging();
+                bool hadHandlers = GetItemChanging();
                 global::Jaltevio . System.WeakMulticastDelegate itemChanging = GetItemChanging();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 itemChanging.Add(value2);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.ConnectItemChanging((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -354,11 +354,11 @@ namespace Jaltevio.Geometry
         {
             add
             {
-                bool flag = GetItemChanged();
+                bool hadHandlers = GetItemChanged();
                 global::Jaltevio . System.WeakMulticastDelegate itemChanged = GetItemChanged();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 itemChanged.Add(value2);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.ConnectItemChanged((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -402,11 +402,11 @@ namespace Jaltevio.Geometry
         {
             add
             {
-                bool flag = GetItemRemoving();
+                bool hadHandlers = GetItemRemoving();
                 global::Jaltevio . System.WeakMulticastDelegate itemRemoving = GetItemRemoving();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 itemRemoving.Add(value2);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.ConnectItemRemoving((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -450,11 +450,11 @@ namespace Jaltevio.Geometry
         {
             add
             {
-                bool flag = GetItemRemoved();
+                bool hadHandlers = GetItemRemoved();
                 global::Jaltevio . System.WeakMulticastDelegate itemRemoved = GetItemRemoved();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 itemRemoved.Add(value2);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.ConnectItemRemoved((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -498,11 +498,11 @@ namespace Jaltevio.Geometry
         {
             add
             {
-                bool flag = GetClearing();
+                bool hadHandlers = GetClearing();
                 global::Jaltevio . System.WeakMulticastDelegate clearing = GetClearing();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 clearing.Add(value2);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.ConnectClearing((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -546,11 +546,11 @@ namespace Jaltevio.Geometry
         {
             add
             {
-                bool flag = GetCleared();
+                bool hadHandlers = GetCleared();
                 global::Jaltevio . System.WeakMulticastDelegate cleared = GetCleared();
                 global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
                 cleared.Add(value2);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.ConnectCleared((Interop.Template.NativeTemplateRecord20*)proxy);
@@ -594,11 +594,11 @@ namespace Jaltevio.Geometry
         {
             add
             {
-                bool flag = GetPropertyChanging();
+                bool hadHandlers = GetPropertyChanging();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanging = GetPropertyChanging();
                 global::Jaltevio . System.PropertyChangingEventHandler value2 = value;
                 propertyChanging.Add(value2);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     // Property-change events connect through a structuring-element specific entry
@@ -645,11 +645,11 @@ namespace Jaltevio.Geometry
         {
             add
             {
-                bool flag = GetPropertyChanged();
+                bool hadHandlers = GetPropertyChanged();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanged = GetPropertyChanged();
                 global::Jaltevio . System.PropertyChangedEventHandler value2 = value;
                 propertyChanged.Add(value2);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
                     Module1.ConnectStructuringElementPropertyChanged(proxy);

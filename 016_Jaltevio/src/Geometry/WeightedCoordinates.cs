@@ -46,11 +46,11 @@ namespace Jaltevio.Geometry
             {
                 // True only when handlers were already present, so the native property-changing
                 // listener is connected on the first subscription alone.
-                bool flag = GetPropertyChanging();
+                bool hadHandlers = GetPropertyChanging();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanging = GetPropertyChanging();
                 global::Jaltevio . System.PropertyChangingEventHandler value2 = value;
                 propertyChanging.Add(value2);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     Interop.Template.SlotDescriptor* proxy = m_proxy.Proxy();
                     Module1.ConnectWeightedCoordinatesPropertyChanging(proxy);
@@ -96,11 +96,11 @@ namespace Jaltevio.Geometry
         {
             add
             {
-                bool flag = GetPropertyChanged();
+                bool hadHandlers = GetPropertyChanged();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanged = GetPropertyChanged();
                 global::Jaltevio . System.PropertyChangedEventHandler value2 = value;
                 propertyChanged.Add(value2);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     Interop.Template.SlotDescriptor* proxy = m_proxy.Proxy();
                     Module1.ConnectWeightedCoordinatesPropertyChanged(proxy);

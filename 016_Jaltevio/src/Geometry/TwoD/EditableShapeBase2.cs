@@ -56,9 +56,9 @@ namespace Jaltevio.Geometry.TwoD
                 // The list is converted to bool here. Read before Add, it tells whether this is
                 // the first handler, so the native hook is attached exactly once per
                 // empty-to-nonempty transition.
-                bool flag = GetMoving();
+                bool hadHandlers = GetMoving();
                 GetMoving().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     // Only the first subscriber attaches the hook. Attaching on every add would
                     // register the native callback more than once.
@@ -70,9 +70,9 @@ namespace Jaltevio.Geometry.TwoD
                 // Checked before and after Remove, so the hook is detached only when the last
                 // handler leaves. Removing a handler that was never added leaves the hook in
                 // place.
-                bool flag = GetMoving();
+                bool hadHandlers = GetMoving();
                 GetMoving().Remove(value);
-                if (flag && !GetMoving())
+                if (hadHandlers && !GetMoving())
                 {
                     NativeMethods.DetachShapeMoving(m_proxy.Proxy());
                 }
@@ -103,9 +103,9 @@ namespace Jaltevio.Geometry.TwoD
             add
             {
                 // Uses the same first-handler test as Moving, applied to the Moved list.
-                bool flag = GetMoved();
+                bool hadHandlers = GetMoved();
                 GetMoved().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeMethods.AttachShapeMoved(m_proxy.Proxy());
                 }
@@ -113,9 +113,9 @@ namespace Jaltevio.Geometry.TwoD
             remove
             {
                 // The hook is detached only when the list goes from nonempty to empty.
-                bool flag = GetMoved();
+                bool hadHandlers = GetMoved();
                 GetMoved().Remove(value);
-                if (flag && !GetMoved())
+                if (hadHandlers && !GetMoved())
                 {
                     NativeMethods.DetachShapeMoved(m_proxy.Proxy());
                 }
@@ -157,9 +157,9 @@ namespace Jaltevio.Geometry.TwoD
             add
             {
                 // Attaches the redraw hook on the first handler only.
-                bool flag = GetInvalidated();
+                bool hadHandlers = GetInvalidated();
                 GetInvalidated().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeMethods.AttachShapeInvalidated(m_proxy.Proxy());
                 }
@@ -167,9 +167,9 @@ namespace Jaltevio.Geometry.TwoD
             remove
             {
                 // Detaches the redraw hook only when the last handler is removed.
-                bool flag = GetInvalidated();
+                bool hadHandlers = GetInvalidated();
                 GetInvalidated().Remove(value);
-                if (flag && !GetInvalidated())
+                if (hadHandlers && !GetInvalidated())
                 {
                     NativeMethods.DetachShapeInvalidated(m_proxy.Proxy());
                 }
@@ -201,9 +201,9 @@ namespace Jaltevio.Geometry.TwoD
             {
                 // The same proxy record is passed under the pointer type that the property-change
                 // hooks take.
-                bool flag = GetPropertyChanging();
+                bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     // Cast to the pointer type expected by the property-change attach call.
                     NativeMethods.AttachShapePropertyChanging((global::Jaltevio.Interop.Template.SlotChunk*) m_proxy.Proxy());
@@ -211,9 +211,9 @@ namespace Jaltevio.Geometry.TwoD
             }
             remove
             {
-                bool flag = GetPropertyChanging();
+                bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Remove(value);
-                if (flag && !GetPropertyChanging())
+                if (hadHandlers && !GetPropertyChanging())
                 {
                     NativeMethods.DetachShapePropertyChanging((global::Jaltevio.Interop.Template.SlotChunk*) m_proxy.Proxy());
                 }
@@ -240,18 +240,18 @@ namespace Jaltevio.Geometry.TwoD
             add
             {
                 // Attaches the hook only when this is the first handler.
-                bool flag = GetPropertyChanged();
+                bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeMethods.AttachShapePropertyChanged((global::Jaltevio.Interop.Template.SlotChunk*) m_proxy.Proxy());
                 }
             }
             remove
             {
-                bool flag = GetPropertyChanged();
+                bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Remove(value);
-                if (flag && !GetPropertyChanged())
+                if (hadHandlers && !GetPropertyChanged())
                 {
                     // Detached only when this removal empties the list.
                     NativeMethods.DetachShapePropertyChanged((global::Jaltevio.Interop.Template.SlotChunk*) m_proxy.Proxy());
@@ -369,19 +369,19 @@ namespace Jaltevio.Geometry.TwoD
             {
                 // The first resize handler attaches the native hook. The proxy is read through
                 // GetProxy so that this object stays alive during the read.
-                bool flag = GetResizing();
+                bool hadHandlers = GetResizing();
                 GetResizing().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeMethods.AttachShapeResizing(GetProxy());
                 }
             }
             remove
             {
-                bool flag = GetResizing();
+                bool hadHandlers = GetResizing();
                 GetResizing().Remove(value);
                 // Detaches only after the last Resizing handler is removed.
-                if (flag && !GetResizing())
+                if (hadHandlers && !GetResizing())
                 {
                     NativeMethods.DetachShapeResizing(GetProxy());
                 }
@@ -408,19 +408,19 @@ namespace Jaltevio.Geometry.TwoD
             add
             {
                 // Attaches the native hook when the first Resized handler is added.
-                bool flag = GetResized();
+                bool hadHandlers = GetResized();
                 GetResized().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeMethods.AttachShapeResized(GetProxy());
                 }
             }
             remove
             {
-                bool flag = GetResized();
+                bool hadHandlers = GetResized();
                 GetResized().Remove(value);
                 // Detaches when this removal empties the Resized list.
-                if (flag && !GetResized())
+                if (hadHandlers && !GetResized())
                 {
                     NativeMethods.DetachShapeResized(GetProxy());
                 }

@@ -48,9 +48,9 @@ namespace Jaltevio.Geometry.TwoD
             add
             {
                 // Tested before Add, so the native hook is attached only for the first handler.
-                bool flag = GetMoving();
+                bool hadHandlers = GetMoving();
                 GetMoving().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeMethods.AttachTextMoving(m_proxy.Proxy());
                 }
@@ -58,9 +58,9 @@ namespace Jaltevio.Geometry.TwoD
             remove
             {
                 // Detaches only when the last Moving handler leaves.
-                bool flag = GetMoving();
+                bool hadHandlers = GetMoving();
                 GetMoving().Remove(value);
-                if (flag && !GetMoving())
+                if (hadHandlers && !GetMoving())
                 {
                     NativeMethods.DetachTextMoving(m_proxy.Proxy());
                 }
@@ -87,9 +87,9 @@ namespace Jaltevio.Geometry.TwoD
             add
             {
                 // Attaches the Moved hook on the first handler only.
-                bool flag = GetMoved();
+                bool hadHandlers = GetMoved();
                 GetMoved().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeMethods.AttachTextMoved(m_proxy.Proxy());
                 }
@@ -97,9 +97,9 @@ namespace Jaltevio.Geometry.TwoD
             remove
             {
                 // Detaches only when the Moved list becomes empty.
-                bool flag = GetMoved();
+                bool hadHandlers = GetMoved();
                 GetMoved().Remove(value);
-                if (flag && !GetMoved())
+                if (hadHandlers && !GetMoved())
                 {
                     NativeMethods.DetachTextMoved(m_proxy.Proxy());
                 }
@@ -141,9 +141,9 @@ namespace Jaltevio.Geometry.TwoD
             add
             {
                 // Attaches the redraw hook on the first handler only.
-                bool flag = GetInvalidated();
+                bool hadHandlers = GetInvalidated();
                 GetInvalidated().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeMethods.AttachTextInvalidated(m_proxy.Proxy());
                 }
@@ -151,9 +151,9 @@ namespace Jaltevio.Geometry.TwoD
             remove
             {
                 // Detaches the redraw hook once no handler remains.
-                bool flag = GetInvalidated();
+                bool hadHandlers = GetInvalidated();
                 GetInvalidated().Remove(value);
-                if (flag && !GetInvalidated())
+                if (hadHandlers && !GetInvalidated())
                 {
                     NativeMethods.DetachTextInvalidated(m_proxy.Proxy());
                 }
@@ -186,9 +186,9 @@ namespace Jaltevio.Geometry.TwoD
             {
                 // Cast to the pointer type the text property hooks take. The attach call happens
                 // only for the first handler.
-                bool flag = GetPropertyChanging();
+                bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeMethods.AttachTextPropertyChanging((global::Jaltevio.Interop.Template.SlotLayout*) m_proxy.Proxy());
                 }
@@ -196,9 +196,9 @@ namespace Jaltevio.Geometry.TwoD
             remove
             {
                 // Detaches only when this removal empties the list.
-                bool flag = GetPropertyChanging();
+                bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Remove(value);
-                if (flag && !GetPropertyChanging())
+                if (hadHandlers && !GetPropertyChanging())
                 {
                     NativeMethods.DetachTextPropertyChanging((global::Jaltevio.Interop.Template.SlotLayout*) m_proxy.Proxy());
                 }
@@ -225,9 +225,9 @@ namespace Jaltevio.Geometry.TwoD
             add
             {
                 // Attaches the PropertyChanged hook on the first handler only.
-                bool flag = GetPropertyChanged();
+                bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     NativeMethods.AttachTextPropertyChanged((global::Jaltevio.Interop.Template.SlotLayout*) m_proxy.Proxy());
                 }
@@ -235,9 +235,9 @@ namespace Jaltevio.Geometry.TwoD
             remove
             {
                 // Detaches the PropertyChanged hook once the last handler is removed.
-                bool flag = GetPropertyChanged();
+                bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Remove(value);
-                if (flag && !GetPropertyChanged())
+                if (hadHandlers && !GetPropertyChanged())
                 {
                     NativeMethods.DetachTextPropertyChanged((global::Jaltevio.Interop.Template.SlotLayout*) m_proxy.Proxy());
                 }
