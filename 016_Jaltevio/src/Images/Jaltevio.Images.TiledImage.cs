@@ -86,11 +86,11 @@ namespace Jaltevio.Images
 			add
 			{
 				// Reads, before adding, whether the delegate list already held handlers.
-				bool flag = (bool)GetPropertyChanging();
+				bool hadHandlers = (bool)GetPropertyChanging();
 				try
 				{
 					GetPropertyChanging().Add(value);
-					if (!flag)
+					if (!hadHandlers)
 					{
 						unsafe
 						{
@@ -161,11 +161,11 @@ namespace Jaltevio.Images
 		{
 			add
 			{
-				bool flag = (bool)GetPropertyChanged();
+				bool hadHandlers = (bool)GetPropertyChanged();
 				try
 				{
 					GetPropertyChanged().Add(value);
-					if (!flag)
+					if (!hadHandlers)
 					{
 						unsafe
 						{

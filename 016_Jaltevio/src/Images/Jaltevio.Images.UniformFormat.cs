@@ -40,11 +40,11 @@ namespace Jaltevio.Images
 			{
 				// Records whether the list held handlers before this add. The native call below
 				// runs only for the first subscriber.
-				bool flag = (bool)GetPropertyChanging();
+				bool hadHandlers = (bool)GetPropertyChanging();
 				try
 				{
 					GetPropertyChanging().Add(value);
-					if (!flag)
+					if (!hadHandlers)
 					{
 						StreamChunk* proxy = GetProxy();
 						// Keeps this reachable until the raw pointer is in hand, so the handle
@@ -105,11 +105,11 @@ namespace Jaltevio.Images
 			add
 			{
 				// Same first-subscriber rule for PropertyChanged, using a separate list.
-				bool flag = (bool)GetPropertyChanged();
+				bool hadHandlers = (bool)GetPropertyChanged();
 				try
 				{
 					GetPropertyChanged().Add(value);
-					if (!flag)
+					if (!hadHandlers)
 					{
 						StreamChunk* proxy = GetProxy();
 						GC.KeepAlive(this);

@@ -38,11 +38,11 @@ namespace Jaltevio.Images.Capture
 			{
 				// Records whether the list held handlers before this add, so the native call
 				// happens only for the first subscriber.
-				bool flag = (bool)GetPropertyChanging();
+				bool hadHandlers = (bool)GetPropertyChanging();
 				try
 				{
 					GetPropertyChanging().Add(value);
-					if (!flag)
+					if (!hadHandlers)
 					{
 						HandleMap* proxy = GetProxy();
 						GC.KeepAlive(this);
@@ -101,11 +101,11 @@ namespace Jaltevio.Images.Capture
 			add
 			{
 				// Same first-subscriber rule for PropertyChanged, using a separate list.
-				bool flag = (bool)GetPropertyChanged();
+				bool hadHandlers = (bool)GetPropertyChanged();
 				try
 				{
 					GetPropertyChanged().Add(value);
-					if (!flag)
+					if (!hadHandlers)
 					{
 						HandleMap* proxy = GetProxy();
 						GC.KeepAlive(this);

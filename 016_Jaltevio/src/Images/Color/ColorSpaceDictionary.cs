@@ -322,9 +322,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		{
 			// Records whether any handlers existed before this add. Only the transition from empty
 			// to non-empty subscribes natively.
-			bool flag = (bool)GetItemAdding();
+			bool hadHandlers = (bool)GetItemAdding();
 			GetItemAdding().Add(value);
-			if (!flag)
+			if (!hadHandlers)
 			{
 				unsafe
 				{
@@ -342,9 +342,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 			// The native forwarding is switched off only when the list goes from non-empty to
 			// empty. Removing an unknown handler, or removing from an empty list, makes no native
 			// call.
-			bool flag = (bool)GetItemAdding();
+			bool hadHandlers = (bool)GetItemAdding();
 			GetItemAdding().Remove(value);
-			if (flag && !(bool)GetItemAdding())
+			if (hadHandlers && !(bool)GetItemAdding())
 			{
 				unsafe
 				{
@@ -365,9 +365,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	{
 		add
 		{
-			bool flag = (bool)GetItemAdded();
+			bool hadHandlers = (bool)GetItemAdded();
 			GetItemAdded().Add(value);
-			if (!flag)
+			if (!hadHandlers)
 			{
 				unsafe
 				{
@@ -380,9 +380,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		remove
 		{
-			bool flag = (bool)GetItemAdded();
+			bool hadHandlers = (bool)GetItemAdded();
 			GetItemAdded().Remove(value);
-			if (flag && !(bool)GetItemAdded())
+			if (hadHandlers && !(bool)GetItemAdded())
 			{
 				unsafe
 				{
@@ -403,9 +403,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	{
 		add
 		{
-			bool flag = (bool)GetItemChanging();
+			bool hadHandlers = (bool)GetItemChanging();
 			GetItemChanging().Add(value);
-			if (!flag)
+			if (!hadHandlers)
 			{
 				unsafe
 				{
@@ -418,9 +418,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		remove
 		{
-			bool flag = (bool)GetItemChanging();
+			bool hadHandlers = (bool)GetItemChanging();
 			GetItemChanging().Remove(value);
-			if (flag && !(bool)GetItemChanging())
+			if (hadHandlers && !(bool)GetItemChanging())
 			{
 				unsafe
 				{
@@ -437,9 +437,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	{
 		add
 		{
-			bool flag = (bool)GetItemChanged();
+			bool hadHandlers = (bool)GetItemChanged();
 			GetItemChanged().Add(value);
-			if (!flag)
+			if (!hadHandlers)
 			{
 				unsafe
 				{
@@ -452,9 +452,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		remove
 		{
-			bool flag = (bool)GetItemChanged();
+			bool hadHandlers = (bool)GetItemChanged();
 			GetItemChanged().Remove(value);
-			if (flag && !(bool)GetItemChanged())
+			if (hadHandlers && !(bool)GetItemChanged())
 			{
 				unsafe
 				{
@@ -471,9 +471,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	{
 		add
 		{
-			bool flag = (bool)GetItemRemoving();
+			bool hadHandlers = (bool)GetItemRemoving();
 			GetItemRemoving().Add(value);
-			if (!flag)
+			if (!hadHandlers)
 			{
 				unsafe
 				{
@@ -486,9 +486,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		remove
 		{
-			bool flag = (bool)GetItemRemoving();
+			bool hadHandlers = (bool)GetItemRemoving();
 			GetItemRemoving().Remove(value);
-			if (flag && !(bool)GetItemRemoving())
+			if (hadHandlers && !(bool)GetItemRemoving())
 			{
 				unsafe
 				{
@@ -505,9 +505,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	{
 		add
 		{
-			bool flag = (bool)GetItemRemoved();
+			bool hadHandlers = (bool)GetItemRemoved();
 			GetItemRemoved().Add(value);
-			if (!flag)
+			if (!hadHandlers)
 			{
 				unsafe
 				{
@@ -520,9 +520,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		remove
 		{
-			bool flag = (bool)GetItemRemoved();
+			bool hadHandlers = (bool)GetItemRemoved();
 			GetItemRemoved().Remove(value);
-			if (flag && !(bool)GetItemRemoved())
+			if (hadHandlers && !(bool)GetItemRemoved())
 			{
 				unsafe
 				{
@@ -542,9 +542,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	{
 		add
 		{
-			bool flag = (bool)GetClearing();
+			bool hadHandlers = (bool)GetClearing();
 			GetClearing().Add(value);
-			if (!flag)
+			if (!hadHandlers)
 			{
 				unsafe
 				{
@@ -557,9 +557,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		remove
 		{
-			bool flag = (bool)GetClearing();
+			bool hadHandlers = (bool)GetClearing();
 			GetClearing().Remove(value);
-			if (flag && !(bool)GetClearing())
+			if (hadHandlers && !(bool)GetClearing())
 			{
 				unsafe
 				{
@@ -576,9 +576,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	{
 		add
 		{
-			bool flag = (bool)GetCleared();
+			bool hadHandlers = (bool)GetCleared();
 			GetCleared().Add(value);
-			if (!flag)
+			if (!hadHandlers)
 			{
 				unsafe
 				{
@@ -591,9 +591,9 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		remove
 		{
-			bool flag = (bool)GetCleared();
+			bool hadHandlers = (bool)GetCleared();
 			GetCleared().Remove(value);
-			if (flag && !(bool)GetCleared())
+			if (hadHandlers && !(bool)GetCleared())
 			{
 				unsafe
 				{

@@ -39,9 +39,9 @@ public partial class UniformColorFormat : IProxyContainer, IColorFormat, IProper
 	{
 		add
 		{
-			bool flag = (bool)GetPropertyChanging();
+			bool hadHandlers = (bool)GetPropertyChanging();
 			GetPropertyChanging().Add(value);
-			if (!flag)
+			if (!hadHandlers)
 			{
 				unsafe
 				{
@@ -54,10 +54,10 @@ public partial class UniformColorFormat : IProxyContainer, IColorFormat, IProper
 		}
 		remove
 		{
-			bool flag = (bool)GetPropertyChanging();
+			bool hadHandlers = (bool)GetPropertyChanging();
 			GetPropertyChanging().Remove(value);
 			// Unsubscribes natively only if handlers existed before and none remain now.
-			if (flag && !(bool)GetPropertyChanging())
+			if (hadHandlers && !(bool)GetPropertyChanging())
 			{
 				unsafe
 				{
@@ -94,9 +94,9 @@ public partial class UniformColorFormat : IProxyContainer, IColorFormat, IProper
 	{
 		add
 		{
-			bool flag = (bool)GetPropertyChanged();
+			bool hadHandlers = (bool)GetPropertyChanged();
 			GetPropertyChanged().Add(value);
-			if (!flag)
+			if (!hadHandlers)
 			{
 				unsafe
 				{
@@ -109,9 +109,9 @@ public partial class UniformColorFormat : IProxyContainer, IColorFormat, IProper
 		}
 		remove
 		{
-			bool flag = (bool)GetPropertyChanged();
+			bool hadHandlers = (bool)GetPropertyChanged();
 			GetPropertyChanged().Remove(value);
-			if (flag && !(bool)GetPropertyChanged())
+			if (hadHandlers && !(bool)GetPropertyChanged())
 			{
 				unsafe
 				{

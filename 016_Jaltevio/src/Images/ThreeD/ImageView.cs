@@ -61,9 +61,9 @@ namespace Jaltevio.Images.ThreeD
         {
             add
             {
-                bool flag = this.GetPropertyChanging();
+                bool hadHandlers = this.GetPropertyChanging();
                 this.GetPropertyChanging().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     Module1.bokl((BlockChunk*) this.GetProxy());
                 }
@@ -71,9 +71,9 @@ namespace Jaltevio.Images.ThreeD
             }
             remove
             {
-                bool flag = this.GetPropertyChanging();
+                bool hadHandlers = this.GetPropertyChanging();
                 this.GetPropertyChanging().Remove(value);
-                if (flag && !this.GetPropertyChanging())
+                if (hadHandlers && !this.GetPropertyChanging())
                 {
                     Module1.bokk((BlockChunk*) this.GetProxy());
                 }
@@ -102,9 +102,9 @@ namespace Jaltevio.Images.ThreeD
         {
             add
             {
-                bool flag = this.GetPropertyChanged();
+                bool hadHandlers = this.GetPropertyChanged();
                 this.GetPropertyChanged().Add(value);
-                if (!flag)
+                if (!hadHandlers)
                 {
                     Module1.bokj((BlockChunk*) this.GetProxy());
                 }
@@ -112,9 +112,9 @@ namespace Jaltevio.Images.ThreeD
             }
             remove
             {
-                bool flag = this.GetPropertyChanged();
+                bool hadHandlers = this.GetPropertyChanged();
                 this.GetPropertyChanged().Remove(value);
-                if (flag && !this.GetPropertyChanged())
+                if (hadHandlers && !this.GetPropertyChanged())
                 {
                     Module1.boki((BlockChunk*) this.GetProxy());
                 }
