@@ -29,9 +29,9 @@ namespace Jaltevio.Math
             add {
                 // The list is converted to bool; a false result here means no handler was attached
                 // before this add.
-                bool flag = GetPropertyChanging();
+                bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Add(value);
-                if (!flag) {
+                if (!hadHandlers) {
                     GC.KeepAlive(this);
                     // Only the first subscriber hooks the native change notification, so later
                     // adds cost no native call.
@@ -41,11 +41,11 @@ namespace Jaltevio.Math
             }
             remove {
                 const bool __true = true;
-                bool flag = GetPropertyChanging();
+                bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Remove(value);
                 // Unhooks the native notification only when this remove emptied a list that had
                 // handlers before.
-                if ((flag == __true) && !GetPropertyChanging()) {
+                if ((hadHandlers == __true) && !GetPropertyChanging()) {
                     GC.KeepAlive(this);
                     Module1.bjml(m_proxy.Proxy());
                 }
@@ -73,9 +73,9 @@ namespace Jaltevio.Math
         }
         public virtual event Jaltevio.System.PropertyChangedEventHandler PropertyChanged {
             add {
-                bool flag = GetPropertyChanged();
+                bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Add(value);
-                if (!flag) {
+                if (!hadHandlers) {
                     GC.KeepAlive(this);
                     Module1.bjmk(m_proxy.Proxy());
                 }
@@ -83,9 +83,9 @@ namespace Jaltevio.Math
             }
             remove {
                 const bool __true = true;
-                bool flag = GetPropertyChanged();
+                bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Remove(value);
-                if ((flag == __true) && !GetPropertyChanged()) {
+                if ((hadHandlers == __true) && !GetPropertyChanged()) {
                     GC.KeepAlive(this);
                     Module1.bjmj(m_proxy.Proxy());
                 }

@@ -22,9 +22,9 @@ namespace Jaltevio.Math
         /// </summary>
         public virtual event Jaltevio.System.PropertyChangingEventHandler PropertyChanging {
             add {
-                bool flag = GetPropertyChanging();
+                bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Add(value);
-                if (!flag) {
+                if (!hadHandlers) {
                     GC.KeepAlive(this);
                     Module1.bjpa(m_proxy.Proxy());
                 }
@@ -32,11 +32,11 @@ namespace Jaltevio.Math
             }
             remove {
                 const bool __true = true;
-                bool flag = GetPropertyChanging();
+                bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Remove(value);
                 // Unhooks the native notification only when this remove emptied a list that had
                 // handlers.
-                if ((flag == __true) && !GetPropertyChanging()) {
+                if ((hadHandlers == __true) && !GetPropertyChanging()) {
                     GC.KeepAlive(this);
                     Module1.bjoz(m_proxy.Proxy());
                 }
@@ -60,9 +60,9 @@ namespace Jaltevio.Math
         }
         public virtual event Jaltevio.System.PropertyChangedEventHandler PropertyChanged {
             add {
-                bool flag = GetPropertyChanged();
+                bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Add(value);
-                if (!flag) {
+                if (!hadHandlers) {
                     GC.KeepAlive(this);
                     Module1.bjoy(m_proxy.Proxy());
                 }
@@ -70,10 +70,10 @@ namespace Jaltevio.Math
             }
             remove {
                 const bool __true = true;
-                bool flag = GetPropertyChanged();
+                bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Remove(value);
                 // Unhooks the native notification only when the last handler goes.
-                if ((flag == __true) && !GetPropertyChanged()) {
+                if ((hadHandlers == __true) && !GetPropertyChanged()) {
                     GC.KeepAlive(this);
                     Module1.bjox(m_proxy.Proxy());
                 }

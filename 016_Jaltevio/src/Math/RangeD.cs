@@ -24,9 +24,9 @@ namespace Jaltevio.Math
         /// </summary>
         public virtual event Jaltevio.System.PropertyChangingEventHandler PropertyChanging {
             add {
-                bool flag = GetPropertyChanging();
+                bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Add(value);
-                if (!flag) {
+                if (!hadHandlers) {
                     GC.KeepAlive(this);
                     Module1.bjof(m_proxy.Proxy());
                 }
@@ -34,11 +34,11 @@ namespace Jaltevio.Math
             }
             remove {
                 const bool __true = true;
-                bool flag = GetPropertyChanging();
+                bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Remove(value);
                 // The native notification is unhooked once the handler list goes from non-empty to
                 // empty.
-                if ((flag == __true) && !GetPropertyChanging()) {
+                if ((hadHandlers == __true) && !GetPropertyChanging()) {
                     GC.KeepAlive(this);
                     Module1.bjoe(m_proxy.Proxy());
                 }
@@ -62,9 +62,9 @@ namespace Jaltevio.Math
         }
         public virtual event Jaltevio.System.PropertyChangedEventHandler PropertyChanged {
             add {
-                bool flag = GetPropertyChanged();
+                bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Add(value);
-                if (!flag) {
+                if (!hadHandlers) {
                     GC.KeepAlive(this);
                     Module1.bjod(m_proxy.Proxy());
                 }
@@ -72,9 +72,9 @@ namespace Jaltevio.Math
             }
             remove {
                 const bool __true = true;
-                bool flag = GetPropertyChanged();
+                bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Remove(value);
-                if ((flag == __true) && !GetPropertyChanged()) {
+                if ((hadHandlers == __true) && !GetPropertyChanged()) {
                     GC.KeepAlive(this);
                     Module1.bjoc(m_proxy.Proxy());
                 }
