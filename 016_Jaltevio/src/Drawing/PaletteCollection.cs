@@ -63,13 +63,13 @@ namespace Jaltevio.Drawing
 
         public virtual void CopyTo(IPalette[] a, int index) {
             int count = Count;
-            int index2 = 0;
-            if (index2 < count) {
+            int i = 0;
+            if (i < count) {
                 int na = index;
                 do {
-                    a[na + index2] = this[index2];
-                    index2 = index2 + 1;
-                } while (index2 < count);
+                    a[na + i] = this[i];
+                    i = i + 1;
+                } while (i < count);
             }
             }
 

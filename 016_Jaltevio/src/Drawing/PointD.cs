@@ -48,11 +48,11 @@ namespace Jaltevio.Drawing {
         /// </summary>
         /// <returns>A <c>string</c> representing the points of the vector.</returns>
         public override string ToString() {
-            double temp1 = m_yValue;
-            double temp2 = m_xValue;
+            double y = m_yValue;
+            double x = m_xValue;
             // Slot 2 is the separator, so the output is "(x; y)" with the default separator. It
             // does not follow the culture, unlike SizeDConverter.
-            return String.Format("({0}{2}{1})", temp2, temp1, StringConversionHelper.ListSeparator);
+            return String.Format("({0}{2}{1})", x, y, StringConversionHelper.ListSeparator);
         }
     }
 }

@@ -92,7 +92,7 @@ namespace Jaltevio.Drawing
                 throw new ArgumentOutOfRangeException();
             }
             int lastIndex = _array.Length - 1;
-            int num = arrayIndex;
+            int position = arrayIndex;
             IEnumerator<PointF> enumerator = GetEnumerator();
             try
             {
@@ -102,11 +102,11 @@ namespace Jaltevio.Drawing
                     // The size check happens per item, so a short array throws ArgumentException
                     // only after earlier slots are already filled. Example: 5 points, length 4,
                     // arrayIndex 1 writes slots 1..3 and then throws.
-                    if (num > lastIndex)
+                    if (position > lastIndex)
                     {
                         throw new ArgumentException();
                     }
-                    _array[num++] = current;
+                    _array[position++] = current;
                 }
             }
             finally

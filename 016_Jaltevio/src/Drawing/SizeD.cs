@@ -41,8 +41,8 @@ namespace Jaltevio.Drawing {
                 // Each number goes through the double converter, so the decimal point follows the
                 // culture.
                 TypeConverter converter = TypeDescriptor.GetConverter(typeof(double));
-                string[] args2 = new string[] { converter.ConvertToString(context, culture, size.Width), converter.ConvertToString(context, culture, (object) size.Height) };
-                string retVal = string.Join(sep, args2);
+                string[] parts = new string[] { converter.ConvertToString(context, culture, size.Width), converter.ConvertToString(context, culture, (object) size.Height) };
+                string retVal = string.Join(sep, parts);
                 GC.KeepAlive(this);
                 return retVal;
             }
@@ -130,10 +130,10 @@ namespace Jaltevio.Drawing {
         /// Returns the width and height in parentheses, separated by the list separator.
         /// </summary>
         public override string ToString() {
-            double temp1 = m_height;
-            double temp2 = m_width;
+            double height = m_height;
+            double width = m_width;
             // Prints width first, then height, joined by the shared list separator.
-            return String.Format("({0}{2}{1})", temp2, temp1, StringConversionHelper.ListSeparator);
+            return String.Format("({0}{2}{1})", width, height, StringConversionHelper.ListSeparator);
         }
     }
 }
