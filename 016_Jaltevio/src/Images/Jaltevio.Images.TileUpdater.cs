@@ -43,27 +43,27 @@ namespace Jaltevio.Images
 		/// </summary>
 		internal unsafe TileUpdater(wq* unmanagedObject)
 		{
-			NativeBlock092* obj = (NativeBlock092*)Module1.@new(96ul);
+			NativeBlock092* memory = (NativeBlock092*)Module1.@new(96ul);
 			NativeBlock092* ptr = null;
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
-				if (obj != null)
+				if (memory != null)
 				{
-					ptr = Module1.bgnf(obj, this, unmanagedObject, true, 1);
-					flag = true;
+					ptr = Module1.bgnf(memory, this, unmanagedObject, true, 1);
+					constructed = true;
 				}
 				else
 				{
 					ptr = null;
-					flag = true;
+					constructed = true;
 				}
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
-					Module1.delete((void*)obj, 96ul);
+					Module1.delete((void*)memory, 96ul);
 				}
 			}
 			ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)ptr;

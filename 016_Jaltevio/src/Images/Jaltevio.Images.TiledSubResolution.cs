@@ -47,27 +47,27 @@ namespace Jaltevio.Images
 		/// </summary>
 		internal unsafe TiledSubResolution(Block8Part67* unmanagedObject)
 		{
-			NativeBlock117* obj = (NativeBlock117*)Module1.@new(96ul);
+			NativeBlock117* memory = (NativeBlock117*)Module1.@new(96ul);
 			NativeBlock117* ptr = null;
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
-				if (obj != null)
+				if (memory != null)
 				{
-					ptr = Module1.bgmf(obj, this, unmanagedObject, true, 1);
-					flag = true;
+					ptr = Module1.bgmf(memory, this, unmanagedObject, true, 1);
+					constructed = true;
 				}
 				else
 				{
 					ptr = null;
-					flag = true;
+					constructed = true;
 				}
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
-					Module1.delete((void*)obj, 96ul);
+					Module1.delete((void*)memory, 96ul);
 				}
 			}
 			ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)ptr;

@@ -185,27 +185,27 @@ namespace Jaltevio.Images
 		/// </summary>
 		internal unsafe UniformFormat(NativeStub15* unmanagedObject)
 		{
-			StreamChunk* obj = (StreamChunk*)Module1.@new(160ul);
+			StreamChunk* memory = (StreamChunk*)Module1.@new(160ul);
 			StreamChunk* ptr = null;
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
-				if (obj != null)
+				if (memory != null)
 				{
-					ptr = Module1.bgoc(obj, this, unmanagedObject, true, 1);
-					flag = true;
+					ptr = Module1.bgoc(memory, this, unmanagedObject, true, 1);
+					constructed = true;
 				}
 				else
 				{
 					ptr = null;
-					flag = true;
+					constructed = true;
 				}
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
-					Module1.delete((void*)obj, 160ul);
+					Module1.delete((void*)memory, 160ul);
 				}
 			}
 			ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)ptr;

@@ -179,27 +179,27 @@ namespace Jaltevio.Images.Capture
 		/// </summary>
 		internal unsafe CustomMode(Block8Part34* unmanagedObject)
 		{
-			HandleMap* obj = (HandleMap*)Module1.@new(160ul);
+			HandleMap* memory = (HandleMap*)Module1.@new(160ul);
 			HandleMap* ptr = null;
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
-				if (obj != null)
+				if (memory != null)
 				{
-					ptr = Module1.bgpx(obj, this, unmanagedObject, true, 1);
-					flag = true;
+					ptr = Module1.bgpx(memory, this, unmanagedObject, true, 1);
+					constructed = true;
 				}
 				else
 				{
 					ptr = null;
-					flag = true;
+					constructed = true;
 				}
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
-					Module1.delete((void*)obj, 160ul);
+					Module1.delete((void*)memory, 160ul);
 				}
 			}
 			ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)ptr;

@@ -180,27 +180,27 @@ namespace Jaltevio.Images.Capture
 		/// </summary>
 		internal unsafe Mode(NativeHandleBlock* unmanagedObject)
 		{
-			HandleEntry* obj = (HandleEntry*)Module1.@new(160ul);
+			HandleEntry* memory = (HandleEntry*)Module1.@new(160ul);
 			HandleEntry* ptr = null;
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
-				if (obj != null)
+				if (memory != null)
 				{
-					ptr = Module1.bgqs(obj, this, unmanagedObject, true, 1);
-					flag = true;
+					ptr = Module1.bgqs(memory, this, unmanagedObject, true, 1);
+					constructed = true;
 				}
 				else
 				{
 					ptr = null;
-					flag = true;
+					constructed = true;
 				}
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
-					Module1.delete((void*)obj, 160ul);
+					Module1.delete((void*)memory, 160ul);
 				}
 			}
 			ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)ptr;

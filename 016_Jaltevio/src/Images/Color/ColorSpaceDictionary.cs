@@ -764,30 +764,30 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 	internal unsafe ColorSpaceDictionary(NativeDictionary* unmanagedObject)
 	{
 		FrameChunk* ptr;
-		FrameChunk* ptr2 = (FrameChunk*)Module1.@new(160uL);
-		bool flag = false;
+		FrameChunk* memory = (FrameChunk*)Module1.@new(160uL);
+		bool constructed = false;
 		try
 		{
 			// If the allocation returns null, the handle is given a null proxy instead of calling
 			// the constructor.
-			if (ptr2 != null)
+			if (memory != null)
 			{
-				ptr = Module1.bhon(ptr2, this, unmanagedObject, 1);
-				flag = true;
+				ptr = Module1.bhon(memory, this, unmanagedObject, 1);
+				constructed = true;
 			}
 			else
 			{
 				ptr = null;
-				flag = true;
+				constructed = true;
 			}
 		}
 		finally
 		{
 			// If constructing the proxy throws, flag stays false and the raw 160-byte block is
 			// freed, so it does not leak.
-			if (!flag)
+			if (!constructed)
 			{
-				Module1.delete(ptr2, 160uL);
+				Module1.delete(memory, 160uL);
 			}
 		}
 		ProxyHandle.Handle = (global::Jaltevio_.Interop.IProxy*)ptr;

@@ -161,24 +161,24 @@ public partial class UniformColorFormat : IProxyContainer, IColorFormat, IProper
 	internal unsafe UniformColorFormat(Jaltevio.System.Template.NativeHandle* unmanagedObject)
 	{
 		RecordState* ptr = (RecordState*)Module1.@new(160uL);
-		bool flag = false;
+		bool constructed = false;
 		RecordState* handle;
 		try
 		{
 			if (ptr != null)
 			{
 				handle = Module1.bhqo(ptr, this, unmanagedObject, true, 1);
-				flag = true;
+				constructed = true;
 			}
 			else
 			{
 				handle = null;
-				flag = true;
+				constructed = true;
 			}
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
 				Module1.delete(ptr, 160uL);
 			}

@@ -36,7 +36,7 @@ namespace Jaltevio.Images.IO {
             Jaltevio.Interop.Template.NativeTemplateRecord30* ptr = (Jaltevio.Interop.Template.NativeTemplateRecord30*)Module1.@new(160);
             // Set only after the proxy is built or the allocation came back null; if the bind call
             // throws, the finally block frees the raw block.
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 if (ptr != null)
@@ -44,7 +44,7 @@ namespace Jaltevio.Images.IO {
                     Jaltevio.Interop.Template.NativeTemplateRecord30* p;
 
                     p = Module1.bhiv(ptr, this, unmanagedObject, 1);
-                    flag = true;
+                    constructed = true;
 
                     ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*) p;
                 }
@@ -53,12 +53,12 @@ namespace Jaltevio.Images.IO {
                     // A failed allocation leaves a null handle instead of throwing, so later proxy
                     // calls see a zero pointer.
                     ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*) 0;
-                    flag = true;
+                    constructed = true;
                 }
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     // Only reached when the bind call threw, so the half-built block is released
                     // here and never handed to ProxyHandle.

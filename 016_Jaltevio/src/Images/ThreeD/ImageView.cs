@@ -153,7 +153,7 @@ namespace Jaltevio.Images.ThreeD
             try
             {
                 NativeInteropRecord10* proxy;
-                bool flag = false;
+                bool constructed = false;
                 NativeInteropRecord10* memory = (NativeInteropRecord10*) Module1.@new(160ul);
                 try
                 {
@@ -165,11 +165,11 @@ namespace Jaltevio.Images.ThreeD
                     {
                         proxy = null;
                     }
-                    flag = true;
+                    constructed = true;
                 }
                 finally
                 {
-                    if (!flag)
+                    if (!constructed)
                     {
                         Module1.delete(memory, 160ul);
                     }
