@@ -566,30 +566,30 @@ namespace Jaltevio.ObjectSets
     {
       this.m_attributes = new Dictionary<Jaltevio.System.LIString, IAttribute>();
       // Allocates the 160-byte native proxy block before any managed setup that depends on it.
-      FrameState* num = (FrameState*) Module1.@new(160uL);
-      bool flag = false;
+      FrameState* memory = (FrameState*) Module1.@new(160uL);
+      bool constructed = false;
       FrameState* framePtr;
       try
       {
         // If allocation returned null, the handle is later set to null instead of failing here.
-        if (num != null)
+        if (memory != null)
         {
-          framePtr = Module1.InitializeProxy(num, this, unmanagedObject, 1);
-          flag = true;
+          framePtr = Module1.InitializeProxy(memory, this, unmanagedObject, 1);
+          constructed = true;
         }
         else
         {
           framePtr = null;
-          flag = true;
+          constructed = true;
         }
       }
       finally
       {
         // The flag is still false only when InitializeProxy threw. The block is then freed so it
         // does not leak, and the exception propagates.
-        if (!flag)
+        if (!constructed)
         {
-          Module1.delete((void*) num, 160uL);
+          Module1.delete((void*) memory, 160uL);
         }
       }
       
@@ -615,11 +615,11 @@ namespace Jaltevio.ObjectSets
       {
         get
         {
-          int num = m_dictionary.Count;
+          int count = m_dictionary.Count;
           
           GC.KeepAlive(this);
           
-          return num;
+          return count;
         }
       }
       
@@ -636,10 +636,10 @@ namespace Jaltevio.ObjectSets
       [return: MarshalAs(UnmanagedType.U1)]
       public virtual bool Contains(IAttribute item)
       {
-        bool flag = m_dictionary.Contains(item);
+        bool result = m_dictionary.Contains(item);
         
         GC.KeepAlive(this);
-        return flag;
+        return result;
       }
       
       [return: MarshalAs(UnmanagedType.U1)]
@@ -716,10 +716,10 @@ namespace Jaltevio.ObjectSets
       
       public virtual int IndexOf(IAttribute item)
       {
-        int num = m_dictionary.IndexOf(item);
+        int index = m_dictionary.IndexOf(item);
         
         GC.KeepAlive(this);
-        return num;
+        return index;
       }
       
       public virtual void RemoveAt(int index)
@@ -784,9 +784,9 @@ namespace Jaltevio.ObjectSets
         public virtual bool MoveNext()
         {
           // The index moves even past the end. Current then throws until Reset.
-          int num = this.m_index + 1;
-          this.m_index = num;
-          return num < this.m_count;
+          int index = this.m_index + 1;
+          this.m_index = index;
+          return index < this.m_count;
         }
         
         public virtual void Reset()
@@ -804,10 +804,10 @@ namespace Jaltevio.ObjectSets
             throw new InvalidOperationException();
           }
           
-          IAttribute num = this.m_collection[index];
+          IAttribute current = this.m_collection[index];
           
           GC.KeepAlive(this);
-          return num;
+          return current;
         }
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
