@@ -186,13 +186,13 @@ namespace Jaltevio.ObjectSets
                 GC.KeepAlive (this) ;
             }
             remove {
-                bool flag ;
+                bool expected ;
                 bool l_temp ;
                 bool l_hasHandlers ;
 
                 // Because flag is fixed at true, the test below simply asks whether the list had
                 // handlers before this removal.
-                flag = true ;
+                expected = true ;
                 if (this.GetItemAdding ())
                     l_temp = true ;
                 else
@@ -205,7 +205,7 @@ namespace Jaltevio.ObjectSets
                 // Disconnects only when there were handlers before and none are left. A removal on
                 // an already empty list leaves the native side untouched, so connects and
                 // disconnects stay paired.
-                if (l_temp == flag) {
+                if (l_temp == expected) {
                     if (this.GetItemAdding ())
                         l_hasHandlers = true ;
                     else
@@ -281,11 +281,11 @@ namespace Jaltevio.ObjectSets
                 GC.KeepAlive (this) ;
             }
             remove {
-                bool flag ;
+                bool expected ;
                 bool l_temp ;
                 bool l_hasHandlers ;
 
-                flag = true ;
+                expected = true ;
                 if (this.GetItemAdded ())
                     l_temp = true ;
                 else
@@ -293,7 +293,7 @@ namespace Jaltevio.ObjectSets
 
                 this.GetItemAdded ().Remove (value) ;
 
-                if (l_temp == flag) {
+                if (l_temp == expected) {
                     if (this.GetItemAdded ())
                         l_hasHandlers = true ;
                     else
@@ -362,11 +362,11 @@ namespace Jaltevio.ObjectSets
                 GC.KeepAlive (this) ;
             }
             remove {
-                bool flag ;
+                bool expected ;
                 bool l_temp ;
                 bool l_hasHandlers ;
 
-                flag = true ;
+                expected = true ;
                 if (this.GetItemChanging ())
                     l_temp = true ;
                 else
@@ -374,7 +374,7 @@ namespace Jaltevio.ObjectSets
 
                 this.GetItemChanging ().Remove (value) ;
 
-                if (l_temp == flag) {
+                if (l_temp == expected) {
                     if (this.GetItemChanging ())
                         l_hasHandlers = true ;
                     else
@@ -443,11 +443,11 @@ namespace Jaltevio.ObjectSets
                 GC.KeepAlive (this) ;
             }
             remove {
-                bool flag ;
+                bool expected ;
                 bool l_temp ;
                 bool l_hasHandlers ;
 
-                flag = true ;
+                expected = true ;
                 if (this.GetItemChanged ())
                     l_temp = true ;
                 else
@@ -455,7 +455,7 @@ namespace Jaltevio.ObjectSets
 
                 this.GetItemChanged ().Remove (value) ;
 
-                if (l_temp == flag) {
+                if (l_temp == expected) {
                     if (this.GetItemChanged ())
                         l_hasHandlers = true ;
                     else
@@ -524,11 +524,11 @@ namespace Jaltevio.ObjectSets
                 GC.KeepAlive (this) ;
             }
             remove {
-                bool flag ;
+                bool expected ;
                 bool l_temp ;
                 bool l_hasHandlers ;
 
-                flag = true ;
+                expected = true ;
                 if (this.GetItemRemoving ())
                     l_temp = true ;
                 else
@@ -536,7 +536,7 @@ namespace Jaltevio.ObjectSets
 
                 this.GetItemRemoving ().Remove (value) ;
 
-                if (l_temp == flag) {
+                if (l_temp == expected) {
                     if (this.GetItemRemoving ())
                         l_hasHandlers = true ;
                     else
@@ -605,11 +605,11 @@ namespace Jaltevio.ObjectSets
                 GC.KeepAlive (this) ;
             }
             remove {
-                bool flag ;
+                bool expected ;
                 bool l_temp ;
                 bool l_hasHandlers ;
 
-                flag = true ;
+                expected = true ;
                 if (this.GetItemRemoved ())
                     l_temp = true ;
                 else
@@ -617,7 +617,7 @@ namespace Jaltevio.ObjectSets
 
                 this.GetItemRemoved ().Remove (value) ;
 
-                if (l_temp == flag) {
+                if (l_temp == expected) {
                     if (this.GetItemRemoved ())
                         l_hasHandlers = true ;
                     else
@@ -686,11 +686,11 @@ namespace Jaltevio.ObjectSets
                 GC.KeepAlive (this) ;
             }
             remove {
-                bool flag ;
+                bool expected ;
                 bool l_temp ;
                 bool l_hasHandlers ;
 
-                flag = true ;
+                expected = true ;
                 if (this.GetClearing ())
                     l_temp = true ;
                 else
@@ -698,7 +698,7 @@ namespace Jaltevio.ObjectSets
 
                 this.GetClearing ().Remove (value) ;
 
-                if (l_temp == flag) {
+                if (l_temp == expected) {
                     if (this.GetClearing ())
                         l_hasHandlers = true ;
                     else
@@ -767,11 +767,11 @@ namespace Jaltevio.ObjectSets
                 GC.KeepAlive (this) ;
             }
             remove {
-                bool flag ;
+                bool expected ;
                 bool l_temp ;
                 bool l_hasHandlers ;
 
-                flag = true ;
+                expected = true ;
                 if (this.GetCleared ())
                     l_temp = true ;
                 else
@@ -779,7 +779,7 @@ namespace Jaltevio.ObjectSets
 
                 this.GetCleared ().Remove (value) ;
 
-                if (l_temp == flag) {
+                if (l_temp == expected) {
                     if (this.GetCleared ())
                         l_hasHandlers = true ;
                     else
@@ -850,11 +850,11 @@ namespace Jaltevio.ObjectSets
                 GC.KeepAlive (this) ;
             }
             remove {
-                bool flag ;
+                bool expected ;
                 bool l_temp ;
                 bool l_hasHandlers ;
 
-                flag = true ;
+                expected = true ;
                 if (this.GetPropertyChanging ())
                     l_temp = true ;
                 else
@@ -862,7 +862,7 @@ namespace Jaltevio.ObjectSets
 
                 this.GetPropertyChanging ().Remove (value) ;
 
-                if (l_temp == flag) {
+                if (l_temp == expected) {
                     if (this.GetPropertyChanging ())
                         l_hasHandlers = true ;
                     else
@@ -932,11 +932,11 @@ namespace Jaltevio.ObjectSets
                 GC.KeepAlive (this) ;
             }
             remove {
-                bool flag ;
+                bool expected ;
                 bool l_temp ;
                 bool l_hasHandlers ;
 
-                flag = true ;
+                expected = true ;
                 if (this.GetPropertyChanged ())
                     l_temp = true ;
                 else
@@ -944,7 +944,7 @@ namespace Jaltevio.ObjectSets
 
                 this.GetPropertyChanged ().Remove (value) ;
 
-                if (l_temp == flag) {
+                if (l_temp == expected) {
                     if (this.GetPropertyChanged ())
                         l_hasHandlers = true ;
                     else
@@ -1128,9 +1128,9 @@ namespace Jaltevio.ObjectSets
             GetCurrent ()
             {
                 int index ;
-                bool flag ;
+                bool expected ;
 
-                flag = true ;
+                expected = true ;
                 index = m_index ;
                 // Throws both before the first MoveNext (index -1) and after the end (index equal
                 // to the count).
@@ -1142,7 +1142,7 @@ namespace Jaltevio.ObjectSets
 
                     collection = m_collection;
                     // A dirty collection makes Current throw too, so a stale index is never read.
-                    if (collection.m_dirty == flag || collection.m_generation != m_generation)
+                    if (collection.m_dirty == expected || collection.m_generation != m_generation)
                         throw new InvalidOperationException () ;
                     else {
                         // Uses the collection's indexer with the position from the snapshot.
