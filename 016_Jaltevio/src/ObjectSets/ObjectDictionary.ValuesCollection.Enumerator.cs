@@ -38,9 +38,9 @@ namespace Jaltevio.ObjectSets
 				[return: MarshalAs(UnmanagedType.U1)]
 				public virtual bool MoveNext()
 				{
-					int num = m_index + 1;
-					m_index = num;
-					return num < m_count;
+					int index = m_index + 1;
+					m_index = index;
+					return index < m_count;
 				}
 
 				public virtual void Reset()

@@ -83,22 +83,22 @@ namespace Jaltevio.ObjectSets
 			public virtual void CopyTo(IObject[] _array, int index)
 			{
 				IEnumerator<IObject> enumerator;
-				int num;
+				int position;
 				IObject item;
 				int required = Count + index;
 				if (_array.Length < required)
 				{
 					throw new Exception(Library.LocalizedString("Array is too small"));
 				}
-				num = index;
+				position = index;
 				enumerator = ((IEnumerable<IObject>)this).GetEnumerator();
 				try
 				{
 					while (enumerator.MoveNext())
 					{
 						item = enumerator.Current;
-						_array[num] = item;
-						num++;
+						_array[position] = item;
+						position++;
 					}
 				}
 				finally

@@ -128,8 +128,8 @@ namespace Jaltevio.ObjectSets
 		{
 			// Arguments are packed as (sender, e) to match the CollectionEventHandler signature,
 			// because the weak delegate invokes its handlers through an object array.
-			object[] obj = new object[2] { sender, e };
-			GetItemAdding().Invoke(obj);
+			object[] args = new object[2] { sender, e };
+			GetItemAdding().Invoke(args);
 			GC.KeepAlive(this);
 		}
 
@@ -173,8 +173,8 @@ namespace Jaltevio.ObjectSets
 		[SpecialName]
 		public virtual void raise_ItemAdded(object sender, ICollectionEventArgs e)
 		{
-			object[] obj = new object[2] { sender, e };
-			GetItemAdded().Invoke(obj);
+			object[] args = new object[2] { sender, e };
+			GetItemAdded().Invoke(args);
 			GC.KeepAlive(this);
 		}
 
@@ -218,8 +218,8 @@ namespace Jaltevio.ObjectSets
 		[SpecialName]
 		public virtual void raise_ItemChanging(object sender, ICollectionEventArgs e)
 		{
-			object[] obj = new object[2] { sender, e };
-			GetItemChanging().Invoke(obj);
+			object[] args = new object[2] { sender, e };
+			GetItemChanging().Invoke(args);
 			GC.KeepAlive(this);
 		}
 
@@ -263,8 +263,8 @@ namespace Jaltevio.ObjectSets
 		[SpecialName]
 		public virtual void raise_ItemChanged(object sender, ICollectionEventArgs e)
 		{
-			object[] obj = new object[2] { sender, e };
-			GetItemChanged().Invoke(obj);
+			object[] args = new object[2] { sender, e };
+			GetItemChanged().Invoke(args);
 			GC.KeepAlive(this);
 		}
 
@@ -308,8 +308,8 @@ namespace Jaltevio.ObjectSets
 		[SpecialName]
 		public virtual void raise_ItemRemoving(object sender, ICollectionEventArgs e)
 		{
-			object[] obj = new object[2] { sender, e };
-			GetItemRemoving().Invoke(obj);
+			object[] args = new object[2] { sender, e };
+			GetItemRemoving().Invoke(args);
 			GC.KeepAlive(this);
 		}
 
@@ -353,8 +353,8 @@ namespace Jaltevio.ObjectSets
 		[SpecialName]
 		public virtual void raise_ItemRemoved(object sender, ICollectionEventArgs e)
 		{
-			object[] obj = new object[2] { sender, e };
-			GetItemRemoved().Invoke(obj);
+			object[] args = new object[2] { sender, e };
+			GetItemRemoved().Invoke(args);
 			GC.KeepAlive(this);
 		}
 
@@ -398,8 +398,8 @@ namespace Jaltevio.ObjectSets
 		[SpecialName]
 		public virtual void raise_Clearing(object sender, ICollectionEventArgs e)
 		{
-			object[] obj = new object[2] { sender, e };
-			GetClearing().Invoke(obj);
+			object[] args = new object[2] { sender, e };
+			GetClearing().Invoke(args);
 			GC.KeepAlive(this);
 		}
 
@@ -443,8 +443,8 @@ namespace Jaltevio.ObjectSets
 		[SpecialName]
 		public virtual void raise_Cleared(object sender, ICollectionEventArgs e)
 		{
-			object[] obj = new object[2] { sender, e };
-			GetCleared().Invoke(obj);
+			object[] args = new object[2] { sender, e };
+			GetCleared().Invoke(args);
 			GC.KeepAlive(this);
 		}
 
@@ -509,8 +509,8 @@ namespace Jaltevio.ObjectSets
 		[SpecialName]
 		public virtual void raise_PropertyChanging(object sender, IPropertyChangingEventArgs e)
 		{
-			object[] obj = new object[2] { sender, e };
-			GetPropertyChanging().Invoke(obj);
+			object[] args = new object[2] { sender, e };
+			GetPropertyChanging().Invoke(args);
 			GC.KeepAlive(this);
 		}
 
@@ -554,8 +554,8 @@ namespace Jaltevio.ObjectSets
 		[SpecialName]
 		public virtual void raise_PropertyChanged(object sender, IPropertyChangedEventArgs e)
 		{
-			object[] obj = new object[2] { sender, e };
-			GetPropertyChanged().Invoke(obj);
+			object[] args = new object[2] { sender, e };
+			GetPropertyChanged().Invoke(args);
 			GC.KeepAlive(this);
 		}
 
