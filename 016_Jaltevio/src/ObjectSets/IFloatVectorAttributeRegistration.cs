@@ -18,16 +18,16 @@ namespace Jaltevio.ObjectSets
     /// </summary>
     public static unsafe void Register()
     {
-      IntPtr address;
-      IntPtr address2;
+      IntPtr vector3DAddress;
+      IntPtr vector2DAddress;
       // A raw function pointer is passed as an address. The target takes a native cell pointer and
       // returns the managed object.
-      IntPtr address3 = new IntPtr((void*)(delegate*<Jaltevio_.System.Template.NativeCell01*, object>)&Module1.ConvertFloatVectorAttribute);
-      Converter.Register("Jaltevio_::ObjectSets::Template::CVectorAttribute<float>", address3);
-      address2 = new IntPtr((void*)(delegate*<Jaltevio_.System.Template.NativeCell01*, object>)&Module1.ConvertFloatVectorAttribute);
-      Converter.Register("Jaltevio_::ObjectSets::Template::CVectorAttribute<Jaltevio_::Geometry::TwoD::IVectorF>", address2);
-      address = new IntPtr((void*)(delegate*<Jaltevio_.System.Template.NativeCell01*, object>)&Module1.ConvertFloatVectorAttribute);
-      Converter.Register("Jaltevio_::ObjectSets::Template::CVectorAttribute<Jaltevio_::Geometry::ThreeD::IVectorF>", address);
+      IntPtr floatAddress = new IntPtr((void*)(delegate*<Jaltevio_.System.Template.NativeCell01*, object>)&Module1.ConvertFloatVectorAttribute);
+      Converter.Register("Jaltevio_::ObjectSets::Template::CVectorAttribute<float>", floatAddress);
+      vector2DAddress = new IntPtr((void*)(delegate*<Jaltevio_.System.Template.NativeCell01*, object>)&Module1.ConvertFloatVectorAttribute);
+      Converter.Register("Jaltevio_::ObjectSets::Template::CVectorAttribute<Jaltevio_::Geometry::TwoD::IVectorF>", vector2DAddress);
+      vector3DAddress = new IntPtr((void*)(delegate*<Jaltevio_.System.Template.NativeCell01*, object>)&Module1.ConvertFloatVectorAttribute);
+      Converter.Register("Jaltevio_::ObjectSets::Template::CVectorAttribute<Jaltevio_::Geometry::ThreeD::IVectorF>", vector3DAddress);
     }
     
     /// <summary>

@@ -12,10 +12,10 @@ namespace Jaltevio.ObjectSets
 	{
 		public IObjectDictionaryRegistration()
 		{
-			object[] array = new object[1] { "Jaltevio.ObjectSets.IObjectDictionary" };
-			object[] array2 = new object[1] { "Jaltevio.ObjectSets.ObjectDictionary" };
-			TypeSignature From = new TypeSignature(array);
-			AddConversionAlternative(From, new TypeSignature(array2));
+			object[] fromTypeNames = new object[1] { "Jaltevio.ObjectSets.IObjectDictionary" };
+			object[] toTypeNames = new object[1] { "Jaltevio.ObjectSets.ObjectDictionary" };
+			TypeSignature From = new TypeSignature(fromTypeNames);
+			AddConversionAlternative(From, new TypeSignature(toTypeNames));
 		}
 	}
 }
