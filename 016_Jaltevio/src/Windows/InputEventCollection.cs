@@ -324,19 +324,19 @@ namespace Jaltevio.Windows
             // The flag stays false only if the native constructor throws. In that case the finally
             // block frees the 160 bytes, so a failed construction does not leak the allocation.
             bool constructed = false;
-            Jaltevio.Interop.Template.NativeTemplateRecord46* ptr2;
+            Jaltevio.Interop.Template.NativeTemplateRecord46* proxy;
             try
             {
                 if (ptr != (Jaltevio.Interop.Template.NativeTemplateRecord46*)0)
                 {
-                    ptr2 = Module1.ConstructInputEventCollectionRecord(ptr, this, unmanagedObject, 1);
+                    proxy = Module1.ConstructInputEventCollectionRecord(ptr, this, unmanagedObject, 1);
                     constructed = true;
                 }
                 else
                 {
                     // A failed allocation gives a null pointer, which is not freed and ends up
                     // stored as a null handle.
-                    ptr2 = (Jaltevio.Interop.Template.NativeTemplateRecord46*)0L;
+                    proxy = (Jaltevio.Interop.Template.NativeTemplateRecord46*)0L;
                     constructed = true;
                 }
             }
@@ -349,7 +349,7 @@ namespace Jaltevio.Windows
             }
             // Stored only after construction has succeeded, so the handle never holds a half-built
             // record.
-            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)ptr2;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
             GC.KeepAlive(this);
         }
 
@@ -646,11 +646,11 @@ namespace Jaltevio.Windows
                 {
                     throw new InvalidOperationException();
                 }
-                int num = m_index + 1;
-                m_index = num;
+                int index = m_index + 1;
+                m_index = index;
                 // Example: with a count of 2, the calls return true, true, then false, leaving the
                 // index at 2.
-                return num < m_count;
+                return index < m_count;
             }
 
             public virtual void Reset()

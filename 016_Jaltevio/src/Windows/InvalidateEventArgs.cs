@@ -53,17 +53,17 @@ namespace Jaltevio.Windows
             // allocation leaves a null handle.
             Jaltevio.Interop.Template.NativeBlock742* ptr = (Jaltevio.Interop.Template.NativeBlock742*)Module1.@new(96ul);
             bool constructed = false;
-            Jaltevio.Interop.Template.NativeBlock742* ptr2;
+            Jaltevio.Interop.Template.NativeBlock742* proxy;
             try
             {
                 if (ptr != (Jaltevio.Interop.Template.NativeBlock742*)0)
                 {
-                    ptr2 = Module1.ConstructInvalidateEventArgsRecord(ptr, this, unmanagedObject, true, 1);
+                    proxy = Module1.ConstructInvalidateEventArgsRecord(ptr, this, unmanagedObject, true, 1);
                     constructed = true;
                 }
                 else
                 {
-                    ptr2 = (Jaltevio.Interop.Template.NativeBlock742*)0L;
+                    proxy = (Jaltevio.Interop.Template.NativeBlock742*)0L;
                     constructed = true;
                 }
             }
@@ -74,7 +74,7 @@ namespace Jaltevio.Windows
                     Module1.delete((void*)ptr, 96ul);
                 }
             }
-            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)ptr2;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
             GC.KeepAlive(this);
         }
 

@@ -365,34 +365,34 @@ namespace Jaltevio.Windows
 			// Allocates 160 bytes for the native proxy state; the same size must be passed to
 			// delete.
 			global::Jaltevio.Interop.Template.PageState* ptr = (global::Jaltevio.Interop.Template.PageState*)Module1.@new(160uL);
-			bool flag = false;
-			global::Jaltevio.Interop.Template.PageState* ptr2;
+			bool constructed = false;
+			global::Jaltevio.Interop.Template.PageState* proxy;
 			try
 			{
 				// If the allocation gave null, the handle is given a null proxy and no
 				// construction is tried.
 				if (ptr != null)
 				{
-					ptr2 = Module1.ConstructProxy(ptr, this, unmanagedObject, 1);
+					proxy = Module1.ConstructProxy(ptr, this, unmanagedObject, 1);
 				}
 				else
 				{
-					ptr2 = null;
+					proxy = null;
 				}
 				// Reached only if ConstructProxy returns. If it throws, the finally block frees
 				// the block so it does not leak.
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					Module1.delete((void*)ptr, 160uL);
 				}
 			}
 			// The handle takes the constructed proxy only after construction has fully succeeded.
 			SafeProxyHandle handle = ProxyHandle;
-			handle.Handle = (global::Jaltevio_.Interop.IProxy*)ptr2;
+			handle.Handle = (global::Jaltevio_.Interop.IProxy*)proxy;
 			GC.KeepAlive(this);
 		}
 		/// <summary>
@@ -401,8 +401,8 @@ namespace Jaltevio.Windows
 		/// </summary>
 		public virtual void CopyTo(IWindow[] a, int index)
 		{
-			int num = Count;
-			for (int i = 0; i < num; i++)
+			int count = Count;
+			for (int i = 0; i < count; i++)
 			{
 				a[index + i] = this[i];
 			}
