@@ -205,8 +205,8 @@ namespace Jaltevio.Geometry
                 // subscriber.
                 bool hadHandlers = GetItemAdding();
                 global::Jaltevio . System.WeakMulticastDelegate itemAdding = GetItemAdding();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                itemAdding.Add(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                itemAdding.Add(handler);
                 // Only the transition from no handlers to one connects the native listener; later
                 // subscriptions reuse the existing connection.
                 if (!hadHandlers)
@@ -223,8 +223,8 @@ namespace Jaltevio.Geometry
                 bool expected = true;
                 bool hadHandlers = GetItemAdding();
                 global::Jaltevio . System.WeakMulticastDelegate itemAdding = GetItemAdding();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                itemAdding.Remove(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                itemAdding.Remove(handler);
                 if (hadHandlers == expected && !GetItemAdding())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -260,8 +260,8 @@ namespace Jaltevio.Geometry
             {
                 bool hadHandlers = GetItemAdded();
                 global::Jaltevio . System.WeakMulticastDelegate itemAdded = GetItemAdded();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                itemAdded.Add(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                itemAdded.Add(handler);
                 if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -273,8 +273,8 @@ namespace Jaltevio.Geometry
                 bool expected = true;
                 bool hadHandlers = GetItemAdded();
                 global::Jaltevio . System.WeakMulticastDelegate itemAdded = GetItemAdded();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                itemAdded.Remove(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                itemAdded.Remove(handler);
                 if (hadHandlers == expected && !GetItemAdded())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -308,8 +308,8 @@ namespace Jaltevio.Geometry
             {
                 bool hadHandlers = GetItemChanging();
                 global::Jaltevio . System.WeakMulticastDelegate itemChanging = GetItemChanging();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                itemChanging.Add(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                itemChanging.Add(handler);
                 if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -321,8 +321,8 @@ namespace Jaltevio.Geometry
                 bool expected = true;
                 bool hadHandlers = GetItemChanging();
                 global::Jaltevio . System.WeakMulticastDelegate itemChanging = GetItemChanging();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                itemChanging.Remove(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                itemChanging.Remove(handler);
                 if (hadHandlers == expected && !GetItemChanging())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -356,8 +356,8 @@ namespace Jaltevio.Geometry
             {
                 bool hadHandlers = GetItemChanged();
                 global::Jaltevio . System.WeakMulticastDelegate itemChanged = GetItemChanged();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                itemChanged.Add(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                itemChanged.Add(handler);
                 if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -369,8 +369,8 @@ namespace Jaltevio.Geometry
                 bool expected = true;
                 bool hadHandlers = GetItemChanged();
                 global::Jaltevio . System.WeakMulticastDelegate itemChanged = GetItemChanged();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                itemChanged.Remove(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                itemChanged.Remove(handler);
                 if (hadHandlers == expected && !GetItemChanged())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -404,8 +404,8 @@ namespace Jaltevio.Geometry
             {
                 bool hadHandlers = GetItemRemoving();
                 global::Jaltevio . System.WeakMulticastDelegate itemRemoving = GetItemRemoving();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                itemRemoving.Add(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                itemRemoving.Add(handler);
                 if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -417,8 +417,8 @@ namespace Jaltevio.Geometry
                 bool expected = true;
                 bool hadHandlers = GetItemRemoving();
                 global::Jaltevio . System.WeakMulticastDelegate itemRemoving = GetItemRemoving();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                itemRemoving.Remove(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                itemRemoving.Remove(handler);
                 if (hadHandlers == expected && !GetItemRemoving())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -452,8 +452,8 @@ namespace Jaltevio.Geometry
             {
                 bool hadHandlers = GetItemRemoved();
                 global::Jaltevio . System.WeakMulticastDelegate itemRemoved = GetItemRemoved();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                itemRemoved.Add(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                itemRemoved.Add(handler);
                 if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -465,8 +465,8 @@ namespace Jaltevio.Geometry
                 bool expected = true;
                 bool hadHandlers = GetItemRemoved();
                 global::Jaltevio . System.WeakMulticastDelegate itemRemoved = GetItemRemoved();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                itemRemoved.Remove(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                itemRemoved.Remove(handler);
                 if (hadHandlers == expected && !GetItemRemoved())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -500,8 +500,8 @@ namespace Jaltevio.Geometry
             {
                 bool hadHandlers = GetClearing();
                 global::Jaltevio . System.WeakMulticastDelegate clearing = GetClearing();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                clearing.Add(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                clearing.Add(handler);
                 if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -513,8 +513,8 @@ namespace Jaltevio.Geometry
                 bool expected = true;
                 bool hadHandlers = GetClearing();
                 global::Jaltevio . System.WeakMulticastDelegate clearing = GetClearing();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                clearing.Remove(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                clearing.Remove(handler);
                 if (hadHandlers == expected && !GetClearing())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -548,8 +548,8 @@ namespace Jaltevio.Geometry
             {
                 bool hadHandlers = GetCleared();
                 global::Jaltevio . System.WeakMulticastDelegate cleared = GetCleared();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                cleared.Add(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                cleared.Add(handler);
                 if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -561,8 +561,8 @@ namespace Jaltevio.Geometry
                 bool expected = true;
                 bool hadHandlers = GetCleared();
                 global::Jaltevio . System.WeakMulticastDelegate cleared = GetCleared();
-                global::Jaltevio . System.Collections.CollectionEventHandler value2 = value;
-                cleared.Remove(value2);
+                global::Jaltevio . System.Collections.CollectionEventHandler handler = value;
+                cleared.Remove(handler);
                 if (hadHandlers == expected && !GetCleared())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -596,8 +596,8 @@ namespace Jaltevio.Geometry
             {
                 bool hadHandlers = GetPropertyChanging();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanging = GetPropertyChanging();
-                global::Jaltevio . System.PropertyChangingEventHandler value2 = value;
-                propertyChanging.Add(value2);
+                global::Jaltevio . System.PropertyChangingEventHandler handler = value;
+                propertyChanging.Add(handler);
                 if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -612,8 +612,8 @@ namespace Jaltevio.Geometry
                 bool expected = true;
                 bool hadHandlers = GetPropertyChanging();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanging = GetPropertyChanging();
-                global::Jaltevio . System.PropertyChangingEventHandler value2 = value;
-                propertyChanging.Remove(value2);
+                global::Jaltevio . System.PropertyChangingEventHandler handler = value;
+                propertyChanging.Remove(handler);
                 if (hadHandlers == expected && !GetPropertyChanging())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -647,8 +647,8 @@ namespace Jaltevio.Geometry
             {
                 bool hadHandlers = GetPropertyChanged();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanged = GetPropertyChanged();
-                global::Jaltevio . System.PropertyChangedEventHandler value2 = value;
-                propertyChanged.Add(value2);
+                global::Jaltevio . System.PropertyChangedEventHandler handler = value;
+                propertyChanged.Add(handler);
                 if (!hadHandlers)
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();
@@ -660,8 +660,8 @@ namespace Jaltevio.Geometry
                 bool expected = true;
                 bool hadHandlers = GetPropertyChanged();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanged = GetPropertyChanged();
-                global::Jaltevio . System.PropertyChangedEventHandler value2 = value;
-                propertyChanged.Remove(value2);
+                global::Jaltevio . System.PropertyChangedEventHandler handler = value;
+                propertyChanged.Remove(handler);
                 if (hadHandlers == expected && !GetPropertyChanged())
                 {
                     Interop.Template.NativeTemplateRecord05* proxy = m_proxy.Proxy();

@@ -48,8 +48,8 @@ namespace Jaltevio.Geometry
                 // listener is connected on the first subscription alone.
                 bool hadHandlers = GetPropertyChanging();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanging = GetPropertyChanging();
-                global::Jaltevio . System.PropertyChangingEventHandler value2 = value;
-                propertyChanging.Add(value2);
+                global::Jaltevio . System.PropertyChangingEventHandler handler = value;
+                propertyChanging.Add(handler);
                 if (!hadHandlers)
                 {
                     Interop.Template.SlotDescriptor* proxy = m_proxy.Proxy();
@@ -63,8 +63,8 @@ namespace Jaltevio.Geometry
                 bool expected = true;
                 bool hadHandlers = GetPropertyChanging();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanging = GetPropertyChanging();
-                global::Jaltevio . System.PropertyChangingEventHandler value2 = value;
-                propertyChanging.Remove(value2);
+                global::Jaltevio . System.PropertyChangingEventHandler handler = value;
+                propertyChanging.Remove(handler);
                 if (hadHandlers == expected && !GetPropertyChanging())
                 {
                     Interop.Template.SlotDescriptor* proxy = m_proxy.Proxy();
@@ -98,8 +98,8 @@ namespace Jaltevio.Geometry
             {
                 bool hadHandlers = GetPropertyChanged();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanged = GetPropertyChanged();
-                global::Jaltevio . System.PropertyChangedEventHandler value2 = value;
-                propertyChanged.Add(value2);
+                global::Jaltevio . System.PropertyChangedEventHandler handler = value;
+                propertyChanged.Add(handler);
                 if (!hadHandlers)
                 {
                     Interop.Template.SlotDescriptor* proxy = m_proxy.Proxy();
@@ -111,8 +111,8 @@ namespace Jaltevio.Geometry
                 bool expected = true;
                 bool hadHandlers = GetPropertyChanged();
                 global::Jaltevio . System.WeakMulticastDelegate propertyChanged = GetPropertyChanged();
-                global::Jaltevio . System.PropertyChangedEventHandler value2 = value;
-                propertyChanged.Remove(value2);
+                global::Jaltevio . System.PropertyChangedEventHandler handler = value;
+                propertyChanged.Remove(handler);
                 if (hadHandlers == expected && !GetPropertyChanged())
                 {
                     Interop.Template.SlotDescriptor* proxy = m_proxy.Proxy();
