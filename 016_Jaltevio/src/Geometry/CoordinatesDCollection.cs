@@ -627,20 +627,20 @@ namespace Jaltevio.Geometry
             // does not apply when writing. ReadXml uses the same field, which keeps the two sides
             // matching.
             w.WriteStartElement(m_itemsName);
-            global::System.Collections.Generic.IEnumerator<ICoordinatesD> enumerator1 = ((global::System.Collections.Generic.IEnumerable<ICoordinatesD>)this).GetEnumerator();
+            global::System.Collections.Generic.IEnumerator<ICoordinatesD> enumerator = ((global::System.Collections.Generic.IEnumerable<ICoordinatesD>)this).GetEnumerator();
             try
             {
-                while (enumerator1.MoveNext())
+                while (enumerator.MoveNext())
                 {
-                    ICoordinatesD item = enumerator1.Current;
+                    ICoordinatesD item = enumerator.Current;
                     Jaltevio.System.Serialization.Xml.Helper.Write(w,item,ItemName,(IFormatProvider)null);
                 }
             }
             finally
             {
-                if (enumerator1 != (global::System.Collections.Generic.IEnumerator<ICoordinatesD>)null)
+                if (enumerator != (global::System.Collections.Generic.IEnumerator<ICoordinatesD>)null)
                 {
-                    enumerator1.Dispose();
+                    enumerator.Dispose();
                 }
             }
             w.WriteFullEndElement();

@@ -516,11 +516,11 @@ namespace Jaltevio.Geometry
 		/// </summary>
 		internal unsafe NativeTemplateRecord22* GetProxy()
 		{
-			NativeTemplateRecord22* result0;
+			NativeTemplateRecord22* proxy;
 			{
-				result0 = m_proxy.Proxy();
+				proxy = m_proxy.Proxy();
 				GC.KeepAlive(this);
-				return result0;
+				return proxy;
 			}
 		}
 		[Browsable(false)]
@@ -606,11 +606,11 @@ namespace Jaltevio.Geometry
 				{
 					throw new InvalidOperationException();
 				}
-				int index0 = m_index+1;
-				m_index = index0;
+				int index = m_index+1;
+				m_index = index;
 				// The index keeps advancing past the end, and every call past the end returns
 				// false.
-				return ((index0) < (m_count));
+				return ((index) < (m_count));
 			}
 			/// <summary>
 			/// Does not take a fresh Count or clear the dirty flag; the same snapshot is kept.
@@ -633,10 +633,10 @@ namespace Jaltevio.Geometry
 					// The bool removed is true, so this test means the collection is not dirty.
 					if (((collection.m_dirty) != (removed)) && collection.m_generation == m_generation)
 					{
-						IWeightedCoordinates result0;
-						result0 = collection[index];
+						IWeightedCoordinates current;
+						current = collection[index];
 						GC.KeepAlive(this);
-						return result0;
+						return current;
 					}
 				}
 				throw new InvalidOperationException();

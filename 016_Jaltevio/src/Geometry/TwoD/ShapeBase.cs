@@ -366,11 +366,11 @@ namespace Jaltevio.Geometry.TwoD
 		/// </summary>
 		internal unsafe NativeInteropRecord22* GetProxy()
 		{
-			NativeInteropRecord22* result0;
+			NativeInteropRecord22* proxy;
 			{
-				result0 = m_proxy.Proxy();
+				proxy = m_proxy.Proxy();
 				GC.KeepAlive(this);
-				return result0;
+				return proxy;
 			}
 		}
 		[Browsable(false)]
