@@ -25,7 +25,7 @@ namespace Jaltevio.Geometry {
     /// <summary>
     /// Same element name as WriteXml; the instance is populated in place rather than replaced.
     /// </summary>
-    public virtual void ReadXml(XmlReader r) { ICoordinates obj = this; Jaltevio.System.Serialization.Xml.Helper.Read( r, ref obj, "Coordinates", (IFormatProvider)(null) ); GC.KeepAlive( this ); }
+    public virtual void ReadXml(XmlReader r) { ICoordinates coordinates = this; Jaltevio.System.Serialization.Xml.Helper.Read( r, ref coordinates, "Coordinates", (IFormatProvider)(null) ); GC.KeepAlive( this ); }
     #endregion
     #region (object) ISerializable
     private WeakMulticastDelegate GetPropertyChanging()

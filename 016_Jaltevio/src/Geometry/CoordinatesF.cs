@@ -29,7 +29,7 @@ namespace Jaltevio.Geometry {
     /// <summary>
     /// Read fills this instance in place through the ref; the wrapper keeps its identity and proxy.
     /// </summary>
-    public virtual void ReadXml(XmlReader r) { ICoordinatesF obj = this; Jaltevio.System.Serialization.Xml.Helper.Read( r, ref obj, "Coordinates", (IFormatProvider)(null) ); GC.KeepAlive( this ); }
+    public virtual void ReadXml(XmlReader r) { ICoordinatesF coordinates = this; Jaltevio.System.Serialization.Xml.Helper.Read( r, ref coordinates, "Coordinates", (IFormatProvider)(null) ); GC.KeepAlive( this ); }
     #endregion
     #region (object) ISerializable
     private WeakMulticastDelegate GetPropertyChanging()
