@@ -30,21 +30,21 @@ namespace Jaltevio.Images
         internal unsafe ExactRangeEstimator(Jaltevio_.System.Template.NativeCell20* unmanagedObject)
         {
             try {
-                Jaltevio.Interop.Template.NativeBlock116* _tmp0_proxyImpl = (Jaltevio.Interop.Template.NativeBlock116*)Module1.@new(96UL);
-                Jaltevio.Interop.Template.NativeBlock116* _tmp2_handle = null;
-                bool _tmp1_success = false;
+                Jaltevio.Interop.Template.NativeBlock116* memory = (Jaltevio.Interop.Template.NativeBlock116*)Module1.@new(96UL);
+                Jaltevio.Interop.Template.NativeBlock116* proxy = null;
+                bool constructed = false;
                 try {
-                    if (_tmp0_proxyImpl != null) {
-                        _tmp2_handle = Module1.rangeestimatorctor(_tmp0_proxyImpl, this, unmanagedObject, true, 1);
+                    if (memory != null) {
+                        proxy = Module1.rangeestimatorctor(memory, this, unmanagedObject, true, 1);
                     }
-                    _tmp1_success = true;
+                    constructed = true;
                 } finally {
                     // Frees the raw block only when native construction did not complete.
-                    if (!_tmp1_success) {
-                        Module1.delete(_tmp0_proxyImpl, 96UL);
+                    if (!constructed) {
+                        Module1.delete(memory, 96UL);
                     }
                 }
-                ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)_tmp2_handle;
+                ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
                 GC.KeepAlive(this);
             } catch {
                 // Disposes on failure so an assigned handle does not outlive the exception.

@@ -90,25 +90,25 @@ namespace Jaltevio.Images
         internal unsafe ImageExtendedProperty(Jaltevio_.System.Template.Block8Part48* unmanagedObject)
         {
             // The 160 bytes allocated here must match the size passed to delete below.
-            Jaltevio.Interop.NativeInteropRecord08* _tmp0_proxyImpl = (Jaltevio.Interop.NativeInteropRecord08*)Module1.@new(160UL);
-            Jaltevio.Interop.NativeInteropRecord08* _tmp2_handle = null;
-            bool _tmp1_success = false;
+            Jaltevio.Interop.NativeInteropRecord08* memory = (Jaltevio.Interop.NativeInteropRecord08*)Module1.@new(160UL);
+            Jaltevio.Interop.NativeInteropRecord08* proxy = null;
+            bool constructed = false;
             try {
                 // If allocation returned null, the native ctor is skipped and the handle stays
                 // null.
-                if (_tmp0_proxyImpl != null) {
-                    _tmp2_handle = Module1.imageextendedpropertyctor(_tmp0_proxyImpl, this, unmanagedObject, 1);
+                if (memory != null) {
+                    proxy = Module1.imageextendedpropertyctor(memory, this, unmanagedObject, 1);
                 }
-                _tmp1_success = true;
+                constructed = true;
             } finally {
                 // Frees the raw block only when the native ctor threw; once construction succeeds,
                 // the handle owns it.
-                if (!_tmp1_success) {
-                    Module1.delete(_tmp0_proxyImpl, 160UL);
+                if (!constructed) {
+                    Module1.delete(memory, 160UL);
                 }
             }
             // Ownership passes to the safe handle only after construction fully succeeds.
-            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)_tmp2_handle;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
             GC.KeepAlive(this);
         }
 

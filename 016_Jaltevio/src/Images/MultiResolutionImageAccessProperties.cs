@@ -18,23 +18,23 @@ namespace Jaltevio.Images
         internal unsafe MultiResolutionImageAccessProperties(Jaltevio_.System.Template.NativeMultiResolutionObject* unmanagedObject)
         {
             // Allocates a 96-byte block, the same size later passed to delete on failure.
-            Jaltevio.Interop.Template.NativeBlock115* _tmp0_proxyImpl = (Jaltevio.Interop.Template.NativeBlock115*)Module1.@new(96UL);
-            Jaltevio.Interop.Template.NativeBlock115* _tmp2_handle = null;
-            bool _tmp1_success = false;
+            Jaltevio.Interop.Template.NativeBlock115* memory = (Jaltevio.Interop.Template.NativeBlock115*)Module1.@new(96UL);
+            Jaltevio.Interop.Template.NativeBlock115* proxy = null;
+            bool constructed = false;
             try {
-                if (_tmp0_proxyImpl != null) {
-                    _tmp2_handle = Module1.multiresolutionimageaccesspropertiesctor(_tmp0_proxyImpl, this, unmanagedObject, true, 1);
+                if (memory != null) {
+                    proxy = Module1.multiresolutionimageaccesspropertiesctor(memory, this, unmanagedObject, true, 1);
                 }
-                _tmp1_success = true;
+                constructed = true;
             } finally {
                 // On a throwing native ctor, the block is freed here because no handle has taken
                 // ownership yet.
-                if (!_tmp1_success) {
-                    Module1.delete(_tmp0_proxyImpl, 96UL);
+                if (!constructed) {
+                    Module1.delete(memory, 96UL);
                 }
             }
             // A null allocation leaves this handle null.
-            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)_tmp2_handle;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
             GC.KeepAlive(this);
         }
 

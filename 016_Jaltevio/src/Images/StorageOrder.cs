@@ -15,22 +15,22 @@ namespace Jaltevio.Images
         /// </summary>
         internal unsafe StorageOrder(Jaltevio_.System.Template.NativeCell18* unmanagedObject)
         {
-            Jaltevio.Interop.Template.BlockState* _tmp0_proxyImpl = (Jaltevio.Interop.Template.BlockState*)Module1.@new(160UL);
-            Jaltevio.Interop.Template.BlockState* _tmp2_handle = null;
-            bool _tmp1_success = false;
+            Jaltevio.Interop.Template.BlockState* memory = (Jaltevio.Interop.Template.BlockState*)Module1.@new(160UL);
+            Jaltevio.Interop.Template.BlockState* proxy = null;
+            bool constructed = false;
             try {
-                if (_tmp0_proxyImpl != null) {
-                    _tmp2_handle = Module1.storageorderctor(_tmp0_proxyImpl, this, unmanagedObject, true, 1);
+                if (memory != null) {
+                    proxy = Module1.storageorderctor(memory, this, unmanagedObject, true, 1);
                 }
-                _tmp1_success = true;
+                constructed = true;
             } finally {
                 // Freed only on failure; after success the handle owns the block.
-                if (!_tmp1_success) {
-                    Module1.delete(_tmp0_proxyImpl, 160UL);
+                if (!constructed) {
+                    Module1.delete(memory, 160UL);
                 }
             }
             // Stays null if allocation failed.
-            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)_tmp2_handle;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
             GC.KeepAlive(this);
         }
 

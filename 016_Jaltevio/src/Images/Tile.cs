@@ -19,22 +19,22 @@ namespace Jaltevio.Images
         internal unsafe Tile(Jaltevio_.System.Template.NativeCell36* unmanagedObject)
         {
             // Allocates a 96-byte block, matched by the delete size below.
-            Jaltevio.Interop.Template.NativeBlock082* _tmp0_proxyImpl = (Jaltevio.Interop.Template.NativeBlock082*)Module1.@new(96UL);
-            Jaltevio.Interop.Template.NativeBlock082* _tmp2_handle = null;
-            bool _tmp1_success = false;
+            Jaltevio.Interop.Template.NativeBlock082* memory = (Jaltevio.Interop.Template.NativeBlock082*)Module1.@new(96UL);
+            Jaltevio.Interop.Template.NativeBlock082* proxy = null;
+            bool constructed = false;
             try {
-                if (_tmp0_proxyImpl != null) {
-                    _tmp2_handle = Module1.tilector(_tmp0_proxyImpl, this, unmanagedObject, true, 1);
+                if (memory != null) {
+                    proxy = Module1.tilector(memory, this, unmanagedObject, true, 1);
                 }
-                _tmp1_success = true;
+                constructed = true;
             } finally {
                 // The raw block is freed only when the native ctor threw.
-                if (!_tmp1_success) {
-                    Module1.delete(_tmp0_proxyImpl, 96UL);
+                if (!constructed) {
+                    Module1.delete(memory, 96UL);
                 }
             }
             // Ownership moves to the handle once construction has succeeded.
-            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)_tmp2_handle;
+            ProxyHandle.Handle = (Jaltevio_.Interop.IProxy*)proxy;
             GC.KeepAlive(this);
         }
 
