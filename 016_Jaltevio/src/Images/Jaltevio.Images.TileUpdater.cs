@@ -39,7 +39,7 @@ namespace Jaltevio.Images
 
 		/// <summary>
 		/// Same pattern as the other wrappers: a 96-byte block is freed only when the native
-		/// constructor throws before flag is set.
+		/// constructor throws before constructed is set.
 		/// </summary>
 		internal unsafe TileUpdater(wq* unmanagedObject)
 		{

@@ -42,7 +42,7 @@ namespace Jaltevio.Images
 
 		/// <summary>
 		/// Allocates a 96-byte native proxy bound to this wrapper. If the native constructor
-		/// throws, flag stays false and the finally block frees the block. If the allocation
+		/// throws, constructed stays false and the finally block frees the block. If the allocation
 		/// returns null, the handle is set to null.
 		/// </summary>
 		internal unsafe TiledSubResolution(Block8Part67* unmanagedObject)

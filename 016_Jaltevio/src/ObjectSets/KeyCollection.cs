@@ -190,7 +190,7 @@ namespace Jaltevio.ObjectSets
                 bool l_temp ;
                 bool l_hasHandlers ;
 
-                // Because flag is fixed at true, the test below simply asks whether the list had
+                // Because expected is fixed at true, the test below simply asks whether the list had
                 // handlers before this removal.
                 expected = true ;
                 if (this.GetItemAdding ())

@@ -175,7 +175,7 @@ namespace Jaltevio.Images.Capture
 		}
 
 		/// <summary>
-		/// The 160-byte block is freed only if the native constructor throws before flag is set.
+		/// The 160-byte block is freed only if the native constructor throws before constructed is set.
 		/// </summary>
 		internal unsafe CustomMode(Block8Part34* unmanagedObject)
 		{

@@ -175,7 +175,7 @@ namespace Jaltevio.Images.Capture
 		}
 
 		/// <summary>
-		/// The 160-byte block is freed only if the native constructor throws before flag is set. A
+		/// The 160-byte block is freed only if the native constructor throws before constructed is set. A
 		/// null allocation yields a null handle.
 		/// </summary>
 		internal unsafe Mode(NativeHandleBlock* unmanagedObject)

@@ -783,7 +783,7 @@ public partial class ColorSpaceDictionary : IColorSpaceDictionary, IProxyContain
 		}
 		finally
 		{
-			// If constructing the proxy throws, flag stays false and the raw 160-byte block is
+			// If constructing the proxy throws, constructed stays false and the raw 160-byte block is
 			// freed, so it does not leak.
 			if (!constructed)
 			{

@@ -186,7 +186,7 @@ namespace Jaltevio.Images.Filtering.Kriging
 		{
 			add
 			{
-				// The flag holds the delegate list's boolean conversion taken before the add. The
+				// hadHandlers holds the delegate list's boolean conversion taken before the add. The
 				// native attach runs only when that conversion was false.
 				bool hadHandlers = GetPropertyChanging();
 				GetPropertyChanging().Add(value);
