@@ -209,10 +209,10 @@ namespace Jaltevio
 		/// <param name="skipDestructors">If set to true, object releases and destructors such as free calls will be skipped.</param>
 		public static void Terminate([MarshalAs(UnmanagedType.U1)] bool skipDestructors)
 		{
-			bool optimized = true;
+			bool expected = true;
 			// When skipDestructors is set, only the native terminate runs. Otherwise the
 			// parameterless Terminate overload runs.
-			if (skipDestructors == optimized)
+			if (skipDestructors == expected)
 			{
 				Module1.Terminate(-1);
 			}
@@ -353,10 +353,10 @@ namespace Jaltevio
 		/// <param name="e">Information about the event.</param>
 		private static void OnTranslationRequested(object sender, ITranslationRequestedEventArgs e)
 		{
-			bool optimized = true;
+			bool expected = true;
 			// A translation already supplied by another handler is kept. A missing resource leaves
 			// Translated false, so the text stays untranslated here.
-			if (e.Translated != optimized)
+			if (e.Translated != expected)
 			{
 				string str = Library.ResourceManager.GetString(e.Text);
 				if (str != null)

@@ -40,12 +40,12 @@ namespace Jaltevio.Math
                 GC.KeepAlive(this);
             }
             remove {
-                const bool __true = true;
+                const bool expected = true;
                 bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Remove(value);
                 // Unhooks the native notification only when this remove emptied a list that had
                 // handlers before.
-                if ((hadHandlers == __true) && !GetPropertyChanging()) {
+                if ((hadHandlers == expected) && !GetPropertyChanging()) {
                     GC.KeepAlive(this);
                     Module1.bjml(m_proxy.Proxy());
                 }
@@ -82,10 +82,10 @@ namespace Jaltevio.Math
                 GC.KeepAlive(this);
             }
             remove {
-                const bool __true = true;
+                const bool expected = true;
                 bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Remove(value);
-                if ((hadHandlers == __true) && !GetPropertyChanged()) {
+                if ((hadHandlers == expected) && !GetPropertyChanged()) {
                     GC.KeepAlive(this);
                     Module1.bjmj(m_proxy.Proxy());
                 }

@@ -31,12 +31,12 @@ namespace Jaltevio.Math
                 GC.KeepAlive(this);
             }
             remove {
-                const bool __true = true;
+                const bool expected = true;
                 bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Remove(value);
                 // Unhooks the native notification only when this remove emptied a list that had
                 // handlers.
-                if ((hadHandlers == __true) && !GetPropertyChanging()) {
+                if ((hadHandlers == expected) && !GetPropertyChanging()) {
                     GC.KeepAlive(this);
                     Module1.bjoz(m_proxy.Proxy());
                 }
@@ -69,11 +69,11 @@ namespace Jaltevio.Math
                 GC.KeepAlive(this);
             }
             remove {
-                const bool __true = true;
+                const bool expected = true;
                 bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Remove(value);
                 // Unhooks the native notification only when the last handler goes.
-                if ((hadHandlers == __true) && !GetPropertyChanged()) {
+                if ((hadHandlers == expected) && !GetPropertyChanged()) {
                     GC.KeepAlive(this);
                     Module1.bjox(m_proxy.Proxy());
                 }

@@ -33,12 +33,12 @@ namespace Jaltevio.Math
                 GC.KeepAlive(this);
             }
             remove {
-                const bool __true = true;
+                const bool expected = true;
                 bool hadHandlers = GetPropertyChanging();
                 GetPropertyChanging().Remove(value);
                 // The native notification is unhooked once the handler list goes from non-empty to
                 // empty.
-                if ((hadHandlers == __true) && !GetPropertyChanging()) {
+                if ((hadHandlers == expected) && !GetPropertyChanging()) {
                     GC.KeepAlive(this);
                     Module1.bjoe(m_proxy.Proxy());
                 }
@@ -71,10 +71,10 @@ namespace Jaltevio.Math
                 GC.KeepAlive(this);
             }
             remove {
-                const bool __true = true;
+                const bool expected = true;
                 bool hadHandlers = GetPropertyChanged();
                 GetPropertyChanged().Remove(value);
-                if ((hadHandlers == __true) && !GetPropertyChanged()) {
+                if ((hadHandlers == expected) && !GetPropertyChanged()) {
                     GC.KeepAlive(this);
                     Module1.bjoc(m_proxy.Proxy());
                 }

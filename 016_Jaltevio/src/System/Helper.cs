@@ -120,13 +120,13 @@ namespace Jaltevio.System
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsDerivedFrom(Type type, Type[] baseTypes)
 		{
-			bool optimized = true;
+			bool expected = true;
 			int i = 0;
 			// An empty baseTypes array yields false, and a null one throws.
 			while (i < baseTypes.Length)
 			{
 				Type baseType = baseTypes[i];
-				if (Helper.IsDerivedFrom(type, baseType) == optimized)
+				if (Helper.IsDerivedFrom(type, baseType) == expected)
 				{
 					return true;
 				}
@@ -146,7 +146,7 @@ namespace Jaltevio.System
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsDerivedFrom(Type type, Type baseType)
 		{
-			bool optimized = true;
+			bool expected = true;
 			// There are three checks: identity, class inheritance, then interfaces. Interfaces are
 			// matched by full name, so an interface of the same name from another assembly also
 			// counts.
@@ -154,7 +154,7 @@ namespace Jaltevio.System
 			{
 				return true;
 			}
-			if (type.IsSubclassOf(baseType) == optimized)
+			if (type.IsSubclassOf(baseType) == expected)
 			{
 				return true;
 			}

@@ -84,13 +84,13 @@ namespace Jaltevio.Geometry.TwoD
 			}
 			remove
 			{
-				bool removed = true;
+				bool expected = true;
 				bool proxyBound;
 				proxyBound = ((bool) GetMoving());
 				GetMoving().Remove(value);
 				// Disconnects only on the change from true to false in the list's conversion, so
 				// the native connection is never dropped while handlers remain.
-				if ((((proxyBound == removed)) && (!((bool) GetMoving()))))
+				if ((((proxyBound == expected)) && (!((bool) GetMoving()))))
 				{
 					NativeInteropRecord22* proxy = m_proxy.Proxy();
 					GC.KeepAlive(this);
@@ -135,11 +135,11 @@ namespace Jaltevio.Geometry.TwoD
 			}
 			remove
 			{
-				bool removed = true;
+				bool expected = true;
 				bool proxyBound;
 				proxyBound = ((bool) GetMoved());
 				GetMoved().Remove(value);
-				if ((((proxyBound == removed)) && (!((bool) GetMoved()))))
+				if ((((proxyBound == expected)) && (!((bool) GetMoved()))))
 				{
 					NativeInteropRecord22* proxy = m_proxy.Proxy();
 					GC.KeepAlive(this);
@@ -205,11 +205,11 @@ namespace Jaltevio.Geometry.TwoD
 			}
 			remove
 			{
-				bool removed = true;
+				bool expected = true;
 				bool proxyBound;
 				proxyBound = ((bool) GetInvalidated());
 				GetInvalidated().Remove(value);
-				if ((((proxyBound == removed)) && (!((bool) GetInvalidated()))))
+				if ((((proxyBound == expected)) && (!((bool) GetInvalidated()))))
 				{
 					NativeInteropRecord22* proxy = m_proxy.Proxy();
 					GC.KeepAlive(this);
@@ -272,11 +272,11 @@ namespace Jaltevio.Geometry.TwoD
 			}
 			remove
 			{
-				bool removed = true;
+				bool expected = true;
 				bool proxyBound;
 				proxyBound = ((bool) GetPropertyChanging());
 				GetPropertyChanging().Remove(value);
-				if ((((proxyBound == removed)) && (!((bool) GetPropertyChanging()))))
+				if ((((proxyBound == expected)) && (!((bool) GetPropertyChanging()))))
 				{
 					NativeInteropRecord22* proxy = m_proxy.Proxy();
 					GC.KeepAlive(this);
@@ -319,11 +319,11 @@ namespace Jaltevio.Geometry.TwoD
 			}
 			remove
 			{
-				bool removed = true;
+				bool expected = true;
 				bool proxyBound;
 				proxyBound = ((bool) GetPropertyChanged());
 				GetPropertyChanged().Remove(value);
-				if ((((proxyBound == removed)) && (!((bool) GetPropertyChanged()))))
+				if ((((proxyBound == expected)) && (!((bool) GetPropertyChanged()))))
 				{
 					NativeInteropRecord22* proxy = m_proxy.Proxy();
 					GC.KeepAlive(this);
