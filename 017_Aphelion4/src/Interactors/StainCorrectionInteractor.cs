@@ -247,10 +247,11 @@ namespace Aphelion4.Interactors
         /// </summary>
         private void OnBandEditorValueChanged(object sender, System.EventArgs e)
         {
-            // The triangle is not rebuilt here because band changes leave the white point and
-            // angles unchanged in histogram coordinates.
+            // The triangle is rebuilt because the new histogram has another origin, to which
+            // UpdateHistogram remaps the white point; the angles stay unchanged.
             UpdateColorBands();
             UpdateHistogram();
+            UpdateTriangleShape();
             UpdateImgView();
         }
 
@@ -418,6 +419,8 @@ namespace Aphelion4.Interactors
                 // bins become 440x330, so the white point and vectors near the edge remain visible
                 // and draggable.
                 m_histImg.Resize((Coordinates.Multiply(m_histImg.Size, 1.1)), ReformatOptionsEnum.InitializeNew, new Jaltevio.Images.Padding(PaddingTypeEnum.ptConstant, 0));
+                // The white point's histogram coordinates depend on the new histogram's origin.
+                UpdateWhiteCenter();
             }
         }
 
