@@ -8,8 +8,8 @@ namespace Jaltevio.Microscopy
   public class Position : Microscopy.IPosition
   {
     /// <summary>
-    /// Bit set of the axes that hold values; the constructors keep it in step with the non-null
-    /// axis values, but the setters do not update it.
+    /// Bit set of the axes that hold values; the constructors and the setters keep it in step
+    /// with the non-null axis values.
     /// </summary>
     AxisEnum m_axes;
     private Jaltevio.System.ExtendedPropertyDictionary m_extendedProperties;
@@ -302,6 +302,8 @@ namespace Jaltevio.Microscopy
       // A PropertyChanging handler may replace the value through the event args; a replacement
       // that is not a double? is stored as null.
       member = (e == null) ? value : e.NewValue as double?;
+      // Axes follows the stored value, so a set axis becomes defined and a cleared one undefined.
+      m_axes = member.HasValue ? (m_axes | axis) : (m_axes & ~axis);
       // Changed receives the previous value, read before the assignment.
       System.PropertyChangeEventsHelper.FirePropertyChanged(m_propertyChanged, this, name, currentValue);
     }

@@ -66,6 +66,15 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void SettingAnAxisOfAPositionDefinesItAndClearingItUndefinesIt()
+		{
+			var position = new Position(1.0, 2.0);
+			position.Z = 3.0;
+			position.X = null;
+			Assert.Equal(AxisEnum.aY | AxisEnum.aZ, position.Axes);
+		}
+
+		[Fact]
 		public void CompositeMicroscopeTakesItsStageFromTheDeviceNamedInItsFile()
 		{
 			var stage = new StageDevice();
