@@ -75,6 +75,45 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
+		/// On a microscope with a SEM facet (the emulated SEM's, pixel size 1 × 1), the activity's
+		/// pixel size comes from the reference resolution that the SEM's live pixel size rewrites.
+		/// </summary>
+		[Fact]
+		public void ThePixelSizeOnASEMComesFromItsLivePixelSize()
+		{
+			if (!Aphelion4.Application.m_activityProviders.Any(p => p.GetType().FullName == "Jaltevio.MultiFieldCapture.Library"))
+				Assert.True(Aphelion4.Application.InternalLoadLibrary(Path.Combine(Bin, "Jaltevio.MultiFieldCapture.dll")));
+			var activity = Aphelion4.Application.m_activityProviders.First(p => p.GetType().FullName == "Jaltevio.MultiFieldCapture.Library").GetType().Assembly.GetType("Aphelion4.Activities.MultiFieldCapture");
+			// The sample microscope's stage and camera with the emulated SEM's SEM facet.
+			IDevice optical = CreateMicroscope();
+			var facets = new DeviceFacetCollection();
+			facets.Add(optical.Facets.Find<IStage>());
+			facets.Add(optical.Facets.Find<Jaltevio.Images.Capture.IVideoCamera>());
+			facets.Add(Globals.Devices.Cast<IDevice>().Select(d => d.Facets.Find<ISEM>()).First(f => f != null));
+			var microscope = new Device(new LIString("Tests"), new LIString("Test SEM"), "", facets);
+			var flags = global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Static;
+			var found = activity.GetField("m_microscope", flags);
+			var tool = activity.GetField("m_tool", flags);
+			object previousMicroscope = found.GetValue(null), previousTool = tool.GetValue(null);
+			found.SetValue(null, microscope);
+			try
+			{
+				object job = Activator.CreateInstance(activity.GetNestedType("Job", global::System.Reflection.BindingFlags.NonPublic), true);
+				var resolution = new Jaltevio.Measurements.Resolution(Jaltevio.Geometry.AxisEnum.XY) { [Jaltevio.Geometry.AxisEnum.X] = 100, [Jaltevio.Geometry.AxisEnum.Y] = 100 };
+				resolution.Unit[Jaltevio.Geometry.AxisEnum.X] = resolution.Unit[Jaltevio.Geometry.AxisEnum.Y] = Jaltevio.Measurements.Globals.Units["µm"];
+				job.GetType().GetProperty("ReferenceResolution").SetValue(job, resolution);
+				tool.SetValue(null, job);
+				Assert.Equal(new[] { 1.0, 1.0 }, (double[])activity.GetProperty("PixelSize").GetValue(null));
+			}
+			finally
+			{
+				found.SetValue(null, previousMicroscope);
+				tool.SetValue(null, previousTool);
+				Globals.Devices.Remove(optical);
+			}
+		}
+
+		/// <summary>
 		/// Behind the licence check of 008's Library (what its static constructor and InsertActivities
 		/// do once it passes, with the sample microscope found), the multi-field capture activity is
 		/// inserted into the program's activities and opened from its toolbox button in the shown main

@@ -1459,11 +1459,11 @@ namespace Aphelion4.Activities
             {
                 get
                 {
-                    if (MultiFieldCapture.SEM != null)
+                    if (MultiFieldCapture.SEM != null && m_referenceResolution != null)
                     {
-                        // On a SEM the reference resolution is rewritten from the live pixel size
-                        // each time it is read.
-                        double[] res = MultiFieldCapture.PixelSize;
+                        // On a SEM the reference resolution, once set, is rewritten from the SEM's
+                        // live pixel size each time it is read.
+                        double[] res = (double[])MultiFieldCapture.SEM.Controls[MultiFieldCapture.m_pixelSizeControlName].Value;
                         m_referenceResolution[Jaltevio.Geometry.AxisEnum.X] = 1 / res[0];
                         m_referenceResolution[Jaltevio.Geometry.AxisEnum.Y] = 1 / res[1];
                         return m_referenceResolution;
