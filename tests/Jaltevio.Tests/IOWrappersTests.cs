@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Threading;
 using Jaltevio.Gallery;
 using Jaltevio.Images;
 using Jaltevio.IO;
@@ -58,6 +59,29 @@ namespace Jaltevio.Tests
 			global::System.Drawing.Bitmap bits;
 			((Jaltevio.Images.Image)thumbnails[0]).ToBitmap(out bits);
 			Assert.Equal(new Size(16, 8), bits.Size);
+		}
+
+		class PostedChanges : SynchronizationContext
+		{
+			public readonly global::System.Collections.Concurrent.BlockingCollection<Action> Posted = new global::System.Collections.Concurrent.BlockingCollection<Action>();
+			public override void Post(SendOrPostCallback d, object state) { Posted.Add(() => d(state)); }
+		}
+
+		[Fact]
+		public void AFolderCreatedOnDiskJoinsTheFolderCollectionOnTheThreadThatMadeIt()
+		{
+			PostedChanges context = new PostedChanges();
+			SynchronizationContext previous = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(context);
+			FolderCollection folders = new FolderCollection(new global::System.IO.DirectoryInfo(m_folder));
+			SynchronizationContext.SetSynchronizationContext(previous);
+
+			Directory.CreateDirectory(Path.Combine(m_folder, "sub"));
+			Action change;
+			Assert.True(context.Posted.TryTake(out change, 10000));
+			Assert.Equal(0, folders.Count);
+			change();
+			Assert.Equal(Path.Combine(m_folder, "sub"), folders[0].FullName);
 		}
 	}
 }

@@ -16,6 +16,11 @@ namespace Jaltevio.IO
         /// Watches the directory for new subfolders only; each folder has its own watcher.
         /// </summary>
         private global::System.IO.FileSystemWatcher m_watcher;
+        /// <summary>
+        /// The context of the thread that made the collection; watcher events change the collection
+        /// through it, so it is not changed on a watcher thread while its own thread uses it.
+        /// </summary>
+        private global::System.Threading.SynchronizationContext m_context = global::System.Threading.SynchronizationContext.Current;
         //-----------------------------------------------------------------------
 
 		public FolderCollection() {}
@@ -90,11 +95,22 @@ namespace Jaltevio.IO
 		}
 
 		/// <summary>
+		/// Makes a change on the collection's own thread, or here when it had no context.
+		/// </summary>
+		private void Change( global::System.Threading.SendOrPostCallback change )
+		{
+			if ( m_context != null )
+				m_context.Post( change, null );
+			else
+				change( null );
+		}
+
+		/// <summary>
 		/// Runs on a watcher thread, not the UI thread.
 		/// </summary>
 		private void OnFolderCreated( object sender, global::System.IO.FileSystemEventArgs e )
 		{
-			this.Add ( new Jaltevio.IO.Folder ( e.FullPath ) );
+			Change( delegate { this.Add ( new Jaltevio.IO.Folder ( e.FullPath ) ); } );
 		}
 
 		private void OnFolderChanged( object sender, global::System.IO.FileSystemEventArgs e )
@@ -106,7 +122,7 @@ namespace Jaltevio.IO
 
 		private void OnFolderDeleted( object sender, global::System.IO.FileSystemEventArgs e )
 		{
-			this.Remove ( (sender as FileSystemWatcher).FileSystemObject as Jaltevio.IO.Folder );
+			Change( delegate { this.Remove ( (sender as FileSystemWatcher).FileSystemObject as Jaltevio.IO.Folder ); } );
 		}
 
 		/// <summary>
@@ -115,8 +131,10 @@ namespace Jaltevio.IO
 		/// </summary>
 		private void OnFolderRenamed( object sender, global::System.IO.RenamedEventArgs e )
 		{
-			this.Remove ( (sender as FileSystemWatcher).FileSystemObject as Jaltevio.IO.Folder );
-			this.Add ( new Jaltevio.IO.Folder ( e.FullPath ) );
+			Change( delegate {
+				this.Remove ( (sender as FileSystemWatcher).FileSystemObject as Jaltevio.IO.Folder );
+				this.Add ( new Jaltevio.IO.Folder ( e.FullPath ) );
+			} );
 		}
 	}
 }
