@@ -234,5 +234,26 @@ namespace Jaltevio.Tests
 				Assert.Equal(150m, ((global::System.Windows.Forms.NumericUpDown)bar.Controls.Find("m_numericMax", true)[0]).Value);
 			}
 		}
+
+		class IdleTask : AtomicTask
+		{
+			public override void Run() { }
+			public override void Abort() { }
+		}
+
+		[Fact]
+		public void ASplittedTaskAddsATaskFromAnotherThreadOnlyOnceCancelOrTheTickLetsGoOfItsList()
+		{
+			SplittedTask tasks = new SplittedTask(false);
+			global::System.Threading.Thread adder = new global::System.Threading.Thread(() => tasks.Add(new IdleTask()));
+			// What Cancel, Count and the timer tick hold while they use the list.
+			lock (tasks)
+			{
+				adder.Start();
+				Assert.False(adder.Join(500));
+			}
+			adder.Join();
+			Assert.Equal(1, tasks.Count);
+		}
 	}
 }

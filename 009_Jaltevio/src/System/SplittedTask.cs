@@ -92,7 +92,7 @@ namespace Jaltevio.System
 
         public void Add (AtomicTask task)
         {
-            lock (m_atomicTasks)
+            lock (this)
             {
                 // Scheduled tasks are kept in ascending time order among the scheduled entries; an
                 // unscheduled task, or one later than all others, goes to the end.
@@ -119,7 +119,7 @@ namespace Jaltevio.System
 
         public void Remove (AtomicTask task)
         {
-            lock (m_atomicTasks)
+            lock (this)
             {
                 m_atomicTasks.Remove (task);
             }
@@ -129,8 +129,8 @@ namespace Jaltevio.System
         {
             get
             {
-                // Count and Cancel lock on this, while Add and Remove lock on the collection, so
-                // the two groups do not exclude each other.
+                // Every use of the list locks on this, so Add, Remove, Cancel and the timer tick
+                // exclude each other.
                 lock (this)
                 {
                     return m_atomicTasks.Count;
