@@ -273,6 +273,35 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void AnUncalibratedProScanStageMovesWithinItsConfiguredLimits()
+		{
+			var stage = BehindTheLicenceCheck<Jaltevio.Microscopy.Prior.ProScan.Stage>();
+			var flags = global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic;
+			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_scan", flags).SetValue(stage, new PRIORLib.ScanClass());
+			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_xyStage", flags).SetValue(stage, new PRIORLib.StageClass());
+			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_zStage", flags).SetValue(stage, new PRIORLib.ZClass());
+			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_encoder", flags).SetValue(stage, new PRIORLib.EncodersClass());
+			ReadSettings(stage, "<ProScan><Port>1</Port><ShowProtocolWindow>false</ShowProtocolWindow><Axes>X|Y|Z</Axes>"
+				+ ProScanAxis("X") + ProScanAxis("Y") + ProScanAxis("Z")
+				+ "<PowerAmplifiers>1</PowerAmplifiers><RefreshIntervalInMs>100</RefreshIntervalInMs><TimeOutInS>5</TimeOutInS></ProScan>");
+			stage.Open = true;
+			try
+			{
+				// The user declines the calibration that the program offers after Initialize.
+				stage.Initialize();
+				stage.WaitMoveEnd = true;
+				stage.MoveTo(new Position(80.0, -3.0, 1.25));
+
+				Assert.Equal(new double?[] { 50.0, -3.0, 1.25 }, new[] { stage.Position.X, stage.Position.Y, stage.Position.Z });
+				Assert.Equal(-50.0, stage.MinPosition.X);
+			}
+			finally
+			{
+				stage.Open = false;
+			}
+		}
+
+		[Fact]
 		public void StageDriversAreLoadedButAddNoDeviceWhileTheirLicenceIsRefused()
 		{
 			string folder = global::System.IO.Path.GetDirectoryName(typeof(MicroscopyTests).Assembly.Location);

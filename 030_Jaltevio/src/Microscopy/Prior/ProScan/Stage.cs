@@ -348,6 +348,17 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 			m_timer.Interval = xmlReader.ReadElementContentAsInt("RefreshIntervalInMs", String.Empty);
 			m_timeout = xmlReader.ReadElementContentAsInt("TimeOutInS", String.Empty);
 
+			// Until Calibrate reads the end stops, a move is bounded by the configured limits only.
+			m_hardwareMinPosition = new Position(m_axes);
+			m_hardwareMaxPosition = new Position(m_axes);
+			for (int x = 0; x < axes.Length; x++)
+			{
+				m_hardwareMinPosition[m_axesArray[x]] = m_minimum[x] ?? double.MinValue;
+				m_hardwareMaxPosition[m_axesArray[x]] = m_maximum[x] ?? double.MaxValue;
+			}
+			m_minPosition = new Position(m_hardwareMinPosition);
+			m_maxPosition = new Position(m_hardwareMaxPosition);
+
 			m_acceleration.PropertyChanged += OnAcceleration_PropertyChanged;
 			m_speed.PropertyChanged += OnSpeed_PropertyChanged;
 
