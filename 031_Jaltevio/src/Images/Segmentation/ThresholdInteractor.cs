@@ -309,8 +309,11 @@ namespace Jaltevio.Images.Segmentation
             if (image == null || imageView == null)
                 return;
 
-            // A negative IndexOf result is not checked here, unlike the one-interval handler.
-            IImageViewer viewer = imageView.Viewables()[imageView.Data.IndexOf(image)] as IImageViewer;
+            int index = imageView.Data.IndexOf(image);
+            if (index < 0)
+                return;
+
+            IImageViewer viewer = imageView.Viewables()[index] as IImageViewer;
 
             if (viewer == null)
                 return;
