@@ -54,6 +54,43 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
+		/// A rectangle still pending in Draw mode goes into the mask it was drawn on when the tool is
+		/// given another mask, which keeps its pixels.
+		/// </summary>
+		[Fact]
+		public void APendingRectangleGoesIntoItsOwnMaskWhenAnotherIsAssigned()
+		{
+			string path = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), global::System.IO.Path.GetRandomFileName() + ".png");
+			try
+			{
+				ActivitiesTests.FillModeOn(path, 60, 50, new[] { 5, 5, 10, 0 });
+				var editing = Aphelion4.Application.Activities.Find<Editing>();
+				var drawing = ActivitiesTests.Field<Jaltevio.Drawing.DrawingTool>(editing, "m_drawingTool");
+				var tool = ActivitiesTests.Field<BinaryImageEditingTool>(editing, "m_bieTool");
+				var mask = tool.BinaryImage;
+				var other = (IImage)((global::System.ICloneable)mask).Clone();
+				double[] before = new double[1], drawn = new double[1], kept = new double[1];
+				Jaltevio.Images.Measurements.Functions.Volume(other, ref before);
+				tool.Commands.Draw.Execute();
+				tool.Commands.ShapeType[Jaltevio.Geometry.TwoD.ShapeDrawingModeEnum.sdmRectangle].Execute();
+				drawing.Commands.BeginDrawing[Jaltevio.Drawing.DrawingModeEnum.dmRectangle].Execute(new global::System.Drawing.PointF(30, 20), null);
+				drawing.Commands.AddPoint.Execute(new global::System.Drawing.PointF(50, 40), null);
+				drawing.Commands.EndDrawing[Jaltevio.Drawing.DrawingModeEnum.dmRectangle].Execute();
+				tool.BinaryImage = other;
+				tool.BinaryImage = mask;
+				Jaltevio.Images.Measurements.Functions.Volume(mask, ref drawn);
+				Jaltevio.Images.Measurements.Functions.Volume(other, ref kept);
+				Assert.True(drawn[0] > before[0]);
+				Assert.Equal(before[0], kept[0]);
+			}
+			finally
+			{
+				Aphelion4.Application.CurrentActivity = Aphelion4.Application.Activities.Find<Aphelion4.Activities.Measurements>();
+				global::System.IO.File.Delete(path);
+			}
+		}
+
+		/// <summary>
 		/// An image with a ROI of two rectangles: Copy ROI(s) To New Image(s) of the 2D image view's
 		/// context menu adds an image of each rectangle's size holding the pixels under it; with the
 		/// second rectangle selected in the ROI, only that one.

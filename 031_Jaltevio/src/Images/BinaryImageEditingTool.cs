@@ -1106,6 +1106,8 @@ namespace Jaltevio.Images
       // tool's palette does not stay on an image it no longer edits.
       if (m_binaryImage != null)
       {
+        // A pending draw or erase shape is burned into the image it was drawn on.
+        CurrentShape = null;
         ((Image)m_binaryImage).Palette = m_savedPalette;
       }
 
