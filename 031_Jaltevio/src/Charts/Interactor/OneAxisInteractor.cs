@@ -68,11 +68,11 @@ namespace Jaltevio.Charts.Interactor
         /// <summary>
         /// Lower boundary data index of resized selected range.
         /// </summary>
-        private int m_lastIndexLow;
+        protected int m_lastIndexLow;
         /// <summary>
         /// Upper boundary data index of resized selected range.
         /// </summary>
-        private int m_lastIndexHigh;
+        protected int m_lastIndexHigh;
         /// <summary>
         /// For colors.
         /// </summary>

@@ -83,11 +83,9 @@ namespace Jaltevio.Charts.Interactor
                     UnHighlightProfile();
 
                     // After a resize the crosses are placed from the stored range bounds rather
-                    // than the mouse point. Each bound is cast to int and used as a point index,
-                    // so the range is taken to hold point indices; for example, a Minimum of 12.7
-                    // marks point 12.
-                    HighlightProfileStart((int)(m_selectedRanges[m_mouseOverRangeIndex].Minimum));
-                    HighlightProfileEnd((int)(m_selectedRanges[m_mouseOverRangeIndex].Maximum));
+                    // than the mouse point: the point indices that the drag found for them.
+                    HighlightProfileStart(m_lastIndexLow);
+                    HighlightProfileEnd(m_lastIndexHigh);
                 }
             }
 
