@@ -251,6 +251,20 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void AnEnumEditorSwitchedToAReadOnlyControlStaysDisabledWhenThatControlIsEnabled()
+		{
+			var writable = new DeviceControl(new LIString("Mode", false), WindowsTestFunctions.Mode.Fast, DeviceControlFeaturesEnum.dcfReadWrite);
+			var readOnly = new DeviceControl(new LIString("Mode", false), WindowsTestFunctions.Mode.Exact, DeviceControlFeaturesEnum.dcfRead);
+			using (var editor = new EnumExtendedPropertyEditor(writable))
+			{
+				editor.ExtendedProperty = readOnly;
+				readOnly.Enabled = false;
+				readOnly.Enabled = true;
+				Assert.False(editor.Enabled);
+			}
+		}
+
+		[Fact]
 		public void ThumbnailGalleryScrollsToItsLastRowAndShowsNewItemsOfTheSameCount()
 		{
 			using (var form = new Form { Size = new Size(400, 400) })

@@ -185,6 +185,7 @@ namespace Jaltevio.System
       Enabled = false;
       m_combo.Items.Clear();
       m_extendedProperty = value;
+      m_enumControl = null;
 
       if (m_extendedProperty != null) {
 
