@@ -431,11 +431,11 @@ namespace Jaltevio.Windows
         {
             isInteger = true;
             NumericTypeEnum t = (data as IImage).Format.NumericType;
-            // Formats up to Double use their full type range. Only formats after Double measure
-            // the actual data.
-            if (t <= NumericTypeEnum.ntDouble)
+            // Integer formats use their full type range. Floating point and complex formats
+            // measure the actual data.
+            if (t < NumericTypeEnum.ntFloat)
                 return Jaltevio.System.Helper.NumericTypeRange(t);
-            isInteger &= t < NumericTypeEnum.ntComplexF;
+            isInteger &= t < NumericTypeEnum.ntFloat;
             IRangeD rangeD = m_exactRangeEstimator.GetRange(data)[0];
             double m = (rangeD.Maximum + rangeD.Minimum) / 2;
             double d = (rangeD.Maximum - rangeD.Minimum) / 2;
