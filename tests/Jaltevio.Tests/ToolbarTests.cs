@@ -84,6 +84,23 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void ASplitButtonLeavesTheToolbarWithItsTemplate()
+		{
+			var bitmap = new global::System.Drawing.Bitmap(16, 16);
+			var template = new ToolbarTemplate(new LIString("Toolbar.Test"),
+				new CommandCenter.Template.Item("Tools", bitmap),
+				new CommandCenter.Template.Item("Tools.Zoom", bitmap));
+			using (var toolbar = new Toolbar(new LIString("Toolbar.Test")))
+			{
+				toolbar.Add(template);
+				Assert.IsType<ToolStripSplitButton>(Assert.Single(toolbar.Items.Cast<ToolStripItem>()));
+
+				toolbar.Remove(template);
+				Assert.Empty(toolbar.Items);
+			}
+		}
+
+		[Fact]
 		public void ToolbarButtonFollowsItsCommandsEnabledState()
 		{
 			var delete = new Command(new LIString("Command.Test.Delete"), new InputEvent("Toolbar.Test.Delete"));

@@ -222,7 +222,8 @@ public class Toolbar : ToolStripEx, ICommandCenter
 		}
 		else {
 			ToolStripMenuItem toolStripMenuItem = this.FindTag<ToolStripMenuItem>(node);
-			if (toolStripMenuItem != null) {
+			// A split button's node also holds the menu item of the child its main part runs.
+			if (toolStripMenuItem != null && toolStripMenuItem.Tag == node) {
 				ToolStripSplitButton toolStripSplitButton = this.FindTag<ToolStripSplitButton>(node.Parent);
 				if (toolStripSplitButton != null) toolStripSplitButton.DropDownItems.Remove(toolStripMenuItem);
 			}
