@@ -76,6 +76,21 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void ANodeOfAShapeSetInTheViewersOfAThreeDViewCanBeChecked()
+		{
+			using (var imageView = new Jaltevio.Images.ThreeD.ImageView())
+			{
+				imageView.Data.Add(new Jaltevio.Geometry.ShapeSet());
+				using (var view = new Jaltevio.Windows.ViewersView(imageView))
+				{
+					var tree = (Crownwood.DotNetMagic.Controls.TreeControl)view.Controls.Find("m_treeControlViewers", true)[0];
+					tree.Nodes[0].Checked = true;
+					Assert.True(tree.Nodes[0].Checked);
+				}
+			}
+		}
+
+		[Fact]
 		public void AClipPageOpensOnAnEmptyShapeSetWithItsBoxAsTheLimits()
 		{
 			var viewer = new IsoSurfaceViewer(new Jaltevio.Geometry.ShapeSet());

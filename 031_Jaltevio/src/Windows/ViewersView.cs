@@ -507,7 +507,7 @@ namespace Jaltevio.Windows
         private void OnTreeControlViewersAfterCheck(TreeControl tc, NodeEventArgs e)
         {
             Jaltevio.Images.ThreeD.IViewer viewer = e.Node.Tag as Jaltevio.Images.ThreeD.IViewer;
-            viewer.Visible = e.Node.Checked;
+            if (viewer != null) viewer.Visible = e.Node.Checked;
         }
 
         /// <summary>
