@@ -281,6 +281,26 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void BrightnessOnTheIntensityRangePageOfADoubleImageShiftsTheWindowOverItsValues()
+		{
+			var format = new Jaltevio.Images.UniformFormat(new Jaltevio.Images.StorageOrder("XY"));
+			format.NumericType = NumericTypeEnum.ntDouble;
+			var image = new Jaltevio.Images.Image(new Jaltevio.Geometry.Coordinates(2, 1), format);
+			image[new Jaltevio.Geometry.Coordinates(1, 0)] = 1.0;
+			var view = new Jaltevio.Images.ImageView();
+			view.Data.Add(image);
+			var viewer = (Jaltevio.Images.IImageViewer)view.Viewables()[0];
+			using (var page = new Jaltevio.Images.RangeEstimatorSelectionView(viewer))
+			{
+				page.Mode = Jaltevio.Images.RangeEstimatorSelectionView.ModeEnum.mManual;
+				page.Brightness = 0.25;
+				var range = ((Jaltevio.Images.ManualRangeEstimator)viewer.RangeEstimator).Range;
+				Assert.Equal(-0.25, range[0].Minimum, 9);
+				Assert.Equal(0.75, range[0].Maximum, 9);
+			}
+		}
+
+		[Fact]
 		public void ThumbnailGalleryScrollsToItsLastRowAndShowsNewItemsOfTheSameCount()
 		{
 			using (var form = new Form { Size = new Size(400, 400) })

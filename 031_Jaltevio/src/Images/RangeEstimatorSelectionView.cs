@@ -452,10 +452,10 @@ namespace Jaltevio.Images
             if ( data is IImage )
             {
                 var numericType = (data as IImage).Format.NumericType;
-                // Types up to ntComplexD, the last of the enum, use their full type range; later
-                // types would use the exact data range, and only those before the bit plane
-                // (ntUInt1) count as integer.
-                if ( numericType <= NumericTypeEnum.ntComplexD )
+                // Integer types use their full type range; floating point and complex types use
+                // the exact data range, and only those before the bit plane (ntUInt1) count as
+                // integer.
+                if ( numericType < NumericTypeEnum.ntFloat )
                     return Helper.NumericTypeRange(numericType);
                 else
                 {
