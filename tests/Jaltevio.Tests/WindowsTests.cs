@@ -265,6 +265,21 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void AScalarEditorSwitchedToAReadOnlyControlStaysDisabledWhenThatControlIsEnabled()
+		{
+			var writable = new ScalarDeviceControl(new LIString("Gain", false), 0.0, DeviceControlFeaturesEnum.dcfReadWrite, DeviceControlStateEnum.dcsNone, new Jaltevio.Math.RangeD(0, 10), 1);
+			var readOnly = new ScalarDeviceControl(new LIString("Gain", false), 0.0, DeviceControlFeaturesEnum.dcfRead, DeviceControlStateEnum.dcsNone, new Jaltevio.Math.RangeD(0, 10), 1);
+			writable.AllowedValues = readOnly.AllowedValues = new Jaltevio.System.Collections.Generic.Pair<object, LIString>[0];
+			using (var editor = new ScalarExtendedPropertyEditor(writable))
+			{
+				editor.ExtendedProperty = readOnly;
+				readOnly.Enabled = false;
+				readOnly.Enabled = true;
+				Assert.False(editor.Enabled);
+			}
+		}
+
+		[Fact]
 		public void BrightnessOfADoubleImageShiftsTheWindowOverItsValues()
 		{
 			var format = new Jaltevio.Images.UniformFormat(new Jaltevio.Images.StorageOrder("XY"));

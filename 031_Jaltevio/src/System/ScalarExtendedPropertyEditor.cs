@@ -72,6 +72,7 @@ namespace Jaltevio.System
             Enabled = false;
 
             m_scalarExtendedProperty = value;
+            m_scalarControl = null;
 
             if (m_scalarExtendedProperty != null)
             {
