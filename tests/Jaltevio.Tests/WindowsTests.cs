@@ -220,6 +220,17 @@ namespace Jaltevio.Tests
 			}
 		}
 
+		/// <summary>An interval given to its editor keeps its bounds.</summary>
+		[Fact]
+		public void AnIntervalGivenToItsEditorKeepsItsBounds()
+		{
+			using (var editor = new Jaltevio.Math.IntervalDArgumentEditor())
+			{
+				editor.Value = new Jaltevio.Math.IntervalD(0.25, 0.75);
+				Assert.Equal(new[] { 0.25, 0.75 }, new[] { ((Jaltevio.Math.IIntervalD)editor.Value)[0].Minimum, ((Jaltevio.Math.IIntervalD)editor.Value)[0].Maximum });
+			}
+		}
+
 		[Fact]
 		public void FunctionsOfAGroupGetAnEditorByArgumentTypeAndThoseWithoutOneAreLeftOut()
 		{

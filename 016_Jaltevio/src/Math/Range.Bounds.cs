@@ -94,10 +94,12 @@ namespace Jaltevio.Math
 		private IRangeD[] m_ranges;
 
 		/// <summary>
-		/// An interval of the given number of bands, each range [0, 0].
+		/// An interval of the given number of bands, each range [0, 0]; the handle is made now, so
+		/// the property events reach the engine through an empty proxy.
 		/// </summary>
 		public IntervalD(int dimension)
 		{
+			global::Jaltevio.Interop.SafeProxyHandle handle = this.ProxyHandle;
 			m_ranges = new IRangeD[dimension];
 			for (int band = 0; band < dimension; ++band)
 				m_ranges[band] = new RangeD();
@@ -109,6 +111,7 @@ namespace Jaltevio.Math
 		/// </summary>
 		public IntervalD(double minimum, double maximum)
 		{
+			global::Jaltevio.Interop.SafeProxyHandle handle = this.ProxyHandle;
 			m_ranges = new IRangeD[] { new RangeD(minimum, maximum) };
 			m_rangeIndexer = new RangeIndexer(this);
 		}
