@@ -101,6 +101,24 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void ATextBoxASpinBoxAndASeparatorLeaveTheToolbarWithTheirTemplate()
+		{
+			var bitmap = new global::System.Drawing.Bitmap(16, 16);
+			var template = new ToolbarTemplate(new LIString("Toolbar.Test"),
+				new CommandCenter.Template.TextBoxItem("Find", "", bitmap, null, CommandCenter.NodeOptionsEnum.noNone),
+				new CommandCenter.Template.Item("Separator1", "-"),
+				new CommandCenter.Template.TextBoxItem("Size", 1, bitmap, null, CommandCenter.NodeOptionsEnum.noNone) { IsInteger = true });
+			using (var toolbar = new Toolbar(new LIString("Toolbar.Test")))
+			{
+				toolbar.Add(template);
+				Assert.Equal(3, toolbar.Items.Count);
+
+				toolbar.Remove(template);
+				Assert.Empty(toolbar.Items);
+			}
+		}
+
+		[Fact]
 		public void ToolbarButtonFollowsItsCommandsEnabledState()
 		{
 			var delete = new Command(new LIString("Command.Test.Delete"), new InputEvent("Toolbar.Test.Delete"));

@@ -211,7 +211,7 @@ public class Toolbar : ToolStripEx, ICommandCenter
 
 	/// <summary>
 	/// A plain button is removed directly; otherwise the node is looked up as a drop-down entry,
-	/// then as a split button.
+	/// then as a split button, then as any other toolbar item tagged with it.
 	/// </summary>
 	private void OnNodeRemoved(object sender, ICollectionEventArgs e)
 	{
@@ -230,6 +230,13 @@ public class Toolbar : ToolStripEx, ICommandCenter
 			else {
 				ToolStripSplitButton toolStripSplitButton = this.FindTag<ToolStripSplitButton>(node);
 				if (toolStripSplitButton != null) Items.Remove(toolStripSplitButton);
+				else {
+					// Text boxes, spin boxes, sliders and separators are found by their Tag; a
+					// separator's node holds no item.
+					foreach (ToolStripItem item in Items) {
+						if (item.Tag == node) { Items.Remove(item); break; }
+					}
+				}
 			}
 		}
 	}
