@@ -235,6 +235,17 @@ namespace Jaltevio.Tests
 			}
 		}
 
+		[Fact]
+		public void AnEnumArrayEditorChecksTheMembersOfTheValueItIsGivenAndKeepsThemWhenAnotherIsChecked()
+		{
+			using (var editor = new EnumArrayArgumentEditor(typeof(DayOfWeek)))
+			{
+				editor.Value = new[] { DayOfWeek.Monday, DayOfWeek.Friday };
+				((Jaltevio.Windows.SmartComboBox)editor.Controls[0]).SetItemChecked((int)DayOfWeek.Sunday, true);
+				Assert.Equal(new[] { DayOfWeek.Sunday, DayOfWeek.Monday, DayOfWeek.Friday }, (DayOfWeek[])editor.Value);
+			}
+		}
+
 		class IdleTask : AtomicTask
 		{
 			public override void Run() { }

@@ -56,6 +56,13 @@ namespace Jaltevio.System
 				// assignment, even for the same array.
 				m_value = value as Array;
 
+				// Checks the array's members so the drop-down shows the value; the handler is off
+				// meanwhile, so checking does not assign a value of its own.
+				m_checkBoxComboBox.ItemCheck -= OnCheckBoxItemCheck;
+				for (int i = 0; i < m_checkBoxComboBox.Items.Count; i++)
+					m_checkBoxComboBox.SetItemChecked(i, m_value != null && Array.IndexOf(m_value, ((EnumArgumentEditor.Item)m_checkBoxComboBox.Items[i]).Value) >= 0);
+				m_checkBoxComboBox.ItemCheck += OnCheckBoxItemCheck;
+
 				if (m_valueChanged != null)
 					m_valueChanged.Invoke(this, EventArgs.Empty);
 			}
