@@ -246,6 +246,28 @@ namespace Jaltevio.Tests
 			}
 		}
 
+		class KeyedRangeTrackbar : RangeTrackbar
+		{
+			public void Press(int handle, global::System.Windows.Forms.Keys key)
+			{
+				m_currentCursor = handle;
+				OnKeyDown(new global::System.Windows.Forms.KeyEventArgs(key));
+			}
+		}
+
+		[Fact]
+		public void ARangeTrackbarKeepsItsFirstRangeWithinItsBoundsUnderKeysAndEdits()
+		{
+			using (var bar = new KeyedRangeTrackbar())
+			{
+				bar.Press(1, global::System.Windows.Forms.Keys.Left);
+				Assert.Equal(0.0, bar.Value.Minimum);
+
+				bar.Value.Maximum = 5;
+				Assert.Equal(1.0, bar.Value.Maximum);
+			}
+		}
+
 		class IdleTask : AtomicTask
 		{
 			public override void Run() { }

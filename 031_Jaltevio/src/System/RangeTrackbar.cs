@@ -170,6 +170,9 @@ namespace Jaltevio.System
       SetStyle(ControlStyles.ResizeRedraw, true);
       SetStyle(ControlStyles.AllPaintingInWmPaint, true);
       SetStyle(ControlStyles.UserPaint, true);
+
+      // The initial range is realigned on edits, as an assigned one is in SetValue.
+      HandleEvents(m_value, true);
     }
 
     [Category("Behavior")]
@@ -663,14 +666,14 @@ namespace Jaltevio.System
           break;
       }
 
-      // Without a selected handle, keys change nothing.
+      // Without a selected handle, keys change nothing. Steps are clamped like mouse moves.
       switch(m_currentCursor)
       {
         case 1:
-          Value.Minimum+=delta;
+          Value.Minimum=AlignedValue(Value.Minimum+delta);
           break;
         case 2:
-          Value.Maximum+=delta;
+          Value.Maximum=AlignedValue(Value.Maximum+delta);
           break;
       }
     }
