@@ -16,6 +16,11 @@ namespace PRIORLib
 
         internal const int Ok = 0;
         internal const int NotConnected = -10001;
+
+        /// <summary>
+        /// The serial port the controller is plugged into; nothing answers on the others.
+        /// </summary>
+        internal const int Port = 1;
     }
 
     /// <summary>
@@ -25,6 +30,10 @@ namespace PRIORLib
     {
         public int Connect(ref int Port)
         {
+            if (Port != Controller.Port)
+            {
+                return Controller.NotConnected;
+            }
             Controller.Connected = true;
             return Controller.Ok;
         }

@@ -301,6 +301,42 @@ namespace Jaltevio.Tests
 			}
 		}
 
+		/// <summary>
+		/// A ProScan stage set up as the tests above set it up, on the given port, not yet opened.
+		/// </summary>
+		static Jaltevio.Microscopy.Prior.ProScan.Stage ProScanStage(int port = 1)
+		{
+			var stage = BehindTheLicenceCheck<Jaltevio.Microscopy.Prior.ProScan.Stage>();
+			var flags = global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic;
+			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_scan", flags).SetValue(stage, new PRIORLib.ScanClass());
+			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_xyStage", flags).SetValue(stage, new PRIORLib.StageClass());
+			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_zStage", flags).SetValue(stage, new PRIORLib.ZClass());
+			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_encoder", flags).SetValue(stage, new PRIORLib.EncodersClass());
+			ReadSettings(stage, "<ProScan><Port>" + port + "</Port><ShowProtocolWindow>false</ShowProtocolWindow><Axes>X|Y|Z</Axes>"
+				+ ProScanAxis("X") + ProScanAxis("Y") + ProScanAxis("Z")
+				+ "<PowerAmplifiers>1</PowerAmplifiers><RefreshIntervalInMs>100</RefreshIntervalInMs><TimeOutInS>5</TimeOutInS></ProScan>");
+			return stage;
+		}
+
+		[Fact]
+		public void AProScanStageThatCannotReachItsControllerStaysClosedAndTriesAgain()
+		{
+			// No controller answers on port 2.
+			var stage = ProScanStage(2);
+
+			try
+			{
+				Assert.Throws<global::System.Exception>(() => stage.Open = true);
+				Assert.False(stage.Open);
+				// Opening again asks the controller again.
+				Assert.Throws<global::System.Exception>(() => stage.Open = true);
+			}
+			finally
+			{
+				GC.SuppressFinalize(stage);
+			}
+		}
+
 		[Fact]
 		public void StageDriversAreLoadedButAddNoDeviceWhileTheirLicenceIsRefused()
 		{

@@ -440,7 +440,10 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 					m_open = value;
 					if (m_open == true)
 					{
-						CheckProScanCommand("Connection to controller", m_scan.Connect(ref m_port));
+						// A failed connect leaves the stage closed, so setting Open again retries it.
+						int result = m_scan.Connect(ref m_port);
+						m_open = result == 0;
+						CheckProScanCommand("Connection to controller", result);
 					}
 					else
 					{
