@@ -338,6 +338,32 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void AProScanStageKeepsPollingAfterAMoveTheControllerRefuses()
+		{
+			var stage = ProScanStage();
+			var timer = (global::System.Windows.Forms.Timer)typeof(Jaltevio.Microscopy.Prior.ProScan.Stage)
+				.GetField("m_timer", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic).GetValue(stage);
+			stage.Open = true;
+			try
+			{
+				stage.Initialize();
+				stage.WaitMoveEnd = true;
+				// The link to the controller drops, so the move is refused.
+				new PRIORLib.ScanClass().DisConnect();
+				Assert.Throws<global::System.Exception>(() => stage.MoveTo(new Position(12.5, -3.0, 1.25)));
+
+				// The position is still polled.
+				Assert.True(timer.Enabled);
+			}
+			finally
+			{
+				int port = 1;
+				new PRIORLib.ScanClass().Connect(ref port);
+				stage.Open = false;
+			}
+		}
+
+		[Fact]
 		public void StageDriversAreLoadedButAddNoDeviceWhileTheirLicenceIsRefused()
 		{
 			string folder = global::System.IO.Path.GetDirectoryName(typeof(MicroscopyTests).Assembly.Location);

@@ -675,65 +675,74 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 				m_timer.Enabled = false;
 			}
 
-			CheckProScanCommand(
-				String.Format("MoveXYZtoAbsolute (X={0}, Y={1}, Z={2})", target_x, target_y, target_z),
-				m_scan.MoveXYZtoAbsolute(target_x, target_y, target_z));
-
-			//Remove Aux axes because it cannot move
-			CheckProScanCommand(
-				String.Format("MoveToAbsolute (Z={0})", target_z),
-				m_zStage.MoveToAbsolute(target_z));
-
-			m_moving = true;
-			if (m_waitMoveEnd)
+			try
 			{
-				Thread moveThread = new Thread(new ThreadStart(WaitForMoveCompletion));
-				moveThread.Name = "Move";
-				moveThread.IsBackground = true;
-				moveThread.Start();
+				CheckProScanCommand(
+					String.Format("MoveXYZtoAbsolute (X={0}, Y={1}, Z={2})", target_x, target_y, target_z),
+					m_scan.MoveXYZtoAbsolute(target_x, target_y, target_z));
 
-				// Join blocks the caller, so with WaitMoveEnd the move is synchronous. The worker
-				// thread only separates the polling loop.
-				moveThread.Join();
+				//Remove Aux axes because it cannot move
+				CheckProScanCommand(
+					String.Format("MoveToAbsolute (Z={0})", target_z),
+					m_zStage.MoveToAbsolute(target_z));
 
-				if (m_doJog)
+				m_moving = true;
+				if (m_waitMoveEnd)
 				{
-					SetAndCheckCoordinate(ref target_x, AxisEnum.aX, m_targetPosition as IPosition, jogOffset);
-					SetAndCheckCoordinate(ref target_y, AxisEnum.aY, m_targetPosition as IPosition, jogOffset);
-					// Z on the second leg is target minus offset, with no limit clamping.
-					target_z = m_targetPosition[AxisEnum.aZ].Value - jogOffset[AxisEnum.aZ].Value;
-					SetAndCheckCoordinate(ref target_aux, m_axisAux, m_targetPosition as IPosition, jogOffset);
-
-					CheckProScanCommand(
-						String.Format("MoveXYZtoAbsolute (X={0}, Y={1}, Z={2})", target_x, target_y, target_z),
-						m_scan.MoveXYZtoAbsolute(target_x, target_y, target_z));
-
-					//Remove Aux axes because it cannot move
-					CheckProScanCommand(
-						String.Format("MoveToAbsolute (Z={0})", target_z),
-						m_zStage.MoveToAbsolute(target_z));
-
-					m_moving = true;
-
-					moveThread = new Thread(new ThreadStart(WaitForMoveCompletion));
+					Thread moveThread = new Thread(new ThreadStart(WaitForMoveCompletion));
 					moveThread.Name = "Move";
 					moveThread.IsBackground = true;
 					moveThread.Start();
 
+					// Join blocks the caller, so with WaitMoveEnd the move is synchronous. The worker
+					// thread only separates the polling loop.
 					moveThread.Join();
+
+					if (m_doJog)
+					{
+						SetAndCheckCoordinate(ref target_x, AxisEnum.aX, m_targetPosition as IPosition, jogOffset);
+						SetAndCheckCoordinate(ref target_y, AxisEnum.aY, m_targetPosition as IPosition, jogOffset);
+						// Z on the second leg is target minus offset, with no limit clamping.
+						target_z = m_targetPosition[AxisEnum.aZ].Value - jogOffset[AxisEnum.aZ].Value;
+						SetAndCheckCoordinate(ref target_aux, m_axisAux, m_targetPosition as IPosition, jogOffset);
+
+						CheckProScanCommand(
+							String.Format("MoveXYZtoAbsolute (X={0}, Y={1}, Z={2})", target_x, target_y, target_z),
+							m_scan.MoveXYZtoAbsolute(target_x, target_y, target_z));
+
+						//Remove Aux axes because it cannot move
+						CheckProScanCommand(
+							String.Format("MoveToAbsolute (Z={0})", target_z),
+							m_zStage.MoveToAbsolute(target_z));
+
+						m_moving = true;
+
+						moveThread = new Thread(new ThreadStart(WaitForMoveCompletion));
+						moveThread.Name = "Move";
+						moveThread.IsBackground = true;
+						moveThread.Start();
+
+						moveThread.Join();
+					}
+
+					m_doJog = false;
+
+					UpdatePosition();
+					if (PositionChanged != null)
+					{
+						PositionChanged(this, new PositionChangeEventArgs(m_position, m_position));
+					}
+
+					m_targetPosition = null;
 				}
-
-				m_doJog = false;
-
-				UpdatePosition();
-				if (PositionChanged != null)
+			}
+			finally
+			{
+				// Polling paused for the wait resumes even when a command of the move fails.
+				if (m_waitMoveEnd)
 				{
-					PositionChanged(this, new PositionChangeEventArgs(m_position, m_position));
+					m_timer.Enabled = true;
 				}
-
-				m_targetPosition = null;
-
-				m_timer.Enabled = true;
 			}
 		}
 
