@@ -40,6 +40,10 @@ namespace PRIORLib
 
         public int DisConnect()
         {
+            if (!Controller.Connected)
+            {
+                return Controller.NotConnected;
+            }
             Controller.Connected = false;
             return Controller.Ok;
         }

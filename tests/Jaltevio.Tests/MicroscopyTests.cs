@@ -364,6 +364,24 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void AProScanStageCollectedWhileOpenDoesNotThrowWhenItsControllerRefusesToDisconnect()
+		{
+			var stage = ProScanStage();
+			stage.Open = true;
+			// The link to the controller drops, so disconnecting is refused.
+			new PRIORLib.ScanClass().DisConnect();
+			try
+			{
+				// What the finalizer thread runs when the stage is collected.
+				typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetMethod("Finalize", global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic).Invoke(stage, null);
+			}
+			finally
+			{
+				GC.SuppressFinalize(stage);
+			}
+		}
+
+		[Fact]
 		public void StageDriversAreLoadedButAddNoDeviceWhileTheirLicenceIsRefused()
 		{
 			string folder = global::System.IO.Path.GetDirectoryName(typeof(MicroscopyTests).Assembly.Location);

@@ -169,7 +169,15 @@ namespace Jaltevio.Microscopy.Prior.ProScan
 				m_timer.Enabled = false;
 			}
 
-			Open = false;
+			// A throw on the finalizer thread ends the process; a refused disconnect is already
+			// traced by CheckProScanCommand.
+			try
+			{
+				Open = false;
+			}
+			catch (Exception)
+			{
+			}
 		}
 
 		void OnTimer_Tick(object sender, EventArgs e)
