@@ -194,6 +194,20 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void ADoubleClickMovesAnOriginLeftJustPastTheGridByASmallerRebuildToTheClickedCell()
+		{
+			// Four columns with the origin on the last, then rebuilt with three, keeping the origin.
+			KernelView view = new KernelView(3, 4, 3, 0);
+			view.CreateWeightsTextbox(3, 3);
+			global::System.Windows.Forms.TextBox box = (global::System.Windows.Forms.TextBox)view.GetTable().GetControlFromPosition(1, 2);
+
+			view.OnWeigthBoxDoubleClick(box, global::System.EventArgs.Empty);
+
+			Assert.Equal(new[] { 1, 2 }, view.Origin);
+			Assert.Equal(global::System.Drawing.Color.DarkOrange, box.BackColor);
+		}
+
+		[Fact]
 		public void ARectangleDrawnThroughTheModeCommandsGoesToTheCurrentSetAndIsSelected()
 		{
 			DrawingTool tool = new DrawingTool();

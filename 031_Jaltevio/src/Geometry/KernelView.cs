@@ -219,7 +219,7 @@ namespace Jaltevio.Geometry
         public void OnWeigthBoxDoubleClick(object sender, EventArgs e)
         {
             TextBox tb;
-            if (m_origin[0] > -1 && m_origin[0] < m_tableLayoutPanel.ColumnCount + 1 && m_origin[1] > -1 && m_origin[1] < m_tableLayoutPanel.RowCount + 1)
+            if (m_origin[0] > -1 && m_origin[0] < m_tableLayoutPanel.ColumnCount && m_origin[1] > -1 && m_origin[1] < m_tableLayoutPanel.RowCount)
             {
                 TextBox tbp = m_tableLayoutPanel.GetControlFromPosition(m_origin[0], m_origin[1]) as TextBox;
                 tbp.BackColor = SystemColors.Window;
