@@ -288,5 +288,40 @@ namespace Jaltevio.Tests
 			adder.Join();
 			Assert.Equal(1, tasks.Count);
 		}
+
+		// Adds an item that nothing else holds, so that a collection frees it.
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static WeakReference AddUnheld(Jaltevio.System.Collections.Generic.WeakCollectionImpl<object> collection)
+		{
+			object item = new object();
+			collection.Add(item);
+			return new WeakReference(item);
+		}
+
+		[Fact]
+		public void AWeakCollectionsOpenEnumeratorGoesOnOverItsItemsWhenASecondOneStartsAfterOneIsFreed()
+		{
+			var collection = new Jaltevio.System.Collections.Generic.WeakCollectionImpl<object>();
+			object first = new object(), last = new object();
+			collection.Add(first);
+			WeakReference freed = AddUnheld(collection);
+			collection.Add(last);
+			var items = new global::System.Collections.Generic.List<object>();
+			using (var open = collection.GetEnumerator())
+			{
+				GC.Collect();
+				GC.WaitForPendingFinalizers();
+				GC.Collect();
+				Assert.False(freed.IsAlive);
+				using (var second = collection.GetEnumerator())
+				{
+					while (open.MoveNext())
+						items.Add(open.Current);
+				}
+			}
+			Assert.Equal(new[] { first, last }, items);
+			GC.KeepAlive(first);
+			GC.KeepAlive(last);
+		}
 	}
 }

@@ -23,8 +23,10 @@ namespace Jaltevio.System.Collections.Generic
 			public Enumerator(WeakCollectionImpl<T_Item> collection)
 			{
 				m_collection = collection;
-				// Compress runs before the count is taken, so m_count matches the compacted list.
-				collection.Compress();
+				// Compress runs before the count is taken, so m_count matches the compacted list;
+				// it is skipped while another enumerator is open, as its count must stay valid.
+				if (collection.m_enumeratorCount == 0)
+					collection.Compress();
 				// Each live enumerator is counted on the collection; DetachFromCollection undoes
 				// this exactly once.
 				m_collection.m_enumeratorCount++;

@@ -64,8 +64,10 @@ namespace Jaltevio.System.Collections.Generic
 			{
 				m_collection = collection;
 				// Compacting before the count is taken means the walk starts over only the entries
-				// that were left after compaction.
-				m_collection.Compress();
+				// that were left after compaction; it is skipped while another walk is open, as its
+				// count must stay valid.
+				if(m_collection.m_enumeratorCount == 0)
+					m_collection.Compress();
 				// Each live enumerator is counted on the collection and must be disposed so the
 				// count drops again.
 				m_collection.m_enumeratorCount++;
