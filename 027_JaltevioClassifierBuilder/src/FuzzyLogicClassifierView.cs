@@ -197,6 +197,7 @@ namespace Jaltevio.ClassifierBuilder
             // 
             resources.ApplyResources( this.Variable, "Variable" );
             this.Variable.Name = "Variable";
+            this.Variable.SortMode = global::System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             this.Variable.ReadOnly = true;
             // 
             // Type
@@ -216,6 +217,7 @@ namespace Jaltevio.ClassifierBuilder
             // 
             resources.ApplyResources( this.Max, "Max" );
             this.Max.Name = "Max";
+            this.Max.SortMode = global::System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // SD
             // 
@@ -223,17 +225,20 @@ namespace Jaltevio.ClassifierBuilder
             this.SD.DefaultCellStyle = SDCellStyle;
             resources.ApplyResources( this.SD, "SD" );
             this.SD.Name = "SD";
+            this.SD.SortMode = global::System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             this.SD.ReadOnly = true;
             // 
             // Factor
             // 
             resources.ApplyResources( this.Factor, "Factor" );
             this.Factor.Name = "Factor";
+            this.Factor.SortMode = global::System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // Weight
             // 
             resources.ApplyResources( this.Weight, "Weight" );
             this.Weight.Name = "Weight";
+            this.Weight.SortMode = global::System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // FuzzyLogicClassifierView
             // 

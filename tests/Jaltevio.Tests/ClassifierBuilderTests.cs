@@ -71,5 +71,50 @@ namespace Jaltevio.Tests
 					Directory.Delete(folder, true);
 			}
 		}
+
+		// A fuzzy classifier of one class over two variables, Area from 0 to 10 and Length from 0 to 2,
+		// in the view that edits it, on a shown form.
+		static global::System.Windows.Forms.DataGridView ShownFuzzyView(out Jaltevio.Math.Classification.FuzzyLogic.IClassifier classifier, out global::System.Windows.Forms.Form form)
+		{
+			double[][][] learning = { new[] { new[] { 0.0, 0.0 }, new[] { 10.0, 2.0 } } };
+			var types = new[] { new[] { Jaltevio.Math.Classification.FuzzyLogic.VariableTypeEnum.vtTrapezoidal, Jaltevio.Math.Classification.FuzzyLogic.VariableTypeEnum.vtTrapezoidal } };
+			var generator = new Jaltevio.Math.Classification.FuzzyLogic.ClassifierGenerator();
+			generator.AutoWeights = false;
+			classifier = generator.Classifier(learning, learning, types, new[] { new[] { 1.0, 1.0 } }, 0.6, out double evaluation);
+			var attributes = new LIStringCollection();
+			attributes.Add(new LIString("Area", false));
+			attributes.Add(new LIString("Length", false));
+			ExtendedPropertiesHelper.Value[classifier, Project.m_attributesClassifierPropertyName] = attributes;
+			var view = new FuzzyLogicClassifierView();
+			view.Classifier = classifier;
+			form = new global::System.Windows.Forms.Form();
+			form.Controls.Add(view);
+			form.Show();
+			return view.Controls.OfType<global::System.Windows.Forms.DataGridView>().Single();
+		}
+
+		static void Edit(global::System.Windows.Forms.DataGridView grid, int column, int row, string text)
+		{
+			grid.CurrentCell = grid[column, row];
+			grid.BeginEdit(true);
+			grid.EditingControl.Text = text;
+			grid.EndEdit();
+		}
+
+		[Fact]
+		public void AWeightTypedInTheFuzzyViewAfterAHeaderClickGoesToTheVariableOfItsRow()
+		{
+			var grid = ShownFuzzyView(out var classifier, out var form);
+			using (form)
+			{
+				// A click on the Max header, as a user gives it, and the weight typed in the first row.
+				typeof(global::System.Windows.Forms.DataGridView).GetMethod("OnColumnHeaderMouseClick", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance)
+					.Invoke(grid, new object[] { new global::System.Windows.Forms.DataGridViewCellMouseEventArgs(3, -1, 0, 0, new global::System.Windows.Forms.MouseEventArgs(global::System.Windows.Forms.MouseButtons.Left, 1, 0, 0, 0)) });
+				Edit(grid, 6, 0, "7");
+
+				int variable = grid[0, 0].Value.Equals("Area") ? 0 : 1;
+				Assert.Equal(7.0, classifier.VariableWeight[0, variable]);
+			}
+		}
 	}
 }
