@@ -83,7 +83,8 @@ namespace Jaltevio.ClassifierBuilder
                     break;
                 case 2:
                     // Numbers are parsed with the invariant culture to match how UpdateGrid
-                    // formats them; text that does not parse throws here.
+                    // formats them; text that does not parse never gets here, as
+                    // OnDataGridViewCellValidating keeps the edit open.
                     m_classifier.VariableRange[m_classIndex, e.RowIndex].Minimum = double.Parse( value, NumberFormatInfo.InvariantInfo );
                     break;
                 case 3:
@@ -100,6 +101,15 @@ namespace Jaltevio.ClassifierBuilder
             // Fire an event in case a user of the classifier view needs to do something.
             if ( m_cellEdited != null )
                 m_cellEdited.Invoke( this, EventArgs.Empty );
+        }
+
+        /// <summary>
+        /// Keeps the edit of a Min, Max, Factor or Weight cell open until its text parses as
+        /// OnDataGridViewCellEndEdit parses it.
+        /// </summary>
+        private void OnDataGridViewCellValidating( object sender, DataGridViewCellValidatingEventArgs e )
+        {
+            e.Cancel = e.ColumnIndex > 1 && !double.TryParse( e.FormattedValue as string, NumberStyles.Float | NumberStyles.AllowThousands, NumberFormatInfo.InvariantInfo, out _ );
         }
 
         /// <summary>
@@ -192,6 +202,7 @@ namespace Jaltevio.ClassifierBuilder
             resources.ApplyResources( this.m_dataGridView, "m_dataGridView" );
             this.m_dataGridView.Name = "m_dataGridView";
             this.m_dataGridView.CellEndEdit += new global::System.Windows.Forms.DataGridViewCellEventHandler( this.OnDataGridViewCellEndEdit );
+            this.m_dataGridView.CellValidating += new global::System.Windows.Forms.DataGridViewCellValidatingEventHandler( this.OnDataGridViewCellValidating );
             // 
             // Variable
             // 

@@ -116,5 +116,21 @@ namespace Jaltevio.Tests
 				Assert.Equal(7.0, classifier.VariableWeight[0, variable]);
 			}
 		}
+
+		[Fact]
+		public void TextThatIsNoNumberTypedInTheFuzzyViewKeepsTheVariablesMinimum()
+		{
+			var grid = ShownFuzzyView(out var classifier, out var form);
+			using (form)
+			{
+				Edit(grid, 2, 1, "abc");
+				grid.CancelEdit();
+				Edit(grid, 2, 1, "");
+				grid.CancelEdit();
+
+				Assert.Equal(0.0, classifier.VariableRange[0, 1].Minimum);
+				Assert.Equal("0", grid[2, 1].Value);
+			}
+		}
 	}
 }
