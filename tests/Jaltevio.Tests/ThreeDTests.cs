@@ -53,6 +53,35 @@ namespace Jaltevio.Tests
 			}
 		}
 
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static ThresholdView ThresholdViewOfAViewerLetGo(out WeakReference viewer)
+		{
+			var image = new Jaltevio.Images.Image(new Jaltevio.Geometry.Coordinates(4, 3, Jaltevio.Geometry.AxisEnum.X | Jaltevio.Geometry.AxisEnum.Y), new Jaltevio.Images.UniformFormat(new Jaltevio.Images.StorageOrder("XY")));
+			var volumeViewer = new VolumeViewer(image);
+			viewer = new WeakReference(volumeViewer);
+			return new ThresholdView(volumeViewer);
+		}
+
+		[Fact]
+		public void AThresholdViewsHandleMovesOnceItsViewerIsCollected()
+		{
+			WeakReference viewer;
+			using (var view = ThresholdViewOfAViewerLetGo(out viewer))
+			{
+				var first = (GraphicComboBox)view.Controls.Find("m_gcb1", true)[0];
+				first.SelectedIndex = 1;
+				GC.Collect();
+				GC.WaitForPendingFinalizers();
+				GC.Collect();
+				Assert.False(viewer.IsAlive);
+
+				var range = (RangeTrackbarExWithNumericText)view.Controls.Find("m_rangeTrackbarTh1", true)[0];
+				range.Value.Maximum = range.Value.Maximum + 1;
+
+				Assert.Null(view.GetBinaryImage(0));
+			}
+		}
+
 		[Fact]
 		public void AVolumeViewersClipPageWhoseBoxIsNotPlacedGetsNoTab()
 		{

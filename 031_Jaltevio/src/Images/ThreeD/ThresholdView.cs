@@ -412,7 +412,7 @@ namespace Jaltevio.Images.ThreeD
     private void OnButtonCreateBinaryImages_Click(object sender, EventArgs e)
     {
       if (m_gcb1.SelectedItem == null) return;
-      if (Jaltevio.Library.ScriptableApplication != null && Viewer.Data is Jaltevio.Images.IImage)
+      if (Jaltevio.Library.ScriptableApplication != null && Viewer?.Data is Jaltevio.Images.IImage)
       {
         Jaltevio.Images.Image temp;
         for (int i = 0; i < 3; ++i)
@@ -426,7 +426,7 @@ namespace Jaltevio.Images.ThreeD
     private void OnButtonCreateLabelImage_Click(object sender, EventArgs e)
     {
       if (m_gcb1.SelectedItem == null) return;
-      if (Jaltevio.Library.ScriptableApplication != null && Viewer.Data is Jaltevio.Images.IImage)
+      if (Jaltevio.Library.ScriptableApplication != null && Viewer?.Data is Jaltevio.Images.IImage)
       {
         Jaltevio.Images.Image[] images = new Jaltevio.Images.Image[3];
         images[0] = GetBinaryImage(0);
@@ -470,7 +470,7 @@ namespace Jaltevio.Images.ThreeD
     private void OnButtonMergeCreateBinaryImage_Click(object sender, EventArgs e)
     {
       if (m_gcb1.SelectedItem == null) return;
-      if (Jaltevio.Library.ScriptableApplication != null && Viewer.Data is Jaltevio.Images.IImage)
+      if (Jaltevio.Library.ScriptableApplication != null && Viewer?.Data is Jaltevio.Images.IImage)
       {
         Jaltevio.Images.Image[] images = new Jaltevio.Images.Image[3];
         images[0] = GetBinaryImage(0);
@@ -578,6 +578,8 @@ namespace Jaltevio.Images.ThreeD
     /// </summary>
     private void UpdatePalette()
     {
+      // A collected viewer has no data to map and no palette to show.
+      if (Viewer == null) return;
       m_palette = new Jaltevio.Drawing.Palette(256);
       Jaltevio.System.ExtendedPropertiesHelper.Name[m_palette] = new Jaltevio.System.LIString("ThresholdView.InternalPalette.Threshold");
       for (int i = 0; i < 256; ++i)
