@@ -83,6 +83,33 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void ASurfaceMapPageDisposedWhileShownNoLongerListsAddedTextureImages()
+		{
+			var images = new Jaltevio.Images.ImageCollection();
+			var previous = SurfaceMapViewerPropertiesView.TextureImages;
+			SurfaceMapViewerPropertiesView.TextureImages = images;
+			try
+			{
+				var size = new Jaltevio.Geometry.Coordinates(4, 3, Jaltevio.Geometry.AxisEnum.X | Jaltevio.Geometry.AxisEnum.Y);
+				var viewer = new SurfaceMapViewer(new Jaltevio.Images.Image(size, new Jaltevio.Images.UniformFormat(new Jaltevio.Images.StorageOrder("XY"))));
+				var view = new SurfaceMapViewerPropertiesView(viewer);
+				var texture = (global::System.Windows.Forms.ComboBox)view.Controls.Find("m_comboBoxTexture", true)[0];
+				view.SuspendUpdate = false;
+				Assert.Equal(1, texture.Items.Count);
+				view.Dispose();
+
+				images.Add(new Jaltevio.Images.Image(size, new Jaltevio.Images.UniformFormat(new Jaltevio.Images.StorageOrder("XY"))));
+
+				Assert.Equal(1, texture.Items.Count);
+				GC.KeepAlive(view);
+			}
+			finally
+			{
+				SurfaceMapViewerPropertiesView.TextureImages = previous;
+			}
+		}
+
+		[Fact]
 		public void AVolumeViewersClipPageWhoseBoxIsNotPlacedGetsNoTab()
 		{
 			var image = new Jaltevio.Images.Image(new Jaltevio.Geometry.Coordinates(4, 3, 2), new Jaltevio.Images.UniformFormat(new Jaltevio.Images.StorageOrder("XYZ")));

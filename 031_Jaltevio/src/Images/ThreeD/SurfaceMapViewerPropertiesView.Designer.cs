@@ -10,6 +10,14 @@ namespace Jaltevio.Images.ThreeD
             {
                 components.Dispose();
             }
+            // Suspending unhooks the static image collection's events, which would otherwise still
+            // call this panel on later changes; the viewer's event is unhooked too.
+            if(disposing)
+            {
+                SuspendUpdate = true;
+                var viewer = m_viewer.Target as Jaltevio.System.IPropertyChangeEvents;
+                if(viewer != null) viewer.PropertyChanged -= OnViewerPropertyChanged;
+            }
             base.Dispose(disposing);
         }
 
