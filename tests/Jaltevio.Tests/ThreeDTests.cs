@@ -147,6 +147,24 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void AClosedViewersViewNoLongerFollowsItsViewersVisibility()
+		{
+			using (var imageView = new Jaltevio.Images.ThreeD.ImageView())
+			{
+				var viewer = new IsoSurfaceViewer(new Jaltevio.Geometry.ShapeSet());
+				imageView.Data.Add(viewer);
+				Crownwood.DotNetMagic.Controls.Node node;
+				using (new Jaltevio.Windows.ViewersView(imageView))
+					node = ((Tags)viewer.Tag).Find<Jaltevio.Windows.ViewersView.Reference<Crownwood.DotNetMagic.Controls.Node>>().Target;
+				bool shown = node.Checked;
+
+				viewer.Visible = !viewer.Visible;
+
+				Assert.Equal(shown, node.Checked);
+			}
+		}
+
+		[Fact]
 		public void AClipPageOpensOnAnEmptyShapeSetWithItsBoxAsTheLimits()
 		{
 			var viewer = new IsoSurfaceViewer(new Jaltevio.Geometry.ShapeSet());

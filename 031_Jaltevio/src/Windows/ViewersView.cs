@@ -312,6 +312,13 @@ namespace Jaltevio.Windows
             this.SuspendUpdate = true;
 
             if (disposing && this.components != null) {
+                // Rebuilding on no viewables unhooks the handlers the last build put on the
+                // viewables, which outlive this view; the tab handler goes first so the cleared
+                // tabs do not drop the page remembered in the viewable's tags.
+                this.m_tabControlViewers.SelectedIndexChanged -= this.OnTabControlViewersSelectedIndexChanged;
+                this.m_viewables = new ObjectCollection();
+                this.UpdateTreeView();
+
                 // Only viewables that received a page list in AfterSelect are listed here; their
                 // pages are disposed because no tab owns them once the tabs are cleared.
                 foreach(IViewable viewable in this.m_viewablesToDispose) {
