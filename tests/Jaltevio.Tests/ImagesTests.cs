@@ -142,6 +142,26 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void AResolutionOnTheChannelAxisCanBeEditedForAnImageWithChannels()
+		{
+			var image = new Image(new Coordinates(4, 3, 3, AxisEnum.X | AxisEnum.Y | AxisEnum.B), new UniformFormat(new StorageOrder("BXY")));
+			var window = new ImageView();
+			window.Data.Add(image);
+			using (var view = new ResolutionView())
+			{
+				var resolution = new Resolution(AxisEnum.X | AxisEnum.Y | AxisEnum.B);
+				ExtendedPropertiesHelper.Name[resolution] = new LIString("channels", false);
+				var resolutions = new ResolutionCollection();
+				resolutions.Add(resolution);
+				view.Resolutions = resolutions;
+				view.Window = window;
+				view.CurrentResolution = resolution;
+
+				Assert.False((bool)typeof(ResolutionView).GetField("m_axesMismatch", global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance).GetValue(view));
+			}
+		}
+
+		[Fact]
 		public void ResolutionsReadBackFromTheirFileKeepTheirBaseAndScaleItsValues()
 		{
 			IUnit micrometre = Jaltevio.Measurements.Globals.Units["µm"];

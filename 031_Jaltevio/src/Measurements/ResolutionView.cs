@@ -1973,7 +1973,7 @@ namespace Jaltevio.Measurements
                 AxisEnum ImageAxes = (ToBeCalibrated is IImage) ? (ToBeCalibrated as IImage).Size.Axes : (ToBeCalibrated as IDevice).Facets.Find<IVideoCamera>().Mode.Size.Axes;
                 // The channel axis is ignored; any other difference between image and resolution
                 // axes disables editing and shows an error on the selector.
-                if ((ImageAxes & (~AxisEnum.B)) != m_currentResolution.Axes)
+                if ((ImageAxes & (~AxisEnum.B)) != (m_currentResolution.Axes & (~AxisEnum.B)))
                 {
                     displayControls = false;
                     m_axesMismatch = true;
