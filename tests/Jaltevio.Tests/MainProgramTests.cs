@@ -360,6 +360,36 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
+		/// A 3D stack's files rescanned while a sub-volume is chosen keep that sub-volume's rectangle,
+		/// from the range minima to the maxima + 1, as moving the ranges gives it.
+		/// </summary>
+		[Fact]
+		public void AStacksRescanKeepsTheRectangleOfItsChosenSubVolume()
+		{
+			string file = Path.Combine(PadsTests.ShippedImages, "Pads.tif");
+			var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+			using (var view = new Aphelion4.Controls.Importation.ThreeD.ImportationView())
+			{
+				var type = view.GetType();
+				type.GetField("m_files", flags).SetValue(view, new List<string> { file, file });
+				var scan = type.GetMethod("ScanAllSlices", flags);
+				scan.Invoke(view, null);
+				((global::System.Windows.Forms.CheckBox)type.GetField("m_checkBoxSubVolume", flags).GetValue(view)).Checked = true;
+				var x = (Jaltevio.System.RangeTrackbarWithText)type.GetField("m_rangeBarX", flags).GetValue(view);
+				var y = (Jaltevio.System.RangeTrackbarWithText)type.GetField("m_rangeBarY", flags).GetValue(view);
+				x.Value.Minimum = 10;
+				x.Value.Maximum = 19;
+				y.Value.Minimum = 5;
+				y.Value.Maximum = 14;
+
+				scan.Invoke(view, null);
+
+				var rectangle = (Jaltevio.Geometry.TwoD.RectangleF)((Jaltevio.Geometry.ShapeSet)type.GetField("m_subVolumeShape", flags).GetValue(view))[0];
+				Assert.Equal(new[] { 10f, 5f, 20f, 15f }, new[] { rectangle.X1, rectangle.Y1, rectangle.X2, rectangle.Y2 });
+			}
+		}
+
+		/// <summary>
 		/// The settings collection reaches the members of an item that hides those of the base item:
 		/// applied through it, the calibration settings make their resolutions; the start-up scripts
 		/// are written and read back through it.

@@ -510,8 +510,9 @@ namespace Aphelion4.Controls.Importation.ThreeD
                 m_rangeBarZ.Value.Maximum = (double)(m_files.Count - 1);
             }
 
-			// Passes the full width and height here, whereas the scroll handlers pass Maximum + 1.
-			SetShapeSet((int)m_rangeBarX.Value.Minimum, (int)m_rangeBarY.Value.Minimum, width, height);
+			// As in the scroll handlers, the rectangle runs to Maximum + 1, so a kept sub-volume
+			// stays marked as selected.
+			SetShapeSet((int)m_rangeBarX.Value.Minimum, (int)m_rangeBarY.Value.Minimum, (int)m_rangeBarX.Value.Maximum + 1, (int)m_rangeBarY.Value.Maximum + 1);
 		}
 
 		/// <summary>

@@ -434,7 +434,7 @@ namespace Aphelion4.Controls.Importation.ThreeD
                 m_rangeBarY.Value.Maximum = ySize;
                 m_rangeBarZ.Value.Maximum = m_files.Count - 1;
             }
-            SetShapeSet((int)m_rangeBarX.Value.Minimum, (int)m_rangeBarY.Value.Minimum, xSize, ySize);
+            SetShapeSet((int)m_rangeBarX.Value.Minimum, (int)m_rangeBarY.Value.Minimum, (int)m_rangeBarX.Value.Maximum + 1, (int)m_rangeBarY.Value.Maximum + 1);
         }
         private void SetShapeSet(int xStart, int yStart, long xWidth, long yWidth)
         {
