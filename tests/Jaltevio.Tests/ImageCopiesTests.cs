@@ -91,6 +91,38 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
+		/// Both squares selected and deleted in Select mode, Undo gives them back; Redo after switching
+		/// to Draw mode deletes them again and leaves the mask empty.
+		/// </summary>
+		[Fact]
+		public void RedoOfADeletedSelectionInDrawModeClearsTheMaskAgain()
+		{
+			string path = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), global::System.IO.Path.GetRandomFileName() + ".png");
+			try
+			{
+				ActivitiesTests.FillModeOn(path, 60, 50, new[] { 5, 5, 10, 0 }, new[] { 30, 20, 10, 0 });
+				var editing = Aphelion4.Application.Activities.Find<Editing>();
+				var tool = ActivitiesTests.Field<BinaryImageEditingTool>(editing, "m_bieTool");
+				double[] volume = new double[1];
+				tool.Commands.Select.Execute();
+				tool.Commands.InvertSelection.Execute();
+				tool.Commands.DeleteSelection.Execute();
+				Aphelion4.Application.MainForm.UndoableActionStack.Undo.Execute();
+				tool.Commands.Draw.Execute();
+				Aphelion4.Application.MainForm.UndoableActionStack.Redo.Execute();
+				Jaltevio.Images.Measurements.Functions.Volume(tool.BinaryImage, ref volume);
+				Assert.Equal(0.0, volume[0]);
+				Assert.Equal(0, tool.BinaryImageAsShapeSet.Count);
+				Assert.True(ActivitiesTests.Errors.Exceptions.Count == 0, string.Join("\n", ActivitiesTests.Errors.Exceptions));
+			}
+			finally
+			{
+				Aphelion4.Application.CurrentActivity = Aphelion4.Application.Activities.Find<Aphelion4.Activities.Measurements>();
+				global::System.IO.File.Delete(path);
+			}
+		}
+
+		/// <summary>
 		/// An image with a ROI of two rectangles: Copy ROI(s) To New Image(s) of the 2D image view's
 		/// context menu adds an image of each rectangle's size holding the pixels under it; with the
 		/// second rectangle selected in the ROI, only that one.

@@ -249,17 +249,18 @@ namespace Jaltevio.Images
 
         using (new SuspendUpdateRestorer(tool.Window as ISuspendUpdate))
         {
-          foreach (IShapeND shape in m_deletedShapes)
-          {
-            (tool.m_binaryImageAsShapeSet as ICollection<IShapeND>).Remove(shape);
-          }
-
-          tool.EditingMode = BinaryImageEditingModeEnum.biemSelect;
-          // Redo removes the blobs from the cluster set before clearing their pixels to 0. It
-          // relies on the tool being in select mode, so that m_binaryImageAsShapeSet is not null.
+          // Redo clears the blobs' pixels to 0 before switching to select mode, so clusters rebuilt
+          // by the switch leave them out, and then removes them from the cluster set, which is not
+          // null in select mode.
           using (new PropertyRestore(mask as Image, "ROI", m_deletedShapes))
           {
             Jaltevio.Images.Utility.Functions.Fill(mask as Image, 0);
+          }
+
+          tool.EditingMode = BinaryImageEditingModeEnum.biemSelect;
+          foreach (IShapeND shape in m_deletedShapes)
+          {
+            (tool.m_binaryImageAsShapeSet as ICollection<IShapeND>).Remove(shape);
           }
         }
 
