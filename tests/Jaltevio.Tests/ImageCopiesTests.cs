@@ -123,6 +123,60 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
+		/// The editing activity's mask, hidden by turning the tool off, stays hidden when the opacity
+		/// changes, and shows again when the tool is turned back on.
+		/// </summary>
+		[Fact]
+		public void AMaskHiddenByTurningTheToolOffStaysHiddenWhenTheOpacityChanges()
+		{
+			string path = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), global::System.IO.Path.GetRandomFileName() + ".png");
+			MainProgramTests.MainFormShown();
+			var tool = ActivitiesTests.Field<BinaryImageEditingTool>(Aphelion4.Application.Activities.Find<Editing>(), "m_bieTool");
+			double opacity = tool.Opacity;
+			try
+			{
+				ActivitiesTests.FillModeOn(path, 60, 50, new[] { 5, 5, 10, 0 });
+				var viewer = (IImageViewer)((IImageView)tool.Window).Viewables()[0];
+				tool.Enabled = false;
+				tool.Opacity = 0.5;
+				Assert.Null(viewer.Mask);
+				tool.Enabled = true;
+				Assert.Same(tool.BinaryImage, viewer.Mask);
+			}
+			finally
+			{
+				tool.Enabled = true;
+				tool.Opacity = opacity;
+				Aphelion4.Application.CurrentActivity = Aphelion4.Application.Activities.Find<Aphelion4.Activities.Measurements>();
+				global::System.IO.File.Delete(path);
+			}
+		}
+
+		/// <summary>
+		/// Turning a tool off before it has a window, then giving it a window that is not a 2D image
+		/// view: the mask leaves the window's data while the tool is off and comes back when it is on.
+		/// </summary>
+		[Fact]
+		public void TurningTheToolOffWithoutAWindowOrWithAThreeDViewTakesTheMaskFromTheView()
+		{
+			var tool = new BinaryImageEditingTool();
+			var mask = new Image(new Coordinates(4, 3, AxisEnum.X | AxisEnum.Y), new UniformFormat(new StorageOrder("XY")));
+			tool.Enabled = false;
+			tool.Enabled = true;
+			using (var view = new Jaltevio.Images.ThreeD.ImageView())
+			{
+				tool.Window = view;
+				tool.BinaryImage = mask;
+				Assert.True(view.Data.Contains(mask));
+				tool.Enabled = false;
+				Assert.False(view.Data.Contains(mask));
+				tool.Enabled = true;
+				Assert.True(view.Data.Contains(mask));
+				tool.Window = null;
+			}
+		}
+
+		/// <summary>
 		/// An image with a ROI of two rectangles: Copy ROI(s) To New Image(s) of the 2D image view's
 		/// context menu adds an image of each rectangle's size holding the pixels under it; with the
 		/// second rectangle selected in the ROI, only that one.

@@ -986,8 +986,19 @@ namespace Jaltevio.Images
     {
       m_enabled = enabled;
 
-      ((m_window as IImageView).Viewables()[0] as IImageViewer).Mask = m_enabled ? 
-        m_binaryImage : null;
+      // Disabling hides the mask the way UpdateAll shows it; enabling lets UpdateAll show it again.
+      if (!m_enabled && m_window != null)
+      {
+        if (m_window is IImageView)
+        {
+          if ((m_window as IImageView).Viewables()[0] is IImageViewer)
+            ((m_window as IImageView).Viewables()[0] as IImageViewer).Mask = null;
+        }
+        else if (m_binaryImage != null)
+          m_window.Data.Remove(m_binaryImage);
+      }
+
+      UpdateAll();
     }
 
     /// <summary>
@@ -1444,7 +1455,7 @@ namespace Jaltevio.Images
         m_window.Data.Insert(0, m_background);
       }
 
-      if (m_binaryImage != null && m_window != null &&
+      if (m_enabled && m_binaryImage != null && m_window != null &&
         !m_window.Data.Contains(m_binaryImage))
       {
         if (m_window is IImageView)
