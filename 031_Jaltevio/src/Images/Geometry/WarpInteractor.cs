@@ -413,6 +413,14 @@ namespace Jaltevio.Images.Geometry
 					// Selection[0].
 					m_drawingTool.MultipleSelectionEnabled = false;
 					m_drawingTool.Moved += OnDrawingToolMoved;
+
+					// The drawn points are rebuilt from the editor's pairs, including those it held
+					// or got while deactivated, so both sets share the editor's indexes again.
+					m_inputPoints.Clear();
+					m_refPoints.Clear();
+					for (int i = 0; i < m_warpPointsEditor.WarpPoints.Count; i++)
+						OnWarpPointsItemAdded(m_warpPointsEditor.WarpPoints,
+							new CollectionEventArgs(CollectionEventTypeEnum.cetItemAdded, i, m_warpPointsEditor.WarpPoints[i]));
 				}
 				else
 				{
