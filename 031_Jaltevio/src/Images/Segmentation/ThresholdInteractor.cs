@@ -388,11 +388,11 @@ namespace Jaltevio.Images.Segmentation
                     for (int i = 0; i < 256; ++i)
                     {
                         // Disjoint intervals: the gap between them stays grey.
-                        if (i < v1min || i > v2max || (i >= v2min && i <= v1max))
+                        if (i < v1min || i > v2max || (i > v1max && i < v2min))
                             palette[i] = Color.FromArgb(i, i, i);
-                        else if (i >= v1min && i < v1max)
+                        else if (i >= v1min && i <= v1max)
                             palette[i] = Color.FromArgb(i / 2, 200 + 55 * i / 255, i / 2);
-                        else if (i > v2min && i <= v2max) 
+                        else if (i >= v2min && i <= v2max) 
                             palette[i] = Color.FromArgb(200 + 55 * i / 255, i / 2, i / 2);
                     }
                 }
@@ -442,11 +442,11 @@ namespace Jaltevio.Images.Segmentation
                 {
                     for (int i = 0; i < 256; ++i)
                     {
-                        if (i < v2min || i > v1max || (i >= v1min && i <= v2max))
+                        if (i < v2min || i > v1max || (i > v2max && i < v1min))
                             palette[i] = Color.FromArgb(i, i, i);
-                        else if (i >= v1min && i < v1max)
+                        else if (i >= v1min && i <= v1max)
                             palette[i] = Color.FromArgb(i / 2, 200 + 55 * i / 255, i / 2);
-                        else if (i > v2min && i <= v2max)
+                        else if (i >= v2min && i <= v2max)
                             palette[i] = Color.FromArgb(200 + 55 * i / 255, i / 2, i / 2);
                     }
                 }
