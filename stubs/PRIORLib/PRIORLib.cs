@@ -18,9 +18,9 @@ namespace PRIORLib
         internal const int NotConnected = -10001;
 
         /// <summary>
-        /// The serial port the controller is plugged into; nothing answers on the others.
+        /// The serial port the controller is plugged into (the stage's default, COM4); nothing answers on the others.
         /// </summary>
-        internal const int Port = 1;
+        internal const int Port = 4;
     }
 
     /// <summary>

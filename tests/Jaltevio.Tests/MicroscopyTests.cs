@@ -248,7 +248,7 @@ namespace Jaltevio.Tests
 			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_xyStage", flags).SetValue(stage, new PRIORLib.StageClass());
 			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_zStage", flags).SetValue(stage, new PRIORLib.ZClass());
 			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_encoder", flags).SetValue(stage, new PRIORLib.EncodersClass());
-			ReadSettings(stage, "<ProScan><Port>1</Port><ShowProtocolWindow>false</ShowProtocolWindow><Axes>X|Y|Z</Axes>"
+			ReadSettings(stage, "<ProScan><Port>4</Port><ShowProtocolWindow>false</ShowProtocolWindow><Axes>X|Y|Z</Axes>"
 				+ ProScanAxis("X") + ProScanAxis("Y") + ProScanAxis("Z")
 				+ "<PowerAmplifiers>1</PowerAmplifiers><RefreshIntervalInMs>100</RefreshIntervalInMs><TimeOutInS>5</TimeOutInS></ProScan>");
 			stage.Open = true;
@@ -281,7 +281,7 @@ namespace Jaltevio.Tests
 			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_xyStage", flags).SetValue(stage, new PRIORLib.StageClass());
 			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_zStage", flags).SetValue(stage, new PRIORLib.ZClass());
 			typeof(Jaltevio.Microscopy.Prior.ProScan.Stage).GetField("m_encoder", flags).SetValue(stage, new PRIORLib.EncodersClass());
-			ReadSettings(stage, "<ProScan><Port>1</Port><ShowProtocolWindow>false</ShowProtocolWindow><Axes>X|Y|Z</Axes>"
+			ReadSettings(stage, "<ProScan><Port>4</Port><ShowProtocolWindow>false</ShowProtocolWindow><Axes>X|Y|Z</Axes>"
 				+ ProScanAxis("X") + ProScanAxis("Y") + ProScanAxis("Z")
 				+ "<PowerAmplifiers>1</PowerAmplifiers><RefreshIntervalInMs>100</RefreshIntervalInMs><TimeOutInS>5</TimeOutInS></ProScan>");
 			stage.Open = true;
@@ -304,7 +304,7 @@ namespace Jaltevio.Tests
 		/// <summary>
 		/// A ProScan stage set up as the tests above set it up, on the given port, not yet opened.
 		/// </summary>
-		static Jaltevio.Microscopy.Prior.ProScan.Stage ProScanStage(int port = 1)
+		static Jaltevio.Microscopy.Prior.ProScan.Stage ProScanStage(int port = 4)
 		{
 			var stage = BehindTheLicenceCheck<Jaltevio.Microscopy.Prior.ProScan.Stage>();
 			var flags = global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic;
@@ -357,7 +357,7 @@ namespace Jaltevio.Tests
 			}
 			finally
 			{
-				int port = 1;
+				int port = 4;
 				new PRIORLib.ScanClass().Connect(ref port);
 				stage.Open = false;
 			}
