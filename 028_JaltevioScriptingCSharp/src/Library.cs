@@ -1017,7 +1017,7 @@ namespace Jaltevio.Scripting.CSharp
 
 		/// <summary>
 		/// Catch-all for ref and out object arguments. A new object variable is always declared,
-		/// with no reuse check, and passed as out or ref according to pi.
+		/// set to null and with no reuse check, and passed as out or ref according to pi.
 		/// </summary>
 		[TextConverter]
 		public static string ToText( ref object value, out string[] declarationText, DebuggerView debuggerView, global::System.Reflection.ParameterInfo pi )
@@ -1026,7 +1026,7 @@ namespace Jaltevio.Scripting.CSharp
 			int varName = variables.Item1.Count + 1;
 			string variableName = string.Format( "{0}{1}", variables.Item2, varName );
 			variables.Item1[variableName] = new WeakReference( value );
-			declarationText = new string[] { "object " + variableName };
+			declarationText = new string[] { "object " + variableName + " = null" };
 			return string.Format( "{0} {1}", pi.IsOut ? "out" : "ref", variableName );
 		}
 

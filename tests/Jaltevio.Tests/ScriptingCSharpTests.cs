@@ -34,6 +34,30 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
+		/// A recorded ref object argument is declared with a value, so the script passing it by ref compiles and runs.
+		/// </summary>
+		[Fact]
+		public void RecordedRefObjectArgumentCompilesAndRuns()
+		{
+			MainProgramTests.MainFormShown();
+			MainProgramTests.Leave();
+			global::System.Reflection.ParameterInfo pi = typeof(Interlocked).GetMethod("Exchange", new[] { typeof(object).MakeByRefType(), typeof(object) }).GetParameters()[0];
+			using (DebuggerView view = new DebuggerView())
+			{
+				object value = 1;
+				string[] declaration;
+				string arg = Jaltevio.Scripting.CSharp.Library.ToText(ref value, out declaration, view, pi);
+				string script = Path.Combine(Path.GetTempPath(), "RefObject.cs");
+				File.WriteAllText(script, DebuggerView.DefaultScript.Replace("$(Main)", declaration[0] + ";\nSystem.Threading.Interlocked.Exchange(" + arg
+					+ ", 42);\nAppDomain.CurrentDomain.SetData(\"RefObject\", " + arg.Substring(4) + ");"));
+				view.Read(script);
+				view.Run();
+
+				Assert.Equal(42, global::System.AppDomain.CurrentDomain.GetData("RefObject"));
+			}
+		}
+
+		/// <summary>
 		/// A recorded call writes its arguments as C# literals: a text keeps its quotes, and a
 		/// fractional number keeps its point in a culture that writes a comma.
 		/// </summary>
