@@ -268,6 +268,20 @@ namespace Jaltevio.Tests
 			}
 		}
 
+		[Fact]
+		public void ARangeTrackbarKeepsCrossedHandlesWithinItsBoundsWhenTheBoundsMove()
+		{
+			using (var bar = new RangeTrackbar { Maximum = 10 })
+			{
+				bar.Value.Minimum = 8;
+				bar.Value.Maximum = 3;
+				bar.Minimum = 5;
+				Assert.Equal(5.0, bar.Value.Maximum);
+				bar.Maximum = 6;
+				Assert.Equal(6.0, bar.Value.Minimum);
+			}
+		}
+
 		class IdleTask : AtomicTask
 		{
 			public override void Run() { }

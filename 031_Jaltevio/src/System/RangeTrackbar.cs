@@ -264,6 +264,7 @@ namespace Jaltevio.System
       // Maximum first.
       m_minimum=global::System.Math.Min(m_maximum, value);
       m_value.Minimum=AlignedValue(Value.Minimum);
+      m_value.Maximum=AlignedValue(Value.Maximum);
       ApplyAutoSet();
     }
 
@@ -285,6 +286,7 @@ namespace Jaltevio.System
       // Cannot fall below Minimum.
       m_maximum=global::System.Math.Max(m_minimum, value);
       m_value.Maximum=AlignedValue(Value.Maximum);
+      m_value.Minimum=AlignedValue(Value.Minimum);
       ApplyAutoSet();
     }
 
