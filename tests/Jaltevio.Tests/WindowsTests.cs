@@ -250,6 +250,26 @@ namespace Jaltevio.Tests
 		}
 
 		[Fact]
+		public void TheHelpButtonOfAFunctionViewWithNothingSelectedAsksForNoHelp()
+		{
+			bool asked = false;
+			HelpRequestedEventHandler handler = (sender, e) => asked = true;
+			FunctionView.HelpRequested += handler;
+			try
+			{
+				using (var view = new FunctionView())
+				{
+					view.HelpButton.PerformClick();
+					Assert.False(asked);
+				}
+			}
+			finally
+			{
+				FunctionView.HelpRequested -= handler;
+			}
+		}
+
+		[Fact]
 		public void AScalarControlWhoseRangeIsZeroTakesTheValueTypedInItsEditor()
 		{
 			var gain = new ScalarDeviceControl(new LIString("Gain", false), 0.0, DeviceControlFeaturesEnum.dcfReadWrite, DeviceControlStateEnum.dcsNone, new Jaltevio.Math.RangeD(0, 0), 1);

@@ -911,7 +911,7 @@ namespace Jaltevio.System.Functions
 
       private void OnToolStripButtonHelpClick(object sender, EventArgs e)
       {
-         if (m_helpRequested != null) m_helpRequested.Invoke(new object[] { sender, new HelpRequestedEventArgs(m_selectedMethod.MethodInfo, m_selectedMethod.ToString(), m_selectedMethod.MethodInfo.Name) });
+         if (m_helpRequested != null && m_selectedMethod != null) m_helpRequested.Invoke(new object[] { sender, new HelpRequestedEventArgs(m_selectedMethod.MethodInfo, m_selectedMethod.ToString(), m_selectedMethod.MethodInfo.Name) });
       }
 
       private void OnRecentlyUsedMethodsMenuItemClick(object sender, EventArgs e)
