@@ -315,6 +315,35 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
+		/// A hole merged out of a 10 × 10 square in Fill mode: a click in it fills it again.
+		/// </summary>
+		[Fact]
+		public void AClickInAHoleMergedOutOfTheMaskInFillModeFillsThatHole()
+		{
+			string path = global::System.IO.Path.Combine(global::System.IO.Path.GetTempPath(), global::System.IO.Path.GetRandomFileName() + ".png");
+			try
+			{
+				FillModeOn(path, 30, 30, new[] { 5, 5, 10, 0 });
+				var tool = Field<Jaltevio.Images.BinaryImageEditingTool>(Aphelion4.Application.Activities.Find<Editing>(), "m_bieTool");
+				var hole = (Jaltevio.Images.Image)((global::System.ICloneable)tool.BinaryImage).Clone();
+				Jaltevio.Images.Utility.Functions.Fill(hole, 0);
+				hole.ROI = new Jaltevio.Geometry.ShapeSet(new Jaltevio.Geometry.TwoD.RectangleF(8, 8, 12, 12));
+				Jaltevio.Images.Utility.Functions.Fill(hole, 1);
+				hole.ROI = null;
+				tool.Merge(hole, true);
+				ClickInFillMode(9.5f, 9.5f);
+				double[] volume = new double[1];
+				Jaltevio.Images.Measurements.Functions.Volume(tool.BinaryImage, ref volume);
+				Assert.Equal(100.0, volume[0]);
+				Assert.True(Errors.Exceptions.Count == 0, string.Join("\n", Errors.Exceptions));
+			}
+			finally
+			{
+				global::System.IO.File.Delete(path);
+			}
+		}
+
+		/// <summary>
 		/// A Fill click on the outer background of a ring and a square joins them into one object;
 		/// Edit > Undo gives the two objects back, Redo fills again.
 		/// </summary>

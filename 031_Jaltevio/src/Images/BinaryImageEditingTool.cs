@@ -1371,6 +1371,8 @@ namespace Jaltevio.Images
       {
         Jaltevio.Images.Logic.Functions.Difference(m_binaryImage, image, m_binaryImage);
       }
+      InvalidateBackgroundOS();
+      UpdateAll();
 
       if (m_undoableActionStack != null)
       {
