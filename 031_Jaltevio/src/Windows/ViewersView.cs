@@ -1193,7 +1193,7 @@ namespace Jaltevio.Windows
 
                 return result;
             } else if (data is IShapeND) {
-                // The shape's own BoundingBoxND object is scaled in place.
+                // The box the shape hands out is scaled in place.
                 IBoxD result = (data as IShapeND).BoundingBoxND;
 
                 result.P1.X *= scaleFactors.X;
