@@ -315,7 +315,8 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
-		/// A hole merged out of a 10 × 10 square in Fill mode: a click in it fills it again.
+		/// A hole merged out of a 10 × 10 square in Fill mode: a click in it fills it again, also
+		/// once a merge that opened it to the outside is undone.
 		/// </summary>
 		[Fact]
 		public void AClickInAHoleMergedOutOfTheMaskInFillModeFillsThatHole()
@@ -333,6 +334,17 @@ namespace Jaltevio.Tests
 				tool.Merge(hole, true);
 				ClickInFillMode(9.5f, 9.5f);
 				double[] volume = new double[1];
+				Jaltevio.Images.Measurements.Functions.Volume(tool.BinaryImage, ref volume);
+				Assert.Equal(100.0, volume[0]);
+				// A channel from the hole out of the square, merged out and undone: a click in the hole
+				// fills the hole alone.
+				Aphelion4.Application.MainForm.UndoableActionStack.Undo.Execute();
+				hole.ROI = new Jaltevio.Geometry.ShapeSet(new Jaltevio.Geometry.TwoD.RectangleF(8, 9, 20, 11));
+				Jaltevio.Images.Utility.Functions.Fill(hole, 1);
+				hole.ROI = null;
+				tool.Merge(hole, true);
+				Aphelion4.Application.MainForm.UndoableActionStack.Undo.Execute();
+				ClickInFillMode(9.5f, 9.5f);
 				Jaltevio.Images.Measurements.Functions.Volume(tool.BinaryImage, ref volume);
 				Assert.Equal(100.0, volume[0]);
 				Assert.True(Errors.Exceptions.Count == 0, string.Join("\n", Errors.Exceptions));

@@ -376,6 +376,8 @@ namespace Jaltevio.Images
         {
           Jaltevio.Images.Utility.Functions.Copy(m_mask, tool.BinaryImage);
         }
+        tool.InvalidateBackgroundOS();
+        tool.UpdateAll();
       }
 
       public void Redo()
@@ -394,6 +396,8 @@ namespace Jaltevio.Images
             Jaltevio.Images.Logic.Functions.Difference(tool.BinaryImage, m_mergedMask, tool.BinaryImage);
           }
         }
+        tool.InvalidateBackgroundOS();
+        tool.UpdateAll();
       }
 
       public void Clear()
