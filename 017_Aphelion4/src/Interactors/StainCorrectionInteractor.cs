@@ -363,16 +363,16 @@ namespace Aphelion4.Interactors
             if (b1 == ColorBandEnum.Blue)
                 m_band1 = 0;
             else if (b1 == ColorBandEnum.Red)
-                m_band1 = 1;
-            else if (b1 == ColorBandEnum.Green)
                 m_band1 = 2;
+            else if (b1 == ColorBandEnum.Green)
+                m_band1 = 1;
 
             if (b2 == ColorBandEnum.Blue)
                 m_band2 = 0;
             else if (b2 == ColorBandEnum.Red)
-                m_band2 = 1;
-            else if (b2 == ColorBandEnum.Green)
                 m_band2 = 2;
+            else if (b2 == ColorBandEnum.Green)
+                m_band2 = 1;
             m_isColorBandInitialized = true;
         }
 
