@@ -390,6 +390,31 @@ namespace Jaltevio.Tests
 		}
 
 		/// <summary>
+		/// Files of differing sizes chosen for a stack are reported, and the stack keeps its earlier
+		/// files with a slice for each.
+		/// </summary>
+		[Fact]
+		public void AStackChosenWithFilesOfDifferentSizesIsReportedAndKeepsItsEarlierFiles()
+		{
+			string pads = Path.Combine(PadsTests.ShippedImages, "Pads.tif"), sem = Path.Combine(PadsTests.ShippedImages, "WCCo_SEM_CBE.tif");
+			var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+			ActivitiesTests.Errors.Exceptions.Clear();
+			using (new Jaltevio.System.PropertyRestore(typeof(Jaltevio.Library), "ExceptionHandler", ActivitiesTests.Errors))
+			using (var view = new Aphelion4.Controls.Importation.ThreeD.ImportationView())
+			{
+				var type = view.GetType();
+				type.GetField("m_files", flags).SetValue(view, new List<string> { pads, pads });
+				type.GetMethod("ScanAllSlices", flags).Invoke(view, null);
+				var dialog = (global::System.Windows.Forms.Form)type.GetField("m_fileListForm", flags).GetValue(view);
+				dialog.Shown += (s, e) => { ((List<string>)dialog.GetType().GetProperty("Files").GetValue(dialog)).Add(sem); dialog.DialogResult = global::System.Windows.Forms.DialogResult.OK; };
+				type.GetMethod("fileBtn_Click", flags).Invoke(view, new object[] { null, global::System.EventArgs.Empty });
+				Assert.Single(ActivitiesTests.Errors.Exceptions);
+				Assert.Equal(new[] { pads, pads }, (List<string>)type.GetField("m_files", flags).GetValue(view));
+				Assert.Equal(2, ((global::System.Collections.IList)type.GetField("m_slices", flags).GetValue(view)).Count);
+			}
+		}
+
+		/// <summary>
 		/// The settings collection reaches the members of an item that hides those of the base item:
 		/// applied through it, the calibration settings make their resolutions; the start-up scripts
 		/// are written and read back through it.

@@ -239,16 +239,32 @@ namespace Aphelion4.Controls.Importation.ThreeD
 		/// </summary>
 		private void fileBtn_Click(object sender, System.EventArgs e)
 		{
-			m_fileListForm.Files = m_files;
+			// The dialog edits a copy, so the files kept here stay as they were until a scan of
+			// the chosen ones succeeds.
+			m_fileListForm.Files = new List<string>(m_files);
             if (m_fileListForm.ShowDialog() == DialogResult.OK)
 			{
+				List<string> files = m_files;
+				List<WeakReference> slices = m_slices;
+				int index = m_currentSliceIndex;
 				m_files = m_fileListForm.Files;
 
 				// Resetting to slice 0 keeps the index valid when the new list is shorter.
 				m_currentSliceIndex = 0;
-				// May throw if slice sizes differ, which leaves the text box and preview
-				// unchanged.
-				ScanAllSlices();
+				// Slice sizes that differ are reported, and the earlier files, slices, text box and
+				// preview are kept.
+				try
+				{
+					ScanAllSlices();
+				}
+				catch (Exception ex)
+				{
+					m_files = files;
+					m_slices = slices;
+					m_currentSliceIndex = index;
+					Jaltevio.Library.ExceptionHandler.HandleException(ex);
+					return;
+				}
 
                 ImportEnabled = true;
 
@@ -459,7 +475,8 @@ namespace Aphelion4.Controls.Importation.ThreeD
         /// </summary>
         private void ScanAllSlices()
 		{
-			m_slices.Clear();
+			// A new list, so a scan that throws leaves the caller's list of slices whole.
+			m_slices = new List<WeakReference>();
 			if (m_files.Count == 0)
 				return;
 

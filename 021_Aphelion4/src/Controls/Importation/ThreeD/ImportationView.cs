@@ -192,20 +192,34 @@ namespace Aphelion4.Controls.Importation.ThreeD
         #region Events
         private void fileBtn_Click(object sender, EventArgs e)
         {
-            // The dialog opens with the current list, and the list is replaced only when the
-            // dialog returns OK.
-            m_fileListForm.Files = m_files;
+            // The dialog opens with a copy of the current list, and the list is replaced only when
+            // the dialog returns OK and a scan of the chosen files succeeds.
+            m_fileListForm.Files = new List<string>(m_files);
             if (m_fileListForm.ShowDialog() != DialogResult.OK)
             {
                 return;
             }
 
+            List<string> files = m_files;
+            List<System.WeakReference> slices = m_slices;
+            int index = m_currentSliceIndex;
             m_files = m_fileListForm.Files;
             m_currentSliceIndex = 0;
 
-            // ScanAllSlices throws if the sizes differ, and in that case the steps below do not
-            // run.
-            ScanAllSlices();
+            // ScanAllSlices throws if the sizes differ. The error is then reported, the earlier
+            // files and slices are kept, and the steps below do not run.
+            try
+            {
+                ScanAllSlices();
+            }
+            catch (Exception ex)
+            {
+                m_files = files;
+                m_slices = slices;
+                m_currentSliceIndex = index;
+                Jaltevio.Library.ExceptionHandler.HandleException(ex);
+                return;
+            }
 
             ImportEnabled = true;
 
@@ -389,7 +403,8 @@ namespace Aphelion4.Controls.Importation.ThreeD
         /// </summary>
         private void ScanAllSlices()
         {
-            m_slices.Clear();
+            // A new list, so a scan that throws leaves the caller's list of slices whole.
+            m_slices = new List<System.WeakReference>();
             if (m_files.Count == 0)
             {
                 return;
