@@ -2044,6 +2044,12 @@ namespace Aphelion4.Activities
                 {
                     // Initialize here the members involved in the capture
                     ((IPropertyChangeEvents)MonitoredMicroscopeControls).PropertyChanged += OnSEMControlsPropertyChanged;
+                    // The values at the start are those that OnSEMControlsPropertyChanged puts back
+                    // while the capture runs.
+                    foreach (IDeviceControl control in MonitoredMicroscopeControls.Values)
+                    {
+                        m_controlValues[control.Name.Value] = control.Value;
+                    }
                     
                     // Hysteresis correction
                     HysteresisCorrection(true);
